@@ -1,0 +1,7 @@
+namespace EvvaRex.Tools.Dapper
+{
+    public enum Where { and, or }
+    public enum OrderBy { ASC, DESC }
+    public enum LockMode { DbMode, NoLock, Lock }
+    public enum FilterType { Equal, Diferent, GreatherThan, LessThan, LessOrEqual, GreatherOrEqual }
+}

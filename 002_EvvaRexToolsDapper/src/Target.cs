@@ -1,0 +1,4 @@
+namespace EvvaRex.Tools.Dapper
+{
+    public enum Target { Transaccional, Archivos }
+}

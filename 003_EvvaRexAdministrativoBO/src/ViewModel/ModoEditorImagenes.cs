@@ -1,0 +1,12 @@
+namespace EvvaRex.Administrativo.BO.ViewModel
+{
+    /// <summary>
+    /// Modes of the image editor: viewer, photo and editing.
+    /// </summary>
+    public enum ModoEditorImagenes
+    {
+        Visor,
+        Foto,
+        Edicion
+    }
+}

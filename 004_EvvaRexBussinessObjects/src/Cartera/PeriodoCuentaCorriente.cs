@@ -1,0 +1,14 @@
+using EvvaRex.Common.Enums;
+using EvvaRex.Modelos.Shared.Documentos;
+
+namespace EvvaRex.BussinessObjects.Cartera
+{
+    /// <summary>
+    /// Unit in which a current-account period is counted.
+    /// </summary>
+    public enum PeriodoCuentaCorriente
+    {
+        Dias,
+        Meses,
+    }
+}

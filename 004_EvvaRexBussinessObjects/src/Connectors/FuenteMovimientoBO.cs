@@ -1,0 +1,17 @@
+using EvvaRex.Common;
+using EvvaRex.DapperHelpers;
+using EvvaRex.Modelos.Shared.Base;
+
+namespace EvvaRex.BussinessObjects.Connectors
+{
+    public delegate void IdDocumentoCruceChangedHandler(object sender, IdDocumentoCruceChangedEventArgs e);
+    /// <summary>
+    /// Selects how withholdings and discounts are processed: purchase and sale documents, or
+    /// payments and collections.
+    /// </summary>
+    public enum ModoProcesarRetencDesctos
+    {
+        ComprasVentas,
+        PagosRecaudos,
+    }
+}

@@ -1,0 +1,691 @@
+using AutoMapper;
+using Dapper;
+using DocumentFormat.OpenXml.Drawing.Charts;
+using ICSharpCode.SharpZipLib.Core;
+using MimeKit;
+using MimeKit.Utils;
+using Newtonsoft.Json;
+using NReco.PivotData;
+using NReco.PivotData.Extensions;
+using EvvaRex.BussinessObjects.Accounting.EDocumentos;
+using EvvaRex.BussinessObjects.Accounting.EDocumentos.FeInbox;
+using EvvaRex.BussinessObjects.CashFlow;
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.Engine.Enums;
+using EvvaRex.BussinessObjects.External.Google;
+using EvvaRex.BussinessObjects.External.Helios;
+using EvvaRex.BussinessObjects.External.Picasso;
+using EvvaRex.BussinessObjects.External.Picasso.W0003;
+using EvvaRex.BussinessObjects.External.WhatsApp;
+using EvvaRex.BussinessObjects.External.WhatsApp.Js;
+using EvvaRex.BussinessObjects.GestionInformes;
+using EvvaRex.BussinessObjects.Helpers;
+using EvvaRex.BussinessObjects.Helpers.Exceptions;
+using EvvaRex.BussinessObjects.Helpers.FEFacturacionElectronica;
+using EvvaRex.BussinessObjects.Helpers.Linq;
+using EvvaRex.BussinessObjects.Inventory;
+using EvvaRex.BussinessObjects.Parameters;
+using EvvaRex.BussinessObjects.Parameters.Manufacturing;
+using EvvaRex.BussinessObjects.Pos;
+using EvvaRex.BussinessObjects.Recipes;
+using EvvaRex.Common;
+using EvvaRex.Common.Enums;
+using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Bpm;
+using EvvaRex.Modelos.Shared.Comercial;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Modelos.Shared.RestaurantsSerials;
+using EvvaRex.Modelos.Shared.Serialization;
+using EvvaRex.Modelos.Shared.Shared_Stuff;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional.Manufactura;
+using EvvaRex.Pos.V3.Dto;
+using EvvaRex.Tools.Dapper;
+using Serilog;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+using static EvvaRex.BussinessObjects.Helpers.ComandasHelper;
+using static EvvaRex.Modelos.Shared.Carregar;
+using static EvvaRex.Modelos.Shared.Enums.Modules;
+using static EvvaRex.Modelos.Shared.Stuff;
+using Qr = EvvaRex.Modelos.Shared.Transaccional.Merlin_Movimientos_Qr;
+using Version = EvvaRex.Modelos.Shared.Transaccional.Merlin_Movimientos_Versiones;
+
+namespace EvvaRex.BussinessObjects.DocEngine.Validations
+{
+	public static partial class EngineFuncs
+	{
+		static string ConsultaBaseImpuestos(ref dfm a)
+		{
+			// Each transaction gets one flag row, so a transaction with several tax rows is
+			// counted once. HasType3 marks a tax of type 3. HasOther marks a tax of another type
+			// with no fixed value.
+			return @"               
+;WITH TransFlags AS (
+    SELECT
+        Mi.NumIdTransaccion,
+        MAX(CASE WHEN TI.IntIdTipoImpuesto = 3 THEN 1 ELSE 0 END) AS HasType3,
+        MAX(CASE WHEN TI.IntIdTipoImpuesto != 3 AND TI.BitTieneValorFijo = 0 THEN 1 ELSE 0 END) AS HasOther
+    FROM Merlin_Movimientos_Impuestos AS Mi WITH (NOLOCK)
+    INNER JOIN dbo.Merlin_ConceptosFacturacion AS I WITH (NOLOCK)
+        ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto
+    INNER JOIN dbo.Merlin_ConceptosFacturacionTipoImpuesto AS TI WITH (NOLOCK)
+        ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto
+    WHERE Mi.StrIdDocumento = @StrIdDocumento
+    GROUP BY Mi.NumIdTransaccion
+)
+SELECT
+    COALESCE(SUM(
+        CASE WHEN tf.HasType3 = 1 THEN COALESCE(CAST(m.Aiu_U AS numeric(18,3)),0) ELSE 0 END
+        + CASE WHEN tf.HasOther = 1 THEN COALESCE(CAST(m.NumValor AS numeric(18,3)),0) ELSE 0 END
+    ), 0) AS NumBase
+FROM Merlin_Movimientos AS m WITH (NOLOCK)
+INNER JOIN TransFlags AS tf
+    ON m.NumIdTransaccion = tf.NumIdTransaccion;
+
+                    /* Old query:
+                    sum(NumBase) as NumBase 
+                    from  ( 
+                    --	select COALESCE(SUM(cast(NumCantidad as numeric(18,3))),0.000) as NumBase from  " + a.tablaMovimientos + @"  where NumIdTransaccion in ( 
+                    --		SELECT   Mi.NumIdTransaccion 
+                    --		FROM    " + a.tablaImpuestos + @"  AS Mi  INNER JOIN 
+                    --			    Merlin_ConceptosFacturacion AS I ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto INNER JOIN 
+                    --			    Merlin_ConceptosFacturacionTipoImpuesto AS TI ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto 
+                    --		WHERE     (Mi.StrIdDocumento = @StrIdDocumento) and (TI.BitTieneValorFijo = 1)) 
+                    --	union all  
+                        select COALESCE(SUM(cast(Aiu_U as numeric(18,3))),0.000) as NumBase from  " + a.tablaMovimientos + @"  where NumIdTransaccion in 
+                        ( 
+                            SELECT  Mi.NumIdTransaccion 
+                            FROM    " + a.tablaImpuestos + @"  AS Mi with(nolock) INNER JOIN    
+                                    Merlin_ConceptosFacturacion AS I with(nolock) ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto INNER JOIN 
+                                    Merlin_ConceptosFacturacionTipoImpuesto AS TI with(nolock) ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto 
+                            WHERE     (Mi.StrIdDocumento = @StrIdDocumento) and (TI.IntIdTipoImpuesto = 3) 
+                        ) 
+                        union all  
+                        select COALESCE(SUM(cast(NumValor as numeric(18,3))),0.000) as NumBase from  " + a.tablaMovimientos + @"  where NumIdTransaccion in  
+                        ( 
+                            SELECT  Mi.NumIdTransaccion 
+                            FROM    " + a.tablaImpuestos + @"  AS Mi with(nolock) INNER JOIN 
+                                    Merlin_ConceptosFacturacion AS I with(nolock) ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto INNER JOIN 
+                                    Merlin_ConceptosFacturacionTipoImpuesto AS TI with(nolock) ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto 
+                            WHERE     (Mi.StrIdDocumento = @StrIdDocumento) and (TI.IntIdTipoImpuesto != 3 and TI.BitTieneValorFijo = 0) 
+                        )) as t  ;
+                    */
+                ";
+		}
+
+		static string ConsultaTotalesMovimientosMasivo(ref dfn a)
+		{
+			return @"
+                SELECT
+                    M.StrIdDocumento,
+                    SUM(M.NumValor) as NumValor, 
+                    SUM(M.NumCostoTotal) as NumCostoTotal , 
+                    SUM(dbo.Fn_TotalImpuestosPorTransaccion('" + a.tipo.Substring(0, 1).Replace("'", "''") + @"',NumIdTransaccion)) as NumValorImpuesto, 
+                    SUM(M.NumCantidad) as NumCantidad, 
+                    SUM(M.NumValorDescuentoComercial) as NumValorDescuentoComercial, 
+                    I.IntTipoEspecialItem, 
+                    I.BitEsretencion, 
+                    I.BitEsFlete, 
+                    M.StrIdCr_Db  
+                FROM    " + a.tablaMovimientos + @" AS M with(nolock) INNER JOIN 
+                        Merlin_ConceptosFacturacion AS I with(nolock) ON M.NumIdConcepto = I.NumIdConcepto 
+                        left outer join Merlin_MovimientoDocumentosFacturacion_Enc as enc ON M.StrIdDocumento = enc.StrIdDocumento
+                " + a.bulkWhere + @"
+                GROUP BY I.IntTipoEspecialItem,I.BitEsretencion, I.BitEsFlete, M.StrIdCr_Db, M.StrIdDocumento
+                ";
+		}
+
+		static string ConsultaTotalesMovimientos(ref dfn a)
+		{
+			// Taxes are summed per transaction in the subquery before the join. Joining the raw
+			// tax rows would repeat a movement line once per tax and inflate NumValor and
+			// NumCantidad. The LEFT JOIN keeps lines that have no tax, and they count as 0.
+			return @"
+                SELECT  SUM(M.NumValor) AS NumValor, 
+                        SUM(M.NumCostoTotal) AS NumCostoTotal, 
+                        SUM(COALESCE(Imp.TotalImpuesto, 0))             AS NumValorImpuesto, 
+                        SUM(M.NumCantidad)                            AS NumCantidad, 
+                        SUM(M.NumValorDescuentoComercial)             AS NumValorDescuentoComercial, 
+                        I.IntTipoEspecialItem, 
+                        I.BitEsretencion, 
+                        I.BitEsFlete, 
+                        M.StrIdCr_Db 
+                FROM " + a.tablaMovimientos + @"          AS M 
+                    JOIN dbo.Merlin_ConceptosFacturacion AS I ON M.NumIdConcepto = I.NumIdConcepto 
+                    LEFT JOIN ( SELECT MI.NumIdTransaccion, SUM(MI.NumValorImpuesto) AS TotalImpuesto 
+                                    FROM " + a.tablaMovimientosImpuestos + @" AS MI 
+                                    WHERE MI.StrIdDocumento = @StrIdDocumento 
+                                    GROUP BY MI.NumIdTransaccion ) AS Imp ON Imp.NumIdTransaccion = M.NumIdTransaccion 
+                WHERE M.StrIdDocumento = @StrIdDocumento 
+                GROUP BY I.IntTipoEspecialItem, I.BitEsretencion, I.BitEsFlete, M.StrIdCr_Db;
+                ";
+		}
+
+		internal static string ConsultaTotalOtros()
+		{
+			return @"
+                select COALESCE(sum(NumValor),0) as NumValor 
+                   from Merlin_Movimientos_Otros with(nolock)
+                   where StrIdDocumento = @StrIdDocumento ;
+                ";
+		}
+
+		static string ConsultaTotalOtrosMasivo(ref dfo a)
+		{
+			// The grouping key comes from enc. Movements with no header row fall together under a
+			// null StrIdDocumento.
+			return @"
+                    select enc.StrIdDocumento, COALESCE(sum(NumValor),0) as NumValor 
+                        from Merlin_Movimientos_Otros with(nolock)
+                            LEFT OUTER JOIN Merlin_MovimientoDocumentosFacturacion_Enc as enc 
+                                on Merlin_Movimientos_Otros.StrIdDocumento = enc.StrIdDocumento
+                        " + a.bulkWhere + @"
+                        group by enc.StrIdDocumento
+                ";
+		}
+
+		static string ConsultaCajaMasivo(ref dfp a)
+		{
+			// The cash box name is part of the grouping. The same document and side therefore give
+			// one row per box.
+			return @"
+                select enc.StrIdDocumento, M.StrIdCr_Db, SUM(M.NumValor) as NumValor, C.StrNombreCaja
+                    from Merlin_Movimientos_Caja as M with(nolock)
+                        left outer join Merlin_cajas as C with(nolock) on M.IntIdCaja = C.IntIdCaja
+                        LEFT OUTER JOIN Merlin_MovimientoDocumentosFacturacion_Enc as enc with(nolock) on M.StrIdDocumento = enc.StrIdDocumento                    
+                    " + a.bulkWhere + @"
+                    group by enc.StrIdDocumento, M.StrIdCr_Db, C.StrNombreCaja;
+                ";
+		}
+
+		internal static string ConsultaCaja()
+		{
+			return @"
+                select StrIdCr_Db, NumValor 
+                   from Merlin_Movimientos_Caja with(nolock)
+                   where StrIdDocumento = @StrIdDocumento ;
+                ";
+		}
+
+		static string ConsultaNaturalezaCajaMasivo(ref dfq a)
+		{
+			return @"
+                select enc.StrIdDocumento, m.NaturalezaCaja 
+                    from Merlin_MovimientoDocumentosFacturacion_Enc as  enc with(nolock)
+                        left outer join Merlin_Modulos as m on enc.IntIdModulo = m.IntIdModulo 
+                    " + a.bulkWhere + @"
+                ";
+		}
+
+		internal static string ConsultaNaturalezaCaja()
+		{
+			return @"
+                select m.NaturalezaCaja 
+                    from Merlin_MovimientoDocumentosFacturacion_Enc as e with(nolock)
+                        left outer join Merlin_Modulos as m on e.IntIdModulo = m.IntIdModulo 
+                    where StrIdDocumento = @StrIdDocumento ;
+                ";
+		}
+
+		internal static bool EsLineaPrincipal(Merlin_Movimientos_Pedidos linea)
+		{
+			// A line is principal when it has no parent id, whether that id is null or zero.
+			return linea.NumIdtransaccionParent.IsZeroOrNull();
+		}
+
+		internal static string TextoAdicion(Merlin_Movimientos_Pedidos adicion)
+		{
+			// The observation text takes precedence over the concept description. Both are
+			// trimmed. When neither exists the result is empty, never null.
+			if (adicion == null) return string.Empty;
+
+			if (!string.IsNullOrWhiteSpace(adicion.StrObservacionConcepto))
+				return adicion.StrObservacionConcepto.Trim();
+
+			if (adicion.Merlin_ConceptosFacturacion != null && !string.IsNullOrWhiteSpace(adicion.Merlin_ConceptosFacturacion.StrDescripcionConcepto))
+			{
+				return adicion.Merlin_ConceptosFacturacion.StrDescripcionConcepto.Trim();
+			}
+
+			return string.Empty;
+		}
+
+		static List<Merlin_Movimientos_Pedidos> AdicionesPorCen(Merlin_Movimientos_Pedidos padre, ComandaDatosCarga datos, short cen)
+		{
+			// This returns the additions of padre whose production center equals cen, in the order
+			// of datos.LineasPedido.
+			List<Merlin_Movimientos_Pedidos> resultado = new();
+			foreach (Merlin_Movimientos_Pedidos linea in datos.LineasPedido)
+			{
+				// Sólo líneas que no son padre.
+				if (linea.NumIdtransaccionParent.IsZeroOrNull())
+					continue;
+
+				// De sólo este padre.
+				if (linea.NumIdtransaccionParent.Value != padre.NumIdTransaccion)
+					continue;
+
+				// Sólo de este CEN.
+				if (GetCEN(linea) != cen)
+					continue;
+
+				resultado.Add(linea);
+			}
+			return resultado;
+		}
+
+		internal static short GetCEN(Merlin_Movimientos_Pedidos linea)
+		{
+			// The result is 0 when the concept, group or center link is missing. Callers therefore
+			// see such lines as center 0, not as an error.
+			return linea.Merlin_ConceptosFacturacion?.Merlin_ConceptosFacturacion_Grupos?.Merlin_BR_CEN?.IntIdCEN ?? 0;
+		}
+
+		internal static short GetCENEliminado(Merlin_Movimientos_Pedidos_EliminadosModificados linea)
+		{
+			return linea.Merlin_ConceptosFacturacion?.Merlin_ConceptosFacturacion_Grupos?.Merlin_BR_CEN?.IntIdCEN ?? 0;
+		}
+
+		static List<short> CenesDelPrincipal(Merlin_Movimientos_Pedidos principal, ComandaDatosCarga datos)
+		{
+			// Every center that applies to a principal is gathered from three sources: lines
+			// sharing its IdProduccion, its direct child lines, and variable components with the
+			// same IdProduccion.
+			List<short> resultado = datos.LineasPedido
+				.Where(x => x.IdProduccion == principal.IdProduccion)
+				.Select(x => GetCEN(x))
+				.Distinct().ToList();
+			foreach (Merlin_Movimientos_Pedidos linea in datos.LineasPedido)
+			{
+				// Sólo líneas que no son padre.
+				if (linea.NumIdtransaccionParent.IsZeroOrNull())
+					continue;
+
+				// De sólo este padre.
+				if (linea.NumIdtransaccionParent.Value != principal.NumIdTransaccion)
+					continue;
+
+				short cen = GetCEN(linea);
+				if (!resultado.Contains(cen))
+					resultado.Add(cen);
+			}
+
+			// AddRange can bring in centers already in the list. The final Distinct removes them.
+			resultado.AddRange(
+				datos.ComponentesVariables
+					.Where(x => x.IdProduccion == principal.IdProduccion)
+					.Select(x => x.IntIdCEN)
+					.Distinct()
+					.ToList());
+
+			List<short> totales = resultado.Distinct().ToList();
+			return totales;
+		}
+
+		static async Task<ComandaDatosCarga> CargarDatosComanda(
+		string idDoc,
+
+		PrintVersionOptions versionOption,
+
+		DapperContext dpCxLocal
+	)
+		{
+			ComandaDatosCarga datos = new();
+			// Full and deleted lines are always loaded in full. The version option only filters
+			// them in memory afterwards.
+			datos.VersionOperativa = await GetLasVersionIdAsync(idDoc, dpCxLocal);
+			List<Merlin_Movimientos_Pedidos> lineasCompletas = await LineasCompletasPedidos();
+			List<Merlin_Movimientos_Pedidos_EliminadosModificados> eliminadosCompletos = await LineasCompletasEliminadas();
+			datos.ComponentesVariables = await LineasCompletasComponentesVariables();
+			if (versionOption == PrintVersionOptions.Completa)
+			{
+				datos.LineasPedido = lineasCompletas;
+				datos.LineasEliminadas = eliminadosCompletos;
+			}
+			else
+			{
+				// Outside the Completa option only active lines and deleted-or-modified lines are
+				// kept, using the shown predicates.
+				datos.LineasPedido = lineasCompletas.Where(EsLineaPedidoActiva).ToList();
+				datos.LineasEliminadas = eliminadosCompletos.Where(EsLineaPedidoEliminadoModificado).ToList();
+			}
+			return datos;
+
+			// Implementaciones locales.
+			async Task<List<Merlin_Movimientos_Pedidos>> LineasCompletasPedidos()
+			{
+				// The obs indices refer to the segments cut at each '_SplitPoint_' column of
+				// LineasPedidoExecute. Adding or moving a column there must be matched here and in
+				// the type array. Version is cleared, and the value read from obs[3] goes into
+				// VersionImpresion.
+				return DapperHelper.GetListConst<Merlin_Movimientos_Pedidos>(
+					EngineFuncs.LineasPedidoExecute(
+						"Merlin_Movimientos_Pedidos",
+						incluirCondiciones: false,
+						esLineaPedidoActiva: false
+					),
+					new { IdDoc = idDoc },
+					dpCxLocal,
+					new[] {
+						typeof(Merlin_Movimientos_Pedidos), // ped {
+						typeof(decimal), // SubTotal, 
+						typeof(int), // Version, 
+						typeof(decimal), // NumValorDescuentoComercial, 
+						typeof(string), // _SplitPoint_, 
+						typeof(decimal), // NumValorImpuesto, 
+						typeof(string), // _SplitPoint_, 
+						typeof(bool),//itm.BitPermiteDesctoComercial, ; 
+						typeof(string), // StrDescripcionConcepto, ;
+						typeof(string), // _SplitPoint_, ;
+						typeof(Merlin_ConceptosFacturacion_Grupos), // grp 
+						typeof(Merlin_BR_CEN), // cen 
+						typeof(string) // _SplitPoint_
+					},
+					obs => {
+						((Merlin_Movimientos_Pedidos)obs[0]).Version = null;
+						((Merlin_Movimientos_Pedidos)obs[0]).SubTotal = (decimal)obs[1];
+						((Merlin_Movimientos_Pedidos)obs[0]).VersionImpresion = (int)obs[3];
+						((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos =
+							(Merlin_ConceptosFacturacion_Grupos)obs[6];
+						((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN =
+							(Merlin_BR_CEN)obs[7];
+						return ((Merlin_Movimientos_Pedidos)obs[0]);
+					}
+				);
+			}
+
+			async Task<List<Merlin_Movimientos_Pedidos_EliminadosModificados>> LineasCompletasEliminadas()
+			{
+				// This mirrors LineasCompletasPedidos for the deleted/modified table. The same
+				// query shape is used, so the split indices must stay identical.
+				return DapperHelper.GetListConst<Merlin_Movimientos_Pedidos_EliminadosModificados>(
+					EngineFuncs.LineasPedidoExecute(
+						"Merlin_Movimientos_Pedidos_EliminadosModificados",
+						incluirCondiciones: false,
+						esLineaPedidoActiva: false
+					),
+					new { IdDoc = idDoc },
+					dpCxLocal,
+					new[] {
+						typeof(Merlin_Movimientos_Pedidos_EliminadosModificados), // ped
+						typeof(decimal), // SubTotal, 
+						typeof(int), // Version, 
+						typeof(decimal), // NumValorDescuentoComercial, 
+						typeof(string), // _SplitPoint_, 
+						typeof(decimal), // NumValorImpuesto, 
+						typeof(string), // _SplitPoint_, 
+						typeof(bool), // itm.BitPermiteDesctoComercial, 
+						typeof(string), // StrDescripcionConcepto, 
+						typeof(string), // _SplitPoint_, 
+						typeof(Merlin_ConceptosFacturacion_Grupos), // grp 
+						typeof(Merlin_BR_CEN), // cen 
+						typeof(string) // _SplitPoint_
+					},
+					obs => {
+						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Version = null;
+						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).SubTotal = (decimal)obs[1];
+						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).VersionImpresion = (int)obs[3];
+						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos =
+							(Merlin_ConceptosFacturacion_Grupos)obs[6];
+						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN =
+							(Merlin_BR_CEN)obs[7];
+						return ((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]);
+					}
+				);
+			}
+
+			async Task<List<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariablesComanda>> LineasCompletasComponentesVariables()
+			{
+				const string consultarTodoLineaPedido = @"
+				SELECT
+					C.IdProduccion,
+					C.StrIdDocumento,
+					C.NumIdTransaccion,
+					C.NumIdTercero,
+					C.IntIdLaTienda,
+					C.NumIdConcepto,
+					C.NumIdConcepto_Padre,
+					C.NumCantidad,
+					C.NumValor,
+					C.IntIdLista,
+					C.BitEsHijo,
+					C.ConceptoTransaccion,
+					C.IntIdCEN,
+					C.NumIdGrupoProducto,
+					C.StrDescripcionConcepto,
+					C.StrObservacionConcepto,
+					C.NumIdCategoria,
+					C.NumIdgrupo,
+					C.IntIdCategoriaProgramacion,
+					C.NumUsuarioModifica,
+					C.DtFechaUltimamodificacion,
+					C.NumIdSubGrupo,
+					C.IdTransaccionParentEditado
+				FROM dbo.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariablesComanda AS C
+				WHERE C.StrIdDocumento = @IdDoc;
+"	;
+
+				return DapperHelper.GetListConst<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariablesComanda>(
+					consultarTodoLineaPedido,
+					new { IdDoc = idDoc },
+					dpCxLocal,
+					new[] {
+						typeof(Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariablesComanda)
+					}
+				);
+			}
+		}
+
+		internal static string LineasPedidoExecute(string tablaPedido, bool incluirCondiciones, bool esLineaPedidoActiva)
+		{
+			// The two branches select different price, discount and gift columns. The column list
+			// must match the entity mapped by the caller.
+			string columnasEspecificas = esLineaPedidoActiva ?
+			@"	ped.NumIdprecio,
+	ped.RegistroConfirmado,
+	ped.IdProduccion,
+	ped.NumPorcentajeDescuento,
+	ped.IntObsequio," :
+			@"	ped.NumIdPrecio,
+	ped.NumporcentajeDescuento,
+	ped.NumCantidadObsequio,";
+			string unidadMedida = esLineaPedidoActiva ?
+			@"ped.IntIdUM" : "ped.IntIdUm";
+			// The condition columns come after the center, behind their own split point. They are
+			// joined on both transaction and center, so a line can yield one row per matching
+			// condition.
+			string columnasCnd = incluirCondiciones ? ",\r\n	'_SplitPoint_' as _SplitPoint_,\r\n	cnd.*" : string.Empty;
+			string unionCnd = incluirCondiciones ? "\r\n		left outer join Merlin_BR_vw_Condiciones_x_Pedido as cnd on cnd.NumIdTransaccion = ped.NumIdTransaccion and cnd.IntIdCEN = cen.IntIdCEN" : string.Empty;
+			string resultado =
+@"
+with impuestos as (
+    select NumIdTransaccion, sum(NumValor) as NumValorImpuesto
+    from Merlin_Movimientos_Pedidos_Impuestos
+    group by NumIdTransaccion
+)
+select 
+	ped.StrIdDocumento,
+	ped.NumIdConcepto,
+	ped.NumIdTercero,
+	ped.IntIdLista,
+	ped.NumIdConceptoEmpaque,
+" + columnasEspecificas + @"
+	ped.NumValorFacturacion,
+	ped.NumCantidadPorEmpaque,
+	ped.NumCantidad,
+	" + unidadMedida + @",
+	ped.NumIdTransaccion,
+	ped.NumIdtransaccionParent,
+	ped.StrObservacionConcepto,
+	ped.NumValor,
+	ped.BitGenerarOPAlvender,
+	ped.IntIdTiempo,
+	ped.NumValor + COALESCE (imp.NumValorImpuesto, 0) as SubTotal,
+	ped.Version,
+	ped.NumValorDescuentoComercial,
+	'_SplitPoint_' as _SplitPoint_,
+	imp.NumValorImpuesto,
+	'_SplitPoint_' as _SplitPoint_,
+	itm.BitPermiteDesctoComercial,
+	itm.StrDescripcionConcepto,
+	'_SplitPoint_' as _SplitPoint_,
+	grp.NumIdGrupoProducto,
+	'_SplitPoint_' as _SplitPoint_,
+	cen.IntIdCEN" + columnasCnd + @"
+	from " + tablaPedido + @" as ped 
+		left outer join impuestos as imp on ped.NumIdTransaccion = imp.NumIdTransaccion 
+		left outer join Merlin_ConceptosFacturacion as itm on ped.NumIdConcepto = itm.NumIdConcepto
+		left outer join Merlin_ConceptosFacturacion_Grupos as grp on grp.NumIdGrupoProducto = itm.NumIdgrupoProducto
+		left outer join Merlin_BR_CEN as cen on grp.IntIdCEN = cen.IntIdCEN" + unionCnd + @"
+	where ped.StrIdDocumento = @IdDoc
+";
+			return resultado;
+		}
+
+		internal static void AsignarGrupoYCen(Merlin_ConceptosFacturacion concepto, object[] obs)
+		{
+			if (concepto == null) return;
+			// obs[3] is the group and obs[4] the center. The center is only attached when a group
+			// was mapped.
+			concepto.Merlin_ConceptosFacturacion_Grupos = (Merlin_ConceptosFacturacion_Grupos)obs[3];
+			if (concepto.Merlin_ConceptosFacturacion_Grupos != null)
+				concepto.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN = (Merlin_BR_CEN)
+				obs[4];
+		}
+
+		internal static decimal GetValorTotal(EngineDocument d)
+		{
+			return d.Totals == null ? decimal.Zero : d.Totals.ValorTotal;
+		}
+
+		internal static async Task AsegurarMovimientoCaja(EngineDocument d)
+		{
+			if (!d.MovimientoCaja.Any())
+				await CrearRegistroCajaContado(d);
+		}
+
+		static bool EsValorCeroConCaja(ref dhy a)
+		{
+			// This is true only for a zero-valued document that already has at least one cash
+			// movement.
+			return a.valorDocumento == decimal.Zero && a.doc.MovimientoCaja.Any();
+		}
+
+		static bool EsCajaUnica(ref dhy a)
+		{
+			if (a.doc.MovimientoCaja == null) return false;
+
+			// Zero or one cash movement counts as a single box. With more movements the result is
+			// false whatever the module.
+			if (a.doc.MovimientoCaja.Count <= 1) return true;
+
+			bool esModuloPOS = a.doc?.Header?.IntIdModulo != null && PosModules.Contains((Modules)a.doc.Header.IntIdModulo);
+			if (esModuloPOS)
+				return false;
+
+			return false;
+		}
+
+		static void DejarCajaUnicaEnCero(ref dhy a)
+		{
+			// The first movement is kept and later ones are removed from the end. It is then
+			// zeroed and its local-currency value is recomputed from the transaction value.
+			Merlin_Movimientos_Caja mainMov = a.doc.MovimientoCaja.First();
+			while (a.doc.MovimientoCaja.Count > 1)
+				a.doc.MovimientoCaja.RemoveAt(a.doc.MovimientoCaja.Count - 1);
+			mainMov.NumValorMonedaTransaccion = Decimal.Zero;
+			AjustarValorCajaMonedaLocal(a.doc, mainMov, a.doc.Context);
+		}
+
+		static void AjustarDiferenciaCaja(ref dhy a)
+		{
+			if (!a.doc.MovimientoCaja.Any()) return;
+			// The gap between the document value and the net cash is spread from the last movement
+			// backwards. A movement is never taken below 0.
+			decimal sobrante = a.valorDocumento - GetValorNetoCaja(a.doc);
+			if (sobrante == 0) return;
+			// For example, with a document of 100 and movements of 50 and 80, the gap is -30. The
+			// last movement becomes 50 and the loop stops. With movements of 50 and 20 plus
+			// another 60 (net 130), the last goes from 20 to 0 leaving -10, and the 60 becomes 50.
+			// A positive gap is added whole to the last movement. A negative gap larger than all
+			// the cash is left partly unapplied.
+			for (int i = a.doc.MovimientoCaja.Count - 1; i >= 0 && sobrante != 0; i--)
+			{
+				Merlin_Movimientos_Caja mov = a.doc.MovimientoCaja[i];
+				decimal calc = mov.NumValorMonedaTransaccion + sobrante;
+				if (calc < 0)
+				{
+					sobrante = calc;
+					mov.NumValorMonedaTransaccion = 0;
+				}
+				else
+				{
+					mov.NumValorMonedaTransaccion = calc;
+					sobrante = 0;
+				}
+				// The local-currency value is recomputed after each change so that both currencies
+				// stay in step.
+				AjustarValorCajaMonedaLocal(a.doc, mov, a.doc.Context);
+			}
+		}
+
+		internal static bool PuedeEjecutar(object arg)
+		{
+			return true;
+		}
+
+		internal static void Ejecutar(object obj)
+		{
+		}
+
+		static int GetIdListaPrecios(ref dka a)
+		{
+			// A line list of 0 means the header's price list applies. In that case the header
+			// value must be set, or .Value throws.
+			return a.detalle.IntIdLista == 0 ? a.document.Header.IntIdListaPrecios.Value : a.detalle.IntIdLista;
+		}
+
+		static void AsignarDocumentoCruce(ref dke a)
+		{
+			// The first non-null value wins: the line's own value, then the config value, then the
+			// base document of a note, and last the line's own document.
+			a.detalle.StrIdDocumentoCruce = a.detalle.StrIdDocumentoCruce ??
+																		a.doc.Config.IdDocumentoCruce ??
+																		a.doc.Header.StrIdDocumentoBaseNota ??
+																		a.detalle.StrIdDocumento;
+		}
+
+		static void CalcularCantidadDigitada(ref dki a)
+		{
+			// Typed quantity is packs times units per pack, so 3 packs of 12 give 36. All three
+			// fields are queued for refresh so the view shows the recalculated set.
+			a.detalle.NumCantidadDigitada = a.detalle.NumCantidadEmpaques * a.detalle.NumCantidadPorEmpaque;
+			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadDigitada));
+			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadEmpaques));
+			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadPorEmpaque));
+		}
+
+		static void ValidarPeriodosAlquiler(ref dki a)
+		{
+			((IValidable)a.detalle).HandleError(
+				a.detalle.NumCantidadPeriodosAlquiler.IsZeroOrNull(),
+				Errors.RENTAACTIVOS_PeridosDeAlquilerRequeridos
+			);
+		}
+
+		static void CalcularCantidadDigitada(ref dko a)
+		{
+			a.detalle.NumCantidadDigitada = a.detalle.NumCantidadEmpaques * a.detalle.NumCantidadPorEmpaque;
+			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadDigitada));
+			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadEmpaques));
+			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadPorEmpaque));
+		}
+	}
+}

@@ -1,0 +1,347 @@
+using EvvaRex.Modelos.Shared.Cloud;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Dynamic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.CacheInfo;
+using EvvaRex.BussinessObjects.Charts;
+using EvvaRex.BussinessObjects.Reports.Notary;
+using EvvaRex.BussinessObjects.Models;
+using EvvaRex.Modelos.Shared.Attributes;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Configuracion;
+using EvvaRex.Tools.Dapper;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Modelos.Shared.Generico;
+using EvvaRex.Modelos.Shared.Helpers;
+using EvvaRex.Modelos.Shared.Interfaces;
+using EvvaRex.BussinessObjects.Modules.Notary;
+using EvvaRex.Modelos.Shared.Configuracion.Mensajeria;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Tesoreria;
+using EvvaRex.Modelos.Shared.Config.Tributario;
+using EvvaRex.Modelos.Shared.Api;
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.Resources.Scripts;
+using EvvaRex.Modelos.Shared.AppDocument;
+using System.Collections;
+using EvvaRex.BussinessObjects.DocEngine.Validations;
+using EvvaRex.BussinessObjects.Reports;
+
+namespace EvvaRex.BussinessObjects.DocEngine.Validations
+{
+    public static partial class EngineFuncs
+    {
+		internal static string GetConsultaDetalleConsolidado()
+		{
+			return "select \n    enc.StrIdDocumento , \n    enc.StrIdDocumentoFinal , \n    ped.DatFechaEntrega , \n    ped.DatFehaRecogida , \n    itmAlq.NumIdConcepto , \n    itmAlq.StrDescripcionConcepto , \n    itmAlq.NumIdConceptoActivo , \n    itmAct.StrDescripcionConcepto as StrDescripcionConceptoActivo , \n    ter.NumIdContrato , \n    ter.StrNitUsuario , \n    ter.StrNombreUsuario , \n    ter.StrTelefono , \n    ter.StrDireccion , \n    dat.NumCantidad , \n    ter.StrTeleFonoMoviltercero , \n    enc.StrObservacionDocumento \nfrom #Consolidado as dat \n    left outer join Merlin_MovimientoDocumentos_Pedidos_Enc as ped on dat.StrIdDocumento = ped.StrIdDocumento \n    left outer join Merlin_MovimientoDocumentosFacturacion_Enc as enc on dat.StrIdDocumento = enc.StrIdDocumento \n    left outer join Merlin_ConceptosFacturacion as itmAlq on itmAlq.NumIdConcepto = dat.NumIdConcepto \n    left outer join Merlin_ConceptosFacturacion as itmAct on itmAct.NumIdConcepto = itmAlq.NumIdConceptoActivo \n    left outer join Merlin_Contratos as ter on enc.NumIdContrato = ter.NumIdContrato \ndrop table #DocumentosSeleccionados \ndrop table #Consolidado \n";
+		}
+		private static string GetCrDbCartera(ref dsb estado)
+		{
+			// The compatibility parameter flips the side. With it on, purchases post to "D" and
+			// sales to "C"; with it off, purchases post to "C" and sales to "D". Purchases are
+			// checked first, so a module flagged for both takes the purchase side. A module
+			// flagged for neither returns null.
+			bool flag = Cache.GetParm<bool>("ModoCompatibilidadCarteraMerlin", estado.context, false);
+			string crDb;
+			if (flag)
+			{
+				if (estado.mod.BitAplicaCompras)
+				{
+					crDb = "D";
+				}
+				else
+				{
+					if (estado.mod.BitAplicaVentas)
+					{
+						crDb = "C";
+					}
+					else
+					{
+						crDb = null;
+					}
+				}
+			}
+			else
+			{
+				if (estado.mod.BitAplicaCompras)
+				{
+					crDb = "C";
+				}
+				else
+				{
+					if (estado.mod.BitAplicaVentas)
+					{
+						crDb = "D";
+					}
+					else
+					{
+						crDb = null;
+					}
+				}
+			}
+			return crDb;
+		}
+		internal static List<ValidateSetElementDet> GetValidacionesDeduccionesTesoreria()
+		{
+			IDetalleMovimiento movimiento = new MovimientoBase();
+			List<ValidateSetElementDet> list = new List<ValidateSetElementDet>();
+			// The first number passed to each ValidateSetElementDet is its order key (1, 3, 4, 5,
+			// 6). The member list names the line fields the step is tied to. The item check comes
+			// first, and the value is computed before the rate is recomputed from NumValor.
+			list.Add(new ValidateSetElementDet(1, new Func<EngineDocument, IDetalleMovimiento, System.Threading.Tasks.Task>(ValidarItem), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
+			{
+				(IDetalleMovimiento g) => new
+				{
+					NumIdConcepto = g.NumIdConcepto
+				}
+			})));
+			list.Add(new ValidateSetElementDet(3, new Action<EngineDocument, IDetalleMovimiento>(DeduccionesTesoreriaValidarTasa), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
+			{
+				(IDetalleMovimiento g) => new
+				{
+					NumValorFacturacionDigitado = g.NumValorFacturacionDigitado,
+					NumIdConcepto = g.NumIdConcepto
+				}
+			})));
+			list.Add(new ValidateSetElementDet(4, new Action<EngineDocument, IDetalleMovimiento>(DeduccionesTesoreriaValidarBase), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
+			{
+				(IDetalleMovimiento g) => new
+				{
+					NumCantidadDigitada = g.NumCantidadDigitada,
+					NumIdConcepto = g.NumIdConcepto
+				}
+			})));
+			list.Add(new ValidateSetElementDet(5, new Action<EngineDocument, IDetalleMovimiento>(DeduccionesTesoreriaCalcularValor), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
+			{
+				(IDetalleMovimiento g) => new
+				{
+					NumCantidadDigitada = g.NumCantidadDigitada,
+					NumValorFacturacionDigitado = g.NumValorFacturacionDigitado,
+					NumIdConcepto = g.NumIdConcepto
+				}
+			})));
+			list.Add(new ValidateSetElementDet(6, new Action<EngineDocument, IDetalleMovimiento>(DeduccionesTesoreriaCalcularTasa), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
+			{
+				(IDetalleMovimiento g) => new
+				{
+					NumValor = g.NumValor
+				}
+			})));
+			return list;
+		}
+		private static void CalcularBalanceCartera(ref dsg estado)
+		{
+			foreach (DetalleCarteraBase current in estado.cartera)
+			{
+				current.Tipo = Constantes.StrTipoCarteraToEnum(current.StrTipoCobrarPagar);
+				// The balance follows the nature of the receivable type. For a debit-natured type
+				// with debits 500 and credits 200 the balance is 300; for a credit-natured type
+				// the same totals give -300. The type is set on the line first, because the nature
+				// is read from it.
+				current.TotalBalance = ((Constantes.NaturalezaTipoCartera(current.Tipo) == Constantes.NaturalezaDbCr.Debito) ? (current.TotalDebito - current.TotalCredito) : (current.TotalCredito - current.TotalDebito));
+			}
+		}
+		internal static async System.Threading.Tasks.Task AplicarBalanceCartera(TesoreriaObject obTes, DetalleCarteraBase docTes, GrupoSaldos grupo)
+		{
+			// The whole current balance is applied, so the entry is settled in full.
+			await EngineFuncs.AplicarValorTesoreriaProgramatico(obTes, grupo, docTes, docTes.TotalBalance);
+		}
+		private static void AsignarNaturalezaPorModo(ref dss estado)
+		{
+			// Collection modes take the debit side and payment modes the credit side, whether the
+			// mode applies or settles. Any other mode leaves naturaleza as it was.
+			switch (estado.tesoreria.ModoTransaccion)
+			{
+			case ModosTesoreriaEnum.RecaudoAplicar:
+				estado.naturaleza = Constantes.NaturalezaDbCr.Debito;
+				break;
+			case ModosTesoreriaEnum.PagoAplicar:
+				estado.naturaleza = Constantes.NaturalezaDbCr.Credito;
+				break;
+			case ModosTesoreriaEnum.RecaudoSaldar:
+				estado.naturaleza = Constantes.NaturalezaDbCr.Debito;
+				break;
+			case ModosTesoreriaEnum.PagoSaldar:
+				estado.naturaleza = Constantes.NaturalezaDbCr.Credito;
+				break;
+			}
+		}
+		private static void AsignarNaturalezaPorValor(ref dss estado)
+		{
+			// A zero amount gets its own Cero nature rather than defaulting to a side. Positive
+			// amounts are debits and negative amounts are credits.
+			if (estado.tesoreria.ValorNetoAplicado == decimal.Zero)
+			{
+				estado.naturaleza = Constantes.NaturalezaDbCr.Cero;
+				return;
+			}
+			if (estado.tesoreria.ValorNetoAplicado > decimal.Zero)
+			{
+				estado.naturaleza = Constantes.NaturalezaDbCr.Debito;
+				return;
+			}
+			if (estado.tesoreria.ValorNetoAplicado < decimal.Zero)
+			{
+				estado.naturaleza = Constantes.NaturalezaDbCr.Credito;
+			}
+		}
+		private static void AsignarTipoDocumentoPorModo(ref dst estado)
+		{
+			switch (estado.tesoreria.ModoTransaccion)
+			{
+			case ModosTesoreriaEnum.RecaudoAplicar:
+				// Each mode picks the first candidate whose module matches; if no candidate has
+				// that module, First throws InvalidOperationException, so the candidate list must
+				// hold one for every handled mode. Modes outside these four leave TipoDocumento
+				// unchanged.
+				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera).First<DocumentoCandidatoCruce>().TipoDocumento;
+				return;
+			case ModosTesoreriaEnum.PagoAplicar:
+				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
+				return;
+			case ModosTesoreriaEnum.RecaudoSaldar:
+				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 997).First<DocumentoCandidatoCruce>().TipoDocumento;
+				return;
+			case ModosTesoreriaEnum.PagoSaldar:
+				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 996).First<DocumentoCandidatoCruce>().TipoDocumento;
+				return;
+			default:
+				return;
+			}
+		}
+		private static void AsignarTipoDocumentoPorValor(ref dst estado)
+		{
+			// A zero net amount takes the candidate with module 1998, a positive one the Cartera
+			// candidate and a negative one the Cartera_Compras candidate. As with the mode
+			// variant, First throws when the needed candidate is absent.
+			if (estado.tesoreria.ValorNetoAplicado == decimal.Zero)
+			{
+				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 1998).First<DocumentoCandidatoCruce>().TipoDocumento;
+			}
+			else
+			{
+				if (estado.tesoreria.ValorNetoAplicado > decimal.Zero)
+				{
+					estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera).First<DocumentoCandidatoCruce>().TipoDocumento;
+				}
+				else
+				{
+					if (estado.tesoreria.ValorNetoAplicado < decimal.Zero)
+					{
+						estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
+					}
+				}
+			}
+			// The chosen type is copied into both the config and the header so they stay in step;
+			// when no engine document is attached, only tesoreria.TipoDocumento changes.
+			EngineDocument engineDocument = (EngineDocument)(object)estado.tesoreria.Documento;
+			if (engineDocument != null)
+			{
+				engineDocument.Config.IdTipoDocumento = estado.tesoreria.TipoDocumento;
+				engineDocument.Header.IntIdDocumento = estado.tesoreria.TipoDocumento;
+			}
+		}
+		private static void AsignarCredito(ref dsu estado)
+		{
+			// The field is registered for update so the change is persisted along with the line.
+			estado.det.StrIdCr_Db = "C";
+			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+		}
+		private static void AsignarDebito(ref dsu estado)
+		{
+			estado.det.StrIdCr_Db = "D";
+			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+		}
+		private static void AsignarCreditoSiVacio(ref dsv estado)
+		{
+			// Only an empty or whitespace side is filled in; an existing "C" or "D" is kept. The
+			// field is registered for update in both cases.
+			estado.det.StrIdCr_Db = (StringExtension.IsNullOrEmptyOrWhiteSpace(estado.det.StrIdCr_Db) ? "C" : estado.det.StrIdCr_Db);
+			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+		}
+		private static void AsignarDebitoSiVacio(ref dsv estado)
+		{
+			estado.det.StrIdCr_Db = (StringExtension.IsNullOrEmptyOrWhiteSpace(estado.det.StrIdCr_Db) ? "D" : estado.det.StrIdCr_Db);
+			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+		}
+		internal static List<T> GetImpuestosDetalle<T>(EngineDocument doc)
+		{
+			List<T> list = new List<T>();
+			foreach (Merlin_Movimientos current in doc.Detail)
+			{
+				// Every line's taxes are flattened into one list in detail order. Cast throws
+				// InvalidCastException when a tax is not a T.
+				list.AddRange(Enumerable.ToList<T>(Enumerable.Cast<T>(current.Impuestos)));
+			}
+			return list;
+		}
+		private class TasasIncluidasEnDocumento
+		{
+			public decimal IdItemImpuesto
+			{
+				get;
+				set;
+			}
+			public List<decimal> TransaccionesAsociadas
+			{
+				get;
+				set;
+			}
+			public decimal Base
+			{
+				get;
+				set;
+			}
+			public decimal Tasa
+			{
+				get;
+				set;
+			}
+		}
+		public static class Apps
+		{
+			/// <summary>
+			/// Works on a cloned context so the edit runs on its own connection, which is disposed
+			/// before the result is returned. When the transaction id is not in the cached
+			/// document, the error is recorded on the returned object and nothing is edited.
+			/// </summary>
+			public static async System.Threading.Tasks.Task<DocumentoDetalleBase> EditarItemAsync(ItemModel detalle, DapperContext context)
+			{
+				DocumentoDetalleBase detBase = new DocumentoDetalleBase();
+				using (DapperContext dpCx = Cx.Clone(context))
+				{
+					EngineDocument doc = await Cache.GetDocFromCache(detalle.DetalleBase.StrIdDocumento, dpCx);
+					// The document is marked as coming from the API before any values are set, so
+					// that the later steps can see the request's origin.
+					doc.RequestSource = RequestSource.Api;
+					MovimientoBase movimiento = doc.Detail.FirstOrDefault((MovimientoBase x) => ((Merlin_Movimientos)x).NumIdTransaccion == detalle.DetalleBase.NumIdTransaccion);
+					detBase.HandleError(movimiento == null, Errors.DOCUMENTO_TransaccionNoExiste, null, TipoInconsistencia.Error, null, false, "", null);
+					if (movimiento != null)
+					{
+						await EngineFuncs.SetDetailValues(doc, movimiento, CamposModificados());
+						// Related order lines are revalidated after the values are set, so they
+						// see the new values.
+						await EngineFuncs.RevalidarDetallePedidoRelacionadosAsync(doc, movimiento);
+						detBase = await EngineFuncs.GetDocumentoDetalleBaseFromMovimientoBase(movimiento, doc.Totals, dpCx, null, null);
+					}
+				}
+				return detBase;
+
+				IEnumerable<KeyValuePair<string, object>> CamposModificados()
+				{
+					// Only the fields the caller listed are sent, each with its value read by
+					// property name; a null list sends nothing.
+					foreach (string campo in detalle.DetalleBase.FieldsToUpdate ?? Enumerable.Empty<string>())
+					{
+						yield return new KeyValuePair<string, object>(campo, Funcs.GetValueByPropertyName<DocumentoDetalleBase>(detalle.DetalleBase, campo));
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace EvvaRex.BussinessObjects.Domilink
+{
+    /// <summary>
+    /// NetworkError lets callers tell "not found" apart from "could not check".
+    /// </summary>
+    public enum ECommerceProductFound
+    {
+        Yes,
+        No,
+        NetworkError,
+    }
+
+    /// <summary>
+    /// Local synchronization state of a product against the store.
+    /// </summary>
+    public enum ECommerceSyncStatus
+    {
+        NoSincronizado,
+        Sincronizado,
+        Eliminado,
+    }
+
+}

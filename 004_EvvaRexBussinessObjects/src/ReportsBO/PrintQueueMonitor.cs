@@ -1,0 +1,9 @@
+namespace EvvaRex.BussinessObjects.ReportsBO
+{
+    /// <summary>
+    /// Print queue monitor type; has no members.
+    /// </summary>
+    public class PrintQueueMonitor
+    {
+    }
+}

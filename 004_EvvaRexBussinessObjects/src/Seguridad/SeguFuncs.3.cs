@@ -1,0 +1,423 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Security;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+
+namespace EvvaRex.BussinessObjects.Seguridad
+{
+    public static partial class SeguFuncs
+    {
+        public static partial class Permisos
+        {
+            public static async Task<Segu_Flags> GetFlagAsync(string flagName, DapperContext context)
+            {
+                // Every query runs on its own clone of the context, which is disposed when the
+                // call ends.
+                using (var dpCx = context.Clone())
+                {
+                    return await (from x in dpCx.Select<Segu_Flags>().WithNoLock()
+                                  where x.Name == flagName
+                                  select x).FirstOrDefaultAsync();
+                }
+            }
+
+
+            public static async Task<List<Segu_Flags>> GetAllFlagsAsync(DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    // Deprecated flags are excluded. Callers that compare a group against this
+                    // list therefore never add rows for retired flags.
+                    return await (from x in dpCx.Select<Segu_Flags>().WithNoLock()
+                                  where x.Deprecated == false
+                                  select x).ToListAsync();
+                }
+            }
+
+            public static async Task<segu_objetos> GetObjetoAsync(SecurityFlags flag, DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    // Primero verificamos que el flag esté registrado en la aplicación, esto verifica que no existan flags faltantes o nuevos 
+                    await VerificarRegistroAsync(flag, dpCx);
+                    // segu_objetos rows are matched by the enum member's name, as produced by
+                    // ToString.
+                    var flagKey = flag.ToString();
+                    var ret = await (from x in dpCx.Select<segu_objetos>().WithNoLock()
+                                     where x.ObjNombre == flagKey
+                                     select x).FirstOrDefaultAsync();
+                    return ret;
+                }
+            }
+
+            /// <summary>
+            /// Obtiene el Id del objeto de seguridad con propiedad ".ObpNombre" igual al nombre del grupo;
+            /// si no existe ,entonces , este procedimiento lo registra.
+            /// </summary>
+            /// <param name="grupo">Grupo de objetos de seguridad. Su nombre es el código obtenido de la tabla "Segu_FlagModule"</param>
+            /// <param name="context">DapperContext con el que se realizan los queries</param>
+            /// <returns>El Id del objeto con propiedad "ObpNombre" que sea igual al nombre del grupo ,de la tabla segu_objetos; registrando uno si no existiera. </returns>
+            /// <exception cref="Exception"></exception>
+            public static async Task<decimal> GetIdObjetoPrincipalDeModuloAsync(Segu_FlagModule grupo, DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    //Buscamos el objeto con ObpNombre igual al nombre del grupo y ObpModulo igual al módulo raíz del sistema, donde quedan registrados los grupos de seguridad
+                    var grupoNombre = grupo.Name;
+                    // Groups are looked up and registered under the fixed root module code
+                    // "EVVAREX!". The same literal is written below, so both places must change
+                    // together.
+                    var existe = await dpCx.Select<segu_objetos_principales>().WithNoLock().Where(x => x.ObpModulo == "EVVAREX!" && x.ObpNombre == grupo.Name).FirstOrDefaultAsync();
+                    if (existe == null)
+                    {
+                        // A principal object is only created when the group's module exists.
+                        // Otherwise this throws, and nothing is inserted.
+                        var moduloExiste = await GetModuloAsync(grupo.Id, dpCx) ?? throw new Exception("No se pudo obtener el modulo de seguridad");
+                        existe = new segu_objetos_principales
+                        {
+                            ObpId = (await dpCx.SelectMax<segu_objetos_principales>(x => x.ObpId).FirstOrDefaultAsync()) + 1,
+                            //En "ObpModulo" la abreviura del modulo raíz
+                            ObpModulo = "EVVAREX!",
+                            //e ObpNombre el nombre del grupo
+                            ObpNombre = grupo.Name,
+                            ObpUsuarioCrea = dpCx.UserName,
+                            ObpFechaCrea = DateTime.Now,
+                            StrModoOperacion = "Estandar"
+                        };
+                        await dpCx.InsertAsync(existe);
+                    }
+                    return existe.ObpId;
+                }
+            }
+
+            /// <summary>
+            /// Establecer los Grupos del Usuario
+            /// </summary>
+            /// <param name="grupo">Grupo a habilitar/deshabilitar</param>
+            /// <param name="context">Contexto dapper a utilizar </param>
+            /// <param name="trySave">Parametro que especifica si debe actualizar la base de datos ademas de poner los permisos en la lista</param>
+            public static async Task SetPermisosGrupoAsync(segu_Grupos grupo, bool validable, bool trySave, DapperContext context, int actualTry = 0)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    // Results are built on a working copy, and the caller's grupo only receives
+                    // them at the end.
+                    var grp = new segu_Grupos
+                    {
+                        GrpId = grupo.GrpId,
+                        Modulos = [],
+                        segu_Objetos_grupo = []
+                    };
+                    var reasignados = false;
+                    var allModulos = await GetAllModulosAsync(dpCx);
+                    var allFlags = await GetAllFlagsAsync(dpCx);
+                    var grupos = new List<segu_Grupos>();
+                    var allFlagsInGroup = new List<Segu_Flags>();
+                    // Only rows whose module and flag are both non-deprecated are loaded. Rows for
+                    // retired flags are left out of grp.
+                    var cmd = $"""
+                            select * from segu_Objetos_grupo og{DapperConvention.WITH_NOLOCK}
+                            inner join Segu_FlagModule m{DapperConvention.WITH_NOLOCK} on m.IdModule = og.oGrNodeIndex
+                            inner join Segu_Flags f{DapperConvention.WITH_NOLOCK} on f.FlagId = og.oGrIdObjeto
+                            inner join segu_objetos o{DapperConvention.WITH_NOLOCK} on o.ObjId = og.oGrIdObjeto
+                            where m.Deprecated = 0 and f.Deprecated = 0
+                            and oGrIdGrupo = {DapperConvention.Param(nameof(grupo.GrpId))}
+                            """;
+
+                    // Dapper splits each joined row into four objects at columns named
+                    // "_SplitPoint_". The tables must expose that column at each boundary.
+                    var objsGrupo = (await dpCx.QueryAsync<segu_Objetos_grupo, Segu_FlagModule, Segu_Flags, segu_objetos, segu_Objetos_grupo>(cmd,
+                        (seg, mod, flags, objs) =>
+                        {
+                            // A module is added to grp.Modulos only once, however many flags it
+                            // holds.
+                            var modulo = grp.Modulos.FirstOrDefault(x => x.IdModule == mod.IdModule);
+                            if (modulo == null)
+                            {
+                                grp.Modulos.Add(mod)
+                            ;
+                            }
+                            var modulo2 = allModulos.FirstOrDefault(x => x.IdModule == mod.IdModule);
+                            var flag = allFlags.FirstOrDefault(x => x.FlagId == seg.oGrIdObjeto);
+                            if (flag != null)
+                                allFlagsInGroup.Add(flag);
+
+                            // A group row whose flag is not among the active flags is marked with
+                            // an error that names the object id and the group.
+                            seg.HandleHasError(flag == null, Errors.SEGURIDAD_FlagNoEncontrado, [seg.oGrIdObjeto, grupo.GrpNombreGrupo]);
+                            seg.Flag = flags;
+                            seg.Flag.Segu_FlagModule = mod;
+                            seg.Flag.Segu_Objetos = objs;
+                            return seg;
+                        }
+                        , param: new { GrpId = grupo.GrpId }, splitOn: "_SplitPoint_")).ToList();
+                    grp.segu_Objetos_grupo = [.. objsGrupo];
+                    bool debeGuardar = false;
+                    // Missing flags are only filled in on the first attempt, so a retry does not
+                    // add them again.
+                    if (actualTry == 0)
+                    {
+                        foreach (var obj in allFlags)
+                        {
+                            var item = objsGrupo.FirstOrDefault(x => x.oGrIdObjeto == obj.FlagId);
+                            if (item == null)
+                            {
+                                debeGuardar = true;
+                                // Every active flag that has no row for this group gets one that
+                                // denies access by default. Groups then always list the full set
+                                // of flags.
+                                item = new segu_Objetos_grupo
+                                {
+                                    oGrIdGrupo = grp.GrpId,
+                                    oGrIdObjeto = obj.FlagId,
+                                    oGrAllowed = false,
+                                    oGrNodeIndex = obj.ModuleId,
+                                    oGrUsuarioCrea = dpCx.UserName,
+                                    oGrFechaCrea = DateTime.Now,
+                                    Flag = obj
+                                };
+                                // The module is taken from the cached list. It is null when the
+                                // flag's ModuleId has no active module.
+                                item.Flag.Segu_FlagModule = allModulos.FirstOrDefault(x => x.IdModule == obj.ModuleId);
+                                grp.segu_Objetos_grupo.Add(item);
+                            }
+                        }
+                    }
+
+                    if (reasignados)
+                    {
+                        if (trySave)
+                            if (grp.IsValid)
+                            {
+                                if (debeGuardar)
+                                {
+                                    //Por auditoria debemos mantener que usuario / fecha hizo el cambio
+                                    grp.GrpUsuarioModifica = dpCx.UserName;
+                                    grp.GrpFechaModifica = DateTime.Now;
+                                }
+                                await dpCx.UpdateTreeAsync(grp, includeProps: [nameof(segu_Grupos.segu_Objetos_grupo)], deletedPredicate: x => x.oGrFechaCrea != grp.oGrFechaModifica);
+                            }
+                        // Attempts stop after the tenth retry.
+                        if (actualTry >= 10) return;
+                        await SetPermisosGrupoAsync(grupo, validable, trySave, context, actualTry + 1);
+                    }
+                    else
+                    {
+                        // The loaded and completed permissions are handed back to the caller's
+                        // group object.
+                        grupo.Modulos = grp.Modulos;
+                        grupo.segu_Objetos_grupo = grp.segu_Objetos_grupo;
+                    }
+                }
+
+            }
+
+            public static async Task VerificarRegistroAsync(SecurityFlags flag, DapperContext context)
+            {
+                // FlagsRegistradas lets the database check run only the first time each flag is
+                // seen by this process. Later calls for the same flag return immediately.
+                if (FlagsRegistradas.Where(x => x == flag).Count() == 0)
+                {
+                    using (var dpCx = context.CloneOrDefault())
+                    {
+                        // Only the first SecurityFlagGroupAttribute on the enum member is used,
+                        // because the loop breaks after handling it.
+                        var info = typeof(SecurityFlags).GetMember(flag.ToString()).FirstOrDefault();
+                        foreach (var attrib in info.GetCustomAttributes(true))
+                        {
+                            if (attrib is SecurityFlagGroupAttribute grupo)
+                            {
+                                var fullpath = $"{grupo.Modulo}.{flag}";
+                                // The flag's identity in segu_objetos is "Modulo.FlagName". It is
+                                // registered only when no row has that full path.
+                                var registrado = await (from x in dpCx.SelectCount<segu_objetos>().WithNoLock()
+                                                        where x.ObjFullPath == fullpath
+                                                        select x).FirstOrDefaultAsync();
+                                if (registrado == 0)
+                                {
+                                    await RegistrarFlagProcesoAsync(flag, grupo, true, context);
+                                }
+                                break;
+                            }
+
+                        }
+                    }
+                    // The flag is marked as checked even when its member has no group attribute,
+                    // so such a flag is not looked at again.
+                    FlagsRegistradas.Add(flag);
+                }
+            }
+
+            /// <summary>
+            /// Registra las flags del sistema en caso de consistencias o nuevas flags
+            /// </summary>
+            private static async Task<EstadoProceso> RegistrarFlagProcesoAsync(SecurityFlags flag, SecurityFlagGroupAttribute grupo, bool isAllowed, DapperContext context)
+            {
+                var method = flag.ToString();
+                using (var dpCx = context.CloneOrDefault())
+                {
+                    var fullpath = $"{grupo.Modulo}.{method}";
+                    var estado = new EstadoProceso(fullpath);
+                    var objPpalId = await SeguFuncs.GetIdObjetoPrincipalAsync(grupo, dpCx);
+                    var objRef = await (from o in dpCx.Select<segu_objetos>(x => x.ObjFullPath).WithNoLock()
+                                        where o.ObjFullPath == fullpath
+                                        select o.ObjFullPath).FirstOrDefaultAsync();
+                    // A new object is only inserted when the principal object id is positive and
+                    // the full path is not yet stored. Any other case is reported as an
+                    // inconsistency and nothing is written.
+                    if (objPpalId > 0 & objRef == null)
+                    {
+                        // ObjId is the current maximum plus one. For example, a maximum of 120
+                        // gives 121.
+                        var idObj = (await dpCx.SelectMax<segu_objetos>(x => x.ObjId).FirstOrDefaultAsync()) + 1;
+
+                        segu_objetos obj = new()
+                        {
+                            ObjIdAplicacion = 1,
+                            ObjIdObjetoPrincipal = objPpalId,
+                            ObjId = idObj,
+                            ObjObjetoParent = grupo.Modulo.ToString(),
+                            ObjFullPath = fullpath,
+                            ObjNombre = method,
+                            ObjObjetoClaseBase = "EvvaRexBase",
+                            ObjParentClaseBase = "EvvaRexBase",
+                            ObjToolTipText = "",
+                            ObjComment = grupo.FlagDescripcion,
+                            ObjNivel = 1,
+                            ObjSecuencia = 2,
+                            ObjUsuarioCrea = "EvvaRex",
+                            ObjFechaCrea = DateTime.Now,
+                            BitSecuritySchema = true,
+                            BitPermiteArgot = false,
+                            hlp_link = "",
+                            Supervised = false,
+                        };
+                        await dpCx.InsertAsync(obj);
+                        // For the new object, this copies into segu_Objetos_grupo the rows that
+                        // segu_vw_ObjetosSinAsignarAgrupo yields for it. The allowed column is
+                        // replaced by the value formatted in below.
+                        var cmd = "insert into segu_Objetos_grupo    select oGrIdGrupo , oGrIdObjeto , {0} as oGrAllowed , oGrNodeIndex  , oGrUsuarioCrea , oGrFechaCrea , oGrUsuarioModifica , oGrFechaModifica    from segu_vw_ObjetosSinAsignarAgrupo    where oGrIdObjeto = {1} ";
+
+                        // {0} becomes the literal 1 or 0 from isAllowed, and {1} becomes the
+                        // numeric id just computed. No parameters are bound here.
+                        await dpCx.ExecuteAsync(string.Format(cmd, isAllowed ? "1" : "0", idObj));
+                    }
+                    else
+                    {
+                        estado.AddInconsistencia("", $"{fullpath}: {Errors.SEGURIDAD_ObjetoNoRegistrado.Descripcion}");
+                    }
+                    return estado;
+                }
+            }
+            public static async Task ValidarPermisoSeguridad(segu_Objetos_grupo objeto, string fieldName, bool trySave, DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    // The object is validated against the permission validation set. It is only
+                    // saved when trySave is set and the object is valid after validation.
+                    var vldSet = GetPermisoValidationSet();
+                    await VldFuncs.ValidateObject(objeto,fieldName: fieldName, context: context, vldSet: vldSet, doWork: async () =>
+                    {
+                        if (trySave)
+                            if (objeto.IsValid)
+                            {
+                                //Por auditoria debemos mantener que usuario / fecha hizo el cambio
+                                objeto.oGrUsuarioModifica = dpCx.UserName;
+                                objeto.oGrFechaModifica = DateTime.Now;
+                                await dpCx.UpdateAsync(objeto);
+                            }
+                    });
+                }
+            }
+
+            private static async Task ValidarPermisoEdicionObjeto(segu_Objetos_grupo objeto, DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    // The module is loaded only when the flag does not already carry it.
+                    objeto.Flag.Segu_FlagModule ??= await GetModuloAsync(objeto.Flag.ModuleId, dpCx);
+
+                    // Trim is called on the flag description and the module description, so both
+                    // must be non-null.
+                    var logDetail = $"{context.UserName} quiere cambiar el Objeto: {objeto.Flag.ShortDescription.Trim()} - Grupo: {objeto.Flag.Segu_FlagModule.Description.Trim()}";
+                    // Changing a permission requires a SeguridadMaster authorization for this
+                    // group, and the request is logged with the detail text.
+                    await SeguFuncs.GetAuthorizeRequestAsync(objeto, SecurityFlags.SeguridadMaster, objeto.MyGuid, objeto.oGrIdGrupo, logDetail, dpCx);
+
+                    objeto.HandleError(!SeguFuncs.HasValidTicket(objeto, SecurityFlags.SeguridadMaster), Errors.MODULOS_SinPermisoSeguridad);
+                    if (objeto.HasError(Errors.MODULOS_SinPermisoSeguridad))
+                    {
+                        // Without a valid ticket, the toggle on oGrAllowed is undone, so the
+                        // in-memory value matches what was allowed before.
+                        objeto.oGrAllowed = !objeto.oGrAllowed;
+                    }
+                }
+            }
+            public static async Task<segu_usuarios_grupo> GetPlantillaUsuarioEnGrupoAsync(bool validable, bool trySave, DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    // The template is only built in memory. The application is fixed to 1, the
+                    // supervisor name is empty, and the extended properties start as a new object.
+                    var usuario = new segu_usuarios_grupo
+                    {
+                        UgrIdAplicacion = 1,
+                        UgrNombreUsuarioSupervisor = string.Empty,
+                        Segu_Usuarios_PropiedadesExtendidas = new Segu_Usuarios_PropiedadesExtendidas()
+                    };
+                    return usuario;
+                }
+            }
+
+            /// <summary>
+            /// Remover un usuario de un grupo
+            /// </summary>
+            public static async Task<bool> EliminarUsuarioDeGrupoAsync(segu_usuarios_grupo usuario, DapperContext context)
+            {
+                var deleted = false;
+                using (var dpCx = context.Clone())
+                {
+                    // The user is only removed from the group when a SeguridadMaster ticket has
+                    // been granted for it.
+                    await SeguFuncs.GetAuthorizeRequestAsync(usuario, flag: SecurityFlags.SeguridadMaster, myGuid: usuario.MyGuid, idGrupo: usuario.UgrIdGrupo, logDetail: null, context: dpCx);
+                    if (SeguFuncs.HasValidTicket(usuario, SecurityFlags.SeguridadMaster))
+                    {
+                        try
+                        {
+                            await dpCx.DeleteAsync(usuario);
+                            deleted = true;
+                        }
+                        catch (Exception ex)
+                        {
+                            // A failed delete is recorded on the object instead of being thrown,
+                            // and the method returns false.
+                            usuario.HandleError(true, Errors.GENERAL_GenericError, [ex.Message]);
+                        }
+                    }
+                }
+                // The result is true only when the delete ran without throwing.
+                return deleted;
+            }
+
+            public static async Task ValidarUsuarioEnGrupo(segu_usuarios_grupo usuario, string fieldName, bool trySave, DapperContext context)
+            {
+                using (var dpCx = context.Clone())
+                {
+                    var vldSet = GetUsuarioEnGrupoValidationSet(false);
+                    await VldFuncs.ValidateObject(usuario, fieldName: fieldName, context: dpCx, vldSet: vldSet, doWork: async () =>
+                    {
+                        if (trySave)
+                            if (usuario.IsValid)
+                            {
+                            }
+                    });
+                }
+            }
+        }
+    }
+}

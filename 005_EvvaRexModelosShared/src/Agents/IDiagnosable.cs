@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace EvvaRex.Modelos.Shared.Agents
+{
+    /// <summary>
+    /// An empty list means nothing was detected.
+    /// </summary>
+    public interface IDiagnosable
+    {
+
+        List<AgentDiagnostic> Diagnostics { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Base
+{
+    /// <summary>
+    /// SinProcesar is zero, so an unset value reads as unprocessed.
+    /// </summary>
+    public enum EstadoControlable
+    {
+        SinProcesar,
+        Procesado,
+        ProcesoParcial
+    }
+}

@@ -1,0 +1,14 @@
+namespace EvvaRex.Modelos.Shared.Cartera
+{
+    public enum EstadoProcesoCartera
+    {
+        SinProcesar,
+        Preparado,
+        Procesando,
+        Procesado,
+        Guardando,
+        Guardado,
+        Error
+    }
+
+}

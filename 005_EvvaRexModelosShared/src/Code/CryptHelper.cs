@@ -1,0 +1,6 @@
+namespace EvvaRex.Modelos.Shared.Code
+{
+    class CryptHelper
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Engine
+{
+    /// <summary>
+    /// Whether totals are computed automatically or manually.
+    /// </summary>
+    public enum ModoTotalizar
+    {
+        Automatico, 
+        Manual
+    }
+}

@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Engine
+{
+    /// <summary>
+    /// Tax total for one document, keyed by its identifier string.
+    /// </summary>
+    public class ResumenDocumentoTotalImpuesto
+    {
+        public string StrIdDocumento { get; set; }
+
+        public decimal NumValorImpuesto { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using EvvaRex.Attributes;
+using System.ComponentModel;
+
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Values are implicit by position; DateAndHourGmt has no description attribute, so a
+    /// description lookup for it has nothing to return.
+    /// </summary>
+    public enum DatePart
+    {
+        [Enum(Description = "Fecha y hora")]
+        DateAndHour,
+        [Enum(Description = "Solo Fecha")]
+        JustDate,
+        [Enum(Description = "Solo Hora")]
+        JustHour,
+        [Enum(Description = "Solo Hora GMT")]
+        JustHourGMT,
+        DateAndHourGmt,
+
+        [Enum(Description = "Fecha Y Hora para persistir en TSql  ")]
+        DateAndHourTSql,
+    }
+}

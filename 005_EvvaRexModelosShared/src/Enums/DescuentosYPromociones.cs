@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Ninguna is the implicit 0 and so the default value.
+    /// </summary>
+    public enum DescuentosYPromociones
+    {
+        Ninguna,
+        DiaSinIva,
+    }
+}

@@ -1,0 +1,10 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum DocProcessState
+    {
+        Nothing,
+        Saving,
+        Saved,
+        ValidatingItem
+    }
+}

@@ -1,0 +1,10 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum DurationUnit
+    {
+        Seconds,
+        Minutes,
+        Hours,
+        Days,
+    }
+}

@@ -1,0 +1,14 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// SinAsignar is the implicit 0 default.
+    /// </summary>
+    public enum EngineCapturesEnum
+    {
+        SinAsignar,
+        CapturarDocumentosBase,
+        CapturarRetenciones,
+        CapturarSeriales,
+        ImportarCompra
+    }
+}

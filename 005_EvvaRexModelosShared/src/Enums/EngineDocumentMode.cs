@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Dummie is the implicit 0, so an unset mode reads as a server-side document.
+    /// </summary>
+    public enum EngineDocumentMode
+    {
+        Dummie, //Es un documento procesado en el servidor, un documento que nunca es visto por el cajero
+        Final,  //Es el documento final, el que el cajero ve el que el cajero ha generado para crear una operacion 
+    }
+}

@@ -1,0 +1,23 @@
+using EvvaRex.Attributes;
+
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum FileType
+    {
+        [Enum(Description = "Todos")]
+        None,
+        Todos,
+        [Enum(Description = "Imagenes")]
+        Imagenes,
+        [Enum(Description = "Report VFP")]
+        ReportesVfp,
+        [Enum(Description = "Report ReportingService")]
+        ReportesRdl,
+        [Enum(Description = "Microsoft Excel")]
+        Excel,
+        [Enum(Description = "Sping Engine")]
+        Import,
+        [Enum(Description = "Report For Scripts 5.0")]
+        ReportesFR
+    }
+}

@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Values are implicit by order.
+    /// </summary>
+    public enum FormatoPersona
+    {
+        Merlin_Contratos,
+        AppointmentPerson,
+        EvvaRex_Person
+    }
+}

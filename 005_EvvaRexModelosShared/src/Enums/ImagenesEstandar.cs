@@ -1,0 +1,13 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Values are implicit by order.
+    /// </summary>
+    public enum ImagenesEstandar
+    {
+        Admin,
+        eCommerce,
+        Apps,
+        Icon,
+    }
+}

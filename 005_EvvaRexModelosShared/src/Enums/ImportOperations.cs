@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Update is 0 and so the default operation.
+    /// </summary>
+    public enum ImportOperations
+    {
+        Update,
+        Create,
+        Ignore
+    }
+}

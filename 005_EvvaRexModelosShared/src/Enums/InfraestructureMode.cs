@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Wcf is the implicit 0 default.
+    /// </summary>
+    public enum InfraestructureMode
+    {
+        Wcf,
+        WindowsService
+    }
+}

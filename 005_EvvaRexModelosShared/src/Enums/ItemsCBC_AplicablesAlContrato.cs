@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// DePagoCiclico is the implicit 0 default.
+    /// </summary>
+    public enum ItemsCBC_AplicablesAlContrato
+    {
+        DePagoCiclico,
+        DePagoUnico
+    }
+}

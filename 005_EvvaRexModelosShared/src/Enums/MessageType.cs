@@ -1,0 +1,44 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Members carry no explicit values, so each takes its position from zero; inserting or
+    /// reordering members shifts every later number, which matters wherever a message type is
+    /// stored or compared as an integer.
+    /// </summary>
+    public enum MessageType
+    {
+        /// <summary>
+        /// Start, Stop and Update of the background progress are listed together; keep new members
+        /// at the end so existing positions stay fixed.
+        /// </summary>
+        Navigated, StartBackGroundProgress, StopBackGroundProgress,
+        UpdateBackGroundProgress, CheckDefaultData, HideMainMenu
+        , ShowMainMenu, CargarDetalleUbicacion, PedidoNuevo
+        , PedidoModificar, ActualizarTitulo, Ocupado
+        , ValidarLicencia
+        , RefreshItems, Tercero, ModotrasladarUbicacion
+        , CrearAutoServicio, TrasladadoACxC, UnHandledText
+        , PushReceived, AccesoFacil, QuitarmisBloqueos
+        , ActualizarUsuario, PrintInvoice, ErrorTrasladoCxC
+        , CrearPersona, CrearDomicilio, PrepararPOS
+        , Error, BarcodeReaded, CopyTrace
+        , LoadDummie, PrepararPagoPos, ValueChanged, EditValue, SelectValue
+        , SupervisionRequest, SupervisionStateChanged, NuevoDocumentoPos
+        , PrepararTrasladoPosCxC, StartInproccess, StopInProccess, UpdateProccess
+        , LaunchMauiSearch, MauiSearchResult, MauiSearchCanceled, PrepararCorteX
+        , AuthorizeRequest, StartLocalServerProccess, StopLocalServerProccess, PedidoCambioEstado
+        , EnviandoDocumentoFace, ComenzandoProcesoRemoto, PedidoModificado, PedidoAdicionado, EditarItem
+        , SavedItem, CrearItem, EnvioFacturacionCicloCambioEstado, CloseTab, ImprimirDocumento
+        , EngineCommandsAbrirDoc, LoadDummies, CloseDummies, LoadDocument, ParametrosEmpresaChanged
+        , LocalTasks, LaunchActivation, AbrirCaptura, CerrarCaptura, DocumentoOcupado
+        , DocumentoNoOcupado, ReprocesoFinalizado, DocumentoConfirmado, SetDePruebasCambioDeEstado, GenericClose
+        , DocumentoImportado, ItemCreado, CloseMenu, MostrarToolTip, OcultarToolTip
+        , CambiosEnEmpleadoCita, CitaEliminada, CitaCreada, CitaModificada , CitaEstadoModificado, MascotaCreadaModificada
+        , WorkerFail, PresupuestoCreado, PresupuestoCancelado , ModificarPresupuesto, CrearPresupuesto, FacturarCita
+        , FacturaConfirmada, Ocultar, AnularDocumentoQuickDoc , GenerarQuickDocument
+        , ValidarDetalleDocumento, ExportToExcel, MenuTask, ProcesarNotificaciones
+        , RestartMenu, OpenMenu, ActualizacionDeReportesCloudIniciada, PrintReports
+        , EstablecerPresupuestoRelacionado, PopAll, Fixed, AgregarEtiqueta, PrepararAutorizacionTrasladoCxC
+        , ImpuestosDelItemModificados, LaunchParkingCheckout
+    }
+}

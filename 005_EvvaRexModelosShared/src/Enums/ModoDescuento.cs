@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum ModoDescuento
+    {
+        /// <summary>
+        /// Zero is Ninguno, so a default field applies no discount.
+        /// </summary>
+        Ninguno =0,
+        Porcentaje,
+        Valor
+    }
+}

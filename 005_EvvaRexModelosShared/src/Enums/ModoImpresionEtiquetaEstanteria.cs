@@ -1,0 +1,15 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum ModoImpresionEtiquetaEstanteria
+    {
+        /// <summary>
+        /// Starts at 1, so zero is not a named print mode.
+        /// </summary>
+        Item=1,
+        PreciosNuevos,
+        RangoDeFechas,
+        InventarioPositivo,
+        Grupo,
+        ListaDeItems
+    }
+}

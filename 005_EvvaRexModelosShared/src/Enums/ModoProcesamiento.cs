@@ -1,0 +1,44 @@
+using System.ComponentModel;
+
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// El modo de procesamiento le indica, a partir de donde el sistema se esta comunicando con este.
+    /// </summary>
+    public enum ModoProcesamiento
+    {
+        /// <summary>
+        /// Programatico is listed first here and takes zero, the reverse of Modo, where Interactivo
+        /// is zero; casting between the two enums by number swaps their meaning.
+        /// </summary>
+        [Description("Los items son agregados por operaciones internas del sistema")]
+        [AmbientValue(false)]
+        Programatico,
+        /// <summary>
+        /// AmbientValue true on Interactivo, SoloLectura and WebServiceRequest marks the modes
+        /// linked to user-facing handling; only Programatico carries false.
+        /// </summary>
+        [Description("Los items son agregados directamente por el usuario")]
+        [AmbientValue(true)]
+        Interactivo,
+        /// <summary>
+        /// Modo Solo lectura indica que was solicitado para abrir el panel, pero este no se puede editar
+        /// es soolo de lectura básicamente
+        /// </summary>
+        [Description("Modo solo lectura, no permite edición")]
+        [AmbientValue(true)]
+        SoloLectura,
+        /// <summary>
+        /// Este modo es el modo de procesamiento en Modo Schedulado, este modo indica al sistema que debe ser tratado
+        /// como una edición casi que Programatica pero aquí tiene particularidades:
+        /// 1. No se debe validar los no repetir de detalles
+        /// 2. no dbe validar código existente de los ítems
+        /// 3. No se deben hacer llamados a los descuentos o a los planes de pago, ni a otras promociones.
+        /// 4. Es indispensable que los campos de impuestos / iva / autoretenciones vengan explicitos.
+        /// Este modo es intercambiable siempre y cuando solo se use entre personal autorizado como los desarrolladores
+        /// </summary>
+        [Description("Similar a interactivo, pero sin el refresh de tablas")]
+        [AmbientValue(true)]
+        WebServiceRequest
+    }
+}

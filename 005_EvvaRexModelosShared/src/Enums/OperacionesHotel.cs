@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum OperacionesHotel
+    {
+        /// <summary>
+        /// CheckIn takes zero and becomes the default operation.
+        /// </summary>
+        CheckIn,
+        CheckOut
+    }
+
+}

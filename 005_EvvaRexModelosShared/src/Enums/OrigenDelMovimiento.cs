@@ -1,0 +1,20 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// En movimiento de adicion de inventario
+    /// El origen del movimiento indica de donde viene el movimiento de inventario si de compras y ventas, pedidos
+    /// o remisiones
+    /// </summary>
+    public enum OrigenDelMovimiento
+    {
+        /// <summary>
+        /// Zero is SinEstablecer, so a default field means the origin is unset; the others take 1
+        /// to 3 in order.
+        /// </summary>
+        SinEstablecer = 0,
+        ComprasVentas,
+        Remisiones,
+        Pedidos
+    }
+
+}

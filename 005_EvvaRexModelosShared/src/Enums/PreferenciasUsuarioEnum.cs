@@ -1,0 +1,36 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Each value identifies a stored user preference, so existing numbers must not be reused for a
+    /// different meaning.
+    /// </summary>
+    public enum PreferenciasUsuarioEnum
+    {
+        EdadesCartera = 0,
+        MenuOption = 1,
+        AutoAbrirMenuMasUsado = 2,
+        DetallarCantidadEnPresupuesto=3,
+        MedioDePagoPreferido=4,
+        InvFisicoOrdenPreferidoConteo = 5,
+        InvFisicoOcultarinactivos = 6,
+        InvFisicoOcultarItemsCero = 7,
+        InvFisicoMostrarTeorico = 8,
+        InvFisicoFormatoCaptura = 9,
+        NavegacionHorizontalEnter=10,
+        UltimoSilencioNotificacion=11,
+        PerfilesNotificacion=12,
+        ImpresionPorModulo=13,
+        /// <summary>
+        /// The five purchase-import label slots are consecutive, 14 through 18.
+        /// </summary>
+        ImportComprasEtiqueta1=14,
+        ImportComprasEtiqueta2=15,
+        ImportComprasEtiqueta3=16,
+        ImportComprasEtiqueta4=17,
+        ImportComprasEtiqueta5=18,
+        UiKeyboardMode = 19,
+        UiPickerCloseModeItem = 20,
+        UiPickerCloseModeAdiciones = 21,
+        UiPickerCloseModeCondiciones = 22
+    }
+}

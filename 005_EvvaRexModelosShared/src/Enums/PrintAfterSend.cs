@@ -1,0 +1,8 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum PrintAfterSend
+    {
+        Yes = 0,
+        No=1
+    }
+}

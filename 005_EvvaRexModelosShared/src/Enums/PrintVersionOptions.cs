@@ -1,0 +1,8 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum PrintVersionOptions
+    {
+        LastVersion = 0,
+        Everything = 1
+    }
+}

@@ -1,0 +1,21 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum RolDelTercero
+    {
+        /// <summary>
+        /// Zero stands for an undefined role, so a default value reads as no role.
+        /// </summary>
+        RolNoDefinido=0,
+        Conductor=1,
+        Agencia=2,
+        Aerolinea=3,
+        PuertoDeEmbarque=4,
+        Vendedor=5,
+        Empleado=6,
+        Paciente=7,
+        Aseguradora=8,
+        Cliente=9,
+        Proveedor=10,
+        TerceroSistema=11
+    }
+}

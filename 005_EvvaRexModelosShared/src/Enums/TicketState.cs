@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum TicketState
+    {
+        Emitido=0,
+        Aprobado=1,
+        Caducado=2,
+        Usado=3,
+        Rechazado=4
+    }
+}

@@ -1,0 +1,13 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum TipoBodega
+    {
+        /// <summary>
+        /// Numbering starts at 1, so the default of zero is not a valid warehouse type.
+        /// </summary>
+        ProductoTerminado=1,
+        ProductoEnProceso=2,
+        MateriasPrimas=3,
+        TodosLosTipos=4
+    }
+}

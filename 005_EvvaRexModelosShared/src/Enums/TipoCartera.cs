@@ -1,0 +1,20 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum TipoCartera
+    {
+        /// <summary>
+        /// Indefinido is last, at position 9, not zero, so an unset field reads as
+        /// CxCCuentaPorCobrar.
+        /// </summary>
+        CxCCuentaPorCobrar,
+        CxCAnticipo,
+        CxCNota,
+        CxCOtrosIngresos,
+        CxPCuentaPorPagar,
+        CxPAnticipo,
+        CxPNotaPorAplicar,
+        CxPOtrosEgresos,
+        CxCNotaPorAplicar,
+        Indefinido
+    }
+}

@@ -1,0 +1,33 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// These five-character codes are short forms of the concept names; Compr stands for Compra.
+    /// </summary>
+    public static class TipoConcTransaccional
+    {
+        public const string Venta= "Venta";
+        public const string Compr = "Compr";
+        public const string OtIng = "OtIng";
+        public const string OtEgr = "OtEgr";
+        public const string AntiC = "AntiC";
+        public const string AntiP = "AntiP";
+        public const string Ningu = "Ningu";
+    }
+    /// <summary>
+    /// The enum member names differ from the string constants above, so no direct name-based
+    /// mapping exists between them.
+    /// </summary>
+    public enum TipoConceptoTransaccional
+    {
+        Venta,
+        Compra,
+        OtrosIngresos,
+        OtrosEgresos,
+        AnticiposEnVentas,
+        AnticiposEnCompras,
+        NotasxAplicarCompras,
+        NotasxAplicarVentas,
+        Ninguno,
+        Pos
+    }
+}

@@ -1,0 +1,13 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum TipoNotaAjusteNomina
+    {
+        NoAplica = 0,
+        Reemplazar = 1,
+        Eliminar = 2,
+        /// <summary>
+        /// Placed at 99, apart from the adjustment kinds 1 and 2.
+        /// </summary>
+        Reenviar=99
+    }
+}

@@ -1,0 +1,10 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum TiposEventosESP
+    {
+        Instalar = 0,
+        Suspender = 1,
+        Retirar = 2,
+        Reconectar = 3
+    }
+}

@@ -1,0 +1,13 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum TiposListaPrecios
+    {
+        /// <summary>
+        /// Zero selects all price-list types.
+        /// </summary>
+        Todos=0,
+        Ventas=1,
+        Compras=2,
+        Peajes=3
+    }
+}

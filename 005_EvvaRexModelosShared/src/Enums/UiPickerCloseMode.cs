@@ -1,0 +1,8 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    public enum UiPickerCloseMode
+    {
+        StayOpen = 0,
+        ReturnAfterEach = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.FACE
+{
+    public enum PostprocesoFaceAction
+    {
+        None=0,
+        /// <summary>
+        /// Solicita la impresión del documento
+        /// </summary>
+        PrintRequest=1
+    }
+}

@@ -1,0 +1,8 @@
+namespace EvvaRex.Modelos.Shared.ICS
+{
+    public enum ManejoDeLaHora
+    {
+        Incluir=0,
+        NoIncluir=1
+    }
+}

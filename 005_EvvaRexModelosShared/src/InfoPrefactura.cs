@@ -1,0 +1,103 @@
+using EvvaRex.Modelos.Shared.Base;
+
+namespace EvvaRex.Modelos.Shared
+{
+    public class InfoPrefactura : BaseModel
+    {
+        public InfoPrefactura()
+        {
+            // Subscribing in the constructor makes every change notification on this instance keep
+            // ValorAPagar in step with its inputs.
+            PropertyChanged += InfoPrefactura_PropertyChanged;
+        }
+
+        /// <summary>
+        /// Runs for any property name, including InfoTercero and ValorAPagar itself, so the total
+        /// is recomputed on every notification. ValorDescuento is not part of the sum.
+        /// </summary>
+        private void InfoPrefactura_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            
+                // Example: ValorFactura 100 and ValorPropina 10 give ValorAPagar 110.
+                ValorAPagar = ValorFactura + ValorPropina;
+            
+        }
+
+        private decimal _ValorFactura;
+        public decimal ValorFactura
+        {
+            get
+            {
+                return _ValorFactura;
+            }
+            set
+            {
+                SetProperty(ref _ValorFactura, value);
+            }
+        }
+
+        private decimal _ValorPropina;
+        public decimal ValorPropina
+        {
+            get
+            {
+                return _ValorPropina;
+            }
+            set
+            {
+                SetProperty(ref _ValorPropina, value);
+            }
+        }
+
+        private decimal _ValorDescuento;
+        public decimal ValorDescuento
+        {
+            get
+            {
+                return _ValorDescuento;
+            }
+            set
+            {
+                SetProperty(ref _ValorDescuento, value);
+            }
+        }
+
+        private decimal _ValorAPagar;
+        public decimal ValorAPagar
+        {
+            get
+            {
+                return _ValorAPagar;
+            }
+            set
+            {
+                SetProperty(ref _ValorAPagar, value);
+            }
+        }
+
+        /// <summary>
+        /// Plain auto-property, so assigning it raises no notification and does not recompute the
+        /// total.
+        /// </summary>
+        public DatosUbicacionParaFacturar InfoMesa { get; set; }
+
+
+        private SearchResultsB _InfoTercero;
+        public SearchResultsB InfoTercero
+        {
+            get
+            {
+                return _InfoTercero;
+            }
+            set
+            {
+                SetProperty(ref _InfoTercero, value);
+            }
+        }
+
+        public string IdDocumentoFactura { get; set; }
+
+
+
+    }
+}

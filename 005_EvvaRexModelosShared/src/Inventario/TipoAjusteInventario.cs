@@ -1,0 +1,10 @@
+namespace EvvaRex.Modelos.Shared.Inventario
+{
+    public enum TipoAjusteInventario
+    {
+        NoRequiereAjuste=0,
+        Cantidad=1,
+        Costo=2,
+        CostoCantidad=3
+    }
+}

@@ -1,0 +1,16 @@
+namespace EvvaRex.Modelos.Shared.Logging
+{/// <summary>
+/// Indica como obtener un LogContext
+/// NewParent puede servir para una tarea a ejecutar que se va a procesar en el tiempo
+/// si ya se ha operado un logcontext entonces quiere decir que ya está iniciado y que ahora se empezará
+/// a usar uno nuevo, y se limpia.
+/// </summary>
+    public enum ChildMode
+    {
+       /// <summary>
+       /// AsChild is zero and is the default mode.
+       /// </summary>
+       AsChild,
+       AsNewParent
+    }
+}

@@ -1,0 +1,10 @@
+namespace EvvaRex.Modelos.Shared.Nomina
+{
+    public enum OperacionesNominaElectronica
+    {
+        Ninguna,
+        Eliminar,
+        Reemplazar,
+        Modificar
+    }
+}

@@ -1,0 +1,13 @@
+namespace EvvaRex.Modelos.Shared.Printing
+{
+    public enum ComandaPrintDispatch
+    {
+        /// <summary>
+        /// This is the first member, so an unset value reads as MerlinWorkstationTask, not
+        /// SkipPrint.
+        /// </summary>
+        MerlinWorkstationTask,
+        NetworkOrchestrator,
+        SkipPrint
+    }
+}

@@ -1,0 +1,17 @@
+namespace EvvaRex.Modelos.Shared.Printing.FastReport
+{
+    /// <summary>
+    /// Both enums here default to their first member, OneByOne and Local.
+    /// </summary>
+    public enum PrintProccessMode
+    {
+        OneByOne,
+        Append
+    }
+    public enum ModoProceso
+    {
+        Local,
+        Remote,
+        LocalWithLocalDataSources,
+    }
+}

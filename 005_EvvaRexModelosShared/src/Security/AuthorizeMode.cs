@@ -1,0 +1,16 @@
+using System.ComponentModel;
+
+namespace EvvaRex.Modelos.Shared.Security
+{
+    public enum AuthorizeMode
+    {
+        /// <summary>
+        /// Silent is 0, so an unset value reads as Silent, whose description is "Avoids supervision
+        /// request".
+        /// </summary>
+        [Description("Avoids supervision request")]
+        Silent,
+        [Description("Supervision request mandatory")]
+        Assisted,
+    }
+}

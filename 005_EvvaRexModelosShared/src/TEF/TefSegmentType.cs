@@ -1,0 +1,86 @@
+namespace EvvaRex.Modelos.Shared.TEF
+{
+    /// <summary>
+    /// Values are implicit and sequential from 0, so inserting or reordering a member shifts every
+    /// value after it.
+    /// </summary>
+    public enum TefSegmentType
+    {
+        TransportHeader,
+        PresentationHeader,
+        DataSeparator,
+
+        /// <summary>
+        /// Most entries from here on come in pairs: a TipoDatoNN marker followed by the member for
+        /// its value. Keep each pair together when adding entries.
+        /// </summary>
+        Ack,
+        Pan,
+        Serial,
+        TipoDato95Pan,
+        TipoDato96Serial,
+        TipoDato40TotalCompra,
+        TotalCompra,
+        TipoDato41Iva,
+        Iva,
+        TipoDato42NumeroCaja,
+        NumeroCaja,
+        TipoDato53NumTransaccion,
+        NumeroTransaccion,
+        TipoDato81PropinaCambio,
+        PropinaCambio,
+        TipoDato82IacImpConsumo,
+        IacImpConsumo,
+        TipoDato83IdCajero,
+        IdentificacionCajero,
+        TipoDato84UsoNoDefinido,
+        UsoNoDefinido84,
+        TipoDato01CodAutorizacion,
+        CodAutorizacion,
+        TipoDato43NumeroRecibo,
+        NumeroRecibo,
+        TipoDato44RRN,
+        RRN,
+        TipoDato45NumeroTerminal,
+        NumeroTerminal,
+        TipoDato46FechaTransaccion,
+        FechaTransaccion,
+        TipoDato47Horatransaccion,
+        Horatransaccion,
+        TipoDato48CodigoRespuesta,
+        CodigoRespuesta,
+        TipoDato49Franquicia,
+        Franquicia,
+        TipoDato50TipoDeCuenta,
+        TipoDeCuenta,
+        TipoDato51NumeroCuotas,
+        NumeroCuotas,
+        TipoDato54Ultimos4Digtarjeta,
+        Ultimos4Digtarjeta,
+        TipoDato75BinTarjeta,
+        BinTarjeta,
+        TipoDato76FechaVenceTarjeta,
+        FechaVenceTarjeta,
+        TipoDato77CodigoUnicoComercio,
+        CodigoUnicoComercio,
+        TipoDato78DireccionComercio,
+        DireccionComercio,
+        TipoDato79Label,
+        Label,
+        TipoDato85UsoNoDefinido,
+        UsoNoDefinido85,
+        TipoDato86UsoNoDefinido,
+        UsoNoDefinido86,
+        TipoDato87UsoNoDefinido,
+        UsoNoDefinido87,
+        TipoDato88UsoNoDefinido,
+        UsoNoDefinido88,
+        TipoDato89UsoNoDefinido,
+        UsoNoDefinido89,
+        TipoDato90UsoNoDefinido,
+        UsoNoDefinido90,
+        TipoDato91IdUltimaTransaccion,
+        IdUltimaTransaccion,
+
+    }
+}

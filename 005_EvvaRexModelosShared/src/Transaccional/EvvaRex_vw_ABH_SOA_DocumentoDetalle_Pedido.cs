@@ -1,0 +1,227 @@
+using EvvaRex.Modelos.Shared.Base;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+
+namespace EvvaRex.Modelos.Shared.Transaccional
+{
+    /// <summary>
+    /// One order line. It keeps the number of variable recipe components the line needs in step
+    /// with its quantity and its billing concept.
+    /// </summary>
+    public class EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido : BaseModel
+    {
+        /// <summary>
+        /// The three collections start out empty so that code adding to them never finds null.
+        /// Merlin_vw_BR_ConceptosFacturacionAdiciones and
+        /// EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion are not created here and stay null until
+        /// something assigns them.
+        /// </summary>
+        public EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido()
+        {
+            Merlin_Movimientos_Produccion_ComponentesVariables = new List<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>();
+            Merlin_BR_Condiciones_x_Pedido = new List<Merlin_BR_Condiciones_x_Pedido>();
+            EvvaRex_vw_ABH_SOA_FichatecnicaProduccion = new List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
+
+            // The handler is hooked to this object's own PropertyChanged. So the recalculation
+            // runs only when a setter raises the event, and never for values that were already in
+            // place before the handler was hooked.
+            this.PropertyChanged += new PropertyChangedEventHandler(EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_PropertyChanged);
+        }
+
+  
+
+        /// <summary>
+        /// Required components are the line quantity times the concept's components per unit. For
+        /// example, 3 units of a concept with CantidadCompVariables 2 need 6 components.
+        /// </summary>
+        private void EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // The names are compared as string literals, so renaming either property stops the
+            // recalculation without any error. Setting CantidadComponentesVariablesRequerida
+            // raises PropertyChanged again, but this test ignores that name, so the handler does
+            // not recurse.
+            if (e.PropertyName=="NumCantidad" || e.PropertyName == "Merlin_vw_BR_ConceptosFacturacion")
+            {
+                // With no concept chosen, the previous required amount is kept rather than reset
+                // to zero.
+                if (Merlin_vw_BR_ConceptosFacturacion != null)
+                {
+                    // A concept with no components-per-unit value needs no variable components,
+                    // whatever the quantity.
+                    if (Merlin_vw_BR_ConceptosFacturacion.CantidadCompVariables.HasValue)
+                        CantidadComponentesVariablesRequerida = NumCantidad * (decimal)Merlin_vw_BR_ConceptosFacturacion.CantidadCompVariables.Value;
+                    else
+                        CantidadComponentesVariablesRequerida = 0;
+                }
+            }
+        }
+
+        #region Auxiliares Formulario
+
+
+        /// <summary>
+        /// Worked out by the PropertyChanged handler. A value set here directly is replaced the
+        /// next time the quantity or the concept changes.
+        /// </summary>
+        private decimal _CantidadComponentesVariablesRequerida;
+
+        public decimal CantidadComponentesVariablesRequerida
+        {
+            get { return _CantidadComponentesVariablesRequerida; }
+            set { SetProperty(ref _CantidadComponentesVariablesRequerida, value); }
+        }
+
+        /// <summary>
+        /// Nothing in this class keeps this value. Whatever assigns it is responsible for it.
+        /// </summary>
+        private decimal _CantidadComponentesVariablesSeleccionada;
+
+        public decimal CantidadComponentesVariablesSeleccionada
+        {
+            get { return _CantidadComponentesVariablesSeleccionada; }
+            set { SetProperty(ref _CantidadComponentesVariablesSeleccionada, value); }
+        }
+
+        /// <summary>
+        /// Changing this reference triggers the recalculation. Changing a field inside the current
+        /// concept does not.
+        /// </summary>
+        private Merlin_vw_BR_ConceptosFacturacion _Merlin_vw_BR_ConceptosFacturacion;
+
+        public Merlin_vw_BR_ConceptosFacturacion Merlin_vw_BR_ConceptosFacturacion
+        {
+            get { return _Merlin_vw_BR_ConceptosFacturacion; }
+            set { SetProperty(ref _Merlin_vw_BR_ConceptosFacturacion, value); }
+        }
+
+        private ICollection<EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion> _EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion;
+
+        public virtual ICollection<EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion> EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion
+        {
+            get
+            {
+                return _EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion;
+            }
+            set
+            {
+                SetProperty(ref _EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion, value);
+            }
+        }
+
+        private ICollection<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion> _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
+
+        public ICollection<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion> EvvaRex_vw_ABH_SOA_FichatecnicaProduccion
+        {
+            get
+            {
+                return _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
+            }
+            set
+            {
+                SetProperty(ref _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, value);
+            }
+        }
+        private ICollection<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables> _Merlin_Movimientos_Produccion_ComponentesVariables;
+
+        public ICollection<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables> Merlin_Movimientos_Produccion_ComponentesVariables
+        {
+            get
+            {
+                return _Merlin_Movimientos_Produccion_ComponentesVariables;
+            }
+            set
+            {
+                SetProperty(ref _Merlin_Movimientos_Produccion_ComponentesVariables, value);
+            }
+        }
+
+        private AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _Merlin_vw_BR_ConceptosFacturacionAdiciones;
+        public AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> Merlin_vw_BR_ConceptosFacturacionAdiciones
+        {
+            get
+            {
+                return _Merlin_vw_BR_ConceptosFacturacionAdiciones;
+            }
+            set
+            {
+                SetProperty(ref _Merlin_vw_BR_ConceptosFacturacionAdiciones, value);
+            }
+        }
+
+
+        private List<Merlin_BR_Condiciones_x_Pedido> _Merlin_BR_Condiciones_x_Pedido;
+
+        public List<Merlin_BR_Condiciones_x_Pedido> Merlin_BR_Condiciones_x_Pedido
+        {
+            get { return _Merlin_BR_Condiciones_x_Pedido; }
+            set { SetProperty(ref _Merlin_BR_Condiciones_x_Pedido, value); }
+        }
+
+        private Merlin_BR_Tiempos _Tiempo;
+
+        public Merlin_BR_Tiempos Tiempo
+        {
+            get { return _Tiempo; }
+            set { SetProperty(ref _Tiempo, value); }
+        }
+
+        #endregion
+
+        private string _StrIdDocumento;
+        public string StrIdDocumento { get => _StrIdDocumento; set => SetProperty(ref _StrIdDocumento, value); }
+        private decimal _NumIdConcepto;
+        public decimal NumIdConcepto { get => _NumIdConcepto; set => SetProperty(ref _NumIdConcepto, value); }
+        private decimal? _NumIdTercero;
+        public decimal? NumIdTercero { get => _NumIdTercero; set => SetProperty(ref _NumIdTercero, value); }
+        private int _IntIdLista;
+        public int IntIdLista { get => _IntIdLista; set => SetProperty(ref _IntIdLista, value); }
+        private decimal? _NumIdConceptoEmpaque;
+        public decimal? NumIdConceptoEmpaque { get => _NumIdConceptoEmpaque; set => SetProperty(ref _NumIdConceptoEmpaque, value); }
+        private decimal _NumIdprecio;
+        public decimal NumIdprecio { get => _NumIdprecio; set => SetProperty(ref _NumIdprecio, value); }
+        private decimal _NumValorFacturacion;
+        public decimal NumValorFacturacion { get => _NumValorFacturacion; set => SetProperty(ref _NumValorFacturacion, value); }
+        private decimal _NumCantidadPorEmpaque;
+        public decimal NumCantidadPorEmpaque { get => _NumCantidadPorEmpaque; set => SetProperty(ref _NumCantidadPorEmpaque, value); }
+        private decimal _NumCantidad;
+        public decimal NumCantidad { get => _NumCantidad; set => SetProperty(ref _NumCantidad, value); }
+        private int? _IntIdUM;
+        public int? IntIdUM { get => _IntIdUM; set => SetProperty(ref _IntIdUM, value); }
+        private decimal _NumIdTransaccion;
+        public decimal NumIdTransaccion { get => _NumIdTransaccion; set => SetProperty(ref _NumIdTransaccion, value); }
+        private string _StrObservacionConcepto;
+        public string StrObservacionConcepto { get => _StrObservacionConcepto; set => SetProperty(ref _StrObservacionConcepto, value); }
+        private decimal _NumValor;
+        public decimal NumValor { get => _NumValor; set => SetProperty(ref _NumValor, value); }
+        private decimal? _NumValorImpuesto;
+        public decimal? NumValorImpuesto { get => _NumValorImpuesto; set => SetProperty(ref _NumValorImpuesto, value); }
+        private bool _BitGenerarOPAlvender;
+        public bool BitGenerarOPAlvender { get => _BitGenerarOPAlvender; set => SetProperty(ref _BitGenerarOPAlvender, value); }
+        private bool _RegistroConfirmado;
+        public bool RegistroConfirmado { get => _RegistroConfirmado; set => SetProperty(ref _RegistroConfirmado, value); }
+        private int? _IntIdTiempo;
+        public int? IntIdTiempo { get => _IntIdTiempo; set => SetProperty(ref _IntIdTiempo, value); }
+        private string _IdProduccion;
+        public string IdProduccion { get => _IdProduccion; set => SetProperty(ref _IdProduccion, value); }
+        private decimal? _SubTotal;
+        public decimal? SubTotal { get => _SubTotal; set => SetProperty(ref _SubTotal, value); }
+        private short _IntIdCEN;
+        public short IntIdCEN { get => _IntIdCEN; set => SetProperty(ref _IntIdCEN, value); }
+        private int _Version;
+        public int Version { get => _Version; set => SetProperty(ref _Version, value); }
+        private decimal? _NumPorcentajeDescuento;
+        public decimal? NumPorcentajeDescuento { get => _NumPorcentajeDescuento; set => SetProperty(ref _NumPorcentajeDescuento, value); }
+        private decimal _NumCantidadObsequio;
+        public decimal NumCantidadObsequio { get => _NumCantidadObsequio; set => SetProperty(ref _NumCantidadObsequio, value); }
+        private bool _BitPermiteDesctoComercial;
+        public bool BitPermiteDesctoComercial { get => _BitPermiteDesctoComercial; set => SetProperty(ref _BitPermiteDesctoComercial, value); }
+        private decimal _NumValorDescuentoComercial;
+        public decimal NumValorDescuentoComercial { get => _NumValorDescuentoComercial; set => SetProperty(ref _NumValorDescuentoComercial, value); }
+        private decimal _NumIdGrupoProducto;
+        public decimal NumIdGrupoProducto { get => _NumIdGrupoProducto; set => SetProperty(ref _NumIdGrupoProducto, value); }
+        private string _StrDescripcionConcepto;
+        public string StrDescripcionConcepto { get => _StrDescripcionConcepto; set => SetProperty(ref _StrDescripcionConcepto, value); }
+    }
+}

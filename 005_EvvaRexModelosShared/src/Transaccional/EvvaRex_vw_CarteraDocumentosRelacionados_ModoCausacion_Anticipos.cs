@@ -1,0 +1,62 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Maestras;
+using EvvaRex.Modelos.Shared.Operativo;
+using EvvaRex.Modelos.Shared.Permissions;
+using EvvaRex.Modelos.Shared.Transaccional;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace EvvaRex.Modelos.Shared.Transaccional
+{
+    /// <summary>
+    /// Advance-payment variant of the related-document link. Its shape is the same as the two
+    /// sibling classes.
+    /// </summary>
+    public class EvvaRex_vw_CarteraDocumentosRelacionados_ModoCausacion_Anticipos : BaseModel
+    {
+        #region Variables
+        private string _StrIdDocumentoPrincipal;
+        private string _StrIdDocumentoRelacionado;
+        private int _ModoAplicarDocACartera;
+        /// <summary>
+        /// Nullable document date. Handle a null value before comparing dates.
+        /// </summary>
+        private DateTime? _DatFechaDocumento;
+        private bool _BitLegalizarAnticipos;
+        private int _CompatibilidadCarteraDocRel;
+        #endregion
+
+        #region Propiedades
+        public string StrIdDocumentoPrincipal
+        {
+            get { return _StrIdDocumentoPrincipal; }
+            set { SetProperty(ref _StrIdDocumentoPrincipal, value); }
+        }
+        public string StrIdDocumentoRelacionado
+        {
+            get { return _StrIdDocumentoRelacionado; }
+            set { SetProperty(ref _StrIdDocumentoRelacionado, value); }
+        }
+        public int ModoAplicarDocACartera
+        {
+            get { return _ModoAplicarDocACartera; }
+            set { SetProperty(ref _ModoAplicarDocACartera, value); }
+        }
+        public DateTime? DatFechaDocumento
+        {
+            get { return _DatFechaDocumento; }
+            set { SetProperty(ref _DatFechaDocumento, value); }
+        }
+        public bool BitLegalizarAnticipos
+        {
+            get { return _BitLegalizarAnticipos; }
+            set { SetProperty(ref _BitLegalizarAnticipos, value); }
+        }
+        public int CompatibilidadCarteraDocRel
+        {
+            get { return _CompatibilidadCarteraDocRel; }
+            set { SetProperty(ref _CompatibilidadCarteraDocRel, value); }
+        }
+        #endregion
+    }
+}

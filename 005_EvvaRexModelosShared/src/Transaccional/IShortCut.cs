@@ -1,0 +1,7 @@
+namespace EvvaRex.Modelos.Shared.Transaccional
+{
+	public interface IShortCut
+	{
+		string ShortCut { get; set; }
+	}
+}

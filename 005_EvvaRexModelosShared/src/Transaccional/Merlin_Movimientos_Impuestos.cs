@@ -1,0 +1,69 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+
+
+namespace EvvaRex.Modelos.Shared.Transaccional
+
+{
+    /// <summary>
+    /// A tax line attached to a movement. Unlike the other tax models, it carries two concept
+    /// navigations.
+    /// </summary>
+    public class Merlin_Movimientos_Impuestos : BaseModel,IImpuestos,IEntity
+    {
+        private Merlin_ConceptosFacturacion _Merlin_ConceptosFacturacion_Impuesto;
+        private decimal _NumIdTransaccion;
+        private string _StrIdDocumento;
+        private decimal _NumIdConcepto;
+        /// <summary>
+        /// NumIdConcepto is the billed concept and NumIdConcepto_Impuesto is the tax concept.
+        /// </summary>
+        private decimal _NumIdConcepto_Impuesto;
+        private decimal _NumValor;
+        private decimal _NumTasa;
+        private decimal _NumValorImpuesto;
+        private decimal? _ValorImpuestoMonedaLocal;
+        private decimal? _BaseImpuestoMonedaLocal;
+        private decimal _NumValorImpuestoObsequios;
+        private Merlin_ConceptosFacturacion _Merlin_ConceptosFacturacion;
+        private Merlin_ConceptosFacturacion _Merlin_ConceptosFacturacion1;
+        private Merlin_Movimientos _Merlin_Movimientos;
+
+        #region Propiedades del Objeto IImpuestos
+
+        /// <summary> Tipo de Impuesto </summary>
+        public TiposDeImpuestos TipoImpuesto { get; set; }
+        #endregion Propiedades del Objeto IImpuestos
+
+        public Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion_Impuesto { get => _Merlin_ConceptosFacturacion_Impuesto; set => SetProperty(ref _Merlin_ConceptosFacturacion_Impuesto, value); }
+        public decimal NumIdTransaccion { get => _NumIdTransaccion; set => SetProperty(ref _NumIdTransaccion, value); }
+        public string StrIdDocumento { get => _StrIdDocumento; set => SetProperty(ref _StrIdDocumento, value); }
+        public decimal NumIdConcepto { get => _NumIdConcepto; set => SetProperty(ref _NumIdConcepto, value); }
+        public decimal NumIdConcepto_Impuesto { get => _NumIdConcepto_Impuesto; set => SetProperty(ref _NumIdConcepto_Impuesto, value); }
+        public decimal NumValor { get => _NumValor; set => SetProperty(ref _NumValor, value); }
+        public decimal NumTasa { get => _NumTasa; set => SetProperty(ref _NumTasa, value); }
+        public decimal NumValorImpuesto { get => _NumValorImpuesto; set => SetProperty(ref _NumValorImpuesto, value); }
+        /// <summary>
+        /// The nullable local-currency amounts sit alongside the non-nullable values in the
+        /// movement's own currency.
+        /// </summary>
+        public decimal? ValorImpuestoMonedaLocal { get => _ValorImpuestoMonedaLocal; set => SetProperty(ref _ValorImpuestoMonedaLocal, value); }
+        public decimal? BaseImpuestoMonedaLocal { get => _BaseImpuestoMonedaLocal; set => SetProperty(ref _BaseImpuestoMonedaLocal, value); }
+        public decimal NumValorImpuestoObsequios { get => _NumValorImpuestoObsequios; set => SetProperty(ref _NumValorImpuestoObsequios, value); }
+
+        /// <summary>
+        /// SQLite-net leaves these properties unmapped, so loading a row from SQLite leaves them
+        /// null.
+        /// </summary>
+        [SQLite.Ignore]
+        public virtual Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion { get => _Merlin_ConceptosFacturacion; set => SetProperty(ref _Merlin_ConceptosFacturacion, value); }
+        /// <summary>
+        /// A second concept navigation, separate from Merlin_ConceptosFacturacion. Do not assume
+        /// they point to the same concept.
+        /// </summary>
+        [SQLite.Ignore]
+        public virtual Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion1 { get => _Merlin_ConceptosFacturacion1; set => SetProperty(ref _Merlin_ConceptosFacturacion1, value); }
+        [SQLite.Ignore]
+        public virtual Merlin_Movimientos Merlin_Movimientos { get => _Merlin_Movimientos; set => SetProperty(ref _Merlin_Movimientos, value); }
+    }
+}

@@ -1,0 +1,69 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+
+
+namespace EvvaRex.Modelos.Shared.Transaccional
+
+{
+    /// <summary>
+    /// A tax line attached to a movement adjustment (novedad), with the same tax columns as the
+    /// other movement tax models.
+    /// </summary>
+    public class Merlin_Movimientos_Novedades_Impuestos : BaseModel,IImpuestos,IEntity
+    {
+        private Merlin_ConceptosFacturacion _Merlin_ConceptosFacturacion_Impuesto;
+        /// <summary>
+        /// NumIdTransaccion and StrIdDocumento identify the parent adjustment.
+        /// </summary>
+        private decimal _NumIdTransaccion;
+        private string _StrIdDocumento;
+        private decimal _NumIdConcepto;
+        /// <summary>
+        /// NumIdConcepto is the billed concept and NumIdConcepto_Impuesto is the tax concept
+        /// applied to it.
+        /// </summary>
+        private decimal _NumIdConcepto_Impuesto;
+        private decimal _NumValor;
+        private decimal _NumTasa;
+        private decimal _NumValorImpuesto;
+        private decimal? _ValorImpuestoMonedaLocal;
+        private decimal? _BaseImpuestoMonedaLocal;
+        private decimal _NumValorImpuestoObsequios;
+        private Merlin_ConceptosFacturacion _Merlin_ConceptosFacturacion;
+        private Merlin_MovimientoDocumentosFacturacion_Enc _Merlin_MovimientoDocumentosFacturacion_Enc;
+        private Merlin_Movimientos_Novedades _Merlin_Movimientos_Novedades;
+
+        #region Propiedades del Objeto IImpuestos
+
+        /// <summary> Tipo de Impuesto </summary>
+        public TiposDeImpuestos TipoImpuesto { get; set; }
+        #endregion Propiedades del Objeto IImpuestos
+
+        public Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion_Impuesto { get => _Merlin_ConceptosFacturacion_Impuesto; set => SetProperty(ref _Merlin_ConceptosFacturacion_Impuesto, value); }
+        public decimal NumIdTransaccion { get => _NumIdTransaccion; set => SetProperty(ref _NumIdTransaccion, value); }
+        public string StrIdDocumento { get => _StrIdDocumento; set => SetProperty(ref _StrIdDocumento, value); }
+        public decimal NumIdConcepto { get => _NumIdConcepto; set => SetProperty(ref _NumIdConcepto, value); }
+        public decimal NumIdConcepto_Impuesto { get => _NumIdConcepto_Impuesto; set => SetProperty(ref _NumIdConcepto_Impuesto, value); }
+        public decimal NumValor { get => _NumValor; set => SetProperty(ref _NumValor, value); }
+        public decimal NumTasa { get => _NumTasa; set => SetProperty(ref _NumTasa, value); }
+        public decimal NumValorImpuesto { get => _NumValorImpuesto; set => SetProperty(ref _NumValorImpuesto, value); }
+        /// <summary>
+        /// The local-currency tax and base amounts are nullable, unlike NumValor and
+        /// NumValorImpuesto. A null here means the value was not set, not zero.
+        /// </summary>
+        public decimal? ValorImpuestoMonedaLocal { get => _ValorImpuestoMonedaLocal; set => SetProperty(ref _ValorImpuestoMonedaLocal, value); }
+        public decimal? BaseImpuestoMonedaLocal { get => _BaseImpuestoMonedaLocal; set => SetProperty(ref _BaseImpuestoMonedaLocal, value); }
+        public decimal NumValorImpuestoObsequios { get => _NumValorImpuestoObsequios; set => SetProperty(ref _NumValorImpuestoObsequios, value); }
+
+        /// <summary>
+        /// SQLite-net leaves out [SQLite.Ignore] navigation properties when mapping the table, so
+        /// they are never stored and must be filled in separately after loading.
+        /// </summary>
+        [SQLite.Ignore]
+        public virtual Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion { get => _Merlin_ConceptosFacturacion; set => SetProperty(ref _Merlin_ConceptosFacturacion, value); }
+        [SQLite.Ignore]
+        public virtual Merlin_MovimientoDocumentosFacturacion_Enc Merlin_MovimientoDocumentosFacturacion_Enc { get => _Merlin_MovimientoDocumentosFacturacion_Enc; set => SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc, value); }
+        [SQLite.Ignore]
+        public virtual Merlin_Movimientos_Novedades Merlin_Movimientos_Novedades { get => _Merlin_Movimientos_Novedades; set => SetProperty(ref _Merlin_Movimientos_Novedades, value); }
+    }
+}

@@ -1,0 +1,80 @@
+using EvvaRex.Modelos.Shared.Base;
+using System;
+
+
+namespace EvvaRex.Modelos.Shared.Transaccional
+{
+    /// <summary>
+    /// Shift assignment for one third party.
+    /// </summary>
+    public class Merlin_Terceros_TurnosxTercero : BaseModel
+    {
+        private string _StrTitulo;
+        private int _IntIdTerceroTurno;
+        /// <summary>
+        /// Decimal key of the third party, matching the decimal ids used on other models.
+        /// </summary>
+        private decimal _NumIdTercero;
+        /// <summary>
+        /// Null means no regular shift is assigned.
+        /// </summary>
+        private System.Nullable<int> _IntIdTurno;
+        /// <summary>
+        /// Optional temporary shift, kept separate from IntIdTurno; both may be null at the same
+        /// time.
+        /// </summary>
+        private System.Nullable<int> _IntIdTurnoTemporal;
+
+        public string StrTitulo
+        {
+            get { return this._StrTitulo; }
+            set { SetProperty(ref this._StrTitulo, value); }
+        }
+    
+        public int IntIdTerceroTurno
+        {
+            get { return this._IntIdTerceroTurno; }
+            set { SetProperty(ref this._IntIdTerceroTurno, value); }
+        }
+    
+        public decimal NumIdTercero
+        {
+            get { return this._NumIdTercero; }
+            set { SetProperty(ref this._NumIdTercero, value); }
+        }
+    
+        public System.Nullable<int> IntIdTurno
+        {
+            get { return this._IntIdTurno; }
+            set { SetProperty(ref this._IntIdTurno, value); }
+        }
+    
+        public System.Nullable<int> IntIdTurnoTemporal
+        {
+            get { return this._IntIdTurnoTemporal; }
+            set { SetProperty(ref this._IntIdTurnoTemporal, value); }
+        }
+    
+        private Merlin_Contratos _Merlin_Contratos;
+        /// <summary>
+        /// Contract navigation property; not mapped by SQLite-net.
+        /// </summary>
+        [SQLite.IgnoreAttribute]
+        public virtual Merlin_Contratos Merlin_Contratos
+        {
+            get { return this._Merlin_Contratos; }
+            set { SetProperty(ref this._Merlin_Contratos, value); }
+        }
+    
+        private Merlin_NM_Turnos _Merlin_NM_Turnos;
+        /// <summary>
+        /// Shift navigation property; not mapped by SQLite-net.
+        /// </summary>
+        [SQLite.IgnoreAttribute]
+        public virtual Merlin_NM_Turnos Merlin_NM_Turnos
+        {
+            get { return this._Merlin_NM_Turnos; }
+            set { SetProperty(ref this._Merlin_NM_Turnos, value); }
+        }
+    }
+}

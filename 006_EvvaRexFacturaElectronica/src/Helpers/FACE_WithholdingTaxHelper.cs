@@ -1,0 +1,43 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Transaccional;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UblSharp.CommonAggregateComponents;
+using UblSharp.UnqualifiedDataTypes;
+namespace EvvaRex.FacturaElectronica.Helpers
+{
+    public class FACE_WithholdingTaxHelper
+    {
+        public FACE_WithholdingTaxHelper(IFaceDoc doc)
+        {
+            Documento = doc;
+        }
+
+        public IFaceDoc Documento { get; set; }
+
+        /// <summary>
+        /// Withholding totals are not built. Any item flagged as withholding records an E
+        /// inconsistency, and the result is always an empty list. Every item needs BitEsretencion
+        /// set, since Value on a null flag throws.
+        /// </summary>
+        internal List<TaxTotalType> GetWithholdingTaxTotal()
+        {
+            if (Documento.DocInfo.Items
+                .Where(x => x.BitEsretencion.Value)
+                .Count() > 0)
+            {
+                Documento.EstadoValidar.AddInconsistencia(
+                            string.Empty,
+                            $"FACE_WithholdingTaxHelper.GetWithholdingTaxTotal(\"Pag 61-63. Anexo técnico 1.6\")",
+                            TipoInconsistencia.E,
+                            GrupoInconsistencias.General,
+                            ObjetoInconsistencia: null,
+                            TaskInfo: null
+                            );
+            }
+
+            return new List<TaxTotalType>();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Microsoft.SqlServer.Management.Smo;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Tools.Dapper.Base;
+
+namespace EvvaRex.DbTools
+{
+    /// <summary>
+    /// A bindable model that carries the type of an object to be scripted.
+    /// </summary>
+    public class DbToolsScriptObject : BaseModel
+    {
+        private DbObjectTypes _ObjectType;
+
+        public DbObjectTypes ObjectType
+        {
+            get => _ObjectType;
+            set => SetProperty(ref _ObjectType, value);
+        }
+    }
+}

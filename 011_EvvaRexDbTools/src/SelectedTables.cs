@@ -1,0 +1,5 @@
+using EvvaRex.Modelos.Shared.Base;
+
+namespace EvvaRex.DbTools
+{
+}

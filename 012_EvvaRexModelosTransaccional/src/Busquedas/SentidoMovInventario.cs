@@ -1,0 +1,10 @@
+namespace EvvaRex.Modelos.Transaccional.Busquedas
+{
+    public enum SentidoMovinventario
+    {
+        Entradas,
+        Salidas,
+        Traslados,
+        Todos
+    }
+}

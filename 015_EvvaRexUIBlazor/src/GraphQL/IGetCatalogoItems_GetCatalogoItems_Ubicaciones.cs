@@ -1,0 +1,24 @@
+using System.CodeDom.Compiler;
+
+namespace EvvaRex.UI.Blazor.GraphQL
+{
+    [GeneratedCode("StrawberryShake", "15.1.15.0")]
+    public partial interface IGetCatalogoItems_GetCatalogoItems_Ubicaciones
+    {
+        int IntIdUbicacion { get; }
+
+        string StrDescripcionUbicacion { get; }
+
+        string? StrLinkImage { get; }
+
+        string? StrRGB_Ubi { get; }
+
+        bool BitDomicilios { get; }
+
+        bool BitMostrarEnVisorMesas { get; }
+
+        string StrTipoubicacion { get; }
+
+        string? StrLinkImage2 { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace EvvaRex.UI.Blazor.GraphQL
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public interface IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias {
+        string Descripcion { get; }
+
+        int ErrorCode { get; }
+
+        TipoInconsistencia Tipo { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Threading.Channels;
+using System.Text.Json;
+using StrawberryShake;
+using System.Collections.Immutable;
+using StrawberryShake.Razor;
+
+namespace EvvaRex.UI.Blazor.GraphQL
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public interface ISecurityFlagInfoCore
+    {
+        SecurityFlags Flag { get; }
+        bool Supervisable { get; }
+        string AskText { get; }
+        double TicketId { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Threading.Channels;
+using System.Net.Http;
+using StrawberryShake;
+using System.Collections.Immutable;
+using StrawberryShake.Razor;
+using System.Text.Json;
+
+namespace EvvaRex.UI.Blazor.GraphQL.State
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    internal interface IMerlin_BR_Condiciones_x_PedidoInputInfo
+    {
+        bool IsStrIdDocumentoSet { get; }
+        bool IsNumIdTransaccionSet { get; }
+        bool IsIntIdCondicionSet { get; }
+        bool IsNumIdConceptoComponenteSet { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Threading.Channels;
+using System.Net.Http;
+using StrawberryShake;
+using System.Collections.Immutable;
+using StrawberryShake.Razor;
+using System.Text.Json;
+
+namespace EvvaRex.UI.Blazor.GraphQL.State
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    internal interface IParkingSaveCheckInPhotoInputInfo
+    {
+        bool IsBase64FileSet { get; }
+        bool IsStrNombreSet { get; }
+        bool IsStrDescripcionSet { get; }
+    }
+}

@@ -1,0 +1,100 @@
+using EvvaRex.Modelos.Shared.Account;
+using EvvaRex.Modelos.Shared.Api;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.UI.Blazor.GraphQL;
+using EvvaRex.UI.Blazor.Services;
+using System;
+using System.Collections.Concurrent;
+using System.Threading.Tasks;
+
+namespace EvvaRex.UI.Blazor.Services
+{
+    public partial class UserPreferencesService : IUserPreferencesService
+    {
+        public UserPreferencesService(IAbhGraphQLClient graphQlClient, GrapQLHelperService helperService)
+        {
+            this.graphQlClient = graphQlClient;
+            this.helperService = helperService;
+            this._cache = new ConcurrentDictionary<string, object?>();
+        }
+
+        private IAbhGraphQLClient graphQlClient;
+        private GrapQLHelperService? helperService;
+
+        private readonly ConcurrentDictionary<string, object?> _cache;
+
+        public event Action<PreferenciasUsuarioEnum>? PreferenceChanged;
+
+        public async Task<T> GetAsync<T>(PreferenciasUsuarioEnum preference, T defaultValue, string? prefKey = null)
+        {
+            var cacheKey = BuildCacheKey(preference, prefKey);
+            // A cached value of another type than T is treated as a miss and refetched.
+            if (_cache.TryGetValue(cacheKey, out var cached) && cached is T t)
+                return t;
+
+            var result = await this.helperService!.ExecuteGql(
+                ()=> this.graphQlClient.GetUserPreference.ExecuteAsync((int)preference, prefKey), 
+                d => d?.GetUserPreference);
+
+            // Any failed or empty query, or a stored value that can't be read as T, falls back to
+            // defaultValue, and that fallback is cached too, so later calls skip the server until
+            // Invalidate.
+            var value = !result.IsValid|| result.Data == null
+                ? defaultValue
+                : ReadValue<T>(result.Data)
+                ?? defaultValue;
+
+            _cache[cacheKey] = value;
+            return value;
+        }
+        public async Task SetAsync<T>(PreferenciasUsuarioEnum preference, T value, string? prefKey = null)
+        {
+            var cacheKey = BuildCacheKey(preference, prefKey);
+            // The cache is updated before the server call, so reads see the new value even if the
+            // save fails.
+            _cache[cacheKey] = value;
+
+            var input = BuildInput<T>(preference, value, prefKey);
+
+            await this.helperService!.ExecuteGql(
+                ()=> this.graphQlClient.SetUserPreference.ExecuteAsync(input),
+                d => d?.SetUserPreference);
+
+            PreferenceChanged?.Invoke(preference);
+        }
+        public void Invalidate(PreferenciasUsuarioEnum preference, string? prefKey = null)
+        {
+            var cacheKey = BuildCacheKey(preference, prefKey);
+            _cache.TryRemove(cacheKey, out _);
+        }
+        private static string BuildCacheKey(PreferenciasUsuarioEnum preference, string? prefKey) =>
+            $"{(int)preference}|{prefKey?.Trim() ?? string.Empty}";
+        private static T? ReadValue<T>(EvvaRex_PreferenciasUsuario row)
+        {
+            var t = typeof(T);
+            // Each supported type reads its own column; any other T reads nothing and returns
+            // default.
+            object? raw =
+                t == typeof(int) || t == typeof(int?) ? row.IntValue :
+                t == typeof(bool) || t == typeof(bool?) ? row.BitValue :
+                t == typeof(string) ? row.StringValue :
+                t == typeof(decimal) || t == typeof(decimal?) ? row.NumValue :
+                t == typeof(DateTime) || t == typeof(DateTime?) ? row.DateValue :
+                (object?)null;
+
+            if (raw is null) return default;
+            if (raw is T typed) return typed;
+            try
+            {
+                // Covers a column value whose runtime type differs from T; a failed conversion
+                // returns default instead of throwing.
+                return (T)Convert.ChangeType(raw, typeof(T));
+            }
+            catch
+            {
+                return default;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Interfaces;
+using EvvaRex.Modelos.Shared.Transaccional;
+
+namespace EvvaRex.BussinessObjects.Engine
+{
+    /// <summary>
+    /// Pairs an asset and caption with the EngineConfig that drives the document.
+    /// </summary>
+    public class EngineDocDefinition : BaseModel
+    {
+        private string _Asset;
+        private string _Caption;
+        private EngineConfig _Config;
+
+        public string Asset { get => _Asset; set => SetProperty(ref _Asset, value); }
+        public string Caption { get => _Caption; set => SetProperty(ref _Caption, value); }
+        /// <summary>
+        /// Goes through SetProperty so bound views see a replaced configuration; Config is null
+        /// until assigned.
+        /// </summary>
+        public EngineConfig Config { get => _Config; set => SetProperty(ref _Config, value); }
+
+
+        public EngineDocDefinition()
+        {
+
+        }
+
+
+    }
+}

@@ -1,0 +1,42 @@
+using EvvaRex.Modelos.Shared.Transaccional;
+using System.Collections.Generic;
+
+namespace EvvaRex.BussinessObjects.Engine
+{
+    /// <summary>
+    /// The numeric values follow declaration order. Inserting or reordering members changes stored
+    /// or compared values.
+    /// </summary>
+    public enum IConceptTypes
+    {
+        Retenciones,
+        ProductosServicios,
+        DocumentoGenerico,
+        Alquiler,
+        Produccion,
+        Empty,
+        Descuentos,
+        Tesoreria
+    }
+  
+}
+namespace EvvaRex.BussinessObjects.Engine
+{
+    /// <summary>
+    /// A line concept. Match decides whether a detail line belongs to it, and ValidationSet lists
+    /// its steps.
+    /// </summary>
+    public interface IEngineDetailConcept
+    {
+        List<ValidateSetElementDet> ValidationSet { get; }
+
+        IConceptTypes ConceptType { get; }
+
+        /// <summary>
+        /// Settable order in which concepts are consulted.
+        /// </summary>
+        int AccessOrder { get; set; }
+
+        bool Match(IDetalleMovimiento detalle);
+    }
+}

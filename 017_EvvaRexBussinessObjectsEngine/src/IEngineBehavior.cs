@@ -1,0 +1,90 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace EvvaRex.BussinessObjects.Engine
+{   
+    /// <summary>
+    /// Engine contract for validating headers, lines and cash lines of an EngineDocument.
+    /// </summary>
+    public interface IEngineBehavior
+    {
+        IValidateDetBehavior DetBehavior { get; set; }
+        IValidateEncBehavior EncBehavior { get; set; }
+        List<ValidationItem<EngineDocument, Merlin_Movimientos_Caja>> DetCajaBehavior { get; set; }
+        /// <summary>
+        /// Runs the given validation set for one field of one line, independently of the concepts
+        /// chosen by ValidateDet.
+        /// </summary>
+        Task<EstadoProceso> JustValidateDet(EngineDocument doc, IDetalleMovimiento detalle, List<ValidateSetElementDet> vldSet, string field);
+        Task<EstadoProceso> ValidateDet(EngineDocument document, IDetalleMovimiento detalle, string field);
+        Task ValidateDetCaja(EngineDocument document, Merlin_Movimientos_Caja detalle, string field);
+        Task<EstadoProceso> ValidateEnc(object sender, EngineDocument document, string field);
+        /// <summary>
+        /// Validates several header fields in one call instead of calling ValidateEnc once per
+        /// field.
+        /// </summary>
+        Task<EstadoProceso> BatchValidateEnc(object sender, EngineDocument document, List<string> fields);
+        MovimientoBase DetFieldsDefinition { get; }
+        Merlin_MovimientoDocumentosFacturacion_Enc EncFieldsDefinition { get; }
+        /// <summary>
+        /// Flag for the time the GUI is being updated.
+        /// </summary>
+        bool ActualizandoGui { get; set; }
+    }
+
+    public interface IValidateDetBehavior
+    {
+        Merlin_Modulos_BehaviorsDetalle GuiFlags { get; set; }
+        bool ExigirCantidad { get; set; }
+        bool ExigirCantidadUM2 { get; set; }
+        System.Type DetailAlias { get; set; }
+        List<IEngineDetailConcept> IConcepts { get; set; }
+        List<Modelos.Shared.Enums.TipoDeItem> TipoItemPermitidos { get; set; }
+        List<Modelos.Shared.Enums.EvvaRexTags> EtiquetasPermitidasItem { get; set; }
+        /// <summary>
+        /// Returns the registered concept for the given type.
+        /// </summary>
+        IEngineDetailConcept Concept(IConceptTypes conceptType);
+        /// <summary>
+        /// Looks up a step by its MethodName, which is the delegate's method name and not a display
+        /// label.
+        /// </summary>
+        bool ContainsValidation(string methodName);
+    }
+
+    public interface IValidateEncBehavior
+    {
+        Merlin_Modulos_BehaviorsEncabezado GuiFlags { get; set; }
+        List<IEngineHeaderConcept> IConcepts { get; set; }
+        IEngineHeaderConcept Concept(IConceptTypes conceptType);
+        bool ContainsValidation(string methodName);
+    }
+
+    public interface IEngineHeaderConcept
+    {
+        List<ValidateSetElementEnc> ValidationSet { get; }
+        /// <summary>
+        /// Steps run after saving, kept apart from ValidationSet. Unlike ValidationSet, this list
+        /// is settable.
+        /// </summary>
+        List<BasicValidationItem<EngineDocument>> PostSaveValidationSet { get; set; }
+        IConceptTypes ConceptType { get; }
+        bool Match(EngineDocument doc);
+    }
+   
+}
+namespace EvvaRex.BussinessObjects.Engine
+{
+    /// <summary>
+    /// Tells whether a request comes from the desktop client or from a web service.
+    /// </summary>
+    public enum RequestSource
+    {
+        Desktop,
+        WebService
+    }
+
+}

@@ -1,0 +1,15 @@
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Tools.Dapper;
+using EvvaRex.Tools.Dapper.Extender;
+
+namespace EvvaRex.Administrativo.Controls.Engine
+{
+    /// <summary>
+    /// Model that only holds an additional capture engine document in Captura.
+    /// </summary>
+    public class DummieCapture: BaseModel
+    {
+        public ICapturaAdicionalEngineDoc Captura { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace EvvaRex.Administrativo.Controls.Feature.Items
+{
+    /// <summary>
+    /// Proxy that gives a DataGrid's columns access to an ItemInfoGUIHelper.
+    /// </summary>
+    public class ItemInfoGuiHelperProxy : DatagridProxy<ItemInfoGUIHelper> 
+    {
+        public ItemInfoGuiHelperProxy()
+        {
+        }
+    }
+}

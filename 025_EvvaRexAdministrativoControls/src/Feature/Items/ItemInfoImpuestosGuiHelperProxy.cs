@@ -1,0 +1,7 @@
+namespace EvvaRex.Administrativo.Controls.Feature.Items
+{
+    /// <summary>
+    /// Proxy that gives a DataGrid access to the taxes helper.
+    /// </summary>
+    public class ItemInfoImpuestosGuiHelperProxy : DatagridProxy<ItemInfoImpuestosGuiHelper> { }
+}

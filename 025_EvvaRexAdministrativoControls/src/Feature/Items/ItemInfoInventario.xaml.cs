@@ -1,0 +1,29 @@
+using EvvaRex.Modelos.DataAccess;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Helper;
+using EvvaRex.Modelos.Shared.ShowOperaciones;
+using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Recursos.Controles.Helper;
+using EvvaRex.Recursos.Controles.Shared;
+using EvvaRex.Recursos.Lenguaje.Helpers;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace EvvaRex.Administrativo.Controls.Feature.Items
+{
+    /// <summary>
+    /// Lógica de interacción para ItemInfoInventario.xaml
+    /// </summary>
+    public partial class ItemInfoInventario : FeatureBaseControl<Merlin_ConceptosFacturacion, ItemInfoGUIHelper>
+    {
+        /// <summary>
+        /// Inventory panel for an item; it only loads its XAML, and the base control holds the
+        /// behaviour.
+        /// </summary>
+        public ItemInfoInventario()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace EvvaRex.Administrativo.Controls.Feature.Items
+{
+    /// <summary>
+    /// Proxy that gives a DataGrid access to the materials helper.
+    /// </summary>
+    public class ItemInfoMaterialesGuiHelperProxy : DatagridProxy<ItemInfoMaterialesGuiHelper>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace EvvaRex.Administrativo.Controls.Feature.Items
+{
+    /// <summary>
+    /// Proxy that gives a DataGrid access to the line helper.
+    /// </summary>
+    public class ItemLineaGuiHelperProxy : DatagridProxy<ItemLineaGuiHelper> { }
+}

@@ -1,0 +1,9 @@
+namespace EvvaRex.Apps.Modelos.Transaccional.Extended
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class ExtensionPlaceholder
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace EvvaRex.Common.Enums
+{
+    /// <summary>
+    /// The messenger Events
+    /// </summary>
+    public enum MessengerEvents
+    {
+        /// <summary>
+        /// The local tasks
+        /// </summary>
+        LocalTasks
+    }
+}

@@ -1,0 +1,67 @@
+using EvvaRex.Modelos.Shared.Base;
+using System.Collections.Generic;
+
+namespace EvvaRex.ContabilidadBO.MediosMagneticos
+{
+    /// <summary>
+    /// One report section: a concept and the third-party rows reported under it.
+    /// </summary>
+    public class ArchivoExogena
+    {
+        public string Concepto { get; set; }
+        public List<ExogenaDian> Registros { get; set; }
+    }
+
+    /// <summary>
+    /// One third-party row; personal name fields and RazonSocial are carried side by side and are
+    /// all set independently.
+    /// </summary>
+    public class ExogenaDian : BaseModel
+    {
+        public decimal Id { get; set; }
+        public string TipoDocumento { get; set; }
+        public string NumeroIdentificacion { get; set; }
+        /// <summary>
+        /// Kept as an int apart from NumeroIdentificacion, so the number itself is stored without
+        /// its check digit.
+        /// </summary>
+        public int DigitoVerificacion { get; set; }
+        public string PrimerApellido { get; set; }
+        public string SegundoApellido { get; set; }
+        public string PrimerNombre { get; set; }
+        public string OtrosNombres { get; set; }
+        public string RazonSocial { get; set; }
+        public string Direccion { get; set; }
+        public string Email { get; set; }
+        public string PaisResidencia { get; set; }
+        public string Departamento { get; set; }
+        public string Municipio { get; set; }
+        public decimal IngresosBrutosRecibidos { get; set; }
+        public decimal Iva { get; set; }
+        public decimal Impoconsumo { get; set; }
+        public decimal Retenciones { get; set; }
+        public decimal DevolucionesRebajasDescuentos { get; set; }
+    }
+
+    /// <summary>
+    /// Amount-only counterpart of the money fields in ExogenaDian, without identification data.
+    /// </summary>
+    public class ValoresExogena
+    {
+        public decimal IngresosBrutos { get; set; }
+        public decimal Iva { get; set; }
+        public decimal Impoconsumo { get; set; }
+        public decimal Retenciones { get; set; }
+    }
+
+    /// <summary>
+    /// Concepts a report file can be generated for; ArchivoExogena.Concepto holds them as a string,
+    /// not as this enum.
+    /// </summary>
+    public enum ConceptosExogena
+    {
+        IngresosBrutos,
+        AbonosEnCuenta,
+        Compras
+    }
+}

@@ -1,0 +1,51 @@
+using AutoMapper;
+using EvvaRex.Apps.Modelos.Base;
+using EvvaRex.Modelos.Transaccional;
+
+namespace EvvaRex.Helpers
+{
+    /// <summary>
+    /// Holds the process-wide AutoMapper configuration, so every mapping must be registered here
+    /// before the static Mapper is used.
+    /// </summary>
+    public static class AutoMapperInit
+    {
+        public static bool Inicializado { get; set; }
+        public static void Init()
+        {
+            // Mapper.Initialize replaces the whole configuration, so this guard keeps later calls
+            // from rebuilding it.
+            if (!Inicializado)
+            {
+                // The flag is set before configuring, so if Initialize throws, later calls skip
+                // setup instead of retrying.
+                Inicializado = true;
+                Mapper.Initialize(cfg =>
+                {
+                    cfg.CreateMap<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>();
+                    cfg.CreateMap<EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion>();
+                    // The target type is unqualified and resolves through the using directives
+                    // above.
+                    cfg.CreateMap<EvvaRex.Modelos.Base.EstadoProceso, EstadoProceso>();
+
+                    cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion>();
+                    cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion_Lineas, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>();
+                    cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion_Grupos, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>();
+                    cfg.CreateMap<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
+                    // Maps the list type as a whole, in addition to the element map above it.
+                    cfg.CreateMap<System.Collections.Generic.List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>, System.Collections.Generic.List<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>>();
+                    cfg.CreateMap<EvvaRex_vw_TagsXItem, EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>();
+
+                    cfg.CreateMap<EvvaRex_vw_BR_Tags, EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>();
+                    // ReverseMap also registers shared-to-transactional mapping for this type.
+                    cfg.CreateMap<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables, EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>().ReverseMap();
+                    cfg.CreateMap<Merlin_vw_BR_Condiciones, EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>().ReverseMap();
+                    cfg.CreateMap<ResultadoAdminCondiciones, EvvaRex.Modelos.Shared.ResultadoAdminCondiciones>();
+                    
+                    cfg.CreateMap<Merlin_BR_Condiciones_x_Pedido, EvvaRex.Modelos.Shared.Merlin_BR_Condiciones_x_Pedido>();
+                    cfg.CreateMap<UserCredentials, EvvaRex.Modelos.Shared.UserCredentials>().ReverseMap();
+                });
+            }
+        }
+    }
+}

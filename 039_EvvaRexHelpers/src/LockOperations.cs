@@ -1,0 +1,15 @@
+namespace EvvaRex.Helpers
+{
+    /// <summary>
+    /// Operations performed on a lock that stops concurrent edits of one record.
+    /// </summary>
+    public enum LockOperations
+    {
+        GetLock,
+        ReleaseLock,
+        /// <summary>
+        /// Renews the lock before it expires.
+        /// </summary>
+        Renewlock
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using Xceed.Wpf.Toolkit.Core.Utilities;
+
+namespace EvvaRex.Recursos.Controles.Controls.Esquemas
+{
+    /// <summary>
+    /// Lógica de interacción para SchemaTextBox.xaml
+    /// </summary>
+    public partial class SchemaTextBox : SchemaControlBase
+    {
+        public SchemaTextBox()
+        {
+            // Loads the XAML, whose root must stay SchemaControlBase to match this base class.
+            InitializeComponent();
+        }
+    }
+}

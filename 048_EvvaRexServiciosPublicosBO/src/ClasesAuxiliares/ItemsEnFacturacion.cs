@@ -1,0 +1,9 @@
+namespace EvvaRex.ServiciosPublicosBO.ClasesAuxiliares
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    internal class ItemsEnFacturacion
+    {
+    }
+}
