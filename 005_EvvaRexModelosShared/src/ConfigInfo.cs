@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Interfaces;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Merlin.Transaccional.Comidas;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;

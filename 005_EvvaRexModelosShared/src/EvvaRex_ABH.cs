@@ -29,7 +29,7 @@ namespace EvvaRex.Modelos.Shared
     /// </summary>
     public class EvvaRex_ABH_InMemoryCatalogAux
     {
-        public EvvaRex.Apps.Modelos.Base.EstadoProceso EstadoValidar { get; set; }
+        public EvvaRex.Modelos.Shared.Base.EstadoProceso EstadoValidar { get; set; }
         public List<Merlin_vw_BR_ConceptosFacturacion_Lineas> Lineas { get; set; }
         public List<Merlin_vw_BR_ConceptosFacturacion_Grupos> Grupos { get; set; }
         public List<Merlin_vw_BR_ConceptosFacturacion> Items { get; set; }

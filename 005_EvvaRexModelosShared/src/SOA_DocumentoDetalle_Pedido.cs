@@ -8,7 +8,7 @@ namespace EvvaRex.Modelos.Shared {
     /// </summary>
     public class 
         EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido :
-        EvvaRex.Apps.Modelos.Base.BaseModel 
+        EvvaRex.Modelos.Shared.Base.BaseModel 
     {
 
         public EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido()
@@ -197,8 +197,8 @@ namespace EvvaRex.Modelos.Shared {
 		    set { SetProperty(ref _Merlin_Movimientos_Produccion_ComponentesVariables, value); }
 		}
 
-		private EvvaRex.Apps.Modelos.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _Merlin_vw_BR_ConceptosFacturacionAdiciones;
-		public EvvaRex.Apps.Modelos.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> Merlin_vw_BR_ConceptosFacturacionAdiciones
+		private EvvaRex.Modelos.Shared.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _Merlin_vw_BR_ConceptosFacturacionAdiciones;
+		public EvvaRex.Modelos.Shared.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> Merlin_vw_BR_ConceptosFacturacionAdiciones
 		{
 		    get { return _Merlin_vw_BR_ConceptosFacturacionAdiciones; }
 		    set { SetProperty(ref _Merlin_vw_BR_ConceptosFacturacionAdiciones, value); }

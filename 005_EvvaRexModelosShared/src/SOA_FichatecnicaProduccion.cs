@@ -8,7 +8,7 @@ namespace EvvaRex.Modelos.Shared {
     /// </summary>
     public class 
         EvvaRex_vw_ABH_SOA_FichatecnicaProduccion :
-        EvvaRex.Apps.Modelos.Base.BaseModel 
+        EvvaRex.Modelos.Shared.Base.BaseModel 
     {
 
         public EvvaRex_vw_ABH_SOA_FichatecnicaProduccion()
@@ -132,8 +132,8 @@ namespace EvvaRex.Modelos.Shared {
             set { SetProperty(ref _cantidadSeleccionableCompVariable, value); }
         }
 
-		private EvvaRex.Apps.Modelos.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _OpcionesComponenteVariable;
-		public virtual EvvaRex.Apps.Modelos.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> OpcionesComponenteVariable
+		private EvvaRex.Modelos.Shared.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _OpcionesComponenteVariable;
+		public virtual EvvaRex.Modelos.Shared.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> OpcionesComponenteVariable
 		{
 		    get { return _OpcionesComponenteVariable; }
 		    set { SetProperty(ref _OpcionesComponenteVariable, value); }

@@ -6,7 +6,7 @@ namespace EvvaRex.Modelos.Shared {
     /// </summary>
     public class 
         EvvaRex_vw_Documento_ConfirmarArgs :
-        EvvaRex.Apps.Modelos.Base.BaseModel 
+        EvvaRex.Modelos.Shared.Base.BaseModel 
     {
 
         public EvvaRex_vw_Documento_ConfirmarArgs()

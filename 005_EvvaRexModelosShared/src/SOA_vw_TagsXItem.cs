@@ -5,7 +5,7 @@ namespace EvvaRex.Modelos.Shared {
     /// </summary>
     public class 
         EvvaRex_vw_TagsXItem :
-        EvvaRex.Apps.Modelos.Base.BaseModel 
+        EvvaRex.Modelos.Shared.Base.BaseModel 
     {
 
         public EvvaRex_vw_TagsXItem()

@@ -1,7 +1,5 @@
 using EvvaRex.Modelos.Shared.Api;
-using EvvaRex.Modelos.Shared.Api.Models;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Enumeraciones;
 
 namespace EvvaRex.Modelos.Shared.Api2;
 

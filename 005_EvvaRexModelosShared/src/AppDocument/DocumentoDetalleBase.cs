@@ -1,4 +1,3 @@
-using NReco.PivotData;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

@@ -1,4 +1,3 @@
-using EvvaRex.Models.Shared.AppServices;
 using System;
 using System.Net.Http;
 

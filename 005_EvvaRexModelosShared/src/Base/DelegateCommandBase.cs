@@ -1,4 +1,3 @@
-using EvvaRex.Help.Shared.Util;
 using System;
 using System.Windows.Input;
 

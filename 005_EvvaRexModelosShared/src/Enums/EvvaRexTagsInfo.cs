@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using EvvaRex.Modelos.Shared.Classes;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Helpers;
-using EvvaRex.Modelos.Shared.Data.Databases;
-using EvvaRex.Modelos.Shared.Data.Databases.Tables;
 
 namespace EvvaRex.Modelos.Shared.Enums
 {

@@ -1,4 +1,3 @@
-using NReco.PivotData;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Enums;

@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Helpers;
-using EvvaRex.Modelos.Shared.Money;
 
 namespace EvvaRex.Modelos.Shared.Tesoreria
 {

@@ -1,12 +1,7 @@
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Documentos.Objects.Documento;
-using EvvaRex.Modelos.Shared.Documentos.Objects.Movimientos;
-using EvvaRex.Modelos.Shared.Documentos.Objects.Retenciones;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Helpers.CasoEspecial_ICUI;
-using EvvaRex.Modelos.Shared.Money;
 using System.Collections.Generic;
 
 namespace EvvaRex.Modelos.Shared.Tesoreria

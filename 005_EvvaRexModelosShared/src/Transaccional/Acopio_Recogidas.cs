@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Models;
 using EvvaRex.Modelos.Shared.Base;
 using SQLite;
 namespace EvvaRex.Modelos.Shared.Transaccional

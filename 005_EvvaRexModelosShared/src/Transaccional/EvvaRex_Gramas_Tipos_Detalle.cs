@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.ExternalInterfaces;
 using SQLite;
 using System.CodeDom;
 using System.Collections.ObjectModel;

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 
-using EvvaRex.Modelos.Shared.Base.CamposVirtuales;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 namespace EvvaRex.Modelos.Shared.Transaccional

@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Base.CamposVirtuales;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 namespace EvvaRex.Modelos.Shared.Transaccional

@@ -1,6 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.ExternalInterfaces;
 using SQLite;
 
 namespace EvvaRex.Modelos.Shared.Transaccional

@@ -1,7 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Maestras;
-using EvvaRex.Modelos.Shared.Operativo;
-using EvvaRex.Modelos.Shared.Permissions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.ComponentModel.DataAnnotations;
 

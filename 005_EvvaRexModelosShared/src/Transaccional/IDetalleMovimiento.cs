@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Inventarios;
-using EvvaRex.Modelos.Shared.Maestros;
 using System;
 using System.Collections.ObjectModel;
 

@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Common;
 using EvvaRex.Modelos.Shared.Contabilidad;
 using Enums = EvvaRex.Modelos.Shared.Enums;
 using System.Collections.Generic;

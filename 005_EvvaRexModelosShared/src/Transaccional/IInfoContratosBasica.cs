@@ -1,5 +1,4 @@
 using System;
-using EvvaRex.Modelos.Shared.Maestros;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EvvaRex.Modelos.Shared.Interfaces;
 using SQLite;
-using EvvaRex.Modelos.Shared.Utilidades;
 using System.Collections.ObjectModel;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Base;

@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Responses;
 using EvvaRex.Modelos.Shared.Search;
 using Serilog;
 using System.Collections.ObjectModel;

@@ -1,7 +1,6 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Imagenes;
 using EvvaRex.Modelos.Shared.Items;
-using EvvaRex.Modelos.Shared.Query.Interfaces;
 using EvvaRex.Modelos.Shared.Search;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,4 @@
 #region Imports
-using NReco.PivotData;
-using EvvaRex.Model.Shared.Base;
-using EvvaRex.Modelos.Devolutivo;
-using EvvaRex.Modelos.Model;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 using SQLite;

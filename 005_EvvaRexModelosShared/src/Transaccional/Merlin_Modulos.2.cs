@@ -1,6 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Models;
 using SQLite;
 using System;
 using System.Collections.ObjectModel;

@@ -3,8 +3,6 @@ using EvvaRex.Modelos.Shared.Agents;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Shared;
-using EvvaRex.Shared.Servicios.SignalR;
 using SQLite;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Archivos;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Log;
 using EvvaRex.Modelos.Shared.Extensions;
 using SQLite;
 using EvvaRex.Modelos.Shared.Contabilidad;

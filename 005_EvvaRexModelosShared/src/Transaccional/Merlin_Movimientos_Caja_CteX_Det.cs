@@ -1,6 +1,5 @@
 using EvvaRex.Modelos.Shared.Contabilidad;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Transaccional.Presupuestos;
 using global::SQLite;
 
 namespace EvvaRex.Modelos.Shared.Transaccional

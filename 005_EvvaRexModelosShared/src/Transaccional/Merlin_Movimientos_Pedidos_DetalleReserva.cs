@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 	using Newtonsoft.Json;
     using SQLite;
     using EvvaRex.Modelos.Shared.Base;
-    using EvvaRex.Modelos.Shared.Interfaces;
     using EvvaRex.Modelos.Shared.Abh;
 
     /// <summary>

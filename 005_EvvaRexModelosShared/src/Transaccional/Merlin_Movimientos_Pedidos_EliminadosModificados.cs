@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 	using Newtonsoft.Json;
     using SQLite;
     using EvvaRex.Modelos.Shared.Base;
-    using EvvaRex.Modelos.Shared.Interfaces;
 
     /// <summary>
     /// Snapshot of an order line that was deleted or changed, with the same columns as the live

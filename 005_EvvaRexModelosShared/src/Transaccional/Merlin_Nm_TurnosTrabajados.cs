@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 	using Newtonsoft.Json;
     using SQLite;
     using EvvaRex.Modelos.Shared.Base;
-    using EvvaRex.Modelos.Shared.Interfaces;
 
     /// <summary>
     /// One worked shift of a contract, keeping the raw clock times, the adjusted times and the

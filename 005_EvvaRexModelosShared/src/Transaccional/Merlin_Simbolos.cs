@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Puesto;
 using System.Collections.ObjectModel;
 
 

@@ -10,7 +10,6 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     using SQLite;
     using EvvaRex.Modelos.Shared.Base;
     using EvvaRex.Modelos.Shared.Enums;
-    using EvvaRex.Modelos.Shared.Interfaces;
 
     /// <summary>
     /// One configurable company setting: each row names a parameter and keeps its value in

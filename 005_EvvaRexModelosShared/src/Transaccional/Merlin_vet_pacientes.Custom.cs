@@ -3,7 +3,6 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Imagenes;
 using EvvaRex.Modelos.Shared.Search;
-using EvvaRex.Modelos.Shared.UI;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
 {

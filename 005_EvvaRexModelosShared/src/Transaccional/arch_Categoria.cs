@@ -1,5 +1,4 @@
 using System;
-using EvvaRex.Modelos.Shared.Models;
 using EvvaRex.Modelos.Shared.Base;
 using SQLite;
 using System.Collections.ObjectModel;

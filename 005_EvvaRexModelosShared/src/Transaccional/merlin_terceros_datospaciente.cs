@@ -1,10 +1,7 @@
 using System;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Interfaces;
-using EvvaRex.Modelos.Shared.POJOs;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using EvvaRex.Modelos.Shared.Attributes;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Enums;
 using SQLite;

@@ -1,9 +1,6 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Interfaces;
-using EvvaRex.Modelos.Shared.POJOs;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using EvvaRex.Modelos.Shared.Attributes;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Enums;
 using SQLite;

@@ -1,6 +1,5 @@
 using System;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Sql;
 using System.Collections.ObjectModel;
 using SQLite;
 

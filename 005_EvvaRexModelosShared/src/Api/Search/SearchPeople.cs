@@ -4,7 +4,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Shared.Items;
-using EvvaRex.Modelos.Shared.People;
 using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;
