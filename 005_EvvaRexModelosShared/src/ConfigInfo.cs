@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.ComponentModel.DataAnnotations;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 
 namespace EvvaRex.Modelos.Shared
 {

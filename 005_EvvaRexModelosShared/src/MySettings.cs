@@ -3,6 +3,7 @@ using System.IO;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Printing;
 using System.ComponentModel.DataAnnotations;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 
 namespace EvvaRex.Modelos.Shared
 {

@@ -9,6 +9,7 @@ using System.Security;
 using System.Text;
 using System.Threading.Tasks;
 using System.Linq;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 
 namespace EvvaRex.Modelos.Shared.Api
 {

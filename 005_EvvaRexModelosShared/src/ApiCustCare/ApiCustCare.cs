@@ -1,3 +1,4 @@
+using System.Reflection;
 namespace EvvaRex.Modelos.Shared.ApiCustCare
 {
     #pragma warning disable // Disable all warnings
@@ -47,7 +48,7 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare
         public double? TicketId { get; set; }
 
         [Newtonsoft.Json.JsonProperty("authorizeTask", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
-        public SecurityFlags? AuthorizeTask { get; set; }
+        public global::EvvaRex.Modelos.Shared.Security.SecurityFlags? AuthorizeTask { get; set; }
 
         [Newtonsoft.Json.JsonProperty("user", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
         public SystemUser User { get; set; }

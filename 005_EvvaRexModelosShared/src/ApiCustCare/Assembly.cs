@@ -83,6 +83,6 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare
         /// member does not map to null here.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("securityRuleSet", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
-        public SecurityRuleSet? SecurityRuleSet { get; set; }
+        public global::System.Security.SecurityRuleSet? SecurityRuleSet { get; set; }
     }
 }

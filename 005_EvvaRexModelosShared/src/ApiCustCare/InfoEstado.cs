@@ -1,7 +1,6 @@
-using System = global::System;
-
 namespace EvvaRex.Modelos.Shared.ApiCustCare
 {
+    using System = global::System;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "14.4.0.0 (NJsonSchema v11.3.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public class InfoEstado 
     {
@@ -42,7 +41,7 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare
         public System.Exception Exception { get; set; }
 
         [Newtonsoft.Json.JsonProperty("grupo", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
-        public GrupoInconsistencias? Grupo { get; set; }
+        public global::EvvaRex.Modelos.Shared.Base.GrupoInconsistencias? Grupo { get; set; }
 
         [Newtonsoft.Json.JsonProperty("task", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
         public System.Collections.Generic.ICollection<MerlinTaskInfo> Task { get; set; }

@@ -1,7 +1,6 @@
-using System = global::System;
-
 namespace EvvaRex.Modelos.Shared.ApiCustCare
 {
+    using System = global::System;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "14.4.0.0 (NJsonSchema v11.3.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public class MerlinTaskInfo 
     {
@@ -9,7 +8,7 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare
         public string TaskName { get; set; }
 
         [Newtonsoft.Json.JsonProperty("taskType", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
-        public global::EvvaRex.Modelos.Shared.ApiCustCare.TaskInfoType? TaskType { get; set; }
+        public global::EvvaRex.Modelos.Shared.Base.TaskInfoType? TaskType { get; set; }
 
         [Newtonsoft.Json.JsonProperty("taskId", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
         public string TaskId { get; set; }

@@ -1,3 +1,4 @@
+using System.Reflection;
 namespace EvvaRex.Modelos.Shared.ApiCustCare {
     using System = global::System;
     

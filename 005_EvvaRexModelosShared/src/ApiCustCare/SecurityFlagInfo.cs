@@ -10,7 +10,7 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare {
     public class SecurityFlagInfo {
         
         [global::Newtonsoft.Json.JsonPropertyAttribute("flag", Required=global::Newtonsoft.Json.Required.Default, NullValueHandling=global::Newtonsoft.Json.NullValueHandling.Ignore)]
-        public SecurityFlags? Flag {
+        public global::EvvaRex.Modelos.Shared.Security.SecurityFlags? Flag {
             get;
             set;
         }

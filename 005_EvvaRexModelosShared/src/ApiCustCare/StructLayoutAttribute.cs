@@ -18,7 +18,7 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare {
         }
         
         [global::Newtonsoft.Json.JsonPropertyAttribute("value", Required=global::Newtonsoft.Json.Required.Default, NullValueHandling=global::Newtonsoft.Json.NullValueHandling.Ignore)]
-        public LayoutKind? Value {
+        public global::System.Runtime.InteropServices.LayoutKind? Value {
             get;
             set;
         }

@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 
 namespace EvvaRex.Modelos.Shared.Security
 {

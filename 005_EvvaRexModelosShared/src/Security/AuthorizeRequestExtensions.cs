@@ -2,6 +2,7 @@ using EvvaRex.Modelos.Shared.AppDocument;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 
 namespace EvvaRex.Modelos.Shared.Security
 {

@@ -1,0 +1,57 @@
+using Microsoft.Rest;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace EvvaRex.Modelos.Shared.Api.AppClient
+{
+    /// <summary>
+    /// QuickSearch operations of EvvaRexWebApiService, as QuickSearchExtensions calls them.
+    /// </summary>
+    public interface IQuickSearch
+    {
+        Task<HttpOperationResponse<string>> SearchTerceroWithHttpMessagesAsync(string genericModel, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> SearchTerceroByIdentificationWithHttpMessagesAsync(string creds, string identification, string aditionalFieldName, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> SearchListaPreciosWithHttpMessagesAsync(string creds, int tiposLista, string filter, string aditionalFieldName, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> SearchDocumentWithHttpMessagesAsync(string genericModel, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> SearchItemWithHttpMessagesAsync(string creds, string tipoItem, string filter, string aditionalFieldName, string additionalWhere, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> SearchItemByCodeWithHttpMessagesAsync(string creds, string code, string tipoItem, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> SearchIdTypeWithHttpMessagesAsync(string creds, string filter, string aditionalFieldName, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+        Task<HttpOperationResponse<string>> GetIdentificationTypeByIdWithHttpMessagesAsync(string creds, int id, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default);
+    }
+
+    /// <summary>
+    /// Routes, verbs and which value goes in the body are those of QuickSearchController in
+    /// EvvaRex.WebApi.Service.
+    /// </summary>
+    public class QuickSearch : ApiOperations, IQuickSearch
+    {
+        public QuickSearch(EvvaRexWebApiService client) : base(client)
+        {
+        }
+
+        public Task<HttpOperationResponse<string>> SearchTerceroWithHttpMessagesAsync(string genericModel, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Post<string>("SearchTercero", genericModel, customHeaders, cancellationToken);
+
+        public Task<HttpOperationResponse<string>> SearchTerceroByIdentificationWithHttpMessagesAsync(string creds, string identification, string aditionalFieldName, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Get<string>("SearchTerceroByIdentification", customHeaders, cancellationToken, ("creds", creds), ("identification", identification), ("aditionalFieldName", aditionalFieldName));
+
+        public Task<HttpOperationResponse<string>> SearchListaPreciosWithHttpMessagesAsync(string creds, int tiposLista, string filter, string aditionalFieldName, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Get<string>("SearchListaPrecios", customHeaders, cancellationToken, ("creds", creds), ("tiposLista", tiposLista), ("filter", filter), ("aditionalFieldName", aditionalFieldName));
+
+        public Task<HttpOperationResponse<string>> SearchDocumentWithHttpMessagesAsync(string genericModel, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Post<string>("SearchDocument", genericModel, customHeaders, cancellationToken);
+
+        public Task<HttpOperationResponse<string>> SearchItemWithHttpMessagesAsync(string creds, string tipoItem, string filter, string aditionalFieldName, string additionalWhere, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Get<string>("SearchItem", customHeaders, cancellationToken, ("creds", creds), ("tipoItem", tipoItem), ("filter", filter), ("aditionalFieldName", aditionalFieldName), ("additionalWhere", additionalWhere));
+
+        public Task<HttpOperationResponse<string>> SearchItemByCodeWithHttpMessagesAsync(string creds, string code, string tipoItem, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Get<string>("SearchItemByCode", customHeaders, cancellationToken, ("creds", creds), ("code", code), ("tipoItem", tipoItem));
+
+        public Task<HttpOperationResponse<string>> SearchIdTypeWithHttpMessagesAsync(string creds, string filter, string aditionalFieldName, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Get<string>("SearchIdType", customHeaders, cancellationToken, ("creds", creds), ("filter", filter), ("aditionalFieldName", aditionalFieldName));
+
+        public Task<HttpOperationResponse<string>> GetIdentificationTypeByIdWithHttpMessagesAsync(string creds, int id, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
+            => Get<string>("GetIdentificationTypeById", customHeaders, cancellationToken, ("creds", creds), ("id", id));
+    }
+}
