@@ -36,7 +36,7 @@ namespace EvvaRex.Modelos.Shared
         public static List<EvvaRex_vw_BR_Tags> Tags { get; set; }
 
         public static List<Merlin_vw_BR_Condiciones> Condiciones { get; set; }
-        public static JALSALIAPermisosEspeciales Permisos { get; set; }
+        public static ABHPermisosEspeciales Permisos { get; set; }
 
         public static List<Merlin_BR_Tiempos> Tiempos { get; set; }
 

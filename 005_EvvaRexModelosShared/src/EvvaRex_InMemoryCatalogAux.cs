@@ -37,7 +37,7 @@ namespace EvvaRex.Modelos.Shared
         /// Replaces Condiciones. Both can be filled at once, and nothing keeps them consistent.
         /// </summary>
         public List<Merlin_BR_Condiciones_Item> TodasLasCondiciones { get; set; }
-        public JALSALIAPermisosEspeciales Permisos { get; set; }
+        public ABHPermisosEspeciales Permisos { get; set; }
 
         public List<Merlin_BR_Tiempos> Tiempos { get; set; }
 

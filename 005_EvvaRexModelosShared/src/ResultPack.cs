@@ -5,13 +5,51 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Tools;
 using System;
 
-namespace EvvaRex.Web.Common
+namespace EvvaRex.Modelos.Shared
 {
     /// <summary>
     /// Packs service results into compressed strings
     /// </summary>
     public static class ResultPack
     {
+        /// <summary>
+        /// Runs after every unpack; ApiFuncs.Ocupar sets it to DesOcupar so the busy state ends
+        /// once a result is read.
+        /// </summary>
+        public static Action UnPackAction { get; set; }
+
+        /// <summary>
+        /// Reverse of Pack: decrypts (when subscribed, with the same keys given to Pack), unzips
+        /// and reads the envelope; its inconsistencies are joined to the validable's.
+        /// </summary>
+        public static EvvaRexSoaResult Unpack(string packedResult, IValidable validable, bool subscribed = false, string privateKey = null, string publicKey = null)
+        {
+            if (subscribed)
+                packedResult = AesCryptHelper.DeCrypt(packedResult, publicKey, privateKey);
+
+            EvvaRexSoaResult result = JsonConvert.DeserializeObject<EvvaRexSoaResult>(Zipper.UnzipBase64String(packedResult));
+            validable.EstadoValidar.JoinSimple(result.EstadoValidar);
+            UnPackAction?.Invoke();
+            return result;
+        }
+
+        /// <summary>
+        /// The JSON text of the result, not deserialized.
+        /// </summary>
+        public static string GetJsonResult(IValidable validable, string packedResult)
+        {
+            return Unpack(packedResult, validable).Result as string;
+        }
+
+        /// <summary>
+        /// The result deserialized as T; default(T) when the envelope carries none.
+        /// </summary>
+        public static T GetResult<T>(IValidable validable, string packedResult, bool subscribed = false, string privateKey = null, string publicKey = null)
+        {
+            string json = Unpack(packedResult, validable, subscribed, privateKey, publicKey).Result as string;
+            return json == null ? default : JsonConvert.DeserializeObject<T>(json);
+        }
+
         /// <summary>
         /// Serialized Result
         /// </summary>

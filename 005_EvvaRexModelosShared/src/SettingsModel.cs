@@ -1,9 +1,39 @@
 using System;
-using EvvaRex.Apps.Modelos.Base;
-namespace EvvaRex.Apps.Modelos.Transaccional
+using EvvaRex.Modelos.Shared.Base;
+using Serilog.Events;
+using SQLite;
+namespace EvvaRex.Modelos.Shared
 {
     public partial class SettingsModel : BaseModel
     {
+        private string _CustomerId;
+        private string _NombreDelCliente;
+        private string _CustomerToken;
+        private string _EndPointToken;
+        private string _CryptToken;
+        private string _ServiceLocalUrl;
+        private string _LocalHostUrl;
+        private string _CloudServicesUrl;
+        private string _LicencingServiceUrl;
+        private bool _LocalMode;
+        private DateTime _FechaExpira;
+        private bool _DispositivoAutorizado;
+        private bool _LocalModeAllowed;
+        private string _PrinterId;
+        private string _LocalServer;
+        private string _DatabaseName;
+        private string _DatabaseNameFiles;
+        private bool _EnableLogging;
+        private string _LoggingPath;
+        private LogEventLevel _LoggingLevel;
+        private EvvaRex_SoaEndPoints _EndpointInfo;
+
+        /// <summary>
+        /// The settings are kept as the single row with Id 1 of the local SQLite table.
+        /// </summary>
+        [PrimaryKey]
+        public int Id { get; set; }
+
         public string CustomerId
         {
             get { return _CustomerId; }
@@ -38,6 +68,15 @@ namespace EvvaRex.Apps.Modelos.Transaccional
         {
             get { return _ServiceLocalUrl; }
             set { SetProperty(ref _ServiceLocalUrl, value); }
+        }
+
+        /// <summary>
+        /// Address of the local host (POS web host) given by the device certificate.
+        /// </summary>
+        public string LocalHostUrl
+        {
+            get { return _LocalHostUrl; }
+            set { SetProperty(ref _LocalHostUrl, value); }
         }
 
         public string CloudServicesUrl
@@ -87,6 +126,62 @@ namespace EvvaRex.Apps.Modelos.Transaccional
         {
             get { return _LocalModeAllowed; }
             set { SetProperty(ref _LocalModeAllowed, value); }
+        }
+
+        public string PrinterId
+        {
+            get { return _PrinterId; }
+            set { SetProperty(ref _PrinterId, value); }
+        }
+
+        /// <summary>
+        /// SQL Server and databases taken from the certificate, local or remote as LocalMode says.
+        /// </summary>
+        public string LocalServer
+        {
+            get { return _LocalServer; }
+            set { SetProperty(ref _LocalServer, value); }
+        }
+
+        public string DatabaseName
+        {
+            get { return _DatabaseName; }
+            set { SetProperty(ref _DatabaseName, value); }
+        }
+
+        public string DatabaseNameFiles
+        {
+            get { return _DatabaseNameFiles; }
+            set { SetProperty(ref _DatabaseNameFiles, value); }
+        }
+
+        public bool EnableLogging
+        {
+            get { return _EnableLogging; }
+            set { SetProperty(ref _EnableLogging, value); }
+        }
+
+        public string LoggingPath
+        {
+            get { return _LoggingPath; }
+            set { SetProperty(ref _LoggingPath, value); }
+        }
+
+        public LogEventLevel LoggingLevel
+        {
+            get { return _LoggingLevel; }
+            set { SetProperty(ref _LoggingLevel, value); }
+        }
+
+        /// <summary>
+        /// The endpoint row is stored in its own table, so SQLite leaves it out of this one; it
+        /// still travels with the settings as JSON.
+        /// </summary>
+        [Ignore]
+        public EvvaRex_SoaEndPoints EndpointInfo
+        {
+            get { return _EndpointInfo; }
+            set { SetProperty(ref _EndpointInfo, value); }
         }
 
 

@@ -3,6 +3,7 @@ namespace EvvaRex.Modelos.Archivos
     using System;
     using System.Data.Entity;
     using System.Data.Entity.Infrastructure;
+    using EvvaRex.Modelos.Shared.Archivos;
     
     public partial class EvvaRexArchivosEntities : DbContext
     {

@@ -12,6 +12,7 @@ using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Pos;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Security;
+using SecurityFlags = EvvaRex.Modelos.Shared.Security.SecurityFlags;
 using EvvaRex.Modelos.Shared.TEF;
 using EvvaRex.Modelos.Shared.Tests;
 using EvvaRex.Modelos.Shared.Transaccional;

@@ -3,6 +3,7 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare
     #pragma warning disable // Disable all warnings
 
     using System = global::System;
+    using SecurityFlags = global::EvvaRex.Modelos.Shared.Security.SecurityFlags;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.4.0.0 (NJsonSchema v11.3.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public class AuthorizeRequest 

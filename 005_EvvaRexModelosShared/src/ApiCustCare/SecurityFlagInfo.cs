@@ -1,5 +1,6 @@
 namespace EvvaRex.Modelos.Shared.ApiCustCare {
     using System = global::System;
+    using SecurityFlags = global::EvvaRex.Modelos.Shared.Security.SecurityFlags;
     
     
     /// <summary>

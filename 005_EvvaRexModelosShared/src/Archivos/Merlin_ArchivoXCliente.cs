@@ -1,4 +1,4 @@
-namespace EvvaRex.Modelos.Archivos
+namespace EvvaRex.Modelos.Shared.Archivos
 {
     using EvvaRex.Modelos.Shared.Base;
 

@@ -1,11 +1,10 @@
-namespace EvvaRex.Modelos.Archivos
+namespace EvvaRex.Modelos.Shared.Archivos
 {
     using System;
     using System.Collections.Generic;
     using EvvaRex.Modelos.Shared.Base;
-    using EvvaRex.Common.Interfaces;
 
-    public partial class Merlin_Archivos : BaseModel, ISearchable
+    public partial class Merlin_Archivos : BaseModel
     {
         /// <summary>
         /// The identifier is a string key shared with versions, active paths and workstation

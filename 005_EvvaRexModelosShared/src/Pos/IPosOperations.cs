@@ -4,6 +4,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Security;
+using SecurityFlags = EvvaRex.Modelos.Shared.Security.SecurityFlags;
 using EvvaRex.Modelos.Shared.TEF;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
