@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Modelos.Shared
 {

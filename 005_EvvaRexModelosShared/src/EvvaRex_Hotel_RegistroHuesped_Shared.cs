@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Modelos.Shared
 {

@@ -2,7 +2,7 @@ namespace EvvaRex.Modelos.Shared
 {
     #region Imports
 
-    using Jalsalia;
+    using Abh;
     using Base;
     using System.Collections.Generic;
     using Transaccional;

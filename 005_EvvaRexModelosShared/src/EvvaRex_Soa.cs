@@ -752,7 +752,7 @@ namespace EvvaRex.Modelos.Shared
 
         private string _UrlPackage;
 
-        private ICollection<EvvaRex_SoaUpdates_CustomersS> _evvaRex_SoaUpdates_Customers;
+        private ICollection<EvvaRex_SoaUpdates_Customers> _evvaRex_SoaUpdates_Customers;
 
         private ICollection<EvvaRex_SoaUpdates_PackageDetail> _evvaRex_SoaUpdates_PackageDetail;
         #endregion
@@ -768,7 +768,7 @@ namespace EvvaRex.Modelos.Shared
         /// </summary>
         public EvvaRex_SoaUpdatesS()
         {
-            this.EvvaRex_SoaUpdates_Customers = new HashSet<EvvaRex_SoaUpdates_CustomersS>();
+            this.EvvaRex_SoaUpdates_Customers = new HashSet<EvvaRex_SoaUpdates_Customers>();
             this.EvvaRex_SoaUpdates_PackageDetail = new HashSet<EvvaRex_SoaUpdates_PackageDetail>();
         }
 
@@ -835,7 +835,7 @@ namespace EvvaRex.Modelos.Shared
             }
         }
 
-        public virtual ICollection<EvvaRex_SoaUpdates_CustomersS> EvvaRex_SoaUpdates_Customers
+        public virtual ICollection<EvvaRex_SoaUpdates_Customers> EvvaRex_SoaUpdates_Customers
         {
             get
             {

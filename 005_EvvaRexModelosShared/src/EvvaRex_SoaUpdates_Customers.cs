@@ -206,12 +206,12 @@ namespace EvvaRex.Modelos.Shared
         ///<para>Navigation property</para>
         /// <para>Name: EvvaRex_SoaUpdates</para> 
         ///</summary>
-        private EvvaRex_SoaUpdates _evvaRex_SoaUpdates;
+        private EvvaRex_SoaUpdatesS _evvaRex_SoaUpdates;
         /// <summary>
         /// This refers to EvvaRex_SoaUpdates.UpdateId. Nothing here keeps it in step with the
         /// UpdateId property.
         /// </summary>
-        public virtual EvvaRex_SoaUpdates EvvaRex_SoaUpdates
+        public virtual EvvaRex_SoaUpdatesS EvvaRex_SoaUpdates
         {
             get { return _evvaRex_SoaUpdates; }
             set { SetProperty(ref _evvaRex_SoaUpdates, value, nameof(EvvaRex_SoaUpdates)); }

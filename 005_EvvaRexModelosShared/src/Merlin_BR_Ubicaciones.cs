@@ -1,4 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Transaccional;
 using System.Collections.Generic;
 
 namespace EvvaRex.Modelos.Shared

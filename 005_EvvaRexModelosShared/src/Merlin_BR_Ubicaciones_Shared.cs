@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Modelos.Shared
 {

@@ -217,8 +217,8 @@ namespace EvvaRex.Modelos.Shared
         /// Not initialised, so it is null until assigned, unlike the collections the check-in model
         /// creates in its constructor. Check for null before iterating.
         /// </summary>
-        private List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion_Shared> _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
-        public virtual List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion_Shared> EvvaRex_vw_ABH_SOA_FichatecnicaProduccion
+        private List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion> _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
+        public virtual List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion> EvvaRex_vw_ABH_SOA_FichatecnicaProduccion
         {
             get => _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
             set => SetProperty(ref _EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, value);

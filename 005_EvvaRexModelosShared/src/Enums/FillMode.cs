@@ -10,6 +10,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// No fill is necesssary
         /// </summary>
         None,
+        NoFill = None,
         /// <summary>
         /// Fill to the Left
         /// </summary>

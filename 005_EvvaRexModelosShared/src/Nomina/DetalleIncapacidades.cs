@@ -1,0 +1,11 @@
+namespace EvvaRex.Modelos.Shared.Nomina
+{
+    /// <summary>
+    /// Kind of incapacity (the code of its tag) of an employee's incapacity line.
+    /// </summary>
+    public class DetalleIncapacidades
+    {
+        public string Tercero { get; set; }
+        public int TipoIncapacidad { get; set; }
+    }
+}
