@@ -9,6 +9,17 @@ namespace EvvaRex.Modelos.Shared.CentroDeNotificaciones
         Compras,
         ControlPreciosInventario,
         Supervision,Domicilios,
+        Administrativa,
+        Desactivado,
+        FacturacionElectronica,
+        Log,
+        NominaElectronica,
+        ProceesFinished,
+        ProceesNotFinished,
+        Propietario,
+        Todos,
+        InternalNotify,
+        OnScreen,
     }
 
     public enum TipoElementoBusqueda

@@ -5,6 +5,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>
         /// Archived comes first, so zero and a default field mean archived.
         /// </summary>
-        Archived, Available
+        Archived, Available, Archivada, Disponible
     }
 }

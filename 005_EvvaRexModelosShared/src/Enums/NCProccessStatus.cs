@@ -11,6 +11,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         Awaiting,
         Error,
         Locked,
-        InProcess
+        InProcess,
+        NoIniciado,
+        EnProceso,
+        Completado,
+        EnEspera,
+        ConError,
+        Bloqueado,
+        Procesando
     }
 }

@@ -5,6 +5,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>
         /// ActionRequired takes zero and becomes the default type.
         /// </summary>
-        ActionRequired, ProccessMonitor, Info
+        ActionRequired, ProccessMonitor, Info, General, PriceUpdating
     }
 }

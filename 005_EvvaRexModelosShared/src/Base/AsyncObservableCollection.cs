@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Threading;
+
+namespace EvvaRex.Modelos.Shared.Base
+{
+    /// <summary>
+    /// ObservableCollection that may be filled from worker threads: its change events are raised on
+    /// the synchronization context that created it (the UI thread for screens); without one, or
+    /// when already on it, they are raised directly.
+    /// </summary>
+    public class AsyncObservableCollection<T> : ObservableCollection<T>
+    {
+        private readonly SynchronizationContext _synchronizationContext = SynchronizationContext.Current;
+
+        public AsyncObservableCollection()
+        {
+        }
+
+        public AsyncObservableCollection(IEnumerable<T> list)
+            : base(list)
+        {
+        }
+
+        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
+        {
+            if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)
+                base.OnCollectionChanged(e);
+            else
+                _synchronizationContext.Send(_ => base.OnCollectionChanged(e), null);
+        }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)
+                base.OnPropertyChanged(e);
+            else
+                _synchronizationContext.Send(_ => base.OnPropertyChanged(e), null);
+        }
+    }
+}

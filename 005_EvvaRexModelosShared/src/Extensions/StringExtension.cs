@@ -1,0 +1,200 @@
+using Newtonsoft.Json.Linq;
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace EvvaRex.Modelos.Shared.Extensions
+{
+    /// <summary>
+    /// Text helpers. Those that return text give null back for a null text.
+    /// </summary>
+    public static class StringExtension
+    {
+        public static bool IsNullOrEmptyOrWhiteSpace(this string text)
+        {
+            return string.IsNullOrWhiteSpace(text);
+        }
+
+        /// <summary>
+        /// Same text once both are trimmed; with ignoreCase, upper and lower case are equal.
+        /// </summary>
+        public static bool IsLike(this string text, string other, bool ignoreCase = false)
+        {
+            return string.Equals(text?.Trim(), other?.Trim(), ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+        }
+
+        /// <summary>
+        /// "Canción" gives "Cancion".
+        /// </summary>
+        public static string RemoveDiacritics(this string text)
+        {
+            if (text == null)
+                return null;
+            var sb = new StringBuilder();
+            foreach (var c in text.Normalize(NormalizationForm.FormD))
+                if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark)
+                    sb.Append(c);
+            return sb.ToString().Normalize(NormalizationForm.FormC);
+        }
+
+        /// <summary>
+        /// "ModificarInteresesCuentaCorriente" gives "Modificar Intereses Cuenta Corriente": a space
+        /// goes before each capital that follows a lower-case letter or a digit.
+        /// </summary>
+        public static string UpperSeparatedToSpaceSeparated(this string text)
+        {
+            if (text == null)
+                return null;
+            var sb = new StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (i > 0 && char.IsUpper(text[i]) && (char.IsLower(text[i - 1]) || char.IsDigit(text[i - 1])))
+                    sb.Append(' ');
+                sb.Append(text[i]);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Each word with a capital initial and the rest in lower case: "JUAN PÉREZ" gives "Juan Pérez".
+        /// </summary>
+        public static string ToPropper(this string text)
+        {
+            return text == null ? null : CultureInfo.CurrentCulture.TextInfo.ToTitleCase(text.ToLower());
+        }
+
+        /// <summary>
+        /// Keeps letters and digits only; spaces are kept too when removeSpaces is false.
+        /// </summary>
+        public static string RemoveSpecials(this string text, bool removeSpaces = true)
+        {
+            return text == null ? null : new string(text.Where(c => char.IsLetterOrDigit(c) || (!removeSpaces && c == ' ')).ToArray());
+        }
+
+        /// <summary>
+        /// A header turned into an identifier (column alias, property name): accents removed and
+        /// only letters, digits and '_' kept, so "Identificación (Obligatorio)" gives
+        /// "IdentificacionObligatorio".
+        /// </summary>
+        public static string StringToObjectName(this string text)
+        {
+            return text == null ? null : new string(text.RemoveDiacritics().Where(c => char.IsLetterOrDigit(c) || c == '_').ToArray());
+        }
+
+        public static bool IsBase64(this string text)
+        {
+            return text != null && Convert.TryFromBase64String(text, new byte[text.Length], out _);
+        }
+
+        /// <summary>
+        /// True when the text reads as a decimal number.
+        /// </summary>
+        public static bool IsNumericString(this string text)
+        {
+            return decimal.TryParse(text, out _);
+        }
+
+        /// <summary>
+        /// True when the text has at least one character and all of them are digits.
+        /// </summary>
+        public static bool IsOnlyNumbers(this string text)
+        {
+            return !string.IsNullOrEmpty(text) && text.All(char.IsDigit);
+        }
+
+        /// <summary>
+        /// Removes carriage returns and line feeds at both ends.
+        /// </summary>
+        public static string TrimCrLf(this string text)
+        {
+            return text?.Trim('\r', '\n');
+        }
+
+        /// <summary>
+        /// Removes every carriage return and line feed.
+        /// </summary>
+        public static string RemoveReturn(this string text)
+        {
+            return text?.Replace("\r", string.Empty).Replace("\n", string.Empty);
+        }
+
+        /// <summary>
+        /// Removes carriage returns that are not followed by a line feed.
+        /// </summary>
+        public static string RemoveBareCR(this string text)
+        {
+            if (text == null)
+                return null;
+            var sb = new StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+                if (text[i] != '\r' || (i + 1 < text.Length && text[i + 1] == '\n'))
+                    sb.Append(text[i]);
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Removes the parentheses around a SQL Server default: "((0))" gives "0".
+        /// </summary>
+        public static string TrimParentesis(this string text)
+        {
+            return text?.Trim('(', ')');
+        }
+
+        /// <summary>
+        /// The number in the text, or 0 when it holds none.
+        /// </summary>
+        public static int GetIntFromString(this string text)
+        {
+            return int.TryParse(text?.Trim(), out var value) ? value : 0;
+        }
+
+        /// <summary>
+        /// true/1/si and false/0/no, in any case; null when the text is none of them.
+        /// </summary>
+        public static bool? StringToBool(this string text)
+        {
+            switch (text?.Trim().ToLower())
+            {
+                case "true":
+                case "1":
+                case "si":
+                case "sí":
+                    return true;
+                case "false":
+                case "0":
+                case "no":
+                    return false;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// As StringToBool, with false for a text that is not a boolean.
+        /// </summary>
+        public static bool GetBoolFromString(this string text)
+        {
+            return text.StringToBool() ?? false;
+        }
+
+        /// <summary>
+        /// True for a JSON object or array ("{...}" or "[...]") that parses.
+        /// </summary>
+        public static bool IsValidJson(this string text)
+        {
+            var json = text?.Trim();
+            if (string.IsNullOrEmpty(json) || !((json.StartsWith("{") && json.EndsWith("}")) || (json.StartsWith("[") && json.EndsWith("]"))))
+                return false;
+            try
+            {
+                JToken.Parse(json);
+                return true;
+            }
+            catch (Newtonsoft.Json.JsonReaderException)
+            {
+                return false;
+            }
+        }
+    }
+}
