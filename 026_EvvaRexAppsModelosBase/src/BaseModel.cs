@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Base;
 using Newtonsoft.Json;
 
 namespace EvvaRex.Apps.Modelos.Base
@@ -79,6 +80,8 @@ namespace EvvaRex.Apps.Modelos.Base
                 SetProperty(ref _Estado, value);
             }
         }
+
+        EstadoControlable IControlable.EstadoControl { get => Estado; set => Estado = value; }
         public bool LockPropertyChanged { get; set; }
         /// <summary>
         /// LockChanges and UnLockChanges only set LockPropertyChanged, and this class does not read

@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Base;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,6 @@
 using EvvaRex.Apps.Modelos.Base.Messaging;
+using EvvaRex.Modelos.Shared.Base.Messaging;
+using EvvaRex.Modelos.Shared.Enums;
 
 namespace EvvaRex.Apps.Modelos.Base
 {

@@ -24,6 +24,15 @@ namespace EvvaRex.Modelos.Shared.Base
         {
         }
 
+        /// <summary>
+        /// Adds the items one by one, so each raises its own Add notification.
+        /// </summary>
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (var item in items)
+                Add(item);
+        }
+
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
             if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)
