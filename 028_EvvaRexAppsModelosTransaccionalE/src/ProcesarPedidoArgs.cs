@@ -1,4 +1,5 @@
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Apps.Modelos.Transaccional.Extended
 {

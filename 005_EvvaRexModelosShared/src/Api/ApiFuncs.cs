@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.Shared.Abh;
 using EvvaRex.Modelos.Shared.Api.AppClient;
+using EvvaRex.Modelos.Shared.Api2.CustomerCareClient;
 using EvvaRex.Modelos.Shared.AppDocument;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Base.Messaging;

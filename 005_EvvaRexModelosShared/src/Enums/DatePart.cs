@@ -13,6 +13,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         DateAndHour,
         [Enum(Description = "Solo Fecha")]
         JustDate,
+        Date = JustDate,
         [Enum(Description = "Solo Hora")]
         JustHour,
         [Enum(Description = "Solo Hora GMT")]

@@ -38,6 +38,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         ComprasNotasDb = 15,
         ComprobanteEgreso = 16,
         VentasPos = 17,
+        PuntoVenta = VentasPos,
         VentasDevoluciones = 18,
         SaldosInicialesCxC = 19,
         SaldosInicialesCxP = 20,

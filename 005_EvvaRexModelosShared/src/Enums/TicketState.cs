@@ -4,6 +4,7 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Emitido=0,
         Aprobado=1,
+        APROVED = Aprobado,
         Caducado=2,
         Usado=3,
         Rechazado=4

@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -195,6 +196,17 @@ namespace EvvaRex.Modelos.Shared.Extensions
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Cuts the text into pieces of the given length; the last piece keeps what is left.
+        /// </summary>
+        public static List<string> Split(this string text, int length)
+        {
+            var pieces = new List<string>();
+            for (int i = 0; i < text.Length; i += length)
+                pieces.Add(text.Substring(i, Math.Min(length, text.Length - i)));
+            return pieces;
         }
     }
 }

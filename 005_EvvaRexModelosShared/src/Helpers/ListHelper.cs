@@ -52,6 +52,16 @@ namespace EvvaRex.Modelos.Shared.Helpers
         }
 
         /// <summary>
+        /// Joins the numbers with the separator, each in quotes when enclose is set; a null list gives an empty text.
+        /// </summary>
+        public static string NumberListToString<T>(List<T> List, bool enclose = false, string separador = ",")
+        {
+            if (List == null)
+                return string.Empty;
+            return string.Join(separador, List.Select(s => enclose ? "'" + s + "'" : s.ToString()));
+        }
+
+        /// <summary>
         /// Does not trim: "a, b" gives "a" and " b"; a null input throws.
         /// </summary>
         public static List<string> ComaSepToListString(string list, char sep = ',')

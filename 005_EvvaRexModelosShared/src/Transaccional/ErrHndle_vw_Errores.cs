@@ -33,8 +33,8 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
 		public string StrTipo { get { return _StrTipo; } set { SetProperty(ref _StrTipo, value, nameof(StrTipo)); } }
 
-		private string LanretixError;
+		private string _LanretixError;
 
-		public string LanretixError { get { return LanretixError; } set { SetProperty(ref LanretixError, value, nameof(LanretixError)); } }
+		public string LanretixError { get { return _LanretixError; } set { SetProperty(ref _LanretixError, value, nameof(LanretixError)); } }
 	}
 }

@@ -279,7 +279,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
             get
             {
-                return (int)EvvaRexTagsTiposEntidad.AF_Activo;
+                return (int)TipoEntidadEtiquetable.Merlin_AF_ActivosFijos;
             }
         }
 

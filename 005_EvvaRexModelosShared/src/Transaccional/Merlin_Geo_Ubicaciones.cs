@@ -174,7 +174,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// All locations are tagged as parametric entities, whatever their level.
         /// </summary>
         [Ignore]
-        public int TagTipoEntidad { get { return (int)EvvaRexTagsTipoEntidad.ENTIDADES_PARAMETRICAS; } }
+        public int TagTipoEntidad { get { return (int)TipoEntidadEtiquetable.Merlin_Geo_Ubicaciones; } }
 
         [Ignore]
         public string DescripcionEntidad

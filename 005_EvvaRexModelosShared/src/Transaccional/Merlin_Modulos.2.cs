@@ -1254,7 +1254,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
             get
             {
-                return (int)EvvaRexTagsTipoEntidad.REAL;
+                return (int)TipoEntidadEtiquetable.Merlin_Monedas;
             }
         }
 

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Agents;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Transaccional;
 using SQLite;
 using System;
 using System.Collections.Generic;

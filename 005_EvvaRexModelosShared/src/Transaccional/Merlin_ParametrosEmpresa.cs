@@ -1669,7 +1669,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public string KeyName { get { return "IntIdEmpresa";} }
         
         [Ignore()]
-        public int TagTipoEntidad { get { return (int)TagsEntidadesEtiquetadas.EmpresaParametros; } }
+        public int TagTipoEntidad { get { return (int)TipoEntidadEtiquetable.Merlin_ParametrosEmpresa; } }
         
         /// <summary>
         /// The value comes straight from StrRazonSocial, so it is null whenever the company name

@@ -217,7 +217,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// EvvaRexTagsGroups, a different enum.
         /// </summary>
         [IgnoreAttribute]
-        public int TagTipoEntidad => (int)EvvaRexTagsEntities.TiposDocumentoIdentidad;
+        public int TagTipoEntidad => (int)TipoEntidadEtiquetable.Merlin_Terceros_Tipos_De_Identificacion;
         [IgnoreAttribute]
         public string DescripcionEntidad => this.StrDescripcionTipoIdentificacion;
         [IgnoreAttribute]

@@ -1,22 +1,34 @@
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Recursos.Lenguaje;
 using Xunit;
 
 namespace EvvaRex.Tests.Recursos
 {
-    // The expected texts are the ones part 005 holds for the same keys (PLabels, Errors, PScripts).
     public class LenguajeTests
     {
         [Fact]
-        public void Label_error_and_script_come_back_with_the_texts_of_005()
+        public void Labels_errors_and_scripts_come_back_with_the_texts_of_005()
         {
-            Assert.Equal("Centro de acopio:", Labels.ACOPIO_Bodega);
-            Assert.Equal("Documento {0} descuadrado. El valor Débito {1} es diferente del valor Crédito {2}.", Errores.CONTABILIDAD_DocumentoDescuadrado);
-            Assert.Equal("exec dbo.Merlin_sp_IOKernel_DocumentosAnular @p_StrIdDocumento ='{0}'", Scripts.DOCUMENTO_AnularDocumento);
-            // escaped quotes and line breaks of the 005 literals survive
-            Assert.Equal("No se puede anular \"confirmar planilla\" de una planilla que ya fue liquidada.", Errores.ACOPIO_NoSePuiedeAnularConfirmarLiquidado);
-            Assert.Equal("exec Merlin_Sp_IoKernel_ConfirmarDocumento @p_StrIdDocumentoFinal = '{0}' , @p_IntIdDocumento = {1} , @p_numDocumentoNumero = {2}, @p_StrIdDocumentoDummie = '{3}' \r\nexec Merlin_Sp_IOKernel_ProporcionarRetenciones '{0}',1,0", Scripts.DOCUMENTO_ConfirmarDummie);
+            Assert.Equal(PLabels.ACOPIO_Bodega, Labels.ACOPIO_Bodega);
+            Assert.Equal(Errors.ACOPIO_NoSePuiedeAnularConfirmarLiquidado.Descripcion, Errores.ACOPIO_NoSePuiedeAnularConfirmarLiquidado);
+            Assert.Equal(PScripts.DOCUMENTO_ConfirmarDummie, Scripts.DOCUMENTO_ConfirmarDummie);
+
+            // every key that 005 holds answers 005's text
+            AllMatch(Labels.ResourceManager, typeof(PLabels), f => (string)f.GetValue(null));
+            AllMatch(Errores.ResourceManager, typeof(Errors), f => ((Error)f.GetValue(null)).Descripcion);
+            AllMatch(Scripts.ResourceManager, typeof(PScripts), f => (string)f.GetValue(null));
+
             // a key that has no text anywhere answers its own name
             Assert.Equal("usuario", Mensajes.usuario);
+        }
+
+        private static void AllMatch(ResourceManager resources, System.Type source, System.Func<FieldInfo, string> text)
+        {
+            foreach (var field in source.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => resources.GetString(f.Name) != null))
+                Assert.Equal(text(field), resources.GetString(field.Name));
         }
     }
 }
