@@ -1,4 +1,4 @@
-using EvvaRex.Common.Shared.BaseModels;
+using EvvaRex.Modelos.Shared.Base;
 using System.Windows.Input;
 
 namespace EvvaRex.Recursos.Controles.Shared

@@ -1,0 +1,28 @@
+using System;
+using System.Reflection;
+using EvvaRex.BussinessObjects.Security;
+using EvvaRex.Modelos.Shared.Security;
+using Xunit;
+
+namespace EvvaRex.Tests.Security
+{
+    public class SecurityFuncsTests
+    {
+        [PermissionRequired]
+        [AutorizationRequired]
+        private static void MarkedProcess() { }
+
+        [Fact]
+        public void A_marked_process_gets_a_security_token()
+        {
+            var method = typeof(SecurityFuncsTests).GetMethod(nameof(MarkedProcess), BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.IsType<SecurityToken>(SecurityFuncs.GetTokenByProccess(method));
+        }
+
+        [Fact]
+        public void No_token_without_a_process()
+        {
+            Assert.Throws<ArgumentNullException>(() => SecurityFuncs.GetTokenByProccess(null));
+        }
+    }
+}
