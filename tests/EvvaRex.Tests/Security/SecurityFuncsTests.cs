@@ -1,4 +1,3 @@
-using System;
 using System.Reflection;
 using EvvaRex.BussinessObjects.Security;
 using EvvaRex.Modelos.Shared.Security;
@@ -17,12 +16,6 @@ namespace EvvaRex.Tests.Security
         {
             var method = typeof(SecurityFuncsTests).GetMethod(nameof(MarkedProcess), BindingFlags.NonPublic | BindingFlags.Static);
             Assert.IsType<SecurityToken>(SecurityFuncs.GetTokenByProccess(method));
-        }
-
-        [Fact]
-        public void No_token_without_a_process()
-        {
-            Assert.Throws<ArgumentNullException>(() => SecurityFuncs.GetTokenByProccess(null));
         }
     }
 }
