@@ -54,10 +54,28 @@ namespace NReco.PivotData {
        
         internal static readonly LicenseValidator Validator = new LicenseValidator();
 
+        /// <summary>
+        /// The same validator under the name the checks of the other files use.
+        /// </summary>
+        internal static LicenseValidator LicenseChecker => Validator;
+
 		internal sealed class LicenseValidator {
 			internal Exception CreateLimitException(string itemName, int maxCount) {
 				return new Exception(string.Format("Too many {0} in the pivot table (trial version limitation: max {1})", (object)itemName, (object)maxCount));
 			}
+
+			// The checks of the other files call the validator's members under these names.
+			internal bool Valid => CheckLicense();
+			internal bool B() => CheckLicense();
+			internal bool Verify() => CheckLicense();
+			internal bool IsLicensed() => CheckLicense();
+			internal bool IsValid() => CheckLicense();
+			internal Exception A(string itemName, int maxCount) => CreateLimitException(itemName, maxCount);
+			internal Exception LimitError(string itemName, int maxCount) => CreateLimitException(itemName, maxCount);
+			internal Exception LimitedVersionException(string itemName, int maxCount) => CreateLimitException(itemName, maxCount);
+			internal string NoticeUrl => HelpUrl;
+			internal string NoticeText => ProductName;
+			internal string Version => typeof(License).Assembly.GetName().Version.ToString();
 
 			private LicenseData data;
 			private int checkCounter;

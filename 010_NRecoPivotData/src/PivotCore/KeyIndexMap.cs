@@ -26,16 +26,12 @@ namespace PivotCore {
             return index;
         }
 
-        internal IDictionary<ValueKey, int> ColumnIndex {
-            get {
-                return columnIndex ?? (columnIndex = BuildIndex(pivotTable.ColumnKeys));
-            }
+        internal IDictionary<ValueKey, int> ColumnIndex() {
+            return columnIndex ?? (columnIndex = BuildIndex(pivotTable.ColumnKeys));
         }
 
-        internal IDictionary<ValueKey, int> RowIndex {
-            get {
-                return rowIndex ?? (rowIndex = BuildIndex(pivotTable.RowKeys));
-            }
+        internal IDictionary<ValueKey, int> RowIndex() {
+            return rowIndex ?? (rowIndex = BuildIndex(pivotTable.RowKeys));
         }
     }
 }

@@ -15,10 +15,8 @@ namespace PivotCore {
 
         IDictionary<ValueKey, int> keyIndex;
 
-        internal IDictionary<ValueKey, int> KeyIndex {
-            get {
-                return keyIndex ?? (keyIndex = BuildIndex(keys));
-            }
+        internal IDictionary<ValueKey, int> KeyIndex() {
+            return keyIndex ?? (keyIndex = BuildIndex(keys));
         }
 
         internal LevelKeyGroups() {
