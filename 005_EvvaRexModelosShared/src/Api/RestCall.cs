@@ -16,9 +16,9 @@ namespace EvvaRex.Modelos.Shared.Api
     /// body goes as JSON, a status outside 2xx throws HttpOperationException, and a non-empty answer is
     /// read as JSON into T.
     /// </summary>
-    internal static class RestCall
+    public static class RestCall
     {
-        internal static async Task<HttpOperationResponse<T>> SendAsync<T>(HttpClient http, Uri baseUri, JsonSerializerSettings serialization, JsonSerializerSettings deserialization,
+        public static async Task<HttpOperationResponse<T>> SendAsync<T>(HttpClient http, Uri baseUri, JsonSerializerSettings serialization, JsonSerializerSettings deserialization,
             HttpMethod method, string route, object body, (string Name, object Value)[] query, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken)
         {
             StringBuilder url = new StringBuilder(baseUri.AbsoluteUri.TrimEnd('/')).Append('/').Append(route);

@@ -3,8 +3,6 @@ namespace EvvaRex.Common.API.AppClient
     using Microsoft.Rest;
     using EvvaRex.Modelos.Shared;
     using EvvaRex.Modelos.Shared.Contabilidad;
-    using EvvaRex.Modelos.Shared.Paquete;
-    using EvvaRex.Modelos.Shared.Respuesta;
     using System;
     using System.Net.Http;
     using System.Net.Http.Headers;
