@@ -1,4 +1,4 @@
-namespace EvvaRex.Notifications
+namespace EvvaRex.BussinessObjects.Notifications
 {
     /// <summary>
     /// Describes one attachment, either as a file path read when sent or as in-memory bytes; when

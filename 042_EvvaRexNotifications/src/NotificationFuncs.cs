@@ -9,6 +9,7 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
@@ -16,7 +17,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace EvvaRex.Notifications
+namespace EvvaRex.BussinessObjects.Notifications
 {
     /// <summary>
     /// SMTP sending, mailbox reachability checks and address lookup. Delivery failures are added as
@@ -26,14 +27,9 @@ namespace EvvaRex.Notifications
     public static class NotificationFuncs
     {
         /// <summary>
-        /// Throwaway validation target for callers that pass none; errors recorded on it are
-        /// discarded.
+        /// For callers that pass no validation target: errors are recorded on a throwaway
+        /// Validable and discarded.
         /// </summary>
-        private class Validable : BaseModel
-        {
-            public Validable() { }
-        }
-
         public static async Task SendMailToLanretixSupport(string subject, string body)
         {
             await SendMailToLanretixSupport(new Validable(), subject, body);

@@ -18,6 +18,15 @@ namespace EvvaRex.Modelos.Shared.Extensions
         }
 
         /// <summary>
+        /// One address, name@domain.tld, by the same rule as CommonFuncs.IsValidMailList; null is
+        /// not valid.
+        /// </summary>
+        public static bool IsValidEmail(this string text)
+        {
+            return text != null && System.Text.RegularExpressions.Regex.IsMatch(text, @"^([a-zA-Z0-9_\-\.]+)@([a-zA-Z0-9_\-\.]+)\.([a-zA-Z]{2,5}){1,25}$");
+        }
+
+        /// <summary>
         /// Same text once both are trimmed; with ignoreCase, upper and lower case are equal.
         /// </summary>
         public static bool IsLike(this string text, string other, bool ignoreCase = false)

@@ -38,6 +38,8 @@ namespace EvvaRex.Common.Enums
         /// <summary>
         /// Indica que la seleccion tipo Crud es nula
         /// </summary>
-        None
+        None,
+
+        Remove
     }
 }
