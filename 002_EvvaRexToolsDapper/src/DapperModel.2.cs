@@ -5,8 +5,6 @@ namespace EvvaRex.Tools.Dapper
 {
     public partial class DapperModel : IDapperModel
     {
-        public static List<DapperEntityProperty> _Columns { get; set; }
-
         /// <summary>
         /// Matches columns by T's short type name, so T must be named exactly like the table;
         /// _Columns must be set first.
