@@ -1,7 +1,6 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Interfaces;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Interfaces;
 using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.BussinessObjects.Engine
@@ -26,6 +25,15 @@ namespace EvvaRex.BussinessObjects.Engine
         public EngineDocDefinition()
         {
 
+        }
+
+        /// <summary>
+        /// The view task of the document is named after this definition's MyGuid; called once
+        /// Config is set.
+        /// </summary>
+        public void SetEngineDocumentViewtaskId()
+        {
+            Config.EngineDocumentViewTaskId = MyGuid;
         }
 
 

@@ -23,7 +23,7 @@ namespace EvvaRex.BussinessObjects.Engine
     /// <summary>
     /// El documento encabezado.
     /// </summary>
-    public class EngineDocument : BaseModel
+    public partial class EngineDocument : BaseModel
     {
 
         public class DocumentChangedEventArgs : EventArgs
@@ -68,6 +68,8 @@ namespace EvvaRex.BussinessObjects.Engine
             // The withholding debouncer lives as long as the document with an 800 ms wait; the
             // header debouncers are created when their header is set.
             WithholdingDebouncer = new Debouncer(this, DebouncedWithholdingsExecutionAsync, new List<string>(), 800);
+            // A new document is ready, so its first save can move it to Working.
+            ProcessState = DocProcessState.Ready;
         }
 
         /// <summary>
@@ -643,7 +645,7 @@ namespace EvvaRex.BussinessObjects.Engine
         /// </summary>
         private async void MovCaja_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (Loading) return;
+            if (Loading || EventsDisabled) return;
             Merlin_Movimientos_Caja det = sender as Merlin_Movimientos_Caja;
             // Ignores changes raised while the row is validating, so changes written by
             // ValidateDetCaja itself do not start validation again.
@@ -1100,9 +1102,9 @@ namespace EvvaRex.BussinessObjects.Engine
             if (Config.Behavior.ActualizandoGui)
                 return;
 
-            // While loading from the database, header changes are not queued, so a load does not
-            // trigger validation.
-            if (Loading)
+            // While loading from the database, or while DisableAllEventsAsync is in force, header
+            // changes are not queued, so a load does not trigger validation.
+            if (Loading || EventsDisabled)
                 return;
 
             // Changes to Id are never queued, so assigning keys does not trigger batch validation.
@@ -1137,7 +1139,7 @@ namespace EvvaRex.BussinessObjects.Engine
             if (Config.Behavior.ActualizandoGui)
                 return;
 
-            if (Loading)
+            if (Loading || EventsDisabled)
                 return;
 
             if (sender is Merlin_MovimientoDocumentos_Pedidos_Enc && e.PropertyName != "Id")
@@ -1179,7 +1181,7 @@ namespace EvvaRex.BussinessObjects.Engine
         {
             // Only changes to ValorItems, outside of loading, start a withholding recalculation,
             // and only when a recalculation task has been set.
-            if (e.PropertyName == "ValorItems" && !Loading)
+            if (e.PropertyName == "ValorItems" && !Loading && !EventsDisabled)
             {
                 if (this.WithholdingsRecalcTask != null)
                 {
@@ -1241,13 +1243,14 @@ namespace EvvaRex.BussinessObjects.Engine
             }
 
             // Raised for every add or remove, with the collection as sender and the name
-            // "DetailCollectionChanged".
-            OnDocumentChanged(nameof(Detail) + "CollectionChanged", sender);
+            // "DetailCollectionChanged", unless the events are disabled.
+            if (!EventsDisabled)
+                OnDocumentChanged(nameof(Detail) + "CollectionChanged", sender);
         }
 
         private async void Det_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (Loading)
+            if (Loading || EventsDisabled)
                 return;
 
             if (sender is IDetalleMovimiento det)

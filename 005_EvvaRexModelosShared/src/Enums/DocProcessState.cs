@@ -5,6 +5,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Nothing,
         Saving,
         Saved,
-        ValidatingItem
+        ValidatingItem,
+        Ready,
+        Working,
+        WorkingRemotely
     }
 }

@@ -39,6 +39,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// </summary>
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
-        WebServiceRequest
+        WebServiceRequest,
+        EsDocumento
     }
 }
