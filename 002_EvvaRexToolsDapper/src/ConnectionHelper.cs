@@ -8,7 +8,7 @@ namespace EvvaRex.Tools.Dapper
     /// </summary>
     public static class ConnectionHelper
     {
-        public static Func<DapperContext, DapperContext> CloneOrDefault => Cx.CloneOrDefault;
+        public static ContextFactory CloneOrDefault => Cx.CloneOrDefault;
         public static Func<DapperContext, DapperContext> CloneCx => Cx.CloneCx;
 
         /// <summary>

@@ -8,6 +8,11 @@ using System.Data.Common;
 
 namespace EvvaRex.Tools.Dapper
 {
+    /// <summary>
+    /// Makes a context from another; callers name its argument (context:) or leave it out (null).
+    /// </summary>
+    public delegate DapperContext ContextFactory(DapperContext context = null);
+
     public static class Cx
     {
         private static string DbContextCxStringTemplate = "metadata=res://*/Seguridad.csdl|res://*/Seguridad.ssdl|res://*/Seguridad.msl;provider=System.Data.SqlClient;provider connection string=\"*****CxString*****\"";
@@ -44,8 +49,8 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// A partir de un context de dapper clona al context pasado
         /// </summary>
-        public static Func<DapperContext, DapperContext> Clone =
-            cx => CloneConnection(cx);
+        public static ContextFactory Clone =
+            context => CloneConnection(context);
 
         /// <summary>
         /// A partir de un context de dapper clona al context pasado con nuevas credenciales
@@ -56,8 +61,8 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// A partir de un context de dapper clona al context pasado o retorna el context por defecto
         /// </summary>
-        public static Func<DapperContext, DapperContext> CloneOrDefault =
-            (cx) => GetConnStringFromCredentials(cx);
+        public static ContextFactory CloneOrDefault =
+            (context) => GetConnStringFromCredentials(context);
 
         /// <summary>
         /// A partir de nada retorna el context por defecto
@@ -108,7 +113,7 @@ namespace EvvaRex.Tools.Dapper
         public static void SetDefaultUserCredentials(UserCredentials credentials, bool force = false)
             => DefaultUserCredentials = force ? credentials : DefaultUserCredentials ?? credentials;
 
-        public static DapperContext GetContextWithParms(string server, string database, string userId, string password, bool integrated, IDapperModel model = null)
+        public static DapperContext GetContextWithParms(string server, string database, string userId, string password, bool integrated = false, IDapperModel model = null)
         {
             // In integrated mode the user id mask is replaced before the shared chain; the
             // password replace below then finds no mask, since the integrated template has none.
@@ -132,7 +137,7 @@ namespace EvvaRex.Tools.Dapper
             };
         }
 
-        public static string GetDbContextCxStringFromDapperContext(DapperContext context)
+        public static string GetDbContextCxStringFromDapperContext(this DapperContext context)
         {
             // Wraps a plain connection string in the Seguridad entity-model metadata; the inverse
             // of CleanStringConnection for that model.

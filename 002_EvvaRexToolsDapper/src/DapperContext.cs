@@ -83,6 +83,7 @@ namespace EvvaRex.Tools.Dapper
 
         public DapperContext Clone() => global::EvvaRex.Tools.Dapper.Cx.Clone(this);
         public DapperContext CloneOrDefault() => global::EvvaRex.Tools.Dapper.Cx.CloneOrDefault(this);
+        public DapperContext CloneCx() => global::EvvaRex.Tools.Dapper.Cx.CloneCx(this);
 
         #region Transactions
         /// <summary>
@@ -195,23 +196,23 @@ namespace EvvaRex.Tools.Dapper
         /// server gave it (0 when the table has none), which is also written to the entity's
         /// identity property. identityInsertOn writes the identity column from the entity.
         /// </summary>
-        public long Insert<T>(T entity, bool identityInsertOn = false, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public long Insert<T>(T entity, bool identityInsertOn = false, int? commandTimeout = null, Type alias = null)
         {
-            var insert = EntityExtensions.InsertCommand(Cx, Transaction, Map, entity, identityInsertOn, alias);
+            var insert = EntityExtensions.InsertCommand(Cx, Transaction, Map, alias ?? typeof(T), entity, identityInsertOn);
             return EntityExtensions.SetIdentity(insert, entity, Cx.ExecuteScalar<long?>(insert.Command, entity, Transaction, commandTimeout));
         }
 
-        public void Insert<T>(List<T> entities, bool identityInsertOn = false, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public void Insert<T>(List<T> entities, bool identityInsertOn = false, int? commandTimeout = null, Type alias = null)
         {
             foreach (var entity in entities) Insert(entity, identityInsertOn, commandTimeout, alias);
         }
 
-        public Task<long> InsertAsync<T>(T entity, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public Task<long> InsertAsync<T>(T entity, int? commandTimeout = null, Type alias = null)
             => InsertAsync(entity, false, commandTimeout, alias);
 
-        public async Task<long> InsertAsync<T>(T entity, bool identityInsertOn, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public async Task<long> InsertAsync<T>(T entity, bool identityInsertOn, int? commandTimeout = null, Type alias = null)
         {
-            var insert = EntityExtensions.InsertCommand(Cx, Transaction, Map, entity, identityInsertOn, alias);
+            var insert = EntityExtensions.InsertCommand(Cx, Transaction, Map, alias ?? typeof(T), entity, identityInsertOn);
             return EntityExtensions.SetIdentity(insert, entity, await Cx.ExecuteScalarAsync<long?>(insert.Command, entity, Transaction, commandTimeout));
         }
         #endregion
@@ -221,40 +222,50 @@ namespace EvvaRex.Tools.Dapper
         /// Writes the listed columns of the row found by its key; a null list writes every column.
         /// True when a row changed.
         /// </summary>
-        public bool Update<T>(T entity, List<string> fields = null, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public bool Update<T>(T entity, List<string> fields = null, int? commandTimeout = null, Type alias = null)
             => Cx.UpdateEntityColumnsSync(entity, fields?.ToArray(), Transaction, commandTimeout, alias, Map);
 
-        public bool UpdateEntityColumns<T>(T entity, string[] includedColumns, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public bool UpdateEntityColumns<T>(T entity, string[] includedColumns, int? commandTimeout = null, Type alias = null)
             => Cx.UpdateEntityColumnsSync(entity, includedColumns, Transaction, commandTimeout, alias, Map);
 
         /// <summary>
         /// keyList, when given, names the columns that find the row instead of the table's key.
         /// </summary>
-        public Task<bool> UpdateAsync<T>(T entity, List<string> fields = null, int? commandTimeout = null, Type alias = null, string[] keyList = null) where T : IEntity
+        public Task<bool> UpdateAsync<T>(T entity, List<string> fields = null, int? commandTimeout = null, Type alias = null, string[] keyList = null)
             => Cx.UpdateEntityColumns(entity, fields?.ToArray(), Transaction, commandTimeout, alias, Map, keyList);
 
         /// <summary>
         /// One column, or several separated by commas.
         /// </summary>
-        public Task<bool> UpdateAsync<T>(T entity, string fields, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public Task<bool> UpdateAsync<T>(T entity, string fields, int? commandTimeout = null, Type alias = null)
             => UpdateAsync(entity, fields.Split(',').Select(f => f.Trim()).ToList(), commandTimeout, alias);
 
-        public Task<bool> UpdateAsync<T>(T entity, Expression<Func<T, object>> fields, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public Task<bool> UpdateAsync<T>(T entity, Expression<Func<T, object>> fields, int? commandTimeout = null, Type alias = null)
             => UpdateAsync(entity, NameReaderExtensions.ListarMiembros(new[] { fields }), commandTimeout, alias);
 
         /// <summary>
         /// The columns are the member names of an object such as new { x.A, x.B }.
         /// </summary>
-        public Task<bool> UpdateAsync<T>(T entity, object fields, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public Task<bool> UpdateAsync<T>(T entity, object fields, int? commandTimeout = null, Type alias = null)
             => UpdateAsync(entity, fields.GetType().GetProperties().Select(p => p.Name).ToList(), commandTimeout, alias);
 
         /// <summary>
         /// Runs the update on a clone of this context, outside its transaction.
         /// </summary>
-        public async Task<bool> UpdateInOwnContextAsync<T>(T entity, List<string> fields, int? commandTimeout = null, Type alias = null) where T : IEntity
+        public async Task<bool> UpdateInOwnContextAsync<T>(T entity, List<string> fields, int? commandTimeout = null, Type alias = null)
         {
             using (var context = Clone()) return await context.UpdateAsync(entity, fields, commandTimeout, alias);
         }
+
+        // The contract asks its entities to be IEntity; the context takes any row class.
+        void IDapperContext.Insert<T>(List<T> entities, bool identityInsertOn, int? commandTimeout, Type alias) => Insert(entities, identityInsertOn, commandTimeout, alias);
+        long IDapperContext.Insert<T>(T entity, bool identityInsertOn, int? commandTimeout, Type alias) => Insert(entity, identityInsertOn, commandTimeout, alias);
+        Task<long> IDapperContext.InsertAsync<T>(T entity, int? commandTimeout, Type alias) => InsertAsync(entity, commandTimeout, alias);
+        Task<long> IDapperContext.InsertAsync<T>(T entity, bool identityInsertOn, int? commandTimeout, Type alias) => InsertAsync(entity, identityInsertOn, commandTimeout, alias);
+        bool IDapperContext.Update<T>(T entity, List<string> fields, int? commandTimeout, Type alias) => Update(entity, fields, commandTimeout, alias);
+        Task<bool> IDapperContext.UpdateAsync<T>(T entity, List<string> fields, int? commandTimeout, Type alias, string[] keyList) => UpdateAsync(entity, fields, commandTimeout, alias, keyList);
+        Task<bool> IDapperContext.UpdateInOwnContextAsync<T>(T entity, List<string> fields, int? commandTimeout, Type alias) => UpdateInOwnContextAsync(entity, fields, commandTimeout, alias);
+        bool IDapperContext.UpdateEntityColumns<T>(T entity, string[] includedColumns, int? commandTimeout, Type alias) => UpdateEntityColumns(entity, includedColumns, commandTimeout, alias);
         #endregion
 
         #region Delete

@@ -51,9 +51,9 @@ namespace EvvaRex.Tools.Dapper
         /// Inserts the columns the entity carries; the identity column only with identityInsertOn.
         /// The statement returns the new identity value.
         /// </summary>
-        public static (string Command, string Identity) InsertCommand(IDbConnection connection, IDbTransaction transaction, IDapperModel model, object entity, bool identityInsertOn, Type alias)
+        public static (string Command, string Identity) InsertCommand(IDbConnection connection, IDbTransaction transaction, IDapperModel model, Type table, object entity, bool identityInsertOn)
         {
-            var map = MapOf(connection, transaction, model, alias ?? entity.GetType());
+            var map = MapOf(connection, transaction, model, table);
             var identity = map.Columns.FirstOrDefault(c => c.IsIdentity)?.ColumnName;
             var columns = (map.Columns.Count > 0 ? map.Columns : DapperModel.ColumnsOf(entity.GetType()))
                 .Where(c => !c.IsTimeStamp && (identityInsertOn || !c.IsIdentity) && PropertyOf(entity, c.ColumnName) != null)

@@ -42,10 +42,10 @@ namespace EvvaRex.Tools.Dapper
         /// The result column is aliased Count, so the mapped type needs a Count member or a scalar
         /// target.
         /// </summary>
-        public static Query SelectCount<T>(this DapperContext context)
+        public static Query<T> SelectCount<T>(this DapperContext context)
         {
             var type = typeof(T);
-            Query q = new Query(context) { PriorQueryPart = string.Empty, SelectType = typeof(T) };
+            var q = new Query<T>(context) { PriorQueryPart = string.Empty };
             q.SelectPart =
                 "select count(*) as Count \n"
                 + "  from " + type.Name + "  ";
@@ -56,15 +56,15 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// Only the first member of the first expression is used; any further ones are ignored.
         /// </summary>
-        public static Query SelectDistinct<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
+        public static Query<T> SelectDistinct<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
         {
             return context.SelectDistinct<T>(new List<string>() { NameReaderExtensions.ListarMiembrosForSql(expressions).First() });
         }
 
-        public static Query SelectDistinct<T>(this DapperContext context, List<string> fields)
+        public static Query<T> SelectDistinct<T>(this DapperContext context, List<string> fields)
         {
             var type = typeof(T);
-            Query q = new Query(context) { PriorQueryPart = string.Empty, SelectType = typeof(T) };
+            var q = new Query<T>(context) { PriorQueryPart = string.Empty };
             q.SelectPart =
                 "select distinct " + ListExtensions.StringListToString(fields, false, "'", ",", false) + " \n"
                 + "  from " + type.Name + "  ";
@@ -76,33 +76,33 @@ namespace EvvaRex.Tools.Dapper
         /// Coalesce makes an empty table or an all-null column return 0 instead of null. The column
         /// is aliased max.
         /// </summary>
-        public static Query SelectMax<T>(this DapperContext context, string field)
+        public static Query<T> SelectMax<T>(this DapperContext context, string field)
         {
             var type = typeof(T);
-            Query q = new Query(context) { PriorQueryPart = string.Empty, SelectType = typeof(T) };
+            var q = new Query<T>(context) { PriorQueryPart = string.Empty };
             q.SelectPart =
                 "select coalesce(Max(" + field + "),0) as max \n"
                 + "  from " + type.Name + "  ";
             return q;
         }
 
-        public static Query SelectMax<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
+        public static Query<T> SelectMax<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
         {
             // Throws InvalidOperationException when no expression is given.
             var field = NameReaderExtensions.ListarMiembrosForSql(expressions).Take(1).First();
             return context.SelectMax<T>((field));
         }
 
-        public static Query SelectSum<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
+        public static Query<T> SelectSum<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
         {
             string field = NameReaderExtensions.ListarMiembrosForSql(expressions).Take(1).First();
             return context.SelectSum<T>(field);
         }
 
-        public static Query SelectSum<T>(this DapperContext context, string field)
+        public static Query<T> SelectSum<T>(this DapperContext context, string field)
         {
             var type = typeof(T);
-            Query q = new Query(context) { PriorQueryPart = string.Empty, SelectType = typeof(T) };
+            var q = new Query<T>(context) { PriorQueryPart = string.Empty };
             // The alias is "Suma" plus the field, so "Total" gives SumaTotal. As with Max, no rows
             // yield 0.
             q.SelectPart =
@@ -114,20 +114,20 @@ namespace EvvaRex.Tools.Dapper
 
 
 
-        public static Query Select<T>(this DapperContext context, string field)
+        public static Query<T> Select<T>(this DapperContext context, string field)
         {
             return context.Select<T>(new List<string>() { field });
         }
 
-        public static Query Select<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
+        public static Query<T> Select<T>(this DapperContext context, params System.Linq.Expressions.Expression<Func<T, Object>>[] expressions)
         {
             return context.Select<T>(NameReaderExtensions.ListarMiembrosForSql(expressions));
         }
 
-        public static Query Select<T>(this DapperContext context, List<string> fields = null)
+        public static Query<T> Select<T>(this DapperContext context, List<string> fields = null)
         {
             var type = typeof(T);
-            Query q = new Query(context) { PriorQueryPart = string.Empty, SelectType = typeof(T) };
+            var q = new Query<T>(context) { PriorQueryPart = string.Empty };
             q.SelectPart =
                 "select " + (fields == null ? "*" : ListHelper.StringListToString(fields, false, "'")) + " \n"
                 + "  from " + type.Name + "  ";
@@ -137,10 +137,10 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// The count goes into the SQL text, so 5 gives "select top 5 *".
         /// </summary>
-        public static Query SelectTop<T>(this DapperContext context, int count)
+        public static Query<T> SelectTop<T>(this DapperContext context, int count)
         {
             var type = typeof(T);
-            Query q = new Query(context) { PriorQueryPart = string.Empty, SelectType = typeof(T) };
+            var q = new Query<T>(context) { PriorQueryPart = string.Empty };
             q.SelectPart =
             string.Format("select top {0} * \n", count)
                 + "  from " + type.Name + "  ";

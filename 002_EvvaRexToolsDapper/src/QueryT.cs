@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+
+namespace EvvaRex.Tools.Dapper
+{
+    /// <summary>
+    /// The query Select&lt;T&gt; starts: the same builder, typed by the row it reads, so that its
+    /// conditions and orders are lambdas over T and its results come back as T without naming T
+    /// again. Each step hands on to the QueryExtensions step of the same name.
+    /// </summary>
+    public class Query<T> : Query
+    {
+        public Query(DapperContext context) : base(context)
+        {
+            SelectType = typeof(T);
+        }
+
+        Query<T> Then(Query _) => this;
+
+        public Query<T> Where(Expression<Func<T, object>> expression) => Then(QueryExtensions.Where(this, WhereExtensions.WhereClause(expression)));
+        public Query<T> Where<TRow>(Expression<Func<TRow, object>> expression) => Then(QueryExtensions.Where(this, WhereExtensions.WhereClause(expression)));
+        public Query<T> Where(WhereOBject whereObj, Where whereSymbol = Dapper.Where.and) => Then(QueryExtensions.Where(this, whereObj, whereSymbol));
+        public Query<T> Where(string expression) => Then(QueryExtensions.Where(this, expression));
+        public Query<T> Where(string value, string fieldName, FilterType filterType = FilterType.Equal, Where whereSymbol = Dapper.Where.and) => Then(QueryExtensions.Where(this, value, fieldName, filterType, whereSymbol));
+        public Query<T> Where(decimal? value, string fieldName, FilterType filterType = FilterType.Equal, Where whereSymbol = Dapper.Where.and) => Then(QueryExtensions.Where(this, value, fieldName, filterType, whereSymbol));
+        public Query<T> Where(int? value, string fieldName, FilterType filterType = FilterType.Equal) => Then(QueryExtensions.Where(this, value, fieldName, filterType));
+        public Query<T> Where(DateTime value, string fieldName, FilterType filterType = FilterType.Equal, Where whereSymbol = Dapper.Where.and) => Then(QueryExtensions.Where(this, value, fieldName, filterType, whereSymbol));
+        public Query<T> Filter(int value, string fieldName, FilterType filterType = FilterType.Equal) => Then(QueryExtensions.Filter(this, value, fieldName, filterType));
+        public Query<T> AddParameter(string fieldName, object value) => Then(QueryExtensions.AddParameter(this, fieldName, value));
+        public Query<T> LockMode(LockMode mode) => Then(QueryExtensions.LockMode(this, mode));
+        public Query<T> WithLock() => Then(QueryExtensions.WithLock(this));
+        public Query<T> WithNoLock() => Then(QueryExtensions.WithNoLock(this));
+        public Query<T> OrderBy(string s) => Then(QueryExtensions.OrderBy(this, s));
+        public Query<T> OrderBy(params Expression<Func<T, object>>[] expressions) => Then(QueryExtensions.OrderBy(this, expressions));
+        public Query<T> OrderByDesc(params Expression<Func<T, object>>[] expressions) => Then(QueryExtensions.OrderByDesc(this, expressions));
+
+        public Task<T> FirstOrDefaultAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.FirstOrDefaultAsync<T>(this, commandTimeOut, commandType);
+        public T FirstOrDefault(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.FirstOrDefault<T>(this, commandTimeOut, commandType);
+        public Task<List<T>> QueryAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.QueryAsync<T>(this, commandTimeOut, commandType);
+        public Task<List<T>> ToListAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToListAsync<T>(this, commandTimeOut, commandType);
+        public List<T> ToList(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToList<T>(this, commandTimeOut, commandType);
+        public Task<ObservableCollection<T>> ToObservableAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToObservableAsync<T>(this, commandTimeOut, commandType);
+        public ObservableCollection<T> ToObservable(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToObservable<T>(this, commandTimeOut, commandType);
+    }
+
+    public static class TypedQueryExtensions
+    {
+        /// <summary>
+        /// Query() of a typed query (a member of Query&lt;T&gt; cannot bear the class's name).
+        /// </summary>
+        public static List<T> Query<T>(this Query<T> q, int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.Query<T>(q, commandTimeOut, commandType);
+    }
+}
