@@ -1,7 +1,6 @@
 using Dapper;
 using Microsoft.Data.SqlClient;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.Generic;
 using System.Data;
