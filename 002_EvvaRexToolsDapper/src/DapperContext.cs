@@ -218,8 +218,8 @@ namespace EvvaRex.Tools.Dapper
 
         #region Update
         /// <summary>
-        /// Writes the listed columns of the row found by its key; a null list writes every column.
-        /// True when a row changed.
+        /// Writes the listed columns of the row found by its key; a null list writes every stored
+        /// property. True when a row changed.
         /// </summary>
         public bool Update<T>(T entity, List<string> fields = null, int? commandTimeout = null, Type alias = null)
             => Cx.UpdateEntityColumnsSync(entity, fields?.ToArray(), Transaction, commandTimeout, alias, Map);

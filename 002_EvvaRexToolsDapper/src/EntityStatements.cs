@@ -17,30 +17,30 @@ namespace EvvaRex.Tools.Dapper
     public static partial class EntityExtensions
     {
         /// <summary>
-        /// Writes the given columns (null: every column of the table) of the entity's row; true when
-        /// a row changed. Keys, identity and row-version columns are never written, and names the
-        /// map does not know for the table are left out.
+        /// Writes the given columns (null: every stored property of the entity) of the entity's row;
+        /// true when a row changed. Keys, identity and row-version columns are never written, and
+        /// names the map does not know for the table are left out.
         /// </summary>
         public static async Task<bool> UpdateEntityColumns<T>(this IDbConnection connection, T entity, string[] columns, IDbTransaction transaction = null, int? commandTimeout = null, Type alias = null, IDapperModel model = null, string[] keyList = null)
         {
-            var cmd = UpdateCommand(connection, transaction, model ?? new DapperModel(), alias ?? typeof(T), columns, keyList);
+            var cmd = UpdateCommand(connection, transaction, model ?? new DapperModel(), alias ?? typeof(T), columns ?? StoredProperties(entity), keyList);
             return cmd != null && await connection.ExecuteAsync(cmd, entity, transaction, commandTimeout) > 0;
         }
 
         public static bool UpdateEntityColumnsSync<T>(this IDbConnection connection, T entity, string[] columns, IDbTransaction transaction = null, int? commandTimeout = null, Type alias = null, IDapperModel model = null, string[] keyList = null)
         {
-            var cmd = UpdateCommand(connection, transaction, model ?? new DapperModel(), alias ?? typeof(T), columns, keyList);
+            var cmd = UpdateCommand(connection, transaction, model ?? new DapperModel(), alias ?? typeof(T), columns ?? StoredProperties(entity), keyList);
             return cmd != null && connection.Execute(cmd, entity, transaction, commandTimeout) > 0;
         }
 
         /// <summary>
         /// "update T set A = @A, B = @B where K = @K"; null when no column is left to write.
         /// </summary>
-        public static string UpdateCommand(IDbConnection connection, IDbTransaction transaction, IDapperModel model, Type table, string[] columns = null, string[] keyList = null)
+        public static string UpdateCommand(IDbConnection connection, IDbTransaction transaction, IDapperModel model, Type table, string[] columns, string[] keyList = null)
         {
             var map = MapOf(connection, transaction, model, table);
             var keys = keyList ?? map.Keys.ToArray();
-            var set = (columns ?? map.Columns.Select(c => c.ColumnName).ToArray())
+            var set = columns
                 .Where(c => !keys.Contains(c, StringComparer.OrdinalIgnoreCase)
                             && (map.Columns.Count == 0 || map.Columns.Any(m => Same(m.ColumnName, c) && !m.IsIdentity && !m.IsTimeStamp)))
                 .Distinct(StringComparer.OrdinalIgnoreCase).ToList();
@@ -60,7 +60,7 @@ namespace EvvaRex.Tools.Dapper
                 .Select(c => c.ColumnName).ToList();
             var insert = $"insert into {map.Name} ({string.Join(", ", columns)}) values ({string.Join(", ", columns.Select(c => "@" + c))})";
             return identityInsertOn && identity != null
-                ? ($"set identity_insert {map.Name} on; {insert}; set identity_insert {map.Name} off; select cast(null as bigint)", identity)
+                ? ($"set identity_insert {map.Name} on; {insert}; set identity_insert {map.Name} off; select cast(@{identity} as bigint)", identity)
                 : ($"{insert}; select cast(scope_identity() as bigint)", identity);
         }
 
@@ -89,6 +89,8 @@ namespace EvvaRex.Tools.Dapper
             if (keys.Length == 0) throw new InvalidOperationException($"{table}: no key is known to find the row.");
             return string.Join(" and ", keys.Select(k => $"{k} = @{k}"));
         }
+
+        static string[] StoredProperties(object entity) => DapperModel.ColumnsOf(entity.GetType()).Select(c => c.ColumnName).ToArray();
 
         static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
