@@ -15,7 +15,7 @@ namespace EvvaRex.DbTools
         /// Returns a one-element collection; the ADD clause is composed in a fixed order: type,
         /// nullability, identity, default.
         /// </summary>
-        public static System.Collections.Specialized.StringCollection AddColumnScript(Column column)
+        public static System.Collections.Specialized.StringCollection AddColumnScript(this Column column)
         {
             System.Collections.Specialized.StringCollection sc = new System.Collections.Specialized.StringCollection();
             sc.Add("ALTER TABLE " + NombretablaScript(column) + " ADD " + column.Name + " " + DataTypeScript(column) + " " + IsNullableScript(column) + " " + IdentityScript(column) + " " + DefaultScript(column));

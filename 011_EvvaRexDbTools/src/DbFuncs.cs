@@ -3,7 +3,6 @@ using Microsoft.SqlServer.Management.Smo;
 using EvvaRex.DbTools.Models;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Tools.Dapper.Base;
 
 namespace EvvaRex.DbTools
 {
@@ -92,7 +91,7 @@ namespace EvvaRex.DbTools
         public void ResetState(ResetStateType ResetType)
         {
             // Reset objetos analizados
-            if (ResetType == ResetStateType.Compared || ResetType == ResetStateType.All)
+            if (ResetType == ResetStateType.Compare || ResetType == ResetStateType.All)
             {
                 // Totals are set to zero before the percentage, so the change handler sees a zero
                 // total and skips its division.

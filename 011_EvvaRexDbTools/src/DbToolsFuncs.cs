@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Tools.Dapper.Base;
 
 namespace EvvaRex.DbTools
 {

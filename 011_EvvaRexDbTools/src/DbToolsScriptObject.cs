@@ -1,6 +1,5 @@
 using Microsoft.SqlServer.Management.Smo;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Tools.Dapper.Base;
 
 namespace EvvaRex.DbTools
 {

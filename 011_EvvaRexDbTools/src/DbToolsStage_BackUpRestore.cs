@@ -10,7 +10,6 @@ using Microsoft.SqlServer.Management.Smo;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Tools.Dapper.Base;
 
 namespace EvvaRex.DbTools
 {

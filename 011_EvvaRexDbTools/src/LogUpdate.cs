@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Dtos;
 
 
 namespace EvvaRex.DbTools

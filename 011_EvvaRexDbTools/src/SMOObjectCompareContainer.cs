@@ -1,5 +1,4 @@
 using Microsoft.SqlServer.Management.Smo;
-using static EvvaRex.Tools.Dapper.TDapperServices;
 
 namespace EvvaRex.DbTools {
     /// <summary>

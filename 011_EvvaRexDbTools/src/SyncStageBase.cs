@@ -1,6 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
 using Microsoft.Data.SqlClient;
-using EvvaRex.Modelos.Shared.Mer.Cp8.Cap22;
 using EvvaRex.Tools.Dapper;
 using Serilog;
 using System;
@@ -458,7 +457,7 @@ namespace EvvaRex.DbTools
             return "Tmp_" + Name;
         }
 
-        public StringCollection CreateTableScript(Table TableToCreate, bool TransformToTmpTable, bool justCreate)
+        public StringCollection CreateTableScript(Table TableToCreate, bool TransformToTmpTable = false, bool justCreate = false)
         {
             StringCollection CreteScript = new StringCollection();
             // The USE line always comes first, so the scripts that follow run in the target

@@ -163,10 +163,13 @@ namespace EvvaRex.Modelos.Shared.Base
         ErrorFacturando,
 
         /// <summary>
-        /// This is the last member and so has the highest value. A member added after it takes the
-        /// next number without shifting any existing value.
+        /// A member added after it (General) takes the next number without shifting any existing
+        /// value.
         /// </summary>
         [System.ComponentModel.Description("Gestión de etiquetas")]
-        Etiquetado
+        Etiquetado,
+
+        [System.ComponentModel.Description("General")]
+        General
     }
 }

@@ -246,5 +246,7 @@ namespace EvvaRex.Modelos.Shared.Base
         ProcesoFinalizadoConErrores = 5,
         ProcesoFinalizadoConAdvertencias = 6,
         NoAplica = 7,
+        Error = 8,
+        Warning = 9,
     }
 }
