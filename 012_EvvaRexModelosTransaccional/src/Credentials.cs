@@ -2,16 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Threading;
 using EvvaRex.Common.Proccess;
+using EvvaRex.Modelos.Archivos;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Tests;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
+using ConfiguracionApp = EvvaRex.Modelos.Shared.Base.PConfiguracionApp;
 
 namespace EvvaRex.Modelos.Transaccional
 {
@@ -180,6 +185,108 @@ namespace EvvaRex.Modelos.Transaccional
         /// Each read creates a new context, so callers own it and should dispose it.
         /// </summary>
         public static EvvaRexEntities Db => new EvvaRexEntities(connectionString, LogReads);
+
+        /// <summary>
+        /// Like Db, but changes are not detected automatically; for reads and bulk work.
+        /// </summary>
+        public static EvvaRexEntities DbNoDetectChanges
+        {
+            get
+            {
+                var db = Db;
+                db.Configuration.AutoDetectChangesEnabled = false;
+                return db;
+            }
+        }
+
+        /// <summary>
+        /// Like Db, with the command timeout in seconds; 0 waits without limit.
+        /// </summary>
+        public static EvvaRexEntities DbTimeout(int seconds = 0) => TimeOut(Db, seconds);
+
+        public static EvvaRexEntities TimeOut(EvvaRexEntities context, int seconds)
+        {
+            context.Database.CommandTimeout = seconds;
+            return context;
+        }
+
+        /// <summary>
+        /// A new context over the same database as the given one.
+        /// </summary>
+        public static EvvaRexEntities CloneDb(EvvaRexEntities context) => DbFactory(context.Database.Connection.ConnectionString);
+
+        /// <summary>
+        /// A new context for a connection string, plain or already in the entity-model form.
+        /// </summary>
+        public static EvvaRexEntities DbFactory(string connString) => new EvvaRexEntities(Cx.ValidateEfConnString(connString), LogReads);
+
+        /// <summary>
+        /// A context for the given login; with reload the login, its connection string and its
+        /// permissions become the current ones first.
+        /// </summary>
+        public static EvvaRexEntities DbFactory(string connString, UserCredentials creds, bool reload)
+        {
+            if (reload)
+            {
+                _PermissionsList = null;
+                connectionString = connString;
+                SetCredentialsAsync(creds.Usuario, creds.Password, _ServerName, _DbName, _DbNameArchivos, connString);
+            }
+            return Db;
+        }
+
+        /// <summary>
+        /// A new context of the files database; callers dispose it.
+        /// </summary>
+        public static EvvaRexArchivosEntities DbArchivos => new EvvaRexArchivosEntities(connectionStringArchivos);
+
+        /// <summary>
+        /// A new Dapper connection over DapperConString; replaceable like DapperCxFromEfFactory.
+        /// </summary>
+        public static Func<DbConnection> DapperConnectionFactory = () => new SqlConnection(DapperConString);
+
+        /// <summary>
+        /// Date and time of the database server.
+        /// </summary>
+        public static DateTime FechaServidor
+        {
+            get
+            {
+                using (var db = Db)
+                    return db.Sp_FechaServidor(null).First().Value;
+            }
+        }
+
+        /// <summary>
+        /// Folder the desktop application was started from.
+        /// </summary>
+        public static string StartupPath { get; set; }
+
+        /// <summary>
+        /// Logs in as user on the current server and database and opens a connection with that
+        /// login; a failure comes back as an inconsistency.
+        /// </summary>
+        public static Task<EstadoProceso> CheckCredentials(string user, string password)
+        {
+            return Task.Run(() =>
+            {
+                var estado = new EstadoProceso();
+                SetCredentialsAsync(user, password, _ServerName, _DbName, _DbNameArchivos);
+                if (ExceptionStatus == null)
+                {
+                    try
+                    {
+                        using (var cx = DapperConnectionFactory()) cx.Open();
+                    }
+                    catch (System.Exception e)
+                    {
+                        ExceptionStatus = new EvvaRexException("", e);
+                    }
+                }
+                if (ExceptionStatus != null) estado.AddInconsistencia(ExceptionStatus);
+                return estado;
+            });
+        }
 
         public static bool TrustedConnection { get; set; }
         public static string TrustedStringConnection { get; set; }
@@ -358,6 +465,19 @@ namespace EvvaRex.Modelos.Transaccional
         ///   Carga los permisos del usuario  
         /// </summary>  
         /// <param name="userName">Nombre del usuario en la Base de Datos</param>  
+        public static void getUserPermissions(bool Reset) => getUserPermissions(_usuario, Reset);
+
+        /// <summary>
+        /// True when the user's permissions, loaded first if needed, allow objName under parent; no
+        /// matching row means not allowed.
+        /// </summary>
+        public static bool IsAllowed(string parent, string objName)
+        {
+            if (_PermissionsList == null) getUserPermissions(_usuario);
+            return _PermissionsList?.Any(p => string.Equals(p.ObpNombre, parent, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(p.ObjNombre, objName, StringComparison.OrdinalIgnoreCase) && p.oGrAllowed) == true;
+        }
+
         public static void getUserPermissions(string userName, bool Reset = false)
         {
             if (Reset) _PermissionsList = null;

@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EvvaRex.Common.Proccess;
+using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Tests;
@@ -134,7 +135,6 @@ namespace EvvaRex.Modelos.Transaccional
         public const string ComputadoresBrivitia = "ComputadoresBrivitia";
         public const string EVNORO = "EVNORO";
         public const string WELTAFEN = "WELTAFEN";
-        public const string RenneTor = "RenneTor";
         public const string Talsalor = "Talsalor";
         public const string Raices = "Raices";
         public const string GalvaTor = "GalvaTor";

@@ -35,7 +35,7 @@ namespace EvvaRex.Modelos.Transaccional
     /// <summary>Universal search helper used by legacy lookup controls.</summary>
     public interface ISearch
     {
-        EvvaRex.Common.Interfaces.ISearchable SearchClass { get; set; }
+        ISearchable SearchClass { get; set; }
         string SearchField { get; set; }
         string DisplayField { get; set; }
         System.Type ReturnType { get; set; }
@@ -49,7 +49,7 @@ namespace EvvaRex.Modelos.Transaccional
         void SelectItem(object Clave, [CallerMemberName] string MetodoLLama = "");
 
         string KeyField { get; set; }
-        EvvaRex.Common.Interfaces.ISearchable ISelectedItem { get; set; }
+        ISearchable ISelectedItem { get; set; }
         bool ExternalItemChanged { get; set; }
         /// <summary>
         /// Caps the number of rows a search returns.

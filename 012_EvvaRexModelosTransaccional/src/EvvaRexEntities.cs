@@ -24,7 +24,7 @@ namespace EvvaRex.Modelos.Transaccional
 	/// Entity Framework context that saves and removes records, maps stored procedures and can
 	/// optionally record each entity load with its call stack.
 	/// </summary>
-	public class EvvaRexEntities : DbContext
+	public partial class EvvaRexEntities : DbContext
 	{
 		#region Des/Activate Log
 

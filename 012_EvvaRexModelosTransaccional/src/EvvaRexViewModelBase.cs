@@ -6,15 +6,12 @@ using EvvaRex.Modelos.Shared.Base.Messaging;
 using System.Diagnostics;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Common.Utils.AttributeUtils;
-using Debug = EvvaRex.Common.Utils.AttributeUtils.Debug;
 using System.Data.Entity.Validation;
 using System.Windows.Threading;
 using System.Net.Mail;
 using EvvaRex.Recursos.Lenguaje;
 using System.Data.Entity.Core.Objects;
 using System.Runtime.CompilerServices;
-using EvvaRex.Common.Interfaces;
 using System.Reflection;
 
 [assembly: global::System.Reflection.AssemblyVersionAttribute("2026.8.15.0")]
@@ -118,6 +115,27 @@ namespace EvvaRex.Modelos.Transaccional
         public bool ProcesarPropiedad(string propertyName, string value)
         {
             return (propertyName == value || propertyName == null);
+        }
+
+        private Attributes.Security _MySecurityAttributes;
+
+        /// <summary>
+        /// The IsSecured, SecurityFlag and SecurityOptions attributes of the concrete type, read on
+        /// first use.
+        /// </summary>
+        protected Attributes.Security MySecurityAttributes => _MySecurityAttributes ?? (_MySecurityAttributes = Attributes.Security.Of(GetType()));
+
+        public bool IsAllowed(EvvaRex.Modelos.Shared.Security.SecurityFlags securityFlag)
+        {
+            return MySecurityAttributes.IsAllowed(securityFlag);
+        }
+
+        /// <summary>
+        /// Called without an argument from inside a secured method, it checks that method.
+        /// </summary>
+        public bool IsAllowed([CallerMemberName] string methodName = "")
+        {
+            return MySecurityAttributes.IsAllowed(methodName);
         }
     }
 }

@@ -8,11 +8,12 @@ using System.Threading.Tasks;
 using AutoMapper;
 using Dapper;
 using DefaultMessenger;
-using EvvaRex.Common.Wpf;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
 
@@ -76,7 +77,7 @@ namespace EvvaRex.Modelos.Transaccional {
                             _SedeSettings = p.EvvaRex_Sedes.Where(x => x.Id == ParametrosEstacion.IdSede).FirstOrDefault();
                             // The module parameters for the branch are read in the same context
                             // and attached to the branch row, so one load fills both.
-                            _SedeSettings.EvvaRex_Sedes_Parametros_x_Modulo = p.EvvaRex_Sedes_Parametros_x_Modulo.Where(x => x.IdSede == ParametrosEstacion.IdSede).ToList();
+                            _SedeSettings.EvvaRex_Sedes_Parametros_x_Modulo = new System.Collections.ObjectModel.ObservableCollection<EvvaRex_Sedes_Parametros_x_Modulo>(p.EvvaRex_Sedes_Parametros_x_Modulo.Where(x => x.IdSede == ParametrosEstacion.IdSede));
                         }
                     }
                 }

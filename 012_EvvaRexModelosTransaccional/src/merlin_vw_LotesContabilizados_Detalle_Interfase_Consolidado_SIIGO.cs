@@ -1,5 +1,6 @@
 using System.Data.Entity;
 using EvvaRex.Modelos.Base;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.Modelos.Transaccional
 {

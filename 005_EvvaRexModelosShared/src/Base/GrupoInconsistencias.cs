@@ -167,6 +167,7 @@ namespace EvvaRex.Modelos.Shared.Base
         /// next number without shifting any existing value.
         /// </summary>
         [System.ComponentModel.Description("Gestión de etiquetas")]
-        Etiquetado
+        Etiquetado,
+        Items
     }
 }

@@ -246,5 +246,8 @@ namespace EvvaRex.Modelos.Shared.Base
         ProcesoFinalizadoConErrores = 5,
         ProcesoFinalizadoConAdvertencias = 6,
         NoAplica = 7,
+        Ninguno,
+        Critica,
+        CodigoNoExiste,
     }
 }

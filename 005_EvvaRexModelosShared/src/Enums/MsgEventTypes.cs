@@ -87,6 +87,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         ActualizacionDeReportesCloudIniciada,
         EnvioFacturacionCicloCambioEstado,
         WorkerFail,
-        ExportToExcel
+        ExportToExcel,
+        ParametrosEmpresa
     }
 }

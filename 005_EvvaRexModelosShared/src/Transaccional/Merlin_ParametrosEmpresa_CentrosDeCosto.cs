@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using SQLite;
 using System;
@@ -11,7 +12,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Cost centre row with its detail collections, which the SQLite mapping leaves out; only the
     /// scalar properties are stored as columns.
     /// </summary>
-    public class Merlin_ParametrosEmpresa_CentrosDeCosto : BaseModel
+    public class Merlin_ParametrosEmpresa_CentrosDeCosto : BaseModel, ISearchable
     {
         /// <summary>
         /// Every collection starts empty rather than null, so callers can add or bind without a
@@ -82,6 +83,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return _StrNombreCentroDeCostos; }
             set { SetProperty(ref _StrNombreCentroDeCostos, value); }
         }
+
+        // ISearchable: the key and text of the cost-centre search (KeyField and SearchField of BusqCentrosCostos).
+        public object Key { get => IntIdCentroDeCostos; set { } }
+        public string DisplayField { get => StrNombreCentroDeCostos; set { } }
 
         public DateTime DatFechaCrea
         {

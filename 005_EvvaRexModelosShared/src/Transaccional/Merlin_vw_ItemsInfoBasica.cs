@@ -1,5 +1,6 @@
 #region Using
 
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 
 
@@ -12,7 +13,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 	/// assigning a value is the single path that raises the change notification; writing a backing
 	/// field directly would skip it.
 	/// </summary>
-	public class Merlin_vw_ItemsInfoBasica : BaseModel
+	public class Merlin_vw_ItemsInfoBasica : BaseModel, ISearchable
 	{
 		private decimal _NumIdConcepto;
 		private string _StrDescripcionConcepto;
@@ -58,6 +59,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		public decimal NumIdConcepto { get => _NumIdConcepto; set => SetProperty(ref _NumIdConcepto, value); }
 		public string StrDescripcionConcepto { get => _StrDescripcionConcepto; set => SetProperty(ref _StrDescripcionConcepto, value); }
 		public string StrSearchKey { get => _StrSearchKey; set => SetProperty(ref _StrSearchKey, value); }
+		// ISearchable: the key and text of the item search (KeyField and SearchField of BusquedaItems).
+		public object Key { get => NumIdConcepto; set { } }
+		public string DisplayField { get => StrSearchKey; set { } }
 		public int IntTipoEspecialItem { get => _IntTipoEspecialItem; set => SetProperty(ref _IntTipoEspecialItem, value); }
 		public bool BitEsImpuesto { get => _BitEsImpuesto; set => SetProperty(ref _BitEsImpuesto, value); }
 		public short? IntIdTipoRetencion { get => _IntIdTipoRetencion; set => SetProperty(ref _IntIdTipoRetencion, value); }

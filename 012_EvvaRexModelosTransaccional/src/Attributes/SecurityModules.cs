@@ -42,5 +42,18 @@ namespace EvvaRex.Modelos.Transaccional.Attributes
         Cartera,
         Utilidades,
         JALSALIA,
+        // Members the IsSecured attributes of 003, 004, 034, 039 and 045 name.
+        ABH,
+        Administracion,
+        Admintivo,
+        AnularDocument,
+        Contabilidad_procesos_empresa,
+        Documentos,
+        Generico,
+        GestionDocumentos,
+        None,
+        NONE,
+        Precios,
+        System,
     }
 }

@@ -4,6 +4,7 @@ namespace EvvaRex.Modelos.Transaccional.Attributes
 
     using EvvaRex.Modelos.Shared.Base;
     using EvvaRex.Modelos.Shared.Enums;
+    using EvvaRex.Modelos.Shared.Security;
     using EvvaRex.Recursos.Lenguaje;
 
     /// <summary>

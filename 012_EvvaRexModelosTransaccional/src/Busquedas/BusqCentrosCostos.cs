@@ -1,7 +1,8 @@
 using System.Data.Entity;
 using System.Linq;
 using System.Data.Entity.Core.Objects.DataClasses;
-using EvvaRex.Recursos.Imagenes;
+using EvvaRex.Modelos.Shared.Transaccional;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.Modelos.Transaccional.Busquedas
 {

@@ -4,7 +4,9 @@ using System.Linq;
 using EvvaRex.Common;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Common.Interfaces;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Modelos.Archivos;
+using EvvaRex.Modelos.Shared;
 using EvvaRex.Recursos.Lenguaje;
 
 namespace EvvaRex.Modelos.Transaccional.Busquedas
@@ -21,7 +23,7 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
     /// </summary>
     public BusquedaBase()
     {
-      ImageSource = Recursos.Imagenes.Imagenes.IMG_BuscarBusqueda;
+      ImageSource = Imagenes.IMG_BuscarBusqueda;
       TopN = 15;
       CanAddNew = false;
       WhereAdicional = string.Empty;
@@ -361,5 +363,26 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
 
     public bool AllowSearchByCode { get; set; }
     public System.Action<string> SearchByCode { get; set; }
+
+    // ISearch members this older copy lacked, as the fuller copy in 041 has them.
+    private string _DisplayField;
+    public string DisplayField
+    {
+      get { return _DisplayField; }
+      set { SetProperty(ref _DisplayField, value); }
+    }
+
+    public virtual void ShowToolTip(object instance)
+    {
+    }
+
+    /// <summary>
+    /// ISearch runs the code search as a task; here it runs the action above.
+    /// </summary>
+    System.Func<string, System.Threading.Tasks.Task> ISearch.SearchByCode
+    {
+      get { return SearchByCode == null ? null : code => { SearchByCode(code); return System.Threading.Tasks.Task.CompletedTask; }; }
+      set { SearchByCode = value == null ? null : code => value(code); }
+    }
   }
 }

@@ -8,7 +8,10 @@ using System.Windows.Media;
 
 using EvvaRex.Modelos.Base;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Recursos.Imagenes;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.Modelos.Transaccional.Busquedas
 {
@@ -60,7 +63,7 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
 			SearchField = "StrSearchKey";
 			KeyField = "NumIdConcepto";
 			ReturnType = typeof(Merlin_ConceptosFacturacion);
-			ImageSource = EvvaRex.Recursos.Imagenes.Imagenes.IMG_Item;
+			ImageSource = Imagenes.IMG_Item;
 			TopN = 10;
             ProcesarTiposDeItem(TiposDeItems);
 			AllowSearchByCode = true;
@@ -248,7 +251,7 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
             switch (TipoItem)
             {
                 case TipoDeItem.MaterialDeEmpaque:
-                    ImageSource = EvvaRex.Recursos.Imagenes.Imagenes.IMG_ItemRegalo;
+                    ImageSource = Imagenes.IMG_ItemRegalo;
                     break;
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using GalaSoft.MvvmLight.Helpers;
 
 namespace EvvaRex.Modelos.Transaccional.MVVMHelpers
 {

@@ -1,0 +1,131 @@
+namespace EvvaRex.Modelos.Transaccional
+{
+    using System.Data.Entity;
+    using EvvaRex.Modelos.Shared.Transaccional;
+
+    /// <summary>
+    /// The entity sets the callers query, each named after its entity of 005 and its table or view.
+    /// </summary>
+    public partial class EvvaRexEntities
+    {
+        public virtual DbSet<Acopio_Recogidas> Acopio_Recogidas { get; set; }
+        public virtual DbSet<Acopio_TablaCalculoAporteSostenimiento> Acopio_TablaCalculoAporteSostenimiento { get; set; }
+        public virtual DbSet<EvvaRex_ContabilidadDrivers> EvvaRex_ContabilidadDrivers { get; set; }
+        public virtual DbSet<EvvaRex_ContabilidadDrivers_Fields> EvvaRex_ContabilidadDrivers_Fields { get; set; }
+        public virtual DbSet<EvvaRex_ContabilidadDrivers_Origenes> EvvaRex_ContabilidadDrivers_Origenes { get; set; }
+        public virtual DbSet<EvvaRex_DetallePlanillaCarga> EvvaRex_DetallePlanillaCarga { get; set; }
+        public virtual DbSet<EvvaRex_HistorialEstadosContratos> EvvaRex_HistorialEstadosContratos { get; set; }
+        public virtual DbSet<EvvaRex_inv_MaestroInventarioLotes> EvvaRex_inv_MaestroInventarioLotes { get; set; }
+        public virtual DbSet<EvvaRex_inv_MaestroLotes> EvvaRex_inv_MaestroLotes { get; set; }
+        public virtual DbSet<EvvaRex_inv_MovimientoLote> EvvaRex_inv_MovimientoLote { get; set; }
+        public virtual DbSet<EvvaRex_Log_Documentos> EvvaRex_Log_Documentos { get; set; }
+        public virtual DbSet<EvvaRex_PreferenciasUsuario> EvvaRex_PreferenciasUsuario { get; set; }
+        public virtual DbSet<EvvaRex_Salud_TipoDiagnosticoPrincipal> EvvaRex_Salud_TipoDiagnosticoPrincipal { get; set; }
+        public virtual DbSet<EvvaRex_Sedes> EvvaRex_Sedes { get; set; }
+        public virtual DbSet<EvvaRex_Sedes_Parametros_x_Modulo> EvvaRex_Sedes_Parametros_x_Modulo { get; set; }
+        public virtual DbSet<EvvaRex_Tags> EvvaRex_Tags { get; set; }
+        public virtual DbSet<EvvaRex_TagsXTag> EvvaRex_TagsXTag { get; set; }
+        public virtual DbSet<EvvaRex_TagsXTercero> EvvaRex_TagsXTercero { get; set; }
+        public virtual DbSet<EvvaRex_vw_Documento_ConfirmarArgs> EvvaRex_vw_Documento_ConfirmarArgs { get; set; }
+        public virtual DbSet<EvvaRex_vw_DocumentSettingsCartera> EvvaRex_vw_DocumentSettingsCartera { get; set; }
+        public virtual DbSet<EvvaRex_vw_InfoContratoEventos> EvvaRex_vw_InfoContratoEventos { get; set; }
+        public virtual DbSet<EvvaRex_vw_InfoContratoMovimiento> EvvaRex_vw_InfoContratoMovimiento { get; set; }
+        public virtual DbSet<EvvaRex_vw_InterfazContableMegasistemasMov> EvvaRex_vw_InterfazContableMegasistemasMov { get; set; }
+        public virtual DbSet<EvvaRex_vw_InvMovimientoLote_Mov> EvvaRex_vw_InvMovimientoLote_Mov { get; set; }
+        public virtual DbSet<EvvaRex_vw_inv_MovimientoLote> EvvaRex_vw_inv_MovimientoLote { get; set; }
+        public virtual DbSet<Merlin_AF_ActivosFijos> Merlin_AF_ActivosFijos { get; set; }
+        public virtual DbSet<Merlin_BR_Documentos_Mesa> Merlin_BR_Documentos_Mesa { get; set; }
+        public virtual DbSet<Merlin_BR_Mesas> Merlin_BR_Mesas { get; set; }
+        public virtual DbSet<Merlin_cajas> Merlin_cajas { get; set; }
+        public virtual DbSet<Merlin_CBC_Contrato> Merlin_CBC_Contrato { get; set; }
+        public virtual DbSet<Merlin_Ciclos> Merlin_Ciclos { get; set; }
+        public virtual DbSet<Merlin_cie10> Merlin_cie10 { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion> Merlin_ConceptosFacturacion { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion_Clases> Merlin_ConceptosFacturacion_Clases { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion_Ean13> Merlin_ConceptosFacturacion_Ean13 { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion_Grupos> Merlin_ConceptosFacturacion_Grupos { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion_Lineas> Merlin_ConceptosFacturacion_Lineas { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion_RetencionesXConcepto> Merlin_ConceptosFacturacion_RetencionesXConcepto { get; set; }
+        public virtual DbSet<Merlin_ConceptosFacturacion_Retenciones_Tipos> Merlin_ConceptosFacturacion_Retenciones_Tipos { get; set; }
+        public virtual DbSet<Merlin_ConceptosTransaccionales> Merlin_ConceptosTransaccionales { get; set; }
+        public virtual DbSet<Merlin_Conceptos_Presentaciones> Merlin_Conceptos_Presentaciones { get; set; }
+        public virtual DbSet<Merlin_Configuracion_CBC> Merlin_Configuracion_CBC { get; set; }
+        public virtual DbSet<Merlin_Contratos> Merlin_Contratos { get; set; }
+        public virtual DbSet<Merlin_ContratosGruposDirecciones> Merlin_ContratosGruposDirecciones { get; set; }
+        public virtual DbSet<Merlin_Geo_Ubicaciones> Merlin_Geo_Ubicaciones { get; set; }
+        public virtual DbSet<Merlin_INV_Bodegas> Merlin_INV_Bodegas { get; set; }
+        public virtual DbSet<Merlin_Inv_HistoricoInventario> Merlin_Inv_HistoricoInventario { get; set; }
+        public virtual DbSet<Merlin_INV_MaestroInventarios> Merlin_INV_MaestroInventarios { get; set; }
+        public virtual DbSet<Merlin_INV_TipoMovimiento> Merlin_INV_TipoMovimiento { get; set; }
+        public virtual DbSet<Merlin_ListaPreciosdetalle> Merlin_ListaPreciosdetalle { get; set; }
+        public virtual DbSet<merlin_ListaPreciosDetalle_Activa> merlin_ListaPreciosDetalle_Activa { get; set; }
+        public virtual DbSet<Merlin_ListasPrecios> Merlin_ListasPrecios { get; set; }
+        public virtual DbSet<Merlin_LotesContabilizados> Merlin_LotesContabilizados { get; set; }
+        public virtual DbSet<Merlin_MediosPago> Merlin_MediosPago { get; set; }
+        public virtual DbSet<Merlin_Modulos> Merlin_Modulos { get; set; }
+        public virtual DbSet<Merlin_Modulos_BehaviorsDetalle> Merlin_Modulos_BehaviorsDetalle { get; set; }
+        public virtual DbSet<Merlin_Modulos_BehaviorsEncabezado> Merlin_Modulos_BehaviorsEncabezado { get; set; }
+        public virtual DbSet<Merlin_Modulos_BehaviorsTotales> Merlin_Modulos_BehaviorsTotales { get; set; }
+        public virtual DbSet<Merlin_Monedas> Merlin_Monedas { get; set; }
+        public virtual DbSet<Merlin_Monedas_TRM> Merlin_Monedas_TRM { get; set; }
+        public virtual DbSet<Merlin_MovimientoDocumentosFacturacion_Enc> Merlin_MovimientoDocumentosFacturacion_Enc { get; set; }
+        public virtual DbSet<Merlin_MovimientoDocumentosFacturacion_Enc_DocsAnulados> Merlin_MovimientoDocumentosFacturacion_Enc_DocsAnulados { get; set; }
+        public virtual DbSet<Merlin_MovimientoDocumentosFacturacion_Enc_Docs_x_Recaudar> Merlin_MovimientoDocumentosFacturacion_Enc_Docs_x_Recaudar { get; set; }
+        public virtual DbSet<Merlin_MovimientoDocumentos_Pedidos_Enc> Merlin_MovimientoDocumentos_Pedidos_Enc { get; set; }
+        public virtual DbSet<Merlin_Movimientos> Merlin_Movimientos { get; set; }
+        public virtual DbSet<Merlin_MovimientosCxC> Merlin_MovimientosCxC { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Caja> Merlin_Movimientos_Caja { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Caja_CteX_Enc> Merlin_Movimientos_Caja_CteX_Enc { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Impuestos> Merlin_Movimientos_Impuestos { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Novedades> Merlin_Movimientos_Novedades { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Novedades_Empaques> Merlin_Movimientos_Novedades_Empaques { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Novedades_Impuestos> Merlin_Movimientos_Novedades_Impuestos { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Otros> Merlin_Movimientos_Otros { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Pedidos> Merlin_Movimientos_Pedidos { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Pedidos_Impuestos> Merlin_Movimientos_Pedidos_Impuestos { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Produccion> Merlin_Movimientos_Produccion { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Produccion_ComponentesVariables> Merlin_Movimientos_Produccion_ComponentesVariables { get; set; }
+        public virtual DbSet<Merlin_Movimientos_Seriales> Merlin_Movimientos_Seriales { get; set; }
+        public virtual DbSet<Merlin_ParametrosEmpresa> Merlin_ParametrosEmpresa { get; set; }
+        public virtual DbSet<Merlin_ParametrosEmpresa_CentrosDeCosto> Merlin_ParametrosEmpresa_CentrosDeCosto { get; set; }
+        public virtual DbSet<Merlin_ParametrosEmpresa_Documentos_Informes> Merlin_ParametrosEmpresa_Documentos_Informes { get; set; }
+        public virtual DbSet<Merlin_ParametrosEmpresa_Estaciones> Merlin_ParametrosEmpresa_Estaciones { get; set; }
+        public virtual DbSet<Merlin_parametrosempresa_Fechas> Merlin_parametrosempresa_Fechas { get; set; }
+        public virtual DbSet<Merlin_parametrosEmpresa_Flex> Merlin_parametrosEmpresa_Flex { get; set; }
+        public virtual DbSet<Merlin_ParametrosEmpresa_x_Modulo> Merlin_ParametrosEmpresa_x_Modulo { get; set; }
+        public virtual DbSet<Merlin_PedidosEstados> Merlin_PedidosEstados { get; set; }
+        public virtual DbSet<Merlin_PedidosEstados_Items> Merlin_PedidosEstados_Items { get; set; }
+        public virtual DbSet<Merlin_PedidosTipos> Merlin_PedidosTipos { get; set; }
+        public virtual DbSet<Merlin_ProyeccionPagos> Merlin_ProyeccionPagos { get; set; }
+        public virtual DbSet<Merlin_Sectores> Merlin_Sectores { get; set; }
+        public virtual DbSet<Merlin_ServiciosEfectuados> Merlin_ServiciosEfectuados { get; set; }
+        public virtual DbSet<Merlin_ServiciosEfectuados_Tipos> Merlin_ServiciosEfectuados_Tipos { get; set; }
+        public virtual DbSet<Merlin_Tasks_TaskType> Merlin_Tasks_TaskType { get; set; }
+        public virtual DbSet<Merlin_Terceros_Tipos_de_Retencion> Merlin_Terceros_Tipos_de_Retencion { get; set; }
+        public virtual DbSet<Merlin_TipoAsociado> Merlin_TipoAsociado { get; set; }
+        public virtual DbSet<Merlin_TiposDocumentos> Merlin_TiposDocumentos { get; set; }
+        public virtual DbSet<Merlin_TiposDocumentos_Resoluciones_x_Documento> Merlin_TiposDocumentos_Resoluciones_x_Documento { get; set; }
+        public virtual DbSet<Merlin_UnidadesDeMedida> Merlin_UnidadesDeMedida { get; set; }
+        public virtual DbSet<Merlin_vet_pacientes> Merlin_vet_pacientes { get; set; }
+        public virtual DbSet<Merlin_vw_BR_ConceptosFacturacion_Grupos> Merlin_vw_BR_ConceptosFacturacion_Grupos { get; set; }
+        public virtual DbSet<Merlin_vw_Br_FacturasMesa> Merlin_vw_Br_FacturasMesa { get; set; }
+        public virtual DbSet<Merlin_vw_Impuestos_x_ConceptoModulo> Merlin_vw_Impuestos_x_ConceptoModulo { get; set; }
+        public virtual DbSet<Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_GruposDireccion> Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_GruposDireccion { get; set; }
+        public virtual DbSet<Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Resumen> Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Resumen { get; set; }
+        public virtual DbSet<Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Sectores> Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Sectores { get; set; }
+        public virtual DbSet<Merlin_vw_IOKernel_FacturacionAutom_Preproceso_Resumen> Merlin_vw_IOKernel_FacturacionAutom_Preproceso_Resumen { get; set; }
+        public virtual DbSet<Merlin_vw_ItemsInfoBasica> Merlin_vw_ItemsInfoBasica { get; set; }
+        public virtual DbSet<Merlin_vw_LotesContabilizados> Merlin_vw_LotesContabilizados { get; set; }
+        public virtual DbSet<merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_SysCafe> merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_SysCafe { get; set; }
+        public virtual DbSet<merlin_vw_LotesContabilizados_Detalle_Interfase_WorldOffice> merlin_vw_LotesContabilizados_Detalle_Interfase_WorldOffice { get; set; }
+        public virtual DbSet<Merlin_vw_Menu> Merlin_vw_Menu { get; set; }
+        public virtual DbSet<Merlin_vw_MovimWorldOfficeAdministrativo> Merlin_vw_MovimWorldOfficeAdministrativo { get; set; }
+        public virtual DbSet<Merlin_vw_NitsMegaSistemas> Merlin_vw_NitsMegaSistemas { get; set; }
+        public virtual DbSet<Merlin_vw_NitsSoftland> Merlin_vw_NitsSoftland { get; set; }
+        public virtual DbSet<Merlin_vw_NitsSysCafe> Merlin_vw_NitsSysCafe { get; set; }
+        public virtual DbSet<Merlin_vw_NitsWorldOffice> Merlin_vw_NitsWorldOffice { get; set; }
+        public virtual DbSet<Merlin_vw_NitsWorldOfficeAdministrativo> Merlin_vw_NitsWorldOfficeAdministrativo { get; set; }
+        public virtual DbSet<Merlin_vw_TercerosInfoBasica> Merlin_vw_TercerosInfoBasica { get; set; }
+        public virtual DbSet<Segu_msg_Eventos_x_Objeto> Segu_msg_Eventos_x_Objeto { get; set; }
+    }
+}
