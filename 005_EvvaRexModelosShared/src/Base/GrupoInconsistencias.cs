@@ -170,6 +170,7 @@ namespace EvvaRex.Modelos.Shared.Base
         Etiquetado,
 
         [System.ComponentModel.Description("General")]
-        General
+        General,
+        Items
     }
 }

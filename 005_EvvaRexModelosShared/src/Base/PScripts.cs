@@ -246,6 +246,9 @@ namespace EvvaRex.Modelos.Shared.Base
         ProcesoFinalizadoConErrores = 5,
         ProcesoFinalizadoConAdvertencias = 6,
         NoAplica = 7,
+        Ninguno = 8,
+        Critica = 9,
+        CodigoNoExiste = 10,
         Error = Inconsistencia,
         Warning = Advertencia,
     }
