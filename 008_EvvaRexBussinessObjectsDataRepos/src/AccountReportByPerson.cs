@@ -1,4 +1,5 @@
 using EvvaRex.Common.Enums;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using System;
 

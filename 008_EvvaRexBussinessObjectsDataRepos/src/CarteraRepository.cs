@@ -4,7 +4,6 @@ using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Cartera;
-using EvvaRex.Modelos.Shared.Dictionaries;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Helpers;
@@ -181,7 +180,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
 
                         // Documents in causation mode read their related documents and,
                         // separately, their advances; any other mode uses the payment view.
-                        if (doc.ModoCartera == ModoAplicarDocACartera.ModoCausacion)
+                        if (doc.ModoCartera == ModoAplicarDocACartera.DocumentoFuenteCausacion)
                         {
                             Related = await dpCx.Select<EvvaRex_vw_CarteraDocumentosRelacionados_ModoCausacion>(s => new
                             {
@@ -270,8 +269,8 @@ namespace EvvaRex.BussinessObjects.DataRepository
         {
             // Settling advances turns a causation document into a payment; every other combination
             // keeps the suggested mode.
-            if (LegalizarAnticipos == true && modoSugerido == ModoAplicarDocACartera.ModoCausacion)
-                return ModoAplicarDocACartera.ModoAbono;
+            if (LegalizarAnticipos == true && modoSugerido == ModoAplicarDocACartera.DocumentoFuenteCausacion)
+                return ModoAplicarDocACartera.Abono;
             else
                 return modoSugerido;
         }
@@ -694,7 +693,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                 {
                     // Errors are not rethrown; they come back as a blocking inconsistency in the
                     // returned EstadoProceso.
-                    ok.AddInconsistencia("", "CarteraRepository.EliminarSaldosCarteraAsync()", ex, TipoInconsistencia.Error, GrupoInconsistencias.ImpidenSeguir);
+                    ok.AddInconsistencia("", "CarteraRepository.EliminarSaldosCarteraAsync()", ex, TipoInconsistencia.ErrorCritico, GrupoInconsistencias.ErroresGenerales);
                 }
 
                 return ok;

@@ -18,7 +18,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
 
         public DateTime FechaDocumento { get; set; }
 
-        public Common.Enums.CompatibilidadCartera CompatibilidadCarteraDocRel { get; set; }
+        public Modelos.Shared.Enums.CompatibilidadCartera CompatibilidadCarteraDocRel { get; set; }
 
         /// <summary>
         /// Setting this also recomputes ModoCartera from its current value, so assigning

@@ -46,10 +46,10 @@ namespace EvvaRex.BussinessObjects.DataRepository
                 string strTipoMovimiento = dpCx.Select<Merlin_Modulos>(s => s.DocMgr_TablaMovimiento).Where(x => x.IntIdModulo == iDocType).FirstOrDefault<string>();
                 switch (strTipoMovimiento)
                 {
-                    case "Mov": tipoMov = OrigenDelMovimiento.MOVIMIENTOS; break;
-                    case "Ped": tipoMov = OrigenDelMovimiento.PEDIDOS; break;
-                    case "Nov": tipoMov = OrigenDelMovimiento.NOVEDADES; break;
-                    default: tipoMov = OrigenDelMovimiento.NINGUNO; break;
+                    case "Mov": tipoMov = OrigenDelMovimiento.ComprasVentas; break;
+                    case "Ped": tipoMov = OrigenDelMovimiento.Pedidos; break;
+                    case "Nov": tipoMov = OrigenDelMovimiento.Novedades; break;
+                    default: tipoMov = OrigenDelMovimiento.SinEstablecer; break;
                 }
             }
             return tipoMov;
@@ -170,7 +170,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                 catch (Exception ex)
                 {
                     EstadoProceso estado = new EstadoProceso();
-                    estado.AddInconsistencia("", "", ex, TipoInconsistencia.ERROR);
+                    estado.AddInconsistencia("", "", ex, TipoInconsistencia.ErrorCritico);
                     // Failures are wrapped and rethrown, unlike the document-based variant, which
                     // returns null.
                     throw new Exception("DocumentsRepository.GetBaseFacturacionItemAsync()", ex);
@@ -206,9 +206,9 @@ namespace EvvaRex.BussinessObjects.DataRepository
                     string tblOrigenImp = string.Empty;
                     switch (origen)
                     {
-                        case OrigenDelMovimiento.PEDIDOS: tblOrigen = "Merlin_Movimientos_Pedidos"; tblOrigenImp = "Merlin_Movimientos_Pedidos_Impuestos"; break;
-                        case OrigenDelMovimiento.MOVIMIENTOS: tblOrigen = "Merlin_Movimientos"; tblOrigenImp = "Merlin_Movimientos_Impuestos"; break;
-                        case OrigenDelMovimiento.NOVEDADES: tblOrigen = "Merlin_Movimientos_Novedades"; tblOrigenImp = "Merlin_Movimientos_Novedades_Impuestos"; break;
+                        case OrigenDelMovimiento.Pedidos: tblOrigen = "Merlin_Movimientos_Pedidos"; tblOrigenImp = "Merlin_Movimientos_Pedidos_Impuestos"; break;
+                        case OrigenDelMovimiento.ComprasVentas: tblOrigen = "Merlin_Movimientos"; tblOrigenImp = "Merlin_Movimientos_Impuestos"; break;
+                        case OrigenDelMovimiento.Novedades: tblOrigen = "Merlin_Movimientos_Novedades"; tblOrigenImp = "Merlin_Movimientos_Novedades_Impuestos"; break;
                     }
                     string command = "   select \n" +
                         "         cast(dbo.gep('IntIdEmpresa') as int ) as IntIdEmpresa\n" +
@@ -263,7 +263,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                     List<Merlin_Movimientos_Impuestos> imp = (await dpCx.QueryAsync<Merlin_Movimientos_Impuestos>(command, auxiliar)).ToList();
                     // Lines copied from NOVEDADES keep no production, inventory movement or
                     // warehouse, whatever values auxiliar supplied for them.
-                    if(origen == OrigenDelMovimiento.NOVEDADES)
+                    if(origen == OrigenDelMovimiento.Novedades)
                     {
                         mov.ToList().ForEach(m =>
                         {
@@ -295,7 +295,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                 {
                    // Errors are not rethrown here. They are recorded in auxiliar.EstadoValidar and
                    // the caller gets null, so a null result means either failure or empty input.
-                   auxiliar.EstadoValidar.AddInconsistencia("", "", ex, TipoInconsistencia.ERROR);
+                   auxiliar.EstadoValidar.AddInconsistencia("", "", ex, TipoInconsistencia.ErrorCritico);
                 }
                 return null;
             }
@@ -333,7 +333,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                     "   where IntIdDocumento = @IntIdDocumento ";
                 // Any invoicing header that uses this document type blocks the deletion.
                 decimal cantidad = (await dpCx.QueryAsync<decimal>(cmd, new { IntIdDocumento = idTipoDocumento })).First();
-                if (cantidad > 0) estado.AddInconsistencia("", $"{Errores.DOCUMENTO_NoSePuedeEliminar}, {Errores.DOCUMENTO_MovimientoRelacionado}", TipoInconsistencia.ERROR);
+                if (cantidad > 0) estado.AddInconsistencia("", $"{Errores.DOCUMENTO_NoSePuedeEliminar}, {Errores.DOCUMENTO_MovimientoRelacionado}", TipoInconsistencia.ErrorCritico);
                 cmd = "SELECT M.StrDescripcion " +
                     "   FROM Merlin_ParametrosEmpresa_x_Modulo AS E INNER JOIN " +
                     "       Merlin_Modulos AS M ON E.IntIdModulo = M.IntIdModulo " +
@@ -341,12 +341,12 @@ namespace EvvaRex.BussinessObjects.DataRepository
                 // A document type configured as a module's document also blocks the deletion. The
                 // first module's description goes into the message.
                 string modulo = (await dpCx.QueryAsync<string>(cmd, new { IntIdDocumento = idTipoDocumento })).FirstOrDefault();
-                if (modulo != null) estado.AddInconsistencia("", $"{Errores.DOCUMENTO_NoSePuedeEliminar}, {string.Format(Errores.DOCUMENTO_AsociadoAUnModulo, modulo)}", TipoInconsistencia.ERROR);
+                if (modulo != null) estado.AddInconsistencia("", $"{Errores.DOCUMENTO_NoSePuedeEliminar}, {string.Format(Errores.DOCUMENTO_AsociadoAUnModulo, modulo)}", TipoInconsistencia.ErrorCritico);
                 if (preview)
                 {
                     // In preview mode with no blocking reasons, an informational entry tells the
                     // caller the deletion is allowed. Nothing is deleted.
-                    if (!estado.TieneInconsistencias) estado.AddInconsistencia("", Labels.DOCUMENTO_PuedesEliminarElTipoDeDocumento, TipoInconsistencia.INFORMACION);
+                    if (!estado.TieneInconsistencias) estado.AddInconsistencia("", Labels.DOCUMENTO_PuedesEliminarElTipoDeDocumento, TipoInconsistencia.Info);
                 }
                 else
                 {
@@ -358,7 +358,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                             "   where IntIdDocumento = @IntIdDocumento ";
                             await dpCx.ExecuteAsync(cmd, new { IntIdDocumento = idTipoDocumento });    
                         }
-                        catch (Exception ex) { estado.AddInconsistencia("", $"DocumentsRepository.EliminarTipoDocumentoAsync()", ex, TipoInconsistencia.ERROR); }
+                        catch (Exception ex) { estado.AddInconsistencia("", $"DocumentsRepository.EliminarTipoDocumentoAsync()", ex, TipoInconsistencia.ErrorCritico); }
                     }
                 }
             }

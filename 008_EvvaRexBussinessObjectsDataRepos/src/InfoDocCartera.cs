@@ -9,7 +9,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
     /// </summary>
     public class InfoDocCartera
     {
-        public Modelos.Transaccional.EvvaRex_vw_Cartera_DocEncabezado Encabezado { get; set; }
-        public List<Modelos.Transaccional.EvvaRex_vw_Cartera_DocDetalle> Detalle { get; set; }
+        public Modelos.Shared.Transaccional.EvvaRex_vw_Cartera_DocEncabezado Encabezado { get; set; }
+        public List<Modelos.Shared.Transaccional.EvvaRex_vw_Cartera_DocDetalle> Detalle { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
     /// </summary>
     public class ResultadoProyeccion
     {
-        public List<Modelos.Transaccional.EvvaRex_CuentaCorriente_Cuotas> Cuotas { get; set; }
+        public List<Modelos.Shared.Transaccional.EvvaRex_CuentaCorriente_Cuotas> Cuotas { get; set; }
 
         public decimal CuotaInicial { get; set; }
 
@@ -21,8 +21,8 @@ namespace EvvaRex.BussinessObjects.DataRepository
     /// </summary>
     public class InfoCartera
     {
-        public List<Modelos.Cartera.IDocCarteraSettings> Encabezados { get; set; }
+        public List<Modelos.Shared.Cartera.IDocCarteraSettings> Encabezados { get; set; }
 
-        public List<Modelos.Cartera.IDetalleMovCartera> Detalle { get; set; }
+        public List<Modelos.Shared.Cartera.IDetalleMovCartera> Detalle { get; set; }
     }
 }

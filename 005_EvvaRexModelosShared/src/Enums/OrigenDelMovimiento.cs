@@ -9,12 +9,13 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         /// <summary>
         /// Zero is SinEstablecer, so a default field means the origin is unset; the others take 1
-        /// to 3 in order.
+        /// to 4 in order.
         /// </summary>
         SinEstablecer = 0,
         ComprasVentas,
         Remisiones,
-        Pedidos
+        Pedidos,
+        Novedades
     }
 
 }

@@ -87,70 +87,70 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
                 // implement IEtiquetable for the return to compile.
                 switch (tipo)
                 {
-                    case (Int32)Etiquetables.ConceptosFc:
+                    case (Int32)Etiquetables.Merlin_ConceptosFacturacion:
                         {
                             // The key is always sent as a trimmed string, whatever its original
                             // type. For example, an integer 42 is sent as "42", and " 007 " is
                             // sent as "007". The database must accept a string for the key column.
                             return (await dpCx.QueryAsync<Merlin_ConceptosFacturacion>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Contratos:
+                    case (Int32)Etiquetables.Merlin_Contratos:
                         {
                             return (await dpCx.QueryAsync<Merlin_Contratos>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Empresas:
+                    case (Int32)Etiquetables.Merlin_ParametrosEmpresa:
                         {
                             return (await dpCx.QueryAsync<Merlin_ParametrosEmpresa>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Monedas:
+                    case (Int32)Etiquetables.Merlin_Monedas:
                         {
                             return (await dpCx.QueryAsync<Merlin_Monedas>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Ubicaciones:
+                    case (Int32)Etiquetables.Merlin_Geo_Ubicaciones:
                         {
                             return (await dpCx.QueryAsync<Merlin_Geo_Ubicaciones>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.MediosDePago:
+                    case (Int32)Etiquetables.Merlin_MediosPago:
                         {
                             return (await dpCx.QueryAsync<Merlin_MediosPago>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.UnidadesDeMedida:
+                    case (Int32)Etiquetables.Merlin_UnidadesDeMedida:
                         {
                             return (await dpCx.QueryAsync<Merlin_UnidadesDeMedida>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Ubicaciones_Restaurante:
+                    case (Int32)Etiquetables.Merlin_BR_Mesas:
                         {
                             return (await dpCx.QueryAsync<Merlin_BR_Mesas>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.TiposIdentificacion:
+                    case (Int32)Etiquetables.Merlin_Terceros_Tipos_De_Identificacion:
                         {
                             return (await dpCx.QueryAsync<Merlin_Terceros_Tipos_De_Identificacion>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Documentos:
+                    case (Int32)Etiquetables.Merlin_MovimientoDocumentosFacturacion_Enc:
                         {
                             return (await dpCx.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.FechasEspeciales:
+                    case (Int32)Etiquetables.Merlin_parametrosempresa_Fechas:
                         {
                             return (await dpCx.QueryAsync<Merlin_parametrosempresa_Fechas>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Familias:
+                    case (Int32)Etiquetables.Merlin_ConceptosFacturacion_Grupos:
                         {
                             return (await dpCx.QueryAsync<Merlin_ConceptosFacturacion_Grupos>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.ContratosEmpleado:
+                    case (Int32)Etiquetables.EvvaRex_NM_Contratos:
                         {
                             return (await dpCx.QueryAsync<EvvaRex_NM_Contratos>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.MotivosRechazo:
+                    case (Int32)Etiquetables.EvvaRex_FACE_EventosPorDocumento:
                         {
                             return (await dpCx.QueryAsync<EvvaRex_FACE_EventosPorDocumento>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.ActivosFijos:
+                    case (Int32)Etiquetables.Merlin_AF_ActivosFijos:
                         {
                             return (await dpCx.QueryAsync<Merlin_AF_ActivosFijos>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
-                    case (Int32)Etiquetables.Citas:
+                    case (Int32)Etiquetables.Merlin_Citas_Encabezado:
                         {
                             return (await dpCx.QueryAsync<Merlin_Citas_Encabezado>(ent.EntityQuery, new { IdEntidad = idEntidad.ToString().Trim() })).FirstOrDefault();
                         }
@@ -176,70 +176,70 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
             {
                 switch (tipo)
                 {
-                    case Etiquetables.ConceptosFc:
+                    case Etiquetables.Merlin_ConceptosFacturacion:
                         {
                             // The table names here are written out again rather than taken from
                             // Entidades. If a table is renamed, both this case and the catalogue
                             // entry must change.
                             return (await dpCx.QueryAsync<Merlin_ConceptosFacturacion>($"select * from Merlin_ConceptosFacturacion")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Contratos:
+                    case Etiquetables.Merlin_Contratos:
                         {
                             return (await dpCx.QueryAsync<Merlin_Contratos>($"select * from Merlin_Contratos")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Empresas:
+                    case Etiquetables.Merlin_ParametrosEmpresa:
                         {
                             return (await dpCx.QueryAsync<Merlin_ParametrosEmpresa>($"select * from Merlin_ParametrosEmpresa")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Monedas:
+                    case Etiquetables.Merlin_Monedas:
                         {
                             return (await dpCx.QueryAsync<Merlin_Monedas>($"select * from Merlin_Monedas")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Ubicaciones:
+                    case Etiquetables.Merlin_Geo_Ubicaciones:
                         {
                             return (await dpCx.QueryAsync<Merlin_Geo_Ubicaciones>($"select * from Merlin_Geo_Ubicaciones")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.MediosDePago:
+                    case Etiquetables.Merlin_MediosPago:
                         {
                             return (await dpCx.QueryAsync<Merlin_MediosPago>($"select * from Merlin_MediosPago")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.UnidadesDeMedida:
+                    case Etiquetables.Merlin_UnidadesDeMedida:
                         {
                             return (await dpCx.QueryAsync<Merlin_UnidadesDeMedida>($"select * from Merlin_UnidadesDeMedida")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Ubicaciones_Restaurante:
+                    case Etiquetables.Merlin_BR_Mesas:
                         {
                             return (await dpCx.QueryAsync<Merlin_BR_Mesas>($"select * from Merlin_BR_Mesas")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.TiposIdentificacion:
+                    case Etiquetables.Merlin_Terceros_Tipos_De_Identificacion:
                         {
                             return (await dpCx.QueryAsync<Merlin_Terceros_Tipos_De_Identificacion>($"select * from Merlin_Terceros_Tipos_De_Identificacion")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Documentos:
+                    case Etiquetables.Merlin_MovimientoDocumentosFacturacion_Enc:
                         {
                             return (await dpCx.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc>($"select * from Merlin_MovimientoDocumentosFacturacion_Enc")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.FechasEspeciales:
+                    case Etiquetables.Merlin_parametrosempresa_Fechas:
                         {
                             return (await dpCx.QueryAsync<Merlin_parametrosempresa_Fechas>($"select * from Merlin_parametrosempresa_Fechas")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Familias:
+                    case Etiquetables.Merlin_ConceptosFacturacion_Grupos:
                         {
                             return (await dpCx.QueryAsync<Merlin_ConceptosFacturacion_Grupos>($"select * from Merlin_ConceptosFacturacion_Grupos")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.ContratosEmpleado:
+                    case Etiquetables.EvvaRex_NM_Contratos:
                         {
                             return (await dpCx.QueryAsync<EvvaRex_NM_Contratos>($"select * from EvvaRex_NM_Contratos")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.MotivosRechazo:
+                    case Etiquetables.EvvaRex_FACE_EventosPorDocumento:
                         {
                             return (await dpCx.QueryAsync<EvvaRex_FACE_EventosPorDocumento>($"select * from EvvaRex_FACE_EventosPorDocumento")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.ActivosFijos:
+                    case Etiquetables.Merlin_AF_ActivosFijos:
                         {
                             return (await dpCx.QueryAsync<Merlin_AF_ActivosFijos>($"select * from Merlin_AF_ActivosFijos")).Cast<IEtiquetable>().ToList();
                         }
-                    case Etiquetables.Citas:
+                    case Etiquetables.Merlin_Citas_Encabezado:
                         {
                             return (await dpCx.QueryAsync<Merlin_Citas_Encabezado>($"select * from Merlin_Citas_Encabezado")).Cast<IEtiquetable>().ToList();
                         }

@@ -62,7 +62,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
                 {
                     try
                     {
-                        if (accion == AccionClonarEtiquetas.ClonarEliminarActuales)  //Eliminar las etiquetas del target
+                        if (accion == AccionClonarEtiquetas.ForzarConicidenciaTotal)  //Eliminar las etiquetas del target
                             await target.RemoveAllTags(dpCx);
 
                         foreach (EvvaRex_GrupoTag grupo in etiquetable.TagGrupos)
@@ -809,14 +809,14 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
                 if (etiquetable.TagIdEntidad != null)
                 {
 
-                    var info = new MerlinTaskInfo(Labels.TAGS_Titulo, TaskInfoType.Navigation)
+                    var info = new MerlinTaskInfo(Labels.TAGS_Titulo, TaskInfoType.Merlin)
                     {
                         TaskId = "ADMINISTRATIVO_Etiquetar",
                         Parameters = new System.Collections.Generic.List<string> { etiquetable.TagIdEntidad.ToString(), etiquetable.TagTipoEntidad.ToString() }
                     };
 
                     estado.HandleError(!await etiquetable.IsGroupTagged(grupo, context),
-                        Errors.ETIQUETAS_ItemSinEtiquetaEnGrupo, new object[] { etiquetable.DescripcionEntidad, grupo }, progressBarInfo: new MerlinTaskInfo[] { info });
+                        Errors.ETIQUETAS_ItemSinEtiquetaEnGrupo, new object[] { etiquetable.DescripcionEntidad, grupo }, taskInfo: new MerlinTaskInfo[] { info });
                 }
             }
 
@@ -912,7 +912,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
             {
                 if (etiquetable.TagIdEntidad != null)
                 {
-                    var info = new MerlinTaskInfo(Labels.TAGS_Titulo, TaskInfoType.Navigation)
+                    var info = new MerlinTaskInfo(Labels.TAGS_Titulo, TaskInfoType.Merlin)
                     {
                         TaskId = "ADMINISTRATIVO_Etiquetar",
                         Parameters = new System.Collections.Generic.List<string> { etiquetable.TagIdEntidad.ToString(), etiquetable.TagTipoEntidad.ToString() }
@@ -937,7 +937,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
                             int cantEtiquetas = (etiquetas == null) ? 0 : etiquetas.Count();
 
                             estado.HandleError(!cantEtiquetas.IsQualifiedWith(grupo.CantidadEsperada, grupo.Multiplicidad, forceQty, forceMultiplicity),
-                                Errors.ETIQUETAS_CantidadEsperadaDeEtiquetasNoEsValida, new object[] { grupo.CantidadActual, grupo.NombreGrupoTag.Trim(), grupo.CantidadEsperada, grupo.Multiplicidad, etiquetable.DescripcionEntidad }, progressBarInfo: new MerlinTaskInfo[] { info });
+                                Errors.ETIQUETAS_CantidadEsperadaDeEtiquetasNoEsValida, new object[] { grupo.CantidadActual, grupo.NombreGrupoTag.Trim(), grupo.CantidadEsperada, grupo.Multiplicidad, etiquetable.DescripcionEntidad }, taskInfo: new MerlinTaskInfo[] { info });
                         }
                     }
                 }
@@ -1190,14 +1190,14 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
 
             bool requiereValorAdjunto = await TagNeedsAttachedValue(etiquetado.IdTag, context);
 
-            estado.HandleError(requiereValorAdjunto && etiquetado.ValorAdjunto.IsNullOrEmptyOrWhiteSpace(), Errors.TAGS_EtiquetaRequiereValorAdjunto, grupoInconsistencia: GrupoInconsistencias.herit_validaEtiqueta.ToString());
+            estado.HandleError(requiereValorAdjunto && etiquetado.ValorAdjunto.IsNullOrEmptyOrWhiteSpace(), Errors.TAGS_EtiquetaRequiereValorAdjunto, grupo: GrupoInconsistencias.Etiquetado.ToString());
 
             await GetEtiquetas(etiquetable, context);
 
             // Only rows with Id other than 0 count as already assigned. A new, unsaved relation
             // with the same IdTag is not reported as a duplicate.
             estado.HandleError(etiquetable.Etiquetas.Where(x => x.IdTag == etiquetado.IdTag && x.Id != 0).Count() > 0,
-                Errors.TAGS_EtiquetaYaFueAsignada, grupoInconsistencia: GrupoInconsistencias.herit_validaEtiqueta.ToString());
+                Errors.TAGS_EtiquetaYaFueAsignada, grupo: GrupoInconsistencias.Etiquetado.ToString());
 
             // The count comes from the in-memory Etiquetas. GetEtiquetas only loads from the
             // database when Etiquetas is null, so a collection that was loaded earlier may be
@@ -1205,7 +1205,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
             int cantGrupo = etiquetable.Etiquetas.Where(x => x.IdGrupoTag == etiquetado.IdGrupoTag).Count();
             var grupo = etiquetable.TagGrupos.Where(x => x.IdGrupoTag == etiquetado.IdGrupoTag).FirstOrDefault();
 
-            estado.HandleError(grupo == null, Errors.TAGS_FaltaGrupo, grupoInconsistencia: GrupoInconsistencias.herit_validaEtiqueta.ToString());
+            estado.HandleError(grupo == null, Errors.TAGS_FaltaGrupo, grupo: GrupoInconsistencias.Etiquetado.ToString());
 
             // With no group there is no multiplicity to check. The error is copied to the entity,
             // and to the relation when it is IValidable, and validation stops here.
@@ -1293,7 +1293,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
                         // simply returns false.
                         grupoCaptura.SelectedTags.Remove(seleccionado);
                         break;
-                    case EvvaRex.Modelos.Shared.Enums.CrudOperation.Create:
+                    case EvvaRex.Modelos.Shared.Enums.CrudOperation.Add:
                         grupoCaptura.SelectedTags.Add(etiquetado);
                         break;
                 }
@@ -1387,7 +1387,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
 
                         await dpCx.InsertAsync(etiquetado);
 
-                        AddTagToSelection(tag, etiquetado, EvvaRex.Modelos.Shared.Enums.CrudOperation.Create);
+                        AddTagToSelection(tag, etiquetado, EvvaRex.Modelos.Shared.Enums.CrudOperation.Add);
                     }
                 }
 
