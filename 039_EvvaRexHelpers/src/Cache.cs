@@ -1,3 +1,6 @@
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +12,7 @@ using EvvaRex.Modelos.Transaccional;
 using System.Data;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Engine;
-using static EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion;
+using static EvvaRex.Modelos.Shared.Transaccional.Merlin_ConceptosFacturacion;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Items;

@@ -1,3 +1,6 @@
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 using Dapper;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared;

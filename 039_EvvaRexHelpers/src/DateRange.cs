@@ -1,6 +1,7 @@
 namespace EvvaRex.Helpers
 {
     using EvvaRex.Common.Enums;
+    using EvvaRex.Modelos.Shared.Enums;
     using EvvaRex.Modelos.Shared.Base;
     using System;
 

@@ -1,3 +1,6 @@
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;

@@ -1,3 +1,7 @@
+using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.Generic;
 using EvvaRex.Modelos.Transaccional;

@@ -1,3 +1,7 @@
+using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using System;

@@ -1,0 +1,25 @@
+using EvvaRex.Helpers;
+using EvvaRex.Modelos.Shared.Transaccional;
+using Xunit;
+
+namespace EvvaRex.Tests.Helpers
+{
+    public class CacheHelpersTests
+    {
+        [Fact]
+        public void CacheKey_JoinsTrimmedKeysAndSkipsNulls()
+            => Assert.Equal("A_5_x", new CacheHelperParms(" A ", 5, null, "x").GetKey());
+
+        [Fact]
+        public void FlexParameter_ReadsTheColumnOfItsType()
+        {
+            Assert.Equal("v", new Merlin_parametrosEmpresa_Flex { StrTipo = "C", StrValue = "v" }.Value<string>());
+            Assert.Null(new Merlin_parametrosEmpresa_Flex { StrTipo = "A", StrValue = "v" }.GetVal());
+            Assert.Equal("StrValue", CacheHelperExtensions.ColumnToUpdateInFlex("A"));
+        }
+
+        [Fact]
+        public void FlexParameter_NumberAsNullableInt()
+            => Assert.Equal(12, new Merlin_parametrosEmpresa_Flex { StrTipo = "N", NumValue = 12.0m }.Value<int?>());
+    }
+}
