@@ -2,7 +2,7 @@ using System.Data.Entity;
 using System.Linq;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.Modelos.SearchHelper
 {

@@ -1,7 +1,8 @@
 using Dapper;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Archivos;
-using EvvaRex.Recursos.Imagenes;
+using EvvaRex.Modelos.Shared.Archivos;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System;
 using System.Data;
 using System.Linq;

@@ -1,8 +1,9 @@
 using EvvaRex.Common;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System;
+using EvvaRex.Modelos.Shared;
 using System.Threading.Tasks;
 using System.Data.Entity;
 using EvvaRex.Recursos.Lenguaje;

@@ -1,8 +1,7 @@
 using Dapper;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.Transaccional.BusinessLogic.Modules.Inv.Extensions;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;

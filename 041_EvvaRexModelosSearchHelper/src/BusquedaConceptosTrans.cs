@@ -1,10 +1,10 @@
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Modelos.Transaccional;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using EvvaRex.Modelos.Transaccional.BusinessLogic.LogManager;
 using EvvaRex.Modelos.Shared;
 using System.Data.Entity;
+using Enums = EvvaRex.Modelos.Shared.Enums;
 
 namespace EvvaRex.Modelos.SearchHelper
 {

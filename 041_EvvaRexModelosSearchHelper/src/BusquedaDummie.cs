@@ -1,4 +1,4 @@
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Modelos.Transaccional;
 using System.Runtime.CompilerServices;
 

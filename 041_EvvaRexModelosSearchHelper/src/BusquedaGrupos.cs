@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Windows;
 
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Modelos.Transaccional;
 

@@ -1,7 +1,7 @@
 using System.Linq;
 
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.Modelos.SearchHelper
 {

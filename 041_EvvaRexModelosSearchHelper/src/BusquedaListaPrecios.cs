@@ -1,7 +1,7 @@
 using System.Linq;
 
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Modelos.Transaccional;
 
 namespace EvvaRex.Modelos.SearchHelper

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.Modelos.SearchHelper
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.Modelos.SearchHelper
 {

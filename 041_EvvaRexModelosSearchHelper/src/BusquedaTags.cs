@@ -1,11 +1,13 @@
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
+using Enums = EvvaRex.Modelos.Shared.Enums;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 using System.Runtime.CompilerServices;
 
 namespace EvvaRex.Modelos.SearchHelper

@@ -1,8 +1,9 @@
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Recursos.Lenguaje;
 using System;
+using EvvaRex.Modelos.Shared;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using EvvaRex.Modelos.Shared.Base;

@@ -1,6 +1,6 @@
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
@@ -31,7 +31,7 @@ namespace EvvaRex.Modelos.SearchHelper
         #region Metodos Principales
         public void ProcesarModulo(EvvaRex.Modelos.Shared.Enums.Modules ModuloTipoDocumento)
         {
-            if (ModuloTipoDocumento == Enums.Modules.Todos)
+            if (ModuloTipoDocumento == Shared.Enums.Modules.Todos)
                 WhereAdicional = "";
             else
                 WhereAdicional = string.Format(" (IntIdmodulo = {0} or  IntIdmodulo is null) ", (int)ModuloTipoDocumento);

@@ -1,5 +1,5 @@
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System.Linq;
 using System.Runtime.CompilerServices;
 

@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -7,8 +8,11 @@ namespace EvvaRex.Modelos.Shared.Archivos
     /// <summary>
     /// Read model joining files with their extension and version data.
     /// </summary>
-    public class Merlin_vw_ArchivosExtenciones : BaseModel
+    public class Merlin_vw_ArchivosExtenciones : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaArchivos).
+        public object Key { get => IntIdArchivo; set { } }
+        public string DisplayField { get => StrNombre; set { } }
         private string _intIdArchivo;
         private string _strNombre;
         private string _strNombreFisico;

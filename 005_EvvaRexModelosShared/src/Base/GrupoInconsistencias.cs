@@ -171,6 +171,7 @@ namespace EvvaRex.Modelos.Shared.Base
 
         [System.ComponentModel.Description("General")]
         General,
-        Items
+        Items,
+        Especifica
     }
 }

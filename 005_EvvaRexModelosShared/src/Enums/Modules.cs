@@ -111,6 +111,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         NotaAjusteDocSoporteNominaSetPruebas = 56,
         TransaccionesElectronicas = 58,
         VentasFacturacionPOSElectronico =59,
-        Parqueadero = 60
+        Parqueadero = 60,
+        // The searches' name for zero: no filter on the module.
+        Todos = Nodefinido
     }
 }

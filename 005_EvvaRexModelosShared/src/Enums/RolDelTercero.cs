@@ -16,6 +16,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Aseguradora=8,
         Cliente=9,
         Proveedor=10,
-        TerceroSistema=11
+        TerceroSistema=11,
+        Todos=12,
+        Ancla=13,
+        Aprobador=14
     }
 }

@@ -8,6 +8,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Todos=0,
         Ventas=1,
         Compras=2,
-        Peajes=3
+        Peajes=3,
+        // The searches' name for Todos: no filter on the list type.
+        Ninguna=Todos
     }
 }

@@ -7,8 +7,11 @@ using System.Collections.ObjectModel;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
 {
-    public partial class EvvaRex_Tags : BaseModel
+    public partial class EvvaRex_Tags : BaseModel, EvvaRex.Common.Interfaces.ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaTags).
+        public object Key { get => IdTag; set { } }
+        public string DisplayField { get => NombreTag; set { } }
 
         #region Declaraciones
 

@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
@@ -10,8 +11,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Product class model. Each property setter goes through SetProperty, so changes can raise
     /// change notifications for bound views.
     /// </summary>
-    public class Merlin_ConceptosFacturacion_Clases : BaseModel
+    public class Merlin_ConceptosFacturacion_Clases : BaseModel, ISearchable
 	{
+	    // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaClases).
+	    public object Key { get => NumIdClaseProducto; set { } }
+	    public string DisplayField { get => StrDescripcion; set { } }
 		/// <summary>
 		/// Lineas and Merlin_ConceptosFacturacion_Lineas are separate collections with separate
 		/// backing fields; filling one does not fill the other.

@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using SQLite;
@@ -11,8 +12,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Product group inside a product line, carrying the accounting accounts its items post to.
     /// Implements IEtiquetable so groups can be tagged through the shared tag screens.
     /// </summary>
-    public class Merlin_ConceptosFacturacion_Grupos : BaseModel, IEtiquetable
+    public class Merlin_ConceptosFacturacion_Grupos : BaseModel, IEtiquetable, ISearchable
     {        
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaGrupos).
+        public object Key { get => NumIdGrupoProducto; set { } }
+        public string DisplayField { get => StrDescripcion; set { } }
 
         #region Propiedades de la View GetItemAsync de Lineas
 

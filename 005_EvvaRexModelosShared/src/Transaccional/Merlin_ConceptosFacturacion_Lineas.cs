@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using SQLite;
 using System;
@@ -9,8 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Product line: top of the line, group and item hierarchy, carrying the taxes and withholdings
     /// that apply to everything under it.
     /// </summary>
-    public class Merlin_ConceptosFacturacion_Lineas : BaseModel
+    public class Merlin_ConceptosFacturacion_Lineas : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaLineas).
+        public object Key { get => NumIdLineaProducto; set { } }
+        public string DisplayField { get => StrDescripcion; set { } }
 
         #region Propiedades de la View QueryWithJoins
 

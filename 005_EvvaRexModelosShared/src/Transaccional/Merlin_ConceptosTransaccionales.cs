@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
@@ -9,8 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// A transaction concept with accounting accounts, behaviour flags, and links to its type,
     /// contracts, billing document headers, and company parameters.
     /// </summary>
-    public class Merlin_ConceptosTransaccionales : BaseModel
+    public class Merlin_ConceptosTransaccionales : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaConceptosTrans).
+        public object Key { get => IntIdConceptoTransaccional; set { } }
+        public string DisplayField { get => StrDescripcionConceptoTransaccional; set { } }
         public Merlin_ConceptosTransaccionales()
         {
             // Both pairs of collections typed as Merlin_Contratos and Merlin_ParametrosEmpresa are

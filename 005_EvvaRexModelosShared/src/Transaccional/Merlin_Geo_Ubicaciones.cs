@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 #region Imports
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
@@ -15,8 +16,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Geographic location that can carry tags through IEtiquetable. Locations form a tree through
     /// StrCodigoGeoParent and IntNivel.
     /// </summary>
-    public class Merlin_Geo_Ubicaciones:BaseModel, IEtiquetable
+    public class Merlin_Geo_Ubicaciones:BaseModel, IEtiquetable, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaUbicGeograficas).
+        public object Key { get => StrCodigoGeo; set { } }
+        public string DisplayField { get => StrNombregeografico; set { } }
         public Merlin_Geo_Ubicaciones()
         {
             // All inverse collections start empty so none is null before loading.

@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Search;
 using System;
@@ -9,8 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Warehouse model keyed by company and warehouse id; only the scalar fields are stored, every
     /// navigation link is marked Ignore.
     /// </summary>
-    public class Merlin_INV_Bodegas : BaseModel
+    public class Merlin_INV_Bodegas : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaBodega).
+        public object Key { get => IntIdBodega; set { } }
+        public string DisplayField { get => StrNombreBodega; set { } }
         private IEasySearchParms _QuickSearchParms;
         public IEasySearchParms QuickSearchParms
         {

@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.ObjectModel;
@@ -10,8 +11,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// writes only the scalars and never the related rows.
     /// </summary>
     public class Merlin_INV_TipoMovimiento : BaseModel
-
+, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaTipoMovimientoInv).
+        public object Key { get => IntIdMovimientoInv; set { } }
+        public string DisplayField { get => StrDescripcionMovimientoInv; set { } }
         private int _IntIdMovimientoInv;
         private string _StrCodigoMovimientoInv;
         private string _StrDescripcionMovimientoInv;

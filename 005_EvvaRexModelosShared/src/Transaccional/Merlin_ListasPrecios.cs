@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.ObjectModel;
@@ -9,8 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// each change; navigation properties are marked SQLite.Ignore, so only the scalar columns are
     /// stored locally.
     /// </summary>
-    public class Merlin_ListasPrecios : BaseModel
+    public class Merlin_ListasPrecios : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaListaPrecios).
+        public object Key { get => IntIdLista; set { } }
+        public string DisplayField { get => StrNombreLista; set { } }
        	private int _IntIdLista;
 		
 		public int IntIdLista

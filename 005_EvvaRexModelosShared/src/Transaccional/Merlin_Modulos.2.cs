@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using SQLite;
@@ -909,8 +910,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// A currency that can also be tagged through IEtiquetable. Only the scalar fields are stored,
     /// and every [Ignore] member has to be filled by other code.
     /// </summary>
-    public class Merlin_Monedas : BaseModel, IEtiquetable
+    public class Merlin_Monedas : BaseModel, IEtiquetable, ISearchable
 	{
+	    // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaMonedas).
+	    public object Key { get => IntIdMoneda; set { } }
+	    public string DisplayField { get => StrNombreMoneda; set { } }
 
 
 		#region Campos

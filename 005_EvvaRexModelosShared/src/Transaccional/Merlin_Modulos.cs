@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using SQLite;
 using System.ComponentModel.DataAnnotations;
@@ -8,8 +9,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// <summary>
     /// Clase que representa los módulos transaccionales
     /// </summary>
-    public class Merlin_Modulos : BaseModel
+    public class Merlin_Modulos : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaModulos).
+        public object Key { get => IntIdModulo; set { } }
+        public string DisplayField { get => StrDescripcion; set { } }
         #region "Propiedades..."
 
         /// <summary>

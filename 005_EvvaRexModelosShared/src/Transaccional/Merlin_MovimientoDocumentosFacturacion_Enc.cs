@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Agents;
 using EvvaRex.Modelos.Shared.Base;
@@ -17,8 +18,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// through from Merlin_Modulos, Merlin_Contratos, Merlin_ConceptosTransaccionales or
     /// Merlin_MonedaTransaccion whenever that record is attached.
     /// </summary>
-    public class Merlin_MovimientoDocumentosFacturacion_Enc : BaseModel, IEvvaRex_vw_Documento_AddItemArgs, IEvvaRex_vw_Documento_ConfirmarArgs, IDiagnosable, IEtiquetable
+    public class Merlin_MovimientoDocumentosFacturacion_Enc : BaseModel, IEvvaRex_vw_Documento_AddItemArgs, IEvvaRex_vw_Documento_ConfirmarArgs, IDiagnosable, IEtiquetable, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusqDocumento).
+        public object Key { get => StrIdDocumento; set { } }
+        public string DisplayField { get => StrIdDocumento; set { } }
         /// <summary>
         /// This is in memory only and false until set.
         /// </summary>

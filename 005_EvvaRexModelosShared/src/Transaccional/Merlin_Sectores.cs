@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.ObjectModel;
@@ -9,8 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Sector within a sub-zone, with a price list and the date that price list's rate becomes
     /// active.
     /// </summary>
-    public class Merlin_Sectores : BaseModel
+    public class Merlin_Sectores : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaSector).
+        public object Key { get => NumIdSector; set { } }
+        public string DisplayField { get => StrNombreSector; set { } }
         private decimal _NumIdSector;
         public decimal NumIdSector
         {

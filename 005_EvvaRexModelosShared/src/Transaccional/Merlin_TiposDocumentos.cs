@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using System;
 using System.Collections.ObjectModel;
 using SQLite;
@@ -10,8 +11,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     ///Tipos_de_Documentos
     ///<para>Tipos_de_Documentos</para>
     /// </summary>
-    public class Merlin_TiposDocumentos : BaseModel
+    public class Merlin_TiposDocumentos : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaTiposDocumentos).
+        public object Key { get => IntIdDocumento; set { } }
+        public string DisplayField { get => StrNombreDocumento; set { } }
 
 		/// <summary>
 		/// IgnoreAttribute keeps SQLite-net from mapping this property to a column, so it is never

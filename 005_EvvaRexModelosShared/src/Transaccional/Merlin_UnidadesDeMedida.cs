@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Search;
@@ -11,8 +12,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Unit of measure record. Only the scalar properties are stored by SQLite-net. Every property
     /// marked SQLite.Ignore is an in-memory link or tag metadata, kept out of the table mapping.
     /// </summary>
-    public class Merlin_UnidadesDeMedida : BaseModel, IEtiquetable
+    public class Merlin_UnidadesDeMedida : BaseModel, IEtiquetable, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaUnidadDemedida).
+        public object Key { get => IntIdUM; set { } }
+        public string DisplayField { get => StrDescripcion; set { } }
         private IEasySearchParms _QuickSearchParms;
 
         /// <summary>

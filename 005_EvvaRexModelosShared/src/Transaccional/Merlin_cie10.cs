@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -9,8 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// A flat diagnosis code row: chapter, group and diagnosis sit in one record, so chapter and
     /// group text repeats on every code.
     /// </summary>
-    public class Merlin_cie10 : BaseModel
+    public class Merlin_cie10 : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaCie10).
+        public object Key { get => IdDiagnostico; set { } }
+        public string DisplayField { get => DescripcionDiagnosticoFull; set { } }
         public string IdCapitulo { get => _IdCapitulo; set => this.SetProperty(ref _IdCapitulo, value); }
         public string DescripcionCapitulo { get => _DescripcionCapitulo; set => this.SetProperty(ref _DescripcionCapitulo, value); }
         public string IdGrupo { get => _IdGrupo; set => this.SetProperty(ref _IdGrupo, value); }

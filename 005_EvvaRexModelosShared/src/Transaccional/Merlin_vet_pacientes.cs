@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Imagenes;
@@ -7,8 +8,11 @@ using System.Collections.ObjectModel;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
 {
-    public  partial class Merlin_vet_pacientes : BaseModel, ICaptureImages, IEntity
+    public  partial class Merlin_vet_pacientes : BaseModel, ICaptureImages, IEntity, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaMascota).
+        public object Key { get => NumIdPacienteVeterinario; set { } }
+        public string DisplayField { get => Nombre; set { } }
         /// <summary>
         /// Not initialized, so it is null until images are loaded or assigned.
         /// </summary>

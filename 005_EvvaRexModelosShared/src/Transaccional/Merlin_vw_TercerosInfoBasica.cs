@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
@@ -6,8 +7,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Basic third-party record. The boolean role flags are independent, so one record can be
     /// client, supplier, employee and more at once.
     /// </summary>
-    public class Merlin_vw_TercerosInfoBasica : BaseModel
+    public class Merlin_vw_TercerosInfoBasica : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaTerceros).
+        public object Key { get => NumIdContrato; set { } }
+        public string DisplayField { get => StrSearchKey; set { } }
         private string _StrNombreUsuario;
         public string StrNombreUsuario
         {
