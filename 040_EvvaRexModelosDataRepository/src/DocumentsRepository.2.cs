@@ -1,18 +1,12 @@
 #region N9-Using
 
 using AutoMapper;
-using EvvaRex.Modelos.DataRepository.Helpers;
-using EvvaRex.Modelos.DataRepository.Interfaces;
-using EvvaRex.Modelos.Shared.Entities.Transaccional;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using System.Data.Entity;
 using System.Linq;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Modelos.DataRepository.Repositories;
-using EvvaRex.Recursos.Controles.Shared.Models;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Recursos.Controles.Shared.Models.Agile;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Transactions;
 

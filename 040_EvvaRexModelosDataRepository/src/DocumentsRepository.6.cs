@@ -1,11 +1,10 @@
 using Newtonsoft.Json;
-using EvvaRex.Modelos.Shared.Constants;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
 using static EvvaRex.Modelos.Transaccional.Credentials;
-using EvvaRex.Recursos.Controles.Shared.Extensions;
 using System;
+using EvvaRex.BussinessObjects.DataRepository;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,9 +1,6 @@
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository.DocumentsLogger;
-using EvvaRex.Modelos.DataRepository.Extensions;
-using EvvaRex.Modelos.DataRepository.Validaciones;
-using EvvaRex.Modelos.DataRepository.Validaciones.Entities;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;

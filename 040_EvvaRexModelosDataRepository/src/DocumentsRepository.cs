@@ -2,11 +2,11 @@ using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Controles.Shared.Models;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Entity;
 using System.Linq;
+using Enums = EvvaRex.Modelos.Shared.Enums;
 using System.Threading;
 using System.Threading.Tasks;
 

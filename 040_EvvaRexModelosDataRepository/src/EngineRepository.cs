@@ -1,12 +1,10 @@
 using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Custom.Modulos;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.Transaccional.Custom.Productos;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

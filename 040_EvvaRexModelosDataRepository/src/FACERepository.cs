@@ -8,14 +8,12 @@ using Dapper;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.FACE;
-using EvvaRex.Modelos.Shared.FE;
 using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Tags;
 using EvvaRex.Helpers;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Extensions;
 
 namespace EvvaRex.Modelos.DataRepository
 {

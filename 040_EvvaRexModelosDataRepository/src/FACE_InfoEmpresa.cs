@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Recursos.Controles.Screen;
 
 namespace EvvaRex.Modelos.DataRepository
 {

@@ -1,7 +1,6 @@
 using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.Exceptions;
 using EvvaRex.Modelos.Transaccional;
 using System;
 using System.Collections.Generic;

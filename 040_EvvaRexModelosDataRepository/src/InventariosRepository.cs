@@ -5,6 +5,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using System;
+using EvvaRex.Modelos.Shared.Enums;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.SqlClient;

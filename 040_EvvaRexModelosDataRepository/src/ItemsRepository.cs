@@ -1,4 +1,5 @@
 using System;
+using EvvaRex.Modelos.Shared.Enums;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.SqlClient;

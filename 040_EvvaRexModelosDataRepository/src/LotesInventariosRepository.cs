@@ -7,7 +7,7 @@ using EvvaRex.Helpers;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Common;
 using Dapper;
 

@@ -1,6 +1,5 @@
 using Dapper;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Tools.Dapper.Auxiliaries;
 using System;
 using System.Data.Entity;
 using System.Linq;

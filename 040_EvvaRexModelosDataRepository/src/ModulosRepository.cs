@@ -6,7 +6,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Auxiliaries;
 
 namespace EvvaRex.Modelos.DataRepository
 {

@@ -1,6 +1,5 @@
 using Dapper;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.GestionClinica;
 using EvvaRex.Modelos.Shared.PPS;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;

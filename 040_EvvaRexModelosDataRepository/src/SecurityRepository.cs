@@ -3,6 +3,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using System;
+using EvvaRex.Modelos.Shared.Security;
 using System.Linq;
 using System.Threading.Tasks;
 namespace EvvaRex.Modelos.DataRepository

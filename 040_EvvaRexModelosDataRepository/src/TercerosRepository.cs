@@ -9,7 +9,7 @@ using Dapper;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex.Modelos.DataRepository
 {

@@ -5,6 +5,7 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using System;
+using EvvaRex.Modelos.Shared.Enums;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -36,7 +37,7 @@ namespace EvvaRex.Modelos.DataRepository
         /// <param name="machineName">Nombre de la equipo(es el nombre del PC no del usuario de red </param>
         /// <param name="context">db. Cx Efemero</param>
         /// <returns>Lista de medios de pago</returns>
-        public static async Task<List<EvvaRex.Modelos.Shared.Merlin_MediosPago> > GetMediosPagoPosAsync(string machineName,EvvaRexEntities context)
+        public static async Task<List<EvvaRex.Modelos.Shared.Transaccional.Merlin_MediosPago> > GetMediosPagoPosAsync(string machineName,EvvaRexEntities context)
         {
             using (DbConnection dpCx =  Credentials.DapperCxFromEfFactory(context) )
             {
@@ -46,7 +47,7 @@ namespace EvvaRex.Modelos.DataRepository
                 string command = @"  declare @IntIdCaja int   select @IntIdCaja = IntIdcaja from Merlin_cajas where StrEstacionAsociada = @machineName  if (@IntIdCaja is null)      set @IntIdCaja = 0  select @IntIdCaja as IntIdCaja, IntIdmedioPago, StrDescripcionMedioPago, BitCapturaDetalle, IntOrdenPos, 'D' StrIdCr_Db , 0 as NumValor      from Merlin_MediosPago      where IntOrdenPos > 0      order by IntOrdenPos";
 
                 // Only machineName is bound as a parameter; the query text itself is fixed.
-                var medios =(await dpCx.QueryAsync<EvvaRex.Modelos.Shared.Merlin_MediosPago>(command,new { machineName })).ToList();
+                var medios =(await dpCx.QueryAsync<EvvaRex.Modelos.Shared.Transaccional.Merlin_MediosPago>(command,new { machineName })).ToList();
 
               
                 return medios;
@@ -59,9 +60,9 @@ namespace EvvaRex.Modelos.DataRepository
         /// <param name="tipo"></param>
         /// <param name="context"></param>
         /// <returns></returns>
-        public static async Task<List<EvvaRex.Modelos.Transaccional.Merlin_MediosPago>> MediosDePagoAsync(TipoMedioPago tipo, EvvaRexEntities context)
+        public static async Task<List<EvvaRex.Modelos.Shared.Transaccional.Merlin_MediosPago>> MediosDePagoAsync(TipoMedioPago tipo, EvvaRexEntities context)
         {
-            List<EvvaRex.Modelos.Transaccional.Merlin_MediosPago> ListaMedios = new List<EvvaRex.Modelos.Transaccional.Merlin_MediosPago>();
+            List<EvvaRex.Modelos.Shared.Transaccional.Merlin_MediosPago> ListaMedios = new List<EvvaRex.Modelos.Shared.Transaccional.Merlin_MediosPago>();
             // POS methods are those with IntOrdenPos above zero, the same filter the POS query
             // uses; any other type returns every method.
             if (tipo == TipoMedioPago.POS)
