@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using EvvaRex.Modelos.DataRepository;
+using EvvaRex.Modelos.Shared.Security;
+using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Tests.DataRepos;
+using Xunit;
+
+namespace EvvaRex.Tests.DataRepository
+{
+    /// <summary>040's repositories open their Dapper connection through Credentials.DapperCxFromEfFactory.</summary>
+    public class DataRepositoryTests
+    {
+        static async Task<T> Over<T>(RecordingConnection db, System.Func<Task<T>> job)
+        {
+            var factory = Credentials.DapperCxFromEfFactory;
+            Credentials.DapperCxFromEfFactory = _ => db;
+            try { return await job(); }
+            finally { Credentials.DapperCxFromEfFactory = factory; }
+        }
+
+        [Fact]
+        public async Task A_permission_is_read_by_action_name_and_user_and_a_missing_row_refuses()
+        {
+            var db = new RecordingConnection().Answer("oGrAllowed", true);
+
+            Assert.True((await Over(db, () => SecurityRepository.GetPermissionAsync("Ventas", SecurityFlags.ModificarGastosCobranzaCuentaCorriente, "ana", null))).oGrAllowed);
+            Assert.Equal(new object[] { "Ventas", "ModificarGastosCobranzaCuentaCorriente", "ana" },
+                new[] { db.Last.Parms["ObpNombre"], db.Last.Parms["ObjNombre"], db.Last.Parms["UgrnombreUsuario"] });
+
+            Assert.False((await Over(db, () => SecurityRepository.GetPermissionAsync("Ventas", SecurityFlags.ModificarGastosCobranzaCuentaCorriente, "ana", null))).oGrAllowed);
+        }
+
+        [Fact]
+        public async Task Locations_are_asked_once_per_trimmed_code()
+        {
+            var db = new RecordingConnection();
+
+            await Over(db, () => GeoRepository.GetByCodeAsync(new List<string> { " 05", "05", "11 " }, null));
+
+            Assert.Contains("WHERE(M.StrCodigoGeo in", db.Last.Sql);
+            Assert.Equal(new object[] { "05", "11" }, new List<object>(db.Last.Parms.Values).ToArray());
+        }
+    }
+}
