@@ -33,7 +33,7 @@ namespace EvvaRex.Helpers
             // Compositing onto the background crop lets transparent thumbnail pixels show the fill
             // colour, and Flatten then drops alpha so the band count matches the three-band canvas
             // for Insert.
-            insert = insert.Composite(thumbnail, "over");
+            insert = insert.Composite(thumbnail, Enums.BlendMode.Over);
             insert = insert.Flatten();
 
             salida = salida.Insert(insert, midleCx, midleCy);
@@ -48,7 +48,7 @@ namespace EvvaRex.Helpers
         public static string CropSimetricPercent(string path, int horizontalPercent, int verticalPercent, string targetPath)
         {
             // Mide la imagen
-            var image = Image.NewFromFile(path, false, "sequential");
+            var image = Image.NewFromFile(path, false, Enums.Access.Sequential);
 
             // Calcula lo que se resta a cada lado en los ejes X y Y
             int laddoARestarEnX_A = CalcSizeIntPercent(image.Width, horizontalPercent) / 2;
