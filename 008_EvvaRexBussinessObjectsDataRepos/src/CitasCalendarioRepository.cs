@@ -6,7 +6,7 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Controles.Shared;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -172,6 +172,7 @@ namespace EvvaRex.Modelos.Shared.Base
         [System.ComponentModel.Description("General")]
         General,
         Items,
-        Especifica
+        Especifica,
+        ErrorEnAccceso
     }
 }

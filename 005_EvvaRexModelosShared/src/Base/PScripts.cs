@@ -249,6 +249,7 @@ namespace EvvaRex.Modelos.Shared.Base
         Ninguno = 8,
         Critica = 9,
         CodigoNoExiste = 10,
+        Excepcion = 11,
         Error = Inconsistencia,
         Warning = Advertencia,
     }

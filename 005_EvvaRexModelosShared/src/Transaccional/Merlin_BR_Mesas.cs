@@ -1,4 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Locks;
 using SQLite;
 using System;
@@ -11,7 +12,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// A table, room or personal location of the restaurant/hotel (table Merlin_BR_Mesas, key IntIdMesa).
     /// The lock of ICanBeLocked is kept in the Bit/Str/DatFecha ...Bloquea columns named in Map.
     /// </summary>
-    public class Merlin_BR_Mesas : BaseModel, ICanBeLocked
+    public class Merlin_BR_Mesas : BaseModel, ICanBeLocked, IEtiquetable
     {
         public Merlin_BR_Mesas()
         {
@@ -158,6 +159,29 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [Ignore]
         public string LockId { get => StrIdBloqueo; set => StrIdBloqueo = value; }
         #endregion ICanBeLocked
+
+        #region IEtiquetable
+        private ObservableCollection<EvvaRex_Tags_EntidadesEtiquetadas> _Etiquetas;
+        [Ignore]
+        public object TagIdEntidad => IntIdMesa;
+        [Ignore]
+        public int TagTipoEntidad => (int)TipoEntidadEtiquetable.Merlin_BR_Mesas;
+        /// <summary>No tag group is named for the locations; the tags come from the stored links only.</summary>
+        [Ignore]
+        public ObservableCollection<EvvaRex_GrupoTag> TagGrupos => new ObservableCollection<EvvaRex_GrupoTag>();
+        [Ignore]
+        public string DescripcionEntidad => StrNombreMesa;
+        [Ignore]
+        public string Titulo => "Etiquetas por ubicacion";
+        [Ignore]
+        public ObservableCollection<EvvaRex_Tags_EntidadesEtiquetadas> Etiquetas { get => _Etiquetas; set => SetProperty(ref _Etiquetas, value); }
+        [Ignore]
+        public List<EvvaRexTagsGroups> FiltroGrupo { get; set; }
+        [Ignore]
+        public bool LockQueryTags { get; set; }
+        [Ignore]
+        public List<EvvaRex_Tags> Tags { get; set; }
+        #endregion IEtiquetable
 
         #region Entidades Relacionadas
         private Merlin_BR_Ubicaciones _Merlin_BR_Ubicaciones;

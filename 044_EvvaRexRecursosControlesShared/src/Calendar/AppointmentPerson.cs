@@ -1,8 +1,6 @@
-namespace EvvaRex.Recursos.Controles.Controls.Calendar
+namespace EvvaRex.Recursos.Controles.Shared
 {
-	using EvvaRex.Modelos.Base;
-	using EvvaRex.Helpers;
-	using EvvaRex.Modelos.Transaccional;
+	using EvvaRex.Modelos.Shared.Base;
 	
 	public class AppointmentPerson : BaseModel
 	{
@@ -27,6 +25,8 @@ namespace EvvaRex.Recursos.Controles.Controls.Calendar
 		private string _Phone; public string Phone { get { return _Phone; } set { SetProperty(ref _Phone, value, "Phone"); } }
 		private string _CellPhone; public string CellPhone { get { return _CellPhone; } set { SetProperty(ref _CellPhone, value, "CellPhone"); } }
 		private string _Address; public string Address { get { return _Address; } set { SetProperty(ref _Address, value, "Address"); } }
+		private string _EMail; public string EMail { get { return _EMail; } set { SetProperty(ref _EMail, value, "EMail"); } }
+		private string _MyColor; public string MyColor { get { return _MyColor; } set { SetProperty(ref _MyColor, value, "MyColor"); } }
 		#endregion
 	}
 }

@@ -1,8 +1,6 @@
-namespace EvvaRex.Recursos.Controles.Controls.Calendar
+namespace EvvaRex.Recursos.Controles.Shared
 {
-	using EvvaRex.Modelos.Base;
-	using EvvaRex.Helpers;
-	using EvvaRex.Modelos.Transaccional;
+	using EvvaRex.Modelos.Shared.Base;
 	
 	public class AppointmentActivity : BaseModel
 	{
