@@ -97,6 +97,7 @@ namespace EvvaRex.Modelos.Transaccional
         public virtual DbSet<Merlin_PedidosEstados_Items> Merlin_PedidosEstados_Items { get; set; }
         public virtual DbSet<Merlin_PedidosTipos> Merlin_PedidosTipos { get; set; }
         public virtual DbSet<Merlin_ProyeccionPagos> Merlin_ProyeccionPagos { get; set; }
+        public virtual DbSet<Merlin_ProyectosDelCliente> Merlin_ProyectosDelCliente { get; set; }
         public virtual DbSet<Merlin_Sectores> Merlin_Sectores { get; set; }
         public virtual DbSet<Merlin_ServiciosEfectuados> Merlin_ServiciosEfectuados { get; set; }
         public virtual DbSet<Merlin_ServiciosEfectuados_Tipos> Merlin_ServiciosEfectuados_Tipos { get; set; }

@@ -1,3 +1,4 @@
+using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
@@ -7,8 +8,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// <summary>
     /// Client project tied to a contract by NumIdContrato.
     /// </summary>
-    public class Merlin_ProyectosDelCliente : BaseModel
+    public class Merlin_ProyectosDelCliente : BaseModel, ISearchable
     {
+        // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusquedaProyectoCliente).
+        public object Key { get => NumIdProyectoCliente; set { } }
+        public string DisplayField { get => StrDescripcion; set { } }
         private decimal _NumIdProyectoCliente;
         public decimal NumIdProyectoCliente
         {
