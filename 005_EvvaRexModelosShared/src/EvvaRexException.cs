@@ -11,6 +11,8 @@ namespace EvvaRex.Modelos.Shared
         /// The message already contains the formatted chain of the inner exception, and the inner
         /// exception is also kept as InnerException.
         /// </summary>
+        public EvvaRexException(string texto) : base(texto) { }
+
         public EvvaRexException(string texto, Exception e) : base(ExceptionFormat(texto ,e), e) { }
 
         public static string ExceptionFormat(string priorText = "", Exception e = null)

@@ -109,6 +109,11 @@ namespace EvvaRex.Modelos.Transaccional
         public virtual void Cleanup() { }
 
         /// <summary>
+        /// The messenger of this layer, through which view models send their GenericMessages.
+        /// </summary>
+        public Messaging.IMessenger MessengerInstance => Messaging.Messenger.Default;
+
+        /// <summary>
         /// A null propertyName matches any value, matching the convention that a null or empty name
         /// means all properties changed.
         /// </summary>

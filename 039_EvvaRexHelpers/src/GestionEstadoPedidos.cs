@@ -257,7 +257,7 @@ namespace EvvaRex.Helpers
             // configured, or no next/prior link. It is reported on the order and then thrown.
             if (estado == null)
             {
-                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, Errores.PEDIDOS_NoSePudoAsignarEstado, grupo: GrupoInconsistencias.Modelo);
+                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, Errores.PEDIDOS_NoSePudoAsignarEstado, Grupo: GrupoInconsistencias.Modelo);
                 Pedido.EstadoValidar.Join(EstadoValidar);
             }
 

@@ -10,6 +10,10 @@ namespace EvvaRex.Helpers
         /// <summary>
         /// Renews the lock before it expires.
         /// </summary>
-        Renewlock
+        Renewlock,
+        // The names LockState uses for the three operations above.
+        Lock = GetLock,
+        Release = ReleaseLock,
+        Renew = Renewlock
     }
 }

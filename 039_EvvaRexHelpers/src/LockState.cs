@@ -146,8 +146,8 @@ namespace EvvaRex.Helpers
                                 // sessions.
                                 if (LockOperation == LockOperations.Lock)
                                 {
-                                    Modelos.Transaccional.Messaging.Messenger.Default.Send(new GenericMessage(MsgEventTypes.BloqueoDocumento, LockId, IdDocumento, null),
-                                        MsgEventTypes.BloqueoDocumento, DifundirAOtrasSessiones.No);
+                                    Modelos.Transaccional.Messaging.Messenger.Default.Send(new GenericMessage(MsgEventTypes.DocumentoBloqueado, LockId, IdDocumento, null),
+                                        MsgEventTypes.DocumentoBloqueado, DifundirAOtrasSessiones.No);
                                 }
 
                             }
@@ -160,7 +160,7 @@ namespace EvvaRex.Helpers
                         var RemainTime = FechasHelper.TimeBetweenDates(LockExpiration.Value, FechasHelper.SrvDate());
                         // Clears earlier lock warnings first, so only the latest refusal is
                         // reported.
-                        Estado.Clean(GrupoInconsistencias.Bloqueo);
+                        Estado.Clean(GrupoInconsistencias.BloqueoDocumentos);
                         switch (LockOperation)
                         {
                             case LockOperations.Lock:
@@ -168,17 +168,17 @@ namespace EvvaRex.Helpers
                                 // shown in whole minutes only.
                                 Estado.AddInconsistencia(Labels.DOCUMENTO_Documento,
                                     string.Format(Errores.GENERAL_DocumentoNoSePuedeBloquear, IdDocumento, LockBy.Trim(), RemainTime.Minutes), 
-                                    TipoInconsistencia.Advertencia, GrupoInconsistencias.Bloqueo);
+                                    TipoInconsistencia.Advertencia, GrupoInconsistencias.BloqueoDocumentos);
                                 break;
                             case LockOperations.Renew:
                                 Estado.AddInconsistencia(Labels.DOCUMENTO_Documento,
                                     string.Format(Errores.GENERAL_DocumentoNoSePuedeBloquear, IdDocumento, LockBy.Trim(), RemainTime.Minutes), 
-                                    TipoInconsistencia.Advertencia, GrupoInconsistencias.Bloqueo);
+                                    TipoInconsistencia.Advertencia, GrupoInconsistencias.BloqueoDocumentos);
                                 break;
                             case LockOperations.Release:
                                 Estado.AddInconsistencia(Labels.DOCUMENTO_Documento,
                                     string.Format(Errores.GENERAL_DocumentoNoSePuedeLiberarElBloqueo, IdDocumento, LockBy.Trim(), RemainTime.Minutes), 
-                                    TipoInconsistencia.Advertencia, GrupoInconsistencias.Bloqueo);
+                                    TipoInconsistencia.Advertencia, GrupoInconsistencias.BloqueoDocumentos);
                                 break;
                             default:
                                 break;

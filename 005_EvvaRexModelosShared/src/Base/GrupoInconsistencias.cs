@@ -173,6 +173,7 @@ namespace EvvaRex.Modelos.Shared.Base
         General,
         Items,
         Especifica,
-        ErrorEnAccceso
+        ErrorEnAccceso,
+        Modelo
     }
 }

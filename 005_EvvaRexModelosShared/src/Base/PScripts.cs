@@ -252,5 +252,6 @@ namespace EvvaRex.Modelos.Shared.Base
         Excepcion = 11,
         Error = Inconsistencia,
         Warning = Advertencia,
+        Informacion = Info,
     }
 }

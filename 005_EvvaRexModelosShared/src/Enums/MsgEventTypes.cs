@@ -88,6 +88,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         EnvioFacturacionCicloCambioEstado,
         WorkerFail,
         ExportToExcel,
-        ParametrosEmpresa
+        ParametrosEmpresa,
+        OnRefreshRequested,
+        OnMesseger
     }
 }
