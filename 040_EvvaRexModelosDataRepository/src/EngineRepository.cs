@@ -2,6 +2,7 @@ using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;

@@ -130,7 +130,7 @@ namespace EvvaRex.Modelos.DataRepository
                 string patern = await CacheHelper.GetParm<string>("FACE_RegexpValidarAutorizacionFacDian", context);
                 // A null code is replaced by a single space so Regex.IsMatch gets no null input;
                 // the pattern comes from the FACE_RegexpValidarAutorizacionFacDian parameter.
-                estado.HandleError(!Regex.IsMatch(resolucion.StrCodigoAutorizacion ?? " ", patern), Modelos.Shared.Base.Errors.DOCUMENTOS_CodigoDeresolucionNoEsVálido);
+                estado.HandleError(!Regex.IsMatch(resolucion.StrCodigoAutorizacion ?? " ", patern), Modelos.Shared.Base.Errors.DOCUMENTOS_CodigoDeresolucionNoEsValido);
                 estado.HandleError(resolucion.DatFechaCaducidad != null && resolucion.DatFechaCaducidad <= resolucion.DatFechaResolucion, Modelos.Shared.Base.Errors.DOCUMENTOS_FechaVenceResolucionDebeSerMayor);
                 estado.HandleError(resolucion.NumConsecutivoFinalResolucion <= resolucion.NumConsecutivoInicialResolucion, Modelos.Shared.Base.Errors.DOCUMENTOS_ConsecutivoFinalResolucionDebeSerMayor);
                 // If there is no expiry date the comparison is false, so the resolution is never

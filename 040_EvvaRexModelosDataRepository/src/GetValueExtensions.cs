@@ -1,6 +1,7 @@
 using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

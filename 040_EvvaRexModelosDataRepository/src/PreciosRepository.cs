@@ -38,7 +38,7 @@ namespace EvvaRex.Modelos.DataRepository
         /// </summary>
         public static async Task<PrecioSistema> GetIdPrecioByItemAsync(decimal idItem, int idLista, EvvaRexEntities context)
         {
-            using (DbConnection dpCx = context.DapperCxFromEfFactory())
+            using (DbConnection dpCx = Credentials.DapperCxFromEfFactory(context))
             {
                 string command = string.Empty;
                 if (idLista == 0)
