@@ -1,8 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.DataRepository;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tests.DataRepos;
 using Xunit;
 
@@ -40,6 +44,31 @@ namespace EvvaRex.Tests.DataRepository
 
             Assert.Contains("WHERE(M.StrCodigoGeo in", db.Last.Sql);
             Assert.Equal(new object[] { "05", "11" }, new List<object>(db.Last.Parms.Values).ToArray());
+        }
+        [Fact]
+        public async Task A_document_prefix_is_looked_up_trimmed_and_too_long_or_odd_prefixes_are_refused()
+        {
+            var db = new RecordingConnection();
+
+            var estado = await Funcs.ValidarPrejioDocumento(" FV-12 ", db.Context);
+
+            Assert.Equal("FV-12", db.Last.Parms["StrPrefijoDocumento"]);
+            Assert.Equal(new[] { Errores.DOCUMENTO_TamPrefijo, Errores.DOCUMENTO_PrefijoNoCumple },
+                estado.ListaInconsistencias.Select(i => i.Descripcion).ToArray());
+        }
+
+        [Fact]
+        public async Task Behaviour_flags_come_from_the_default_customization_unless_one_is_named()
+        {
+            var db = new RecordingConnection();
+
+            await EngineRepository.GetHeaderBehaviorFlags(Modules.Ventas, 0, db.Context);
+            Assert.Contains("from Merlin_Modulos_BehaviorsEncabezado", db.Last.Sql);
+            Assert.Contains("IsDefault = 1", db.Last.Sql);
+
+            await EngineRepository.GetTotalsBehaviorFlags(Modules.Ventas, 7, db.Context);
+            Assert.Contains("IdCustomization = @IdCustomization", db.Last.Sql);
+            Assert.Equal(7, db.Last.Parms["IdCustomization"]);
         }
     }
 }
