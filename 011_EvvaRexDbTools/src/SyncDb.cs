@@ -114,7 +114,9 @@ namespace EvvaRex.DbTools
 			}
 			else
 			{
-				if (!ChangesList.Contains(change)) ChangesList.Add(change);
+				// Stages compare in parallel, so without a context the adds are made one at a time.
+				lock (ChangesList)
+					if (!ChangesList.Contains(change)) ChangesList.Add(change);
 			}
 		}
 
