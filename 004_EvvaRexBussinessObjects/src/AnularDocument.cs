@@ -1,6 +1,5 @@
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
-using EvvaRex.Modelos.Shared.Resources;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using System;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Threading.Tasks;
-using EvvaRex.Notifications.Navigation;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.Tools.Dapper;
@@ -18,8 +16,6 @@ using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.DataRepository.DocumentsLogger;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Notifications.Models;
-using EvvaRex.Notifications.Navigation;
 using EvvaRex.Recursos.Lenguaje;
 
 using System;
@@ -31,7 +27,6 @@ using static EvvaRex.Tools.Dapper.Cx;
 
 using EvvaRex.Helpers;
 
-using EvvaRex.Helpers.CompilerServices;
 
 using System.Data.Entity;
 

@@ -1,6 +1,5 @@
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Debug;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Transaccional;
@@ -8,7 +7,7 @@ using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.Data.Entity;
 using System.Linq;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Emision.Tributaria;
 using System.Dynamic;
 using EvvaRex.Common.Enums;
 

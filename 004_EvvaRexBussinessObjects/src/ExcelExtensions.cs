@@ -8,7 +8,6 @@ using System.Linq;
 using OfficeOpenXml.Style;
 using System.Drawing;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.FileOB;
 
 namespace EvvaRex.BussinessObjects
 {

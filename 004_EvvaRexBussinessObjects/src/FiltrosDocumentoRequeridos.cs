@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Base;
-using EvvaRex.Modelos.Shared.Seguridad;
 using EvvaRex.Modelos.Transaccional;
 
 namespace EvvaRex.BussinessObjects

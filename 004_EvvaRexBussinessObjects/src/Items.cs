@@ -1,8 +1,6 @@
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.InteligenciaArtificial;
-using EvvaRex.Modelos.Shared.Parametrizacion;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;

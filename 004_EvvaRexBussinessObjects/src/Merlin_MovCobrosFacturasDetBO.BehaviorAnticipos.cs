@@ -1,11 +1,9 @@
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DocsInterfaces;
-using EvvaRex.BussinessObjects.TarjetasCredito;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Tools.Utils;
 using System;
 using System.Data.Entity;
 using System.Linq;

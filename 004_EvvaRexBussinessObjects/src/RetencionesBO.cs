@@ -2,7 +2,6 @@ using Dapper;
 using DapperExtensions;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;
-using EvvaRex.Engine;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

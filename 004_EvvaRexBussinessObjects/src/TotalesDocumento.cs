@@ -1,6 +1,5 @@
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Debug;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Transaccional;
@@ -9,7 +8,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex.BussinessObjects
 {

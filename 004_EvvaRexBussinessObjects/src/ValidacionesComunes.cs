@@ -16,9 +16,7 @@ using EvvaRex.BussinessObjects.Facturacion;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.BussinessObjects.DocsInterfaces;
 using EvvaRex.BussinessObjects.Inventario;
-using EvvaRex.BussinessObjects.Centralizacion;
 using EvvaRex.Common;
-using EvvaRex.BussinessObjects.DiferedTransactions;
 using System.Data.Entity;
 
 namespace EvvaRex.BussinessObjects

@@ -1,11 +1,8 @@
 using EvvaRex.BussinessObjects.DocsInterfaces;
 using EvvaRex.BussinessObjects.ImpuestosBO;
 using EvvaRex.BussinessObjects.Inventario;
-using EvvaRex.Modelos.Shared.Constantes;
 using EvvaRex.Modelos.Shared.Helpers;
-using EvvaRex.Modelos.Shared.Util;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.ReportsBO.Constantes;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

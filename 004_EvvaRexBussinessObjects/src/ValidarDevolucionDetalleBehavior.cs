@@ -1,4 +1,3 @@
-using EvvaRex.BussinessObjects.DocsBehaviors;
 using EvvaRex.BussinessObjects.DocsInterfaces;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Base;

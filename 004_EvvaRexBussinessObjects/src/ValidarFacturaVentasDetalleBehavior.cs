@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.BussinessObjects.Trsnl;
-using EvvaRex.Modelos.Transaccional.Comprobantes;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

@@ -5,7 +5,6 @@ using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Render;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools;

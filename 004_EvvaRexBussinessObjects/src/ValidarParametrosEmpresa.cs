@@ -1,7 +1,6 @@
 using AutoMapper;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Common;
-using EvvaRex.Modelos.Shared.Base.Contexts;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

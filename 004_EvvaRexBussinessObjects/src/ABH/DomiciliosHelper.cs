@@ -8,7 +8,6 @@ using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.SearchHelper;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Enums;

@@ -8,7 +8,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

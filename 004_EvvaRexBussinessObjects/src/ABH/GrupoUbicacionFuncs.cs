@@ -1,11 +1,9 @@
 using Dapper;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.Modelos.Shared.Attributes;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Pos.V3.Data.Seedwork;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.DocEngine;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
-using EvvaRex.BussinessObjects.SistemaMultilenguaje;
 using EvvaRex.Common;
 using System;
 using System.Collections.Generic;
@@ -18,7 +17,6 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Printing;
 
 using EvvaRex.BussinessObjects.BloqueoDeObjetos;
-using EvvaRex.BussinessObjects.Hotel; 
 namespace EvvaRex.BussinessObjects.ABH
 {
     public static partial class UbicacionFuncs 

@@ -8,13 +8,11 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Modelos.Shared.Abh;
-using EvvaRex.Modelos.Shared.Abh.Request;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.AppDocument;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Functions;
 
 namespace EvvaRex.BussinessObjects.ABH
 {

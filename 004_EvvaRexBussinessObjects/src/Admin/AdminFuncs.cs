@@ -1,10 +1,7 @@
 using Dapper;
-using EvvaRex.BussinessObjects.DataRepository.Admin;
-using EvvaRex.Common.Generales;
 using EvvaRex.Modelos.Shared.Admin;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Pos;
-using EvvaRex.Modelos.Shared.Terceros;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;
@@ -13,15 +10,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using EvvaRex.Common.Extensions;
-using EvvaRex.Contable.ModelosBD.Contable;
-using EvvaRex.Inventario.Shared;
-using EvvaRex.Modelos.Shared.General;
-using EvvaRex.Tools.Serialization;
-using EvvaRex.Contable.Calculadoras.Diario;
-using EvvaRex.Personal.Shared;
 using EvvaRex.Modelos.Shared.Nomina;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Common.Generales.Motor;
 
 namespace EvvaRex.BussinessObjects.Admin
 {

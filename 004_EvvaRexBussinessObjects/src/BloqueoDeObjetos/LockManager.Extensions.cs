@@ -1,7 +1,4 @@
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.Documentos;
-using EvvaRex.BussinessObjects.ErrorManager;
-using EvvaRex.BussinessObjects.Exceptions;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;

@@ -4,12 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
 using EvvaRex.Common;
-using EvvaRex.Recursos.Lenguaje.Lang;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Cache;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Recursos.Controles.Shared;
@@ -21,7 +19,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Security;
-using EvvaRex.Modelos.Shared.Comercial;
 using EvvaRex.BussinessObjects.ImpuestosBO;
 
 namespace EvvaRex.BussinessObjects.CacheInfo

@@ -6,7 +6,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.SqlBuild;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using EvvaRex.Common.Enums;
-using EvvaRex.Modelos.Shared.Documentos;
 
 namespace EvvaRex.BussinessObjects.Cartera
 {

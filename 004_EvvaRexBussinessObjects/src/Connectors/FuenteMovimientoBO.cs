@@ -1,5 +1,4 @@
 using EvvaRex.Common;
-using EvvaRex.DapperHelpers;
 using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.BussinessObjects.Connectors

@@ -1,11 +1,7 @@
 using EvvaRex.BussinessObjects.DocEngine.Concepts;
-using EvvaRex.Configuracion;
-using EvvaRex.Funciones;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.DTOs;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Identificacion;
 using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
 using EvvaRex.Recursos;

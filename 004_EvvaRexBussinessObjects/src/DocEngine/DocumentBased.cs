@@ -2,7 +2,6 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Modelos.Shared.Polystore;
 using EvvaRex.Tools;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Facturacion;
 
 namespace EvvaRex.BussinessObjects.Domilink {
     /// <summary>

@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Comun;
 using EvvaRex.Modelos.Shared.Search;
 
 namespace EvvaRex.BussinessObjects.Domilink {

@@ -1,9 +1,7 @@
 using Newtonsoft.Json;
-using EvvaRex.BussinessObjects.Documentos;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Documentos;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;

@@ -1,11 +1,8 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Cachable;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Recursos.Idiomas;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.LibFunctions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,7 @@ using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Api.AppClient;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared;

@@ -3,7 +3,6 @@ using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.SearchHelper;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 

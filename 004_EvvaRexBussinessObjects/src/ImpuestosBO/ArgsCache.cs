@@ -1,10 +1,8 @@
 using Dapper;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.Data;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.Transaccional.Extensiones;
 using System;
 using System.Collections.Generic;
 using System.Linq;

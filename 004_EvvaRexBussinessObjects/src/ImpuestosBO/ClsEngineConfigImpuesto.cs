@@ -1,12 +1,7 @@
-using EvvaRex.BussinessObjects.Distribucion;
-using EvvaRex.BussinessObjects.Impuestos;
+using static EvvaRex.BussinessObjects.Impuestos;
 using Dapper;
-using EvvaRex.BussinessObjects.ConfiguracionEmpresaModulos;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.BussinessObjects.ConfigModulos;
-using EvvaRex.Modelos.Shared.Transaccional.Documentos;
-using EvvaRex.Tools.Dapper.DataAccess;
 
 namespace EvvaRex.BussinessObjects.ImpuestosBO
 {

@@ -1,16 +1,10 @@
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Common;
 using EvvaRex.Common.Interfaces;
-using EvvaRex.Common.Interfaces.Cache;
-using EvvaRex.DapperHelpers;
 using EvvaRex.Modelos;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Impuestos;
-using EvvaRex.Modelos.Shared.Organizaciones;
-using EvvaRex.Modelos.Shared.Seguridad;
-using EvvaRex.Module;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;

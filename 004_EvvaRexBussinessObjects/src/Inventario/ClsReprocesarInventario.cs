@@ -5,8 +5,6 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Transaccional.Concepto;
-using EvvaRex.Modelos.Shared.Transaccional.CXC;
 using Pos.V3;
 using System;
 

@@ -12,10 +12,7 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
 using System.Data;
-using EvvaRex.Tools.Dapper.BulkInsert;
 using static EvvaRex.Tools.Dapper.Sqls;
-using EvvaRex.Tools.Dapper.Attributes.Validations;
-using EvvaRex.Modelos.Shared.General;
 using static Dapper.SqlMapper;
 
 namespace EvvaRex.BussinessObjects.Inventario

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.Options;
-using EvvaRex.Common.Base;
-using EvvaRex.Common.App;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Options;
@@ -14,7 +12,6 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Inventario;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Modelos.Shared.ViewModels;
 
 namespace EvvaRex.BussinessObjects.Inventario {
 	public static partial class InvFuncs {

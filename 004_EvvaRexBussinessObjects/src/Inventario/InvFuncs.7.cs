@@ -1,5 +1,4 @@
 using EvvaRex.Common;
-using EvvaRex.Common.Embarcador;
 using EvvaRex.Common.Enums;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Enums;

@@ -3,28 +3,18 @@ using NReco.PivotData.Output;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Engine.Unified;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Common;
-using EvvaRex.Common.Utils;
-using EvvaRex.Module.POS_Warlock;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.ActualizadorDeCostos;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.DocEngine;
-using EvvaRex.Modelos.Shared.DocFactory;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Inventario;
-using EvvaRex.Modelos.Shared.PreciosNegocio;
-using EvvaRex.Modelos.Shared.Reports.Merlin;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Common.Constans;
-using EvvaRex.BussinessObjects.Inventarios;
 
 namespace EvvaRex.BussinessObjects.Inventario
 {

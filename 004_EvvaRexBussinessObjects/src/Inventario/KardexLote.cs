@@ -1,9 +1,7 @@
 using EvvaRex.Common.Enums;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Enums.Inventario;
 using EvvaRex.Modelos.Shared.Inventario;
-using EvvaRex.Modelos.Shared.Parametros;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

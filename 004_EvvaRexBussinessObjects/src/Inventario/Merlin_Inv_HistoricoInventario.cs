@@ -1,11 +1,6 @@
 using EvvaRex.Common;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Comercial;
-using EvvaRex.Modelos.Shared.Enums.Filtro;
-using EvvaRex.Modelos.Shared.Enums.Inventario;
-using EvvaRex.Modelos.Shared.Enums.Transaccional;
-using EvvaRex.Modelos.Shared.Inventario.Filtros;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,6 +1,5 @@
 using Dapper;
 using Merlin.Common;
-using EvvaRex.BussinessObjects.Class.Inventarios.CostoMateriales_OP;
 
 namespace EvvaRex.BussinessObjects.Inventario
 {

@@ -4,7 +4,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -5,7 +5,6 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Concepto;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;

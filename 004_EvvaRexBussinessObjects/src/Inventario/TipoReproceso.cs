@@ -1,12 +1,7 @@
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Common;
-using EvvaRex.Modelos.Shared.Terceros;
-using EvvaRex.Modelos.Shared.Transaccional.Reportes;
 using Dapper;
 using EvvaRex.Common.Enums;
-using EvvaRex.Modelos.Shared.Excepciones;
-using EvvaRex.Modelos.Shared.Documentos;
-using EvvaRex.BussinessObjects.Documentos;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
 

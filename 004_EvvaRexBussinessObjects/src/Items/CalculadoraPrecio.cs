@@ -1,24 +1,16 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.ViewModels.Reportes;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.CacheExtensions;
-using EvvaRex.Tools.Dapper.Controls.Excel;
 using System.Threading.Tasks;
 using Dapper;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Modelos.Shared.ViewModels.FTransaccional;
-using EvvaRex.Modelos.Shared.ViewModels.FItems;
 using System;
 using System.Linq;
 using EvvaRex.Recursos.Controles;
 using NReco.PivotData;
-using EvvaRex.Recursos.Controles.PropertyGridExtender;
-using EvvaRex.Recursos.Controles.PropertyGridExtender.Mensajes;
-using EvvaRex.Modelos.Shared.ViewModels.FTransaccional.Encabezado;
 
 namespace EvvaRex.BussinessObjects.Items
 {

@@ -7,19 +7,15 @@ using System.Data;
 
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Administrativo.Shared.Enums;
 using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.BussinessObjects.Common;
 using EvvaRex.Modelos.Shared.Excel;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Common.API;
 using EvvaRex.BussinessObjects.Settings;
-using EvvaRex.Modelos.Shared.Descriptors;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
-using EvvaRex.BussinessObjects.Descriptors;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Salud;
 

@@ -1,7 +1,5 @@
 using PN.Recursos.Lang_es_CO.Lang;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.DataRepository.Item;
-using EvvaRex.BussinessObjects.DataRepository.PreciosRepository;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.BussinessObjects.ReportsBO;
 using EvvaRex.BussinessObjects.Seguridad;
@@ -18,7 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex.BussinessObjects.Items
 {

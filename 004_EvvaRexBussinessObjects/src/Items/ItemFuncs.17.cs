@@ -1,16 +1,10 @@
 using AutoMapper;
 using DocumentFormat.OpenXml.Wordprocessing;
-using EvvaRex.BussinessObjects.General;
-using EvvaRex.BussinessObjects.Transaccional;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Financiero.ComposicionPagos;
-using EvvaRex.Modelos.Shared.Statics;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Enums;
-using EvvaRex.Modelos.Shared.Transaccional.Presentacion_Info_Masiva_Cnatratos;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;

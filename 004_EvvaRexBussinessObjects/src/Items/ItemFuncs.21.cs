@@ -1,13 +1,9 @@
 using AutoMapper;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Etiquetas;
-using EvvaRex.BussinessObjects.Inventario.ProductoVenta;
-using EvvaRex.BussinessObjects.Logistica.Cotizacion;
 using EvvaRex.BussinessObjects.Settings;
-using EvvaRex.BussinessObjects.Venta.Pos;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Contable;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;

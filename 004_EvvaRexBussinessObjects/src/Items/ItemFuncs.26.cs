@@ -2,36 +2,24 @@ using AutoMapper;
 using Dapper;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Documentos;
-using EvvaRex.BussinessObjects.ModelosTransicion;
-using EvvaRex.BussinessObjects.Precios;
-using EvvaRex.BussinessObjects.Threading;
-using EvvaRex.Modelos.Lenguaje;
+using static EvvaRex.BussinessObjects.Precios;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Items;
-using EvvaRex.Modelos.Shared.Models;
-using EvvaRex.Modelos.Shared.Threading;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Admin;
-using EvvaRex.Modelos.Shared.Maestros;
 using EvvaRex.Modelos.Shared.Plugins;
 using EvvaRex.Tools;
-using EvvaRex.Tools.Attributes;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Recursos.Controles.Shared.Models;
-using EvvaRex.BussinessObjects.Financiero;
 using MailKit.Search;
 using System.Net.Sockets;
 using System.Data;
 using System.Diagnostics.Contracts;
-using EvvaRex.Common.Plugins;
 using System.Web.UI.WebControls;
-using EvvaRex.Common.BackgroundServices;
 
 namespace EvvaRex.BussinessObjects.Items
 {

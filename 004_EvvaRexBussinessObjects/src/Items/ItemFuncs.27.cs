@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Extensions.DapperDynamicExtensions;
 using EvvaRex.Modelos.Shared.Plugins;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Extensions;
@@ -15,7 +14,6 @@ using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.Seguridad;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Modelos.Shared.Formulas;
 using Dapper;
 
 namespace EvvaRex.BussinessObjects.Items;

@@ -1,9 +1,7 @@
-using EvvaRex.BL;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Base.Messaging;
-using EvvaRex.Modelos.Shared.DTO;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Search;
@@ -14,19 +12,15 @@ using Dapper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using EvvaRex.Modelos.Shared.Crm;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Data;
 
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.Options;
-using EvvaRex.Tools.Dapper.Query;
+using static EvvaRex.Tools.Dapper.Query;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Administration;
-using EvvaRex.BussinessObjects.Logs;
 using EvvaRex.BussinessObjects.Search;
-using EvvaRex.BussinessObjects.Validations;
 
 namespace EvvaRex.BussinessObjects.Items
 {

@@ -1,17 +1,9 @@
-using EvvaRex.BussinessObjects.Feature;
 using EvvaRex.BussinessObjects.Options;
-using EvvaRex.BussinessObjects.Tools;
-using EvvaRex.BussinessObjects.Tools.File;
-using EvvaRex.Compra.Items;
-using EvvaRex.Modelos.Shared.Administrativo;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Graficos;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Recursos.Modales.Administrativo;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using EvvaRex.BussinessObjects.EComm_Generico;
 using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.DataRepository;
-using EvvaRex.Modelos.Shared.DataRepository.Cargos;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.ReportesComplegos;
-using EvvaRex.Modelos.Shared.ReportesComplegos.FilterDtos;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 namespace EvvaRex.BussinessObjects.Items

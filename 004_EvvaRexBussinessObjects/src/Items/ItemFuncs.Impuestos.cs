@@ -1,7 +1,5 @@
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.DataRepository.MasterData;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
-using EvvaRex.BussinessObjects.DataRepository.Transaccion;
 using EvvaRex.BussinessObjects.Seguridad;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
@@ -11,8 +9,6 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Bindable;
-using EvvaRex.Tools.Dapper.DataRepository;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EvvaRex.Modelos.Shared.Facturacion;
 using System.Data;
 using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
@@ -9,19 +8,8 @@ using EvvaRex.Tools.Dapper;
 using Dapper;
 
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.Common.Extesions;
-using EvvaRex.Common.Utilidades;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Contratos.Compras;
-using EvvaRex.Modelos.Shared.Contratos.Facturacion;
-using EvvaRex.Modelos.Shared.Contratos.FacturacionElectronica;
-using EvvaRex.Modelos.Shared.Contratos.Inventarios;
-using EvvaRex.Modelos.Shared.Contratos.EvvaRex.Contabilidad.Importación_y_Exportación;
-using EvvaRex.Modelos.Shared.Contratos.Produccion;
-using EvvaRex.Modelos.Shared.Contratos.ServiciosTecnicos;
-using EvvaRex.Modelos.Shared.DataRepository;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Reportes;
 using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.BussinessObjects.Items {

@@ -1,9 +1,6 @@
 using Dapper;
-using EvvaRex.Modelos.Shared.Jalsalia;
-using EvvaRex.Modelos.Shared.Ambiente;
 using EvvaRex.Modelos.Shared.Inventario;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Pos.V3;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Data.Common;

@@ -4,7 +4,6 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.CacheExtensions;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,12 +1,12 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.Extensions.NumberExtensions;
-using EvvaRex.Modelos.Shared.Extensions.StringExtension;
+using static EvvaRex.Modelos.Shared.Extensions.NumberExtensions;
+using static EvvaRex.Modelos.Shared.Extensions.StringExtension;
 using EvvaRex.Modelos.Shared.Nomina;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Threading.Tasks;
 

@@ -11,15 +11,10 @@ using System.Linq;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using System.Collections.ObjectModel;
-using EvvaRex.Modelos.Shared.Transaccional.Views;
 using DocumentFormat.OpenXml.Office2013.Excel;
 using ContratoTerminoFijoImportTemplate = EvvaRex.Modelos.Shared.Nomina.ContratoTerminoFijoImportTemplate;
 using System.Threading.Tasks;
-using EvvaRex.Modelos.Shared.Interfaces.Nomina;
-using EvvaRex.Modelos.Shared.Enums.Nomina;
-using EvvaRex.Modelos.Shared.AFIP.Estudiantes;
 using EvvaRex.Modelos.Shared.Contabilidad;
-using EvvaRex.Modelos.Shared.Nomina.DaneEstructuraSalarial;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

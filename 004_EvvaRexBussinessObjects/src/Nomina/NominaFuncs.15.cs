@@ -3,7 +3,6 @@ using Microsoft.Graph.Models.Security;
 using NReco.PivotData;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Maestros;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

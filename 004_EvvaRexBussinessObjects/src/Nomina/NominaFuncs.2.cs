@@ -4,11 +4,9 @@ using System.Linq;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Modelo;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using static EvvaRex.Tools.Dapper.LambdaDapper;
-using EvvaRex.Modelos.Shared.Modelo.ModelosNomina;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

@@ -1,16 +1,11 @@
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.Common.Constants;
 using EvvaRex.Modelos.Shared.Nomina;
-using EvvaRex.Modelos.Shared.Requests;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Responses;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Modelos.Shared.Nomina.Sistemas_De_Terceros.Bandi;
-using EvvaRex.Modelos.Shared.Nomina.Sistemas_De_Terceros.EnlaceDatalaborUlyssesNomina;
 using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace EvvaRex.BussinessObjects.Nomina

@@ -1,16 +1,10 @@
-using EvvaRex.Common.Date;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Definiciones;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Nomina;
 using EvvaRex.Modelos.Shared.Printing.FastReport;
-using EvvaRex.Modelos.Shared.Printing.NRecoFunctions;
-using EvvaRex.Modelos.Shared.Tools;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.UI;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Renderer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,13 +13,9 @@ using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.ReportsBO;
-using EvvaRex.BussinessObjects.Printing.FastReport;
 using EvvaRex.BussinessObjects.Tercero;
-using EvvaRex.BussinessObjects.Lenguaje;
-using EvvaRex.BussinessObjects.CodigosBarras;
 using EvvaRex.BussinessObjects.Tasks;
 using static EvvaRex.Modelos.Shared.Constants.ConstantesEveryWherePage;
-using EvvaRex.BussinessObjects.FastReport;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

@@ -1,10 +1,7 @@
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Contabilidad.NIIF;
-using EvvaRex.BussinessObjects.Engine.Exceptions;
 using EvvaRex.BussinessObjects.FilesBO.Drivers;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Modelos.Base;
 using EvvaRex.Modelos.Shared.Nomina;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;

@@ -1,16 +1,12 @@
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Extensions;
 using EvvaRex.BussinessObjects.Options;
-using EvvaRex.BussinessObjects.Parametros;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Nomina;
-using EvvaRex.Modelos.Shared.Options.Result;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.SQLOperations;
 using System;
 using System.ComponentModel;
 using System.Data;

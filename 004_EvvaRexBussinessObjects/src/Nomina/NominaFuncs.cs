@@ -1,12 +1,7 @@
-using EvvaRex.BussinessObjects.Common;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.Utils;
-using EvvaRex.Data.Dynamics.DataRepository;
-using EvvaRex.Modelos.Importaciones;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Resources;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

@@ -1,15 +1,11 @@
 using EvvaRex.Common.Enums;
-using EvvaRex.Common.Tools;
-using EvvaRex.Modelos.Shared.Terceros;
 using EvvaRex.Recursos;
 using MimeKit;
 using MailKit.Net.Smtp;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Documentos;
 using MailKit.Net.Imap;
 using MailKit.Security;
 using Org.BouncyCastle.Asn1.Ocsp;
-using EvvaRex.Recursos.Idiomas;
 
 namespace EvvaRex.BussinessObjects.Notifications
 {

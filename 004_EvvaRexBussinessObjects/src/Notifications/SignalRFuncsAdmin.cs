@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
-using EvvaRex.BussinessObjects.Entity.Documents;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Code;
 using EvvaRex.Modelos.Shared.Enums;

@@ -1,16 +1,11 @@
 using AutoMapper;
-using EvvaRex.BussinessObjects.Base;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Modelos.Shared.Configuracion;
-using EvvaRex.Modelos.Shared.Entidades;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.BussinessObjects.DocBuilder;
 using static EvvaRex.BussinessObjects.Printing.Funcs;
-using EvvaRex.Classes;
 
 namespace EvvaRex.BussinessObjects.Printing
 {

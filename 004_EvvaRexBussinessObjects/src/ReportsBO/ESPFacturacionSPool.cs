@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Impresion;
 using EvvaRex.BussinessObjects.FilesBO;
 using PlatformObjects;
 using EvvaRex.Modelos.Shared.Transaccional;
@@ -13,19 +12,11 @@ using Dapper;
 using QueryBuilder;
 using NReco.PivotData;
 using System.Data;
-using EvvaRex.Modelos.Shared.Miscellaneous;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.WinFormsConstructors;
 using PdfSharp.Drawing;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Common;
-using EvvaRex.Tools.Plataforma;
 using System.Security.Cryptography;
-using EvvaRex.Tools.Common.Strings;
-using EvvaRex.BussinessObjects.CicloEscolar;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
-using EvvaRex.Wia;
-using EvvaRex.Tools.Common.Json;
 
 namespace EvvaRex.BussinessObjects.ReportsBO
 {

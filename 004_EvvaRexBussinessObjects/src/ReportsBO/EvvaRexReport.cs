@@ -1,5 +1,4 @@
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Engine.Properties;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Mantenimiento;
 using EvvaRex.Modelos.Shared.Pivot;

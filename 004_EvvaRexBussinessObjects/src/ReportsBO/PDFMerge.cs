@@ -1,11 +1,9 @@
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Engine.Properties;
 using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Printing.FastReport;
-using EvvaRex.Modelos.Shared.SEO;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;

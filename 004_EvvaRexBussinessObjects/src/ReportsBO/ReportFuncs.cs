@@ -1,10 +1,9 @@
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.CentroDeNotificaciones;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.BussinessObjects.Notifications;
-using EvvaRex.BussinessObjects.PlatformObjects;
+using static EvvaRex.BussinessObjects.PlatformObjects;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Api2.CustomerCareClient;

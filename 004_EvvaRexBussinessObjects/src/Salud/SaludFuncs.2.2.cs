@@ -1,11 +1,7 @@
 using Dapper;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.PersistanceInfo;
-using EvvaRex.Common.Utilities.IO;
-using EvvaRex.Modelos.Shared.Inventarios;
 using EvvaRex.Modelos.Shared.Salud.Rips;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Utilities;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Linq;

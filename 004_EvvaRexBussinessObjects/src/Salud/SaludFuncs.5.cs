@@ -1,8 +1,6 @@
 using Dapper;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.DocEngine.Ocultos;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Comercial.Ventas.Transaccional;
 using EvvaRex.Modelos.Shared.Salud.Rips;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

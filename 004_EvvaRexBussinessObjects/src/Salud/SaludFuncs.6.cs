@@ -1,10 +1,7 @@
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Citas;
 using EvvaRex.Modelos.Shared.Salud.Rips;
-using EvvaRex.Modelos.Shared.Terceros;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Tools.Dapper.Repositories;
 using System;
 using System.Collections.Generic;
 using System.Linq;

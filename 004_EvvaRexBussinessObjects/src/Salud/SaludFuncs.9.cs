@@ -1,19 +1,12 @@
 using Dapper;
-using EvvaRex.Modelos.Salud.ERPs.FacturacionPlus;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Tools.Json;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using static Dapper.SqlMapper;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Tools.Strings;
 using EvvaRex.Modelos.Shared.Salud;
-using EvvaRex.Modelos.Salud.CostosSalud;
-using EvvaRex.Tools.Fechas;
-using EvvaRex.BussinessObjects.Engine.Core;
-using EvvaRex.Modelos.Salud.Servicios.Exportaciones;
 
 namespace EvvaRex.BussinessObjects.Salud
 {

@@ -1,8 +1,6 @@
 using Docker.DotNet;
 using Docker.DotNet.Models;
-using EvvaRex.Modelos.Shared.Configurations;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Tools.Ext;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,14 +1,9 @@
 using MimeKit.Encodings;
 using EvvaRex.BussinessObjects;
-using EvvaRex.ProcessData;
-using EvvaRex.Modelos.Data;
-using EvvaRex.Modelos.Data.Contables;
-using EvvaRex.Modelos.Data.CRM;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Web.Modelos.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,12 +1,8 @@
 using AutoMapper;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Common.Enums.TpvOnline;
-using EvvaRex.Common.Functions;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.PagedResult;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.ViewModels;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ namespace EvvaRex.BussinessObjects.Seguridad
     using EvvaRex.Tools.Dapper;
     using EvvaRex.Modelos.Shared.Base;
     using EvvaRex.Modelos.Shared.Security;
-    using EvvaRex.Modelos.Shared.Resources;
     using EvvaRex.BussinessObjects.CacheInfo;
     using EvvaRex.BussinessObjects.Tercero;
     using EvvaRex.Modelos.Shared.Extensions;

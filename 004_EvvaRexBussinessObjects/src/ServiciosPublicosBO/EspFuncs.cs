@@ -18,13 +18,11 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.Modelos.Shared.Interoperability.LotesDocumentos;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.CacheInfo;
 using System.ComponentModel.DataAnnotations;
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Helpers.Dapper;
 using System.Data.Common;
 using System.Linq.Expressions;
 

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.Common.Parametros;
-using EvvaRex.Modelos.Shared.Catalog;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Security;

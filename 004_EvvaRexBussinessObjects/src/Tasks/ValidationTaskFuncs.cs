@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Validation;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.Seguridad;
 

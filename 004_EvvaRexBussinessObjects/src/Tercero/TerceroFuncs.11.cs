@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Nomina;
-using EvvaRex.BussinessObjects.Proveedores;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;

@@ -1,22 +1,8 @@
 using AutoMapper;
 using DocumentFormat.OpenXml;
 using Google.Apis.Gmail.v1.Data;
-using EvvaRex.BussinessObjects.Comunicacion;
-using EvvaRex.BussinessObjects.DataRepository.Comunicacion.Gmail;
-using EvvaRex.BussinessObjects.DataRepository.DataCache.Cache;
-using EvvaRex.BussinessObjects.DataRepository.Integration;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
-using EvvaRex.BussinessObjects.DataRepository.Vendedores;
 using EvvaRex.Common;
-using EvvaRex.Common.Files;
-using EvvaRex.Common.Help;
-using EvvaRex.Common.Login;
-using EvvaRex.Common.ObjectExtensions;
-using EvvaRex.Common.ObjectSerialization;
-using EvvaRex.Help.BO;
-using EvvaRex.Help.Common.BackupManager;
-using EvvaRex.Help.Common.CommonLogs;
-using EvvaRex.Help.Common.DataManager;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.ExternalObjects;
@@ -52,8 +38,6 @@ using System.Security.Cryptography;
 using static EvvaRex.Modelos.Shared.Base.SubPuc;
 using EvvaRex.BussinessObjects.Engine;
 using System.Net.Http;
-using EvvaRex.Common.App.SDocs;
-using EvvaRex.BussinessObjects.CoreCommon;
 
 namespace EvvaRex.BussinessObjects.Tercero
 {

@@ -2,30 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.RelationalMapper;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Message;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Seguridad;
-using EvvaRex.BussinessObjects.DataRepository.Tributario;
-using EvvaRex.BussinessObjects.DataRepository.Etiquetas;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.BussinessObjects.DataRepository.Predios;
-using EvvaRex.BussinessObjects.DataRepository.Empresa;
-using EvvaRex.BussinessObjects.DataRepository.PuntoDeVenta;
-using EvvaRex.BussinessObjects.Common;
-using EvvaRex.Modelos.Shared.Seguridad;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Inventario;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Seguridad;
-using EvvaRex.BussinessObjects.DataRepository.Administracion;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
-using EvvaRex.Modelos.Shared.Tributario;
 
 namespace EvvaRex.BussinessObjects.Tercero
 {

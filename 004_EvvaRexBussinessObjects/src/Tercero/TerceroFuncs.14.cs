@@ -10,21 +10,11 @@ using System.Linq;
 using System.Transactions;
 
 using EvvaRex.Common;
-using EvvaRex.BussinessObjects.Control;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Maestros;
-using EvvaRex.Modelos.Shared.Filters;
-using EvvaRex.Modelos.Shared.ReportTables;
-using EvvaRex.Modelos.Shared.ReportTables.Result;
-using EvvaRex.Modelos.Shared.Req;
-using EvvaRex.Modelos.Shared.Res;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Modelos.Shared.Info;
-using EvvaRex.Modelos.Shared.Info.Pagination;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Transaccional.Interfaces;
 #endregion
 
 namespace EvvaRex.BussinessObjects.Tercero

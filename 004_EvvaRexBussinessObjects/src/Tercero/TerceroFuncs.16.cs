@@ -1,38 +1,19 @@
 using Dapper;
 using EvvaRex.BussinessObjects.Cartera;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Ventas;
 using EvvaRex.Common;
-using EvvaRex.Comun;
-using EvvaRex.Modelos.BussinessObjects;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Helpers;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Data;
 using System.Threading.Tasks;
-using EvvaRex.Tools.Dapper.Query.Interface.Methods;
-using EvvaRex.Tools.Dapper.Helpers.Utils;
 using static Dapper.SqlMapper;
-using EvvaRex.Facturacion.FacturacionElectronica;
-using EvvaRex.BussinessObjects.Administracion;
-using EvvaRex.Modelos.Shared.Enumeraciones;
-using EvvaRex.BussinessObjects.Ventas.Comercial;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Recursos.Lenguaje.Cultura;
-using EvvaRex.BussinessObjects.Proveedores;
-using EvvaRex.Recursos.Lenguaje.Controles.Shared;
-using EvvaRex.Comun.Extensors;
-using EvvaRex.Modelos.Entidades_Temporales;
-using EvvaRex.Archivos.Excel;
 using EvvaRex.BussinessObjects.Tercero;
-using EvvaRex.BussinessObjects.Engine.Services;
-using EvvaRex.Comun.Codigo_QR;
-using EvvaRex.BussinessObjects.Engine.Core;
 
 namespace EvvaRex.BussinessObjects.Tercero
 {

@@ -1,8 +1,6 @@
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Funciones;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Comun;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Tools.Dapper;

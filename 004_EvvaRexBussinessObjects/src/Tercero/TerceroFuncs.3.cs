@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Linq;
-using EvvaRex.Modelos.Shared.HelpersClasses;
 using static EvvaRex.BussinessObjects.CacheInfo.Cache;
 using static EvvaRex.Modelos.Shared.Maybe.MaybeExtensions;
 using static EvvaRex.Tools.Dapper.Cx;

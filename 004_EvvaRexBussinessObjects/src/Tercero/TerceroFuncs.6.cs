@@ -3,18 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.BussinessObjects.Maestras.Laboral;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Mensajes;
-using EvvaRex.Modelos.Shared.Paginacion;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using Dapper;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Requests;
 using EvvaRex.Common;
-using EvvaRex.Modelos.Shared.Listas;
 
 namespace EvvaRex.BussinessObjects.Tercero
 {

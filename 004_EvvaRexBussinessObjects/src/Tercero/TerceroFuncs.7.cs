@@ -1,11 +1,6 @@
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Common;
-using EvvaRex.BussinessObjects.Infrastructure;
 using EvvaRex.BussinessObjects.Options;
-using EvvaRex.BussinessObjects.Contratos;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Constants;
-using EvvaRex.Modelos.Shared.Enum;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

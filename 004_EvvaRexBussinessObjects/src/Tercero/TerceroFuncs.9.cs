@@ -5,24 +5,12 @@ using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.Linq;
-using EvvaRex.BussinessObjects.menta;
-using EvvaRex.BussinessObjects.mentatercerodatospaciente;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using System.ComponentModel;
-using EvvaRex.BussinessObjects.Extensions;
 using EvvaRex.Common;
-using EvvaRex.Modelos.Shared.Constants;
-using EvvaRex.BussinessObjects.Services.WithHolding;
-using EvvaRex.BussinessObjects.Imports.ExcelImportFramework.Definitions;
-using EvvaRex.Modelos.Shared.DataModels;
-using EvvaRex.BussinessObjects.Utils;
-using EvvaRex.BussinessObjects.Utils.PredefinedComplementType;
-using EvvaRex.Common.Utils;
-using EvvaRex.BussinessObjects.Services.DataInterop;
 using CultureInfo = System.Globalization.CultureInfo;
-using EvvaRex.BussinessObjects.Services;
 
 namespace EvvaRex.BussinessObjects.Tercero
 {

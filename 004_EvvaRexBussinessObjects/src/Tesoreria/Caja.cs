@@ -1,6 +1,5 @@
 using Dapper;
 using EvvaRex.Common.Enums;
-using EvvaRex.Modelos.Shared.Documentos;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;

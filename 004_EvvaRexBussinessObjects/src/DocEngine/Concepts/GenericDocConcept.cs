@@ -1,4 +1,3 @@
-using EvvaRex.BussinessObjects.DocEngine.Customizations;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Transaccional;

@@ -1,13 +1,12 @@
 using EvvaRex.BussinessObjects.Cartera;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Impuestos;
+using static EvvaRex.BussinessObjects.Impuestos;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Maestros;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;

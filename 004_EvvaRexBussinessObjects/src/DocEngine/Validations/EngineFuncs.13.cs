@@ -1,6 +1,5 @@
 using AutoMapper;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.DocEngine.VariablesProcesoDocumento;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;

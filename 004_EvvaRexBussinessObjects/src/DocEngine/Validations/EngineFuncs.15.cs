@@ -10,14 +10,10 @@ using EvvaRex.Modelos.Shared.Extensions;
 using static EvvaRex.Modelos.Shared.Constantes;
 using static EvvaRex.Modelos.Shared.Extensions.NumberExtensions;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.Modelos.Shared.Items.Movimientos;
-using EvvaRex.BussinessObjects.Terceros;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Engine;
 using System.Data;
-using EvvaRex.Modelos.Shared.Docs;
-using EvvaRex.Modelos.Shared.Enums.Documentos;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

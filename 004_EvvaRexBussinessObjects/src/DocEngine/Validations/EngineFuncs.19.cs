@@ -1,18 +1,11 @@
 using System.Collections.Generic;
-using EvvaRex.BussinessObjects.Common;
 using EvvaRex.BussinessObjects.DocEngine;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.Maestros;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Ayudas;
 using EvvaRex.Pos;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Recursos.Controles;
-using EvvaRex.BussinessObjects.NegEspecializados;
-using EvvaRex.BussinessObjects.Sch.DEx;
-using EvvaRex.BussinessObjects.Categorias;
-using EvvaRex.BussinessObjects.VideosEnCategoriasDatos;
 using EvvaRex.Common;
 
 

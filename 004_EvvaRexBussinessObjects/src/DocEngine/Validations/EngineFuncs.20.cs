@@ -7,10 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EvvaRex.Recursos.Lenguaje;
 using System.Threading.Tasks;
- using EvvaRex.BussinessObjects.Captures;
-using EvvaRex.BussinessObjects.Captures.BancosModelos;
 using EvvaRex.BussinessObjects.DocEngine.Concepts;
-using EvvaRex.Modelos.Shared.Capturas;
 using EvvaRex.Tools.Dapper;
 
 

@@ -3,16 +3,9 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Engine.Behaviors.Detalle;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Modelos.Shared.Estrategico.Fiscal;
-using EvvaRex.BussinessObjects.DataFactory.ProductionManager;
 using EvvaRex.BussinessObjects.DocEngine.Concepts;
-using EvvaRex.Modelos.Shared.Transaccional.Pedidos;
-using EvvaRex.Modelos.Shared.Estrategico.Comercial;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Modelos.Shared.Estrategico.Compras;
-using EvvaRex.Modelos.Shared.Estrategico.Servicios;
 
 
 

@@ -3,7 +3,6 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Views;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;

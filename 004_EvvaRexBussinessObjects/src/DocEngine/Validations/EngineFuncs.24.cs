@@ -1,11 +1,8 @@
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.GeneralFunctions;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Custom;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Exceptions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;

@@ -16,8 +16,6 @@ using EvvaRex.Modelos.Shared.Api.AppClient;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.Modelos.Shared.Api.ExtendedModels;
-using EvvaRex.Modelos.Shared.Enums.VerticalAveHotel;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations

@@ -1,28 +1,19 @@
 using Dapper;
 using Microsoft.Data.SqlClient;
-using EvvaRex.BussinessObjects.DataRepository.Inconsistencias;
-using EvvaRex.BussinessObjects.DataRepository.Transaccional;
 using EvvaRex.BussinessObjects.DocEngine;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.BussinessObjects.Items.Properties;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.MovInventario;
-using EvvaRex.BussinessObjects.Terminos;
 using EvvaRex.BussinessObjects.Tercero;
-using EvvaRex.BussinessObjects.Users;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.File;
-using EvvaRex.Modelos.Shared.Inconsistencias;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.VisualModels;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
@@ -30,8 +21,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Modelos.Shared.Enums.System;
-using EvvaRex.Tools.IOC;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

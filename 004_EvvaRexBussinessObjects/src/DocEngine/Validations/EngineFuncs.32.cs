@@ -1,9 +1,6 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.InfoAplication;
 using EvvaRex.BussinessObjects.Inventario;
-using EvvaRex.BussinessObjects.Recursos;
-using EvvaRex.Common.Compresion;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

@@ -1,16 +1,13 @@
 using AutoMapper;
 using DocumentFormat.OpenXml.Presentation;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.FalabellaAPI;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Logging;
-using EvvaRex.Modelos.Shared.Modelo.Mapeo;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.EF.Sistema;
 using Serilog;
 using System;
 using System.Collections.ObjectModel;
@@ -30,16 +27,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     using BussinessObjects.ProveedorElectronico;
     using BussinessObjects.Tributario;
     using EvvaRex.BussinessObjects.Demanda;
-    using EvvaRex.BussinessObjects.Posventas;
-    using EvvaRex.BussinessObjects.Supermercado;
-    using EvvaRex.BussinessObjects.Volady;
-    using EvvaRex.Common.Utilitys;
-    using EvvaRex.Common.Utilitys.DateTimeTools;
     using EvvaRex.Modelos.Shared;
-    using EvvaRex.Modelos.Shared.Modelo;
-    using EvvaRex.Recursos.Controles.Shared.ControlesComunes;
     using EvvaRex.Tools.Dapper;
-    using EvvaRex.Tools.EF;
 
     public static partial class EngineFuncs
     {

@@ -6,7 +6,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.Modelos.Shared.Comercial;
 using EvvaRex.Tools.Dapper;
 using System.Threading.Tasks;
 

@@ -2,12 +2,9 @@ using Dapper;
 
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Recaudar.Validations;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Maestros;
-using EvvaRex.Modelos.Shared.ProcesosCentrales;
 using EvvaRex.Modelos.Shared.Tesoreria;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

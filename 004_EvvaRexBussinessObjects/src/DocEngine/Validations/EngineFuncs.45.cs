@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Cloud;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,30 +6,18 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Charts;
-using EvvaRex.BussinessObjects.Reports.Notary;
-using EvvaRex.BussinessObjects.Models;
-using EvvaRex.Modelos.Shared.Attributes;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Configuracion;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Generico;
 using EvvaRex.Modelos.Shared.Helpers;
-using EvvaRex.Modelos.Shared.Interfaces;
-using EvvaRex.BussinessObjects.Modules.Notary;
-using EvvaRex.Modelos.Shared.Configuracion.Mensajeria;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Tesoreria;
-using EvvaRex.Modelos.Shared.Config.Tributario;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Resources.Scripts;
 using EvvaRex.Modelos.Shared.AppDocument;
 using System.Collections;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
-using EvvaRex.BussinessObjects.Reports;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

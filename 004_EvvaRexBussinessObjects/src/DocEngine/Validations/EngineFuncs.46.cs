@@ -7,7 +7,6 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.BussinessObjects.Tools;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Items;

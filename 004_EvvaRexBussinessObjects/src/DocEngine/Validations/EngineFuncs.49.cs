@@ -1,13 +1,9 @@
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Caching;
-using EvvaRex.BussinessObjects.DBAccess.MU;
-using EvvaRex.BussinessObjects.DocEngine.Generator;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.ModeloCore;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;

@@ -1,16 +1,10 @@
 #pragma warning disable
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Empresa;
-using EvvaRex.BussinessObjects.Facturacion.ActualizadorTransacciones;
-using EvvaRex.BussinessObjects.Mutual.Proyeccion_Sueldos_Nomina;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Contabilidad;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Mensajeria;
-using EvvaRex.Modelos.Shared.MotoresExportacion;
-using EvvaRex.Modelos.Shared.Rotulos;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

@@ -1,14 +1,10 @@
 using Dapper;
 using MimeKit;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.DocEngine.Validations.Devoluciones;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Base.Notifications;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Files;
-using EvvaRex.Modelos.Shared.Modal;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

@@ -4,17 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Engine.Models;
-using EvvaRex.BussinessObjects.Extensions;
-using EvvaRex.BussinessObjects.Extensions.DataTransfer;
-using EvvaRex.BussinessObjects.Pos3.Entities;
-using EvvaRex.BussinessObjects.Pos_Template;
-using EvvaRex.Modelos.MultiEmpresa.Nucleo;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Parametros;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 

@@ -1,15 +1,11 @@
 using AutoMapper;
 using Newtonsoft.Json;
-using EvvaRex.BussinessObjects.DocEngine.Classes;
-using EvvaRex.BussinessObjects.DocEngine.IBehavior;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.MasterData;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Email.MailTemplates;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Pos.V3.Core;
-using EvvaRex.Pos.V3;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared;
@@ -15,8 +13,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Base;
 
 using EvvaRex.BussinessObjects.ABH;
-using EvvaRex.BussinessObjects.Engine.Validators;
-using EvvaRex.BussinessObjects.Engine.Generators;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 using static EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs;

@@ -1,9 +1,6 @@
 using Dapper;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.Documents;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.BussinessObjects.Lenguaje;
-using EvvaRex.Common.Style;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;

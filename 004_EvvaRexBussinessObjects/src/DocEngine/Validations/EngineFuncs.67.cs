@@ -1,8 +1,6 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Cartera;
-using EvvaRex.BussinessObjects.Common;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Engine.VarSessionService;
 
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;

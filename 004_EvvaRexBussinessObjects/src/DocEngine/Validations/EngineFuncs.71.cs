@@ -1,6 +1,4 @@
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.Common.DTO.Engine;
-using EvvaRex.Modelos.Shared.Parametrizacion;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
@@ -12,9 +10,7 @@ using System.Data.SqlTypes;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
-using EvvaRex.Modelos.Shared.Planning;
 using System.Transactions;
-using EvvaRex.Modelos.Shared.AccesoBD;
 using WooCommerceNET.WooCommerce.v3;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations

@@ -3,25 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using EvvaRex.Common.DataRepository.UnityOfWork.ExtensionMethods;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Engine;
-using EvvaRex.Modelos.Shared.Posical;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Builders;
-using EvvaRex.Tools.Dapper.Dynamic;
-using EvvaRex.Tools.Dapper.Generator;
 using Cx = EvvaRex.Tools.Dapper.Connection;
 using EvvaRex.BussinessObjects.DataRepository;
 using Microsoft.Data.SqlClient;
 using System.Data;
 using Newtonsoft.Json;
-using EvvaRex.Common.Builders;
-using EvvaRex.BussinessObjects.Builder;
 using Newtonsoft.Json.Serialization;
-using EvvaRex.BussinessObjects.DocEngine.Validations.NotasEntrega;
-using EvvaRex.Modelos.Shared.Comercial;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -8,35 +8,16 @@ using System.Threading.Tasks;
 using Dapper;
 
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.CX;
 
-using EvvaRex.Tools.Reflection;
-using EvvaRex.Tools.Logger;
-using EvvaRex.Tools.FileLoader;
-using EvvaRex.Tools.Extensions.Conversions;
-using EvvaRex.Tools.Extensions;
 
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 
-using EvvaRex.BussinessObjects.Administracion;
-using EvvaRex.BussinessObjects.Administracion.Licences;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.BussinessObjects.Shared;
-using EvvaRex.BussinessObjects.Shared.Extensions;
-using EvvaRex.BussinessObjects.Shared.Helpers;
-using EvvaRex.Modelos.Shared.Transaccional.Vistas;
-using EvvaRex.Sharp.Server.Helper;
-using EvvaRex.Modelos.Shared.Enums.Modelos;
-using EvvaRex.Modelos.Shared.Enums.Vistas;
 using static Dapper.SqlMapper;
-using EvvaRex.BussinessObjects.Configuracion;
-using EvvaRex.Modelos.Shared.Administracion;
 using static EvvaRex.BussinessObjects.Shared.SecurityValidations;
-using EvvaRex.Localization.Frases;
-using EvvaRex.BussinessObjects.Mensajeria;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

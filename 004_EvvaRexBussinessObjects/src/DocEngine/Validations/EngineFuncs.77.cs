@@ -1,17 +1,13 @@
 using DocumentFormat.OpenXml;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared;
-using EvvaRex.Modelos.Shared.Enums.Constantes;
-using EvvaRex.Modelos.Shared.Solution;
+using static EvvaRex.Modelos.Shared.Enums.Constantes;
 using EvvaRex.Modelos.Shared.Tesoreria;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Serilog;
 using EvvaRex.Modelos.Shared.Demanda;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Modelos.Shared.CustomServerSide;
 using Newtonsoft.Json;
-using EvvaRex.Modelos.Shared.Utilities;
-using EvvaRex.Modelos.Shared.Gestion;
 using DocumentFormat.OpenXml.Vml.Office;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 

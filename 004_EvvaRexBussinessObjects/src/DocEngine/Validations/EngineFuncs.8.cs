@@ -11,7 +11,6 @@ using AFR = EvvaRex.Modelos.Shared.Printing.ReciboCliente.ABHReciboClienteMapper
 
 
 using Docker.DotNet.Models;
-using EvvaRex.BussinessObjects.ABH.PrintMappers;
 using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.AppDocument;
@@ -20,25 +19,11 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Printing;
 
 using EvvaRex.Modelos.Shared.Api;
-using EvvaRex.Modelos.Shared.Configuracion;
-using EvvaRex.Modelos.Shared.DTO;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Extruders;
-using EvvaRex.Modelos.Shared.Transporte;
-using EvvaRex.Modelos.Shared.Objetos;
-using EvvaRex.BussinessObjects.PrintFuncs;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.DataSchema;
-using EvvaRex.BussinessObjects.FileSystem;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.BussinessObjects.Config;
 using ItemAlimentacion = EvvaRex.Modelos.Shared.Transaccional.Merlin_SOA_ItemsAbhAlimentacion;
-using EvvaRex.BussinessObjects.Config.DataValidations;
-using EvvaRex.BussinessObjects.DataRepository.Config;
-using EvvaRex.BussinessObjects.DataRepository.DTO;
-using EvvaRex.BussinessObjects.Config.DataManagers;
-using EvvaRex.BussinessObjects.Config.ExtrudersManagement;
 using static EvvaRex.BussinessObjects.Config.ExtrudersManagement.DataExtruder;
 using ABH.Data;
 using ABH.Services.Shared;
@@ -56,33 +41,19 @@ using AbhNivel2 = ABH.Modelos.Shared.Transaccional.SOA_Movimientos_Ventas_PlanNi
 using BO = EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
 using static EvvaRex.Modelos.Shared.Enums.GeneralEnums;
-using EvvaRex.BussinessObjects.Config.AppServices;
-using EvvaRex.Modelos.Shared.Objetos.Identidad;
-using EvvaRex.BussinessObjects.Identidad;
-using EvvaRex.BussinessObjects.Miverio;
 using EvvaRex.Modelos.Shared.Logging;
-using EvvaRex.Modelos.Shared.Transaccional.Temporales.Miverio;
 using System.Threading.Tasks;
-using EvvaRex.Miverio.SDK;
 using System.Net.NetworkInformation;
-using EvvaRex.Modelos.Shared.Transaccional.Aduanas;
-using EvvaRex.Modelos.Shared.Transaccional.Aduanas.Export;
 using IAduanasExports = EvvaRex.BussinessObjects.Aduanas.Exports;
 
 
 using Microsoft.Extensions.Logging;
-using EvvaRex.Modelos.Shared.Transaccional.Aduanas.Exports;
-using EvvaRex.BussinessObjects.Aduanas;
-using EvvaRex.BussinessObjects.Aduanas.Catalogos;
 using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Modelos.Shared.Printing;
-using EvvaRex.Recursos.Controles.Shared.DocumentApiControl;
 
 using PR = EvvaRex.Modelos.Shared.PrintData.RecibosData;
 
 using static Bordado.Shared.Features.Soa.SoaInitializer;
-using EvvaRex.BussinessObjects.Acopio;
-using EvvaRex.Acopio.SDK;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -9,8 +9,6 @@ using EvvaRex.Tools.Dapper;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Modelos.Shared.Dtos;
-using EvvaRex.Modelos.Shared.Models;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Enums;
 using Dapper;

@@ -1,6 +1,5 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.DocumentosElectronicos;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Logging;
 using EvvaRex.Modelos.Shared.Printing;

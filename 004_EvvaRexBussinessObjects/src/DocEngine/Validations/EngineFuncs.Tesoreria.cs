@@ -1,11 +1,8 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Comercial;
-using EvvaRex.Modelos.Shared.Conceptos;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Tesoreria;
-using EvvaRex.Modelos.Shared.Tramites;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;

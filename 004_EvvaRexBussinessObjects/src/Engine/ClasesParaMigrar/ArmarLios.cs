@@ -3,7 +3,6 @@ using EvvaRex.BussinessObjects.Engine.ClasesParaMigrar;
 using EvvaRex.Common;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Classes;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using Resoluciones;

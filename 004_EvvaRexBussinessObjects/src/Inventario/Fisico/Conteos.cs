@@ -1,11 +1,9 @@
-using EvvaRex.BussinessObjects.ConfiguracionEmpresaModulos;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Inventario;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Concepto;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;

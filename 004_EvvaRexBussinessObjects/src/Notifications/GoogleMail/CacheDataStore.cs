@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
-using EvvaRex.BussinessObjects.Base;
 using EvvaRex.Tools.Dapper;
 using Google.Apis.Util.Store;
 

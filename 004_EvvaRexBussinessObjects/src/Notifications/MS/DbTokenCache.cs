@@ -1,6 +1,5 @@
 using Microsoft.Identity.Client;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Entity.Cache;
 using EvvaRex.Tools.Dapper;
 using System;
 

@@ -8,7 +8,6 @@ using Microsoft.Graph.Me.SendMail;
 using Microsoft.Identity.Client;
 using Microsoft.Kiota.Abstractions.Authentication;
 using MimeKit;
-using EvvaRex.BussinessObjects.Base;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
@@ -24,7 +23,6 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Apis.Util.Store;
-using EvvaRex.Modelos.Shared.IO;
 namespace EvvaRex.BussinessObjects.Notifications.MS
 {
     public static class MsFuncs

@@ -12,7 +12,6 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Parms;
 using EvvaRex.Tools.Dapper;
 
 namespace EvvaRex.BussinessObjects.Notifications.SmtpMail

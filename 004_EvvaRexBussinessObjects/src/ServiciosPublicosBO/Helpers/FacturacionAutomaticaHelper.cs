@@ -1,6 +1,5 @@
 using AutoMapper;
 using Dapper;
-using EvvaRex.BussinessObjects.ApiRestClientes.Endpoints.Directorio_Transaccional.SincronizarCarteraConMerlin;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.ServiciosPublicosBO.ClasesAuxiliares;

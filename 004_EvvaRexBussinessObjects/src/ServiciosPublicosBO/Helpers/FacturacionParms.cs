@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Common.UserSettings;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos;
 using EvvaRex.Modelos.Shared.Transaccional;

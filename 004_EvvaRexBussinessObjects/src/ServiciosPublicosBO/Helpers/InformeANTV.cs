@@ -4,13 +4,9 @@ using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos;
-using EvvaRex.Modelos.Contabilidad;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.ServiciosPublicos;
-using EvvaRex.Common.UserSettings;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.BussinessObjects.Core.DataSeeds;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers

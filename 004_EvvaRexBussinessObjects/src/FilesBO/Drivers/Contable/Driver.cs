@@ -1,14 +1,7 @@
-using EvvaRex.BussinessObjects.Common;
 using EvvaRex.Common;
-using EvvaRex.Common.Interfaces.Reportes;
-using EvvaRex.Common.Tools;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Contabilidad;
-using EvvaRex.Modelos.Shared.Documentos;
-using EvvaRex.Modelos.Shared.Escenario_Contables_2022;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Libro_Compras_Ventas;
-using EvvaRex.Recursos.Idiomas;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
 using Serilog;

@@ -1,6 +1,5 @@
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;
-using EvvaRex.Common.Utilidades;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

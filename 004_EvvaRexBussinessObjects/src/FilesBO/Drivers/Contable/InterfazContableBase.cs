@@ -1,8 +1,4 @@
-using EvvaRex.DataAccess.Entities;
-using EvvaRex.DataAccess.Modelos.Base.BO;
-using EvvaRex.Definitions.Contabilidad;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.BO;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;

@@ -6,18 +6,13 @@ using System.Data;
 using System.ComponentModel.DataAnnotations;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Tools;
-using EvvaRex.Tools.Logging;
-using EvvaRex.Tools.Exceptions;
 
 
 using EvvaRex.Modelos.Shared;
 
-using EvvaRex.Modelos.Shared.Config;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.Common;
 using EvvaRex.BussinessObjects.FilesBO;
-using EvvaRex.BussinessObjects.FilesBO.ExcelToCSVGen;
-using EvvaRex.BussinessObjects.FilesBO.Common;
 using EvvaRex.Modelos.Shared.Transaccional;
 namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 {

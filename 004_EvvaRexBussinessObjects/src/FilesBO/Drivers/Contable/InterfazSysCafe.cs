@@ -1,10 +1,5 @@
 using Dapper;
 using NReco.PivotData;
-using EvvaRex.BussinessObjects.ContabilidadesBO.Cierre;
-using EvvaRex.BussinessObjects.Extensions;
-using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable.Definitions;
-using EvvaRex.Modelos.Shared.Contabilidades.SubModels;
-using EvvaRex.Modelos.Shared.Contabilidades.TwinModels;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.CacheInfo;

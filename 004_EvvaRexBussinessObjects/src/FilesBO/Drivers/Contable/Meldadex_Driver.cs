@@ -1,11 +1,7 @@
 using Dapper;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;
-using EvvaRex.DataAccess.Base;
-using EvvaRex.DataAccess.Entities;
-using EvvaRex.Definitions.Contabilidad;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.BO;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;

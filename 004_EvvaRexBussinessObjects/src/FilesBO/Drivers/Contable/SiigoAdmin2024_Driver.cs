@@ -1,6 +1,5 @@
 using Dapper;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Base.Files;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

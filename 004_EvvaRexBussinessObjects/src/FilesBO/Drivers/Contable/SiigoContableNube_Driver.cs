@@ -6,7 +6,6 @@ using EvvaRex.BussinessObjects.FilesBO.Drivers;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Base.Statics;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Modelos.Shared.Base.Errors;
 

@@ -11,11 +11,8 @@ using System.Threading.Tasks;
 
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Response;
-using EvvaRex.Modelos.Filter;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.BussinessObjects.FilesBO;
-using EvvaRex.Pos.V3.Prodemo;
 
 namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 {

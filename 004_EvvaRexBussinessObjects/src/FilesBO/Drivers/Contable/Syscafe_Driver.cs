@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable.Commons;
 using EvvaRex.Common;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Base;

@@ -1,7 +1,6 @@
 using Dapper;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Tools.Common.Strings;
 using PlatformObjects;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
 using System.Linq;
 using System.Data.SqlClient;
-using EvvaRex.BussinessObjects.CicloEscolar;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Printing;
 using QueryBuilder;
