@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace EvvaRex.BussinessObjects.ABH
 {
-    public static class UbicacionFuncs
+    public static partial class UbicacionFuncs
     {
         public static async Task<Merlin_BR_Mesas> GetMesaByIdUbicacion(int idUbicacion, DapperContext context, bool basicInfo)
         {

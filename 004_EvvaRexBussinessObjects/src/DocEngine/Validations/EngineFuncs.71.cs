@@ -15,7 +15,7 @@ using WooCommerceNET.WooCommerce.v3;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
-    public static class EngineFuncs
+    public static partial class EngineFuncs
     {
         public static async Task<List<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>> GetDocsDetalles(string idDoc, decimal idTransaccion, DapperContext context, bool eliminados = false)
         {
