@@ -1,4 +1,4 @@
-using static EvvaRex.Common.Enums.Constantes;
+using static EvvaRex.Modelos.Shared.Enums.Constantes;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Modelos.Shared.Base;

@@ -1,6 +1,5 @@
-using static EvvaRex.Common.Enums.Constantes;
+using static EvvaRex.Modelos.Shared.Enums.Constantes;
 using EvvaRex.Helpers;
-using EvvaRex.Contabilidad.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Recursos.Lenguaje;

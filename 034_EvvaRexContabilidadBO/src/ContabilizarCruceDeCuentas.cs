@@ -3,8 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EvvaRex.Modelos.Transaccional.Helpers;
-using EvvaRex.Modelos.Transaccional.ContabilidadFacturacionWCFContract.DataContracts.Helpers;
 using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;

@@ -8,13 +8,11 @@ using EvvaRex.Common;
 using EvvaRex.Tools.Dapper;
 
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Constantes;
 using EvvaRex.Modelos.Shared.Base;
 
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Recursos.Lenguaje;
-using MovimientosContables;
 
 namespace EvvaRex.ContabilidadBO
 {

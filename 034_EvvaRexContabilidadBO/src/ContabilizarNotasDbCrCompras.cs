@@ -5,7 +5,6 @@ using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Recursos.Lenguaje;
 using System.Linq;
-using EvvaRex.Modelos.Shared.Const;
 
 using System;
 using System.Collections.Generic;

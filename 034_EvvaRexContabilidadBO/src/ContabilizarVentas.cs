@@ -7,7 +7,6 @@ using TaskParalelo = System.Threading.Tasks.Parallel;
 using EvvaRex.Common;
 using EvvaRex.Tools.Dapper;
 
-using EvvaRex.Modelos.Shared.Constantes;
 using EvvaRex.Modelos.Shared.Base;
 
 using EvvaRex.Modelos.Transaccional;
@@ -15,7 +14,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional.Attributes;
 
 using EvvaRex.Recursos.Lenguaje;
-using MovimientosContables;
 
 namespace EvvaRex.ContabilidadBO
 {

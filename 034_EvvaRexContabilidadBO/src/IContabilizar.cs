@@ -2,30 +2,10 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using EvvaRex.Modelos.Shared.Contabilidad;
 
 namespace EvvaRex.ContabilidadBO
 {
-    /// <summary>
-    /// NoAplica is the default passed to AsentarRegistroContable for ordinary entries.
-    /// </summary>
-    public enum MovimientosContablesEspeciales
-    {
-        NoAplica,
-        AjusteAlpeso,
-        AjusteEnCambio
-    }
-
-    /// <summary>
-    /// Single-letter codes marking whether a ledger row is a detail, a total or a tax line; stored
-    /// values must keep matching these letters.
-    /// </summary>
-    public static class TipoRegistroContable
-    {
-        public const string Detalle = "D";
-        public const string Total = "T";
-        public const string Impuesto = "I";
-    }
-
     /// <summary>
     /// Posting contract: each Contabilizar method posts one category into the batch identified by
     /// IdLote, and RubrosContabilizados uses the same method names as its keys.

@@ -11,16 +11,16 @@ namespace EvvaRex.Recursos.Controles
     /// </summary>
     public class listToObservableCollection : BaseConverter, IValueConverter
     {
-        public HashSet<EvvaRex.Modelos.Transaccional.Merlin_Configuracion_CBC> JustForPath { get; set; }
+        public HashSet<EvvaRex.Modelos.Shared.Transaccional.Merlin_Configuracion_CBC> JustForPath { get; set; }
 
-        public ObservableCollection<Modelos.Transaccional.Merlin_Configuracion_CBC> JustForPathObservable { get; set; }
+        public ObservableCollection<EvvaRex.Modelos.Shared.Transaccional.Merlin_Configuracion_CBC> JustForPathObservable { get; set; }
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            HashSet<EvvaRex.Modelos.Transaccional.Merlin_Configuracion_CBC> myHs = (HashSet<EvvaRex.Modelos.Transaccional.Merlin_Configuracion_CBC>)value;
+            HashSet<EvvaRex.Modelos.Shared.Transaccional.Merlin_Configuracion_CBC> myHs = (HashSet<EvvaRex.Modelos.Shared.Transaccional.Merlin_Configuracion_CBC>)value;
             // Items are copied into a new collection on every call, so later changes to the set
             // are not reflected and edits to the collection do not reach the set.
-            JustForPathObservable = new ObservableCollection<EvvaRex.Modelos.Transaccional.Merlin_Configuracion_CBC>(myHs);
+            JustForPathObservable = new ObservableCollection<EvvaRex.Modelos.Shared.Transaccional.Merlin_Configuracion_CBC>(myHs);
 
             return JustForPathObservable;
         }
@@ -31,7 +31,7 @@ namespace EvvaRex.Recursos.Controles
 
             // ConvertBack expects a HashSet as value; an ObservableCollection from Convert makes
             // this cast throw.
-            JustForPath = (HashSet<EvvaRex.Modelos.Transaccional.Merlin_Configuracion_CBC>)value;
+            JustForPath = (HashSet<EvvaRex.Modelos.Shared.Transaccional.Merlin_Configuracion_CBC>)value;
 
             return JustForPath;
 

@@ -1,4 +1,5 @@
 using EvvaRex.Common.Interfaces;
+using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;

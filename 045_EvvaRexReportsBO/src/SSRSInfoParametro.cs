@@ -1,4 +1,5 @@
 using EvvaRex.Common.Interfaces;
+using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Printing;

@@ -31,5 +31,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         TipoCosto,
         Modulo,
         Anio,
+        DateIni,
+        DateFin,
+        DatePeriod,
     }
 }

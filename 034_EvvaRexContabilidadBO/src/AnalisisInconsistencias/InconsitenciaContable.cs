@@ -1,3 +1,5 @@
+using EvvaRex.Modelos.Shared.Contabilidad;
+
 namespace EvvaRex.ContabilidadBO.AnalisisInconsistencias
 {
     /// <summary>
@@ -12,24 +14,6 @@ namespace EvvaRex.ContabilidadBO.AnalisisInconsistencias
         public decimal Diferencia { get; set; }
         public Diagnostico Diagnostico { get; set; }
         public string ScriptCorregir { get; set; }
-    }
-
-    /// <summary>
-    /// SinDiagnostico is the default value, so a new InconsistenciaContable starts undiagnosed.
-    /// </summary>
-    public enum Diagnostico
-    {
-        SinDiagnostico,
-        DescuadreCentesimas,
-        ImpuestoNoAplicadoEnPagoRecaudo,
-        VentaContadoSinRecaudo,
-        LegalizarAnticipoProvMayVlrAplicadoAnticipo,
-        ModuloNoSeContabiliza,
-        PosMayorValorCaja,
-        PosSinRecaudar,
-        DosTarifasImpuestoEgresoLibre,
-        RecaudoMayorQueValorAplicado,
-        DocumentoNoExiste
     }
 
     /// <summary>

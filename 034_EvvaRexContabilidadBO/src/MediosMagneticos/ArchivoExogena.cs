@@ -42,26 +42,4 @@ namespace EvvaRex.ContabilidadBO.MediosMagneticos
         public decimal Retenciones { get; set; }
         public decimal DevolucionesRebajasDescuentos { get; set; }
     }
-
-    /// <summary>
-    /// Amount-only counterpart of the money fields in ExogenaDian, without identification data.
-    /// </summary>
-    public class ValoresExogena
-    {
-        public decimal IngresosBrutos { get; set; }
-        public decimal Iva { get; set; }
-        public decimal Impoconsumo { get; set; }
-        public decimal Retenciones { get; set; }
-    }
-
-    /// <summary>
-    /// Concepts a report file can be generated for; ArchivoExogena.Concepto holds them as a string,
-    /// not as this enum.
-    /// </summary>
-    public enum ConceptosExogena
-    {
-        IngresosBrutos,
-        AbonosEnCuenta,
-        Compras
-    }
 }

@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Common;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Transaccional;

@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using System.Windows;
 using System.Windows.Controls;

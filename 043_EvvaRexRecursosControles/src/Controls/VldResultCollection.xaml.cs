@@ -1,4 +1,3 @@
-using EvvaRex.Common.Extensions.ExceptionExtensions;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Shared.Base;

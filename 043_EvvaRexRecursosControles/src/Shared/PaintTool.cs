@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Common;
 using System.Windows.Input;
