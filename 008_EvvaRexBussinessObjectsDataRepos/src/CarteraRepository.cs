@@ -97,6 +97,14 @@ namespace EvvaRex.BussinessObjects.DataRepository
         }
 
         /// <summary>
+        /// Overload that uses the default connection context.
+        /// </summary>
+        public static async Task<decimal> GetEstadoCarteraMerlinByTerceroAsync(decimal idTercero)
+        {
+            return await GetEstadoCarteraMerlinByTerceroAsync(idTercero, Cx.Default());
+        }
+
+        /// <summary>
         /// Devuelve el saldo de cartera del tercero Merlin.
         /// </summary>
         /// <param name="idTercero"></param>

@@ -1,6 +1,7 @@
 #region N9-Using
 
 using AutoMapper;
+using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using System.Data.Entity;
@@ -40,7 +41,7 @@ namespace EvvaRex.Modelos.DataRepository
             // no Include and no DocId condition.
             switch (origen)
             {
-                case OrigenDelMovimiento.Facturacion:
+                case OrigenDelMovimiento.Novedades:
                     // Zero or a negative IdItem means "no item filter". Only the DocId condition
                     // is then applied.
                     if (IdItem > 0)

@@ -1,6 +1,7 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
@@ -19,7 +20,7 @@ namespace EvvaRex.Modelos.DataRepository
         static IQueryable<Merlin_MovimientoDocumentosFacturacion_Enc> GetClonableDocQuery(string DocId, EvvaRexEntities context)
         {
             var orig = EvvaRex.Modelos.DataRepository.DocumentsRepositoryHelper.AsignarOrigenMov(DocId);
-            var doc = context.Merlin_MovimientoDocumentosFacturacion_Enc.AsNoTracking();
+            IQueryable<Merlin_MovimientoDocumentosFacturacion_Enc> doc = context.Merlin_MovimientoDocumentosFacturacion_Enc.AsNoTracking();
             switch (orig)
             {
                 case OrigenDelMovimiento.Noved:

@@ -1,3 +1,4 @@
+using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
@@ -280,6 +281,26 @@ namespace EvvaRex.Modelos.DataRepository
             {
                 return await DeleteItemPedidoByIdTransaccion(idTransaccion, context);
             }
+        }
+
+        /// <summary>
+        /// Deletes an order line and, first, its taxes. Errors are reported in the returned
+        /// EstadoProceso, not thrown.
+        /// </summary>
+        public static async Task<EstadoProceso> DeleteItemPedidoByIdTransaccion(decimal idTransaccion, EvvaRexEntities context)
+        {
+            EstadoProceso estado = await DeleteImpuestosPedidoByIdTransaccion(idTransaccion, context);
+            if (estado.TieneInconsistencias)
+                return estado;
+            try
+            {
+                await context.Database.ExecuteSqlCommandAsync("delete from Merlin_Movimientos_Pedidos where NumIdTransaccion = {0}", idTransaccion);
+            }
+            catch (Exception ex)
+            {
+                estado.AddInconsistencia(Labels.GENERAL_Pedido, "", ex, TipoInconsistencia.ErrorBaseDeDatos);
+            }
+            return estado;
         }
 
         public static async Task<EstadoProceso> ActualizarEstadoConfirmadoAsync(string idDocumento, bool nuevoEstado)

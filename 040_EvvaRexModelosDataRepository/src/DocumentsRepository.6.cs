@@ -91,7 +91,7 @@ FROM Merlin_ConceptosFacturacion AS I INNER JOIN merlin_ListaPreciosDetalle_Acti
         public static async Task<List<Merlin_Movimientos>> GetBaseFacturacionFromDocsAsync(List<string> docIds, OrigenDelMovimiento origen, AuxiliarBaseConsultaFacturacion auxiliar, EvvaRexEntities context)
         {
             if (docIds.Count() == 0) return null;
-            var tmpDocIds = EvvaRex.Helpers.ListHelper.StringListToString(docIds.Select(d => d?.Replace("'", "''")).ToList(), true, "'", ",");
+            var tmpDocIds = EvvaRex.Modelos.Shared.Helpers.ListHelper.StringListToString(docIds.Select(d => d?.Replace("'", "''")).ToList(), true, "'", ",");
             var whereClause = $"   where StrIdDocumento in ({tmpDocIds}) \n";
             return await GetBaseFacturacionFromDocsAsync(whereClause, origen, auxiliar, context);
         }
@@ -186,7 +186,7 @@ select
                     {
                         var tmpMov = mov.Where(x => x.NumIdtransaccionreferencia == i.NumIdTransaccion).FirstOrDefault();
                         if (tmpMov.Merlin_Movimientos_Impuestos == null)
-                            tmpMov.Merlin_Movimientos_Impuestos = new List<Merlin_Movimientos_Impuestos>();
+                            tmpMov.Merlin_Movimientos_Impuestos = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Impuestos>();
                         tmpMov.Merlin_Movimientos_Impuestos.Add(i);
                         i.NumIdTransaccion = 0; //en el detaller el NumIdTransaccion se debe setear en cero..
                     }

@@ -182,7 +182,7 @@ namespace EvvaRex.Modelos.DataRepository
             // Assigning the list replaces whatever the header query may have placed in this
             // navigation.
             if (Doc != null)
-                Doc.Merlin_Movimientos_Otros = OtrosConceptos;
+                Doc.Merlin_Movimientos_Otros = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Otros>(OtrosConceptos);
 
             return Doc;
         }

@@ -14,6 +14,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Tags;
 using EvvaRex.Helpers;
 using EvvaRex.Tools.Dapper;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 
 namespace EvvaRex.Modelos.DataRepository
 {

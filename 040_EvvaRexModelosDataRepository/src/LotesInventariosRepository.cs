@@ -1,3 +1,4 @@
+using EvvarexN_vw_Inv_MovimientoLote = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_inv_MaestroInventarioLotes;
 using System;
 using System.Linq;
 using System.Data.Entity;

@@ -1,3 +1,6 @@
+using FacturaDetalle = EvvaRex.Modelos.Shared.Printing.DocumentoDetalle;
+using FacturaEncabezado = EvvaRex.Modelos.Shared.Printing.DocumentoEncabezado;
+using FacturaPrintingData = EvvaRex.Modelos.Shared.Printing.DocumentPrintingData;
 using Dapper;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
@@ -325,8 +328,8 @@ namespace EvvaRex.Modelos.DataRepository
                         ret.IntNumeroCopias = ret.IntNumeroCopias + 1;
 
                         await dpCx.UpdateAsync(
-                            match: ret,
-                            demands: ret.GetMemberNames(g => new { BitEstadoImpreso = g.BitEstadoImpreso, IntNumeroCopias = g.IntNumeroCopias }));
+                            entity: ret,
+                            fields: ret.GetMemberNames(g => new { BitEstadoImpreso = g.BitEstadoImpreso, IntNumeroCopias = g.IntNumeroCopias }));
                     }
                     else
                         ret = new Merlin_MovimientoDocumentosFacturacion_Enc { BitEstadoImpreso = false };

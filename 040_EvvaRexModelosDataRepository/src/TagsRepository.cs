@@ -1,3 +1,4 @@
+using EtiquetasSistema = EvvaRex.Modelos.Shared.Enums.EvvaRexTags;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -55,7 +56,7 @@ namespace EvvaRex.Modelos.DataRepository
                             g = G;
                             // The list is created only for the first row of a group. Later rows
                             // reuse the instance already in the dictionary.
-                            G.EvvaRex_Tags = (G.EvvaRex_Tags ?? new List<EvvaRex_Tags>());
+                            G.EvvaRex_Tags = (G.EvvaRex_Tags ?? new System.Collections.ObjectModel.ObservableCollection<EvvaRex_Tags>());
                             groupDictionary.Add(g.IdGrupoTag, g);
                         }
                        g.EvvaRex_Tags.Add(T);

@@ -175,5 +175,9 @@ namespace EvvaRex.Modelos.Shared.Base
         Especifica,
         ErrorEnAccceso,
         Modelo
+        ,Merlin,
+        FacturacionNueva,
+        Interno,
+        BaseDeDatos
     }
 }

@@ -253,5 +253,9 @@ namespace EvvaRex.Modelos.Shared.Base
         Error = Inconsistencia,
         Warning = Advertencia,
         Informacion = Info,
+        Posible_aviso = Advertencia,
+        Icon = 12,
+        ErrorBaseDeDatos = 13,
+        Parametrizable = 14,
     }
 }

@@ -114,5 +114,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Parqueadero = 60,
         // The searches' name for zero: no filter on the module.
         Todos = Nodefinido
+        ,ingresos = OtrosIngresos
     }
 }

@@ -16,6 +16,23 @@ namespace EvvaRex.Modelos.Shared.Enums
         Remisiones,
         Pedidos,
         Novedades
+        // Names the repositories (040) give the same origins: the movement table each reads.
+        ,Normal = ComprasVentas,
+        Movimientos = ComprasVentas,
+        Transaccion = ComprasVentas,
+        Documento = ComprasVentas,
+        Factura = ComprasVentas,
+        Inventarios = ComprasVentas,
+        Noved = Novedades,
+        MovimientosNovedades = Novedades,
+        Contabilizacion = Novedades,
+        Pedido = Pedidos,
+        MovimientosPedidos = Pedidos,
+        Pos = Pedidos,
+        Vtapedidos = Pedidos,
+        Undefined = SinEstablecer,
+        SINDEFINIR = SinEstablecer,
+        SinConfirmarOrigen = SinEstablecer
     }
 
 }

@@ -9,5 +9,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Entrada,
         Salida,
         Traslado
+        ,Transferencia = Traslado,
+        NoAfecta
     }
 }

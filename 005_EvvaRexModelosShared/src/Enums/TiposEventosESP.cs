@@ -6,5 +6,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Suspender = 1,
         Retirar = 2,
         Reconectar = 3
+        ,Conexion = Instalar,
+        Suspension = Suspender,
+        Terminacion = Retirar,
+        Reconexion = Reconectar
     }
 }

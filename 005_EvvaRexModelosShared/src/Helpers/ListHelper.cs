@@ -35,18 +35,18 @@ namespace EvvaRex.Modelos.Shared.Helpers
 
 
         /// <summary>
-        /// Joins items with commas, e.g. ["x "," y"] with enclose gives 'x','y'. Items are trimmed
-        /// only when enclosed.
+        /// Joins items with the separator (commas unless told), e.g. ["x "," y"] with enclose gives
+        /// 'x','y'. Items are trimmed only when enclosed.
         /// </summary>
-        public static string StringListToString(List<string> List, bool enclose = false, string encloseChar = "'")
+        public static string StringListToString(List<string> List, bool enclose = false, string encloseChar = "'", string separador = ",")
         {
             string strList = string.Empty;
             foreach (var item in List)
             {
                 if (enclose)
-                    strList += string.IsNullOrEmpty(strList) ? encloseChar + item.Trim() + encloseChar : "," + encloseChar + item.Trim() + encloseChar;
+                    strList += string.IsNullOrEmpty(strList) ? encloseChar + item.Trim() + encloseChar : separador + encloseChar + item.Trim() + encloseChar;
                 else
-                    strList += string.IsNullOrEmpty(strList) ? item : "," + item;
+                    strList += string.IsNullOrEmpty(strList) ? item : separador + item;
             }
             return strList;
         }

@@ -2007,6 +2007,27 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             set => SetProperty(ref _Merlin_Movimientos_Otros, value);
         }
 
+        Merlin_Contratos _Merlin_ContratosShipTo;
+        /// <summary>
+        /// The ship-to third party (NumIdContratoShipTo), loaded with the header.
+        /// </summary>
+        [Ignore]
+        public virtual Merlin_Contratos Merlin_ContratosShipTo { get => _Merlin_ContratosShipTo; set => SetProperty(ref _Merlin_ContratosShipTo, value); }
+
+        Merlin_Contratos _Merlin_Contratos_Vendedor;
+        /// <summary>
+        /// The salesperson (NumIdTerceroVendedor), loaded with the header.
+        /// </summary>
+        [Ignore]
+        public virtual Merlin_Contratos Merlin_Contratos_Vendedor { get => _Merlin_Contratos_Vendedor; set => SetProperty(ref _Merlin_Contratos_Vendedor, value); }
+
+        Merlin_ParametrosEmpresa_CentrosDeCosto _Merlin_ParametrosEmpresa_CentrosDeCosto;
+        /// <summary>
+        /// The document's cost center, loaded with the header by the document repository (040).
+        /// </summary>
+        [Ignore]
+        public virtual Merlin_ParametrosEmpresa_CentrosDeCosto Merlin_ParametrosEmpresa_CentrosDeCosto { get => _Merlin_ParametrosEmpresa_CentrosDeCosto; set => SetProperty(ref _Merlin_ParametrosEmpresa_CentrosDeCosto, value); }
+
         EvvaRex_IncoTerms _EvvaRex_IncoTerms;
         /// <summary>
         /// Dependent table

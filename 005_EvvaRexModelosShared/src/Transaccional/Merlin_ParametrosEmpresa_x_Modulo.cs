@@ -161,5 +161,16 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return _Merlin_TiposDocumentos; }
             set { SetProperty(ref _Merlin_TiposDocumentos, value); }
         }
+
+        private Merlin_ParametrosEmpresa _Merlin_ParametrosEmpresa;
+        /// <summary>
+        /// The company (IntIdEmpresa) these settings belong to, loaded with the document header.
+        /// </summary>
+        [SQLite.Ignore]
+        public virtual Merlin_ParametrosEmpresa Merlin_ParametrosEmpresa
+        {
+            get { return _Merlin_ParametrosEmpresa; }
+            set { SetProperty(ref _Merlin_ParametrosEmpresa, value); }
+        }
     }
 }
