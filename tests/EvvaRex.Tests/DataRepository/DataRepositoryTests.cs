@@ -70,5 +70,47 @@ namespace EvvaRex.Tests.DataRepository
             Assert.Contains("IdCustomization = @IdCustomization", db.Last.Sql);
             Assert.Equal(7, db.Last.Parms["IdCustomization"]);
         }
+
+        [Fact]
+        public async Task Billing_lines_are_copied_from_the_origin_table_of_the_listed_documents_with_quotes_doubled()
+        {
+            var db = new RecordingConnection();
+
+            await Over(db, () => DocumentsRepository.GetBaseFacturacionFromDocsAsync(new List<string> { "FV1", "O'B" }, OrigenDelMovimiento.Transaccion, new AuxiliarBaseConsultaFacturacion(), null));
+
+            Assert.Contains("from Merlin_Movimientos \n", db.Log[0].Sql);
+            Assert.Contains("from Merlin_Movimientos_Impuestos \n", db.Log[1].Sql);
+            Assert.All(db.Log, l => Assert.Contains("where StrIdDocumento in ('FV1','O''B')", l.Sql));
+        }
+
+        [Fact]
+        public async Task Confirming_a_cycle_with_overdue_invoices_reads_every_cycle_from_the_given_one()
+        {
+            var db = new RecordingConnection();
+
+            await Over(db, () => ESPRepository.GetConfirmacionFacturaClicloBySectorAsync(9, 4, true, 7, null));
+
+            Assert.Contains("NumIdCicloGenera >= @IdCicloDesde", db.Last.Sql);
+            Assert.DoesNotContain("BitCicloActual", db.Last.Sql);
+            Assert.Equal(new object[] { 9m, 7m, 4m }, new[] { db.Last.Parms["ClaveCiclo"], db.Last.Parms["IdCicloDesde"], db.Last.Parms["IdSector"] });
+        }
+
+        [Fact]
+        public async Task Lot_analysis_filters_only_by_the_item_class_and_benefit_given()
+        {
+            var db = new RecordingConnection();
+            var factory = EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory;
+            EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory = _ => db.Context;
+            try
+            {
+                using var context = new EvvaRexEntities("Data Source=none;Initial Catalog=none");
+                await LotesInventariosRepository.AnalisisInventarioAsync(new DateRange { StartDate = new System.DateTime(2024, 1, 1), EndDate = new System.DateTime(2024, 1, 31) }, 15, 0, 0, 3, true, context);
+            }
+            finally { EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory = factory; }
+
+            Assert.Contains("BienesAdquiridosBeneficioCI = true && NumIdConcepto = @Item && NumIdClaseProducto = @Clase", db.Last.Sql);
+            Assert.DoesNotContain("NumIdGrupoProducto", db.Last.Sql);
+            Assert.Equal(new System.DateTime(2024, 1, 31, 23, 59, 59, 997), db.Last.Parms["FechaFinal"]);
+        }
     }
 }
