@@ -1,6 +1,8 @@
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Common.Enums;
 using EvvaRex.Recursos.Lenguaje;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared;
 
 
 namespace EvvaRex.BussinessObjects

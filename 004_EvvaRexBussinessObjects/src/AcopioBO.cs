@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.DataRepository;
+using EvvaRex.Modelos.Shared;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -34,7 +35,7 @@ namespace EvvaRex.BussinessObjects
         /// <summary>
         /// Verifica si un tercero es elegible para hacer una liquidacion de acopio
         /// </summary>
-        public EvvaRex.Modelos.Shared.Base.EstadoProceso VerificarRequisitosTercero(EvvaRex.Modelos.Transaccional.Merlin_Contratos Tercero)
+        public EvvaRex.Modelos.Shared.Base.EstadoProceso VerificarRequisitosTercero(Merlin_Contratos Tercero)
         {
             var Estado = new EstadoProceso(Tercero);
 

@@ -208,7 +208,7 @@ namespace EvvaRex.BussinessObjects
                     // Reuses an existing voided-document record if there is one, so voiding the
                     // same id twice overwrites the reason, file and date instead of adding a
                     // second row.
-                    if (estado is null) estado = new Modelos.Transaccional.Merlin_MovimientoDocumentosFacturacion_Enc_DocsAnulados();
+                    if (estado is null) estado = new Merlin_MovimientoDocumentosFacturacion_Enc_DocsAnulados();
 
                     estado.StrIdDocumento = idDocumento;
                     estado.StrObservacionDocumentoAnulado = observaciones;
@@ -423,7 +423,7 @@ namespace EvvaRex.BussinessObjects
 
                     if (ListaCruzados.Count() > 0)
                     {
-                        var Docs = EvvaRex.Helpers.ListHelper.StringListToString(ListaCruzados, false, "'", ",");
+                        var Docs = Modelos.Shared.Extensions.ListExtensions.StringListToString(ListaCruzados, false, "'", ",");
                         Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos
                                                , $"{ Errores.DOCUMENTO_AfectadoPorOtrosDocumentos} : {Docs} "
 
@@ -471,7 +471,7 @@ namespace EvvaRex.BussinessObjects
 
                     if (Activos.Count() > 0)
                     {
-                        var Docs = EvvaRex.Helpers.ListHelper.StringListToString(Activos, false, "'", ",");
+                        var Docs = Modelos.Shared.Extensions.ListExtensions.StringListToString(Activos, false, "'", ",");
                         Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos
                                                                , $"{Errores.DOCUMENTO_ActivosFijosRelacionados}: {Docs}"
 
@@ -515,9 +515,9 @@ namespace EvvaRex.BussinessObjects
 
                         if ((Docs.Count() + DocsNovedades.Count()) > 0)
                         {
-                            var DocsStr = EvvaRex.Helpers.ListHelper.StringListToString(Docs, false, "'", ",");
+                            var DocsStr = Modelos.Shared.Extensions.ListExtensions.StringListToString(Docs, false, "'", ",");
                             // The two lists are concatenated without a separator between them.
-                            DocsStr += EvvaRex.Helpers.ListHelper.StringListToString(DocsNovedades, false, "'", ",");
+                            DocsStr += Modelos.Shared.Extensions.ListExtensions.StringListToString(DocsNovedades, false, "'", ",");
                             Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos
                                                                    , $"{Errores.DOCUMENTO_LotesRelacionadosConSalidas}: {DocsStr}"
 
@@ -548,7 +548,7 @@ namespace EvvaRex.BussinessObjects
 
                     if (Docs.Count() > 0)
                     {
-                        var DocsStr = EvvaRex.Helpers.ListHelper.StringListToString(Docs, false, "'", ",");
+                        var DocsStr = Modelos.Shared.Extensions.ListExtensions.StringListToString(Docs, false, "'", ",");
                         Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos
                                                                , $"{Errores.DOCUMENTO_SerialesRelacionadosConSalidas}: {DocsStr}"
 
@@ -579,8 +579,8 @@ namespace EvvaRex.BussinessObjects
                     // blocks the void.
                     if ((LstRemisiones.Count() + LstLiquidaciones.Count()) > 0)
                     {
-                        var DocsStr = EvvaRex.Helpers.ListHelper.StringListToString(LstRemisiones, false, "'", ",");
-                        DocsStr += "," + EvvaRex.Helpers.ListHelper.StringListToString(LstLiquidaciones, false, "'", ",");
+                        var DocsStr = Modelos.Shared.Extensions.ListExtensions.StringListToString(LstRemisiones, false, "'", ",");
+                        DocsStr += "," + Modelos.Shared.Extensions.ListExtensions.StringListToString(LstLiquidaciones, false, "'", ",");
                         Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos
                                                                , $"{Errores.DOCUMENTO_AcopioConRemisionesLiquidaciones}: {DocsStr}"
 
@@ -605,7 +605,7 @@ namespace EvvaRex.BussinessObjects
 
                     if (lstIdsDeCausacion.Count() > 0)
                     {
-                        var DocsStr = EvvaRex.Helpers.ListHelper.StringListToString(lstIdsDeCausacion, false, "'", ",");
+                        var DocsStr = Modelos.Shared.Extensions.ListExtensions.StringListToString(lstIdsDeCausacion, false, "'", ",");
                         Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos
                                                                , $"{Errores.DOCUMENTO_ProyeccionFinancieraConCausaciones}: {DocsStr}"
                                                                , TipoInconsistencia.Error);

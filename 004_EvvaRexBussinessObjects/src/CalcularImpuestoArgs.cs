@@ -4,6 +4,8 @@ using EvvaRex.Modelos.Transaccional;
 
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Common;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared;
 namespace EvvaRex.BussinessObjects
 {
     public class CalcularImpuestoArgs

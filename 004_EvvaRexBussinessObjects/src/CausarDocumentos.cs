@@ -3,6 +3,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.Data.Entity;
+using EvvaRex.Modelos.Shared;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -31,6 +31,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared;
 
 namespace EvvaRex.BussinessObjects
 {

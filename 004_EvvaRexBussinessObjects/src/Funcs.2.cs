@@ -17,6 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Printing;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -31,7 +32,7 @@ namespace EvvaRex.BussinessObjects
             {
                 // Substring(0, 16) throws if ASHWID or EndPointToken is shorter than 16
                 // characters; that exception is caught below and recorded as an inconsistency.
-                var contenido = new ApiGenericModel().Add(ApiParm.VarAppModeId, Settings.EndpointInfo.EndPointToken)
+                var contenido = new ApiGenericModel(string.Empty).Add(ApiParm.VarAppModeId, Settings.EndpointInfo.EndPointToken)
                     .Add(ApiParm.VarAppInfo, Settings.EndpointInfo.ToZJson(true, Settings.EndpointInfo.ASHWID.Substring(0, 16), Settings.EndPointToken.Substring(0, 16)));
                 var respuesta =
                     await svc.ReleaseLicenceAsync(contenido.ToZJson());
@@ -174,7 +175,7 @@ namespace EvvaRex.BussinessObjects
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 string idDocKey = await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>(s => s.StrIdDocumento).WithNoLock()
-                            .Where(x => x.StrIdDocumentoFinal == idDocFinal).FirstOrDefaultAsync();
+                            .Where(x => x.StrIdDocumentoFinal == idDocFinal).FirstOrDefaultAsync<string>();
                 return idDocKey;
             }
         }
@@ -184,7 +185,7 @@ namespace EvvaRex.BussinessObjects
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 string idDocFinal = await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>(s => s.StrIdDocumentoFinal).WithNoLock()
-                            .Where(x => x.StrIdDocumento == idDocKey).FirstOrDefaultAsync();
+                            .Where(x => x.StrIdDocumento == idDocKey).FirstOrDefaultAsync<string>();
                 return idDocFinal;
             }
         }
@@ -196,7 +197,7 @@ namespace EvvaRex.BussinessObjects
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 var idDocFinal = dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>(s => s.StrIdDocumentoFinal).WithNoLock()
-                            .Where(x => x.StrIdDocumento == idDocKey).FirstOrDefault();
+                            .Where(x => x.StrIdDocumento == idDocKey).FirstOrDefault<string>();
                 return idDocFinal;
             }
         }
@@ -423,7 +424,7 @@ namespace EvvaRex.BussinessObjects
                 }
                 // Must run first; it throws when the template station is missing.
                 await GetTerminalServicesWSInfoAsync();
-                var parms = await dpCx.SelectTopOne<Merlin_ParametrosEmpresa_Estaciones>(select: x => x, new { StrNombreEstacion = name }).FirstOrDefaultAsync();
+                var parms = await dpCx.SelectTop<Merlin_ParametrosEmpresa_Estaciones>(1).Where(x => x.StrNombreEstacion == name).FirstOrDefaultAsync();
                 // parms is null when the station name is not registered, and that throws here.
                 if (parms.TerminalServicesStation)
                 {
@@ -504,7 +505,7 @@ namespace EvvaRex.BussinessObjects
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 DateTime fechaSinHora = date.TruncTime();
-                bool fecha = await dpCx.Select<Merlin_Calendario>(s => s.BitFestivo).WithNoLock().Where(x => x.DatFecha == fechaSinHora).FirstOrDefaultAsync();
+                bool fecha = await dpCx.Select<Merlin_Calendario>(s => s.BitFestivo).WithNoLock().Where(x => x.DatFecha == fechaSinHora).FirstOrDefaultAsync<bool>();
                 // Sundays always count as holidays. A date missing from the calendar reads as
                 // false and falls through to the Sunday check.
                 return fecha ? true : date.DayOfWeek == DayOfWeek.Sunday ? true : false;

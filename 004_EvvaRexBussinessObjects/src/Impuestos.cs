@@ -9,6 +9,9 @@ using EvvaRex.Common.Enums;
 using EvvaRex.Recursos.Lenguaje;
 
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -1768,17 +1768,4 @@ namespace EvvaRex.BussinessObjects
         { get { return _GestorRealModoVirtual; } set { SetProperty(ref _GestorRealModoVirtual, value); } }
         #endregion
     }
-    /// <summary>
-    /// Settings for an editor. Both behaviours are required. SleepTimeAfterSave is passed to every
-    /// line auto-save.
-    /// </summary>
-    public class InteractiveDocumentsBOConfig
-    {
-        public IValidarEncabezadoBehavior HeaderBehavior { get; set; }
-        public IValidarDetalleBehavior DetailBehavior { get; set; }
-        public Modules Module { get; set; }
-        public bool ForzarConservarDummies { get; set; }
-        public OrigenDelMovimiento OrigenMov { get; set; }
-        public int SleepTimeAfterSave { get; set; }
-    }
 }

@@ -1,4 +1,3 @@
-using DapperExtensions.Predicate;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Transaccional;
 using System;
@@ -219,7 +218,7 @@ namespace EvvaRex.BussinessObjects
                 msg += "\n";
             }
             if (!esValido)
-                throw new Modelos.Transaccional.EvvaRexException(msg);
+                throw new Modelos.Shared.EvvaRexException(msg);
 
             return esValido;
         }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Recursos;
+using EvvaRex.Modelos.Shared;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -121,7 +122,7 @@ namespace EvvaRex.BussinessObjects
                     // this item and list. The description and list name are read with First, so an
                     // unknown item or list throws InvalidOperationException instead of this
                     // message.
-                    throw new EvvaRexException(String.Format(Lenguaje.Errores.PRECIOS_ItemSinPrecio,
+                    throw new EvvaRexException(String.Format(Recursos.Lenguaje.Errores.PRECIOS_ItemSinPrecio,
                                                                         (from x in db.Merlin_ConceptosFacturacion
                                                                          where x.NumIdConcepto == NumIdConcepto
                                                                          select x).First().StrDescripcionConcepto.Trim(),
@@ -132,7 +133,7 @@ namespace EvvaRex.BussinessObjects
                 // A missing active price, or an active id whose detail row is gone, ends here
                 // instead of returning null.
                 if (precio == null)
-                    throw new EvvaRexException(String.Format(Lenguaje.Errores.PRECIOS_ItemSinPrecio,
+                    throw new EvvaRexException(String.Format(Recursos.Lenguaje.Errores.PRECIOS_ItemSinPrecio,
                                                                        (from x in db.Merlin_ConceptosFacturacion
                                                                         where x.NumIdConcepto == NumIdConcepto
                                                                         select x).First().StrDescripcionConcepto.Trim(),
@@ -212,7 +213,7 @@ namespace EvvaRex.BussinessObjects
                                         // Negative values also fail the check above but add an
                                         // empty slot. For example, NumIdConcepto 0, Valor 5 and
                                         // ListaPrecios 2 name only the item label.
-                                        string mensaje = String.Format(Lenguaje.Errores.PRECIOS_ParametrosNecesariosInsuficientes,
+                                        string mensaje = String.Format(Recursos.Lenguaje.Errores.PRECIOS_ParametrosNecesariosInsuficientes,
                                                                         String.Format("{0} {1} {2}",
                                                                                       NumIdConcepto == 0 ? Lenguaje.Labels.ITEMS_Nombre : String.Empty,
                                                                                       Valor == 0 ? Lenguaje.Labels.GENERAL_Valor : String.Empty,
@@ -230,13 +231,13 @@ namespace EvvaRex.BussinessObjects
                                  // Errors from the update or create paths are recorded in the
                                  // result, so the task completes normally and callers must inspect
                                  // rsp.
-                                 rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, Lenguaje.Errores.PRECIOS_OtrasExcepciones, ex);
+                                 rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, Recursos.Lenguaje.Errores.PRECIOS_OtrasExcepciones, ex);
                              }
 
                          }
                      }
                      else
-                         rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, Lenguaje.Errores.PRECIOS_SinPermisoParaModificarCrear);
+                         rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, Recursos.Lenguaje.Errores.PRECIOS_SinPermisoParaModificarCrear);
 
 
                      // rsp.ObjetoAnalizado holds the saved price only when an update or creation

@@ -139,7 +139,7 @@ namespace EvvaRex.BussinessObjects
 
                 // Distinct withholding types among the candidates, each handled once.
                 var TipoRetefuentes = RetencionesPosibles.GroupBy(el => new { el.IntIdTipoRetencion }).Select(e => e.First().IntIdTipoRetencion).ToList();
-                List<EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion> ReteXAgregar;
+                List<Merlin_ConceptosFacturacion> ReteXAgregar;
                 foreach (var TipoRete in TipoRetefuentes)
                 {
                     ReteXAgregar = RetencionesPosibles.Where(x => x.IntIdTipoRetencion == TipoRete).ToList();
@@ -237,7 +237,7 @@ namespace EvvaRex.BussinessObjects
         //********************************************************************
         // Métodos de cálculos de retenciones
         //********************************************************************
-        private EvvaRex.Modelos.Transaccional.Merlin_Movimientos MetodoCalculoReteFuenteMayorTasa(List<Merlin_ConceptosFacturacion> Retenciones, DocumentsBO DocMgr)
+        private Merlin_Movimientos MetodoCalculoReteFuenteMayorTasa(List<Merlin_ConceptosFacturacion> Retenciones, DocumentsBO DocMgr)
         {
             Merlin_ConceptosFacturacion Retencion;
             if (DocMgr.Doc.Merlin_Contratos.BitEsDeclarante)
@@ -269,7 +269,7 @@ namespace EvvaRex.BussinessObjects
         }
 
 
-        private EvvaRex.Modelos.Transaccional.Merlin_Movimientos MetodoCalculoReteIvaMayorTasa(EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion Retencion, DocumentsBO DocMgr)
+        private Merlin_Movimientos MetodoCalculoReteIvaMayorTasa(Merlin_ConceptosFacturacion Retencion, DocumentsBO DocMgr)
         {
 
             decimal BaseImpuesto;
@@ -304,7 +304,7 @@ namespace EvvaRex.BussinessObjects
 
         }
 
-        private void MetodoCalculoReteIvaRegimenSimplificado(EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion Retencion, DocumentsBO DocMgr)
+        private void MetodoCalculoReteIvaRegimenSimplificado(Merlin_ConceptosFacturacion Retencion, DocumentsBO DocMgr)
         {
             // The parameter is cast straight to decimal, so it must be stored as a decimal value.
             decimal IdTipoCuentaRegimenSimplificado = (decimal)ParametrosEmpresa.ParametroEmpresa("EtiquetaRegimenSimplificado");
@@ -394,12 +394,12 @@ namespace EvvaRex.BussinessObjects
             }
         }
 
-        public List<EvvaRex.Modelos.Transaccional.Merlin_Movimientos> CalculoRetencionPorItem(List<EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion> RetencionesCandidatas, DocumentsBO DocMgr)
+        public List<Merlin_Movimientos> CalculoRetencionPorItem(List<Merlin_ConceptosFacturacion> RetencionesCandidatas, DocumentsBO DocMgr)
         {
             return null;
         }
 
-        public Merlin_Movimientos CalculoRetencioneFNG(EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion RetencionCandidata, DocumentsBO DocMgr)
+        public Merlin_Movimientos CalculoRetencioneFNG(Merlin_ConceptosFacturacion RetencionCandidata, DocumentsBO DocMgr)
         {
             // Candidates are document lines whose concept lists this withholding concept among its
             // withholdings.
@@ -433,10 +433,10 @@ namespace EvvaRex.BussinessObjects
         //********************************************************************
         // Métodos de apoyo
         //********************************************************************
-        private List<EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion> RetencionesAplicables(DocumentsBO DocMgr)
+        private List<Merlin_ConceptosFacturacion> RetencionesAplicables(DocumentsBO DocMgr)
         {
             List<decimal> TipoAplicables;
-            List<EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion> Retenciones = new List<EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion>();
+            List<Merlin_ConceptosFacturacion> Retenciones = new List<Merlin_ConceptosFacturacion>();
             var Movs = DocMgr.Doc.Merlin_Movimientos.ToList();
             var Items = Movs.Select(c => c.Merlin_ConceptosFacturacion.NumIdConcepto).Distinct().ToList();
 
@@ -470,7 +470,7 @@ namespace EvvaRex.BussinessObjects
             return Retenciones;
 
         }
-        private decimal TasaXAplicar(EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion Retencion, EvvaRex.Modelos.Transaccional.Merlin_Contratos Tercero)
+        private decimal TasaXAplicar(Merlin_ConceptosFacturacion Retencion, Merlin_Contratos Tercero)
         {
             return (Tercero.BitEsDeclarante) ? Retencion.NumTasaImpuesto : Retencion.NumTasa2Impuesto;
         }

@@ -19,6 +19,8 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.ApiCustCare;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 
 namespace EvvaRex.BussinessObjects
 {

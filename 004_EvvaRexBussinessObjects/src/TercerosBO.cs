@@ -3,6 +3,8 @@ using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
 using System;
 using System.Linq;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared;
 
 
 namespace EvvaRex.BussinessObjects

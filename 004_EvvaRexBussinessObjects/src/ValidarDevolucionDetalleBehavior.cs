@@ -5,6 +5,8 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Busquedas;
 using System;
 using System.Linq;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 
 namespace EvvaRex.BussinessObjects
 {

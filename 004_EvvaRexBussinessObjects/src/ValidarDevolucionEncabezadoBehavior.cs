@@ -2,6 +2,8 @@ using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Busquedas;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.BussinessObjects
 {

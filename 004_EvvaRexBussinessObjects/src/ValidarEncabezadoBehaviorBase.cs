@@ -22,8 +22,6 @@ using System.Data;
 using System.Windows.Input;
 using EvvaRex.Common;
 using EvvaRex.BussinessObjects.Inventory;
-using WPFWaitingOverlay;
-using System.Threading.Tasks.Schedulers;
 using Task = System.Threading.Tasks.Task;
 
 namespace EvvaRex.BussinessObjects

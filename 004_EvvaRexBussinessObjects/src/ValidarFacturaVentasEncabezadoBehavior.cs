@@ -21,8 +21,6 @@ using WooCommerceNET.WooCommerce.v3;
 using System.Windows.Input;
 using EvvaRex.Common;
 using EvvaRex.BussinessObjects.Inventory;
-using WPFWaitingOverlay;
-using System.Threading.Tasks.Schedulers;
 using EvvaRex.Helpers;
 
 namespace EvvaRex.BussinessObjects

@@ -7,6 +7,8 @@ using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.Data.Entity;
 using System.Linq;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -3,6 +3,8 @@ using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Busquedas;
 using EvvaRex.Recursos.Lenguaje;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.BussinessObjects
 {

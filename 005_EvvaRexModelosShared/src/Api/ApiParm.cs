@@ -72,5 +72,7 @@ namespace EvvaRex.Modelos.Shared.Api
         KeyValue,
         IdMesaUbicacion,
         MovimientoCaja,
+        VarAppModeId,
+        VarAppInfo,
     }
 }
