@@ -86,13 +86,13 @@ namespace EvvaRex.BussinessObjects
             aiu_incluidoEnElPrecio = (bool)Args.Doc.Aiu_IncluidoEnElPrecio;
             switch (Args.OrigenImpuesto)
             {
-                case OrigenDelMovimiento.SinOrigen:
+                case OrigenDelMovimiento.SinEstablecer:
                     break;
                 case OrigenDelMovimiento.Pedidos:
                     // Orders and delivery notes are rejected here, and the same two origins are
                     // rejected in SetToDoc.
                     throw new EvvaRexException(Errores.IMPUESTOS_NoIMplementadoPedidos, null);
-                case OrigenDelMovimiento.Movimientos:
+                case OrigenDelMovimiento.ComprasVentas:
                     // Only movement lines carry the surcharge amounts; with no origin just the
                     // percentages are read.
                     a_value = (decimal)Args.DetalleTablaMovimientos.Aiu_A;
@@ -119,11 +119,11 @@ namespace EvvaRex.BussinessObjects
             Args.Doc.NumAiu_U = u;
             switch (Args.OrigenImpuesto)
             {
-                case OrigenDelMovimiento.SinOrigen:
+                case OrigenDelMovimiento.SinEstablecer:
                     break;
                 case OrigenDelMovimiento.Pedidos:
                     throw new EvvaRexException(Errores.IMPUESTOS_NoIMplementadoPedidos, null);
-                case OrigenDelMovimiento.Movimientos:
+                case OrigenDelMovimiento.ComprasVentas:
                     Args.DetalleTablaMovimientos.Aiu_A = this.a_value;
                     Args.DetalleTablaMovimientos.Aiu_I = this.i_value;
                     Args.DetalleTablaMovimientos.Aiu_U = this.u_value;

@@ -10,8 +10,8 @@ namespace EvvaRex.BussinessObjects
     /// </summary>
     public enum ForzarCalculoImpuestoIncluido
     {
-        si,
-        no
+        Si,
+        No
     }
 
     /// <summary>

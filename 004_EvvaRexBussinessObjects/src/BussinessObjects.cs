@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Enums;
 namespace EvvaRex.BussinessObjects
 {
 	using System;
@@ -46,7 +47,7 @@ namespace EvvaRex.BussinessObjects
 					int? idBodega = null;
 					if (valorBodega != null)
 						idBodega = Convert.ToInt32(valorBodega);
-					int? intIdMovProd = db.Merlin_Modulos.AsNoTracking().Where(x => x.IntIdModulo == (int)Modulos.Producción).Select(x => x.IntIdMovimientoInv).FirstOrDefault();
+					int? intIdMovProd = db.Merlin_Modulos.AsNoTracking().Where(x => x.IntIdModulo == (int)Modules.OrdenProduccion).Select(x => x.IntIdMovimientoInv).FirstOrDefault();
 
 					// If several movement types are flagged as the default, any one of them may be
 					// returned, because the query sets no order.

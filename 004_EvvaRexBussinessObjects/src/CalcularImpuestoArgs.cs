@@ -120,7 +120,7 @@ namespace EvvaRex.BussinessObjects
             {
                 this.aiu = new AIU(this);
             }
-            if (OrigenImpuesto == OrigenDelMovimiento.SinOrigen)
+            if (OrigenImpuesto == OrigenDelMovimiento.SinEstablecer)
             {
                 Error += Errores.IMPUESTOS_OrigenNoEspecificado;
             }
@@ -131,7 +131,7 @@ namespace EvvaRex.BussinessObjects
                 // count.
                 switch (OrigenImpuesto)
                 {
-                    case OrigenDelMovimiento.Movimientos:
+                    case OrigenDelMovimiento.ComprasVentas:
                         detalle = DetalleTablaMovimientos;
                         break;
                     case OrigenDelMovimiento.Pedidos:

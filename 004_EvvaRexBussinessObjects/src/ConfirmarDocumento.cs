@@ -48,7 +48,7 @@ namespace EvvaRex.BussinessObjects
 
         public Documento InfoDocGenerado { get; set; }
 
-        public PuedeConfirmarDocumentoStatus PuedeConfirmar { get; set; } = PuedeConfirmarDocumentoStatus.Puede; private string IdDocumentoTemporal { get; set; }
+        public PuedeConfirmarDocumentoStatus PuedeConfirmar { get; set; } = PuedeConfirmarDocumentoStatus.PuedeConfirmar; private string IdDocumentoTemporal { get; set; }
 
         private int IdTipoDocumentoDestino { get; set; }
 
@@ -62,7 +62,7 @@ namespace EvvaRex.BussinessObjects
         /// </summary>
         public async Task Validar()
         {
-            PuedeConfirmar = PuedeConfirmarDocumentoStatus.Puede;
+            PuedeConfirmar = PuedeConfirmarDocumentoStatus.PuedeConfirmar;
             var estado = new EstadoProceso();
             EstadoValidar = new EstadoProceso();
 
@@ -207,7 +207,7 @@ namespace EvvaRex.BussinessObjects
             using (var dpCx = Cx.DapperContextFromEfFactory(Context.Database.Connection.ConnectionString))
             {
                 await Validar();
-                if (PuedeConfirmar == PuedeConfirmarDocumentoStatus.Puede)
+                if (PuedeConfirmar == PuedeConfirmarDocumentoStatus.PuedeConfirmar)
                 {
                     using (var transaction = dpCx.BeginTransaction())
                     {

@@ -1,7 +1,7 @@
 using AutoMapper;
 using Dapper;
 using DapperExtensions;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
@@ -860,14 +860,14 @@ namespace EvvaRex.BussinessObjects
             EstadoProceso e = new EstadoProceso(NuevoItem);
             // A null BitEsretencion throws here, so the concept must have it set.
             if (!Retencion.BitEsretencion.Value)
-                e.AddInconsistencia(nameof(AgregarRetencion), string.Format(Errores.DOCUMENTO_ErrorItemNoEsDelTipoRetencion, Retencion.StrDescripcionConcepto), default(TipoInconsistencia), GrupoInconsistencias.Retenciones);
+                e.AddInconsistencia(nameof(AgregarRetencion), string.Format(Errores.DOCUMENTO_ErrorItemNoEsDelTipoRetencion, Retencion.StrDescripcionConcepto), default(TipoInconsistencia), GrupoInconsistencias.ProcesarRetenciones);
             else
             {
                 // A fixed amount of 0 or null is rejected, because the value would be zero.
                 if ((Retencion.ValorFijoRetencion ?? 0) == 0)
-                    e.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos, string.Format(Errores.RETENCIONES_ReteValorFijoNoDefinido, Retencion.StrDescripcionConcepto.Trim()), default(TipoInconsistencia), GrupoInconsistencias.Retenciones);
+                    e.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos, string.Format(Errores.RETENCIONES_ReteValorFijoNoDefinido, Retencion.StrDescripcionConcepto.Trim()), default(TipoInconsistencia), GrupoInconsistencias.ProcesarRetenciones);
                 else if (RetencionesBO.NaturalezaRetencion(Doc.Merlin_Modulos) == null)
-                    e.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos, string.Format(Errores.RETENCIONES_NoSepudoDetermianrNaturaleza, Retencion.StrDescripcionConcepto, Doc.Merlin_Modulos.StrDescripcion), default(TipoInconsistencia), GrupoInconsistencias.Retenciones);
+                    e.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos, string.Format(Errores.RETENCIONES_NoSepudoDetermianrNaturaleza, Retencion.StrDescripcionConcepto, Doc.Merlin_Modulos.StrDescripcion), default(TipoInconsistencia), GrupoInconsistencias.ProcesarRetenciones);
                 else
                 {
                     if (movimientos != null)
@@ -912,13 +912,13 @@ namespace EvvaRex.BussinessObjects
                     }
                     catch (Exception ex)
                     {
-                        e.AddInconsistencia(string.Format(Errores.DOCUMENTO_ErrorAgregandoRetencion, NuevoItem.StrObservacionConcepto), string.Empty, ex, default(TipoInconsistencia), GrupoInconsistencias.Retenciones);
+                        e.AddInconsistencia(string.Format(Errores.DOCUMENTO_ErrorAgregandoRetencion, NuevoItem.StrObservacionConcepto), string.Empty, ex, default(TipoInconsistencia), GrupoInconsistencias.ProcesarRetenciones);
                     }
                 }
             }
             // Earlier withholding messages are cleared so the document shows only the result of
             // this call.
-            Doc.EstadoValidar.Clean(GrupoInconsistencias.Retenciones);
+            Doc.EstadoValidar.Clean(GrupoInconsistencias.ProcesarRetenciones);
             Doc.EstadoValidar.Join(e);
             return e;
         }
@@ -985,10 +985,10 @@ namespace EvvaRex.BussinessObjects
                 }
                 catch (Exception ex)
                 {
-                    e.AddInconsistencia(string.Format(Errores.DOCUMENTO_ErrorAgregandoRetencion, NuevoItem.StrObservacionConcepto), string.Empty, ex, default(TipoInconsistencia), GrupoInconsistencias.Retenciones);
+                    e.AddInconsistencia(string.Format(Errores.DOCUMENTO_ErrorAgregandoRetencion, NuevoItem.StrObservacionConcepto), string.Empty, ex, default(TipoInconsistencia), GrupoInconsistencias.ProcesarRetenciones);
                 }
             }
-            Doc.EstadoValidar.Clean(GrupoInconsistencias.Retenciones);
+            Doc.EstadoValidar.Clean(GrupoInconsistencias.ProcesarRetenciones);
             Doc.EstadoValidar.Join(e);
             return e;
         }

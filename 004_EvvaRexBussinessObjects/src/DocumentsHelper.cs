@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.DataRepository;
 namespace EvvaRex.BussinessObjects
 {
     using Modelos.Transaccional;
@@ -29,7 +30,7 @@ namespace EvvaRex.BussinessObjects
             {
                 // The await stays inside the using so the context is not disposed before the query
                 // ends; the branch comes from the station parameters.
-                return await EngineRepository.DocumentTypeSelectorAsync(module, ParametrosEmpresa.ParametrosEstacion.IdSede, context);
+                return await DocEngine.Validations.EngineFuncs.DocumentTypeSelectorAsync(module, ParametrosEmpresa.ParametrosEstacion.IdSede, EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
             }
         }
 

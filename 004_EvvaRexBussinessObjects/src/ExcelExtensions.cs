@@ -43,7 +43,6 @@ namespace EvvaRex.BussinessObjects
         /// </summary>
         public static ExcelWorksheet ReadSheet(this string filePath, string sheetName, out ExcelPackage package)
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             package = new ExcelPackage(new FileInfo(filePath));
             var workbook = package.Workbook;
 
@@ -285,7 +284,6 @@ namespace EvvaRex.BussinessObjects
         /// </summary>
         public static void SetEPPLic()
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
         }
 
         /// <summary>

@@ -317,13 +317,13 @@ namespace EvvaRex.BussinessObjects
 					var resultado = resultadoTags.Where(x => x.IdEntidad == item).FirstOrDefault();
 					// An item with no row in the grouped result carries no tag of the group and is
 					// reported as Information, not as an error.
-					if (resultado == null) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, grupo), TipoInconsistencia.Information, 0, item);
+					if (resultado == null) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, grupo), TipoInconsistencia.Info, 0, item);
 					else
 					{
 						// Only checked when the group must be unique: two or more tags of the
 						// group on the same item are reported, with the count passed as an extra
 						// format argument.
-						if (hasUniqueTag && resultado.Contador > 1) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, resultado.Contador, grupo), TipoInconsistencia.Information, 0, item);
+						if (hasUniqueTag && resultado.Contador > 1) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, resultado.Contador, grupo), TipoInconsistencia.Info, 0, item);
 					}
 				}
 

@@ -115,8 +115,8 @@ namespace EvvaRex.BussinessObjects
             {
                 // Order and delivery lines always drop their old rows before adding the new ones,
                 // so recalculating never duplicates rows.
-                case OrigenDelMovimiento.Remision:
-                    QuitarImpuestos(new AsyncObservableCollection<Merlin_Movimientos_Novedades_Impuestos>(args.DetalleTablaRemisiones.Merlin_Movimientos_Novedades_Impuestos.ToList()), OrigenDelMovimiento.Remision);
+                case OrigenDelMovimiento.Remisiones:
+                    QuitarImpuestos(new AsyncObservableCollection<Merlin_Movimientos_Novedades_Impuestos>(args.DetalleTablaRemisiones.Merlin_Movimientos_Novedades_Impuestos.ToList()), OrigenDelMovimiento.Remisiones);
                     GuardarImpuestosremision(args.DetalleTablaRemisiones, ImpuestosCasteados);
                     ActualizarDetalle(args.DetalleTablaRemisiones, args);
                     break;
@@ -125,13 +125,13 @@ namespace EvvaRex.BussinessObjects
                     GuardarImpuestosPedidos(args.DetallePedidos, ImpuestosCasteados);
                     ActualizarDetalle(args.DetallePedidos, args);
                     break;
-                case OrigenDelMovimiento.Movimientos:
+                case OrigenDelMovimiento.ComprasVentas:
                     // Movement lines update existing rows in place by tax concept; their old rows
                     // are removed only when no tax applies, so rows for concepts that no longer
                     // apply stay.
                     if (ImpuestosCalculados.Count() == 0)
                     {
-                        QuitarImpuestos(new AsyncObservableCollection<Merlin_Movimientos_Impuestos>(args.DetalleTablaMovimientos.Merlin_Movimientos_Impuestos.ToList()), OrigenDelMovimiento.Movimientos);
+                        QuitarImpuestos(new AsyncObservableCollection<Merlin_Movimientos_Impuestos>(args.DetalleTablaMovimientos.Merlin_Movimientos_Impuestos.ToList()), OrigenDelMovimiento.ComprasVentas);
                     }
                     else
                     {
@@ -800,14 +800,14 @@ namespace EvvaRex.BussinessObjects
                     List<IImpuestos> ImpuestosRemovidosList = new List<IImpuestos>();
                     switch (origen)
                     {
-                            case OrigenDelMovimiento.Movimientos:
+                            case OrigenDelMovimiento.ComprasVentas:
                                 ListaAjuste = new List<Merlin_Movimientos_Impuestos>().Cast<IImpuestos>().ToList();
                                 foreach (Merlin_Movimientos item in Doc.Merlin_Movimientos.ToList())
                                 {
                                     ImpuestosRemovidosList.AddRange(item.Merlin_Movimientos_Impuestos.ToList());
                                 }
                                 break;
-                            case OrigenDelMovimiento.Remision:
+                            case OrigenDelMovimiento.Remisiones:
                                 ListaAjuste = new List<Merlin_Movimientos_Novedades_Impuestos>().Cast<IImpuestos>().ToList();
                                 foreach (Merlin_Movimientos_Novedades item in Doc.Merlin_Movimientos_Novedades.ToList())
                                 {
@@ -872,12 +872,12 @@ namespace EvvaRex.BussinessObjects
                     {
                         switch (origen)
                         {
-                            case OrigenDelMovimiento.Movimientos:
+                            case OrigenDelMovimiento.ComprasVentas:
                                 var detImp = db.Merlin_Movimientos_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
                                 detImp.NumValorImpuesto = imp.NumValorImpuesto;
                                 db.SaveEntity(detImp);
                                 break;
-                            case OrigenDelMovimiento.Remision:
+                            case OrigenDelMovimiento.Remisiones:
                                 var detImpNov = db.Merlin_Movimientos_Novedades_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
                                 detImpNov.NumValorImpuesto = imp.NumValorImpuesto;
                                 db.SaveEntity(detImpNov);
@@ -963,7 +963,7 @@ namespace EvvaRex.BussinessObjects
             // before this runs.
             switch (args.OrigenImpuesto)
             {
-                case OrigenDelMovimiento.Movimientos:
+                case OrigenDelMovimiento.ComprasVentas:
                     var DetImp1 = Detalle.Merlin_Movimientos_Impuestos;
                     Detalle.ValorTotalImpuestos = DetImp1.Sum(x => x.NumValorImpuesto);
                     break;
@@ -971,7 +971,7 @@ namespace EvvaRex.BussinessObjects
                     var DetImp2 = Detalle.Merlin_Movimientos_Pedidos_Impuestos;
                     Detalle.ValorTotalImpuestos = DetImp2.Sum(x => x.NumValorImpuesto);
                     break;
-                case OrigenDelMovimiento.Remision:
+                case OrigenDelMovimiento.Remisiones:
                     var DetImp3 = Detalle.Merlin_Movimientos_Novedades_Impuestos;
                     Detalle.ValorTotalImpuestos = DetImp3.Sum(x => x.NumValorImpuesto);
                     break;
@@ -1172,7 +1172,7 @@ namespace EvvaRex.BussinessObjects
                         IImpuestos Impuesto = null;
                         switch (Origen)
                         {
-                            case OrigenDelMovimiento.Movimientos:
+                            case OrigenDelMovimiento.ComprasVentas:
                                 Impuesto = tempdb.Merlin_Movimientos_Impuestos.Where
                                     (
                                     x => x.NumIdTransaccion == imp.NumIdTransaccion
@@ -1183,7 +1183,7 @@ namespace EvvaRex.BussinessObjects
                             case OrigenDelMovimiento.Pedidos:
                                 Impuesto = tempdb.Merlin_Movimientos_Pedidos_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                                 break;
-                            case OrigenDelMovimiento.Remision:
+                            case OrigenDelMovimiento.Remisiones:
                                 Impuesto = tempdb.Merlin_Movimientos_Novedades_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                                 break;
                         }

@@ -1,7 +1,7 @@
 using AutoMapper;
 using DocumentFormat.OpenXml.CustomProperties;
 using DocumentFormat.OpenXml.Presentation;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
@@ -1441,7 +1441,7 @@ namespace EvvaRex.BussinessObjects
                         {
                             switch (ori)
                             {
-                                case OrigenDelMovimiento.Ninguno:
+                                case OrigenDelMovimiento.SinEstablecer:
                                     break;
                                 case OrigenDelMovimiento.Remisiones:
                                     var det = db.Merlin_Movimientos.Find(Idet.NumIdTransaccion);

@@ -215,11 +215,11 @@ namespace EvvaRex.BussinessObjects
                                         // ListaPrecios 2 name only the item label.
                                         string mensaje = String.Format(Recursos.Lenguaje.Errores.PRECIOS_ParametrosNecesariosInsuficientes,
                                                                         String.Format("{0} {1} {2}",
-                                                                                      NumIdConcepto == 0 ? Lenguaje.Labels.ITEMS_Nombre : String.Empty,
-                                                                                      Valor == 0 ? Lenguaje.Labels.GENERAL_Valor : String.Empty,
-                                                                                      ListaPrecios == 0 ? Lenguaje.Labels.PRECIOS_ListaPrecios : String.Empty));
+                                                                                      NumIdConcepto == 0 ? Recursos.Lenguaje.Labels.ITEMS_Nombre : String.Empty,
+                                                                                      Valor == 0 ? Recursos.Lenguaje.Labels.GENERAL_Valor : String.Empty,
+                                                                                      ListaPrecios == 0 ? Recursos.Lenguaje.Labels.PRECIOS_ListaPrecios : String.Empty));
 
-                                        rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, mensaje);
+                                        rsp.AddInconsistencia(Recursos.Lenguaje.Labels.PRECIOS_GestorPrecios, mensaje);
                                     }
                                 }
 
@@ -231,13 +231,13 @@ namespace EvvaRex.BussinessObjects
                                  // Errors from the update or create paths are recorded in the
                                  // result, so the task completes normally and callers must inspect
                                  // rsp.
-                                 rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, Recursos.Lenguaje.Errores.PRECIOS_OtrasExcepciones, ex);
+                                 rsp.AddInconsistencia(Recursos.Lenguaje.Labels.PRECIOS_GestorPrecios, Recursos.Lenguaje.Errores.PRECIOS_OtrasExcepciones, ex);
                              }
 
                          }
                      }
                      else
-                         rsp.AddInconsistencia(Lenguaje.Labels.PRECIOS_GestorPrecios, Recursos.Lenguaje.Errores.PRECIOS_SinPermisoParaModificarCrear);
+                         rsp.AddInconsistencia(Recursos.Lenguaje.Labels.PRECIOS_GestorPrecios, Recursos.Lenguaje.Errores.PRECIOS_SinPermisoParaModificarCrear);
 
 
                      // rsp.ObjetoAnalizado holds the saved price only when an update or creation

@@ -165,10 +165,10 @@ namespace EvvaRex.BussinessObjects
       // taxes at zero before the extra taxes are added.
       switch (Origen)
       {
-        case OrigenDelMovimiento.Facturacion:
+        case OrigenDelMovimiento.ComprasVentas:
           ValorImpuestos = Items.Select(i => i.Merlin_Movimientos_Impuestos.Select(x => x.NumValorImpuesto).Sum()).Sum();
           break;
-        case OrigenDelMovimiento.Capturador:
+        case OrigenDelMovimiento.Pedidos:
           ValorImpuestos = Items.Select(i => i.Merlin_Movimientos_Pedidos_Impuestos.Select(x => x.NumValorImpuesto).Sum()).Sum();
           break;
         case OrigenDelMovimiento.Novedades:
@@ -210,10 +210,10 @@ namespace EvvaRex.BussinessObjects
 
       switch (Origen)
       {
-        case OrigenDelMovimiento.Facturacion:
+        case OrigenDelMovimiento.ComprasVentas:
           ValorImpuestos = Items.Select(i => i.Merlin_Movimientos_Impuestos.Select(x => x.NumValorImpuesto).Sum()).Sum();
           break;
-        case OrigenDelMovimiento.Capturador:
+        case OrigenDelMovimiento.Pedidos:
           ValorImpuestos = Items.Select(i => i.Merlin_Movimientos_Pedidos_Impuestos.Select(x => x.NumValorImpuesto).Sum()).Sum();
           break;
         case OrigenDelMovimiento.Novedades:

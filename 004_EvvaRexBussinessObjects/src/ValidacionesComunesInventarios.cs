@@ -45,7 +45,7 @@ namespace EvvaRex.BussinessObjects
 
                 if (doc.Merlin_Modulos == null)
                 {
-                    estadoValidar.AddInconsistencia(Labels.DETALLEDOCUMENTO_DetalleDocumento, Errores.DOCUMENTO_NoSeHaCreado, TipoInconsistencia.Bloqueante);
+                    estadoValidar.AddInconsistencia(Labels.DETALLEDOCUMENTO_DetalleDocumento, Errores.DOCUMENTO_NoSeHaCreado, TipoInconsistencia.Error);
                 }
                 else
                 {
@@ -179,14 +179,14 @@ namespace EvvaRex.BussinessObjects
                     // Added as an alert rather than a blocking issue, and checked even when the
                     // line has no item.
                     if (Detalle.NumCostoTotal == 0)
-                        estadoValidar.AddInconsistencia(Labels.COMPRAVENTAGANADO_CompraVentaDeGanado, Errores.DOCUMENTO_ValorItemNoDeberiaSerCero, TipoInconsistencia.Alerta);
+                        estadoValidar.AddInconsistencia(Labels.COMPRAVENTAGANADO_CompraVentaDeGanado, Errores.DOCUMENTO_ValorItemNoDeberiaSerCero, TipoInconsistencia.Advertencia);
 
                 }
 
             }
             else
             {
-                estadoValidar.AddInconsistencia(Labels.DETALLEDOCUMENTO_DetalleDocumento, Errores.DOCUMENTO_NoSeHaCreado, TipoInconsistencia.Bloqueante);
+                estadoValidar.AddInconsistencia(Labels.DETALLEDOCUMENTO_DetalleDocumento, Errores.DOCUMENTO_NoSeHaCreado, TipoInconsistencia.Error);
             }
 
 
@@ -217,7 +217,7 @@ namespace EvvaRex.BussinessObjects
                 // Taxes need a transactional concept on the header. Without one, only a blocking
                 // inconsistency is recorded.
                 if (doc.IntIdConceptoTransaccional == null || doc.Merlin_ConceptosTransaccionales == null)
-                    EstadoCalcImp.AddInconsistencia(doc.Merlin_Modulos.StrDescripcion, string.Format(Errores.DOCUMENTO_SinConceptoTransaccional, Errores.DOCUMENTO_OperacionImpuestos), TipoInconsistencia.Bloqueante);
+                    EstadoCalcImp.AddInconsistencia(doc.Merlin_Modulos.StrDescripcion, string.Format(Errores.DOCUMENTO_SinConceptoTransaccional, Errores.DOCUMENTO_OperacionImpuestos), TipoInconsistencia.Error);
 
 
                 else

@@ -1,7 +1,7 @@
 using AutoMapper;
 using Dapper;
 using DapperExtensions;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvvaRex.BussinessObjects.Connectors;
 using EvvaRex.BussinessObjects.Inventory;
 using EvvaRex.BussinessObjects.Security;

@@ -41,7 +41,7 @@ namespace EvvaRex.BussinessObjects
                 args.Detalle.EstadoValidar.JoinSimple(await args.Detalle.Merlin_UnidadesDeMedida.ValidarEtiquetas(Cx.CloneOrDefault(null)));
             else
             {
-                args.Detalle.EstadoValidar.AddInconsistencia("", Errores.ITEMS_UnidadDeMedidaRequerida, TipoInconsistencia.BloqueaGuardado);
+                args.Detalle.EstadoValidar.AddInconsistencia("", Errores.ITEMS_UnidadDeMedidaRequerida, TipoInconsistencia.Error);
             }
             return args.Detalle.EstadoValidar;
         }

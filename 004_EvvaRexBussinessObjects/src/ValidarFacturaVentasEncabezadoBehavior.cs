@@ -113,7 +113,7 @@ namespace EvvaRex.BussinessObjects
 
             // A salesperson is required; both null and 0 block saving.
             if(doc.NumIdTerceroVendedor == 0 || doc.NumIdTerceroVendedor == null)
-                EstadoValidar.AddInconsistencia(doc.Merlin_Modulos.StrDescripcion, Errores.DOCUMENTO_RequiereVendedor, TipoInconsistencia.BloqueaGuardado);
+                EstadoValidar.AddInconsistencia(doc.Merlin_Modulos.StrDescripcion, Errores.DOCUMENTO_RequiereVendedor, TipoInconsistencia.Error);
 
 
             return EstadoValidar;

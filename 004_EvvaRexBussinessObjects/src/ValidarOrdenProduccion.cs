@@ -127,7 +127,7 @@ namespace EvvaRex.BussinessObjects
 
             // Only the Detalle group is cleared, so inconsistencies from other groups on the line
             // are kept.
-            args.Detalle.EstadoValidar.Clean(GrupoInconsistencias.Detalle);
+            args.Detalle.EstadoValidar.Clean(GrupoInconsistencias.ValidarDetalle);
 
             args.Detalle.StrIdCr_Db = "C";
             args.Detalle.StrUsuarioGenera = Modelos.Transaccional.Credentials.usuario;
@@ -144,7 +144,7 @@ namespace EvvaRex.BussinessObjects
 
             #region Validar precio
             if (args.Detalle.Merlin_ConceptosFacturacion == null)
-                args.Detalle.EstadoValidar.AddInconsistencia(Labels.PRODUCCION_Titulo, Errores.DETALLEDOCUMENTO_SinItem, TipoInconsistencia.Error, GrupoInconsistencias.Detalle);
+                args.Detalle.EstadoValidar.AddInconsistencia(Labels.PRODUCCION_Titulo, Errores.DETALLEDOCUMENTO_SinItem, TipoInconsistencia.Error, GrupoInconsistencias.ValidarDetalle);
             else
             {
                 // The current price is looked up only when the line has an item; with no item it
@@ -156,13 +156,13 @@ namespace EvvaRex.BussinessObjects
                 // An item that exists but is not flagged as produced is rejected for a production
                 // order.
                 if (!args.Detalle.Merlin_ConceptosFacturacion.BitProducido)
-                    args.Detalle.EstadoValidar.AddInconsistencia(Labels.PRODUCCION_Titulo, Errores.DOCUMENTO_ItemNoEsDeProduccion, TipoInconsistencia.Error, GrupoInconsistencias.Detalle);
+                    args.Detalle.EstadoValidar.AddInconsistencia(Labels.PRODUCCION_Titulo, Errores.DOCUMENTO_ItemNoEsDeProduccion, TipoInconsistencia.Error, GrupoInconsistencias.ValidarDetalle);
 
             }
 
             // A zero quantity is an error; negative quantities are not rejected here.
             if (args.Detalle.NumCantidad == 0)
-                args.Detalle.EstadoValidar.AddInconsistencia(Labels.PRODUCCION_Titulo, Errores.DETALLEDOCUMENTO_CantidadNoPuedeSerCero, TipoInconsistencia.Error, GrupoInconsistencias.Detalle);
+                args.Detalle.EstadoValidar.AddInconsistencia(Labels.PRODUCCION_Titulo, Errores.DETALLEDOCUMENTO_CantidadNoPuedeSerCero, TipoInconsistencia.Error, GrupoInconsistencias.ValidarDetalle);
 
 
             return args.Detalle.EstadoValidar;

@@ -36,8 +36,8 @@ namespace EvvaRex.BussinessObjects
             {
                 // Missing module defaults are reported instead of thrown. Sales (VENTAS) gets the
                 // receivables messages and every other module gets the payables ones.
-                if (!ConceptoTrans.HasValue) EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.IMPORT_SaldosInicialesEnc, Module == Modules.VENTAS ? Recursos.Lenguaje.Errores.EMPRESA_ConceptoTransVentasDefault : Recursos.Lenguaje.Errores.EMPRESA_ConceptoTransComprasDefault);
-                if (!ItemSaldos.HasValue) EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.IMPORT_SaldosInicialesEnc, Module == Modules.VENTAS ? Recursos.Lenguaje.Errores.SALDOSINICIALES_ItemCxCNoConfigurado : Recursos.Lenguaje.Errores.SALDOSINICIALES_ItemCxPNoConfigurado);
+                if (!ConceptoTrans.HasValue) EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.IMPORT_SaldosInicialesEnc, Module == Modules.Ventas ? Recursos.Lenguaje.Errores.EMPRESA_ConceptoTransVentasDefault : Recursos.Lenguaje.Errores.EMPRESA_ConceptoTransComprasDefault);
+                if (!ItemSaldos.HasValue) EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.IMPORT_SaldosInicialesEnc, Module == Modules.Ventas ? Recursos.Lenguaje.Errores.SALDOSINICIALES_ItemCxCNoConfigurado : Recursos.Lenguaje.Errores.SALDOSINICIALES_ItemCxPNoConfigurado);
 
                 // Stops here if configuration is missing, because ItemSaldos.Value below would
                 // throw when it has no value.
@@ -85,7 +85,7 @@ namespace EvvaRex.BussinessObjects
             {
                 // Any failure, such as a lookup returning no item, is recorded as an inconsistency
                 // instead of escaping to the caller.
-                EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.IMPORT_ImportarArchivo, "", ex, TipoInconsistencia.Ninguna);
+                EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.IMPORT_ImportarArchivo, "", ex, TipoInconsistencia.Ninguno);
             }
 
             // Merges the results into the line so the line's own state shows what was found.

@@ -42,7 +42,7 @@ namespace EvvaRex.BussinessObjects
             doc.NumValorTrm = 1;
             doc.IntIdListaPrecios = Precios.IdListaPreciosSistema();
             doc.StrEstacionDeTrabajo = ParametrosEmpresa.EstacionDeTrabajo;
-            doc.IntIdConceptoTransaccional = Module == Modules.VENTAS ? (int?)ParametrosEmpresa.ParametroEmpresa("IntIdConceptoTransaccionalVentas") : (int?)ParametrosEmpresa.ParametroEmpresa("IntIdConceptoTransaccionalCompras");
+            doc.IntIdConceptoTransaccional = Module == Modules.Ventas ? (int?)ParametrosEmpresa.ParametroEmpresa("IntIdConceptoTransaccionalVentas") : (int?)ParametrosEmpresa.ParametroEmpresa("IntIdConceptoTransaccionalCompras");
             doc.BitLegalizarAnticipos = false;
             doc.BitAnticipos = false;
             doc.BitOtrosIngresosEgresosNoCausados = false;

@@ -17,7 +17,7 @@ namespace EvvaRex.BussinessObjects
             TotGuiFlags = new TotalesFlags(Modules.TESORERIA);
             EncGuiFlags = new EncabezadoFlags(Modules.TESORERIA);
             // No third-party role is permitted on treasury headers.
-            RolTerceroPermitido = RolDelTercero.None;
+            RolTerceroPermitido = RolDelTercero.RolNoDefinido;
             Print = new PrintDocumentoTesoreria();
         }
 

@@ -13,6 +13,7 @@ using EvvaRex.Recursos.Lenguaje;
 using System.Data.Entity.Core.Objects;
 using System.Runtime.CompilerServices;
 using System.Reflection;
+using System.Linq;
 
 [assembly: global::System.Reflection.AssemblyVersionAttribute("2026.8.15.0")]
 
@@ -77,6 +78,23 @@ namespace EvvaRex.Modelos.Transaccional
 
         private static bool? _isInDesignMode;
         public virtual void ListenedAsync(EvvaRex.Modelos.Shared.Base.Messaging.GenericMessage msg)
+        { }
+
+        /// <summary>
+        /// Subscribes Listened to every messenger event the object named oName is configured for
+        /// (Segu_msg_Eventos_x_Objeto), as EvvaRexBindable does; an empty name registers nothing.
+        /// </summary>
+        public virtual void Register(string oName)
+        {
+            if (string.IsNullOrEmpty(oName)) return;
+            using (var c = Credentials.Db)
+            {
+                foreach (var ev in c.Segu_msg_Eventos_x_Objeto.Where(x => x.ObpNombre == oName).ToList())
+                    MessengerInstance.Register<GenericMessage>(this, ev.segu_msg_eventos.StrEventName, Listened);
+            }
+        }
+
+        public virtual void Listened(GenericMessage msg)
         { }
 
 

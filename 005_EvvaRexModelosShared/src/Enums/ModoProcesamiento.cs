@@ -40,9 +40,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento,
+        EsDocumento
         /// <summary>Read the stored settings without writing changes back.</summary>
-        Local,
+        ,Local,
         /// <summary>Every change is written straight back to the store.</summary>
         DirectoMemoria
     }
