@@ -308,7 +308,7 @@ namespace EvvaRex.BussinessObjects
                     // An unsupported module leaves both behaviors unchanged, records an error and
                     // sets NotSuportedDocument, which in turn stops LoadDocument from building a
                     // document.
-                    EstadoValidar.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentosInteractivo, Errores.DOCUMENTOS_TipoDocNoSoportadoDocumentoGenerico, TipoInconsistencia.Error, GrupoInconsistencias.Ninguno);
+                    EstadoValidar.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentosInteractivo, Errores.DOCUMENTOS_TipoDocNoSoportadoDocumentoGenerico, TipoInconsistencia.Error, GrupoInconsistencias.Todas);
                     NotSuportedDocument = true;
                     break;
 
@@ -340,7 +340,7 @@ namespace EvvaRex.BussinessObjects
                 if (string.IsNullOrEmpty(IdDocumento) || string.IsNullOrWhiteSpace(IdDocumento))
                 {
                     if (IdModulo <= 0)
-                        EstadoValidar.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentosInteractivo, Errores.DOCUMENTOS_NoSeIndicoElModuloParaGenerarDoc, TipoInconsistencia.Error, GrupoInconsistencias.Ninguno);
+                        EstadoValidar.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentosInteractivo, Errores.DOCUMENTOS_NoSeIndicoElModuloParaGenerarDoc, TipoInconsistencia.Error, GrupoInconsistencias.Todas);
                     else
                     {
                         //Asignamos los comportamientos de acuerdo al módulo

@@ -19,6 +19,7 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 
 namespace EvvaRex.BussinessObjects;
 
@@ -256,7 +257,7 @@ order by e.IntIdGrupoParametros, p.IntOrden ";
     /// </summary>
     /// <typeparam name="T"></typeparam>
     /// <param name="archivo"></param>
-    private static void GenerarNombreUnico<T>(ref aah<T> archivo)
+    private static void GenerarNombreUnico<T>(ref (string path, T owner) archivo)
     {
         bool i = true;
         int Ver = 1;

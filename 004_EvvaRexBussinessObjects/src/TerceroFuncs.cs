@@ -21,6 +21,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.ApiCustCare;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
+using EvvaRex.BussinessObjects.Tercero;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -244,7 +244,7 @@ namespace EvvaRex.BussinessObjects
                         }
                     }
 
-                    await Detalle.ValidarTransaccionInventario(doc.Merlin_Modulos, GrupoInconsistencias.Inventarios, doc.BatchMode);
+                    await DocEngine.Validations.EngineFuncs.ValidarTransaccionInventario(Detalle, doc.Merlin_Modulos, GrupoInconsistencias.Inventarios, doc.BatchMode, EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(dbContext.Database.Connection.ConnectionString));
                 }
                 
                 #region Conversion de monedas en basica

@@ -169,7 +169,7 @@ namespace EvvaRex.BussinessObjects
                         if (Detalle.NumIdprecio == 0)
                             Detalle.NumIdprecio = Precios.PrecioActual(Detalle.NumIdConcepto, ParametrosEmpresa.OtrosParametros.ListaPreciosDelSistema).NumIdPrecio;
 
-                        await Inventario.ValidarInventario.ValidarTransaccionInventario(Detalle, doc.Merlin_Modulos, GrupoInconsistencias.OperacionesInventario, doc.BatchMode);
+                        await DocEngine.Validations.EngineFuncs.ValidarTransaccionInventario(Detalle, doc.Merlin_Modulos, GrupoInconsistencias.OperacionesInventario, doc.BatchMode, EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(dbContext.Database.Connection.ConnectionString));
 
                     }
 

@@ -133,7 +133,7 @@ namespace EvvaRex.BussinessObjects
                             estado.AddInconsistencia(modDesc, Errores.DOCUMENTO_ConceptoTransaccionalDetalleNoValido);
                     }
 
-                    await ValidarInventario.ValidarTransaccionInventario(detalle, doc.Merlin_Modulos, GrupoInconsistenciasComunes.Inventario, doc.BatchMode);
+                    await DocEngine.Validations.EngineFuncs.ValidarTransaccionInventario(detalle, doc.Merlin_Modulos, GrupoInconsistencias.Inventarios, doc.BatchMode, EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(dbContext.Database.Connection.ConnectionString));
                     #endregion
                 }
             }
@@ -176,7 +176,7 @@ namespace EvvaRex.BussinessObjects
                         // a group.
                         Detalle.EstadoValidar.JoinSimple(
                             await impHelper.Calcular(Detalle,
-                                new ImpuestoArgs(false, doc.IntIdmoneda)), GrupoInconsistenciasComunes.SinGrupo);
+                                new ImpuestoArgs(false, doc.IntIdmoneda)), GrupoInconsistencias.Todas);
                     }
             }
             catch (Exception e)

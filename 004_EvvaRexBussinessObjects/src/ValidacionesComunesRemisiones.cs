@@ -158,7 +158,7 @@ namespace EvvaRex.BussinessObjects
                     }
 
                     // The stock movement is validated even when the item is missing.
-                    await ValidarInventario.ValidarTransaccionInventario(Detalle, doc.Merlin_Modulos, GrupoInconsistencias.MovimientosInventario, doc.BatchMode);
+                    await DocEngine.Validations.EngineFuncs.ValidarTransaccionInventario(Detalle, doc.Merlin_Modulos, GrupoInconsistencias.MovimientosInventario, doc.BatchMode, EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(dbContext.Database.Connection.ConnectionString));
                 }
                 else
                 {

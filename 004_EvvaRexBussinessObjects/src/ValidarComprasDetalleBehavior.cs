@@ -3,7 +3,7 @@ using Dapper;
 using DapperExtensions;
 using MigraDocCore.DocumentObjectModel.Tables;
 using EvvaRex.BussinessObjects.Connectors;
-using EvvaRex.BussinessObjects.Inventory;
+using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.BussinessObjects.Security;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;

@@ -19,7 +19,7 @@ using Dapper;
 using WooCommerceNET.WooCommerce.v3;
 using System.Windows.Input;
 using EvvaRex.Common;
-using EvvaRex.BussinessObjects.Inventory;
+using EvvaRex.BussinessObjects.Inventario;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -21,7 +21,7 @@ using WooCommerceNET.WooCommerce.v3;
 using System.Data;
 using System.Windows.Input;
 using EvvaRex.Common;
-using EvvaRex.BussinessObjects.Inventory;
+using EvvaRex.BussinessObjects.Inventario;
 using Task = System.Threading.Tasks.Task;
 
 namespace EvvaRex.BussinessObjects

@@ -20,7 +20,7 @@ using Dapper;
 using WooCommerceNET.WooCommerce.v3;
 using System.Windows.Input;
 using EvvaRex.Common;
-using EvvaRex.BussinessObjects.Inventory;
+using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Helpers;
 
 namespace EvvaRex.BussinessObjects

@@ -30,7 +30,7 @@ namespace EvvaRex.BussinessObjects
             EstadoValidar.Clean();
 
             Merlin_Movimientos det = (Merlin_Movimientos)args.Detalle;
-            det.EstadoValidar.Clean(GrupoInconsistencias.Ninguno);
+            det.EstadoValidar.Clean(GrupoInconsistencias.Todas);
 
             try
             {

@@ -175,5 +175,18 @@ namespace EvvaRex.Modelos.Shared.Base
         Especifica,
         ErrorEnAccceso,
         Modelo
+        // groups the root business objects (004) file their messages under
+        ,BadRequest,
+        Inventarios,
+        MovimientosInventario,
+        OperacionesInventario,
+        Cartera,
+        Anulacion,
+        ValidacionDatos,
+        Datos_generales,
+        ControlEspecial,
+        MsgBox,
+        Normales,
+        OtrosMovimientos
     }
 }
