@@ -704,7 +704,7 @@ namespace EvvaRex.BussinessObjects
             this.TasaTotal = 0;
             IQueryable<Merlin_vw_Impuestos_x_ConceptoModulo> data = db.Merlin_vw_Impuestos_x_ConceptoModulo.Where
                 (
-                    i => i.NumIdConcepto == args.Precio.NumIdConcepto14 &&
+                    i => i.NumIdConcepto == args.Precio.NumIdConcepto &&
                     i.IntIdModulo == args.Doc.IntIdModulo
                 );
 

@@ -24,7 +24,7 @@ namespace EvvaRex.BussinessObjects
         /// </summary>
         public static async Task CompraConTarjeta(BussinessObjects.Engine.EngineDocument doc, int deviceId)
         {
-            var dialog = Dialogs.Get(TefDialogType.AsyncronicSale);
+            var dialog = Dialogs.Get(TefDialogType.CompraConTarjeta);
             await StartDialog(dialog, deviceId, doc.Context);
         }
 
@@ -39,7 +39,7 @@ namespace EvvaRex.BussinessObjects
         /// </summary>
         public static async Task AnularCompra(BussinessObjects.Engine.EngineDocument doc, int deviceId)
         {
-            var dialog = Dialogs.Get(TefDialogType.AsyncronicCancel);
+            var dialog = Dialogs.Get(TefDialogType.AnulacionCompra);
             await StartDialog(dialog, deviceId, doc.Context);
         }
 
@@ -66,7 +66,7 @@ namespace EvvaRex.BussinessObjects
             if (DnaObj.State)
             {
                 var config = await GetDatafonoConfig(tefDeviceId, context);
-                if (config.Transport == TefTransport.Serial)
+                if (config.Transport == TefTransport.SerialOverUSB)
                 {
                     using (SerialPort port = GetPort(config))
                     {

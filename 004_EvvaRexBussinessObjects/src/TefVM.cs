@@ -153,7 +153,7 @@ namespace EvvaRex.BussinessObjects
                 //Ciclo Principal
                 try
                 {
-                    ActualizarEstado(TefDialogState.Transmitting);
+                    ActualizarEstado(TefDialogState.SendingData);
                     // Recorded before writing so an incoming answer can be attached to it in
                     // AnalizarRespuesta.
                     UltimoMensajeEmitido = MensajeActual;
@@ -223,7 +223,7 @@ namespace EvvaRex.BussinessObjects
         {
             ReadTimeOutTimer.Stop();
 
-            ActualizarEstado(TefDialogState.Receiving);
+            ActualizarEstado(TefDialogState.AwaitingData);
 
             SerialPort sp = sender as SerialPort;
             if (sp != null)
@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects
         {
             if (Log)
             {
-                EstadoValidar.AddInconsistencia(msg: $"TIMEOUT!!! at {MensajeActual.MessageType}");
+                EstadoValidar.AddInconsistencia(string.Empty, $"TIMEOUT!!! at {MensajeActual.MessageType}");
             }
             // Triggers CancelarProceso through PropertyChanged.
             ReadTimeOut = true;
@@ -285,11 +285,11 @@ namespace EvvaRex.BussinessObjects
         {
             if (Log)
             {
-                string ptort = cfg.Transport == TefTransport.Serial ? cfg.ComPort : cfg.IpAddress + ":" + cfg.IpPort;
+                string ptort = cfg.Transport == TefTransport.SerialOverUSB ? cfg.ComPort : cfg.IpAddress + ":" + cfg.IpPort;
 
                 EstadoValidar.AddInconsistencia("Config", "Config: Id Datafono: " + cfg.Serial + ", Puerto: " + ptort, TipoInconsistencia.Informacion);
 
-                if (cfg.Transport == TefTransport.Serial)
+                if (cfg.Transport == TefTransport.SerialOverUSB)
                 {
                     EstadoValidar.AddInconsistencia("Config", $"Serial Config: Baudrate:{cfg.BaudRate},Bits:{cfg.SerialBits},Paridad={(Parity)cfg.Parity},StopBits:{(StopBits)cfg.SerialStopBits}", TipoInconsistencia.Informacion);
                 }
@@ -302,8 +302,8 @@ namespace EvvaRex.BussinessObjects
             {
                 var hex = Dialog.GetEncodedMessageHex(msg.MessageType, msg.DialogOrder, false);
 
-                EstadoValidar.AddInconsistencia(msg: $"({msg.DialogOrder}) {msg.Emisor} Envía {msg.MessageType}:{hex}", tipoInconsistencia: TipoInconsistencia.Informacion);
-                EstadoValidar.AddInconsistencia(msg: "(" + msg.AwaitingMessage, tipoInconsistencia: TipoInconsistencia.Informacion);
+                EstadoValidar.AddInconsistencia(string.Empty, $"({msg.DialogOrder}) {msg.Emisor} Envía {msg.MessageType}:{hex}", tipo: TipoInconsistencia.Informacion);
+                EstadoValidar.AddInconsistencia(string.Empty, "(" + msg.AwaitingMessage, tipo: TipoInconsistencia.Informacion);
             }
         }
 
@@ -311,7 +311,7 @@ namespace EvvaRex.BussinessObjects
         {
             if (Log)
             {
-                EstadoValidar.AddInconsistencia(msg: $"({answerMessage.DialogOrder}) {answerMessage.Emisor} Respondea a: {sentMessage.MessageType} Con: {answerMessage.MessageType} : {answer}", tipoInconsistencia: TipoInconsistencia.Informacion);
+                EstadoValidar.AddInconsistencia(string.Empty, $"({answerMessage.DialogOrder}) {answerMessage.Emisor} Respondea a: {sentMessage.MessageType} Con: {answerMessage.MessageType} : {answer}", tipo: TipoInconsistencia.Informacion);
             }
         }
 

@@ -14,12 +14,12 @@ using EvvaRex.Common.Interfaces;
 using System.Xml.Serialization;
 using System.ServiceModel;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Modelos.Shared.Enums.Utils;
 using Dapper;
 using WooCommerceNET.WooCommerce.v3;
 using System.Windows.Input;
 using EvvaRex.Common;
 using EvvaRex.BussinessObjects.Inventario;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.BussinessObjects
 {

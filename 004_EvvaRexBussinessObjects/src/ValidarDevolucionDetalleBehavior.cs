@@ -46,10 +46,10 @@ namespace EvvaRex.BussinessObjects
         private TipoDeItem[] _TipoItemPermitidos;
         public TipoDeItem[] TipoItemPermitidos { get => _TipoItemPermitidos; set => _TipoItemPermitidos = value; }
 
-        private EvvaRex_Tags[] _EtiquetasPermitidasItem;
-        public EvvaRex_Tags[] EtiquetasPermitidasItem { get => _EtiquetasPermitidasItem; set => SetProperty(ref _EtiquetasPermitidasItem, value, "EtiquetasPermitidasItem"); }
+        private EvvaRexTags[] _EtiquetasPermitidasItem;
+        public EvvaRexTags[] EtiquetasPermitidasItem { get => _EtiquetasPermitidasItem; set => SetProperty(ref _EtiquetasPermitidasItem, value, "EtiquetasPermitidasItem"); }
 
-        public EstadoProceso Validar(ArgumentosValidarDetalle args)
+        public async Task<EstadoProceso> Validar(ArgumentosValidarDetalle args)
         {
             Merlin_MovimientoDocumentosFacturacion_Enc doc = args.Doc; IDetalleMovimiento ItemDet = args.Detalle; EvvaRexEntities dbContext = args.dbContext;
 
@@ -78,7 +78,7 @@ namespace EvvaRex.BussinessObjects
                 ModulosOrigen = ModulosOrigenCompras;
             }
 
-            processStatus.Join(ValidacionesComunes.ValidarComunes(args));
+            processStatus.Join(await ValidacionesComunes.ValidarComunes(args));
 
             // Si tiene concepto, debe validar que exista la misma combinacion de item/concepto en la devolucion original -------
             if (Det.NumIdConcepto != 0)

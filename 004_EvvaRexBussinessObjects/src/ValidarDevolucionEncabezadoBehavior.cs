@@ -39,7 +39,7 @@ namespace EvvaRex.BussinessObjects
             };
         }
 
-        public override EstadoProceso Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
+        public override async Task<EstadoProceso> Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
         {
 
             var estado = new EstadoProceso(doc);

@@ -15,7 +15,6 @@ using EvvaRex.Common.Interfaces;
 using System.Xml.Serialization;
 using System.ServiceModel;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Modelos.Shared.Enums.Utils;
 using Dapper;
 using WooCommerceNET.WooCommerce.v3;
 using System.Data;
@@ -23,6 +22,7 @@ using System.Windows.Input;
 using EvvaRex.Common;
 using EvvaRex.BussinessObjects.Inventario;
 using Task = System.Threading.Tasks.Task;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -22,7 +22,7 @@ namespace EvvaRex.BussinessObjects
         private string _BoxTypeCode;
         private DocsInterfaces.DetalleFlags _DetGuiFlags;
         private TipoDeItem[] _TipoItemPermitidos;
-        private EvvaRex_Tags[] _EtiquetasPermitidasItem;
+        private EvvaRexTags[] _EtiquetasPermitidasItem;
         private bool _AjustandoGrupoEmpaque = false;
 
         public Merlin_PedidosTipos TipoPedido { get; set; }
@@ -32,7 +32,7 @@ namespace EvvaRex.BussinessObjects
         public string BoxTypeCode { get => _BoxTypeCode; set => SetProperty(ref _BoxTypeCode, value); }
         public DocsInterfaces.DetalleFlags DetGuiFlags { get => _DetGuiFlags; set => SetProperty(ref _DetGuiFlags, value); }
         public TipoDeItem[] TipoItemPermitidos { get => _TipoItemPermitidos; set => _TipoItemPermitidos = value; }
-        public EvvaRex_Tags[] EtiquetasPermitidasItem { get => _EtiquetasPermitidasItem; set => SetProperty(ref _EtiquetasPermitidasItem, value); }
+        public EvvaRexTags[] EtiquetasPermitidasItem { get => _EtiquetasPermitidasItem; set => SetProperty(ref _EtiquetasPermitidasItem, value); }
         public bool AjustandoGrupoEmpaque { get => _AjustandoGrupoEmpaque; set => SetProperty(ref _AjustandoGrupoEmpaque, value); }
 
         public ValidarPedidoDetallebehavior()
@@ -69,7 +69,7 @@ namespace EvvaRex.BussinessObjects
             }
         }
 
-        public EstadoProceso Validar(ArgumentosValidarDetalle args)
+        public async Task<EstadoProceso> Validar(ArgumentosValidarDetalle args)
         {
 
             var Detalle = (Merlin_Movimientos_Pedidos)args.Detalle;
@@ -238,7 +238,7 @@ namespace EvvaRex.BussinessObjects
 
             // The shared order checks are merged last. IsValid reflects every inconsistency
             // collected.
-            Detalle.EstadoValidar.Join(ValidacionesComunesPedidos.ValidarComunes(args));
+            Detalle.EstadoValidar.Join(await ValidacionesComunesPedidos.ValidarComunes(args));
             Detalle.IsValid = !Detalle.EstadoValidar.TieneInconsistencias;
             return Detalle.EstadoValidar;
         }

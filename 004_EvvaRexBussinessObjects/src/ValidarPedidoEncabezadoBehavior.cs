@@ -19,7 +19,7 @@ namespace EvvaRex.BussinessObjects
             EncGuiFlags = new DocsInterfaces.EncabezadoFlags(Modules.MERORD);
         }
 
-        public override EstadoProceso Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
+        public override async Task<EstadoProceso> Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
         {
             // An order header is created if missing, so the flag checks below can read it.
             if(doc.Merlin_MovimientoDocumentos_Pedidos_Enc == null)

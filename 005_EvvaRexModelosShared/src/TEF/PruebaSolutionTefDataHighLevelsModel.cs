@@ -31,6 +31,8 @@ namespace EvvaRex.Modelos.Shared.TEF
         RespuestaSolicitudAnulacion,
         RespuestaSolicitudCierre,
         Indeterminado
+        // the enquiry (ENQ) a side sends to ask whether the other is ready
+        ,ENQ
     }
 
     /// <summary>
@@ -44,6 +46,9 @@ namespace EvvaRex.Modelos.Shared.TEF
         Aborted,
         TimeOuted,
         Finished,
+        // the dialog has no further message and is ending, or has ended and its port is shut
+        Closing,
+        Closed,
 
     }
 
