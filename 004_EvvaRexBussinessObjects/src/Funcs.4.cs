@@ -321,10 +321,10 @@ namespace EvvaRex.BussinessObjects
             // With no branches the first number is 1; otherwise it is the highest Id plus one, for
             // example 7 when the highest Id is 6. Two callers at the same time can get the same
             // number.
-            var counter = dpCx.SelectCount<EvvaRex_Sedes>().FirstOrDefault();
+            var counter = dpCx.SelectCount<EvvaRex_Sedes>().FirstOrDefault<int>();
             if (counter == 0) return 1;
 
-            var idMax = await dpCx.SelectMax<EvvaRex_Sedes>(s => s.Id).FirstOrDefaultAsync();
+            var idMax = await dpCx.SelectMax<EvvaRex_Sedes>(s => s.Id).FirstOrDefaultAsync<int>();
 
             return idMax + 1;
         }

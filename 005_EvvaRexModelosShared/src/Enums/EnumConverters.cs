@@ -26,7 +26,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// Codes are five-letter, case-sensitive abbreviations; null counts as Ninguno, and any
         /// other unknown text throws.
         /// </summary>
-        public static TipoConceptoTransaccional TipoConceptoTransToEnum(string tipo)
+        public static TipoConceptoTransaccional TipoConceptoTransToEnum(this string tipo)
         {
             switch (tipo)
             {
