@@ -178,15 +178,15 @@ namespace EvvaRex.BussinessObjects
           if (IdMovimientoInventario == null) IdMovimientoInventario = Documento.IntIdMovimientoInv;
           // A missing movement id counts as the NULL movement type, so it is reported both as an
           // invalid type and as a missing id.
-          var TipoMov = IdMovimientoInventario == null ? Common.Enums.TipoMovimientoInventario.NULL : Inventario.ValidarInventario.TipoMovimiento(IdMovimientoInventario.Value);
-          if (TipoMov == Common.Enums.TipoMovimientoInventario.NULL) estado.AddInconsistencia(ErrorBase, Errores.INVENTARIOS_TipoDeMovimientoNoEsValido, TipoInconsistencia.UnaModal);
+          var TipoMov = IdMovimientoInventario == null ? EvvaRex.Modelos.Shared.Enums.TipoMovimientoInventario.NULL : Inventario.ValidarInventario.TipoMovimiento(IdMovimientoInventario.Value);
+          if (TipoMov == EvvaRex.Modelos.Shared.Enums.TipoMovimientoInventario.NULL) estado.AddInconsistencia(ErrorBase, Errores.INVENTARIOS_TipoDeMovimientoNoEsValido, TipoInconsistencia.UnaModal);
           if (IdBodega == null) estado.AddInconsistencia(ErrorBase, Errores.DOCUMENTO_BodegaRequerida, TipoInconsistencia.UnaModal);
           if (IdMovimientoInventario == null)
             estado.AddInconsistencia(ErrorBase, Errores.DOCUMENTO_DetalleRequiereIdMovInventario, TipoInconsistencia.UnaModal);
           else
           {
             // Transfers also need a destination warehouse.
-            if (TipoMov == Common.Enums.TipoMovimientoInventario.Transferencia && IdBodegaDestino == null)
+            if (TipoMov == EvvaRex.Modelos.Shared.Enums.TipoMovimientoInventario.Transferencia && IdBodegaDestino == null)
               estado.AddInconsistencia(ErrorBase, Errores.DOCUMENTO_BodegaDestinoRequerida, TipoInconsistencia.UnaModal);
           }
         }

@@ -50,18 +50,18 @@ namespace EvvaRex.BussinessObjects
             {
                 switch (metodo)
                 {
-                    case MetodoRedondeo.MasCercano:
+                    case MetodoRedondeo.Round:
                         // Math.Round with no mode argument uses banker's rounding, so a tie goes
                         // to the even multiple: 0.25 with factor 0.1 gives 0.2, not 0.3.
                         valor = Math.Round(valor / factor, 0) * factor;
                         break;
-                    case MetodoRedondeo.Hacia_Arriba:
+                    case MetodoRedondeo.Ceiling:
                         // Ceiling and Floor work on the signed quotient, so for negative amounts
                         // "up" moves toward zero and "down" moves away from it: -1.23 with factor
                         // 0.1 goes up to -1.2.
                         valor = Math.Ceiling(valor / factor) * factor;
                         break;
-                    case MetodoRedondeo.Hacia_Abajo:
+                    case MetodoRedondeo.Floor:
                         valor = Math.Floor(valor / factor) * factor;
                         break;
                     default:
@@ -354,7 +354,7 @@ namespace EvvaRex.BussinessObjects
             {
                 // The open-document task is queued for all sessions of the user. The arguments are
                 // the guid and then idDoc, in that order.
-                await TaskFuncs.PutTaskAsync("ADMINISTRATIVO_NewEngineDocument", new string[] { guid, idDoc }, dpCx, DifundirAOtrasSessiones.CorrerEnTodasLasSesiones);
+                await TaskFuncs.PutTaskAsync("ADMINISTRATIVO_NewEngineDocument", new string[] { guid, idDoc }, dpCx, DifundirAOtrasSessiones.Si);
             }
         }
 
@@ -389,6 +389,7 @@ namespace EvvaRex.BussinessObjects
         /// The setter also writes the shared MySettings copy, so both always point to the same
         /// model.
         /// </summary>
+        static SettingsModel? _Settings;
         static SettingsModel? Settings
         {
             get
@@ -632,7 +633,7 @@ namespace EvvaRex.BussinessObjects
                     // The model is encrypted with the first 16 characters of ASHWID and of
                     // EndPointToken, so both must hold at least 16 characters or Substring throws.
                     // That exception is caught below and reported as an inconsistency.
-                    var model = new ApiGenericModel().Add(ApiParm.HASH, Settings.EndpointInfo.EndPointToken).Add(ApiParm.Model, Settings.EndpointInfo.ToZJson(true, Settings.EndpointInfo.ASHWID.Substring(0, 16), Settings.EndPointToken.Substring(0, 16)));
+                    var model = new ApiGenericModel(string.Empty).Add(ApiParm.HASH, Settings.EndpointInfo.EndPointToken).Add(ApiParm.Model, Settings.EndpointInfo.ToZJson(true, Settings.EndpointInfo.ASHWID.Substring(0, 16), Settings.EndPointToken.Substring(0, 16)));
                     string respuesta = await svc.ChangeEndPointNameAsync(model.ToZJson(false));
                     EvvaRexSoaResult? result = JsonConvert.DeserializeObject<EvvaRexSoaResult>(respuesta.UnzipBase64String());
 

@@ -74,5 +74,7 @@ namespace EvvaRex.Modelos.Shared.Api
         MovimientoCaja,
         VarAppModeId,
         VarAppInfo,
+        HASH,
+        Model,
     }
 }
