@@ -1373,7 +1373,7 @@ namespace EvvaRex.BussinessObjects
                     await confirmarDocumento.Validar();
                     // When validation does not allow confirming, nothing is recorded here; the
                     // validator's state holds the reason.
-                    if (confirmarDocumento.PuedeConfirmar == PuedeConfirmarDocumentoStatus.OK)
+                    if (confirmarDocumento.PuedeConfirmar == PuedeConfirmarDocumentoStatus.PuedeConfirmar)
                     {
                         string idDocumento = await confirmarDocumento.Confirmar();
                         var NewDoc = confirmarDocumento.InfoDocGenerado;

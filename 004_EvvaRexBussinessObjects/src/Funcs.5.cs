@@ -38,7 +38,7 @@ namespace EvvaRex.BussinessObjects
 					// cloned connection.
 					item.Merlin_Modulos = await Cache.GetAsync<Merlin_Modulos>(item.IntIdmodulo, dpCx);
 					item.Merlin_TiposDocumentos = await Cache.GetAsync<Merlin_TiposDocumentos>(item.IntIdDocumento, dpCx);
-					item.QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx);
+					item.QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx, null, null);
 				}
 				if (populate)
 				{
@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects
 								IdSede = idSede,
 								IntIdmodulo = modulo.IntIdModulo,
 								Merlin_Modulos = modulo,
-								QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx)
+								QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx, null, null)
 
 							});
 
@@ -87,7 +87,7 @@ namespace EvvaRex.BussinessObjects
 				Context = context,
 				Name = "Etiquetas",
 				ItemExists = TagExists,
-				SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context),
+				SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context, null, null, null),
 				FeaturedElement = null,
 				Features = new System.Collections.ObjectModel.ObservableCollection<IFeature<EvvaRex_Tags>>()
 				{
