@@ -17,7 +17,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaRex.Modelos.Shared.Printing;
 
 namespace EvvaRex.BussinessObjects
 {

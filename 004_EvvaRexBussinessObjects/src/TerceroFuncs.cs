@@ -22,6 +22,7 @@ using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.ApiCustCare;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Tercero;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 
 namespace EvvaRex.BussinessObjects
 {
