@@ -4,6 +4,8 @@ using EvvaRex.Modelos.Transaccional;
 
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Common;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared;
 namespace EvvaRex.BussinessObjects
 {
     public class CalcularImpuestoArgs
@@ -118,7 +120,7 @@ namespace EvvaRex.BussinessObjects
             {
                 this.aiu = new AIU(this);
             }
-            if (OrigenImpuesto == OrigenDelMovimiento.SinOrigen)
+            if (OrigenImpuesto == OrigenDelMovimiento.SinEstablecer)
             {
                 Error += Errores.IMPUESTOS_OrigenNoEspecificado;
             }
@@ -129,7 +131,7 @@ namespace EvvaRex.BussinessObjects
                 // count.
                 switch (OrigenImpuesto)
                 {
-                    case OrigenDelMovimiento.Movimientos:
+                    case OrigenDelMovimiento.ComprasVentas:
                         detalle = DetalleTablaMovimientos;
                         break;
                     case OrigenDelMovimiento.Pedidos:

@@ -38,7 +38,7 @@ namespace EvvaRex.BussinessObjects
 					// cloned connection.
 					item.Merlin_Modulos = await Cache.GetAsync<Merlin_Modulos>(item.IntIdmodulo, dpCx);
 					item.Merlin_TiposDocumentos = await Cache.GetAsync<Merlin_TiposDocumentos>(item.IntIdDocumento, dpCx);
-					item.QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx);
+					item.QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx, null, null);
 				}
 				if (populate)
 				{
@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects
 								IdSede = idSede,
 								IntIdmodulo = modulo.IntIdModulo,
 								Merlin_Modulos = modulo,
-								QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx)
+								QuickSearchParms = SearchFuncs.GetSearchTipoDocumentoParms(dpCx, null, null)
 
 							});
 
@@ -87,7 +87,7 @@ namespace EvvaRex.BussinessObjects
 				Context = context,
 				Name = "Etiquetas",
 				ItemExists = TagExists,
-				SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context),
+				SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context, null, null, null),
 				FeaturedElement = null,
 				Features = new System.Collections.ObjectModel.ObservableCollection<IFeature<EvvaRex_Tags>>()
 				{
@@ -317,13 +317,13 @@ namespace EvvaRex.BussinessObjects
 					var resultado = resultadoTags.Where(x => x.IdEntidad == item).FirstOrDefault();
 					// An item with no row in the grouped result carries no tag of the group and is
 					// reported as Information, not as an error.
-					if (resultado == null) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, grupo), TipoInconsistencia.Information, 0, item);
+					if (resultado == null) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, grupo), TipoInconsistencia.Info, 0, item);
 					else
 					{
 						// Only checked when the group must be unique: two or more tags of the
 						// group on the same item are reported, with the count passed as an extra
 						// format argument.
-						if (hasUniqueTag && resultado.Contador > 1) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, resultado.Contador, grupo), TipoInconsistencia.Information, 0, item);
+						if (hasUniqueTag && resultado.Contador > 1) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, resultado.Contador, grupo), TipoInconsistencia.Info, 0, item);
 					}
 				}
 

@@ -1,7 +1,7 @@
 using AutoMapper;
 using DocumentFormat.OpenXml.CustomProperties;
 using DocumentFormat.OpenXml.Presentation;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
@@ -1441,7 +1441,7 @@ namespace EvvaRex.BussinessObjects
                         {
                             switch (ori)
                             {
-                                case OrigenDelMovimiento.Ninguno:
+                                case OrigenDelMovimiento.SinEstablecer:
                                     break;
                                 case OrigenDelMovimiento.Remisiones:
                                     var det = db.Merlin_Movimientos.Find(Idet.NumIdTransaccion);
@@ -1767,18 +1767,5 @@ namespace EvvaRex.BussinessObjects
         public InteractiveDocumentsBO GestorRealModoVirtual
         { get { return _GestorRealModoVirtual; } set { SetProperty(ref _GestorRealModoVirtual, value); } }
         #endregion
-    }
-    /// <summary>
-    /// Settings for an editor. Both behaviours are required. SleepTimeAfterSave is passed to every
-    /// line auto-save.
-    /// </summary>
-    public class InteractiveDocumentsBOConfig
-    {
-        public IValidarEncabezadoBehavior HeaderBehavior { get; set; }
-        public IValidarDetalleBehavior DetailBehavior { get; set; }
-        public Modules Module { get; set; }
-        public bool ForzarConservarDummies { get; set; }
-        public OrigenDelMovimiento OrigenMov { get; set; }
-        public int SleepTimeAfterSave { get; set; }
     }
 }

@@ -19,6 +19,10 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.ApiCustCare;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
+using EvvaRex.BussinessObjects.Tercero;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 
 namespace EvvaRex.BussinessObjects
 {

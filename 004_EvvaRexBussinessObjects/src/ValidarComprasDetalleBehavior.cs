@@ -1,9 +1,9 @@
 using AutoMapper;
 using Dapper;
 using DapperExtensions;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvvaRex.BussinessObjects.Connectors;
-using EvvaRex.BussinessObjects.Inventory;
+using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.BussinessObjects.Security;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;

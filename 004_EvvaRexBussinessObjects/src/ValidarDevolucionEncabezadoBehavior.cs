@@ -2,6 +2,8 @@ using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Busquedas;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -37,7 +39,7 @@ namespace EvvaRex.BussinessObjects
             };
         }
 
-        public override EstadoProceso Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
+        public override async Task<EstadoProceso> Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
         {
 
             var estado = new EstadoProceso(doc);

@@ -15,15 +15,13 @@ using EvvaRex.Common.Interfaces;
 using System.Xml.Serialization;
 using System.ServiceModel;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Modelos.Shared.Enums.Utils;
 using Dapper;
 using WooCommerceNET.WooCommerce.v3;
 using System.Windows.Input;
 using EvvaRex.Common;
-using EvvaRex.BussinessObjects.Inventory;
-using WPFWaitingOverlay;
-using System.Threading.Tasks.Schedulers;
+using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Helpers;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -115,7 +113,7 @@ namespace EvvaRex.BussinessObjects
 
             // A salesperson is required; both null and 0 block saving.
             if(doc.NumIdTerceroVendedor == 0 || doc.NumIdTerceroVendedor == null)
-                EstadoValidar.AddInconsistencia(doc.Merlin_Modulos.StrDescripcion, Errores.DOCUMENTO_RequiereVendedor, TipoInconsistencia.BloqueaGuardado);
+                EstadoValidar.AddInconsistencia(doc.Merlin_Modulos.StrDescripcion, Errores.DOCUMENTO_RequiereVendedor, TipoInconsistencia.Error);
 
 
             return EstadoValidar;

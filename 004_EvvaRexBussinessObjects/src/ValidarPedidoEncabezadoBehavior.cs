@@ -3,6 +3,8 @@ using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Busquedas;
 using EvvaRex.Recursos.Lenguaje;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -17,7 +19,7 @@ namespace EvvaRex.BussinessObjects
             EncGuiFlags = new DocsInterfaces.EncabezadoFlags(Modules.MERORD);
         }
 
-        public override EstadoProceso Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
+        public override async Task<EstadoProceso> Validar(Merlin_MovimientoDocumentosFacturacion_Enc doc, EvvaRexEntities dbContext)
         {
             // An order header is created if missing, so the flag checks below can read it.
             if(doc.Merlin_MovimientoDocumentos_Pedidos_Enc == null)
