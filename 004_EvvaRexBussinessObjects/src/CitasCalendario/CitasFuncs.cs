@@ -16,6 +16,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 namespace EvvaRex.BussinessObjects.CitasCalendario
 {
     public static class CitasFuncs

@@ -11,8 +11,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using static EvvaRex.Modelos.Shared.Transaccional.RespuestaCreacionMovimiento;
 
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 namespace EvvaRex.BussinessObjects.Domilink
 {
     /// <summary>
@@ -151,7 +151,7 @@ namespace EvvaRex.BussinessObjects.Domilink
 
             try
             {
-                var picotogramaPath = await Funcs.GetImageToTemporalPath(item, ItemFuncs.GetPrefijoImagenes(item), ImagenesEstandar.PREFIJO, context);
+                var picotogramaPath = await Funcs.GetImageToTemporalPath(item, ItemFuncs.GetPrefijoImagenes(item), ImagenesEstandar.eCommerce, context);
 
                 await AttachDomilinkProductImage(product, picotogramaPath, context);
             }

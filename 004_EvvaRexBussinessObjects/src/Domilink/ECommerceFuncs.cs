@@ -22,7 +22,6 @@ using System.Threading.Tasks;
 using WooCommerce.NET.WordPress.v2;
 using WooCommerceNET;
 using Media = WooCommerce.NET.WordPress.v2.Media;
-using SearchItemsParameters = EvvaRex.Modelos.Shared.SearchItemsParameters;
 
 namespace EvvaRex.BussinessObjects.Domilink
 {

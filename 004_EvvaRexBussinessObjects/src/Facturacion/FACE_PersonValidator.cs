@@ -1,5 +1,4 @@
 using Dapper;
-using Modelos.Shared.Inventarios;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

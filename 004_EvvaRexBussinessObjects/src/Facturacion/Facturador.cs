@@ -1,6 +1,5 @@
 using System.Data.Common;
 using System.Transactions;
-using DapperExtensions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;

@@ -12,7 +12,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Excel;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Common.API;
 using EvvaRex.BussinessObjects.Settings;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.BussinessObjects.DocEngine.Validations;

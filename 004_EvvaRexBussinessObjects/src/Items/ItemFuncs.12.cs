@@ -1,4 +1,3 @@
-using PN.Recursos.Lang_es_CO.Lang;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.BussinessObjects.ReportsBO;

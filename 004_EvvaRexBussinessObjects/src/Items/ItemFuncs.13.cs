@@ -23,9 +23,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using CommonFunc = EvvaRex.Common.Funcs;
-using DC = EvvaRex.BussinessObjects.Engine.DatabaseConfiguration;
-using TMR = EvvaRex.Modelos.Shared.TMR;
 
 namespace EvvaRex.BussinessObjects.Items
 {

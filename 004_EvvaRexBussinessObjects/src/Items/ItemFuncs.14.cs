@@ -19,7 +19,6 @@ using Newtonsoft.Json;
 using Microsoft.Graph;
 using SQLite;
 using WooCommerceNET.WooCommerce.v3;
-using static EvvaRex.Modelos.Shared.Shared.HistoricoLiquidacionesReciclarVenta;
 using static EvvaRex.Tools.Dapper.Cx;
 using DocumentFormat.OpenXml.Spreadsheet;
 

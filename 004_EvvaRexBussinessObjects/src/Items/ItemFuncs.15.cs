@@ -13,7 +13,6 @@ using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Modelos.Shared.Menu.MenuUtils;
 
 #endregion
 

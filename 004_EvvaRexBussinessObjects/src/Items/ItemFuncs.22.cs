@@ -18,22 +18,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Transactions;
 using static EvvaRex.BussinessObjects.CacheInfo.Cache;
-using static EvvaRex.BussinessObjects.DataRepository.SqlTools;
-using static EvvaRex.BussinessObjects.Facturacion.FacturacionElectronicaFuncs;
-using static EvvaRex.BussinessObjects.Items.ListaPreciosDetalleFuncs;
-using static EvvaRex.BussinessObjects.SystemFuncs.Generics;
-using static EvvaRex.BussinessObjects.Utils.GenericPriorityCalculator;
-using static EvvaRex.Common.CoreHelper;
-using static EvvaRex.Common.Logger.MSSQLEventLog;
 using static EvvaRex.Modelos.Shared.Base.Errors;
-using static EvvaRex.Modelos.Shared.Base.HelperEntities;
-using static EvvaRex.Modelos.Shared.Enums.EnumsHelper;
-using static EvvaRex.Modelos.Shared.Enums.EnumsEvvaRex;
-using static EvvaRex.Modelos.Shared.Items.EnumsItems;
-using static EvvaRex.Modelos.Shared.Utils.HelperUtils;
-using static EvvaRex.Tools.Dapper.DcHelper;
 using static EvvaRex.Tools.Dapper.VldFuncs;
-using Strings = EvvaRex.Recursos.Lenguaje.Strings;
 
 namespace EvvaRex.BussinessObjects.Items;
 

@@ -31,15 +31,8 @@ using System.Runtime;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
-using static EvvaRex.BussinessObjects.DataStorage.ExecGenericScripts;
-using static EvvaRex.BussinessObjects.DataStorage.Reports.ReportFactory;
-using static EvvaRex.BussinessObjects.Negocio.MovimientosBR_Func;
-using static EvvaRex.BussinessObjects.Negocio.Plugins.PluginFuncs;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFactory;
 using static EvvaRex.BussinessObjects.Seguridad.SeguFuncs;
-using static EvvaRex.Common.StaticData.Roles;
-using static EvvaRex.Modelos.Shared.Base.Parameters;
-using static EvvaRex.Modelos.Shared.Enums.T5Telemetria;
-using Extensions = EvvaRex.BussinessObjects.DataRepository.Extensions;
 using Image = System.Drawing.Image;
 using T = EvvaRex.Modelos.Shared.Transaccional;
 

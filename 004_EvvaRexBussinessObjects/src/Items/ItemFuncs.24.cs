@@ -17,8 +17,6 @@ using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
-using static EvvaRex.BussinessObjects.Purchase.PurchaseFuncs;
-using static EvvaRex.BussinessObjects.Sale.SaleFuncs;
 
 namespace EvvaRex.BussinessObjects.Items
 {

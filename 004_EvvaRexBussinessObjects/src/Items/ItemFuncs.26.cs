@@ -19,7 +19,6 @@ using MailKit.Search;
 using System.Net.Sockets;
 using System.Data;
 using System.Diagnostics.Contracts;
-using System.Web.UI.WebControls;
 
 namespace EvvaRex.BussinessObjects.Items
 {

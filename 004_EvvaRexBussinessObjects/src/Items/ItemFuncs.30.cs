@@ -13,7 +13,6 @@ using System.Data;
 using System.Threading.Tasks;
 using System.ComponentModel.Design;
 using EvvaRex.Tools;
-using WooCommerceNET.WooCommerce.v3.Extension;
 using EvvaRex.Modelos.Shared.Transaccional;
 using WooCommerceNET.WooCommerce.v3;
 using EvvaRex.BussinessObjects.Inventario;

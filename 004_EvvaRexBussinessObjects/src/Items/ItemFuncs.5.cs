@@ -8,8 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
-using Items_Queries = EvvaRex.Compra.Items.Items_Queries;
-using Queries = EvvaRex.Modelos.Shared.Administrativo.Queries;
 
 namespace EvvaRex.BussinessObjects.Items
 {

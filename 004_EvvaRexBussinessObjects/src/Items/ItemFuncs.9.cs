@@ -12,6 +12,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 
+using DummieEntity = EvvaRex.Modelos.Transaccional.DummieEntity;
 namespace EvvaRex.BussinessObjects.Items
 {
     public static partial class ItemFuncs

@@ -14,7 +14,6 @@ using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Modelos.Shared.Formulas.FormulasDeNomina;
 
 namespace EvvaRex.BussinessObjects.Search
 {

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
-using static EvvaRex.Pos.ConstPvDin;
 
 namespace EvvaRex.BussinessObjects.Tercero
 {

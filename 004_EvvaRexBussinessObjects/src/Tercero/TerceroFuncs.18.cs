@@ -11,7 +11,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using static EvvaRex.BussinessObjects.Documento.DocumentoFuncs;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     /// <summary>

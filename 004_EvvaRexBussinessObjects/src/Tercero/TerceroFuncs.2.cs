@@ -15,6 +15,7 @@ using System.Data;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     public static partial class TerceroFuncs

@@ -13,7 +13,6 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Linq;
 using static EvvaRex.BussinessObjects.CacheInfo.Cache;
-using static EvvaRex.Modelos.Shared.Maybe.MaybeExtensions;
 using static EvvaRex.Tools.Dapper.Cx;
 using Dapper;
 using System.Threading.Tasks;

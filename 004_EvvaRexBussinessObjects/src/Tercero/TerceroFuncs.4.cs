@@ -17,7 +17,6 @@ using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
-using static EvvaRex.Tercero.DocumentoNomina.DocumentoNomina;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     public static partial class TerceroFuncs

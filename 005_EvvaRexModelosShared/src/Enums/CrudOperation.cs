@@ -13,6 +13,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         Get,
         GetAll,
         None,
-        NetworkError
+        NetworkError,
+        /// <summary>E-commerce sync: the item is not published and the shop no longer has it; only the local link is cleared.</summary>
+        READDELETE,
+        CREATE = Add,
+        UPDATE = Update,
+        DELETE = Delete,
+        NONE = None
     }
 }

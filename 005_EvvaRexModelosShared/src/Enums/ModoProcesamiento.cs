@@ -40,6 +40,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento
+        EsDocumento,
+        /// <summary>Feature sets: validates and saves the changes.</summary>
+        Normal,
+        /// <summary>Feature sets: validates only, saves nothing.</summary>
+        Proactivo,
+        Session
     }
 }
