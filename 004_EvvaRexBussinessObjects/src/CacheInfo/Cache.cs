@@ -20,6 +20,8 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.BussinessObjects.ImpuestosBO;
+using CacheObject = EvvaRex.Helpers.CacheObject;
+using ParametroEmpresa = EvvaRex.Helpers.ParametroEmpresa;
 
 namespace EvvaRex.BussinessObjects.CacheInfo
 {

@@ -17,19 +17,20 @@ using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 
 using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
+using InfoCitaParaFacturar = EvvaRex.Modelos.DataRepository.InfoCitaParaFacturar;
 namespace EvvaRex.BussinessObjects.CitasCalendario
 {
     public static class CitasFuncs
     {
         #region Funciones
         public static async Task MoveAppointmentAsync(
-            Dravora_Citas_Detalle cita, AuthorizeRequest request, DapperContext context)
+            Merlin_Citas_Detalle cita, AuthorizeRequest request, DapperContext context)
         {
             
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 Appointment? newAppointment = null;
-                Task<Dravora_Citas_Detalle> datosActuales = GetAppointmentAsync(cita.NumIdDetCita, context);
+                Task<Merlin_Citas_Detalle> datosActuales = GetAppointmentAsync(cita.NumIdDetCita, context);
                 if (cita.NumIdEncCita == 0)
                 {
                     //Cita nueva
@@ -49,17 +50,17 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
         /// level), its files with their templates, and its seller. Each part runs on its own cloned
         /// context.
         /// </summary>
-        public static async Task<Dravora_Citas_Detalle> GetAppointmentAsync(decimal idAppointment, DapperContext context)
+        public static async Task<Merlin_Citas_Detalle> GetAppointmentAsync(decimal idAppointment, DapperContext context)
         {
             // This call binds to the local GetAppointmentAsync declared below, which loads the
             // detail row with its billing concept. It does not re-enter this public method.
-            Dravora_Citas_Detalle cita = await GetAppointmentAsync(idAppointment, context);
-            cita.Dravora_Citas_Encabezado = await GetDravora_Citas_EncabezadoAsync(context);
-            cita.Dravora_Citas_Detalle_Archivos = new ObservableCollection<Dravora_Citas_Detalle_Archivos>(await GetDravora_Citas_Detalle_ArchivosAsync(context));
-            cita.Dravora_Contratos = await GetDravora_ContratosAsync(context);
+            Merlin_Citas_Detalle cita = await GetAppointmentAsync(idAppointment, context);
+            cita.Merlin_Citas_Encabezado = await GetMerlin_Citas_EncabezadoAsync(context);
+            cita.Merlin_Citas_Detalle_Archivos = new ObservableCollection<Merlin_Citas_Detalle_Archivos>(await GetMerlin_Citas_Detalle_ArchivosAsync(context));
+            cita.Merlin_Contratos = await GetMerlin_ContratosAsync(context);
             return cita;
             
-            async Task<Dravora_Citas_Encabezado> GetDravora_Citas_EncabezadoAsync(DapperContext context)
+            async Task<Merlin_Citas_Encabezado> GetMerlin_Citas_EncabezadoAsync(DapperContext context)
             {
                 using (DapperContext dpCx = Cx.Clone(context))
                 {
@@ -69,103 +70,103 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                     cmd += "     tus.*, 'tzn' as _SplitPoint_," + "\n";
                     cmd += "     tzn.*, 'nvl' as _SplitPoint_," + "\n";
                     cmd += "     nvl.*" + "\n";
-                    cmd += " from Dravora_Citas_Encabezado as enc" + "\n";
+                    cmd += " from Merlin_Citas_Encabezado as enc" + "\n";
                     // The detail join exists only to filter the header by detail id. If a header
                     // has several details, this still yields one header for the single matching
                     // detail.
-                    cmd += "     left outer join Dravora_Citas_Detalle as det on enc.NumIdCita = det.NumIdEncCita" + "\n";
-                    cmd += "     left outer join Dravora_Contratos as pac on pac.NumIdContrato = enc.NumIdTercero " + "\n";
+                    cmd += "     left outer join Merlin_Citas_Detalle as det on enc.NumIdCita = det.NumIdEncCita" + "\n";
+                    cmd += "     left outer join Merlin_Contratos as pac on pac.NumIdContrato = enc.NumIdTercero " + "\n";
                     cmd += "     left outer join EvvaRex_Salud_TipoDeUsuario as tus on enc.IdTipoUsuario = tus.IdTipoUsuario" + "\n";
                     cmd += "     left outer join EvvaRex_Salud_TipoZonaRips as tzn on enc.IdTipoZona = tzn.IdTipoZona" +  "\n";
-                    cmd += "     left outer join Dravora_Salud_NivelSalarial as nvl on enc.IntIdnivel = nvl.IntIdNivel" + "\n";
+                    cmd += "     left outer join Merlin_Salud_NivelSalarial as nvl on enc.IntIdnivel = nvl.IntIdNivel" + "\n";
                     cmd += " where det.NumIdDetCita = @NumIdDetCita" + "\n";
 
                     // The row is split at each '_SplitPoint_' marker column into the five types
                     // listed, in that order. The marker literals only separate the column groups,
                     // and each select group must keep its position to match the Type array.
-                    return(await dpCx.QueryAsync<Dravora_Citas_Encabezado>
+                    return(await dpCx.QueryAsync<Merlin_Citas_Encabezado>
                             (cmd, 
                              new Type[]
                              {
-                                 typeof(Dravora_Citas_Encabezado),
-                                 typeof(Dravora_Contratos),
+                                 typeof(Merlin_Citas_Encabezado),
+                                 typeof(Merlin_Contratos),
                                  typeof(EvvaRex_Salud_TipoDeUsuario),
                                  typeof(EvvaRex_Salud_TipoZonaRips),
-                                 typeof(Dravora_Salud_NivelSalarial)
+                                 typeof(Merlin_Salud_NivelSalarial)
                              },
                              obs => {
-                                 Dravora_Citas_Encabezado enc = (Dravora_Citas_Encabezado)obs[0];
-                                 enc.Dravora_Contratos_Paciente = (Dravora_Contratos)obs[1];
+                                 Merlin_Citas_Encabezado enc = (Merlin_Citas_Encabezado)obs[0];
+                                 enc.Merlin_Contratos_Paciente = (Merlin_Contratos)obs[1];
                                  // The insurer is fetched with a separate query for each mapped
                                  // row rather than joined, because the patient already occupies
-                                 // the join on Dravora_Contratos. With NOLOCK it may read
+                                 // the join on Merlin_Contratos. With NOLOCK it may read
                                  // uncommitted data, and it is null when NumIdTerceroAseguradora
                                  // has no match.
-                                 enc.Dravora_Contratos_Aseguradora = dpCx.Select<Dravora_Contratos>().WithNoLock()
-                                                       .Where<Dravora_Contratos>(x => x.NumIdContrato == enc.NumIdTerceroAseguradora).FirstOrDefault<Dravora_Contratos>();
+                                 enc.Merlin_Contratos_Aseguradora = dpCx.Select<Merlin_Contratos>().WithNoLock()
+                                                       .Where<Merlin_Contratos>(x => x.NumIdContrato == enc.NumIdTerceroAseguradora).FirstOrDefault<Merlin_Contratos>();
                                  enc.EvvaRex_Salud_TipoDeUsuario = (EvvaRex_Salud_TipoDeUsuario)obs[2];
                                  enc.EvvaRex_Salud_TipoZonaRips = (EvvaRex_Salud_TipoZonaRips)obs[3];
-                                 enc.Dravora_Salud_NivelSalarial = (Dravora_Salud_NivelSalarial)obs[4];
+                                 enc.Merlin_Salud_NivelSalarial = (Merlin_Salud_NivelSalarial)obs[4];
                                  return enc;
                              },
                              new { NumIdDetCita = idAppointment },
                              splitOn: "_SplitPoint_")).FirstOrDefault();
                 }
             }
-            async Task<Dravora_Citas_Detalle> GetAppointmentAsync(decimal idAppointment, DapperContext context)
+            async Task<Merlin_Citas_Detalle> GetAppointmentAsync(decimal idAppointment, DapperContext context)
             {
                 using (DapperContext dpCx = Cx.Clone(context))
                 {
                     string cmd = "select" + "\n";
                     cmd += "     det.*, 'det' as _SplitPoint_," + "\n";
                     cmd += "     act.*, 'act' as _SplitPoint_" + "\n";
-                    cmd += " from Dravora_Citas_Detalle as det" + "\n";
-                    cmd += "     left outer join Dravora_ConceptosFacturacion as act on det.NumIdConcepto = act.NumIdConcepto" + "\n";
+                    cmd += " from Merlin_Citas_Detalle as det" + "\n";
+                    cmd += "     left outer join Merlin_ConceptosFacturacion as act on det.NumIdConcepto = act.NumIdConcepto" + "\n";
                     cmd += " where det.NumIdDetCita = @NumIdDetCita" + "\n";
 
-                    return (await dpCx.QueryAsync<Dravora_Citas_Detalle>(
+                    return (await dpCx.QueryAsync<Merlin_Citas_Detalle>(
                                     cmd,
-                                    new Type[] { typeof(Dravora_Citas_Detalle), typeof(Dravora_ConceptosFacturacion) },
+                                    new Type[] { typeof(Merlin_Citas_Detalle), typeof(Merlin_ConceptosFacturacion) },
                                     obs =>
                                     {
-                                        Dravora_Citas_Detalle det = (Dravora_Citas_Detalle)obs[0];
-                                        det.Dravora_ConceptosFacturacion_Actividad = (Dravora_ConceptosFacturacion)obs[1];
+                                        Merlin_Citas_Detalle det = (Merlin_Citas_Detalle)obs[0];
+                                        det.Merlin_ConceptosFacturacion_Actividad = (Merlin_ConceptosFacturacion)obs[1];
                                         return det;
                                     },
                                     new { NumIdDetCita = idAppointment },
                                     splitOn: "_SplitPoint_")).FirstOrDefault();
                 }
             }
-            async Task<List<Dravora_Citas_Detalle_Archivos>> GetDravora_Citas_Detalle_ArchivosAsync(DapperContext context)
+            async Task<List<Merlin_Citas_Detalle_Archivos>> GetMerlin_Citas_Detalle_ArchivosAsync(DapperContext context)
             {
                 using (DapperContext dpCx = Cx.Clone(context))
                 {
                     string cmd = "select" + "\n";
                     cmd += "     arc.*, 'plt' as _SplitPoint_," + "\n";
                     cmd += "     plt.*" + "\n";
-                    cmd += " from Dravora_Citas_Detalle_Archivos as arc" + "\n";
-                    cmd += "     left outer join Dravora_Plantillas as plt on arc.NumIdPlantilla = plt.NumIdPlantilla" + "\n";
+                    cmd += " from Merlin_Citas_Detalle_Archivos as arc" + "\n";
+                    cmd += "     left outer join Merlin_Plantillas as plt on arc.NumIdPlantilla = plt.NumIdPlantilla" + "\n";
                     cmd += " where arc.NumIdDetCita = @NumIdDetCita" + "\n";
 
-                    return (await dpCx.QueryAsync<Dravora_Citas_Detalle_Archivos>(
+                    return (await dpCx.QueryAsync<Merlin_Citas_Detalle_Archivos>(
                                     cmd,
-                                    new Type[] { typeof(Dravora_Citas_Detalle_Archivos), typeof(Dravora_Plantillas) },
+                                    new Type[] { typeof(Merlin_Citas_Detalle_Archivos), typeof(Merlin_Plantillas) },
                                     obs =>
                                     {
-                                        Dravora_Citas_Detalle_Archivos arc = (Dravora_Citas_Detalle_Archivos)obs[0];
-                                        arc.Dravora_Plantillas = (Dravora_Plantillas)obs[1];
+                                        Merlin_Citas_Detalle_Archivos arc = (Merlin_Citas_Detalle_Archivos)obs[0];
+                                        arc.Merlin_Plantillas = (Merlin_Plantillas)obs[1];
                                         return arc;
                                     },
                                     new { NumIdDetCita = idAppointment },
                                     splitOn: "_SplitPoint_")).ToList();
                 }
             }
-            async Task<Dravora_Contratos> GetDravora_ContratosAsync(DapperContext context)
+            async Task<Merlin_Contratos> GetMerlin_ContratosAsync(DapperContext context)
             {
                 using (DapperContext dpCx = Cx.Clone(context))
                     {
-                        return await dpCx.Select<Dravora_Contratos>().WithNoLock()
-                            .Where<Dravora_Contratos>(x => x.NumIdContrato == cita.NumIdTerceroVendedor).FirstOrDefaultAsync<Dravora_Contratos>();
+                        return await dpCx.Select<Merlin_Contratos>().WithNoLock()
+                            .Where<Merlin_Contratos>(x => x.NumIdContrato == cita.NumIdTerceroVendedor).FirstOrDefaultAsync<Merlin_Contratos>();
                     }
             }
         }
@@ -180,7 +181,7 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 string cmd = "select distinct DatFechaIni" + "\n";
-                   cmd += "  from Dravora_vw_Citas_FechasOcupadas" + "\n";
+                   cmd += "  from Merlin_vw_Citas_FechasOcupadas" + "\n";
                    cmd += "  where DatFechaIni between " +
                                 "dbo.fn_TruncTimePart('" + startDate.ToANSI() + "')" + "\n";
                    cmd += $"      and dbo.fn_Fecha_AntesDiaSiguiente('{endDate.ToANSI()}')" + "\n";
@@ -229,7 +230,7 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
         /// Maps a contract to the calendar person model and marks it as selected. A null tercero
         /// throws here.
         /// </summary>
-        public static AppointmentPerson MapAppointmentPersonFromTercero(this Dravora_Contratos tercero)
+        public static AppointmentPerson MapAppointmentPersonFromTercero(this Merlin_Contratos tercero)
         {
             AppointmentPerson person = new AppointmentPerson
             {
@@ -266,10 +267,10 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                             "   @pTercero numeric ," +
                             "  @pFechaCita datetime " +
                             "select  @pTercero = NumIdTercero " +
-                                "from Dravora_Citas_Encabezado " +
+                                "from Merlin_Citas_Encabezado " +
                                 "where NumIdCita = @pNumIdCita " +
                             "select @pFechaCita = dbo.fn_TruncTimePart(DatFechaIni) " +
-                                "from Dravora_Citas_Detalle " +
+                                "from Merlin_Citas_Detalle " +
                                 "where NumIdEncCita = @pNumIdCita " +
                             "select E.NumIdTercero,  " +
                                   "E.NumIdCita, " +
@@ -280,8 +281,8 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                                   "D.DatFechaIni ," +
                                   "D.NumIdDetCita " +
                                 "from  " +
-                                    "Dravora_Citas_Encabezado AS E INNER JOIN " +
-                                    "Dravora_Citas_Detalle AS D " +
+                                    "Merlin_Citas_Encabezado AS E INNER JOIN " +
+                                    "Merlin_Citas_Detalle AS D " +
                                        "ON E.NumIdCita = D.NumIdEncCita " +
                                 "where(E.NumIdTercero = @pTercero) AND " +
                                 "(dbo.fn_TruncTimePart(D.DatFechaIni) = @pFechaCita) AND " +
@@ -294,8 +295,8 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                 // row.
                 foreach (var inf in info)
                 {
-                    cmd = "select * from Dravora_ConceptosFacturacion where NumIdConcepto = @NumIdConcepto";
-                    inf.Item = (await dpCx.QueryAsync<Dravora_ConceptosFacturacion>(cmd,
+                    cmd = "select * from Merlin_ConceptosFacturacion where NumIdConcepto = @NumIdConcepto";
+                    inf.Item = (await dpCx.QueryAsync<Merlin_ConceptosFacturacion>(cmd,
                                 new { NumIdConcepto = inf.NumIdConcepto })).FirstOrDefault();
                 }
 
@@ -307,13 +308,13 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
         /// The result is null when no header carries this invoice id. If several headers match, one
         /// arbitrary header is returned.
         /// </summary>
-        public static async Task<Dravora_Citas_Encabezado> GetCitaByFacturaAsync(string idFactura, DapperContext context)
+        public static async Task<Merlin_Citas_Encabezado> GetCitaByFacturaAsync(string idFactura, DapperContext context)
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
-                var cita = await dpCx.Select<Dravora_Citas_Encabezado>()
-                                    .Where<Dravora_Citas_Encabezado>(x => x.StrIdDocumentoFacturacion == idFactura)
-                                    .FirstOrDefaultAsync<Dravora_Citas_Encabezado>();
+                var cita = await dpCx.Select<Merlin_Citas_Encabezado>()
+                                    .Where<Merlin_Citas_Encabezado>(x => x.StrIdDocumentoFacturacion == idFactura)
+                                    .FirstOrDefaultAsync<Merlin_Citas_Encabezado>();
 
                 return cita;
             }
@@ -338,12 +339,12 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
         /// <summary>
         /// Resolves the budget document to a detail id and then loads the full appointment.
         /// </summary>
-        public static async Task<Dravora_Citas_Detalle> GetAppointmentByPptoIdAsync(string idDoc, DapperContext context)
+        public static async Task<Merlin_Citas_Detalle> GetAppointmentByPptoIdAsync(string idDoc, DapperContext context)
         {
             string cmd = "  select NumIdDetCita" +
-                         "      from Dravora_Citas_Detalle" +
+                         "      from Merlin_Citas_Detalle" +
                          "      where NumIdEncCita in ( select NumIdCita" +
-                         "                                   from Dravora_Citas_Encabezado" +
+                         "                                   from Merlin_Citas_Encabezado" +
                          "                                  where StrIdDocumento_Presupuesto = @idDoc)";
 
             using (DapperContext dpCx = Cx.Clone(context))
@@ -355,17 +356,17 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                 return await GetAppointmentAsync(idCita,dpCx);
             }
         }
-        public static async Task<Dravora_Plantillas> GetTemplateByIdAsync(int templateId, DapperContext context)
+        public static async Task<Merlin_Plantillas> GetTemplateByIdAsync(int templateId, DapperContext context)
         {
-            return await context.Select<Dravora_Plantillas>()
-                            .Where<Dravora_Plantillas>(x => x.NumIdPlantilla == templateId)
-                            .FirstOrDefaultAsync<Dravora_Plantillas>();
+            return await context.Select<Merlin_Plantillas>()
+                            .Where<Merlin_Plantillas>(x => x.NumIdPlantilla == templateId)
+                            .FirstOrDefaultAsync<Merlin_Plantillas>();
         }
-        public static async Task<List<Dravora_Plantillas>> GetPlantillasAsync(DapperContext context)
+        public static async Task<List<Merlin_Plantillas>> GetPlantillasAsync(DapperContext context)
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
-                return await context.Select<Dravora_Plantillas>().ToListAsync<Dravora_Plantillas>();
+                return await context.Select<Merlin_Plantillas>().ToListAsync<Merlin_Plantillas>();
             }
         }
 
@@ -373,18 +374,18 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
         /// Obtiene los archivos de Citas del paciente o Tercero pasado
         /// </summary>
         /// <param name="idArchToExclude">Archivo que se excluye del resultado; null para no excluir ninguno</param>
-        public static async Task<List<Dravora_vw_Citas_Archivos>> GetArchivosByPersonAsync(decimal personId, string idArchToExclude, DapperContext context)
+        public static async Task<List<Merlin_vw_Citas_Archivos>> GetArchivosByPersonAsync(decimal personId, string idArchToExclude, DapperContext context)
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
                 // The two branches differ only in the exclusion filter. Both return the newest
                 // appointments first.
                 if (idArchToExclude == null)
-                    return await dpCx.Select<Dravora_vw_Citas_Archivos>().Where<Dravora_vw_Citas_Archivos>(x => x.NumIdTercero == personId)
-                                     .OrderByDesc<Dravora_vw_Citas_Archivos>(x => x.DatFechaIni).ToListAsync<Dravora_vw_Citas_Archivos>();
+                    return await dpCx.Select<Merlin_vw_Citas_Archivos>().Where<Merlin_vw_Citas_Archivos>(x => x.NumIdTercero == personId)
+                                     .OrderByDesc<Merlin_vw_Citas_Archivos>(x => x.DatFechaIni).ToListAsync<Merlin_vw_Citas_Archivos>();
                 else
-                    return await dpCx.Select<Dravora_vw_Citas_Archivos>().Where<Dravora_vw_Citas_Archivos>(x => x.NumIdTercero == personId && x.StrArchivoHistorialXML != idArchToExclude)
-                                     .OrderByDesc<Dravora_vw_Citas_Archivos>(x => x.DatFechaIni).ToListAsync<Dravora_vw_Citas_Archivos>();
+                    return await dpCx.Select<Merlin_vw_Citas_Archivos>().Where<Merlin_vw_Citas_Archivos>(x => x.NumIdTercero == personId && x.StrArchivoHistorialXML != idArchToExclude)
+                                     .OrderByDesc<Merlin_vw_Citas_Archivos>(x => x.DatFechaIni).ToListAsync<Merlin_vw_Citas_Archivos>();
             }
         }
 

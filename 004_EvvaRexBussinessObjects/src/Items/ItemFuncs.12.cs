@@ -119,40 +119,6 @@ WHERE   (C.PrecioActualizado = 0) ";
             }
         }
 
-        public static async Task CalcularPrecioSugeridoAsync(Merlin_ConceptosFacturacion_Costos item, DapperContext context)
-        {
-            if (item == null) return;
-
-            // tasaEmpresa is read here but not used in this method.
-            decimal tasaEmpresa = await Cache.GetParmAsync<decimal>("NumPorcentajeUtilidadMinimo", context);
-            MetodoRedondeo funcionRedondeo = (MetodoRedondeo)await Cache.GetParmAsync<int>("FuncionDeRedondeoCambioPrecioCompras", context);
-            int factorRedondeo = await Cache.GetParmAsync<int>("FactorRedondeoPrecioSugeridoCompras", context);
-            int metodo = await Cache.GetParmAsync<int>("IntMetodoCalculoPrecioVenta", context);
-            MetodoCaluloPrecio metodoCalculo = (MetodoCaluloPrecio)metodo;
-
-            // Methods other than IncluyeImpuestos and NotaEnImpuestos skip the tax step but still
-            // get the price-type adjustment, rounding and negative check.
-            foreach (Merlin_ListaPreciosdetalle precio in item.Precios)
-            {
-                if (metodoCalculo == MetodoCaluloPrecio.IncluyeImpuestos)
-                {
-                    await CalcularFormaSegunImpuestos(precio);
-                }
-                else if (metodoCalculo == MetodoCaluloPrecio.NotaEnImpuestos)
-                {
-                    await CalcularSegunLaTasaDelConcepto(precio);
-                }
-
-                CalcularSegunTipoPrecio(precio);
-
-                // Rounding happens after the price-type adjustment and before the negative check,
-                // so the check sees the final rounded value.
-                precio.PrecioSugerido = precio.PrecioSugerido.Redondear(factorRedondeo, funcionRedondeo);
-
-                VerificarPrecioNegativo(precio);
-            }
-        }
-
         public static async Task<decimal> SetTasaUtilidadAsync(Merlin_ListaPreciosdetalle precio, DapperContext context)
         {
             decimal tasaEmpresa = await Cache.GetParmAsync<decimal>("NumPorcentajeUtilidadMinimo", context);

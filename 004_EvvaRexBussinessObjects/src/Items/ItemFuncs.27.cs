@@ -178,7 +178,7 @@ select
 
     #region UI functions
 
-    public static async Task ItemInfoTooltip([DapperIgnore] decimal idItem, DapperContext dpCx, List<ToolTipLine> tooltip)
+    public static async Task ItemInfoTooltip(decimal idItem, DapperContext dpCx, List<ToolTipLine> tooltip)
     {
         var info = string.Empty;
         // The identifier query uses nolock, so the tooltip can show uncommitted data in exchange

@@ -12,7 +12,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 
-using DummieEntity = EvvaRex.Modelos.Transaccional.DummieEntity;
+using DummieEntity = EvvaRex.Modelos.Shared.DummieEntity;
 namespace EvvaRex.BussinessObjects.Items
 {
     public static partial class ItemFuncs

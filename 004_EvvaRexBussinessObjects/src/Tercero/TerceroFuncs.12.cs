@@ -43,10 +43,6 @@ namespace EvvaRex.BussinessObjects.Tercero
         #region Direcciones Extra
 
         #region Get
-        public static async Task<EvvaRex_Terceros_OtrasDirecciones> GetDireccionByIdAsync(decimal id, DapperContext dpCx)
-        {
-            return await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.Id == id).FirstOrDefaultAsync();
-        }
         /// <summary>
         /// Runs only for an address that already exists. If its text changed, it counts the
         /// non-annulled invoice headers, other than the current document, that point at this

@@ -70,7 +70,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 {
                     // Every loaded contact gets the validation handler and its own cloned context,
                     // so later property edits can query the database after this load has finished.
-                    x.PropertyChanged += Contacto_PropertyChanged;
+                    x.PropertyChanged += ContactoRanking_PropertyChanged;
                     x.Context = dcCtx.Clone();
                 })
                 .ToListAsync()
@@ -79,7 +79,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             
         }
 
-        private static void Contacto_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private static void ContactoRanking_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             DapperContext? dpCx = null;
             var prov = sender as Merlin_Terceros_OtrosContactos;

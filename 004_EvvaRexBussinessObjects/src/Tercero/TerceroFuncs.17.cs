@@ -77,17 +77,17 @@ namespace EvvaRex.BussinessObjects.Tercero
         /// Process-wide cache shared by every caller and context. Only a non-null result is kept,
         /// so a missing row is queried again on each call.
         /// </summary>
-        private static Merlin_Contratos _TerceroSistema;
+        private static Merlin_Contratos _TerceroPorDefecto;
         public static async Task<Merlin_Contratos> GetTerceroPorDefectoAsync(DapperContext context)
         {
-            if (_TerceroSistema == null)
+            if (_TerceroPorDefecto == null)
             {
                 // Uses the caller's context directly, without cloning, and reads with no lock. The
                 // default system partner is the record whose contract number is 0.
-                _TerceroSistema = await context.Select<Merlin_Contratos>().WithNoLock().Where(x => x.NumContratoNumero == 0).FirstOrDefaultAsync<Merlin_Contratos>();
+                _TerceroPorDefecto = await context.Select<Merlin_Contratos>().WithNoLock().Where(x => x.NumContratoNumero == 0).FirstOrDefaultAsync<Merlin_Contratos>();
             }
 
-            return _TerceroSistema;
+            return _TerceroPorDefecto;
         }
 
         private static async Task<bool> EsPersonaNaturalAsync(Merlin_Contratos ter, DapperContext context)

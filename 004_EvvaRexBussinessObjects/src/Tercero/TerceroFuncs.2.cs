@@ -16,6 +16,7 @@ using EvvaRex.BussinessObjects.CacheInfo;
 
 
 using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     public static partial class TerceroFuncs

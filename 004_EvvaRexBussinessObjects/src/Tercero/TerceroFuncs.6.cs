@@ -195,11 +195,6 @@ namespace EvvaRex.BussinessObjects.Tercero
             }
         }
 
-        public static Task GetOtrasDirecciones(Merlin_Contratos ter, DapperContext context)
-        {
-            return Task.CompletedTask;
-        }
-
         public static EvvaRex_Terceros_OtrasDirecciones GetNuevaDireccion(Merlin_Contratos ter, DapperContext context)
         {
             var direccion = new EvvaRex_Terceros_OtrasDirecciones
@@ -216,7 +211,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         {
             using (var dpCx = Cx.Clone(context))
             {
-                var result = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.IdOtraDireccion == id).FirstOrDefaultAsync();
+                var result = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.Id == id).FirstOrDefaultAsync();
                 return result;
             }
         }

@@ -5,6 +5,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Entradas,
         Salidas,
         Traslados,
-        Todos
+        Todos,
+        /// <summary>No filter by direction.</summary>
+        Ninguno
     }
 }

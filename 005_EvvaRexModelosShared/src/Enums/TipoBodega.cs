@@ -8,6 +8,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         ProductoTerminado=1,
         ProductoEnProceso=2,
         MateriasPrimas=3,
-        TodosLosTipos=4
+        TodosLosTipos=4,
+        /// <summary>No filter by warehouse type.</summary>
+        Ninguno = 0
     }
 }
