@@ -159,7 +159,7 @@ namespace EvvaRex.BussinessObjects.Domilink
             {
                 // Any exception, including a failed upload, is caught and stored with its full
                 // text; it is never rethrown, and the product is still returned.
-                item.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, ex.ToString());
+                item.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, new object[] { ex.ToString() });
             }
         }
 

@@ -53,7 +53,7 @@ namespace EvvaRex.BussinessObjects.Domilink
                 {
                     // The first failing image stops the loop; images after it keep no Base64 and
                     // the error is recorded on the product instead of being thrown.
-                    product.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, ex.Message);
+                    product.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, new object[] { ex.Message });
                 }
             });
             return task;

@@ -143,7 +143,7 @@ namespace EvvaRex.BussinessObjects.Domilink
             catch (Exception ex)
             {
                 // The product is still sent without its image.
-                item.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, ex.ToString());
+                item.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, new object[] { ex.ToString() });
             }
         }
 
