@@ -20,8 +20,8 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.BussinessObjects.ImpuestosBO;
-using CacheObject = EvvaRex.Helpers.CacheObject;
 using ParametroEmpresa = EvvaRex.Helpers.ParametroEmpresa;
+using Serilog;
 
 namespace EvvaRex.BussinessObjects.CacheInfo
 {

@@ -1,6 +1,5 @@
 using EvvaRex.Modelos.Shared.Base;
 using System.Collections.Generic;
-using CacheObject = EvvaRex.Helpers.CacheObject;
 using ParametroEmpresa = EvvaRex.Helpers.ParametroEmpresa;
 
 namespace EvvaRex.BussinessObjects.CacheInfo

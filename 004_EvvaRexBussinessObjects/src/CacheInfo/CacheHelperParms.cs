@@ -5,7 +5,7 @@ using System;
 namespace EvvaRex.BussinessObjects.CacheInfo;
 public class CacheHelperParms
 {
-    public CacheHelperParms(object key, object key2, object? key3 = null, object? key4 = null)
+    public CacheHelperParms(object key, object? key2 = null, object? key3 = null, object? key4 = null)
     {
         Key = key;
         Key2 = key2;

@@ -174,6 +174,7 @@ namespace EvvaRex.Modelos.Shared.Base
         Items,
         Especifica,
         ErrorEnAccceso,
-        Modelo
+        Modelo,
+        Ninguno
     }
 }

@@ -19,6 +19,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         CREATE = Add,
         UPDATE = Update,
         DELETE = Delete,
-        NONE = None
+        NONE = None,
+        Create = Add,
+        Modify = Update
     }
 }

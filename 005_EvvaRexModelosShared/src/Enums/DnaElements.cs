@@ -58,5 +58,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ExportacionServicios,
         [Enum(Description = "Parqueadero"), Feature(Features.Administrativo)]
         Parqueadero,
+        Administrative = Administrativo,
     }
 }

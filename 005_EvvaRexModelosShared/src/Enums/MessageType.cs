@@ -40,5 +40,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         , RestartMenu, OpenMenu, ActualizacionDeReportesCloudIniciada, PrintReports
         , EstablecerPresupuestoRelacionado, PopAll, Fixed, AgregarEtiqueta, PrepararAutorizacionTrasladoCxC
         , ImpuestosDelItemModificados, LaunchParkingCheckout
+        , ElementSaved, Todos
     }
 }

@@ -45,6 +45,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Normal,
         /// <summary>Feature sets: validates only, saves nothing.</summary>
         Proactivo,
-        Session
+        Session,
+        Desatentido
     }
 }
