@@ -23,30 +23,30 @@ namespace EvvaRex.BussinessObjects.Tercero
             // Evalua si cargo activo cunado BitEmpleado cambia.
             validadores.Add(new ValidationItem<Merlin_Contratos>(
                 501, EmpleadoCargo,
-                GetMemberNames(c, o => new { o.BitEmpleado, o.ColaboradorCargo }),
+                c.GetMemberNames(o => new { o.BitEmpleado, o.ColaboradorCargo }),
                 false));
             // 2. Trigger de cambio de valor SalarioBasico.
             validadores.Add(new ValidationItem<Merlin_Contratos>(
                 502, EmpleadoSalarioBasico,
-                GetMemberNames(c, o => new { o.BitEmpleado, o.NumValorSueldoBasico }),
+                c.GetMemberNames(o => new { o.BitEmpleado, o.NumValorSueldoBasico }),
                 false));
 
             // 3. Unidad de medida del SalarioBasico.
             validadores.Add(new ValidationItem<Merlin_Contratos>(
                 503, UnidadDeMedidaSalarioBasico,
-                GetMemberNames(c, o => new { o.BitEmpleado, o.IntIdUMValorSueldoBasico }),
+                c.GetMemberNames(o => new { o.BitEmpleado, o.IntIdUMValorSueldoBasico }),
                 false));
 
             // 4. BitLiquidarTodoTiempoTrabajadoComoOrdinario.
             validadores.Add(new ValidationItem<Merlin_Contratos>(
                 504, LiquidarComoTiempoOrdinario,
-                GetMemberNames(c, o => new { o.BitEmpleado, o.BitLiquidarTodoTiempoTrabajadoComoOrdinario }),
+                c.GetMemberNames(o => new { o.BitEmpleado, o.BitLiquidarTodoTiempoTrabajadoComoOrdinario }),
                 false));
 
             // 5. Estado activo del empleado.
             validadores.Add(new ValidationItem<Merlin_Contratos>(
                 505, EmpleadoActivo,
-                GetMemberNames(c, o => new { o.BitEmpleado, o.ColaboradorActivo }),
+                c.GetMemberNames(o => new { o.BitEmpleado, o.ColaboradorActivo }),
                 false));
 
             // The list is built fresh on every call, so callers may modify it without affecting
@@ -71,65 +71,65 @@ namespace EvvaRex.BussinessObjects.Tercero
             // Banco Nomina
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 501, InfoBancoNomina,
-                GetMemberNames(contrato, o => new { o.CuentaBancaria, o.IdEntidadFinanciera, o.TipoCuentaBancaria }))
+                contrato.GetMemberNames(o => new { o.CuentaBancaria, o.IdEntidadFinanciera, o.TipoCuentaBancaria }))
             );
             // Afiliaciones EPS + AFP + Cesantias
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 502, ValidarAfiliaciones,
-                GetMemberNames(contrato, o => new { o.IdEntidadPrestadoraSaludEPS, o.IdEntidadAdministraPensionAFP, o.IdEntidadAdminsitraCesantiasAFP, o.IdTipoContrato }))
+                contrato.GetMemberNames(o => new { o.IdEntidadPrestadoraSaludEPS, o.IdEntidadAdministraPensionAFP, o.IdEntidadAdminsitraCesantiasAFP, o.IdTipoContrato }))
             );
             // Medio de pago
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 503, ValidarMedioPagoNomina,
-                GetMemberNames(contrato, o => new { o.IdMedioDePago }))
+                contrato.GetMemberNames(o => new { o.IdMedioDePago }))
             );
             // Cargo
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 504, ValidarCargo,
-                GetMemberNames(contrato, o => new { o.IdCargo }))
+                contrato.GetMemberNames(o => new { o.IdCargo }))
             );
             // Fecha de ingreso
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 505, ValidarFechaIngresoContrato,
-                GetMemberNames(contrato, o => new { o.FechaIngreso }))
+                contrato.GetMemberNames(o => new { o.FechaIngreso }))
             );
             // Tipo de contrato
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 506, ValidarTipoContrato,
-                GetMemberNames(contrato, o => new { o.IdTipoContrato, o.FechaVence, o.EvvaRex_NM_TiposDeContrato }))
+                contrato.GetMemberNames(o => new { o.IdTipoContrato, o.FechaVence, o.EvvaRex_NM_TiposDeContrato }))
             );
             //Clasificacion del contrato para nomina electronica
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 507, ValidarClasificacionNominaElect,
-                GetMemberNames(contrato, o => new { o.IdTagTipoEmpleado, o.IdTagSubtipoEmpleado }))
+                contrato.GetMemberNames(o => new { o.IdTagTipoEmpleado, o.IdTagSubtipoEmpleado }))
             );
             // Salario del contrato
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 508, ValidarSalarioContrato,
-                GetMemberNames(contrato, o => new { o.IdCargo, o.UsarSalarioDelCargo }))
+                contrato.GetMemberNames(o => new { o.IdCargo, o.UsarSalarioDelCargo }))
             );
 
             //info de nomina
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 509, InfoBancoNomina,
-                GetMemberNames(contrato, o => new { o.IdMedioDePago, o.CuentaBancaria, o.TipoCuentaBancaria, o.IdEntidadFinanciera }))
+                contrato.GetMemberNames(o => new { o.IdMedioDePago, o.CuentaBancaria, o.TipoCuentaBancaria, o.IdEntidadFinanciera }))
             );
 
             //validar riesgo contrato
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 510, ValidarArlContratoAsync,
-                GetMemberNames(contrato, o => new { o.IdTercero, o.IdAdminsitradoraRiesgosLabARL}))
+                contrato.GetMemberNames(o => new { o.IdTercero, o.IdAdminsitradoraRiesgosLabARL}))
             );
 
             //validar caja de compensacion del contrato
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 511, ValidarCcfContratoAsync,
-                GetMemberNames(contrato, o => new { o.IdTercero, o.IdCajaCompensacionCCF }))
+                contrato.GetMemberNames(o => new { o.IdTercero, o.IdCajaCompensacionCCF }))
             );
             //validar numero de contrato
             v.Add(new ValidationItem<Merlin_Contratos, EvvaRex_NM_Contratos>(
                 512, ValidarNumeroContratoAsync,
-                GetMemberNames(contrato, o => new { o.IdCargo}))
+                contrato.GetMemberNames(o => new { o.IdCargo}))
             );
 
             // The ARL, CCF and contract-number checks are asynchronous and depend on IdTercero or

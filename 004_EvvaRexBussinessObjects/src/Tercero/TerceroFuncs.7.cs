@@ -56,7 +56,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         /// <summary>
         /// Builds the patient validation set. Each item pairs an ordinal, a validator and the
         /// patient field it reports against. The ordinals run 1 to 12 in the order they are added,
-        /// and every item is marked IsDirect false.
+        /// and every item also runs when its field is null.
         /// </summary>
         private static List<ValidationItem<Merlin_Contratos>> GetValidationSetPaciente()
         {
@@ -69,62 +69,62 @@ namespace EvvaRex.BussinessObjects.Tercero
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                     1,
                     ValidarFechaNacimientoPaciente, s.GetMemberNames(p => p.DatFechaNacimiento),
-                    IsDirect: false
+                    false
                 ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 2,
                 ValidarEstadoCivil, s.GetMemberNames(p => p.IntIdEstadoCivil),
-                IsDirect: false
+                false
             ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 3,
                 ValidarLugarnacimiento, s.GetMemberNames(p => p.StrCodigoGeo_LugarNacimiento),
-                IsDirect: false
+                false
             ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 4,
                 ValidarOcupacion, s.GetMemberNames(p => p.IntIdOcupacion),
-                IsDirect: false
+                false
                 ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 5,
                 ValidarProfesion, s.GetMemberNames(p => p.IntIdProfesion),
-                IsDirect: false
+                false
                 ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 6,
                 ValidarNombreEmpresa, s.GetMemberNames(p => p.StrNombreEmpresa),
-                IsDirect: false
+                false
             ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 7,
                 ValidarTelefonoEmpresa, s.GetMemberNames(p => p.StrTelefonoEmpresa),
-                IsDirect: false
+                false
                 ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                8,
                 ValidarAseguradoraAsync, s.GetMemberNames(p => p.NumIdTercero_Aseguradora),
-                IsDirect: false
+                false
             ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
              9,
                 ValidarTipoVinculacion, s.GetMemberNames(p => p.IntIdTipoVinculacion),
-                IsDirect: false
+                false
              ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                10,
                 ValidarLugarDomicilio, s.GetMemberNames(p => p.StrCodigoGeo_Domicilio),
-                IsDirect: false
+                false
             ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 11,
                 ValidarDireccionDomicilio, s.GetMemberNames(p => p.StrDireccion_Domicilio),
-                IsDirect: false
+                false
             ));
             lstValidationDmts.Add(new ValidationItem<Merlin_Contratos>(
                 12,
                 ValidarSectorAsync, s.GetMemberNames(p => p.NumIdSector_Domicilio),
-                IsDirect: false
+                false
             ));
             return lstValidationDmts;
         }

@@ -74,6 +74,9 @@ namespace EvvaRex.BussinessObjects.Tercero
                 }
             }
         }
+        /// <summary>Instance the rule sets read member names from (GetMemberNames); its values are never read.</summary>
+        private static readonly Merlin_Contratos c = new Merlin_Contratos();
+
         /// <summary>
         /// Builds the general rule set for a third party. Each rule has a numeric code in the 100
         /// range and the member names it checks, so its results can be tied to those fields.
