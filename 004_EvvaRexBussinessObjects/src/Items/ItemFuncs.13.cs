@@ -24,6 +24,7 @@ using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
+using ExcelRow = EvvaRex.Modelos.Shared.Excel.ExcelRow;
 namespace EvvaRex.BussinessObjects.Items
 {
     public static partial class ItemFuncs

@@ -18,6 +18,7 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
 
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 namespace EvvaRex.BussinessObjects.Items
 {
  public static partial class ItemFuncs

@@ -17,6 +17,13 @@ using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 
+using Merlin_vw_BR_ConceptosFacturacion_Lineas = EvvaRex.Modelos.Shared.Transaccional.Merlin_vw_BR_ConceptosFacturacion_Lineas;
+using Merlin_vw_BR_ConceptosFacturacion_Grupos = EvvaRex.Modelos.Shared.Transaccional.Merlin_vw_BR_ConceptosFacturacion_Grupos;
+using EvvaRex_vw_TagsXItem = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_TagsXItem;
+using EvvaRex_vw_BR_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_BR_Tags;
+using Merlin_vw_BR_Condiciones = EvvaRex.Modelos.Shared.Transaccional.Merlin_vw_BR_Condiciones;
+using EvvaRex_vw_ABH_SOA_FichatecnicaProduccion = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
+using Merlin_BR_Tiempos = EvvaRex.Modelos.Shared.Transaccional.Merlin_BR_Tiempos;
 namespace EvvaRex.BussinessObjects.Items
 {
 

@@ -14,6 +14,8 @@ using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Tools.Dapper;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
+using Merlin_BR_Tiempos = EvvaRex.Modelos.Shared.Transaccional.Merlin_BR_Tiempos;
 
 namespace EvvaRex.BussinessObjects.Search
 {
@@ -431,7 +433,7 @@ namespace EvvaRex.BussinessObjects.Search
         /// <returns></returns>
         public static async Task<SearchResults> SearchPersonByCode(IEasySearchParms parms, string filter)
         {
-            using (var dpCx = parms.Context.Clone())
+            using (var dpCx = ((DapperContext)parms.Context).Clone())
             {
                 // Identification number (NIT) first. Only when that finds nothing and the text is
                 // all digits is it retried as the internal contract id. A numeric NIT that exists
@@ -1432,7 +1434,7 @@ namespace EvvaRex.BussinessObjects.Search
         /// <returns></returns>
         public static async Task<SearchResults> SearchItemByCode(IEasySearchParms parms, string filtro)
         {
-            using (var dpCx = parms.Context.Clone())
+            using (var dpCx = ((DapperContext)parms.Context).Clone())
             {
                 await LoadEurusticasItem(dpCx);
 
@@ -2408,7 +2410,7 @@ namespace EvvaRex.BussinessObjects.Search
         /// <returns></returns>
         private static async Task<SearchResults> SearchTagByCode(IEasySearchParms parms, string filter)
         {
-            using (var dpCx = parms.Context.Clone())
+            using (var dpCx = ((DapperContext)parms.Context).Clone())
             {
                 // Search by code matches the tag's Codigo exactly. The WhereAdicional built from
                 // the group or class name still applies.
