@@ -70,8 +70,8 @@ namespace EvvaRex.BussinessObjects.Facturacion
             var tipoIdent = await identificacion.GetTagCodesByGroup(EvvaRexTagsGroups.EvvaRex_Terceros_Tipos_De_Identificacion, Context);
             // Zero tags and more than one tag are both reported, and the same task is attached to
             // each; exactly one tag adds nothing.
-            estado.HandleError(tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "Tipo Identificacion", tipoId.ToString(), EvvaRexTagsGroups.EvvaRex_Terceros_Tipos_De_Identificacion.ToString() }, infoMerlin: new MerlinTaskInfo[] { info });
-            estado.HandleError(tipoIdent.Count() > 1, Errors.FACE_MultiplesEtiquetas, new object[] { "Tipo Identificacion" }, infoMerlin: new MerlinTaskInfo[] { info });
+            estado.HandleError(tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "Tipo Identificacion", tipoId.ToString(), EvvaRexTagsGroups.EvvaRex_Terceros_Tipos_De_Identificacion.ToString() }, taskInfo: new MerlinTaskInfo[] { info });
+            estado.HandleError(tipoIdent.Count() > 1, Errors.FACE_MultiplesEtiquetas, new object[] { "Tipo Identificacion" }, taskInfo: new MerlinTaskInfo[] { info });
             return estado;
         }
                 
@@ -121,8 +121,8 @@ namespace EvvaRex.BussinessObjects.Facturacion
                 var tipoIdent = await merlin_Geo.GetTagCodesByGroup(EvvaRexTagsGroups.EvvaRex_Terceros_Ubicaciones_Geograficas, Context);
                 // A null result is treated like an empty one, and the duplicate check below guards
                 // against null, so a location with no tags reports only the missing-tag error.
-                estado.HandleError(tipoIdent == null || tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "País", codigoPais, EvvaRexTagsGroups.EvvaRex_Terceros_Ubicaciones_Geograficas.ToString() }, infoMerlin: new MerlinTaskInfo[] { info });
-                estado.HandleError(tipoIdent != null && tipoIdent.Count() > 1, Errors.FACE_MultiplesEtiquetas, new object[] { "País" }, infoMerlin: new MerlinTaskInfo[] { info });
+                estado.HandleError(tipoIdent == null || tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "País", codigoPais, EvvaRexTagsGroups.EvvaRex_Terceros_Ubicaciones_Geograficas.ToString() }, taskInfo: new MerlinTaskInfo[] { info });
+                estado.HandleError(tipoIdent != null && tipoIdent.Count() > 1, Errors.FACE_MultiplesEtiquetas, new object[] { "País" }, taskInfo: new MerlinTaskInfo[] { info });
                 return estado;
             }
         }

@@ -139,15 +139,15 @@ namespace EvvaRex.BussinessObjects.Items
             // Each level is attempted only if no inconsistency has been recorded so far. An
             // unresolved class therefore stops the line, group and item for that row, and the
             // error is kept on the row.
-            infoBase.EstadoValidar.HandleError(clase == null, Errors.ITEMS_NoSePudoCrearLaClase, infoBase.Clase);
+            infoBase.EstadoValidar.HandleError(clase == null, Errors.ITEMS_NoSePudoCrearLaClase, new object[] { infoBase.Clase });
             if (!infoBase.EstadoValidar.TieneInconsistencias)
             {
                 var linea = await GetLineaByNameForImport(clase, infoBase, context);
-                infoBase.EstadoValidar.HandleError(linea == null, Errors.ITEMS_NoSePudoCrearLaLinea, infoBase.Linea);
+                infoBase.EstadoValidar.HandleError(linea == null, Errors.ITEMS_NoSePudoCrearLaLinea, new object[] { infoBase.Linea });
                 if (!infoBase.EstadoValidar.TieneInconsistencias)
                 {
                     var grupo = await GetGrupoByNameForImport(linea, infoBase, context);
-                    infoBase.EstadoValidar.HandleError(grupo == null, Errors.ITEMS_NoSePudoCrearElGrupo, infoBase.Grupo);
+                    infoBase.EstadoValidar.HandleError(grupo == null, Errors.ITEMS_NoSePudoCrearElGrupo, new object[] { infoBase.Grupo });
 
                     if (!infoBase.EstadoValidar.TieneInconsistencias)
                         await CreateItemForImport(grupo, infoBase, context);
@@ -325,7 +325,7 @@ namespace EvvaRex.BussinessObjects.Items
                 var um = item;
                 // A missing unit is recorded as an inconsistency on the item, and the item's unit
                 // id is left unchanged.
-                tmpItem.EstadoValidar.HandleError(um == null, Errors.GENERAL_UnidadDeMedidaNoExiste, unidadDeMedida);
+                tmpItem.EstadoValidar.HandleError(um == null, Errors.GENERAL_UnidadDeMedidaNoExiste, new object[] { unidadDeMedida });
 
                 if (um != null)
                     tmpItem.IntIdUM = um.IntIdUM;

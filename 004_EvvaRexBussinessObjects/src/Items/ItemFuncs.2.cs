@@ -49,7 +49,7 @@ namespace EvvaRex.BussinessObjects.Items
 					{
 						// Failures are recorded on the item instead of thrown, so callers must
 						// check EstadoValidar.
-						item.EstadoValidar.AddInconsistencia(ex: ex);
+						item.EstadoValidar.AddInconsistencia(e: ex);
 						transaction.Rollback();
 					}
 				}
@@ -152,7 +152,7 @@ namespace EvvaRex.BussinessObjects.Items
 					}
 					catch (Exception ex)
 					{
-						validable?.EstadoValidar.AddInconsistencia(ex: ex);
+						validable?.EstadoValidar.AddInconsistencia(e: ex);
 						transaction.Rollback();
 					}
 

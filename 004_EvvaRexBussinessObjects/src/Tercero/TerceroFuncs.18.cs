@@ -109,7 +109,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                         // The lookup excludes the record's own NumIdContrato, so re-saving an
                         // existing branch with an unchanged alias does not flag itself as a
                         // duplicate.
-                        ter.EstadoValidar.HandleError(lstContratos.Count() > 0, Errors.TERCERO_AliasSucursalYaExiste, ter.StrAliasNitTercero);
+                        ter.EstadoValidar.HandleError(lstContratos.Count() > 0, Errors.TERCERO_AliasSucursalYaExiste, new object[] { ter.StrAliasNitTercero });
                     }
                 }
                 else

@@ -271,8 +271,8 @@ namespace EvvaRex.BussinessObjects.Tercero
                 var tipoIdent = await merlin_Geo.GetTagCodesByGroup(EvvaRexTagsGroups.FACE_TIPO_RESPUESTA_NOMINA_XML, dpCx);
                 // Exactly one tag in the group is required: zero tags raises FACE_SinEtiquetar and
                 // more than one raises FACE_MultiplesEtiquetas.
-                vld.EstadoValidar.HandleError(tipoIdent == null || tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "País", codigoPais, EvvaRexTagsGroups.FACE_TIPO_RESPUESTA_NOMINA_XML.ToString() }, infoInicioTarea: new[] { info });
-                vld.EstadoValidar.HandleError(tipoIdent != null && tipoIdent.Count() > 1, Errors.FACE_MultiplesEtiquetas, new object[] { "País" }, infoInicioTarea: new[] { info });
+                vld.EstadoValidar.HandleError(tipoIdent == null || tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "País", codigoPais, EvvaRexTagsGroups.FACE_TIPO_RESPUESTA_NOMINA_XML.ToString() }, taskInfo: new[] { info });
+                vld.EstadoValidar.HandleError(tipoIdent != null && tipoIdent.Count() > 1, Errors.FACE_MultiplesEtiquetas, new object[] { "País" }, taskInfo: new[] { info });
             }
         }
 
@@ -291,8 +291,8 @@ namespace EvvaRex.BussinessObjects.Tercero
                 var tipoIdent = await identificacion.GetTagCodesByGroup(EvvaRexTagsGroups.FACE_TIPOS_DE_IDENTIFICACION, dpCx);
                 // Same one-tag rule as for locations, applied to the FACE_TIPOS_DE_IDENTIFICACION
                 // group.
-                vld.EstadoValidar.HandleError(tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "Tipo Identificacion", tipoId.ToString(), EvvaRexTagsGroups.FACE_TIPOS_DE_IDENTIFICACION.ToString() }, infoInicioTarea: new[] { info });
-                vld.EstadoValidar.HandleError((tipoIdent.Count() > 1), Errors.FACE_MultiplesEtiquetas, new object[] { "Tipo Identificacion" }, infoInicioTarea: new[] { info });
+                vld.EstadoValidar.HandleError(tipoIdent.Count() == 0, Errors.FACE_SinEtiquetar, new object[] { "Tipo Identificacion", tipoId.ToString(), EvvaRexTagsGroups.FACE_TIPOS_DE_IDENTIFICACION.ToString() }, taskInfo: new[] { info });
+                vld.EstadoValidar.HandleError((tipoIdent.Count() > 1), Errors.FACE_MultiplesEtiquetas, new object[] { "Tipo Identificacion" }, taskInfo: new[] { info });
             }
         }
 

@@ -321,7 +321,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                             // The first failure stops the loop. Records already processed keep
                             // their changes, and the exception becomes an inconsistency instead of
                             // being thrown.
-                            ter.EstadoValidar.AddInconsistencia(ex: ex);
+                            ter.EstadoValidar.AddInconsistencia(e: ex);
                         }//FIN CATCH
 
                     }//FIN IF

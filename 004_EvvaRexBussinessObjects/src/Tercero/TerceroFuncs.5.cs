@@ -348,7 +348,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // was expected.
                 ter.EstadoValidar.HandleError(
                                     !await ((IEtiquetable)terRol).IsTaggedAsync(rolEsperado, context),
-                                    Errors.NOMINA_SeEsperabaRolEspecifico, tag.NombreTag);
+                                    Errors.NOMINA_SeEsperabaRolEspecifico, new object[] { tag.NombreTag });
             }
         }
 

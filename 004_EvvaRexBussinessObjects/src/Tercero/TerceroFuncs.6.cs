@@ -211,7 +211,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         {
             using (var dpCx = Cx.Clone(context))
             {
-                var result = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.Id == id).FirstOrDefaultAsync();
+                var result = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.IdOtraDireccion == id).FirstOrDefaultAsync();
                 return result;
             }
         }
