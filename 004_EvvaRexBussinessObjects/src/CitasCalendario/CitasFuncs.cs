@@ -18,6 +18,7 @@ using System.Collections.ObjectModel;
 
 using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 using InfoCitaParaFacturar = EvvaRex.Modelos.DataRepository.InfoCitaParaFacturar;
+using BaseModelPrimario = EvvaRex.Modelos.Shared.Base.BaseModelPrimario;
 namespace EvvaRex.BussinessObjects.CitasCalendario
 {
     public static class CitasFuncs

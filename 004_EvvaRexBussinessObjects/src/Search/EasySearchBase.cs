@@ -91,10 +91,10 @@ namespace EvvaRex.BussinessObjects.Search
                     select " + parm.KeyField + @" as [Key], " + parm.SearchField +
                     @" as DisplayField   from " + parm.SearchType.Name + @"   where " + parm.KeyField + @" = @Valor ";
 
-                // The @Valor parameter comes from the rz<string> built with parm.KeyField, so the
-                // lookup depends on what rz exposes; FirstOrDefault leaves SelectedItem null when
+                // The @Valor parameter is parm.KeyField, so the
+                // lookup matches rows whose key equals that text; FirstOrDefault leaves SelectedItem null when
                 // no row matches.
-                parm.SelectedItem = (await dpCx.QueryAsync<SearchResults>(cmd, new rz<string>(parm.KeyField))).FirstOrDefault();
+                parm.SelectedItem = (await dpCx.QueryAsync<SearchResults>(cmd, new { Valor = parm.KeyField })).FirstOrDefault();
             }
         }
 

@@ -253,5 +253,11 @@ namespace EvvaRex.Modelos.Shared.Base
         Error = Inconsistencia,
         Warning = Advertencia,
         Informacion = Info,
+        ERROR = Inconsistencia,
+        WARNING = Advertencia,
+        ADVERTENCIA = Advertencia,
+        Alerta = Advertencia,
+        Informativo = Info,
+        Information = Info,
     }
 }

@@ -21,6 +21,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         DELETE = Delete,
         NONE = None,
         Create = Add,
-        Modify = Update
+        Modify = Update,
+        Insert = Add,
+        NoOperation = None
     }
 }
