@@ -21,7 +21,6 @@ using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.BussinessObjects.ImpuestosBO;
 using ParametroEmpresa = EvvaRex.Helpers.ParametroEmpresa;
-using Serilog;
 
 namespace EvvaRex.BussinessObjects.CacheInfo
 {
