@@ -244,7 +244,7 @@ namespace EvvaRex.BussinessObjects.Tercero
     where NumIdContrato in (select NumIdContrato
                                 from Merlin_MovimientoDocumentosFacturacion_Enc
                                 where StrIdDocumento = @StrIdDocumento)";
-            var ter = (await dpCx.QueryAsync<Merlin_Contratos>(command: cmd, param: new { StrIdDocumento = idDocumento }))
+            var ter = (await dpCx.QueryAsync<Merlin_Contratos>(cmd: cmd, param: new { StrIdDocumento = idDocumento }))
                 .FirstOrDefault();
             return ter;
         }
@@ -380,7 +380,7 @@ namespace EvvaRex.BussinessObjects.Tercero
     from Merlin_Sectores 
     where Lower(StrNombreSector) = Lower(@Nombre) 
 ";
-            IdSector = (await context.QueryAsync<decimal>(command: cmd, param: new { Nombre })).FirstOrDefault();
+            IdSector = (await context.QueryAsync<decimal>(cmd: cmd, param: new { Nombre })).FirstOrDefault();
             return IdSector;
         }
 

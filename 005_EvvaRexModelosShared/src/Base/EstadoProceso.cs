@@ -646,6 +646,16 @@ namespace EvvaRex.Modelos.Shared.Base
 
         public bool ToConsole { get; set; }
 
+        /// <summary>
+        /// Stops a process that has inconsistencies: throws an EvvaRexException naming where it happened
+        /// (origen) and listing them; does nothing when there are none.
+        /// </summary>
+        public System.Threading.Tasks.Task ThrowIfFailingExeptionAsync(string origen, object context)
+        {
+            if (TieneInconsistencias) throw new EvvaRexException($"{origen}: {this}");
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
         public override string ToString()
         {
             string s = "";
