@@ -14,6 +14,7 @@ using EvvaRex.Tools.Dapper;
 
 
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
     /// <summary>

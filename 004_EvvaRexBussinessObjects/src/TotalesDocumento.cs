@@ -10,6 +10,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using static EvvaRex.Tools.Dapper.Cx;
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
   /// <summary>

@@ -19,6 +19,7 @@ using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Common;
 using System.Data.Entity;
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
     public static class ValidacionesComunes

@@ -25,6 +25,7 @@ using WPFWaitingOverlay;
 using System.Threading.Tasks.Schedulers;
 using EvvaRex.Helpers;
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
     public class ValidarFacturaVentasEncabezadoBehavior : ValidarEncabezadoBehaviorBase
