@@ -23,6 +23,7 @@ using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Helpers;
 using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
     public class ValidarFacturaVentasEncabezadoBehavior : ValidarEncabezadoBehaviorBase

@@ -22,7 +22,6 @@ using System.Threading.Tasks;
 using WooCommerce.NET.WordPress.v2;
 using WooCommerceNET;
 using Media = WooCommerce.NET.WordPress.v2.Media;
-using SearchItemsParameters = EvvaRex.Modelos.Shared.SearchItemsParameters;
 
 namespace EvvaRex.BussinessObjects.Domilink
 {
@@ -54,7 +53,7 @@ namespace EvvaRex.BussinessObjects.Domilink
                 {
                     // The first failing image stops the loop; images after it keep no Base64 and
                     // the error is recorded on the product instead of being thrown.
-                    product.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, ex.Message);
+                    product.EstadoValidar.HandleError(true, Errors.GENERAL_ErrorActualizandoImagenECommerce, new object[] { ex.Message });
                 }
             });
             return task;

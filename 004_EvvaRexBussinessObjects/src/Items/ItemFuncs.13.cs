@@ -23,10 +23,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using CommonFunc = EvvaRex.Common.Funcs;
-using DC = EvvaRex.BussinessObjects.Engine.DatabaseConfiguration;
-using TMR = EvvaRex.Modelos.Shared.TMR;
 
+using ExcelRow = EvvaRex.Modelos.Shared.Excel.ExcelRow;
 namespace EvvaRex.BussinessObjects.Items
 {
     public static partial class ItemFuncs

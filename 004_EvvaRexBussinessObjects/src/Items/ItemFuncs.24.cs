@@ -17,9 +17,8 @@ using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
-using static EvvaRex.BussinessObjects.Purchase.PurchaseFuncs;
-using static EvvaRex.BussinessObjects.Sale.SaleFuncs;
 
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 namespace EvvaRex.BussinessObjects.Items
 {
  public static partial class ItemFuncs

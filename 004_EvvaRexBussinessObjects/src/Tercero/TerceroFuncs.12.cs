@@ -1,6 +1,5 @@
 using AutoMapper;
 using DocumentFormat.OpenXml;
-using Google.Apis.Gmail.v1.Data;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
@@ -20,22 +19,16 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using WooCommerceNET.WooCommerce.v3;
-using static EvvaRex.BussinessObjects.Utilidades.CargueMasivoManualRptas;
-using static EvvaRex.Common.Gsuite.GsuiteRepository;
 using static System.Net.Mime.MediaTypeNames;
 using Image = System.Drawing.Image;
-using Shape = DocumentFormat.OpenXml.Wordprocessing.Shape;
 using Task = System.Threading.Tasks.Task;
-using static EvvaRex.Recursos.Lenguaje.Multilenguaje;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Common.Toolbox.ListaFactura;
 using MimeKit;
 using MailKit.Net.Imap;
 using ICSharpCode.SharpZipLib.Zip;
 using YamlDotNet.Serialization;
 using EvvaRex.BussinessObjects.Contabilidad;
 using System.Security.Cryptography;
-using static EvvaRex.Modelos.Shared.Base.SubPuc;
 using EvvaRex.BussinessObjects.Engine;
 using System.Net.Http;
 
@@ -50,10 +43,6 @@ namespace EvvaRex.BussinessObjects.Tercero
         #region Direcciones Extra
 
         #region Get
-        public static async Task<EvvaRex_Terceros_OtrasDirecciones> GetDireccionByIdAsync(decimal id, DapperContext dpCx)
-        {
-            return await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.Id == id).FirstOrDefaultAsync();
-        }
         /// <summary>
         /// Runs only for an address that already exists. If its text changed, it counts the
         /// non-annulled invoice headers, other than the current document, that point at this

@@ -11,7 +11,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using static EvvaRex.BussinessObjects.Documento.DocumentoFuncs;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     /// <summary>
@@ -110,7 +109,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                         // The lookup excludes the record's own NumIdContrato, so re-saving an
                         // existing branch with an unchanged alias does not flag itself as a
                         // duplicate.
-                        ter.EstadoValidar.HandleError(lstContratos.Count() > 0, Errors.TERCERO_AliasSucursalYaExiste, ter.StrAliasNitTercero);
+                        ter.EstadoValidar.HandleError(lstContratos.Count() > 0, Errors.TERCERO_AliasSucursalYaExiste, new object[] { ter.StrAliasNitTercero });
                     }
                 }
                 else

@@ -15,6 +15,8 @@ using System.Data;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     public static partial class TerceroFuncs

@@ -17,7 +17,6 @@ using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
-using static EvvaRex.Tercero.DocumentoNomina.DocumentoNomina;
 namespace EvvaRex.BussinessObjects.Tercero
 {
     public static partial class TerceroFuncs
@@ -322,7 +321,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                             // The first failure stops the loop. Records already processed keep
                             // their changes, and the exception becomes an inconsistency instead of
                             // being thrown.
-                            ter.EstadoValidar.AddInconsistencia(ex: ex);
+                            ter.EstadoValidar.AddInconsistencia(e: ex);
                         }//FIN CATCH
 
                     }//FIN IF

@@ -195,11 +195,6 @@ namespace EvvaRex.BussinessObjects.Tercero
             }
         }
 
-        public static Task GetOtrasDirecciones(Merlin_Contratos ter, DapperContext context)
-        {
-            return Task.CompletedTask;
-        }
-
         public static EvvaRex_Terceros_OtrasDirecciones GetNuevaDireccion(Merlin_Contratos ter, DapperContext context)
         {
             var direccion = new EvvaRex_Terceros_OtrasDirecciones

@@ -191,6 +191,7 @@ namespace EvvaRex.Modelos.Shared.Base
         ControlEspecial,
         MsgBox,
         Normales,
-        OtrosMovimientos
+        OtrosMovimientos,
+        Ninguno
     }
 }

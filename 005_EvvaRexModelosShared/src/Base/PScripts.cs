@@ -257,5 +257,11 @@ namespace EvvaRex.Modelos.Shared.Base
         Icon = 12,
         ErrorBaseDeDatos = 13,
         Parametrizable = 14,
+        ERROR = Inconsistencia,
+        WARNING = Advertencia,
+        ADVERTENCIA = Advertencia,
+        Alerta = Advertencia,
+        Informativo = Info,
+        Information = Info,
     }
 }

@@ -44,6 +44,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>Read the stored settings without writing changes back.</summary>
         ,Local,
         /// <summary>Every change is written straight back to the store.</summary>
-        DirectoMemoria
+        DirectoMemoria,
+        /// <summary>Feature sets: validates and saves the changes.</summary>
+        Normal,
+        /// <summary>Feature sets: validates only, saves nothing.</summary>
+        Proactivo,
+        Session,
+        Desatentido
     }
 }
