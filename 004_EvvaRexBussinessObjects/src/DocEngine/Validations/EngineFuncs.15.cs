@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Extensions;
-using static EvvaRex.Modelos.Shared.Constantes;
+using static EvvaRex.Modelos.Shared.Enums.Constantes;
 using static EvvaRex.Modelos.Shared.Extensions.NumberExtensions;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Modelos.Shared.Base;

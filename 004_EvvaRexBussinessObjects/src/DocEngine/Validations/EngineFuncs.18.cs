@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.BussinessObjects.Engine.GlobalFuncs;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

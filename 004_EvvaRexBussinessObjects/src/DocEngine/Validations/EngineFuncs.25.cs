@@ -15,7 +15,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
 using Serilog.Events;
-using Documents = EvvaRex.Modelos.Shared.Transaccional.Documents;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -23,8 +23,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml;
-using Mime = EvvaRex.Modelos.Shared.FACE.BuildingBlocks.CommonAggregateComponents;
-using NumIdDocReferencia = EvvaRex.Modelos.Shared.FACE.BuildingBlocks.CommonAggregateComponents.NumIdDocReferencia;
 namespace EvvaRex.BussinessObjects.DocEngine.Validations;
 
 public static partial class EngineFuncs

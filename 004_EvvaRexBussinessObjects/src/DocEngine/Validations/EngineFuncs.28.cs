@@ -12,7 +12,6 @@ using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.BussinessObjects.DataRepository.Impuestos.ImpuestosFuncs;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -14,17 +14,11 @@ using System.Reflection;
 using EvvaRex.BussinessObjects.DataRepository;
 using Dapper;
 using EvvaRex.BussinessObjects.Tercero;
-using static EvvaRex.BussinessObjects.Validaciones.BehaviorBaseFuncs;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.BussinessObjects.EventsInBehavior.Confirmar;
-using static EvvaRex.BussinessObjects.RowMappers.RowMappers;
 using static EvvaRex.Modelos.Shared.Extensions.StringExtension;
 using EvvaRex.Modelos.Shared.Extensions;
-using static EvvaRex.BussinessObjects.Help.HelpFuncs;
-using Google.Apis.Gmail.v1.Data;
 using Newtonsoft.Json;
 using System.Net.Mail;
-using static EvvaRex.BussinessObjects.DocEngine.Factura.POS.POSFuncs;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations;
 public static partial class EngineFuncs

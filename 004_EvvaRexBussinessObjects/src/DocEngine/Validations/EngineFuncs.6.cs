@@ -16,7 +16,7 @@ using EvvaRex.BussinessObjects.ABH;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 using static EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs;
-using static EvvaRex.BussinessObjects.DocEngine.Validations.Funcs;
+using static EvvaRex.BussinessObjects.Funcs;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

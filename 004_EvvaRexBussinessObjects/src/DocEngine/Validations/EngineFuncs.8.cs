@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using EvvaRex.Modelos.Shared.Extensions;
-using PN = EvvaRex.Modelos.Shared.Printing.RC;
-using AFR = EvvaRex.Modelos.Shared.Printing.ReciboCliente.ABHReciboClienteMapper;
 
 
 
@@ -23,37 +21,18 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Tools.Dapper;
-using ItemAlimentacion = EvvaRex.Modelos.Shared.Transaccional.Merlin_SOA_ItemsAbhAlimentacion;
-using static EvvaRex.BussinessObjects.Config.ExtrudersManagement.DataExtruder;
-using ABH.Data;
-using ABH.Services.Shared;
-using ABH.Services.Shared.Abstractions.ABH;
-using ABH.Services.Shared.ABH;
-using ABH.Services.Shared.Dtos;
-using ABH.Services.Shared.Utils;
-using ABH.Services;
-using ItemABH = EvvaRex.Modelos.Shared.Transaccional.SOA_ItemsAbh;
-using ABH.Services.Shared.Eventos.Payloads;
-using ABH.Modelos.Shared.Transaccional.Sistema;
-using ABH.Services.Shared.Enums;
-using ABH.Services.Shared.Errores;
-using AbhNivel2 = ABH.Modelos.Shared.Transaccional.SOA_Movimientos_Ventas_PlanNivel2ABH;
 using BO = EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
-using static EvvaRex.Modelos.Shared.Enums.GeneralEnums;
 using EvvaRex.Modelos.Shared.Logging;
 using System.Threading.Tasks;
 using System.Net.NetworkInformation;
-using IAduanasExports = EvvaRex.BussinessObjects.Aduanas.Exports;
 
 
 using Microsoft.Extensions.Logging;
 using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Modelos.Shared.Printing;
 
-using PR = EvvaRex.Modelos.Shared.PrintData.RecibosData;
 
-using static Bordado.Shared.Features.Soa.SoaInitializer;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

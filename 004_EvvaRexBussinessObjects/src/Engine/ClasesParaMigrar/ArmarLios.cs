@@ -5,7 +5,6 @@ using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
-using Resoluciones;
 using System;
 using System.Collections.Generic;
 using System.Data;
