@@ -15,5 +15,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ModifyRecord = 7,
         JustLogRecord = 8,
         LogLostCreatedAgain = 9,
+        None = NaN,
     }
 }

@@ -40,6 +40,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento
+        EsDocumento,
+        Automatico,
+        Catalogo,
+        CatalogoApp,
+        /// <summary>Only the header of the document is created or loaded.</summary>
+        SoloEncabezado,
+        /// <summary>The document is loaded with header and detail.</summary>
+        Completo
     }
 }

@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.Printing
         /// </summary>
         MerlinWorkstationTask,
         NetworkOrchestrator,
-        SkipPrint
+        SkipPrint,
+        LocalSystem = MerlinWorkstationTask,
+        NetworkPrint = NetworkOrchestrator,
+        None = SkipPrint
     }
 }

@@ -20,7 +20,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Serialization;
 using Merlin_ConceptosFacturacion = EvvaRex.Modelos.Shared.Transaccional.Merlin_ConceptosFacturacion;
-using ValidationItem = EvvaRex.Tools.Dapper.ValidationItem;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -96,7 +96,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         public static async Task ProbarInventarioNegativo(IDetalleMovimiento Detalle, TipoMovimientoInventario tMov,
-            Merlin_INV_MaestroInventarios ? inv, DapperContext context)
+            EvvaRex.Modelos.Shared.Transaccional.Merlin_INV_MaestroInventarios ? inv, DapperContext context)
         {
             Detalle.InvNegativo = false;
             if (Detalle.Merlin_INV_Bodegas != null)
@@ -150,7 +150,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (detalle.Merlin_ConceptosFacturacion.BitControlInventario && modulo.BitAfectaInventario)
             {
                 TipoMovimientoInventario TipoMov = TipoMovimientoInventario.NoIdentificado;
-                Merlin_INV_MaestroInventarios inv = null;
+                EvvaRex.Modelos.Shared.Transaccional.Merlin_INV_MaestroInventarios inv = null;
                 // Both requirements are recorded before testing either, so the user sees every
                 // missing field at once.
                 detalle.HandleError(detalle.IntIdBodega == null, EvvaRex.Modelos.Shared.Base.Errors.DOCUMENTO_BodegaRequerida);

@@ -19,13 +19,8 @@ using static System.Net.Mime.MediaTypeNames;
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     using BussinessObjects.CacheInfo;
-    using BussinessObjects.DocEngine.Contabilidad;
     using BussinessObjects.Engine;
-    using BussinessObjects.FormasPago;
     using BussinessObjects.Inventario;
-    using BussinessObjects.Pedidos;
-    using BussinessObjects.ProveedorElectronico;
-    using BussinessObjects.Tributario;
     using EvvaRex.BussinessObjects.Demanda;
     using EvvaRex.Modelos.Shared;
     using EvvaRex.Tools.Dapper;

@@ -17,6 +17,8 @@ using EvvaRex.BussinessObjects.CacheInfo;
 
 using static EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs;
 using static EvvaRex.BussinessObjects.Funcs;
+using InfoPrefactura = EvvaRex.Modelos.Shared.InfoPrefactura;
+using DatosUbicacionParaFacturar = EvvaRex.Modelos.Shared.DatosUbicacionParaFacturar;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

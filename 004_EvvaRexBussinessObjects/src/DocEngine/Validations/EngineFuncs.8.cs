@@ -31,6 +31,7 @@ using System.Net.NetworkInformation;
 using Microsoft.Extensions.Logging;
 using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Modelos.Shared.Printing;
+using Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables = EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables;
 
 
 
