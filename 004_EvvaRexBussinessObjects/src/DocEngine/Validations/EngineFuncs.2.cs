@@ -257,7 +257,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
 
-        public static void RefreshFields(EngineDocument doc, List<string> fields = null)
+        public static void RefreshFields(this EngineDocument doc, List<string> fields = null)
         {
             // Header fields are only refreshed in playback mode; the fields list is passed on but
             // not used by the refresh.

@@ -486,7 +486,7 @@ public static partial class EngineFuncs
                 // the old mode was not the free cascade type.
                 if (!recargarPorCondiciones && sotTagged == null && !oldModo.Equals(ModoProcesamiento.TipoDocLibreEnCascada))
                 {
-                    doc.Details.ForEach(det =>
+                    doc.Detail.ToList().ForEach(det =>
                     {
                         doc.Progreso.ActualizarProgreso(det.StrIdConceptoFacturacion);
 

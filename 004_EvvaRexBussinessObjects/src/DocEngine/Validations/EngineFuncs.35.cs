@@ -246,7 +246,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
-        private static async Task NotificarEnviandoDian(EngineDocument doc, DapperContext dpCx)
+        private static async Task NotificarEnviandoDian(this EngineDocument doc, DapperContext dpCx)
         {
             var apiModel = new ApiGenericModel(dpCx.GetCredentials());
             apiModel.Add(ApiParm.IdDocumento, doc.Header.StrIdDocumento);
