@@ -230,7 +230,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			}
 		}
 
-		public static string IdDocReducido(EvvaRex.Modelos.Shared.Transaccional.Merlin_MovimientoDocumentosFacturacion_Enc doc, int largo = 9)
+		public static string IdDocReducido(this EvvaRex.Modelos.Shared.Transaccional.Merlin_MovimientoDocumentosFacturacion_Enc doc, int largo = 9)
 		{
 			return EngineFuncs.IdDocReducido(doc.Merlin_TiposDocumentos.StrPrefijoDocumento, doc.NumDocumentonumero, largo);
 		}
