@@ -19,9 +19,9 @@ namespace EvvaRex.BussinessObjects.Engine
         /// chosen by ValidateDet.
         /// </summary>
         Task<EstadoProceso> JustValidateDet(EngineDocument doc, IDetalleMovimiento detalle, List<ValidateSetElementDet> vldSet, string field);
-        Task<EstadoProceso> ValidateDet(EngineDocument document, IDetalleMovimiento detalle, string field);
-        Task ValidateDetCaja(EngineDocument document, Merlin_Movimientos_Caja detalle, string field);
-        Task<EstadoProceso> ValidateEnc(object sender, EngineDocument document, string field);
+        Task<EstadoProceso> ValidateDet(EngineDocument document, IDetalleMovimiento detalle, string field = null);
+        Task ValidateDetCaja(EngineDocument document, Merlin_Movimientos_Caja detalle, string field = null);
+        Task<EstadoProceso> ValidateEnc(object sender, EngineDocument document, string field = null);
         /// <summary>
         /// Validates several header fields in one call instead of calling ValidateEnc once per
         /// field.

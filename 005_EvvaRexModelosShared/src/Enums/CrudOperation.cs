@@ -13,6 +13,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Get,
         GetAll,
         None,
-        NetworkError
+        NetworkError,
+        Create = Add,
+        Insert = Add
     }
 }

@@ -41,6 +41,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         [AmbientValue(true)]
         WebServiceRequest,
         EsDocumento,
+        /// <summary>Read the stored settings without writing changes back.</summary>
+        Local,
+        /// <summary>Every change is written straight back to the store.</summary>
+        DirectoMemoria,
+        Edicion = Interactivo,
         Automatico,
         Catalogo,
         CatalogoApp,

@@ -459,8 +459,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 using (var dpCx = Cx.Clone(context))
                 {
                     EngineDocDefinition DocDefinition = GetDocDefinition(compra);
-                    DocDefinition.Config.IdTercero = compra.Header.IdProveedor;
-                    DocDefinition.Config.Tercero = await TerceroFuncs.GetByIdAsync(compra.Header.IdProveedor, dpCx);
+                    DocDefinition.Config.IdTercero = compra.Header.IdProveedor.GetValueOrDefault();
+                    DocDefinition.Config.Tercero = await TerceroFuncs.GetByIdAsync(compra.Header.IdProveedor.GetValueOrDefault(), dpCx);
 
                     DocDefinition.Config.ModoProcesamiento = ModoProcesamiento.SoloEncabezado;
                     var doc = await CreateDocument(DocDefinition.Config, dpCx);

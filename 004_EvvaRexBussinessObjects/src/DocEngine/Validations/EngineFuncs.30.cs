@@ -47,12 +47,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         private static async Task VldProveedor(ImportComprasExcelHeader header, DapperContext context)
         {
-            header.HandleError(header.IdProveedor == 0, Errors.DOCUMENTO_TerceroRequerido);
+            header.HandleError((header.IdProveedor ?? 0) == 0, Errors.DOCUMENTO_TerceroRequerido);
             using (var dpCx = Cx.Clone(context))
             {
                 // When IdProveedor is zero, no query is made and Tercero stays null. That means
                 // the later checks on payment terms and the supplier flag are skipped.
-                header.Tercero = header.IdProveedor == 0 ? null : await Tercero.TerceroFuncs.GetByIdAsync(header.IdProveedor, dpCx);
+                header.Tercero = (header.IdProveedor ?? 0) == 0 ? null : await Tercero.TerceroFuncs.GetByIdAsync(header.IdProveedor.Value, dpCx);
                 header.HandleError(header.Tercero != null && header.Tercero.BitProveedor == false, Errors.TERCERO_SinClasificarComoProveedor);
             }
         }

@@ -110,7 +110,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (vld.HasError(Errors.RENTAACTIVOS_FechaIncioEventoRequerida) || vld.HasError(Errors.RENTAACTIVOS_FechaFinEventoRequerida))
                 return 0;
 
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
             // Retention items always give zero periods, and items not flagged as asset rentals
             // always give one, whatever the dates.
             if (itemAlquiler?.BitEsretencion != true)
@@ -297,7 +297,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// </summary>
         public static async Task<List<InfoOcupacion>> GetOcupacionAfByItemAsync(OcupacionRentaActivosParms parms, DapperContext context)
         {
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
             string cmd = GetQueryBaseOcupacion(
                                     parms: parms,
                                     incluirFiltroItem: true
@@ -327,7 +327,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             ";
 
 
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
             return (await dpCx.QueryAsync<Merlin_ConceptosFacturacion>(cmd, new
             {
                 StartDate = parms.StartDate,
@@ -345,7 +345,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         public static async Task SetInfoLiquidarCotizacionRentaActivos(EngineDocument docLiquida, DapperContext context)
         {
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
             // The default invoice info is filled in before the settlement info is loaded and
             // before the documents are referenced.
             await docLiquida.SetDefaultInfoFacturaLiquidacionAsync(docLiquida.TipoReferencia, context);
@@ -362,7 +362,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 LiquidacionesPorFecha = new List<EvvaRex_DocumentosReferenciados>(),
                 Detalle = new AsyncObservableCollection<InfoLiquidarAlquiler>(),
             };
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
             // These three loads all fill the same info object: the quantities rented, the
             // quantities settled before, and the settlements still pending by date.
             await GetCantidadAlquilada(info, idPedido,dpCx);
@@ -379,7 +379,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 fecha = fecha.JustBeforeNextDay();
 
             var infoAlquiler = doc.InfoLiquidarAlquiler;
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
             // The start of the span being settled comes from the earlier settlements held in the
             // settlement info, so periods already settled are not counted again.
             DateTime fechaDesde = GetFechaDesdePorFechaAsync(infoAlquiler!, fecha);
@@ -423,7 +423,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         public static async Task RevisarLiquidacionCompleta(EngineDocument doc)
         {
-            using var dpCx = Dapper.Cx.Clone(doc.Context);
+            using var dpCx = Cx.Clone(doc.Context);
             var docsQuereferencian = await GetDocsQueReferencianAsync(doc.Header.StrIdDocumento, dpCx);
             // When no document references this one there is nothing to check, so the order lookup
             // through the reference info is skipped.
@@ -436,7 +436,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static async Task RevisarLiquidacionCompleta(string idPedido, DapperContext context)
         {
 
-            using var dpCx = Dapper.Cx.Clone(context);
+            using var dpCx = Cx.Clone(context);
 
             InfoLiquidarAlquilerHeader estadoAlquiler = await GetInfoLiquidarAsync(idPedido, dpCx);
             var liquidado = true;
