@@ -66,7 +66,7 @@ drop table #tmpIdsProd ";
 
                 // The message lists the blocking documents so the user knows which outputs to void
                 // first.
-                doc.EstadoValidar.HandleError(docsMov.Count > 0, Errors.DOCUMENTO_LotesRelacionadosConSalidas, docsMov.StringListToString(false));
+                doc.EstadoValidar.HandleError(docsMov.Count > 0, Errors.DOCUMENTO_LotesRelacionadosConSalidas, new object[] { docsMov.StringListToString(false) });
             }
         }
         public static async Task CheckSalidasSeriales(Merlin_MovimientoDocumentosFacturacion_Enc doc, DapperContext context)
@@ -91,7 +91,7 @@ drop table #tmpIdsProd ";
                             StrIdDocumentoEntrada = doc.StrIdDocumento
                         })).ToList();
 
-                doc.EstadoValidar.HandleError(docsMov != null && docsMov.Count > 0, Errors.DOCUMENTO_SerialesRelacionadosConSalidas, docsMov.StringListToString(false));
+                doc.EstadoValidar.HandleError(docsMov != null && docsMov.Count > 0, Errors.DOCUMENTO_SerialesRelacionadosConSalidas, new object[] { docsMov.StringListToString(false) });
             }
         }
         public static async Task CheckProyeccionesFinancieras(Merlin_MovimientoDocumentosFacturacion_Enc doc, DapperContext context)
@@ -107,7 +107,7 @@ drop table #tmpIdsProd ";
                             StrIdDocumentoEntrada = doc.StrIdDocumento
                         })).ToList();
 
-                doc.EstadoValidar.HandleError(docsMov.Count > 0, Errors.DOCUMENTO_ProyeccionFinancieraConCausaciones, docsMov.StringListToString(false));
+                doc.EstadoValidar.HandleError(docsMov.Count > 0, Errors.DOCUMENTO_ProyeccionFinancieraConCausaciones, new object[] { docsMov.StringListToString(false) });
             }
         }
 
@@ -134,7 +134,7 @@ drop table #tmpIdsProd ";
                             StrIdDocumentoEntrada = doc.StrIdDocumento
                         })).ToList();
 
-                doc.EstadoValidar.HandleError(docsMov.Count > 0, Errors.DOCUMENTO_AcopioConRemisionesLiquidaciones, docsMov.StringListToString(false));
+                doc.EstadoValidar.HandleError(docsMov.Count > 0, Errors.DOCUMENTO_AcopioConRemisionesLiquidaciones, new object[] { docsMov.StringListToString(false) });
             }
         }
 

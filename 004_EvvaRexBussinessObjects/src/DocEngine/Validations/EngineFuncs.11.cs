@@ -123,7 +123,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             detalle.HandleError(detalle.IntIdUM is null,
                 Errors.ITEMS_UnidadDeMedidaRequerida,
-                args: new object[] { detalle.Merlin_ConceptosFacturacion.StrDescripcionConcepto });
+                formatParms: new object[] { detalle.Merlin_ConceptosFacturacion.StrDescripcionConcepto });
         }
 
         public static async Task ValidateItemFace(EngineDocument document, IDetalleMovimiento det)
@@ -133,7 +133,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (await EsDocElectronicoAsync(document) && det.Merlin_ConceptosFacturacion != null && det.Merlin_ConceptosFacturacion.BitEsretencion != true)
             {
                 det.EstadoValidar.HandleError(det.IntIdUM == null, Errors.ITEMS_UnidadDeMedidaRequerida,
-                args: new object[] { det.Merlin_ConceptosFacturacion.StrDescripcionConcepto });
+                formatParms: new object[] { det.Merlin_ConceptosFacturacion.StrDescripcionConcepto });
 
                 if (det.IntIdUM != null)
                 {

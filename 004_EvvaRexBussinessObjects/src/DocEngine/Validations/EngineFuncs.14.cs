@@ -112,7 +112,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             // The error message carries the trimmed code the user typed, or null if none was
             // typed.
-            detalle.EstadoValidar.HandleError(doc.DetailFlags.CapturarBoxType && detalle.NumIdConceptoEmpaque.IsZeroOrNull(), Errors.LOGISTICA_TipoEmpaqueRequerido, cod);
+            detalle.EstadoValidar.HandleError(doc.DetailFlags.CapturarBoxType && detalle.NumIdConceptoEmpaque.IsZeroOrNull(), Errors.LOGISTICA_TipoEmpaqueRequerido, new object[] { cod });
         }
         /// <summary>
         /// Static flag shared by every document and every caller. While it is set, nested calls
@@ -337,7 +337,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // The typed quantity takes precedence over the stored quantity.
             var cantidadPrincipal = detalle.NumCantidadDigitada ?? detalle.NumCantidad;
             detalle.HandleError(cantidadPrincipal > 1,
-                Errors.DOCUMENTO_PedidoAdicion_CantidadPrincipalDebeSerUnoConAdiciones, detalle.NumIdConcepto);
+                Errors.DOCUMENTO_PedidoAdicion_CantidadPrincipalDebeSerUnoConAdiciones, new object[] { detalle.NumIdConcepto });
 
             return Task.CompletedTask;
         }

@@ -87,7 +87,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             detalle.HandleError(
                 !parent.NumIdtransaccionParent.IsZeroOrNull(),
                 Errors.DOCUMENTO_PedidoAdicion_NoAdicionesAnidadas,
-                idItemConceptoAdicion);
+                new object[] { idItemConceptoAdicion });
 
             // This error is raised on the parent line: a main line with add-ons must have a
             // quantity of exactly one.
@@ -95,7 +95,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 PedidoTieneLineasAdicionParaTransaccion(document, parent.NumIdTransaccion)
                 && (parent.NumCantidadDigitada ?? parent.NumCantidad) > 1,
                 Errors.DOCUMENTO_PedidoAdicion_CantidadPrincipalDebeSerUnoConAdiciones,
-                parent.NumIdConcepto);
+                new object[] { parent.NumIdConcepto });
 
             detalle.HandleError(parentConcept is null, Errors.GENERAL_RegistroDocNoExiste);
             if (parentConcept is null)
@@ -106,7 +106,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             detalle.HandleError(
                 parentConcept.IdTagAdiciones.IsZeroOrNull(),
                 Errors.DOCUMENTO_PedidoAdicion_PrincipalSinAdicionesConfiguradas,
-                idItemConceptoAdicion);
+                new object[] { idItemConceptoAdicion });
 
             Merlin_ConceptosFacturacion adicionConcept = detalle.Merlin_ConceptosFacturacion
                 ?? await ItemFuncs.GetItemAsync(idItemConceptoAdicion, document.Context);
@@ -431,7 +431,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // Unconfirmed documents are rejected unless allowDummie is set; each rejection is
                 // recorded with its document id.
-                based.EstadoValidar.HandleError(!allowDummie & isDummie, Errors.DOCUMENTOS_DocumentoSinConfirmar, idDocBase);
+                based.EstadoValidar.HandleError(!allowDummie & isDummie, Errors.DOCUMENTOS_DocumentoSinConfirmar, new object[] { idDocBase });
 
                 if (!isDummie | allowDummie)
                 {

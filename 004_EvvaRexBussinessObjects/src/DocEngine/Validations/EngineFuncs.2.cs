@@ -15,6 +15,7 @@ using EvvaRex.Modelos.Shared.Extensions;
 using Dapper;
 using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Modelos.Shared.Engine;
+using EngineRepository = EvvaRex.Modelos.DataRepository.EngineRepository;
 
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations

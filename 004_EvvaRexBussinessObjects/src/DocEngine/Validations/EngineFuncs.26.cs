@@ -216,7 +216,7 @@ WHERE  (M.IntIdModulo = 1) AND (M.StrIdDocumento IN
             if (!doc.Header.Merlin_Modulos.BitAplicaVentas) return;
             var valorUVT = await Cache.GetParmAsync<decimal>("FACE_ValorUVT", doc.Context);
             var tagDiaSinIva = await detalle.Merlin_ConceptosFacturacion.GetTagByGroup(EvvaRexTagsGroups.POS_DiaSinIVA, doc.Context);
-            detalle.EstadoValidar.HandleError(tagDiaSinIva == null, Errors.ITEMS_NoHabilitadoParaDiaSinIVA, type: TipoInconsistencia.Advertencia);
+            detalle.EstadoValidar.HandleError(tagDiaSinIva == null, Errors.ITEMS_NoHabilitadoParaDiaSinIVA, tipo: TipoInconsistencia.Advertencia);
 			if (tagDiaSinIva != null) {
                 // The allowed amount is expressed in UVT units: the tag's auxiliary data may set
                 // how many, otherwise 51 is used.
@@ -325,7 +325,7 @@ WHERE  (M.IntIdModulo = 1) AND (M.StrIdDocumento IN
 
             // When the document cannot be sent, the result is DoNotPrint and nothing is notified.
             if (await SePuedeEnviarAsync(idDoc, module, context)) {
-                doc.Header.HandleError(true, Errors.FACE_ImpresionPendienteDeAprobacionDian, type: TipoInconsistencia.Informacion);
+                doc.Header.HandleError(true, Errors.FACE_ImpresionPendienteDeAprobacionDian, tipo: TipoInconsistencia.Informacion);
 
                 using (var dpCx = Cx.CloneOrDefault(context)){
                     var model = new ApiGenericModel(dpCx.GetCredentials())

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex_Log_Documentos = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Log_Documentos;
+using EvvaRex.Modelos.DataRepository.DocumentsLogger;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
@@ -110,8 +111,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                                     ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos>(
                                         new Merlin_Movimientos(),
-                                        excludeInstance: null,
-                                        excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                        forceThisNavs: null,
+                                        anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                                 })
                         };
                         detail.Add(loggerDetails);
@@ -143,8 +144,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                                     ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Novedades>(
                                         new Merlin_Movimientos_Novedades(),
-                                        excludeInstance: null,
-                                        excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                        forceThisNavs: null,
+                                        anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                                 })
                         };
                         detail.Add(loggerDetails);
@@ -174,8 +175,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                                     ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Pedidos>(
                                         new Merlin_Movimientos_Pedidos(),
-                                        excludeInstance: null,
-                                        excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                        forceThisNavs: null,
+                                        anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                                 })
                         };
                         detail.Add(loggerDetails);
@@ -244,8 +245,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos>(
                                 new Merlin_Movimientos(),
-                                excludeInstance: null,
-                                excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                forceThisNavs: null,
+                                anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                         });
                 }
 
@@ -259,8 +260,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Novedades>(
                                 new Merlin_Movimientos_Novedades(),
-                                excludeInstance: null,
-                                excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                forceThisNavs: null,
+                                anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                         });
                 }
 
@@ -274,8 +275,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Pedidos>(
                                 new Merlin_Movimientos_Pedidos(),
-                                excludeInstance: null,
-                                excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                forceThisNavs: null,
+                                anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                         });
                 }
             }

@@ -202,7 +202,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         NuevoImp.StrIdCr_Db = NaturalezaRetencion(Retencion, doc.Header.Merlin_Modulos, doc.Context);
 
                         if (Retencion.IsValid)
-                            await InsertOrUpdateOtrosMov(doc, NuevoImp);
+                            await InsertOrUpdateOtrosMov(doc, NuevoImp, CrudOperation.Create);
                     }
                 }
 
@@ -222,7 +222,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     NuevoRet.StrIdCr_Db = NaturalezaRetencion(Retencion, doc.Header.Merlin_Modulos, doc.Context);
 
                     if (Retencion.IsValid)
-                        await InsertOrUpdateOtrosMov(doc, NuevoRet);
+                        await InsertOrUpdateOtrosMov(doc, NuevoRet, CrudOperation.Create);
                 }
             }
         }
@@ -318,7 +318,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (existe != null)
                 await InsertOrUpdate(doc, retencion, CrudOperation.Update);
             else
-                await InsertOrUpdate(doc, retencion);
+                await InsertOrUpdate(doc, retencion, CrudOperation.Create);
         }
 
     }

@@ -33,7 +33,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				// its configuration is reloaded, and the header is not rewritten.
 				if (await DocEsDummieAsync(doc) == false && doc.Header.IntIdResolucion != null)
 				{
-					doc.Config.ResolucionDeFacturacion = await EvvaRex.BussinessObjects.DataRepository.EngineRepository.GetResolucionFacturacionByDocAsync
+					doc.Config.ResolucionDeFacturacion = await EvvaRex.Modelos.DataRepository.EngineRepository.GetResolucionFacturacionByDocAsync
 					(
 						doc.Header.IntIdResolucion.Value,
 						doc.Context
@@ -47,7 +47,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 					// Document types that do not require a resolution end with a null resolution.
 					// That then clears IntIdResolucion below.
 					doc.Config.ResolucionDeFacturacion = doc.Header.Merlin_TiposDocumentos.BitRequiereResolucion
-						? await EvvaRex.BussinessObjects.DataRepository.EngineRepository.GetResolucionFacturacionActivaByDocAsync
+						? await EvvaRex.Modelos.DataRepository.EngineRepository.GetResolucionFacturacionActivaByDocAsync
 						(
 							doc.Header.Merlin_TiposDocumentos.IntIdDocumento,
 							doc.Context
@@ -69,7 +69,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 							var tDoc = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetAsync<EvvaRex.Modelos.Shared.Transaccional.Merlin_TiposDocumentos>(parms.IntIdDocumento, doc.Context);
 
 							doc.Config.ResolucionDeFacturacion = tDoc.BitRequiereResolucion
-							? await EvvaRex.BussinessObjects.DataRepository.EngineRepository.GetResolucionFacturacionActivaByDocAsync
+							? await EvvaRex.Modelos.DataRepository.EngineRepository.GetResolucionFacturacionActivaByDocAsync
 							(
 								tDoc.IntIdDocumento,
 								doc.Context

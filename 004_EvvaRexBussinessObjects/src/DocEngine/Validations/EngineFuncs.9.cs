@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using EngineRepository = EvvaRex.Modelos.DataRepository.EngineRepository;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
@@ -217,7 +218,7 @@ select @Confirmada
                         // AnularAux reports failure only through EstadoValidar. This turns any
                         // inconsistency it added into the general void error for this document,
                         // which leads to the Rollback below.
-                        doc.EstadoValidar.HandleError(doc.EstadoValidar.TieneInconsistencias, Errors.DOCUMENTO_ErroAlAnular, idDocumento);
+                        doc.EstadoValidar.HandleError(doc.EstadoValidar.TieneInconsistencias, Errors.DOCUMENTO_ErroAlAnular, new object[] { idDocumento });
                         if (!doc.EstadoValidar.TieneInconsistencias)
                         {
                             await ActualizarEstado(doc, observaciones, idArchivo, esDummie, dpCx);
@@ -306,12 +307,12 @@ select @Confirmada
             bool esDummie = await DocEsDummieByDocObjectAsync(doc, context);
             // A closed accounting period blocks real documents only. DatFechaDocumento.Value
             // throws if the date is null.
-            estadoValidar.HandleError(!esDummie && await SrvFuncs.IsDateClosed(doc.DatFechaDocumento.Value, context), Errors.GENERAL_FechaCerrada, doc.DatFechaDocumento.ToBritish());
+            estadoValidar.HandleError(!esDummie && await SrvFuncs.IsDateClosed(doc.DatFechaDocumento.Value, context), Errors.GENERAL_FechaCerrada, new object[] { doc.DatFechaDocumento.ToBritish() });
             doc.EstadoValidar.HandleError(doc.Contabilizado, Errors.CONTABILIDAD_DocumentoYaContabilizado);
             var docsAfectados = await DocumentosAfectadosAnular(doc.StrIdDocumento, context);
             // The document cannot be voided while other documents cross it. The offending ids are
             // listed in quotes in the message.
-            doc.EstadoValidar.HandleError(docsAfectados.Count() > 0, Errors.DOCUMENTO_AfectadoPorOtrosDocumentos, docsAfectados.StringListToString(false, "'"));
+            doc.EstadoValidar.HandleError(docsAfectados.Count() > 0, Errors.DOCUMENTO_AfectadoPorOtrosDocumentos, new object[] { docsAfectados.StringListToString(false, "'") });
             await DocumentoEnCorteX(doc, context);
             await CheckAF(doc, context);
             await CheckSalidasLotes(doc, context);

@@ -25,6 +25,7 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido;
+using EngineRepository = EvvaRex.Modelos.DataRepository.EngineRepository;
 
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
@@ -279,7 +280,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // every line of the order is read.
             sql += idTransaccion > 0 ? " and pp.NumIdTransaccionPedido = @idTransaccion " : "";
 
-            var productosPedido = await EngineRepository.ReadDbAsync<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(sql, new { idDoc, idTransaccion });
+            var productosPedido = (await context.QueryAsync<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(sql, new { idDoc, idTransaccion })).ToList();
             if (productosPedido.Count > 0)
             {
                 // Copies each row, with StrIdDocumento set to the requested id instead of the
