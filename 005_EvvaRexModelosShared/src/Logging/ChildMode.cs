@@ -11,6 +11,10 @@ namespace EvvaRex.Modelos.Shared.Logging
        /// AsChild is zero and is the default mode.
        /// </summary>
        AsChild,
-       AsNewParent
+       AsNewParent,
+       // Names the engine gives the two modes: a step inside the current flow, and the root of work
+       // that goes on in the background.
+       Inline = AsChild,
+       Thread = AsNewParent
     }
 }
