@@ -15,6 +15,5 @@ namespace EvvaRex.Modelos.Shared.Enums
         ModifyRecord = 7,
         JustLogRecord = 8,
         LogLostCreatedAgain = 9,
-        None = NaN,
     }
 }

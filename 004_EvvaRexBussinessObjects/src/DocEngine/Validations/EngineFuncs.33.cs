@@ -23,7 +23,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// Returns the document's current capture version in both ObjetoAnalizado fields. A new log
         /// version is opened only when the header has none (Version 0) or forceNew is set.
         /// </summary>
-        public static async Task<EstadoProceso> GetLogRecord(string idDocumento, DapperContext context, bool forceNew, LogEvents logEvent = LogEvents.None)
+        public static async Task<EstadoProceso> GetLogRecord(string idDocumento, DapperContext context, bool forceNew, LogEvents logEvent = LogEvents.NaN)
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
@@ -46,7 +46,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                     // With no explicit event, the first version is recorded as Insert and every
                     // later one as Update.
-                    if (logEvent == LogEvents.None)
+                    if (logEvent == LogEvents.NaN)
                         logEvent = version == 1 ? LogEvents.Insert : LogEvents.Update;
 
                     EvvaRex_Log_Documentos log = GetNewVersion(idDocumento, logEvent, dpCx, version);
