@@ -16,7 +16,22 @@ namespace EvvaRex.BussinessObjects.Engine
         Produccion,
         Empty,
         Descuentos,
-        Tesoreria
+        Tesoreria,
+        OtrosEgresosIngresos,
+        // Names the newer engine files give the same concepts: the product/service line concept
+        // (holds ValidarInventarios), the generic document header concept, and the rest by class.
+        SelledItem = ProductosServicios,
+        Inventario = ProductosServicios,
+        Normal = ProductosServicios,
+        DocumentDetail = ProductosServicios,
+        GeneradoPorCliente = DocumentoGenerico,
+        Facturacion = DocumentoGenerico,
+        DocumentHeader = DocumentoGenerico,
+        PreProcesado = DocumentoGenerico,
+        InvalidConcept = Empty,
+        Parent = Retenciones,
+        ProduccionDeProductos = Produccion,
+        transferenceEvent = Tesoreria
     }
   
 }

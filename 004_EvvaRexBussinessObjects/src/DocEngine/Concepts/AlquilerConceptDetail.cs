@@ -10,7 +10,7 @@ public class AlquilerConceptDetail : IEngineDetailConcept
 {
     public AlquilerConceptDetail(int accessOrder)
     {
-        ConceptType = IConceptTypes.Detalle;
+        ConceptType = IConceptTypes.Alquiler;
         AccessOrder = accessOrder;
         ValidationSet = EngineFuncs.GetDefaulDetailValidationSet();
         // The default detail set is built first so the stock check can be removed before rental

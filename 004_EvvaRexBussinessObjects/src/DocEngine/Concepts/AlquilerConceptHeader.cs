@@ -17,7 +17,7 @@ public class AlquilerConceptHeader : IEngineHeaderConcept
             = new Merlin_MovimientoDocumentosFacturacion_Enc();
 
         var gen = new GenericDocConcept();
-        ConceptType = IConceptTypes.Encabezado;
+        ConceptType = IConceptTypes.Alquiler;
         // This starts from the generic header validations and shares that list, so rental checks
         // are added to it.
         ValidationSet = gen.ValidationSet;

@@ -14,7 +14,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     {
         public DescuentosConcept(int accessOrder)
         {
-            ConceptType = IConceptTypes.None;
+            ConceptType = IConceptTypes.Descuentos;
             AccessOrder = accessOrder;
 
             var m = new Merlin_Movimientos();
