@@ -40,18 +40,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento,
-        /// <summary>Read the stored settings without writing changes back.</summary>
-        Local,
-        /// <summary>Every change is written straight back to the store.</summary>
-        DirectoMemoria,
-        Edicion = Interactivo,
-        Automatico,
-        Catalogo,
-        CatalogoApp,
-        /// <summary>Only the header of the document is created or loaded.</summary>
-        SoloEncabezado,
-        /// <summary>The document is loaded with header and detail.</summary>
-        Completo
+        EsDocumento
     }
 }

@@ -8,9 +8,6 @@ namespace EvvaRex.Modelos.Shared.Printing
         /// </summary>
         MerlinWorkstationTask,
         NetworkOrchestrator,
-        SkipPrint,
-        LocalSystem = MerlinWorkstationTask,
-        NetworkPrint = NetworkOrchestrator,
-        None = SkipPrint
+        SkipPrint
     }
 }
