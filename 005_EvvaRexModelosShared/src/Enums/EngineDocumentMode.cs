@@ -9,6 +9,16 @@ namespace EvvaRex.Modelos.Shared.Enums
         Final,  //Es el documento final, el que el cajero ve el que el cajero ha generado para crear una operacion
         // members the document engine (EngineFuncs) uses
         ImpuestosPromocionales,
-        DirtyModel
+        DirtyModel,
+        // The same two modes as the engine definitions (EngineFuncs 9, 20-25) name them
+        NO_Dummie = Final,
+        NoDummy = Final,
+        // Modes the document definitions set and nothing reads yet
+        Normal,
+        Capture,
+        Borrador,
+        Dummie_Editable,
+        CFDummyPedido,
+        Pruebas
     }
 }

@@ -58,6 +58,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         CondicionesOTarifasPersona,
         CambiarListaPrecios,
         CONSULTAR,
-        APP
+        APP,
+        Automatico,
+        Catalogo,
+        CatalogoApp,
+        /// <summary>Only the header of the document is created or loaded.</summary>
+        SoloEncabezado,
+        /// <summary>The document is loaded with header and detail.</summary>
+        Completo
     }
 }

@@ -10,6 +10,9 @@ namespace EvvaRex.Modelos.Shared.Printing
         NetworkOrchestrator,
         SkipPrint,
         // members the document engine (EngineFuncs) uses
-        Enviar
+        Enviar,
+        LocalSystem = MerlinWorkstationTask,
+        NetworkPrint = NetworkOrchestrator,
+        None = SkipPrint
     }
 }
