@@ -178,6 +178,11 @@ namespace EvvaRex.Modelos.Shared.Base
         // members the document engine (EngineFuncs) uses
         general,
         Validaciones_Detalle,
-        RUN_TIME_VALIDATION
+        RUN_TIME_VALIDATION,
+        // groups this group's engine files tag their inconsistencies with
+        FinalizarDocumento,
+        Cascada,
+        Datos,
+        Inconsistencias
     }
 }

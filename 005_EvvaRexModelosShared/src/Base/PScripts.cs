@@ -265,6 +265,10 @@ namespace EvvaRex.Modelos.Shared.Base
         Iconsistencia_Suave,
         Errores_de_procesamiento,
         Critical,
-        CatchException
+        CatchException,
+        // the same kinds as this group's engine files spell them
+        Informativo = Info,
+        ERROR = Inconsistencia,
+        WARNING = Advertencia
     }
 }
