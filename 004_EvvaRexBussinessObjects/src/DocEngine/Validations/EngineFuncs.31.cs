@@ -305,7 +305,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// lines for the same item draw on the same running quantity instead of each reading the
         /// stored value again.
         /// </summary>
-        private static async Task<EngineSaldoInventario> GetSaldo(EngineDocument doc, IDetalleMovimiento detalle, DapperContext context)
+        private static async Task<EngineSaldoInventario> GetSaldo(this EngineDocument doc, IDetalleMovimiento detalle, DapperContext context)
         {
             EngineSaldoInventario saldo = doc.SaldosInventario.Where(x => x.NumIdConcepto == detalle.NumIdConcepto 
                 && x.IntIdBodega == detalle.IntIdBodega).FirstOrDefault();
