@@ -1,6 +1,7 @@
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Concepts
