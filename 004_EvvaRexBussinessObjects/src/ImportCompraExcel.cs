@@ -12,6 +12,8 @@ namespace EvvaRex.BussinessObjects
         public ImportComprasExcelHeader Header { get; set; } = new ImportComprasExcelHeader();
         public AsyncObservableCollection<ImportComprasExcelDetail> Detail { get; set; }
         public object Document { get; set; }
+        public string Nombre { get; set; }
+        public string RutaArchivoImportado { get; set; }
     }
 
     /// <summary>

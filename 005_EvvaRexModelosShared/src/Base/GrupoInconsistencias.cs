@@ -192,6 +192,15 @@ namespace EvvaRex.Modelos.Shared.Base
         MsgBox,
         Normales,
         OtrosMovimientos,
-        Ninguno
+        Ninguno,
+        // members the document engine (EngineFuncs) uses
+        general,
+        Validaciones_Detalle,
+        RUN_TIME_VALIDATION,
+        // groups this group's engine files tag their inconsistencies with
+        FinalizarDocumento,
+        Cascada,
+        Datos,
+        Inconsistencias
     }
 }

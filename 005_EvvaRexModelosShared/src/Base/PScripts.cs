@@ -235,7 +235,7 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string ShiftF11Label = "Shift+F11";
         public const string ShiftF12Label = "Shift+F12";
     }
-    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod }
+    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema }
     public enum TipoInconsistencia
     {
         Inconsistencia = 0,
@@ -257,11 +257,24 @@ namespace EvvaRex.Modelos.Shared.Base
         Icon = 12,
         ErrorBaseDeDatos = 13,
         Parametrizable = 14,
+        // members the document engine (EngineFuncs) uses
+        Bloqueo = 15,
+        Inspección,
+        AdvertenciaRetenerSalvo,
+        SoloNotificar,
+        Errores,
+        Correccion,
+        Resultado,
+        RequiereAprobacion,
+        Iconsistencia_Suave,
+        Errores_de_procesamiento,
+        Critical,
+        CatchException,
         ERROR = Inconsistencia,
         WARNING = Advertencia,
         ADVERTENCIA = Advertencia,
         Alerta = Advertencia,
         Informativo = Info,
-        Information = Info,
+        Information = Info
     }
 }

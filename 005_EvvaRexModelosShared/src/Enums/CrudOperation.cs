@@ -23,6 +23,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Create = Add,
         Modify = Update,
         Insert = Add,
-        NoOperation = None
+        NoOperation = None,
     }
 }

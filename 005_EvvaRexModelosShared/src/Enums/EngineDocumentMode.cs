@@ -6,6 +6,19 @@ namespace EvvaRex.Modelos.Shared.Enums
     public enum EngineDocumentMode
     {
         Dummie, //Es un documento procesado en el servidor, un documento que nunca es visto por el cajero
-        Final,  //Es el documento final, el que el cajero ve el que el cajero ha generado para crear una operacion 
+        Final,  //Es el documento final, el que el cajero ve el que el cajero ha generado para crear una operacion
+        // members the document engine (EngineFuncs) uses
+        ImpuestosPromocionales,
+        DirtyModel,
+        // Modes the document definitions set and nothing reads yet
+        Normal,
+        Capture,
+        Borrador,
+        Dummie_Editable,
+        CFDummyPedido,
+        Pruebas,
+        // The same two modes as the engine definitions (EngineFuncs 9, 20-25) name them
+        NO_Dummie = Final,
+        NoDummy = Final
     }
 }

@@ -40,6 +40,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         , RestartMenu, OpenMenu, ActualizacionDeReportesCloudIniciada, PrintReports
         , EstablecerPresupuestoRelacionado, PopAll, Fixed, AgregarEtiqueta, PrepararAutorizacionTrasladoCxC
         , ImpuestosDelItemModificados, LaunchParkingCheckout
-        , ElementSaved, Todos
+        , ElementSaved, Todos,
+        // members the document engine (EngineFuncs) uses
+        DocSaveStart,
+        DocSaveEnd,
+        DisableActions,
+        CancelarCitaReserva,
+        REORGANIZAR,
+        EngineCaptures
     }
 }

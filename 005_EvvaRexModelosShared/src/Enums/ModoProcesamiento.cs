@@ -50,6 +50,31 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>Feature sets: validates only, saves nothing.</summary>
         Proactivo,
         Session,
-        Desatentido
+        Desatentido,
+        // members the document engine (EngineFuncs) uses
+        Replicado,
+        Persistente,
+        PedirMasTarde,
+        Manual,
+        Lotes,
+        Editar,
+        Temporal,
+        Standard,
+        Regular,
+        Rapido,
+        Forma,
+        Documento,
+        DocEngine,
+        CondicionesOTarifasPersona,
+        CambiarListaPrecios,
+        CONSULTAR,
+        APP,
+        Automatico,
+        Catalogo,
+        CatalogoApp,
+        /// <summary>Only the header of the document is created or loaded.</summary>
+        SoloEncabezado,
+        /// <summary>The document is loaded with header and detail.</summary>
+        Completo
     }
 }

@@ -8,6 +8,11 @@ namespace EvvaRex.Modelos.Shared.Printing
         /// </summary>
         MerlinWorkstationTask,
         NetworkOrchestrator,
-        SkipPrint
+        SkipPrint,
+        // members the document engine (EngineFuncs) uses
+        Enviar,
+        LocalSystem = MerlinWorkstationTask,
+        NetworkPrint = NetworkOrchestrator,
+        None = SkipPrint
     }
 }

@@ -15,6 +15,7 @@ using EvvaRex.Modelos.Shared.Extensions;
 using Dapper;
 using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Modelos.Shared.Engine;
+using EngineRepository = EvvaRex.Modelos.DataRepository.EngineRepository;
 
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
@@ -257,7 +258,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
 
-        public static void RefreshFields(EngineDocument doc, List<string> fields = null)
+        public static void RefreshFields(this EngineDocument doc, List<string> fields = null)
         {
             // Header fields are only refreshed in playback mode; the fields list is passed on but
             // not used by the refresh.

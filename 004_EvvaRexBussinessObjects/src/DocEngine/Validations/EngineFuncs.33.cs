@@ -12,6 +12,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex_Log_Documentos = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Log_Documentos;
+using EvvaRex.Modelos.DataRepository.DocumentsLogger;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
@@ -21,7 +23,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// Returns the document's current capture version in both ObjetoAnalizado fields. A new log
         /// version is opened only when the header has none (Version 0) or forceNew is set.
         /// </summary>
-        public static async Task<EstadoProceso> GetLogRecord(string idDocumento, DapperContext context, bool forceNew, LogEvents logEvent = LogEvents.None)
+        public static async Task<EstadoProceso> GetLogRecord(string idDocumento, DapperContext context, bool forceNew, LogEvents logEvent = LogEvents.NaN)
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
@@ -44,7 +46,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                     // With no explicit event, the first version is recorded as Insert and every
                     // later one as Update.
-                    if (logEvent == LogEvents.None)
+                    if (logEvent == LogEvents.NaN)
                         logEvent = version == 1 ? LogEvents.Insert : LogEvents.Update;
 
                     EvvaRex_Log_Documentos log = GetNewVersion(idDocumento, logEvent, dpCx, version);
@@ -109,8 +111,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                                     ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos>(
                                         new Merlin_Movimientos(),
-                                        excludeInstance: null,
-                                        excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                        forceThisNavs: null,
+                                        anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                                 })
                         };
                         detail.Add(loggerDetails);
@@ -142,8 +144,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                                     ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Novedades>(
                                         new Merlin_Movimientos_Novedades(),
-                                        excludeInstance: null,
-                                        excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                        forceThisNavs: null,
+                                        anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                                 })
                         };
                         detail.Add(loggerDetails);
@@ -173,8 +175,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                                     ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Pedidos>(
                                         new Merlin_Movimientos_Pedidos(),
-                                        excludeInstance: null,
-                                        excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                        forceThisNavs: null,
+                                        anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                                 })
                         };
                         detail.Add(loggerDetails);
@@ -243,8 +245,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos>(
                                 new Merlin_Movimientos(),
-                                excludeInstance: null,
-                                excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                forceThisNavs: null,
+                                anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                         });
                 }
 
@@ -258,8 +260,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Novedades>(
                                 new Merlin_Movimientos_Novedades(),
-                                excludeInstance: null,
-                                excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                forceThisNavs: null,
+                                anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                         });
                 }
 
@@ -273,8 +275,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Pedidos>(
                                 new Merlin_Movimientos_Pedidos(),
-                                excludeInstance: null,
-                                excludeName: new List<string> { "Impuestos" })  // para que no serialice las nav properties
+                                forceThisNavs: null,
+                                anotherExclusions: new List<string> { "Impuestos" })  // para que no serialice las nav properties
                         });
                 }
             }

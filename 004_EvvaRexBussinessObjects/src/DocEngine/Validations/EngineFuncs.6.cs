@@ -16,7 +16,9 @@ using EvvaRex.BussinessObjects.ABH;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 using static EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs;
-using static EvvaRex.BussinessObjects.DocEngine.Validations.Funcs;
+using static EvvaRex.BussinessObjects.Funcs;
+using InfoPrefactura = EvvaRex.Modelos.Shared.InfoPrefactura;
+using DatosUbicacionParaFacturar = EvvaRex.Modelos.Shared.DatosUbicacionParaFacturar;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
