@@ -714,24 +714,6 @@ order by enc.DatFechaCrea desc
         }
 
         /// <summary>
-        /// Establece la referencia de un tercero asociado a un detalle en un documento del motor de documentos.
-        /// </summary>
-        /// <param name="doc">El documento del motor.</param>
-        /// <param name="iDet">El detalle del documento.</param>
-        public static async Task SetReferenciaTerceroUPC(EngineDocument doc,
-            IDetalleMovimiento? iDet)
-        {
-            // Child documents keep the parent's links, so no union is done for them.
-            if (doc.Header.NumTransaccionPadreId != null) return;
-
-            if (iDet != null && doc.Header.CodFormatoDocumento != "19C"
-                             && doc.Header.CodFormatoDocumento != "19M"
-                             && doc.Header.CodFormatoDocumento != "17M"
-                             && doc.Header.CodFormatoDocumento != "20M")
-                await UnionDocumentos(doc);
-        }
-
-        /// <summary>
         /// Realiza el control del estado de inactivación del detalle de un documento.
         /// </summary>
         /// <param name="doc">El documento del motor.</param>

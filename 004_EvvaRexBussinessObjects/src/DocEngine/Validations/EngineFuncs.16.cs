@@ -77,60 +77,6 @@ drop table #tmpEmpaques
       }
     }
 
-    static async Task AgregarDocumentosAFactura(EngineDocument factura, List<EngineDocument> docsAgregar, IProgreso progreso, DapperContext context)
-    {
-      factura.Ocupado = true;
-      ModoProcesamiento oldModo = factura.Config.ModoProcesamiento;
-      factura.Config.ModoProcesamiento = ModoProcesamiento.Batch;
-      // The total is every detail line plus one per document. It is reset later to the document
-      // count plus 10, once validation passes.
-      progreso.IniciarProgreso((decimal)(docsAgregar.Sum(s => s.Detail.Count) + docsAgregar.Count), string.Empty);
-      var detalleInv = new List<IDetalleMovimiento>();
-      foreach (var document in docsAgregar)
-        if (!document.Header.Merlin_Modulos.BitRemisionesCompras && !document.Header.Merlin_Modulos.BitRemisionesVentas)//Remisiones compras y ventas no deben validar inventario (para crear o que puede ser) 
-          detalleInv.AddRange(document.Detail);
-      using (var dpCx = Cx.Clone(context))
-      {
-        using (var transaction = dpCx.BeginTransaction())
-        {
-          try
-          {
-            await ValidarInventarioProgramatico(factura, detalleInv, dpCx);
-            // A failed validation records the inconsistency rather than throwing, so it is checked
-            // here and the transaction is rolled back by hand.
-            if (!factura.Header.EstadoValidar.TieneInconsistencias)
-            {
-              progreso.IniciarProgreso((decimal)(docsAgregar.Count + 10), string.Empty);
-              foreach (var doc in docsAgregar)
-              {
-                await AsignarIdMovimientoAEncabezadosDeRemisiones(dpCx, doc);
-                progreso.ActualizarProgreso(string.Empty);
-              }
-              transaction.Commit();
-              // Totals are computed after the commit, so a failure there does not undo the links
-              // that were already written.
-              await TotalizarDocumentoInteractivo(factura);
-            }
-            else
-            {
-              factura.EstadoValidar.AddInconsistencia(Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc.Descripcion);
-              transaction.Rollback();
-            }
-          }
-          catch (Exception ex)
-          {
-            factura.Header.EstadoValidar.AddInconsistencia("", "", ex);
-            transaction.Rollback();
-          }
-        }
-      }
-      // Progress, processing mode and the busy flag are restored after both the success path and
-      // the failure path, because the catch does not rethrow.
-      progreso.FinalizarProgreso();
-      factura.Config.ModoProcesamiento = oldModo; // Devolver a su valor
-      factura.Ocupado = false;
-    }
-
     static async Task AgregarRemision(EngineDocument factura, EngineDocument remision, IProgreso progreso, DapperContext context)
     {
       LockInpc(factura);

@@ -58,30 +58,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 det.ModoDescuento = ModoDescuento.Ninguno;
         }
 
-        /// <summary>
-        /// Applies the customer's footer discount rate once per detail, and only when the line has
-        /// no percentage, the module computes discounts and the item allows it.
-        /// </summary>
-        public static async Task AsignarDescuentoAutomatico(EngineDocument document, IDetalleMovimiento det)
-        {
-            bool permitidoItem = DescuentoPermitidoParaItem(document, det);
-
-            det.Auxiliar = det.Auxiliar ?? new DetalleMovimientoAuxiliar();
-            if (!det.Auxiliar.DescuentoAutomaticoAplicado && det.NumPorcentajeDescuento.IsZeroOrNull() && document.Header.Merlin_Modulos.DocMgr_CalculaDescuentos && permitidoItem)
-            {
-                // The flag is set before the query so the rate is not looked up again on later
-                // passes, even when the result is zero.
-                det.Auxiliar.DescuentoAutomaticoAplicado = true;
-                using (var dpCx = Cx.CloneOrDefault(document.Context))
-                {
-                    // A company that disallows discounts gets 0 here, yet the flag still stays
-                    // set.
-                    det.NumPorcentajeDescuento = document.Config.ParametrosDyP.EmpresaPermiteDescuentos ? await TasaDescuentoTercero(document.Header.NumIdContrato, dpCx) : 0;
-                    if (!det.NumPorcentajeDescuento.IsZeroOrNull()) det.LastFieldAfectedByBehavior = nameof(det.NumPorcentajeDescuento);
-                }
-            }
-        }
-
         static bool DescuentoPermitidoParaItem(EngineDocument document, IDetalleMovimiento det)
         {
             // Purchase modules always allow the discount; sales depend on the item's

@@ -27,9 +27,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     public static partial class EngineFuncs
     {
-        // Tipo de estado del proceso de validación
-        public static EstadoProceso EstadoValidar { get; set; }
-
         /// <summary>
         /// Devuelve la lista de subtotales del documento indicado
         /// </summary>

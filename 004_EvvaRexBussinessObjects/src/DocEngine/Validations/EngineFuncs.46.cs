@@ -42,67 +42,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 await dpCx.UpdateAsync(session.Extension, session.Extension.GetMemberNames(g => g.BitSesionAbierta));
             }
 
-            private static async Task<ParkingOpenSessionInfo> GetOpenSessionByNumDocumentonumeroAsync(
-                decimal numDocumentonumero,
-                DapperContext context,
-                ParkingPosCourtesyPreviewInput posCourtesyPreview = null,
-                bool enrichForCheckout = true,
-                DateTime? fechaSalida = null)
-            {
-                var sql = (ParqueaderoFacturaCtePosJoinHelper.BuildPosPreviewOpenPedidoSql() + $@"
-JOIN EvvaRex_Parqueadero_Pedido pp ON pp.StrIdDocumento = row.StrIdDocumento
-WHERE pp.NumDocumentoNumero = @Num");
-
-                var row = (await context.QueryAsync<InvoicePosOpenPedidoRow>(sql, new { Num = numDocumentonumero },
-                    commandType: System.Data.CommandType.Text)).FirstOrDefault();
-
-                if (row == null) return null;
-
-                if (!enrichForCheckout)
-                {
-                    return await EnrichOpenSessionPreviewAsync(row, context, posCourtesyPreview);
-                }
-
-                ParkingCargoResult cargo = null;
-
-                // The exit charge is worked out only when the stay has a vehicle document. Without
-                // one, cargo stays null and the session is mapped with no invoice.
-                if (row.StrIdDocumentoVehiculo != null)
-                {
-                    // DateTime.MinValue.Ticks is 0 and is passed as the ticket date to the charge
-                    // calculator.
-                    long ticketDate = DateTime.MinValue.Ticks;
-                    var idEstable = context.DapperContextMerlin.XPAuthenticationCore?.CurrentUserData?.IdEstablecimiento;
-
-                    var cargoSalida = await ParkingCargoCalculator.CalculateExitCargoAsync(
-                        row.StrIdDocumentoVehiculo, ticketDate, context,
-                        posCourtesyPreview, idEstable?.ToString(), fechaSalida);
-
-                    if (cargoSalida != null) cargo = cargoSalida;
-                }
-
-                // Rows that carry an equipment-response document return straight away with the
-                // calculated cargo, and the POS invoice lookup by plate is skipped.
-                if (row.StrIdDocumentoRespuestaEquipo != null)
-                {
-                    return row.MapToOpenSessionInfo(invoice: cargo);
-                }
-
-                var session = row.MapToOpenSessionInfo(invoice: cargo);
-                // The POS template is filtered by the stay's plate. A matching invoice replaces
-                // the calculated cargo as the session invoice.
-                var facturaPos = await context.QueryFirstOrDefaultAsync<InvoicePosOpenPedidoRow>(
-                    string.Format(ParqueaderoFacturaCtePosJoinHelper.PosOpenPedidoSqlTemplate, "f.StrPlaca = @Placa"),
-                    new { StrIdDocumentoPedido = row.StrIdDocumento, Placa = row.StrPlaca });
-
-                if (facturaPos != null)
-                {
-                    session.Invoice = ParkingCargoCalculator.NormalizeInvoiceCargo(facturaPos.MapToCargoResult(), 0);
-                }
-
-                return session;
-            }
-
             public static Task<ParkingOpenSessionInfo> GetOpenPedidoByScannedTicketAsync(
                 string scannedValue,
                 DapperContext context,

@@ -23,53 +23,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     /// </summary>
     public static partial class EngineFuncs
     {
-        public static async Task<List<Merlin_Movimientos_Caja_CteX_Det>> GetCorteXDetailAsync(decimal idCorteX, DapperContext dpCx)
-        {
-            Merlin_Movimientos_Caja_CteX_Enc enc = await dpCx.Select<Merlin_Movimientos_Caja_CteX_Enc>().Where(x => x.NumIdCorteX == idCorteX).FirstOrDefaultAsync();
-
-            List<Merlin_Movimientos_Caja_CteX_Det> infoCorte = null;
-            // infoCorte is always null at this point, so only this branch runs; the detail is
-            // rebuilt from the base query only while the cut is still open (BitEstado false), and
-            // a closed or missing header returns null.
-            if (infoCorte == null || infoCorte.Count == 0)
-            {
-                if (enc != null && !enc.BitEstado)   //Si tiene el corte abierto  
-                {
-                    infoCorte = await GetCorteXDetailBaseAsync(idCorteX, dpCx);
-                }
-            }
-            else if (infoCorte != null && infoCorte.Count > 0 && enc != null && !enc.BitEstado)  // Si tiene infoCorte poblado
-            {
-                /// Recalcular Considerando los gastos adicionados despues de haber cerrado
-
-                List<Merlin_Movimientos_Caja_CteX_Det> agrupado = await GetCorteXDetailBaseAsync(idCorteX, dpCx);
-                // payments is the same list as agrupado, not a copy, so the merge below edits and
-                // extends the freshly queried rows in place.
-                List<Merlin_Movimientos_Caja_CteX_Det> payments = agrupado;
-                foreach (Merlin_Movimientos_Caja_CteX_Det item in infoCorte)
-                {
-                    // Rows are matched by payment method; the stored row's id, denomination,
-                    // quantity and value overwrite the recalculated ones, and a stored method
-                    // absent from the recalculation is appended.
-                    var target = payments.Where(x => x.IntIdmedioPago == item.IntIdmedioPago).FirstOrDefault();
-                    if (target != null)
-                    {
-                        target.NumIdCorteX = item.NumIdCorteX;
-                        target.NumDenominacion = item.NumDenominacion;
-                        target.NumId = item.NumId;
-                        target.IntCantidad = item.IntCantidad;
-                        target.NumValor = item.NumValor;
-                    }
-                    else
-                    {
-                        payments.Add(item);
-                    }
-                }
-                infoCorte = payments;
-            }
-            return infoCorte;
-        }
-
         /// <summary>
         /// Imprime el encabezado del corte (datos de la empresa y datos del corte).
         /// </summary>

@@ -60,7 +60,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
-        public static async Task GuardarDetalle(Engine.EngineDocument doc, MovimientoBase detalle, DapperContext context)
+        /// <summary>
+        /// Second step of GuardarDetalle, once the line has its NumIdTransaccion: stores its taxes.
+        /// </summary>
+        internal static async Task CompletarDetalleGuardadoAsync(Engine.EngineDocument doc, MovimientoBase detalle, DapperContext context)
         {
             var aliasImpuestos = GetAliasImpuestosByDoc(doc);
 
@@ -185,6 +188,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         internal static async Task AsignarDescuentoAutomatico(Engine.EngineDocument document, IDetalleMovimiento det)
         {
+            // Once applied, the automatic discount is not looked up again until the flag is cleared
+            // (a change of discount list clears it).
+            det.Auxiliar = det.Auxiliar ?? new DetalleMovimientoAuxiliar();
+            if (det.Auxiliar.DescuentoAutomaticoAplicado) return;
             using (var dpCx = EvvaRex.Tools.Dapper.Cx.Clone(document.Context))
             {
                 // Los outsourcing no toman tasa de lista, ya que el descuento automático es para ventas
@@ -199,6 +206,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // company maximum. For example, list 8, footer 5 and max 6 give 6.
                     var descuento = Math.Max(tasaLista, document.Header.PorcentajeDescuentoPiePagina) is var tasaDescuento && tasaDescuento == 0 ? 0 : (tasaDescuento > tasaMaxEmpresa ? tasaMaxEmpresa : tasaDescuento);
                     det.TrySetValor(aplicar: () => det.NumPorcentajeDescuento = descuento);
+                    det.Auxiliar.DescuentoAutomaticoAplicado = true;
                 }
             }
         }

@@ -55,23 +55,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         }
 
-        internal static async Task<string> GetComprasExcelFolder(DapperContext context)
-        {
-            // The configured folder takes priority. A blank setting falls back to ImportCompras
-            // under the local documents directory, and the folder is created if it does not exist.
-            var localPath = (await EvvaRex.Pos.V3.config.GetConfigValueByFieldsAsync("LocalizacionImportExcelCompras", context)).StringToString();
-            if (string.IsNullOrWhiteSpace(localPath))
-            {
-                localPath = EvvaRex.Recursos.Controles.Shared.Extensions.ExcelExtensions.GetLocalDocDirectory() + @"\ImportCompras";
-            }
-
-            if (!System.IO.Directory.Exists(localPath))
-            {
-                System.IO.Directory.CreateDirectory(localPath);
-            }
-
-            return localPath;
-        }
         internal static async Task CreateImportHeader(ImportCompraExcel compra, DapperContext context)
         {
             // Errors are only added to EstadoValidar and do not stop the method, so every missing

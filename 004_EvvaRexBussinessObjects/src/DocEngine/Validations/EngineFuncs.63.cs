@@ -349,42 +349,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             return ret;
         }
-        public async static Task<string> GetScript(IdScript idScript, DapperContext context)
-        {
-            // When the ConservarOrdeFacturaAlImprimir setting is on, lines are ordered by
-            // transaction id. Otherwise the query has no ORDER BY, and the row order is left to
-            // the database. The idScript argument does not change which query is returned.
-            bool ordenPorTransaccion = await Cache.GetParmAsync<bool>("ConservarOrdeFacturaAlImprimir", context);
-
-            if (ordenPorTransaccion)
-            {
-                return @"SELECT Det.NumIdTransaccion, Det.StrItemCodigo, Det.NumIdConcepto, Det.StrObservacionConcepto, Det.NumCantidad, Det.StrCodigoUM,
-        Det.NumValorFacturacion, Det.NumValor, Det.NumValorBruto, Det.NumValorImpuesto, Det.StrEstacionDeTrabajo, Det.StrCodigoBodega,
-        Det.NumPorcentajeDescuento, dbo.fn_TasaImpuestoUsada(Det.NumIdTransaccion) AS TasaImpuesto, Det.BitEsretencion,
-        Det.NumValorFacturacionDigitado, Det.NumValorDescuentoComercial, Det.NumCantidadObsequio, Mov.IdProduccionComanda
-    FROM merlin_Vw_DocumentoGenerado_Detalle AS Det INNER JOIN
-        Merlin_Movimientos AS Mov ON Det.NumIdTransaccion = Mov.NumIdTransaccion
-    WHERE (Det.StrIdDocumento = @StrIdDocumento)
-    ORDER BY Mov.NumIdTransaccion ";
-            }
-            else
-            {
-
-                return @"SELECT Det.NumIdTransaccion, Det.StrItemCodigo, Det.NumIdConcepto, Det.StrObservacionConcepto, Det.NumCantidad, Det.StrCodigoUM,
-        Det.NumValorFacturacion, Det.NumValor, Det.NumValorBruto, Det.NumValorImpuesto, Det.StrEstacionDeTrabajo, Det.StrCodigoBodega,
-        Det.NumPorcentajeDescuento, dbo.fn_TasaImpuestoUsada(Det.NumIdTransaccion) AS TasaImpuesto, Det.BitEsretencion,
-        Det.NumValorFacturacionDigitado, Det.NumValorDescuentoComercial, Det.NumCantidadObsequio, Mov.IdProduccionComanda
-    FROM merlin_Vw_DocumentoGenerado_Detalle AS Det INNER JOIN
-        Merlin_Movimientos AS Mov ON Det.NumIdTransaccion = Mov.NumIdTransaccion
-    WHERE (Det.StrIdDocumento = @StrIdDocumento) ";
-            }
-        }
-
-        public enum IdScript
-        {
-            Detalle, LoadInfoDocElectronico, SavePrintingInfo, Print, LoadFormaPago, DetalleRemision
-        }
-
         #endregion Impresion
 
     }

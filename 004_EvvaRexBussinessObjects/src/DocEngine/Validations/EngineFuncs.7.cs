@@ -19,8 +19,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     public static partial class EngineFuncs
     {
-        public static EstadoProceso EstadoValidar { get; set; }
-        
         /// <summary>
         /// Writes a credit ("C") movement for the tip against the document. Insert, Update and
         /// Delete each use the same new object, and Update changes only NumValor. Any other

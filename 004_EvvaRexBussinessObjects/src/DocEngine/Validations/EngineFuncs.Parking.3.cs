@@ -136,12 +136,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 return await ResolveDefaultNumIdContratoAsync(dpCx, null);
             }
 
-            private struct ParkingCheckoutCourtesyContext
-            {
-                public bool VistaPrevia;
-                public string StrIdDocumentoPosTarifa;
-            }
-
             private struct ParkingPosPagoEstado
             {
                 public bool TieneFacturaParqueadero;
