@@ -50,5 +50,15 @@ namespace EvvaRex.Modelos.Shared.Engine
         public decimal ChargeTotalAmount { get => _ChargeTotalAmount; set => SetProperty(ref _ChargeTotalAmount, value); }
         public decimal PrePaidAmount { get => _PrePaidAmount; set => SetProperty(ref _PrePaidAmount, value); }
         public decimal PayableAmount { get => _PayableAmount; set => SetProperty(ref _PayableAmount, value); }
+
+        // Footer discount rate and cash (caja) sums of the document.
+        private decimal _PorcentajeDescuentoPiePagina;
+        private decimal _TotalDebitoCaja;
+        private decimal _TotalCreditoCaja;
+        private decimal _ValorCaja;
+        public decimal PorcentajeDescuentoPiePagina { get => _PorcentajeDescuentoPiePagina; set => SetProperty(ref _PorcentajeDescuentoPiePagina, value); }
+        public decimal TotalDebitoCaja { get => _TotalDebitoCaja; set => SetProperty(ref _TotalDebitoCaja, value); }
+        public decimal TotalCreditoCaja { get => _TotalCreditoCaja; set => SetProperty(ref _TotalCreditoCaja, value); }
+        public decimal ValorCaja { get => _ValorCaja; set => SetProperty(ref _ValorCaja, value); }
     }
 }

@@ -9,7 +9,6 @@ using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Parking;
 using EvvaRex.Modelos.Shared.Printing;
-using EvvaRex.Pos.Print;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;

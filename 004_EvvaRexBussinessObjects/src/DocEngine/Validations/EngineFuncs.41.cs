@@ -1,3 +1,4 @@
+using EstadoCorteX = EvvaRex.Modelos.DataRepository.EstadoCorteX;
 using Dapper;
 
 using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using MigraDoc.DocumentObjectModel.Fields;
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects.Engine;
 using static EvvaRex.BussinessObjects.Impuestos;
@@ -6,6 +5,7 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
+using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Salud;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools;
@@ -21,6 +21,28 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     public static partial class EngineFuncs
     {
+        // State handed by reference to the steps of the header refresh, the totalling and the
+        // tax-base query.
+        private struct RefreshFieldsState
+        {
+            public EngineDocument doc;
+            public List<string> fields;
+        }
+
+        private struct TotalizarState
+        {
+            public InfoTotalizar infoTot;
+            public EngineTotals totals;
+            public bool totalizarFletes;
+        }
+
+        private struct BaseImpuestosQueryState
+        {
+            public string tablaMovimientos;
+            public string tablaImpuestos;
+            public string bulkWhere;
+        }
+
         internal static void AsignarProduccion<TMov, TImp>(MovimientoBase tmpMov, List<Merlin_Movimientos_Produccion> detail)
             where TImp : IImpuestos
         {
@@ -80,6 +102,31 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Zero means either no cached station for this machine or a station without a
             // point-of-sale party.
             return estacion?.NumIdTercero_POS ?? 0;
+        }
+
+        /// <summary>
+        /// Totals one document from its summarised lines by the method its module and control mode
+        /// ask for; the result goes into totals when given, else into a new EngineTotals.
+        /// </summary>
+        internal static EngineTotals TotalizarDocumento(InfoTotalizar info, bool totalizarFletes, EngineTotals totals)
+        {
+            var state = new TotalizarState { infoTot = info, totalizarFletes = totalizarFletes, totals = totals ?? new EngineTotals() };
+            switch (ObtenerMetodoTotalizar(ref state))
+            {
+                case MetodoTotalizar.CruceDeCuentas: TotalizarCruceDeCuentas(ref state); break;
+                case MetodoTotalizar.EgresosRecibos: TotalizarEgresosRecibos(ref state); break;
+                case MetodoTotalizar.CajasBancos: TotalizarCajasBancos(ref state); break;
+                default: TotalizarEstandar(ref state); break;
+            }
+            return state.totals;
+        }
+
+        // Items are gross of commercial discount, so the discount is taken off again; freight,
+        // taxes and other movements add, deductions and withholdings subtract.
+        private static void CalcularTotalGeneral(EngineTotals t)
+        {
+            t.ValorTotal = t.ValorItems - t.ValorDescuentosComerciales + t.Fletes + t.ValorImpuestos + t.ValorOtrosMovimientos
+                - t.ValorDeducciones - t.ValorRetenciones - t.ValorOtrosDescuentos;
         }
 
         private static void TotalizarCruceDeCuentas(ref TotalizarState state)

@@ -6,9 +6,7 @@ using MimeKit;
 using MimeKit.Utils;
 using Newtonsoft.Json;
 using NReco.PivotData;
-using NReco.PivotData.Extensions;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Inventory;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared;
@@ -24,18 +22,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static EvvaRex.BussinessObjects.Helpers.ComandasHelper;
-using static EvvaRex.Modelos.Shared.Carregar;
 using static EvvaRex.Modelos.Shared.Enums.Modules;
-using static EvvaRex.Modelos.Shared.Stuff;
-using Qr = EvvaRex.Modelos.Shared.Transaccional.Merlin_Movimientos_Qr;
-using Version = EvvaRex.Modelos.Shared.Transaccional.Merlin_Movimientos_Versiones;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
 	public static partial class EngineFuncs
 	{
-		static string ConsultaBaseImpuestos(ref dfm a)
+		static string ConsultaBaseImpuestos(string tablaMovimientos, string tablaImpuestos)
 		{
 			// Each transaction gets one flag row, so a transaction with several tax rows is
 			// counted once. HasType3 marks a tax of type 3. HasOther marks a tax of another type
@@ -66,26 +59,26 @@ INNER JOIN TransFlags AS tf
                     /* Old query:
                     sum(NumBase) as NumBase 
                     from  ( 
-                    --	select COALESCE(SUM(cast(NumCantidad as numeric(18,3))),0.000) as NumBase from  " + a.tablaMovimientos + @"  where NumIdTransaccion in ( 
+                    --	select COALESCE(SUM(cast(NumCantidad as numeric(18,3))),0.000) as NumBase from  " + tablaMovimientos + @"  where NumIdTransaccion in ( 
                     --		SELECT   Mi.NumIdTransaccion 
-                    --		FROM    " + a.tablaImpuestos + @"  AS Mi  INNER JOIN 
+                    --		FROM    " + tablaImpuestos + @"  AS Mi  INNER JOIN 
                     --			    Merlin_ConceptosFacturacion AS I ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto INNER JOIN 
                     --			    Merlin_ConceptosFacturacionTipoImpuesto AS TI ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto 
                     --		WHERE     (Mi.StrIdDocumento = @StrIdDocumento) and (TI.BitTieneValorFijo = 1)) 
                     --	union all  
-                        select COALESCE(SUM(cast(Aiu_U as numeric(18,3))),0.000) as NumBase from  " + a.tablaMovimientos + @"  where NumIdTransaccion in 
+                        select COALESCE(SUM(cast(Aiu_U as numeric(18,3))),0.000) as NumBase from  " + tablaMovimientos + @"  where NumIdTransaccion in 
                         ( 
                             SELECT  Mi.NumIdTransaccion 
-                            FROM    " + a.tablaImpuestos + @"  AS Mi with(nolock) INNER JOIN    
+                            FROM    " + tablaImpuestos + @"  AS Mi with(nolock) INNER JOIN    
                                     Merlin_ConceptosFacturacion AS I with(nolock) ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto INNER JOIN 
                                     Merlin_ConceptosFacturacionTipoImpuesto AS TI with(nolock) ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto 
                             WHERE     (Mi.StrIdDocumento = @StrIdDocumento) and (TI.IntIdTipoImpuesto = 3) 
                         ) 
                         union all  
-                        select COALESCE(SUM(cast(NumValor as numeric(18,3))),0.000) as NumBase from  " + a.tablaMovimientos + @"  where NumIdTransaccion in  
+                        select COALESCE(SUM(cast(NumValor as numeric(18,3))),0.000) as NumBase from  " + tablaMovimientos + @"  where NumIdTransaccion in  
                         ( 
                             SELECT  Mi.NumIdTransaccion 
-                            FROM    " + a.tablaImpuestos + @"  AS Mi with(nolock) INNER JOIN 
+                            FROM    " + tablaImpuestos + @"  AS Mi with(nolock) INNER JOIN 
                                     Merlin_ConceptosFacturacion AS I with(nolock) ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto INNER JOIN 
                                     Merlin_ConceptosFacturacionTipoImpuesto AS TI with(nolock) ON I.IntIdTipoImpuesto = TI.IntIdTipoImpuesto 
                             WHERE     (Mi.StrIdDocumento = @StrIdDocumento) and (TI.IntIdTipoImpuesto != 3 and TI.BitTieneValorFijo = 0) 
@@ -94,29 +87,29 @@ INNER JOIN TransFlags AS tf
                 ";
 		}
 
-		static string ConsultaTotalesMovimientosMasivo(ref dfn a)
+		static string ConsultaTotalesMovimientosMasivo(string tipo, string tablaMovimientos, string bulkWhere)
 		{
 			return @"
                 SELECT
                     M.StrIdDocumento,
                     SUM(M.NumValor) as NumValor, 
                     SUM(M.NumCostoTotal) as NumCostoTotal , 
-                    SUM(dbo.Fn_TotalImpuestosPorTransaccion('" + a.tipo.Substring(0, 1).Replace("'", "''") + @"',NumIdTransaccion)) as NumValorImpuesto, 
+                    SUM(dbo.Fn_TotalImpuestosPorTransaccion('" + tipo.Substring(0, 1).Replace("'", "''") + @"',NumIdTransaccion)) as NumValorImpuesto, 
                     SUM(M.NumCantidad) as NumCantidad, 
                     SUM(M.NumValorDescuentoComercial) as NumValorDescuentoComercial, 
                     I.IntTipoEspecialItem, 
                     I.BitEsretencion, 
                     I.BitEsFlete, 
                     M.StrIdCr_Db  
-                FROM    " + a.tablaMovimientos + @" AS M with(nolock) INNER JOIN 
+                FROM    " + tablaMovimientos + @" AS M with(nolock) INNER JOIN 
                         Merlin_ConceptosFacturacion AS I with(nolock) ON M.NumIdConcepto = I.NumIdConcepto 
                         left outer join Merlin_MovimientoDocumentosFacturacion_Enc as enc ON M.StrIdDocumento = enc.StrIdDocumento
-                " + a.bulkWhere + @"
+                " + bulkWhere + @"
                 GROUP BY I.IntTipoEspecialItem,I.BitEsretencion, I.BitEsFlete, M.StrIdCr_Db, M.StrIdDocumento
                 ";
 		}
 
-		static string ConsultaTotalesMovimientos(ref dfn a)
+		static string ConsultaTotalesMovimientos(string tablaMovimientos, string tablaMovimientosImpuestos)
 		{
 			// Taxes are summed per transaction in the subquery before the join. Joining the raw
 			// tax rows would repeat a movement line once per tax and inflate NumValor and
@@ -131,10 +124,10 @@ INNER JOIN TransFlags AS tf
                         I.BitEsretencion, 
                         I.BitEsFlete, 
                         M.StrIdCr_Db 
-                FROM " + a.tablaMovimientos + @"          AS M 
+                FROM " + tablaMovimientos + @"          AS M 
                     JOIN dbo.Merlin_ConceptosFacturacion AS I ON M.NumIdConcepto = I.NumIdConcepto 
                     LEFT JOIN ( SELECT MI.NumIdTransaccion, SUM(MI.NumValorImpuesto) AS TotalImpuesto 
-                                    FROM " + a.tablaMovimientosImpuestos + @" AS MI 
+                                    FROM " + tablaMovimientosImpuestos + @" AS MI 
                                     WHERE MI.StrIdDocumento = @StrIdDocumento 
                                     GROUP BY MI.NumIdTransaccion ) AS Imp ON Imp.NumIdTransaccion = M.NumIdTransaccion 
                 WHERE M.StrIdDocumento = @StrIdDocumento 
@@ -151,7 +144,7 @@ INNER JOIN TransFlags AS tf
                 ";
 		}
 
-		static string ConsultaTotalOtrosMasivo(ref dfo a)
+		static string ConsultaTotalOtrosMasivo(string bulkWhere)
 		{
 			// The grouping key comes from enc. Movements with no header row fall together under a
 			// null StrIdDocumento.
@@ -160,12 +153,12 @@ INNER JOIN TransFlags AS tf
                         from Merlin_Movimientos_Otros with(nolock)
                             LEFT OUTER JOIN Merlin_MovimientoDocumentosFacturacion_Enc as enc 
                                 on Merlin_Movimientos_Otros.StrIdDocumento = enc.StrIdDocumento
-                        " + a.bulkWhere + @"
+                        " + bulkWhere + @"
                         group by enc.StrIdDocumento
                 ";
 		}
 
-		static string ConsultaCajaMasivo(ref dfp a)
+		static string ConsultaCajaMasivo(string bulkWhere)
 		{
 			// The cash box name is part of the grouping. The same document and side therefore give
 			// one row per box.
@@ -174,7 +167,7 @@ INNER JOIN TransFlags AS tf
                     from Merlin_Movimientos_Caja as M with(nolock)
                         left outer join Merlin_cajas as C with(nolock) on M.IntIdCaja = C.IntIdCaja
                         LEFT OUTER JOIN Merlin_MovimientoDocumentosFacturacion_Enc as enc with(nolock) on M.StrIdDocumento = enc.StrIdDocumento                    
-                    " + a.bulkWhere + @"
+                    " + bulkWhere + @"
                     group by enc.StrIdDocumento, M.StrIdCr_Db, C.StrNombreCaja;
                 ";
 		}
@@ -188,13 +181,13 @@ INNER JOIN TransFlags AS tf
                 ";
 		}
 
-		static string ConsultaNaturalezaCajaMasivo(ref dfq a)
+		static string ConsultaNaturalezaCajaMasivo(string bulkWhere)
 		{
 			return @"
                 select enc.StrIdDocumento, m.NaturalezaCaja 
                     from Merlin_MovimientoDocumentosFacturacion_Enc as  enc with(nolock)
                         left outer join Merlin_Modulos as m on enc.IntIdModulo = m.IntIdModulo 
-                    " + a.bulkWhere + @"
+                    " + bulkWhere + @"
                 ";
 		}
 
@@ -545,54 +538,54 @@ select
 				await CrearRegistroCajaContado(d);
 		}
 
-		static bool EsValorCeroConCaja(ref dhy a)
+		static bool EsValorCeroConCaja(EngineDocument doc, decimal valorDocumento)
 		{
 			// This is true only for a zero-valued document that already has at least one cash
 			// movement.
-			return a.valorDocumento == decimal.Zero && a.doc.MovimientoCaja.Any();
+			return valorDocumento == decimal.Zero && doc.MovimientoCaja.Any();
 		}
 
-		static bool EsCajaUnica(ref dhy a)
+		static bool EsCajaUnica(EngineDocument doc, decimal valorDocumento)
 		{
-			if (a.doc.MovimientoCaja == null) return false;
+			if (doc.MovimientoCaja == null) return false;
 
 			// Zero or one cash movement counts as a single box. With more movements the result is
 			// false whatever the module.
-			if (a.doc.MovimientoCaja.Count <= 1) return true;
+			if (doc.MovimientoCaja.Count <= 1) return true;
 
-			bool esModuloPOS = a.doc?.Header?.IntIdModulo != null && PosModules.Contains((Modules)a.doc.Header.IntIdModulo);
+			bool esModuloPOS = doc?.Header?.IntIdModulo != null && PosModules.Contains((Modules)doc.Header.IntIdModulo);
 			if (esModuloPOS)
 				return false;
 
 			return false;
 		}
 
-		static void DejarCajaUnicaEnCero(ref dhy a)
+		static void DejarCajaUnicaEnCero(EngineDocument doc, decimal valorDocumento)
 		{
 			// The first movement is kept and later ones are removed from the end. It is then
 			// zeroed and its local-currency value is recomputed from the transaction value.
-			Merlin_Movimientos_Caja mainMov = a.doc.MovimientoCaja.First();
-			while (a.doc.MovimientoCaja.Count > 1)
-				a.doc.MovimientoCaja.RemoveAt(a.doc.MovimientoCaja.Count - 1);
+			Merlin_Movimientos_Caja mainMov = doc.MovimientoCaja.First();
+			while (doc.MovimientoCaja.Count > 1)
+				doc.MovimientoCaja.RemoveAt(doc.MovimientoCaja.Count - 1);
 			mainMov.NumValorMonedaTransaccion = Decimal.Zero;
-			AjustarValorCajaMonedaLocal(a.doc, mainMov, a.doc.Context);
+			AjustarValorCajaMonedaLocal(doc, mainMov, doc.Context);
 		}
 
-		static void AjustarDiferenciaCaja(ref dhy a)
+		static void AjustarDiferenciaCaja(EngineDocument doc, decimal valorDocumento)
 		{
-			if (!a.doc.MovimientoCaja.Any()) return;
+			if (!doc.MovimientoCaja.Any()) return;
 			// The gap between the document value and the net cash is spread from the last movement
 			// backwards. A movement is never taken below 0.
-			decimal sobrante = a.valorDocumento - GetValorNetoCaja(a.doc);
+			decimal sobrante = valorDocumento - GetValorNetoCaja(doc);
 			if (sobrante == 0) return;
 			// For example, with a document of 100 and movements of 50 and 80, the gap is -30. The
 			// last movement becomes 50 and the loop stops. With movements of 50 and 20 plus
 			// another 60 (net 130), the last goes from 20 to 0 leaving -10, and the 60 becomes 50.
 			// A positive gap is added whole to the last movement. A negative gap larger than all
 			// the cash is left partly unapplied.
-			for (int i = a.doc.MovimientoCaja.Count - 1; i >= 0 && sobrante != 0; i--)
+			for (int i = doc.MovimientoCaja.Count - 1; i >= 0 && sobrante != 0; i--)
 			{
-				Merlin_Movimientos_Caja mov = a.doc.MovimientoCaja[i];
+				Merlin_Movimientos_Caja mov = doc.MovimientoCaja[i];
 				decimal calc = mov.NumValorMonedaTransaccion + sobrante;
 				if (calc < 0)
 				{
@@ -606,7 +599,7 @@ select
 				}
 				// The local-currency value is recomputed after each change so that both currencies
 				// stay in step.
-				AjustarValorCajaMonedaLocal(a.doc, mov, a.doc.Context);
+				AjustarValorCajaMonedaLocal(doc, mov, doc.Context);
 			}
 		}
 
@@ -619,47 +612,39 @@ select
 		{
 		}
 
-		static int GetIdListaPrecios(ref dka a)
+		static int GetIdListaPrecios(EngineDocument document, IDetalleMovimiento detalle)
 		{
 			// A line list of 0 means the header's price list applies. In that case the header
 			// value must be set, or .Value throws.
-			return a.detalle.IntIdLista == 0 ? a.document.Header.IntIdListaPrecios.Value : a.detalle.IntIdLista;
+			return detalle.IntIdLista == 0 ? document.Header.IntIdListaPrecios.Value : detalle.IntIdLista;
 		}
 
-		static void AsignarDocumentoCruce(ref dke a)
+		static void AsignarDocumentoCruce(EngineDocument doc, IDetalleMovimiento detalle)
 		{
 			// The first non-null value wins: the line's own value, then the config value, then the
 			// base document of a note, and last the line's own document.
-			a.detalle.StrIdDocumentoCruce = a.detalle.StrIdDocumentoCruce ??
-																		a.doc.Config.IdDocumentoCruce ??
-																		a.doc.Header.StrIdDocumentoBaseNota ??
-																		a.detalle.StrIdDocumento;
+			detalle.StrIdDocumentoCruce = detalle.StrIdDocumentoCruce ??
+																		doc.Config.IdDocumentoCruce ??
+																		doc.Header.StrIdDocumentoBaseNota ??
+																		detalle.StrIdDocumento;
 		}
 
-		static void CalcularCantidadDigitada(ref dki a)
+		static void CalcularCantidadDigitada(EngineDocument doc, IDetalleMovimiento detalle)
 		{
 			// Typed quantity is packs times units per pack, so 3 packs of 12 give 36. All three
 			// fields are queued for refresh so the view shows the recalculated set.
-			a.detalle.NumCantidadDigitada = a.detalle.NumCantidadEmpaques * a.detalle.NumCantidadPorEmpaque;
-			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadDigitada));
-			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadEmpaques));
-			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadPorEmpaque));
+			detalle.NumCantidadDigitada = detalle.NumCantidadEmpaques * detalle.NumCantidadPorEmpaque;
+			doc.AddToRefreshAndUpdateDetailList(nameof(detalle.NumCantidadDigitada));
+			doc.AddToRefreshAndUpdateDetailList(nameof(detalle.NumCantidadEmpaques));
+			doc.AddToRefreshAndUpdateDetailList(nameof(detalle.NumCantidadPorEmpaque));
 		}
 
-		static void ValidarPeriodosAlquiler(ref dki a)
+		static void ValidarPeriodosAlquiler(IDetalleMovimiento detalle)
 		{
-			((IValidable)a.detalle).HandleError(
-				a.detalle.NumCantidadPeriodosAlquiler.IsZeroOrNull(),
+			((IValidable)detalle).HandleError(
+				detalle.NumCantidadPeriodosAlquiler.IsZeroOrNull(),
 				Errors.RENTAACTIVOS_PeridosDeAlquilerRequeridos
 			);
-		}
-
-		static void CalcularCantidadDigitada(ref dko a)
-		{
-			a.detalle.NumCantidadDigitada = a.detalle.NumCantidadEmpaques * a.detalle.NumCantidadPorEmpaque;
-			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadDigitada));
-			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadEmpaques));
-			a.doc.AddToRefreshAndUpdateDetailList(nameof(a.detalle.NumCantidadPorEmpaque));
 		}
 	}
 }

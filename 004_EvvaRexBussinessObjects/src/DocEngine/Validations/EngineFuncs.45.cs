@@ -27,23 +27,23 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		{
 			return "select \n    enc.StrIdDocumento , \n    enc.StrIdDocumentoFinal , \n    ped.DatFechaEntrega , \n    ped.DatFehaRecogida , \n    itmAlq.NumIdConcepto , \n    itmAlq.StrDescripcionConcepto , \n    itmAlq.NumIdConceptoActivo , \n    itmAct.StrDescripcionConcepto as StrDescripcionConceptoActivo , \n    ter.NumIdContrato , \n    ter.StrNitUsuario , \n    ter.StrNombreUsuario , \n    ter.StrTelefono , \n    ter.StrDireccion , \n    dat.NumCantidad , \n    ter.StrTeleFonoMoviltercero , \n    enc.StrObservacionDocumento \nfrom #Consolidado as dat \n    left outer join Merlin_MovimientoDocumentos_Pedidos_Enc as ped on dat.StrIdDocumento = ped.StrIdDocumento \n    left outer join Merlin_MovimientoDocumentosFacturacion_Enc as enc on dat.StrIdDocumento = enc.StrIdDocumento \n    left outer join Merlin_ConceptosFacturacion as itmAlq on itmAlq.NumIdConcepto = dat.NumIdConcepto \n    left outer join Merlin_ConceptosFacturacion as itmAct on itmAct.NumIdConcepto = itmAlq.NumIdConceptoActivo \n    left outer join Merlin_Contratos as ter on enc.NumIdContrato = ter.NumIdContrato \ndrop table #DocumentosSeleccionados \ndrop table #Consolidado \n";
 		}
-		private static string GetCrDbCartera(ref dsb estado)
+		private static string GetCrDbCartera(Merlin_Modulos mod, DapperContext context)
 		{
 			// The compatibility parameter flips the side. With it on, purchases post to "D" and
 			// sales to "C"; with it off, purchases post to "C" and sales to "D". Purchases are
 			// checked first, so a module flagged for both takes the purchase side. A module
 			// flagged for neither returns null.
-			bool flag = Cache.GetParm<bool>("ModoCompatibilidadCarteraMerlin", estado.context, false);
+			bool flag = Cache.GetParm<bool>("ModoCompatibilidadCarteraMerlin", context, false);
 			string crDb;
 			if (flag)
 			{
-				if (estado.mod.BitAplicaCompras)
+				if (mod.BitAplicaCompras)
 				{
 					crDb = "D";
 				}
 				else
 				{
-					if (estado.mod.BitAplicaVentas)
+					if (mod.BitAplicaVentas)
 					{
 						crDb = "C";
 					}
@@ -55,13 +55,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			}
 			else
 			{
-				if (estado.mod.BitAplicaCompras)
+				if (mod.BitAplicaCompras)
 				{
 					crDb = "C";
 				}
 				else
 				{
-					if (estado.mod.BitAplicaVentas)
+					if (mod.BitAplicaVentas)
 					{
 						crDb = "D";
 					}
@@ -121,9 +121,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			})));
 			return list;
 		}
-		private static void CalcularBalanceCartera(ref dsg estado)
+		private static void CalcularBalanceCartera(IEnumerable<DetalleCarteraBase> cartera)
 		{
-			foreach (DetalleCarteraBase current in estado.cartera)
+			foreach (DetalleCarteraBase current in cartera)
 			{
 				current.Tipo = Constantes.StrTipoCarteraToEnum(current.StrTipoCobrarPagar);
 				// The balance follows the nature of the receivable type. For a debit-natured type
@@ -138,123 +138,123 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// The whole current balance is applied, so the entry is settled in full.
 			await EngineFuncs.AplicarValorTesoreriaProgramatico(obTes, grupo, docTes, docTes.TotalBalance);
 		}
-		private static void AsignarNaturalezaPorModo(ref dss estado)
+		private static void AsignarNaturalezaPorModo(TesoreriaObject tesoreria, ref Constantes.NaturalezaDbCr naturaleza)
 		{
 			// Collection modes take the debit side and payment modes the credit side, whether the
 			// mode applies or settles. Any other mode leaves naturaleza as it was.
-			switch (estado.tesoreria.ModoTransaccion)
+			switch (tesoreria.ModoTransaccion)
 			{
 			case ModosTesoreriaEnum.RecaudoAplicar:
-				estado.naturaleza = Constantes.NaturalezaDbCr.Debito;
+				naturaleza = Constantes.NaturalezaDbCr.Debito;
 				break;
 			case ModosTesoreriaEnum.PagoAplicar:
-				estado.naturaleza = Constantes.NaturalezaDbCr.Credito;
+				naturaleza = Constantes.NaturalezaDbCr.Credito;
 				break;
 			case ModosTesoreriaEnum.RecaudoSaldar:
-				estado.naturaleza = Constantes.NaturalezaDbCr.Debito;
+				naturaleza = Constantes.NaturalezaDbCr.Debito;
 				break;
 			case ModosTesoreriaEnum.PagoSaldar:
-				estado.naturaleza = Constantes.NaturalezaDbCr.Credito;
+				naturaleza = Constantes.NaturalezaDbCr.Credito;
 				break;
 			}
 		}
-		private static void AsignarNaturalezaPorValor(ref dss estado)
+		private static void AsignarNaturalezaPorValor(TesoreriaObject tesoreria, ref Constantes.NaturalezaDbCr naturaleza)
 		{
 			// A zero amount gets its own Cero nature rather than defaulting to a side. Positive
 			// amounts are debits and negative amounts are credits.
-			if (estado.tesoreria.ValorNetoAplicado == decimal.Zero)
+			if (tesoreria.ValorNetoAplicado == decimal.Zero)
 			{
-				estado.naturaleza = Constantes.NaturalezaDbCr.Cero;
+				naturaleza = Constantes.NaturalezaDbCr.Cero;
 				return;
 			}
-			if (estado.tesoreria.ValorNetoAplicado > decimal.Zero)
+			if (tesoreria.ValorNetoAplicado > decimal.Zero)
 			{
-				estado.naturaleza = Constantes.NaturalezaDbCr.Debito;
+				naturaleza = Constantes.NaturalezaDbCr.Debito;
 				return;
 			}
-			if (estado.tesoreria.ValorNetoAplicado < decimal.Zero)
+			if (tesoreria.ValorNetoAplicado < decimal.Zero)
 			{
-				estado.naturaleza = Constantes.NaturalezaDbCr.Credito;
+				naturaleza = Constantes.NaturalezaDbCr.Credito;
 			}
 		}
-		private static void AsignarTipoDocumentoPorModo(ref dst estado)
+		private static void AsignarTipoDocumentoPorModo(TesoreriaObject tesoreria)
 		{
-			switch (estado.tesoreria.ModoTransaccion)
+			switch (tesoreria.ModoTransaccion)
 			{
 			case ModosTesoreriaEnum.RecaudoAplicar:
 				// Each mode picks the first candidate whose module matches; if no candidate has
 				// that module, First throws InvalidOperationException, so the candidate list must
 				// hold one for every handled mode. Modes outside these four leave TipoDocumento
 				// unchanged.
-				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			case ModosTesoreriaEnum.PagoAplicar:
-				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			case ModosTesoreriaEnum.RecaudoSaldar:
-				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 997).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 997).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			case ModosTesoreriaEnum.PagoSaldar:
-				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 996).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 996).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			default:
 				return;
 			}
 		}
-		private static void AsignarTipoDocumentoPorValor(ref dst estado)
+		private static void AsignarTipoDocumentoPorValor(TesoreriaObject tesoreria)
 		{
 			// A zero net amount takes the candidate with module 1998, a positive one the Cartera
 			// candidate and a negative one the Cartera_Compras candidate. As with the mode
 			// variant, First throws when the needed candidate is absent.
-			if (estado.tesoreria.ValorNetoAplicado == decimal.Zero)
+			if (tesoreria.ValorNetoAplicado == decimal.Zero)
 			{
-				estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 1998).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 1998).First<DocumentoCandidatoCruce>().TipoDocumento;
 			}
 			else
 			{
-				if (estado.tesoreria.ValorNetoAplicado > decimal.Zero)
+				if (tesoreria.ValorNetoAplicado > decimal.Zero)
 				{
-					estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera).First<DocumentoCandidatoCruce>().TipoDocumento;
+					tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera).First<DocumentoCandidatoCruce>().TipoDocumento;
 				}
 				else
 				{
-					if (estado.tesoreria.ValorNetoAplicado < decimal.Zero)
+					if (tesoreria.ValorNetoAplicado < decimal.Zero)
 					{
-						estado.tesoreria.TipoDocumento = estado.tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
+						tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
 					}
 				}
 			}
 			// The chosen type is copied into both the config and the header so they stay in step;
 			// when no engine document is attached, only tesoreria.TipoDocumento changes.
-			EngineDocument engineDocument = (EngineDocument)(object)estado.tesoreria.Documento;
+			EngineDocument engineDocument = (EngineDocument)(object)tesoreria.Documento;
 			if (engineDocument != null)
 			{
-				engineDocument.Config.IdTipoDocumento = estado.tesoreria.TipoDocumento;
-				engineDocument.Header.IntIdDocumento = estado.tesoreria.TipoDocumento;
+				engineDocument.Config.IdTipoDocumento = tesoreria.TipoDocumento;
+				engineDocument.Header.IntIdDocumento = tesoreria.TipoDocumento;
 			}
 		}
-		private static void AsignarCredito(ref dsu estado)
+		private static void AsignarCredito(EngineDocument doc, IDetalleMovimiento det)
 		{
 			// The field is registered for update so the change is persisted along with the line.
-			estado.det.StrIdCr_Db = "C";
-			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+			det.StrIdCr_Db = "C";
+			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
-		private static void AsignarDebito(ref dsu estado)
+		private static void AsignarDebito(EngineDocument doc, IDetalleMovimiento det)
 		{
-			estado.det.StrIdCr_Db = "D";
-			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+			det.StrIdCr_Db = "D";
+			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
-		private static void AsignarCreditoSiVacio(ref dsv estado)
+		private static void AsignarCreditoSiVacio(EngineDocument doc, IDetalleMovimiento det)
 		{
 			// Only an empty or whitespace side is filled in; an existing "C" or "D" is kept. The
 			// field is registered for update in both cases.
-			estado.det.StrIdCr_Db = (StringExtension.IsNullOrEmptyOrWhiteSpace(estado.det.StrIdCr_Db) ? "C" : estado.det.StrIdCr_Db);
-			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+			det.StrIdCr_Db = (StringExtension.IsNullOrEmptyOrWhiteSpace(det.StrIdCr_Db) ? "C" : det.StrIdCr_Db);
+			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
-		private static void AsignarDebitoSiVacio(ref dsv estado)
+		private static void AsignarDebitoSiVacio(EngineDocument doc, IDetalleMovimiento det)
 		{
-			estado.det.StrIdCr_Db = (StringExtension.IsNullOrEmptyOrWhiteSpace(estado.det.StrIdCr_Db) ? "D" : estado.det.StrIdCr_Db);
-			estado.doc.AddToUpdateDetailList("StrIdCr_Db");
+			det.StrIdCr_Db = (StringExtension.IsNullOrEmptyOrWhiteSpace(det.StrIdCr_Db) ? "D" : det.StrIdCr_Db);
+			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
 		internal static List<T> GetImpuestosDetalle<T>(EngineDocument doc)
 		{

@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.ServiceModel.Channels;
-using System.Web.UI;
 using Microsoft.Extensions.Logging;
 using NReco.PivotData;
 using EvvaRex.BussinessObjects.DataRepository;
@@ -22,21 +21,8 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Controles.Shared;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using AcumuladosDocumento = EvvaRex.Modelos.Shared.Transaccional.AcumuladosDocumento;
-using ConceptosSoporteRetencion = EvvaRex.Modelos.Shared.Transaccional.ConceptosSoporteRetencion;
-using DetalleComprobanteContable = EvvaRex.Modelos.Shared.Transaccional.DetalleComprobanteContable;
 using Merlin_ConceptosFacturacion = EvvaRex.Modelos.Shared.Transaccional.Merlin_ConceptosFacturacion;
-using ProductoFinalNomina = EvvaRex.Modelos.Shared.Nomina.ProductoFinalNomina;
-using Merlin_Terceros = EvvaRex.Modelos.Shared.Transaccional.Merlin_Terceros;
-using NumeracionDocumentos = EvvaRex.Modelos.Shared.Transaccional.NumeracionDocumentos;
-using RecursosPedidos = EvvaRex.Modelos.Shared.Config.RecursosPedidos;
-using RetencionesXConcepto_CategConc = EvvaRex.Modelos.Shared.Transaccional.RetencionesXConcepto_CategConc;
-using ProductoFinalNominaDios = EvvaRex.Modelos.Shared.Nomina.ProductoFinalNominaDios;
-using Merlin_Documentos = EvvaRex.Modelos.Shared.Transaccional.Merlin_Documentos;
-using Merlin_ActividadesImpuestosXTercero = EvvaRex.Modelos.Shared.Transaccional.Merlin_ActividadesImpuestosXTercero;
 using Merlin_INV_Bodegas = EvvaRex.Modelos.Shared.Transaccional.Merlin_INV_Bodegas;
-using Chequeo_FacturasRealizadas = EvvaRex.Modelos.Shared.Transaccional.Chequeo_FacturasRealizadas;
-using Chequeo_ReferenciasPendtesXConc = EvvaRex.Modelos.Shared.Transaccional.Chequeo_ReferenciasPendtesXConc;
 
 #endregion
 

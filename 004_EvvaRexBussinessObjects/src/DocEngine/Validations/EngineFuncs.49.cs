@@ -277,7 +277,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		/// <summary>
 		/// Consulta las comandas asociadas al documento
 		/// </summary>
-		public static async Task<List<EvvaRex_ABH_Comanda>> ConsultarComandas(IDapperConnection dpCx, string idDocumento)
+		public static async Task<List<EvvaRex_ABH_Comanda>> ConsultarComandas(IDapperContext dpCx, string idDocumento)
 		{
 			// The id is passed as a parameter and is not concatenated into the SQL.
 			var qry = $@"SELECT * FROM [dbo].[EvvaRex_ABH_Comandas] WHERE IdDocumentoERP = @idDocumento";

@@ -1,3 +1,4 @@
+using InfoCitaParaFacturar = EvvaRex.Modelos.DataRepository.InfoCitaParaFacturar;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;

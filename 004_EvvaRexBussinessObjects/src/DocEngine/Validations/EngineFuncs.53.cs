@@ -103,6 +103,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
+        // One row of cmd_GetCorteXTraslados: a POS document moved to receivables in the cut.
+        private class CorteXTrasladosCxC
+        {
+            public string StrIdDocumentoFinal { get; set; }
+            public string StrIdDocumento { get; set; }
+            public string StrNombreUsuario { get; set; }
+            public decimal TotalDoc { get; set; }
+        }
+
         private static async Task<List<CorteXTrasladosCxC>> cmd_GetCorteXTraslados(decimal idCorteX, DapperContext dpCx)
         {
             // Document ids are shortened to 16 characters for the narrow ticket, and totals come

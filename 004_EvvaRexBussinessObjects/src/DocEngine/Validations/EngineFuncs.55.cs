@@ -16,7 +16,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using Serilog;
 using WooCommerceNET.WooCommerce.v3;
-using static EvvaRex.Modelos.Base.Errors.Movimiento;
 using Product = WooCommerceNET.WooCommerce.v3.Product;
 using Enum = System.Enum;
 using Encoding = System.Text.Encoding;
@@ -24,8 +23,6 @@ using FileInfo = System.IO.FileInfo;
 using InvalidOperationException = System.InvalidOperationException;
 using System.Diagnostics.Contracts;
 using EvvaRex.Recursos.Controles.Shared;
-using static EvvaRex.Modelos.Shared.Pedidos.Pedidos_ConstructorDocs;
-using static EvvaRex.Datos.Procedures.ProcedimientosMerlinDB;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

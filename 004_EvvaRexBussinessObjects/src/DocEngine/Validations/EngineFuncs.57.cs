@@ -258,9 +258,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
-        internal static void ValidarDia(EvvaRex.BussinessObjects.DocEngine.Classes.ComponentHost host, IDetalleMovimiento det)
+        internal static void ValidarDia(Engine.EngineDocument doc, IDetalleMovimiento det)
         {
-            var doc = host.GetEngineDocument();
             // This depends on the async ValidarDia having run first to fill DyPActivos.
             if (DyPActivos.Contains(DescuentosYPromociones.DIASINIVADECRETO682))
             {

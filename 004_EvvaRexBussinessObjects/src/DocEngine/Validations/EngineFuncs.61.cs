@@ -16,7 +16,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using Parent = EvvaRex.Modelos.Shared.Transaccional.InitModule.Parent;
 using EvvaRex.Modelos.Shared.Engine;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations

@@ -25,14 +25,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     using System.Linq;
     using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
-    using static EvvaRex.BussinessObjects.Base.Fx.AllFuncs;
-    using static EvvaRex.BussinessObjects.BDD.Query.QueryMethods;
-    using static EvvaRex.BussinessObjects.Inventarios.InventariosFunc;
-    using static EvvaRex.BussinessObjects.Logistica.DestinosLogisticos.DestinosLogisticosFunc;
-    using static EvvaRex.Common.Constants;
-    using static EvvaRex.Common.LoadFx;
-    using static EvvaRex.Pdf.RepProvProformas.PdfRepCompraVsVentaProveedorFunc;
-    using static EvvaRex.Pdf.RepProvProformas.PdfRepProformaFunc;
 #nullable enable
 #pragma warning disable
     public static partial class EngineFuncs

@@ -1,3 +1,4 @@
+using EstadoCorteX = EvvaRex.Modelos.DataRepository.EstadoCorteX;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Cartera;
 using EvvaRex.BussinessObjects.Engine;

@@ -1,3 +1,4 @@
+using DocumentLoggerDetails = EvvaRex.Modelos.DataRepository.DocumentsLogger.DocumentLoggerDetails;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +8,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using Cx = EvvaRex.Tools.Dapper.Connection;
 using EvvaRex.BussinessObjects.DataRepository;
 using Microsoft.Data.SqlClient;
 using System.Data;

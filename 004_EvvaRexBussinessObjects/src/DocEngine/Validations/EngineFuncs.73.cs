@@ -15,6 +15,7 @@ using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Pos;
 using EvvaRex.Modelos.Shared.Transaccional;
+using InfoPrefactura = EvvaRex.Modelos.Shared.Abh.InfoPrefactura;
 using EvvaRex.Tools.Dapper;
 
 public static partial class EngineFuncs

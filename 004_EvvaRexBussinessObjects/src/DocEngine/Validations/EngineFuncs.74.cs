@@ -17,7 +17,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Items;
 using static Dapper.SqlMapper;
-using static EvvaRex.BussinessObjects.Shared.SecurityValidations;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -30,7 +30,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             /// row keyed to the document and marks the result as Create, so callers always get at
             /// least one row to edit.
             /// </summary>
-            public static async Task<InfoDetallePlanilla> GetDatosDocumento(string idDocumento, DapperContext context)
+            private static async Task<InfoDetallePlanilla> GetDatosDocumento(string idDocumento, DapperContext context)
             {
                 using var dpCx = context.Clone();
                 var result = new InfoDetallePlanilla { CrudOperation = CrudOperation.Update };
