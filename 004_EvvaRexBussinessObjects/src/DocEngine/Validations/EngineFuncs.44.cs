@@ -22,6 +22,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
 	public static partial class EngineFuncs
 	{
+		// State the steps below share by reference with the method that runs them.
+		private struct ReservaContext { public IEnumerable<Merlin_Movimientos_Pedidos_DetalleReserva> detalleActual; }
+		private struct ImpuestosDetalleContext { public IDetalleMovimiento newDet; public IDetalleMovimiento movBase; public EngineDocument targetDoc; }
+		private struct AliasImpuestosContext { public Type tipoAlias; }
+		private struct CapturasContext { public List<EngineCapturesEnum> capturasAdicionales; }
+		private struct CopiaDocumentoContext { public EngineDocDefinition docDef; }
+		private struct ArchivoXmlContext { public string tmpPath; }
+		private struct EncodingArchivoContext { public Encoding encoding; }
+		private struct FacturaXmlContext { public XmlElement root; }
+		private struct LineaFacturaContext { public XmlElement linea; public InformeRecepcionFacECompraDetalle newDetalle; }
+		private struct NodoImpuestoContext { public XmlElement impNode; }
+		private struct TarifaContext { public EngineDocument doc; public InfoCalculoImpuesto infoCalculo; }
+		private struct PlantillaCompraContext { public ImportCompraExcel compra; public string path; }
+		private struct ValidacionCompraContext { public ImportCompraExcel compra; }
+		private struct GrupoTagItemContext { public IEtiquetable item; }
+		private struct GrupoItemContext { public IEtiquetable item; }
+		private struct ReferenciaItemContext { public ImportComprasExcelDetail detail; public bool? incluirCodigoBarras; }
+		private struct ExportacionContext { public FieldsToExportConfiguration exportConfig; public IEtiquetable item; }
+
+		/// <summary>Marks a member for the translation of texts; Excluir leaves it out.</summary>
+		[AttributeUsage(AttributeTargets.All)]
+		private sealed class TraducibleAttribute : Attribute { public bool Excluir { get; set; } }
+
 		#region OnAdded
 		static void AjustarCantidadReserva(Merlin_Movimientos_Pedidos_DetalleReserva existe, decimal cantidadEsperada, ref ReservaContext ctx)
 		{
