@@ -29,6 +29,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
     public static partial class EngineFuncs {
         private sealed partial class dmf
         {
+            public List<ItemsEnDocumentoPorGenero> itemsOtrosDoc;
+            public List<ItemsEnDocumentoPorGenero> itemsEsteDoc;
+            public EvvaRex_Tags tagDiaSinIva;
+            public IDetalleMovimiento detalle;
+
             /// <summary>
             /// Valida que la cantidad actual y anterior no supere el limite diario sin IVA
             /// </summary>
@@ -77,30 +82,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 if (doc != null)
                 {
                     bool bloquearVentasPorPlazoVencido = await Cache.GetParmAsync<bool>("CarteraBloquearVentasPorPlazoVencido", doc.Context, false);
-                    EngineFuncs.dmh closure = default;
                     // A sale is flagged only for customers with credit days greater than zero and
                     // an overdue balance greater than zero.
-                    closure.bloqueable = doc.Header.Merlin_Contratos.IntPlazoPagodias > 0 && doc.SaldoCartera.SaldoVencido > 0; // cliente por mas plazo a crédito, no factura
+                    bool bloqueable = doc.Header.Merlin_Contratos.IntPlazoPagodias > 0 && doc.SaldoCartera.SaldoVencido > 0; // cliente por mas plazo a crédito, no factura
                     // When blocking is disabled by the parameter, or the document treats credit
                     // conditions as warnings, the overdue balance only produces a warning.
                     if (!bloquearVentasPorPlazoVencido || doc.CondicionesCarteraComoAdvertencia)
-                        ParaNivelCartera_NoBloquear(ref closure);
+                        ParaNivelCartera_NoBloquear(bloqueable);
                     else
-                        ParaNivelCartera_Bloquear(ref closure);
+                        ParaNivelCartera_Bloquear(bloqueable);
                 }
             }
 
-            internal void ParaNivelCartera_NoBloquear(ref EngineFuncs.dmh closure)
+            internal void ParaNivelCartera_NoBloquear(bool bloqueable)
             {
-                doc.Header.EstadoValidar.HandleError(closure.bloqueable, Errors.CARTERA_VencimientoExcedido, new object[] { doc.SaldoCartera.SaldoVencido }, TipoInconsistencia.Advertencia, null);
+                doc.Header.EstadoValidar.HandleError(bloqueable, Errors.CARTERA_VencimientoExcedido, new object[] { doc.SaldoCartera.SaldoVencido }, TipoInconsistencia.Advertencia, null);
             }
 
-            internal void ParaNivelCartera_Bloquear(ref EngineFuncs.dmh closure)
+            internal void ParaNivelCartera_Bloquear(bool bloqueable)
             {
                 TipoInconsistencia tipoErrorVenta = TipoInconsistencia.Advertencia;
 
                 MerlinTaskInfo[]? taskSupervisor = null;
-                if (closure.bloqueable)
+                if (bloqueable)
                 {
                     // A document without an ID, or a document holding a valid supervision ticket,
                     // gets a warning; otherwise the sale is blocked and a supervision task is
@@ -112,7 +116,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                         taskSupervisor = new MerlinTaskInfo[] { Tickets.TaskInfoSupervisarTiquete(doc, SecurityFlags.Supervision_Cartera_TransaccionesSinPlazoPago) };
                 }
 
-                doc.Header.EstadoValidar.HandleError(closure.bloqueable, Errors.CARTERA_VencimientoExcedido, new object[] { doc.SaldoCartera.SaldoVencido }, tipoErrorVenta, taskSupervisor);
+                doc.Header.EstadoValidar.HandleError(bloqueable, Errors.CARTERA_VencimientoExcedido, new object[] { doc.SaldoCartera.SaldoVencido }, tipoErrorVenta, taskSupervisor);
             }
 
             /// <summary>
@@ -120,29 +124,28 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
             /// </summary>
             internal void ValidarCupoCartera()
             {
-                EngineFuncs.dmi closure = default;
                 // The credit limit is checked only when the contract has a positive limit and the
                 // module enables the check.
-                closure.bloqueable = doc.Header.Merlin_Contratos.NumCupoCredito > 0 && doc.Header.Merlin_Modulos.RevisarCupoCartera == 1 && !CupoVenta_EsValido(); // cliente tiene cupo
+                bool bloqueable = doc.Header.Merlin_Contratos.NumCupoCredito > 0 && doc.Header.Merlin_Modulos.RevisarCupoCartera == 1 && !CupoVenta_EsValido(); // cliente tiene cupo
 
                 if (doc.Header.Merlin_Contratos.BitBloquearFacturacionxCupoCredio && !doc.CondicionesCarteraComoAdvertencia)
-                    ParaCupoCartera_Bloquear(ref closure);
+                    ParaCupoCartera_Bloquear(bloqueable);
                 else
-                    ParaCupoCartera_NoBloquear(ref closure);
+                    ParaCupoCartera_NoBloquear(bloqueable);
             }
 
-            internal void ParaCupoCartera_NoBloquear(ref EngineFuncs.dmi closure)
+            internal void ParaCupoCartera_NoBloquear(bool bloqueable)
             {
-                doc.Header.EstadoValidar.HandleError(closure.bloqueable, Errors.CARTERA_CupoExcedido, new object[] { CupoVenta_Disponible() }, TipoInconsistencia.Advertencia, null);
+                doc.Header.EstadoValidar.HandleError(bloqueable, Errors.CARTERA_CupoExcedido, new object[] { CupoVenta_Disponible() }, TipoInconsistencia.Advertencia, null);
             }
 
-            internal void ParaCupoCartera_Bloquear(ref EngineFuncs.dmi closure)
+            internal void ParaCupoCartera_Bloquear(bool bloqueable)
             {
                 TipoInconsistencia tipoErrorVenta = TipoInconsistencia.Advertencia;
 
                 MerlinTaskInfo[]? taskSupervisor = null;
 
-                if (closure.bloqueable)
+                if (bloqueable)
                 {
                     tipoErrorVenta = doc.Header.StrIdDocumento == null ? TipoInconsistencia.Advertencia :
                                                         doc.HasValidTicket(SecurityFlags.Supervision_Cartera_TransaccionesSinCupoCredito) ? TipoInconsistencia.Advertencia : TipoInconsistencia.Bloqueo;
@@ -151,7 +154,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                         taskSupervisor = new MerlinTaskInfo[] { Tickets.TaskInfoSupervisarTiquete(doc, SecurityFlags.Supervision_Cartera_TransaccionesSinCupoCredito) };
                 }
 
-                doc.Header.HandleError(closure.bloqueable, Errors.CARTERA_CupoExcedido, null/*args*/, tipoErrorVenta, taskSupervisor);
+                doc.Header.HandleError(bloqueable, Errors.CARTERA_CupoExcedido, null/*args*/, tipoErrorVenta, taskSupervisor);
             }
 
             internal bool CupoVenta_EsValido()
@@ -241,7 +244,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 // EngineFuncs, and the later XPath reads of lines and responses depend on it.
                 EngineFuncs.NsManager = GetInvoiceNsManager(invoice);
 
-                EngineFuncs.dmn closure = default;
+                ArchivoXmlContext closure = default;
                 closure.tmpPath = contexto.parametros.path;
 
                 // Only a .zip extension (any letter case) triggers extraction; any other path is
@@ -252,7 +255,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 LeerArchivoXml(ref closure);
             }
 
-            internal void ExtraerArchivoZip(ref EngineFuncs.dmn closure)
+            internal void ExtraerArchivoZip(ref ArchivoXmlContext closure)
             {
                 using (ZipArchive archive = ZipFile.OpenRead(contexto.parametros.path))
                 {
@@ -299,7 +302,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 }
             }
 
-            internal void LeerArchivoXml(ref EngineFuncs.dmn closure)
+            internal void LeerArchivoXml(ref ArchivoXmlContext closure)
             {
                 if (!informeCompra.EstadoValidar.TieneInconsistencias)
                 {
@@ -307,7 +310,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                     try
                     {
                         informeCompra.HandleError(encoding.EncodingName != System.Text.Encoding.UTF8.EncodingName, Errors.FACE_ArchivoXML_CodificacionDiferenteUTF8, new object[] { encoding.EncodingName }, TipoInconsistencia.Informativo, null);
-                        string xml = EngineFuncs.jhr(encoding, ref closure);
+                        string xml = LeerArchivoXml(encoding, ref closure);
                         System.Xml.XmlDocument document = new System.Xml.XmlDocument();
                         document.XmlResolver = null;
                         document.LoadXml(xml);
@@ -371,7 +374,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
             {
                 return new Task(() =>
                 {
-                    EngineFuncs.dmp closure = default;
+                    FacturaXmlContext closure = default;
                     closure.root = invoice.DocumentElement;
                     LeerEncabezado(ref closure);
                     LeerLineas(ref closure);
@@ -380,11 +383,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 });
             }
 
-            internal void LeerEncabezado(ref EngineFuncs.dmp closure)
+            internal void LeerEncabezado(ref FacturaXmlContext closure)
             {
                 informeCompra.NitProveedor = GetNodeText(closure.root, "cac:AccountingSupplierParty/cac:Party/cac:PartyLegalEntity/cbc:CompanyID", false);
                 informeCompra.Nombre = GetNodeText(closure.root, "cac:AccountingSupplierParty/cac:Party/cac:PartyLegalEntity/cbc:RegistrationName", false);
-                informeCompra.NitComprador = EngineFuncs.jhu(ref closure);
+                informeCompra.NitComprador = ObtenerNitCliente(ref closure);
                 informeCompra.UUID = GetNodeText(closure.root, "cbc:UUID", false);
                 informeCompra.InvoiceTypeCode = GetNodeText(closure.root, "cbc:InvoiceTypeCode", false);
                 // Dates are parsed with the invariant culture so that an ISO date such as
@@ -403,7 +406,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 aexa(ref closure);
             }
 
-            internal void LeerTotales(ref EngineFuncs.dmp closure)
+            internal void LeerTotales(ref FacturaXmlContext closure)
             {
                 informeCompra.Totales = new EngineTotals()
                 {
@@ -413,7 +416,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 };
             }
 
-            internal void LeerLineas(ref EngineFuncs.dmp closure)
+            internal void LeerLineas(ref FacturaXmlContext closure)
             {
                 XmlNodeList lineas = closure.root.SelectNodes("descendant::cac:InvoiceLine", EngineFuncs.NsManager);
                 // Two extra steps are reserved beyond the line count, so 10 lines give 12 progress
@@ -471,7 +474,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
 
             internal void LeerLinea(XmlElement linea)
             {
-                EngineFuncs.dmq closure = default;
+                LineaFacturaContext closure = default;
                 closure.linea = linea;
                 string descripcion = GetNodeText(closure.linea, "cac:Item/cbc:Description", false);
                 contexto.parametros.progreso.ActualizarProgreso("Importando.: " + descripcion);
@@ -480,7 +483,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                     IdLinea = GetNodeDecimal(closure.linea, "cbc:ID"),
                     Nombre = descripcion,
                     CodigoProducto = GetNodeText(closure.linea, "cac:Item/cac:SellersItemIdentification/cbc:ExtendedID", false),
-                    CodigoEan = EngineFuncs.jhv(ref closure),
+                    CodigoEan = ObtenerCodigoBarras(ref closure),
                     Cantidad = GetNodeDecimal(closure.linea, "cbc:InvoicedQuantity"),
                     SubTotalAntesImpuestos = GetNodeDecimal(closure.linea, "cbc:LineExtensionAmount"),
                     PrecioUnitario = GetNodeDecimal(closure.linea, "cac:Price/cbc:PriceAmount"),
@@ -493,8 +496,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                     CodigoInterno = closure.newDetalle.CodigoProducto,
                     Descripcion = closure.newDetalle.Nombre
                 };
-                EngineFuncs.jhw(ref closure);
-                EngineFuncs.jhz(ref closure);
+                AgregarImpuestosLinea(ref closure);
+                AsignarDescuentosLinea(ref closure);
                 informeCompra.Detalle.Add(closure.newDetalle);
             }
         }

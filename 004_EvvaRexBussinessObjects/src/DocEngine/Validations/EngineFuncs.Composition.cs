@@ -198,6 +198,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 impuesto.NumIdConceptoImpuesto = await impuesto.ObtenerConceptoAsync(context1) ?? 0;
             }
         }
+        // State the steps below share by reference with the method that runs them.
+        private struct EstadoCompraScope { public InformeRecepcionFactECompra informeCompra; public bool justHeader; }
+        private struct FechasPedidoScope { public Engine.EngineDocument doc; }
+        private struct SemaforoScope { public DateTime ahora; }
+        private struct FiltroReservaScope { public EvvaRex.Modelos.Shared.Demanda.OcupacionRentaActivosParms parms; }
+        private struct DisponibilidadScope { public EvvaRex.Modelos.Shared.Demanda.OcupacionRentaActivosParms parms; public bool incluirFiltroItem; }
+
         private static bool ImpuestosSinInconsistencias(ref EstadoCompraScope a)
         {
             bool allNotHaveErrors = true;
