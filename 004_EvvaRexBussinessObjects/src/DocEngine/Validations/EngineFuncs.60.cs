@@ -309,6 +309,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         }
 
+        /// <summary>
+        /// Functions of the purchases import screen; the import hands them the context it worked with.
+        /// </summary>
+        public class PosComprasFunctions
+        {
+            public DapperContext Cx { get; set; }
+        }
+
         internal static async Task CreateImportComprasProveedoresItems(ImportCompraExcel compra, PosComprasFunctions posComprasFuncs,DapperContext context,ProgresoTarea progreso)
         {
             // Class, line and group codes must become ids before tags and prices are written.

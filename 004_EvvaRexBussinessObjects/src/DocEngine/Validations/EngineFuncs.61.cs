@@ -206,10 +206,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// then runs the row validations. Order matters because a line needs its class and a group
         /// needs both class and line.
         /// </summary>
-        private static async Task ValidarDetalle(EngineProcess context, DapperContext dpCx)
+        private static async Task ValidarDetalle(ImportCompraExcel compra, DapperContext dpCx)
         {
-            var progreso = await Funcs.NewProgreso(context);
-            progreso.IniciarProgreso(context.compra.Detail.Count, "Validando datos");
+            var progreso = new ProgresoTarea();
+            progreso.IniciarProgreso(compra.Detail.Count, "Validando datos");
             // Decides whether the import may overwrite an existing item's description. The default
             // is false when the parameter is absent.
             bool actualizarNombreItem = await Cache.GetParmAsync<bool>("ComprasImportExcelActualizarDescripcionItem", dpCx, false);
@@ -222,7 +222,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 
 
-            foreach (ImportComprasExcelDetail detail in context.compra.Detail)
+            foreach (ImportComprasExcelDetail detail in compra.Detail)
             {
 
                 progreso.ActualizarProgreso(detail.NombreItem);
@@ -236,7 +236,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 await CrearGrupo(detail, codPrm, clases, lineas, grupos, dpCx);
 
-                await VldItem(context, detail, actualizarNombreItem, clases, lineas, grupos, dpCx);
+                await dpCx.ImportExcelProcess(compra.Header, detail, grupos, actualizarNombreItem);
 
                 // Runs after the structure is resolved, so the rule checks see real ids instead of
                 // 0.
@@ -321,19 +321,19 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
-        private static async Task ProcesarDocCompra(EngineProcess context, EngineDocument doc, DapperContext dpCx)
+        private static async Task ProcesarDocCompra(ImportCompraExcel compra, EngineDocument doc, DapperContext dpCx)
         {
 
             // The document is loaded in fast processing mode for the bulk insertion of lines.
             doc.Config.ModoProcesamiento = ModoProcesamiento.Rapido;
-            var progreso = await Funcs.NewProgreso(context);
+            var progreso = new ProgresoTarea();
             // Lines are loaded only when no row has inconsistencies. If any row fails validation,
             // nothing is added to the document.
-            if (context.compra.Detail.Where(x => x.TieneInconsistencias).Count() == 0)
+            if (compra.Detail.Where(x => x.TieneInconsistencias).Count() == 0)
             {
-                progreso.IniciarProgreso(context.compra.Detail.Count, "Detalle del Documento");
+                progreso.IniciarProgreso(compra.Detail.Count, "Detalle del Documento");
 
-                foreach (ImportComprasExcelDetail detail in context.compra.Detail)
+                foreach (ImportComprasExcelDetail detail in compra.Detail)
                 {
                     progreso.ActualizarProgreso("Cargando documento.: " + detail.NombreItem);
                     // Stock adjustments need warehouse and movement ids from the header and take
@@ -354,18 +354,18 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
 
-        private static async Task AfterProcess(EngineProcess context, DapperContext dpCx)
+        private static async Task AfterProcess(ImportCompraExcel compra, DapperContext dpCx)
         {
             // Processed files go to a "Procesados" subfolder of the import folder.
-            var carpeta = Path.Combine(await GetComprasExcelFolder(context), "Procesados");
+            var carpeta = Path.Combine(await GetComprasExcelFolder(dpCx), "Procesados");
 
             if (!Directory.Exists(carpeta))
                 Directory.CreateDirectory(carpeta);
 
             // The source file is named after the import id, for example an ImportId of 42 gives
             // "42.xlsx".
-            var nombre = context.compra.Header.ImportId + ".xlsx";
-            var path = Path.Combine(await GetComprasExcelFolder(context), nombre);
+            var nombre = compra.Header.ImportId + ".xlsx";
+            var path = Path.Combine(await GetComprasExcelFolder(dpCx), nombre);
             
             
             var procPath = Path.Combine(carpeta, nombre);
@@ -381,7 +381,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // is saved, so it is not offered again.
             var compras = await GetComprasExcelPorImportar(dpCx);
 
-            var existe = compras.Where(x => x.Header.ImportId == context.compra.Header.ImportId).FirstOrDefault();
+            var existe = compras.Where(x => x.Header.ImportId == compra.Header.ImportId).FirstOrDefault();
 
             compras.Remove(existe);
 

@@ -7,7 +7,6 @@ using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using AIEditorValidator = EvvaRex.BussinessObjects.DocEngine.Validations.Config.AIEditorValidator;
 
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations;
@@ -50,8 +49,9 @@ public static partial class EngineFuncs
         // validation both depend on it.
         await RefreshDatosDetalleGuia(doc);
 
+        // In the editor, every change of the guide re-validates it (ValidarUpdateGuiaTransporteTpte).
         if (modo == ModoProcesamiento.Interactivo)
-            ((BaseModelPrimario)doc.DetalleBaseGuiaTpte).PropertyChanged += AIEditorValidator.DocumentoGuiaTpteCambiado;
+            ((BaseModelPrimario)doc.DetalleBaseGuiaTpte).PropertyChanged += async (s, e) => await ValidarUpdateGuiaTransporteTpte(doc);
 
         //Validaciones específicas que aplican para los Documentos de Guía
         await ValidarDetalleComunGuiaTransporte(doc);
