@@ -180,6 +180,23 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		#endregion
 
 		#region Import SAP formatos
+		// Namespaces (cac, cbc) of the invoice being read, set before its nodes are read.
+		internal static XmlNamespaceManager NsManager;
+
+		// Text of the node at xpath under node (trimmed when asked), null when it is absent.
+		static string GetNodeText(XmlNode node, string xpath, bool trim = false)
+		{
+			var text = node?.SelectSingleNode(xpath, NsManager)?.InnerText;
+			return trim ? text?.Trim() : text;
+		}
+
+		// Numbers in UBL use the invariant format; an absent or unreadable node gives 0.
+		static decimal GetNodeDecimal(XmlNode node, string xpath) =>
+			decimal.TryParse(GetNodeText(node, xpath), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var valor) ? valor : 0;
+
+		static int GetNodeInt(XmlNode node, string xpath) =>
+			int.TryParse(GetNodeText(node, xpath), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var valor) ? valor : 0;
+
 		static string LeerArchivoXml(Encoding encoding, ref ArchivoXmlContext ctx)
 		{
 			EncodingArchivoContext encCtx;

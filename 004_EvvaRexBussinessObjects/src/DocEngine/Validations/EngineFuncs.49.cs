@@ -204,7 +204,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             System.Threading.Tasks.Parallel.ForEach(docs, totalizarDoc);
         }
 
-        public static async Task TotalizarDocumento(EngineDocument doc)
+        public static async Task TotalizarDocumentoInteractivo(this EngineDocument doc)
         {
             var list = doc.Detail.ToList();
             // Every detail item is cast to Merlin_Movimientos, so any other item type throws. Only
