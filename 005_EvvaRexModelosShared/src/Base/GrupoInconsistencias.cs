@@ -174,6 +174,10 @@ namespace EvvaRex.Modelos.Shared.Base
         Items,
         Especifica,
         ErrorEnAccceso,
-        Modelo
+        Modelo,
+        // members the document engine (EngineFuncs) uses
+        general,
+        Validaciones_Detalle,
+        RUN_TIME_VALIDATION
     }
 }

@@ -235,7 +235,7 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string ShiftF11Label = "Shift+F11";
         public const string ShiftF12Label = "Shift+F12";
     }
-    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod }
+    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema }
     public enum TipoInconsistencia
     {
         Inconsistencia = 0,
@@ -253,5 +253,18 @@ namespace EvvaRex.Modelos.Shared.Base
         Error = Inconsistencia,
         Warning = Advertencia,
         Informacion = Info,
+        // members the document engine (EngineFuncs) uses
+        Bloqueo,
+        Inspección,
+        AdvertenciaRetenerSalvo,
+        SoloNotificar,
+        Errores,
+        Correccion,
+        Resultado,
+        RequiereAprobacion,
+        Iconsistencia_Suave,
+        Errores_de_procesamiento,
+        Critical,
+        CatchException
     }
 }

@@ -6,6 +6,8 @@ namespace EvvaRex.Modelos.Shared.Engine
     public enum ModoTotalizar
     {
         Automatico, 
-        Manual
+        Manual,
+        // members the document engine (EngineFuncs) uses
+        EnEstaTransaccion
     }
 }

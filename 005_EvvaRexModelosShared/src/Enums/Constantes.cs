@@ -240,7 +240,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         {
             Debito,
             Credito,
-            NoEspecificado
+            NoEspecificado,
+            // members the document engine (EngineFuncs) uses
+            Ninguna,
+            Cero
         }
 
 

@@ -22,5 +22,7 @@ namespace EvvaRex.Modelos.Shared.Enums
 
         [Enum(Description = "Fecha Y Hora para persistir en TSql  ")]
         DateAndHourTSql,
+        // members the document engine (EngineFuncs) uses
+        WithTimeSeconds
     }
 }

@@ -9,6 +9,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         CapturarDocumentosBase,
         CapturarRetenciones,
         CapturarSeriales,
-        ImportarCompra
+        ImportarCompra,
+        // members the document engine (EngineFuncs) uses
+        Pedidos,
+        Facturar,
+        Inventario,
+        Reservas,
+        Serial
     }
 }

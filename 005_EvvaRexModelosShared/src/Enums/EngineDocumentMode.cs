@@ -6,6 +6,9 @@ namespace EvvaRex.Modelos.Shared.Enums
     public enum EngineDocumentMode
     {
         Dummie, //Es un documento procesado en el servidor, un documento que nunca es visto por el cajero
-        Final,  //Es el documento final, el que el cajero ve el que el cajero ha generado para crear una operacion 
+        Final,  //Es el documento final, el que el cajero ve el que el cajero ha generado para crear una operacion
+        // members the document engine (EngineFuncs) uses
+        ImpuestosPromocionales,
+        DirtyModel
     }
 }

@@ -39,6 +39,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         , ValidarDetalleDocumento, ExportToExcel, MenuTask, ProcesarNotificaciones
         , RestartMenu, OpenMenu, ActualizacionDeReportesCloudIniciada, PrintReports
         , EstablecerPresupuestoRelacionado, PopAll, Fixed, AgregarEtiqueta, PrepararAutorizacionTrasladoCxC
-        , ImpuestosDelItemModificados, LaunchParkingCheckout
+        , ImpuestosDelItemModificados, LaunchParkingCheckout,
+        // members the document engine (EngineFuncs) uses
+        DocSaveStart,
+        DocSaveEnd,
+        DisableActions,
+        CancelarCitaReserva,
+        REORGANIZAR,
+        EngineCaptures
     }
 }

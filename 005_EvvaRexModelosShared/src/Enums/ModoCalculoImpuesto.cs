@@ -7,6 +7,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Ninguno = 0,
         Ventas,
-        Compras
+        Compras,
+        // members the document engine (EngineFuncs) uses
+        SinDefinir
     }
 }

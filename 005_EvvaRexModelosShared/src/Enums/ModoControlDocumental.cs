@@ -16,6 +16,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         Inv,
         Ped,        
         Acp,
-        Srv
+        Srv,
+        // members the document engine (EngineFuncs) uses
+        SinControlDocumental,
+        EgresosRecibos,
+        CajasBancos
     }
 }

@@ -40,6 +40,24 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento
+        EsDocumento,
+        // members the document engine (EngineFuncs) uses
+        Replicado,
+        Persistente,
+        PedirMasTarde,
+        Manual,
+        Lotes,
+        Editar,
+        Temporal,
+        Standard,
+        Regular,
+        Rapido,
+        Forma,
+        Documento,
+        DocEngine,
+        CondicionesOTarifasPersona,
+        CambiarListaPrecios,
+        CONSULTAR,
+        APP
     }
 }

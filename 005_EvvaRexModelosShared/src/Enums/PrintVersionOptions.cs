@@ -3,6 +3,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     public enum PrintVersionOptions
     {
         LastVersion = 0,
-        Everything = 1
+        Everything = 1,
+        // members the document engine (EngineFuncs) uses
+        Completa
     }
 }

@@ -28,6 +28,8 @@ namespace EvvaRex.Modelos.Shared.Printing
         DoubleHeight,
         DowbleWideAndHeight,
         Bold,
-        ExtraBlack
+        ExtraBlack,
+        // members the document engine (EngineFuncs) uses
+        Title2
     }
 }

@@ -8,6 +8,8 @@ namespace EvvaRex.Modelos.Shared.Printing
         /// </summary>
         MerlinWorkstationTask,
         NetworkOrchestrator,
-        SkipPrint
+        SkipPrint,
+        // members the document engine (EngineFuncs) uses
+        Enviar
     }
 }

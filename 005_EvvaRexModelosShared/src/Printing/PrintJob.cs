@@ -6,7 +6,10 @@ namespace EvvaRex.Modelos.Shared.Printing
     {
         Text,
         QrCode,
-        Barcode
+        Barcode,
+        // members the document engine (EngineFuncs) uses
+        Normal,
+        Barcode128
     }
 
     /// <summary>

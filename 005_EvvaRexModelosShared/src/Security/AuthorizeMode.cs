@@ -12,5 +12,7 @@ namespace EvvaRex.Modelos.Shared.Security
         Silent,
         [Description("Supervision request mandatory")]
         Assisted,
+        // members the document engine (EngineFuncs) uses
+        RaiseException
     }
 }

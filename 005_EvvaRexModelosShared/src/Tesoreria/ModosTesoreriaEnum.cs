@@ -11,5 +11,16 @@ namespace EvvaRex.Modelos.Shared.Tesoreria
         OtrosEgresos = 3,
         AnticiposCxC = 4,
         AnticiposCxP = 5,
+        // members the document engine (EngineFuncs) uses
+        TransaccionesDeTesoreria,
+        RecaudoSaldar,
+        RecaudoAplicar,
+        PagoSaldar,
+        PagoAplicar,
+        PagosPuntoPago,
+        IngresosPuntoPago,
+        EgresosPuntoPago,
+        CruceCuentas,
+        CobrosPuntoPago
     }
 }
