@@ -249,7 +249,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             // The cross-accounts module comes before the document control mode, so those documents
             // always total by debit and credit whatever their mode.
-            if (state.infoTot.Modulo == ModuleId.CRUCE_CUENTAS) return MetodoTotalizar.CruceDeCuentas;
+            if (state.infoTot.Modulo == Modules.CruceDeCuentas) return MetodoTotalizar.CruceDeCuentas;
             else
             {
                 switch (state.infoTot.ModoControlDocumental)

@@ -610,13 +610,13 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                 {
                     string sql = @"select * from Merlin_MovimientoDocumentosFacturacion_Enc
                                     where StrIdDocumento = @StrIdDocumento";
-                    var docCruce = (await doc.Cx.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(sql, new { StrIdDocumento = codigoDocumento.StrIdDocumentoCruce })).FirstOrDefault();
+                    var docCruce = (await doc.Context.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(sql, new { StrIdDocumento = codigoDocumento.StrIdDocumentoCruce })).FirstOrDefault();
 
                     sql = @"select * 
                             from Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag
                             where StrIdDocumentoSource = @StrIdDocumento";
 
-                    Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag[] pagos = await doc.Cx.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag>(sql, new { StrIdDocumento = codigoDocumento.StrIdDocumentoCruce });
+                    Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag[] pagos = await doc.Context.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag>(sql, new { StrIdDocumento = codigoDocumento.StrIdDocumentoCruce });
                     // The total restarts for each crossed document. For example, projections of
                     // 300 and 250 give 550. Against a payable value of -500, whose absolute value
                     // is 500, this raises the error. Against -600 it does not.
@@ -647,7 +647,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
             {
                 var docRef =
                     await
-                        (from tb in doc.Cx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>()
+                        (from tb in doc.Context.Select<Merlin_MovimientoDocumentosFacturacion_Enc>()
                          where tb.StrIdDocumento == doc.Header.StrDocReferenciaCompras
                          select tb).FirstOrDefaultAsync();
 
@@ -659,27 +659,27 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                                         where StrIdDocumento = @StrIdDocumento";
                     // The referenced document's order movement ids are read. Null ids are skipped,
                     // and missing movements are ignored.
-                    long?[] detalles = await doc.Cx.QueryAsync<long?>(sql, new { StrIdDocumento = doc.Header.StrDocReferenciaCompras });
+                    long?[] detalles = await doc.Context.QueryAsync<long?>(sql, new { StrIdDocumento = doc.Header.StrDocReferenciaCompras });
 
                     foreach (var det in detalles)
                         if (det != null)
                         {
                             var detMov =
                                await
-                                  (from tb in doc.Cx.Select<Merlin_Movimientos_Pedidos>().WithNoLock()
+                                  (from tb in doc.Context.Select<Merlin_Movimientos_Pedidos>().WithNoLock()
                                    where tb.NumIdTransaccion == det
                                    select tb).FirstOrDefaultAsync();
                             if (detMov != null)
                             {
                                 detMov.StrIdDocumentoCausacion = doc.Header.StrIdDocumento;
-                                await doc.Cx.UpdateAsync(detMov);
+                                await doc.Context.UpdateAsync(detMov);
                             }
 
                         }
 
 
                     // The full source header is written back, not only the two changed fields.
-                    await doc.Cx.UpdateAsync(docRef);
+                    await doc.Context.UpdateAsync(docRef);
                 }
 
             }
@@ -703,7 +703,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
 
                 var docRef =
                     await
-                        (from tb in doc.Cx.Select<Merlin_MovimientoDocumentos_Pedidos_Enc>()
+                        (from tb in doc.Context.Select<Merlin_MovimientoDocumentos_Pedidos_Enc>()
                          where tb.StrIdDocumento == doc.Header.MovimientoAuxiliar.StrIdDocumentoBase
                          select tb).FirstOrDefaultAsync();
 
@@ -711,7 +711,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                 {
                     docRef.StrIdDocumentoRemision = doc.Header.StrIdDocumento;
                     docRef.BitRemisionando = true;
-                    await doc.Cx.UpdateAsync(docRef);
+                    await doc.Context.UpdateAsync(docRef);
                 }
 
             }

@@ -37,40 +37,40 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// </summary>
         public static async Task<bool> CambiarCondicionesTerceroOListaPrecios(EngineDocument engineDocument, Merlin_Contratos? nuevoTercero)
         {
-            var legacyPriceListMode = engineDocument.Context.Config.ModoProcesamiento == ModoProcesamiento.CambiarListaPrecios;
-            var taggedCondicionesMode = engineDocument.Context.Config.ModoProcesamiento == ModoProcesamiento.CondicionesOTarifasPersona;
+            var legacyPriceListMode = engineDocument.Config.ModoProcesamiento == ModoProcesamiento.CambiarListaPrecios;
+            var taggedCondicionesMode = engineDocument.Config.ModoProcesamiento == ModoProcesamiento.CondicionesOTarifasPersona;
 
             decimal idSoTAnterior = 0;
             decimal idSoTTagged = 0;
             Merlin_Contratos? sotTagged = null;
 
             var recargarPorCondiciones = false;
-            var oldModo = engineDocument.Context.Config.ModoProcesamiento;
+            var oldModo = engineDocument.Config.ModoProcesamiento;
 
             async Task<bool> CargarCondiciones()
             {
                 // The header value wins; the config value is used only when the header has none.
                 // Zero means no previous conditions party. Example: header null and config 15
                 // gives 15; header null and config 0 gives 0.
-                idSoTAnterior = engineDocument.doc.Header.IdTerceroCondicionesComerciales
-                    ?? (engineDocument.doc.Config.IdTerceroCondicionesComerciales != 0 ? engineDocument.doc.Config.IdTerceroCondicionesComerciales : 0);
+                idSoTAnterior = engineDocument.Header.IdTerceroCondicionesComerciales
+                    ?? (engineDocument.Config.IdTerceroCondicionesComerciales != 0 ? engineDocument.Config.IdTerceroCondicionesComerciales : 0);
 
-                var idTerceroEstacion = await GetIdTerceroEstacion(engineDocument.dpCx);
-                var personaEtiquetada = nuevoTercero != null && await nuevoTercero.IsTaggedAsync(Merlin_TiposEtiquetasPersona.CONDICIONES_O_TARIFAS, dpCx: engineDocument.dpCx);
+                var idTerceroEstacion = await GetIdTerceroEstacion(engineDocument.Context);
+                var personaEtiquetada = nuevoTercero != null && await nuevoTercero.IsTaggedAsync(Merlin_TiposEtiquetasPersona.CONDICIONES_O_TARIFAS, dpCx: engineDocument.Context);
                 // A party tagged for conditions or rates supplies its own conditions through the
                 // context party id. Any other party takes the station's party instead.
-                idSoTTagged = personaEtiquetada ? engineDocument.Context.idTercero : idTerceroEstacion;
+                idSoTTagged = personaEtiquetada ? nuevoTercero!.NumIdContrato : idTerceroEstacion;
                 // The new party object is reused when it is tagged. Otherwise the conditions party
                 // is loaded by id, and id 0 leaves it null.
-                sotTagged = personaEtiquetada ? nuevoTercero! : idSoTTagged == 0 ? null : await TerceroFuncs.GetByIdAsync(idSoTTagged, engineDocument.dpCx);
+                sotTagged = personaEtiquetada ? nuevoTercero! : idSoTTagged == 0 ? null : await TerceroFuncs.GetByIdAsync(idSoTTagged, engineDocument.Context);
 
                 ValidarResultado();
                 // An id of 0 means neither a tagged party nor a station party was found.
-                engineDocument.doc.Header.HandleError(idSoTTagged == 0, Errors.TERCERO_NoExiste, $"Estación / condiciones: {idSoTTagged}");
+                engineDocument.Header.HandleError(idSoTTagged == 0, Errors.TERCERO_NoExiste, $"Estación / condiciones: {idSoTTagged}");
 
                 // This also returns false for inconsistencies raised before this method ran,
                 // because it checks the header's overall state.
-                return !engineDocument.doc.Header.TieneInconsistencias;
+                return !engineDocument.Header.TieneInconsistencias;
             }
 
             void ValidarResultado()
@@ -78,17 +78,17 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // The price list is reported as required only when the document's module demands
                 // it. The next check reports a missing sales list whenever the conditions party
                 // has none.
-                engineDocument.doc.Header.HandleError(
-                    sotTagged != null && sotTagged.IntIdListaPrecios == 0 && engineDocument.doc.Header.Merlin_Modulos != null && engineDocument.doc.Header.Merlin_Modulos.DocMgr_ListaPreciosRequerida,
+                engineDocument.Header.HandleError(
+                    sotTagged != null && sotTagged.IntIdListaPrecios == 0 && engineDocument.Header.Merlin_Modulos != null && engineDocument.Header.Merlin_Modulos.DocMgr_ListaPreciosRequerida,
                     Errors.DOCUMENTO_LaListaDePreciosRequerida);
-                engineDocument.doc.Header.HandleError(
+                engineDocument.Header.HandleError(
                     sotTagged != null && sotTagged.IntIdListaPrecios == 0,
                     Errors.TERCERO_SInListaPreciosVenta);
             }
 
             async Task GuardarCondiciones()
             {
-                engineDocument.dpCx.BeginTransaction();
+                engineDocument.Context.BeginTransaction();
 
                 try
                 {
@@ -100,13 +100,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // The mode is set to Regular while the header is saved.
                     // RecalcularPorCondiciones restores the previous mode before repricing, so
                     // repricing still follows the original mode.
-                    engineDocument.doc.Config.ModoProcesamiento = ModoProcesamiento.Regular;
-                    engineDocument.doc.Header.NumIdContrato = engineDocument.Context.idTercero;
+                    engineDocument.Config.ModoProcesamiento = ModoProcesamiento.Regular;
+                    engineDocument.Header.NumIdContrato = nuevoTercero!.NumIdContrato;
 
                     // Only these four header columns are written. Other header changes stay
                     // unsaved here.
-                    await engineDocument.dpCx.UpdateAsync(engineDocument.doc.Header,
-                        engineDocument.doc.Header.GetMemberNames(x => new
+                    await engineDocument.Context.UpdateAsync(engineDocument.Header,
+                        engineDocument.Header.GetMemberNames(x => new
                         {
                             x.NumIdContrato,
                             x.IdTerceroCondicionesComerciales,
@@ -115,56 +115,56 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         }));
 
                     // Every line takes the new contract inside the same transaction as the header.
-                    foreach (var movimiento in engineDocument.doc.Detail)
+                    foreach (var movimiento in engineDocument.Detail)
                     {
-                        movimiento.NumIdContrato = engineDocument.Context.idTercero;
+                        movimiento.NumIdContrato = nuevoTercero!.NumIdContrato;
 
-                        await engineDocument.dpCx.UpdateAsync(
+                        await engineDocument.Context.UpdateAsync(
                             movimiento,
                             movimiento.GetMemberNames(g => new { g.NumIdContrato }),
-                            detailAlias: engineDocument.doc.Config.Behavior.DetBehavior.DetailAlias
+                            detailAlias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
                         );
                     }
 
-                    engineDocument.dpCx.Commit();
+                    engineDocument.Context.Commit();
 
                     // The header's party object is replaced only after the commit succeeds.
-                    engineDocument.doc.Header.Merlin_Contratos = nuevoTercero!;
+                    engineDocument.Header.Merlin_Contratos = nuevoTercero!;
                 }
                 catch (Exception e)
                 {
                     // A failure is recorded as an inconsistency on the header and is not rethrown.
-                    engineDocument.doc.Header.EstadoValidar.AddInconsistencia(e);
-                    engineDocument.dpCx.Commit();
+                    engineDocument.Header.EstadoValidar.AddInconsistencia(e);
+                    engineDocument.Context.Commit();
                 }
             }
 
             void AsignarCondicionesTercero()
             {
-                engineDocument.doc.Config.IdTerceroCondicionesComerciales = engineDocument.Context.idTercero;
-                engineDocument.doc.Header.IdTerceroCondicionesComerciales = engineDocument.Context.idTercero;
-                engineDocument.doc.Header.IntIdListaPrecios = nuevoTercero!.IntIdListaPrecios;
+                engineDocument.Config.IdTerceroCondicionesComerciales = nuevoTercero!.NumIdContrato;
+                engineDocument.Header.IdTerceroCondicionesComerciales = nuevoTercero!.NumIdContrato;
+                engineDocument.Header.IntIdListaPrecios = nuevoTercero!.IntIdListaPrecios;
             }
 
             void AsignarCondicionesEstacionOTagged()
             {
-                engineDocument.doc.Config.IdTerceroCondicionesComerciales = idSoTTagged;
-                engineDocument.doc.Header.IdTerceroCondicionesComerciales = idSoTTagged;
+                engineDocument.Config.IdTerceroCondicionesComerciales = idSoTTagged;
+                engineDocument.Header.IdTerceroCondicionesComerciales = idSoTTagged;
 
                 // Without a conditions party, only the party ids change. The header keeps its
                 // current price and discount lists.
                 if (sotTagged == null)
                     return;
 
-                engineDocument.doc.Header.IntIdListaPrecios = sotTagged.IntIdListaPrecios;
-                engineDocument.doc.Header.IntIdListaDescuentos = sotTagged.IntIdListaDescuentos;
+                engineDocument.Header.IntIdListaPrecios = sotTagged.IntIdListaPrecios;
+                engineDocument.Header.IntIdListaDescuentos = sotTagged.IntIdListaDescuentos;
             }
 
             async Task RecalcularPorCondiciones()
             {
                 // The mode is restored first, because both branches below test the flags captured
                 // from this original mode.
-                engineDocument.doc.Config.ModoProcesamiento = oldModo;
+                engineDocument.Config.ModoProcesamiento = oldModo;
 
                 // Legacy mode always reprices every line from the new party's list.
                 if (legacyPriceListMode)
@@ -178,22 +178,22 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // Reassigning the same party returns false and leaves the lines untouched.
                 if (taggedCondicionesMode && idSoTTagged != idSoTAnterior)
                 {
-                    await SetParametrosDyP(engineDocument.doc);
+                    await SetParametrosDyP(engineDocument);
                     await RecalcularPromocionManualConCondicionesTagged();
-                    await AsignarDescuentoPiePaginaDesdeContratoAsync(engineDocument.doc);
+                    await AsignarDescuentoPiePaginaDesdeContratoAsync(engineDocument);
                     recargarPorCondiciones = true;
                 }
             }
 
             async Task AplicarListaPreciosLegacy()
             {
-                foreach (var d in engineDocument.doc.Detail)
+                foreach (var d in engineDocument.Detail)
                 {
                     // Lines whose item has no current price in the list keep their typed value.
-                    var precio = await ItemFuncs.GetPrecioActualItemPorLista(d.NumIdConcepto, nuevoTercero!.IntIdListaPrecios, engineDocument.Context.dpCx2);
+                    var precio = await ItemFuncs.GetPrecioActualItemPorLista(d.NumIdConcepto, nuevoTercero!.IntIdListaPrecios, engineDocument.Context);
 
                     if (precio != null)
-                        await SetDetailValue(engineDocument.doc, d, nameof(d.NumValorFacturacionDigitado), precio.NumValorFacturacion);
+                        await SetDetailValue(engineDocument, d, nameof(d.NumValorFacturacionDigitado), precio.NumValorFacturacion);
                 }
             }
 
@@ -202,7 +202,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 var idListaPrecios = sotTagged?.IntIdListaPrecios ?? 0;
                 // When the header has a discount list, the automatic-discount flag is cleared on
                 // each line so the list discount can be applied again.
-                var reasignarDescuentoDeLista = !engineDocument.doc.Header.IntIdListaDescuentos.IsZeroOrNull();
+                var reasignarDescuentoDeLista = !engineDocument.Header.IntIdListaDescuentos.IsZeroOrNull();
 
                 async Task<decimal?> GetValorFacturacionDigitadoConCondicionesTagged(MovimientoBase mov)
                 {
@@ -210,22 +210,22 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     if (idListaPrecios == 0)
                         return mov.NumValorFacturacionDigitado;
 
-                    var precio = await ItemFuncs.GetPrecioActualItemPorLista(mov.NumIdConcepto, idListaPrecios, engineDocument.Context.dpCx2);
+                    var precio = await ItemFuncs.GetPrecioActualItemPorLista(mov.NumIdConcepto, idListaPrecios, engineDocument.Context);
                     // An item missing from the list also keeps its typed value.
                     return precio?.NumValorFacturacion ?? mov.NumValorFacturacionDigitado;
                 }
 
                 // The loop runs over a copy of the detail, because each value set goes through the
                 // document engine.
-                foreach (var d in engineDocument.doc.Detail.ToList())
+                foreach (var d in engineDocument.Detail.ToList())
                 {
                     d.Auxiliar = d.Auxiliar ?? new DetalleMovimientoAuxiliar();
                     d.Auxiliar.DescuentoAutomaticoAplicado = !reasignarDescuentoDeLista;
 
                     // The line discount is cleared before the new price is set, so the price is
                     // recalculated without the old discount.
-                    await SetDetailValue(engineDocument.doc, d, nameof(d.NumPorcentajeDescuento), 0m);
-                    await SetDetailValue(engineDocument.doc, d, nameof(d.NumValorFacturacionDigitado), await GetValorFacturacionDigitadoConCondicionesTagged(d));
+                    await SetDetailValue(engineDocument, d, nameof(d.NumPorcentajeDescuento), 0m);
+                    await SetDetailValue(engineDocument, d, nameof(d.NumValorFacturacionDigitado), await GetValorFacturacionDigitadoConCondicionesTagged(d));
                 }
             }
 

@@ -162,7 +162,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             // OrderByDescending on a bool puts combo lines (true) before plain lines (false).
             // Parent ids must be known before children are remapped.
-            var orderedDetalle = documento.Detalle.OrderByDescending(d => d.Merlin_ConceptosFacturacion.BitEsCombo);
+            var orderedDetalle = documento.Detail.OrderByDescending(d => d.Merlin_ConceptosFacturacion.BitEsCombo);
             var idMap = new Dictionary<decimal, decimal>();
 
             foreach (var detalleBase in orderedDetalle)
@@ -268,7 +268,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // comparison.
                 if ((factura != null && factura.Config.Module == Modules.REMISIONES || factura.Config.Module == Modules.ORDEN_DE_SERVICIO) && (documento.Config.Module == Modules.PEDIDOS || documento.Config.Module == Modules.COTIZACIONES || documento.Config.Module == Modules.SERVICIOS)) documento.Header.IntIdCentroCosto = factura.Header.IntIdCentroCosto;
             }
-            var orderedDetalle = documento.Detalle.OrderByDescending(d => d.Merlin_ConceptosFacturacion.BitEsCombo);
+            var orderedDetalle = documento.Detail.OrderByDescending(d => d.Merlin_ConceptosFacturacion.BitEsCombo);
             // Maps each source line's NumIdTransaccion to the id of its clone. Filled only after
             // GuardarDetalle, so a line can be remapped only to a parent that was saved earlier in
             // this loop.

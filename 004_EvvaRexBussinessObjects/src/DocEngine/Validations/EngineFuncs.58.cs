@@ -310,7 +310,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                     try
                     {
                         informeCompra.HandleError(encoding.EncodingName != System.Text.Encoding.UTF8.EncodingName, Errors.FACE_ArchivoXML_CodificacionDiferenteUTF8, new object[] { encoding.EncodingName }, TipoInconsistencia.Informativo, null);
-                        string xml = LeerArchivoXml(encoding, ref closure);
+                        string xml = EngineFuncs.LeerArchivoXml(encoding, ref closure);
                         System.Xml.XmlDocument document = new System.Xml.XmlDocument();
                         document.XmlResolver = null;
                         document.LoadXml(xml);

@@ -88,7 +88,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 MerlinTaskInfo asignarEncontradoX_Nombre = new("Asignar encontrado", TaskInfoType.LinkWithConfirmation) { TaskId = "GENERICTask", Method = AsignarEncontrado, MethodParms = [detail, encontradoXCodBar, dpCx, Errors.COMPRAS_ImportarExcelVariosItemDiferentesCoinciden] };
 
-                detail.HandleError(true, Errors.COMPRAS_ImportarExcelVariosItemDiferentesCoinciden, desc: [$"Encontrado por nombre: {encontradoXNombre.NumIdConcepto}-{encontradoXNombre.StrDescripcionConcepto}\r\nEncontrado por Codigo de barras: {encontradoXCodBar.NumIdConcepto}-{encontradoXCodBar.StrDescripcionConcepto}"], tasks: [asignarEncontradoX_Nombre]);
+                detail.HandleError(true, Errors.COMPRAS_ImportarExcelVariosItemDiferentesCoinciden, formatParms: [$"Encontrado por nombre: {encontradoXNombre.NumIdConcepto}-{encontradoXNombre.StrDescripcionConcepto}\r\nEncontrado por Codigo de barras: {encontradoXCodBar.NumIdConcepto}-{encontradoXCodBar.StrDescripcionConcepto}"], taskInfo: [asignarEncontradoX_Nombre]);
                 return;
             }
 
@@ -102,7 +102,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (!ignorarBusquerdaPorNombre && encontradoXCodBar.StrDescripcionConcepto.ToLower().Trim() != detail.NombreItemFinal.ToLower().Trim())
                 {
                     MerlinTaskInfo asignarEncontradoX_CodBar = new("Asignar encontrado", TaskInfoType.LinkWithConfirmation) { TaskId = "GENERICTask", Method = AsignarEncontrado, MethodParms = [detail, encontradoXCodBar, dpCx, Errors.COMPRAS_ItemEncontradoPorCodigoBarras] };
-                    detail.HandleError(true, Errors.COMPRAS_ItemEncontradoPorCodigoBarras, desc: [$"{encontradoXCodBar.NumIdConcepto}-{encontradoXCodBar.StrDescripcionConcepto}"], tasks: [asignarEncontradoX_CodBar]);
+                    detail.HandleError(true, Errors.COMPRAS_ItemEncontradoPorCodigoBarras, formatParms: [$"{encontradoXCodBar.NumIdConcepto}-{encontradoXCodBar.StrDescripcionConcepto}"], taskInfo: [asignarEncontradoX_CodBar]);
                 }
                 else
                 {
@@ -125,7 +125,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // Tells the existing-item branch below to attach this line's barcode as an
                     // additional barcode on the matched item.
                     detail.AgregarCodigoBarrasAItemEncontrado = true;
-                    detail.HandleError(true, Errors.COMPRAS_ItemEncontradoPorNombre, desc: [$"{encontradoXNombre.NumIdConcepto}-{encontradoXNombre.StrDescripcionConcepto}"], tasks: [asignarEncontradoX_Nombre, crearNuevoX_Nombre]);
+                    detail.HandleError(true, Errors.COMPRAS_ItemEncontradoPorNombre, formatParms: [$"{encontradoXNombre.NumIdConcepto}-{encontradoXNombre.StrDescripcionConcepto}"], taskInfo: [asignarEncontradoX_Nombre, crearNuevoX_Nombre]);
                 }
                 else
                 {
@@ -240,28 +240,28 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (detail.IdGrupoTag1 != 0 && !detail.Etiqueta1.IsNullOrEmptyOrWhiteSpace()) detail.IdEtiqueta1 = await getOrCreateIdEtiqueta1(detail.Etiqueta1, detail.IdGrupoTag1);
             // A group is set but no tag name is given. This is a warning that holds the save,
             // unlike the plain warning below.
-            detail.HandleError(idGrupoTag1 != 0 && detail.IdGrupoTag1 != 0 && detail.Etiqueta1.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag1).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta1], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
+            detail.HandleError(idGrupoTag1 != 0 && detail.IdGrupoTag1 != 0 && detail.Etiqueta1.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag1).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta1], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
             // A tag name is given but not found in its group. This is only a warning that the tag
             // will be created.
-            detail.HandleError(idGrupoTag1 != 0 && detail.IdGrupoTag1 != 0 && detail.IdEtiqueta1 == 0 && !detail.Etiqueta1.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag1).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta1], tipoInconsistencia: TipoInconsistencia.Advertencia);
+            detail.HandleError(idGrupoTag1 != 0 && detail.IdGrupoTag1 != 0 && detail.IdEtiqueta1 == 0 && !detail.Etiqueta1.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag1).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta1], tipoInconsistencia: TipoInconsistencia.Advertencia);
 
             // Slots 2 to 5 repeat the slot 1 order: look up, then the missing-tag check, then the
             // will-be-created check.
             if (detail.IdGrupoTag2 != 0 && !detail.Etiqueta2.IsNullOrEmptyOrWhiteSpace()) detail.IdEtiqueta2 = await getOrCreateIdEtiqueta1(detail.Etiqueta2, detail.IdGrupoTag2);
-            detail.HandleError(idGrupoTag2 != 0 && detail.IdGrupoTag2 != 0 && detail.Etiqueta2.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag2).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta2], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
-            detail.HandleError(idGrupoTag2 != 0 && detail.IdGrupoTag2 != 0 && detail.IdEtiqueta2 == 0 && !detail.Etiqueta2.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag2).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta2], tipoInconsistencia: TipoInconsistencia.Advertencia);
+            detail.HandleError(idGrupoTag2 != 0 && detail.IdGrupoTag2 != 0 && detail.Etiqueta2.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag2).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta2], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
+            detail.HandleError(idGrupoTag2 != 0 && detail.IdGrupoTag2 != 0 && detail.IdEtiqueta2 == 0 && !detail.Etiqueta2.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag2).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta2], tipoInconsistencia: TipoInconsistencia.Advertencia);
 
             if (detail.IdGrupoTag3 != 0 && !detail.Etiqueta3.IsNullOrEmptyOrWhiteSpace()) detail.IdEtiqueta3 = await getOrCreateIdEtiqueta1(detail.Etiqueta3, detail.IdGrupoTag3);
-            detail.HandleError(idGrupoTag3 != 0 && detail.IdGrupoTag3 != 0 && detail.Etiqueta3.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag3).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta3], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
-            detail.HandleError(idGrupoTag3 != 0 && detail.IdGrupoTag3 != 0 && detail.IdEtiqueta3 == 0 && !detail.Etiqueta3.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag3).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta3], tipoInconsistencia: TipoInconsistencia.Advertencia);
+            detail.HandleError(idGrupoTag3 != 0 && detail.IdGrupoTag3 != 0 && detail.Etiqueta3.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag3).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta3], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
+            detail.HandleError(idGrupoTag3 != 0 && detail.IdGrupoTag3 != 0 && detail.IdEtiqueta3 == 0 && !detail.Etiqueta3.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag3).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta3], tipoInconsistencia: TipoInconsistencia.Advertencia);
 
             if (detail.IdGrupoTag4 != 0 && !detail.Etiqueta4.IsNullOrEmptyOrWhiteSpace()) detail.IdEtiqueta4 = await getOrCreateIdEtiqueta1(detail.Etiqueta4, detail.IdGrupoTag4);
-            detail.HandleError(idGrupoTag4 != 0 && detail.IdGrupoTag4 != 0 && detail.Etiqueta4.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag4).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta4], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
-            detail.HandleError(idGrupoTag4 != 0 && detail.IdGrupoTag4 != 0 && detail.IdEtiqueta4 == 0 && !detail.Etiqueta4.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag4).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta4], tipoInconsistencia: TipoInconsistencia.Advertencia);
+            detail.HandleError(idGrupoTag4 != 0 && detail.IdGrupoTag4 != 0 && detail.Etiqueta4.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag4).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta4], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
+            detail.HandleError(idGrupoTag4 != 0 && detail.IdGrupoTag4 != 0 && detail.IdEtiqueta4 == 0 && !detail.Etiqueta4.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag4).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta4], tipoInconsistencia: TipoInconsistencia.Advertencia);
 
             if (detail.IdGrupoTag5 != 0 && !detail.Etiqueta5.IsNullOrEmptyOrWhiteSpace()) detail.IdEtiqueta5 = await getOrCreateIdEtiqueta1(detail.Etiqueta5, detail.IdGrupoTag5);
-            detail.HandleError(idGrupoTag5 != 0 && detail.IdGrupoTag5 != 0 && detail.Etiqueta5.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag5).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta5], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
-            detail.HandleError(idGrupoTag5 != 0 && detail.IdGrupoTag5 != 0 && detail.IdEtiqueta5 == 0 && !detail.Etiqueta5.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, desc: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag5).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta5], tipoInconsistencia: TipoInconsistencia.Advertencia);
+            detail.HandleError(idGrupoTag5 != 0 && detail.IdGrupoTag5 != 0 && detail.Etiqueta5.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag5).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta5], tipoInconsistencia: TipoInconsistencia.AdvertenciaRetenerSalvo);
+            detail.HandleError(idGrupoTag5 != 0 && detail.IdGrupoTag5 != 0 && detail.IdEtiqueta5 == 0 && !detail.Etiqueta5.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_SeCrearaEtiqueta, formatParms: [item.TagGrupos.Where(x => x.IdGrupoTag == detail.IdGrupoTag5).FirstOrDefault()?.NombreGrupoTag, detail.Etiqueta5], tipoInconsistencia: TipoInconsistencia.Advertencia);
 
         }
 

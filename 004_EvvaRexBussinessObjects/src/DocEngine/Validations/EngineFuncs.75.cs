@@ -78,16 +78,16 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             // Every required field is checked and recorded without stopping at the first failure,
             // so all missing waybill data is reported together.
-            _ = guia.EstadoValidar.HandleError(guia.NumIdTerceroTpteAereo.IsZeroOrNull(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.NumIdTerceroTpteAereo));
+            guia.EstadoValidar.HandleError(guia.NumIdTerceroTpteAereo.IsZeroOrNull(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.NumIdTerceroTpteAereo)]);
             // Unlike the other id checks, this is a plain comparison with zero, so a null land
             // carrier passes.
-            _ = guia.EstadoValidar.HandleError(guia.NumIdTerceroTpteTerrestre == 0, Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.NumIdTerceroTpteTerrestre));
-            _ = guia.EstadoValidar.HandleError(guia.IntIdVehiculo.IsZeroOrNull(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.IntIdVehiculo));
-            _ = guia.EstadoValidar.HandleError(guia.NumIdConceptoEmpaque.IsZeroOrNull(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.NumIdConceptoEmpaque));
-            _ = guia.EstadoValidar.HandleError(guia.StrListaPrecintos.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.StrListaPrecintos));
-            _ = guia.EstadoValidar.HandleError(guia.StrCodigoVuelo.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.StrCodigoVuelo));
-            _ = guia.EstadoValidar.HandleError(guia.StrIdDocumentoGuiaTpte.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.StrIdDocumentoGuiaTpte));
-            _ = guia.EstadoValidar.HandleError(guia.StrPuertoEntrada.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, nameof(guia.StrPuertoEntrada));
+            guia.EstadoValidar.HandleError(guia.NumIdTerceroTpteTerrestre == 0, Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.NumIdTerceroTpteTerrestre)]);
+            guia.EstadoValidar.HandleError(guia.IntIdVehiculo.IsZeroOrNull(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.IntIdVehiculo)]);
+            guia.EstadoValidar.HandleError(guia.NumIdConceptoEmpaque.IsZeroOrNull(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.NumIdConceptoEmpaque)]);
+            guia.EstadoValidar.HandleError(guia.StrListaPrecintos.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.StrListaPrecintos)]);
+            guia.EstadoValidar.HandleError(guia.StrCodigoVuelo.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.StrCodigoVuelo)]);
+            guia.EstadoValidar.HandleError(guia.StrIdDocumentoGuiaTpte.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.StrIdDocumentoGuiaTpte)]);
+            guia.EstadoValidar.HandleError(guia.StrPuertoEntrada.IsNullOrEmptyOrWhiteSpace(), Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(guia.StrPuertoEntrada)]);
 
 
             // The agency id is looked up as a contract number, and the contract's business partner
@@ -131,11 +131,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // With no address selected this still runs a lookup for id 0; both checks that
                 // follow require HasValue, so its result is ignored in that case.
                 EvvaRex_Terceros_OtrasDirecciones dir = await TerceroFuncs.GetDireccionByIdAsync(doc.Header.IdDireccion.GetValueOrDefault(), Cx);
-                _ = doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir == null, Errors.TERCERO_OtraDireccionNoExiste);
+                doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir == null, Errors.TERCERO_OtraDireccionNoExiste);
                 // The owner check compares IdDireccion with the loaded row's Id, so it only fires
                 // when the lookup returns a row under a different Id; the not-found case is
                 // reported by the line before.
-                _ = doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir != null && doc.Header.IdDireccion != dir.Id, Errors.TERCERO_OtraDireccionNoPertenece, [doc.Header.Merlin_Contratos.StrNombreUsuario]);
+                doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir != null && doc.Header.IdDireccion != dir.Id, Errors.TERCERO_OtraDireccionNoPertenece, [doc.Header.Merlin_Contratos.StrNombreUsuario]);
 
 
             }

@@ -54,7 +54,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (parms.NumIdContrato <= 0)
                     parms.NumIdContrato = await ResolveDefaultNumIdContratoAsync(dpCx, result);
 
-                result.HandleError(parms.NumIdContrato <= 0, Errors.TERCERO_NoExiste, "ParqueaderoNumIdContratoDefault (Flex)");
+                result.HandleError(parms.NumIdContrato <= 0, Errors.TERCERO_NoExiste, ["ParqueaderoNumIdContratoDefault (Flex)"]);
                 if (result.EstadoValidar.TieneInconsistencias) return result;
 
                 var docDef = EngineFuncs.GetDocDefinitionParkingPedido();
