@@ -15,7 +15,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         ComprasVentas,
         Remisiones,
         Pedidos,
-        Novedades
+        Novedades,
+        // names the movement log (EngineFuncs.72) gives the purchase/sales and news movements
+        Posical = ComprasVentas,
+        Novedad = Novedades
     }
 
 }
