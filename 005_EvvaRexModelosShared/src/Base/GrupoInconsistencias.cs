@@ -201,6 +201,6 @@ namespace EvvaRex.Modelos.Shared.Base
         FinalizarDocumento,
         Cascada,
         Datos,
-        Inconsistencias
+        Inconsistencias,
     }
 }

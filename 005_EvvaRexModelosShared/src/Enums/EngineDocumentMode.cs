@@ -19,6 +19,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Pruebas,
         // The same two modes as the engine definitions (EngineFuncs 9, 20-25) name them
         NO_Dummie = Final,
-        NoDummy = Final
+        NoDummy = Final,
     }
 }

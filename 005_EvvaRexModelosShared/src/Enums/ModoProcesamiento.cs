@@ -75,6 +75,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>Only the header of the document is created or loaded.</summary>
         SoloEncabezado,
         /// <summary>The document is loaded with header and detail.</summary>
-        Completo
+        Completo,
     }
 }

@@ -32,7 +32,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         Vtapedidos = Pedidos,
         Undefined = SinEstablecer,
         SINDEFINIR = SinEstablecer,
-        SinConfirmarOrigen = SinEstablecer
+        SinConfirmarOrigen = SinEstablecer,
+        // names the movement log (EngineFuncs.72) gives the purchase/sales and news movements
+        Posical = ComprasVentas,
+        Novedad = Novedades
     }
 
 }

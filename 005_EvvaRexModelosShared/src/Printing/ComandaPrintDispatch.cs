@@ -13,6 +13,6 @@ namespace EvvaRex.Modelos.Shared.Printing
         Enviar,
         LocalSystem = MerlinWorkstationTask,
         NetworkPrint = NetworkOrchestrator,
-        None = SkipPrint
+        None = SkipPrint,
     }
 }

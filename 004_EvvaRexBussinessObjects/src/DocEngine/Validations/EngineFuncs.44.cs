@@ -15,7 +15,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using System.Web.Script.Serialization;
 using System.Xml;
 using EvvaRex.BussinessObjects.DataRepository;
 
@@ -23,6 +22,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
 	public static partial class EngineFuncs
 	{
+		// State the steps below share by reference with the method that runs them.
+		private struct ReservaContext { public IEnumerable<Merlin_Movimientos_Pedidos_DetalleReserva> detalleActual; }
+		private struct ImpuestosDetalleContext { public IDetalleMovimiento newDet; public IDetalleMovimiento movBase; public EngineDocument targetDoc; }
+		private struct AliasImpuestosContext { public Type tipoAlias; }
+		private struct CapturasContext { public List<EngineCapturesEnum> capturasAdicionales; }
+		private struct CopiaDocumentoContext { public EngineDocDefinition docDef; }
+		private struct ArchivoXmlContext { public string tmpPath; }
+		private struct EncodingArchivoContext { public Encoding encoding; }
+		private struct FacturaXmlContext { public XmlElement root; }
+		private struct LineaFacturaContext { public XmlElement linea; public InformeRecepcionFacECompraDetalle newDetalle; }
+		private struct NodoImpuestoContext { public XmlElement impNode; }
+		private struct TarifaContext { public EngineDocument doc; public InfoCalculoImpuesto infoCalculo; }
+		private struct PlantillaCompraContext { public ImportCompraExcel compra; public string path; }
+		private struct ValidacionCompraContext { public ImportCompraExcel compra; }
+		private struct GrupoTagItemContext { public IEtiquetable item; }
+		private struct GrupoItemContext { public IEtiquetable item; }
+		private struct ReferenciaItemContext { public ImportComprasExcelDetail detail; public bool? incluirCodigoBarras; }
+		private struct ExportacionContext { public FieldsToExportConfiguration exportConfig; public IEtiquetable item; }
+
+		/// <summary>Marks a member for the translation of texts; Excluir leaves it out.</summary>
+		[AttributeUsage(AttributeTargets.All)]
+		private sealed class TraducibleAttribute : Attribute { public bool Excluir { get; set; } }
+
 		#region OnAdded
 		static void AjustarCantidadReserva(Merlin_Movimientos_Pedidos_DetalleReserva existe, decimal cantidadEsperada, ref ReservaContext ctx)
 		{
@@ -158,6 +180,23 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		#endregion
 
 		#region Import SAP formatos
+		// Namespaces (cac, cbc) of the invoice being read, set before its nodes are read.
+		internal static XmlNamespaceManager NsManager;
+
+		// Text of the node at xpath under node (trimmed when asked), null when it is absent.
+		static string GetNodeText(XmlNode node, string xpath, bool trim = false)
+		{
+			var text = node?.SelectSingleNode(xpath, NsManager)?.InnerText;
+			return trim ? text?.Trim() : text;
+		}
+
+		// Numbers in UBL use the invariant format; an absent or unreadable node gives 0.
+		static decimal GetNodeDecimal(XmlNode node, string xpath) =>
+			decimal.TryParse(GetNodeText(node, xpath), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var valor) ? valor : 0;
+
+		static int GetNodeInt(XmlNode node, string xpath) =>
+			int.TryParse(GetNodeText(node, xpath), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var valor) ? valor : 0;
+
 		static string LeerArchivoXml(Encoding encoding, ref ArchivoXmlContext ctx)
 		{
 			EncodingArchivoContext encCtx;

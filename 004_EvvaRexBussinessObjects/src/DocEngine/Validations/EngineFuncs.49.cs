@@ -204,7 +204,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             System.Threading.Tasks.Parallel.ForEach(docs, totalizarDoc);
         }
 
-        public static async Task TotalizarDocumento(EngineDocument doc)
+        public static async Task TotalizarDocumentoInteractivo(this EngineDocument doc)
         {
             var list = doc.Detail.ToList();
             // Every detail item is cast to Merlin_Movimientos, so any other item type throws. Only
@@ -277,7 +277,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		/// <summary>
 		/// Consulta las comandas asociadas al documento
 		/// </summary>
-		public static async Task<List<EvvaRex_ABH_Comanda>> ConsultarComandas(IDapperConnection dpCx, string idDocumento)
+		public static async Task<List<EvvaRex_ABH_Comanda>> ConsultarComandas(IDapperContext dpCx, string idDocumento)
 		{
 			// The id is passed as a parameter and is not concatenated into the SQL.
 			var qry = $@"SELECT * FROM [dbo].[EvvaRex_ABH_Comandas] WHERE IdDocumentoERP = @idDocumento";
