@@ -16,6 +16,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using InfoPrefactura = EvvaRex.Modelos.Shared.Abh.InfoPrefactura;
 
 namespace EvvaRex.BussinessObjects.ABH
 {

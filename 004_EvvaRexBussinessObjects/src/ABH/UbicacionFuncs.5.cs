@@ -125,11 +125,5 @@ namespace EvvaRex.BussinessObjects.ABH
             public EvvaRex_Hotel_RegistroHuesped RegistroHuesped { get; set; }
         }
 
-        private class GruposUbicaciones
-        {
-            public TipoUbicacion Tipo { get; set; }
-            public int IdUbicacion { get; set; }
-        }
-
     }
 }

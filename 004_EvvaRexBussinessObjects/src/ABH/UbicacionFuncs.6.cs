@@ -341,13 +341,9 @@ namespace EvvaRex.BussinessObjects.ABH
             }
 
             // Runs on both branches, so the room is always released after billing or collection.
-            await LimpiarUbicacion(idUbicacion, liberar: true, dapperContext: dpCx);
+            await LimpiarUbicacion(idUbicacion, true, dpCx);
 
             return infoUbicacion;
-        }
-
-        public async static Task AsignarInfoImpresion(InfoUbicacion infoUbicacion, string consecutivo, DapperContext dpCx)
-        {
         }
 
         public async static Task<decimal> GetValorFacturacionDesayunoAsync(int fromDay, List<decimal> configTypesForMealCalculation, int configActiveDays, int dayOfWeek, decimal configFixedPrice, decimal customerListOfPrices, DapperContext dpCx)
@@ -376,71 +372,6 @@ namespace EvvaRex.BussinessObjects.ABH
             }, CommandType.StoredProcedure);
         }
 
-        /// <summary>
-        /// liberar true resets the room for a new guest and writes every listed column from the
-        /// loaded row; false reopens it under the current user. Either way the combined, blocked
-        /// and pin rows for the room are deleted.
-        /// </summary>
-        public async static Task LimpiarUbicacion(int idUbicacion, bool liberar, DapperContext dapperContext)
-        {
-            #region Parte para borrar los residuales de las ubicaciones
-            Merlin_BR_Mesas mesa = await dapperContext.Select<Merlin_BR_Mesas>()
-                .Where(x => x.IntIdMesa == idUbicacion).FirstOrDefaultAsync();
-
-            // Throws when no room exists with this id.
-            mesa.StrUsuarioAbre = dapperContext.UserName;
-            if (liberar)
-            {
-                mesa.BitAbierta = false;
-                mesa.DatFechaAbierta = null;
-                await dapperContext.UpdateAsync(mesa, mesa.GetMemberNames(
-                                                            g => g.Fecha,
-                                                            g => g.FechaRetiroTeorico,
-                                                            g => g.Reserva,
-                                                            g => g.IdReservaHabitacion,
-                                                            g => g.BitAbierta,
-                                                            g => g.StrUsuarioAbre,
-                                                            g => g.FechaAbre,
-                                                            g => g.StrUsuarioCierre,
-                                                            g => g.FechaCierre,
-                                                            g => g.CantidadHuespedesSuite,
-                                                            g => g.BitEnMantenimiento,
-                                                            g => g.DatFechaAbierta,
-                                                            g => g.ValorTiempo,
-                                                            g => g.IdEstadoMesa,
-                                                            g => g.IdRegistroHuesped,
-                                                            g => g.IntIdComandaItemPendiente,
-                                                            g => g.IntIdComandaItemIngresado,
-                                                            g => g.DatHoraCheckIn,
-                                                            g => g.DatHoraCheckOut));
-            }
-            else
-            {
-                mesa.BitAbierta = true;
-                mesa.DatFechaAbierta = DateTime.Now;
-                await dapperContext.UpdateAsync(mesa, mesa.GetMemberNames(
-                                                            g => g.BitAbierta,
-                                                            g => g.StrUsuarioAbre,
-                                                            g => g.DatFechaAbierta));
-            }
-
-            // Throws when the room's location has no third party row.
-            decimal idTerceroHab = (await dapperContext.Select<Merlin_BR_Ubicaciones_Terceros>().Where(x => x.IntIdUbicacion == mesa.IntIdUbicacion).FirstOrDefaultAsync()).NumIdTercero;
-
-            await dapperContext.ExecuteAsync(@"
-				DELETE FROM Merlin_BR_Mesas_Combinadas WHERE IntIdMesa = @idUbicacion
-				DELETE FROM Merlin_BR_Mesas_Bloqueadas WHERE IntIdMesa = @idUbicacion
-				DELETE FROM Merlin_BR_Mesas_Pins WHERE IntIdMesa = @idUbicacion
-			", new { idUbicacion = idUbicacion });
-
-            #endregion
-        }
-
-        public async static Task<List<Merlin_vw_Br_FacturasMesa>> GetInfoFacturasUbicacion(int IdUbicacion, DapperContext dapperContext)
-        {
-            return (await dapperContext.SelectAsync<Merlin_vw_Br_FacturasMesa>("dbo.PR_ABH_OBTENER_FACTURAS_H", new { idUbicacion = IdUbicacion }, CommandType.StoredProcedure));
-        }
-
         public async static Task<bool> IsHabitacionAbiertaAsync(int idUbicacion, DapperContext dpCx)
         {
             return await dpCx.Select<Merlin_BR_Mesas>().Where(x => x.IntIdUbicacion == idUbicacion).AnyAsync();
@@ -464,30 +395,6 @@ namespace EvvaRex.BussinessObjects.ABH
         {
             public TipoUbicacion Tipo { get; set; }
             public int IdUbicacion { get; set; }
-        }
-    }
-
-    /// <summary>
-    /// Surcharge line for a stay: item, quantity and total value. Cantidad zero means no surcharge.
-    /// </summary>
-    public class RecargoHospedaje
-    {
-        public decimal IdItem { get; set; }
-        public decimal Cantidad { get; set; }
-        public decimal Valor { get; set; }
-
-        public RecargoHospedaje(decimal idItem, decimal cantidad, decimal valor)
-        {
-            IdItem = idItem;
-            Cantidad = cantidad;
-            Valor = valor;
-        }
-
-        public RecargoHospedaje()
-        {
-            IdItem = 0;
-            Cantidad = 0;
-            Valor = 0;
         }
     }
 }

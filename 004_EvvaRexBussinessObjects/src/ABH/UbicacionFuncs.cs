@@ -17,7 +17,6 @@ using static EvvaRex.Tools.Dapper.WhereExtensions;
 using Dapper;
 using System.Data;
 using EvvaRex.BussinessObjects.Engine;
-using static EvvaRex.BussinessObjects.ABH.ConsumoFuncs;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.BussinessObjects.DocEngine;
 using System.Runtime.CompilerServices;

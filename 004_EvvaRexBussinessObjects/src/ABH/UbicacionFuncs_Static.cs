@@ -172,16 +172,6 @@ namespace EvvaRex.BussinessObjects.ABH
                 return infoUbic;
             }
         }
-        /// <summary>
-        /// When there are guest details, the first guest's third party is billed for the room and
-        /// the given idTercero is ignored.
-        /// </summary>
-        private static decimal SeleccionarTerceroFacturaHabitacion(EvvaRex_Hotel_RegistroHuesped registro,decimal idTercero)
-        {
-            if (registro.EvvaRex_Hotel_RegistroHuesped_Detalle.Count() > 0)
-                return registro.EvvaRex_Hotel_RegistroHuesped_Detalle.First().NumIdTercero;
-            return idTercero;
-        }
         private static async Task Validarregistro(EvvaRex_Hotel_RegistroHuesped registro, DapperContext context)
         {
             using (var dpCx = context.CloneOrDefault())
@@ -441,8 +431,6 @@ namespace EvvaRex.BussinessObjects.ABH
             }
             return txt;
         }
-
-        private static List<GruposUbicaciones> IdGrupoUbicacionesPersonales { get; set; } = new List<GruposUbicaciones>();
 
         //Solicitar ubicación para TBuzon y TAreaPersonal
         public static async Task<InfoUbicacion> SolicitarUbicacionPersonal(decimal idTercero, TipoUbicacion tipo, DapperContext context)

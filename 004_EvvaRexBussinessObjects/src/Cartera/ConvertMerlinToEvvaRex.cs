@@ -8,7 +8,7 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using static EvvaRex.Modelos.Transaccional.Merlin_Contratos;
+using static EvvaRex.Modelos.Shared.Transaccional.Merlin_Contratos;
 
 namespace EvvaRex.BussinessObjects.Cartera
 {

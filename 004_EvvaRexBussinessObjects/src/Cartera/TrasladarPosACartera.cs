@@ -5,7 +5,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
-using DapperExtensions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
@@ -19,11 +18,11 @@ using EvvaRex.Tools.Dapper;
 namespace EvvaRex.BussinessObjects.Cartera
 {
     /// <summary>
-    /// Permission gate for moving a POS invoice to receivables; Verificar checks HasAccess, Run and
-    /// ViewDetail together before anything else runs.
+    /// Permission gate for moving a POS invoice to receivables; Verificar checks the TrasladarPosCxC
+    /// flag before anything else runs.
     /// </summary>
     [IsSecured("TrasladarPosACartera", SecurityModules.Generico, "Trasladar factura POS * Traslada una factura POS a cartera")]
-    [SecurityFlag("TrasladarPosACartera", "Trasladar factura pos * Mover una factura POS de caja a cuentas por cobrar", SecurityFlags.HasAccess | SecurityFlags.Run | SecurityFlags.ViewDetail, true)]
+    [SecurityFlag("TrasladarPosACartera", "Trasladar factura pos * Mover una factura POS de caja a cuentas por cobrar", Modelos.Shared.Security.SecurityFlags.TrasladarPosCxC, true)]
     public class TrasladarPosACartera : EvvaRexViewModelBase
     {
         public TrasladarPosACartera(string idDocumento, decimal idTercero, EvvaRexEntities context)
@@ -52,7 +51,7 @@ namespace EvvaRex.BussinessObjects.Cartera
         {
             // Clears earlier results so a repeated call reports only this run's inconsistencies.
             EstadoValidar.Clean();
-            if (!IsAllowed(SecurityFlags.HasAccess | SecurityFlags.Run | SecurityFlags.ViewDetail))
+            if (!IsAllowed(Modelos.Shared.Security.SecurityFlags.TrasladarPosCxC))
             {
                 EstadoValidar.AddInconsistencia("", Errores.CARTERA_SinPermisoTrasaladarPosCxC);
                 return false;

@@ -4,6 +4,8 @@ using EvvaRex.Modelos.Shared.Base;
 namespace EvvaRex.BussinessObjects.Connectors
 {
     public delegate void IdDocumentoCruceChangedHandler(object sender, IdDocumentoCruceChangedEventArgs e);
+    /// <summary>Event data of IdDocumentoCruceChangedHandler (the crossed document changed).</summary>
+    public class IdDocumentoCruceChangedEventArgs : EventArgs { }
     /// <summary>
     /// Selects how withholdings and discounts are processed: purchase and sale documents, or
     /// payments and collections.

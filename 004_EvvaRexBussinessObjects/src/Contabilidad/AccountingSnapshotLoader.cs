@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Dapper;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.Tools.Dapper.ReflectionTools;
 
 namespace EvvaRex.BussinessObjects.Contabilidad
 {

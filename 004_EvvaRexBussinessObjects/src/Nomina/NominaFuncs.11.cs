@@ -17,16 +17,14 @@ using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Shared.Nomina;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.BussinessObjects.Validators.BancarizacionValidator;
 using static EvvaRex.Modelos.Shared.Extensions.DateExtensions;
-using static EvvaRex.Modelos.Shared.Helpers.Constants;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {
     public static partial class NominaFuncs
     {
 
-        private static void CalcularValorHorasConcepto(EvvaRex_NM_Nomina concepto, ref brp a)
+        private static void CalcularValorHorasConcepto(EvvaRex_NM_Nomina concepto, ref (decimal basicoMes, decimal horasBase) a)
         {
             decimal porcentajeEmpleador = concepto.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleador;
             // For overtime concepts, 100 is added to the percentage so it becomes a full factor.
@@ -46,7 +44,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         /// Splits one worked shift across day, night and holiday bands. Each slice is added to
         /// a.matrizDeTiempoTrabajado as ordinary or overtime time.
         /// </summary>
-        private static void ClasificarTiempoTrabajado(Merlin_Nm_TurnosTrabajados registro, ref brt a)
+        private static void ClasificarTiempoTrabajado(Merlin_Nm_TurnosTrabajados registro, ref (NominaDocument document, InfoRegistroParaClasificar info, List<TiempoTrabajado> matrizDeTiempoTrabajado, decimal tiempoTotalAsignadoAFranjas, decimal tiempoTrabajadoPorClasificar, decimal tiempoTotalAsignado) a)
         {
             #region Ajustar linea base
 
@@ -95,14 +93,9 @@ namespace EvvaRex.BussinessObjects.Nomina
         /// Handles one band: minutes up to MinutosEsperadosTurno are ordinary and anything past
         /// that limit is overtime. A band can be split in two when the limit falls inside it.
         /// </summary>
-        private static void ClasificarFranja(FranjaDeTiempo franja, DateTime horaIni, DateTime horaFin, ref brt a)
+        private static void ClasificarFranja(FranjaDeTiempo franja, DateTime horaIni, DateTime horaFin, ref (NominaDocument document, InfoRegistroParaClasificar info, List<TiempoTrabajado> matrizDeTiempoTrabajado, decimal tiempoTotalAsignadoAFranjas, decimal tiempoTrabajadoPorClasificar, decimal tiempoTotalAsignado) a)
         {
-            var b = new brv
-            {
-                horaIni = horaIni,
-                horaFin = horaFin,
-                franja = franja
-            };
+            (DateTime horaIni, DateTime horaFin, FranjaDeTiempo franja, bool franjaEnFestivo) b = (horaIni, horaFin, franja, false);
 
             // The band counts as a holiday when its start date is in the document's holiday list
             // or when DayOfWeekNomina returns 7. The date of the band's start is what decides,
@@ -151,7 +144,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         /// Records one slice and updates all three counters by the same amount. The pending counter
         /// going down is what ends the loop in ClasificarTiempoTrabajado.
         /// </summary>
-        private static void AsignarMinutos(decimal mins, bool tiempoExtra, ref brt a, ref brv b)
+        private static void AsignarMinutos(decimal mins, bool tiempoExtra, ref (NominaDocument document, InfoRegistroParaClasificar info, List<TiempoTrabajado> matrizDeTiempoTrabajado, decimal tiempoTotalAsignadoAFranjas, decimal tiempoTrabajadoPorClasificar, decimal tiempoTotalAsignado) a, ref (DateTime horaIni, DateTime horaFin, FranjaDeTiempo franja, bool franjaEnFestivo) b)
         {
             // Both slices of a split band carry the same start and end times. Only Minutos tells
             // them apart.
@@ -222,7 +215,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         /// Adds one health entity per distinct NIT found in the imported records. A null NIT counts
         /// as one distinct value. The name comes from the first record that has that NIT.
         /// </summary>
-        private static void AgregarTercerosEps(ref bno a)
+        private static void AgregarTercerosEps(ref (List<ImportarContratosTemplate> registros, List<TerceroRol> tercerosRol) a)
         {
             List<string> tercerosEPS =
                 a.registros.Select(s => s.NitEPS).Distinct().ToList();
@@ -238,7 +231,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
         }
 
-        private static void AgregarTercerosArl(ref bno a)
+        private static void AgregarTercerosArl(ref (List<ImportarContratosTemplate> registros, List<TerceroRol> tercerosRol) a)
         {
             List<string> tercerosARL =
                 a.registros.Select(s => s.NitArl).Distinct().ToList();
@@ -258,7 +251,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         /// The name is taken from NombreAfpCesantias even though the key is NitAfpPension. Pension
         /// and severance funds both use the same tag.
         /// </summary>
-        private static void AgregarTercerosAfpPension(ref bno a)
+        private static void AgregarTercerosAfpPension(ref (List<ImportarContratosTemplate> registros, List<TerceroRol> tercerosRol) a)
         {
             List<string> tercerosAFP =
                 a.registros.Select(s => s.NitAfpPension).Distinct().ToList();
@@ -278,7 +271,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         /// A NIT that already appears as a pension fund is added again here under the same tag, so
         /// tercerosRol can hold duplicates.
         /// </summary>
-        private static void AgregarTercerosAfpCesantias(ref bno a)
+        private static void AgregarTercerosAfpCesantias(ref (List<ImportarContratosTemplate> registros, List<TerceroRol> tercerosRol) a)
         {
             List<string> tercerosAFP =
                 a.registros.Select(s => s.NitAfpCesantias).Distinct().ToList();
@@ -294,7 +287,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
         }
 
-        private static void AgregarTercerosCcf(ref bno a)
+        private static void AgregarTercerosCcf(ref (List<ImportarContratosTemplate> registros, List<TerceroRol> tercerosRol) a)
         {
             List<string> tercerosCCF =
                 a.registros.Select(s => s.NitCajaCompensacion).Distinct().ToList();
@@ -310,7 +303,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
         }
 
-        private static void AgregarTercerosBancos(ref bno a)
+        private static void AgregarTercerosBancos(ref (List<ImportarContratosTemplate> registros, List<TerceroRol> tercerosRol) a)
         {
             List<string> tercerosBancos =
                 a.registros.Select(s => s.NitBanco).Distinct().ToList();

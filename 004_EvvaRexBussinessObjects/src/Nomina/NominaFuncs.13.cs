@@ -12,7 +12,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using System.Collections.ObjectModel;
 using DocumentFormat.OpenXml.Office2013.Excel;
-using ContratoTerminoFijoImportTemplate = EvvaRex.Modelos.Shared.Nomina.ContratoTerminoFijoImportTemplate;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Contabilidad;
 

@@ -92,16 +92,6 @@ public static partial class NominaFuncs
     #endregion
     #region Implementación Clase de Cambios en turnos del tercero
 
-    public static async Task<List<Merlin_Terceros_TurnosxTercero>> ConsultarTurnosTercero(decimal idTercero, DapperContext context)
-    {
-        var consulta = context.Select<Merlin_Terceros_TurnosxTercero>()
-                   .Where(a => a.NumIdTercero == idTercero)
-                   .OrderBy(n => n.IntIdTerceroTurno);
-
-        var turnos = await consulta.ToListAsync();
-        return turnos;
-    }
-
     public static async Task AsignarTurnosNomina(decimal idTercero, DapperContext context)
     {
         var dapperContextConfig = await GetPermisoTerceroConfigAsync(idTercero, context);

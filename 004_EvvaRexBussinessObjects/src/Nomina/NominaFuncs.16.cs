@@ -14,7 +14,6 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Nomina;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
-using Select = EvvaRex.Tools.Dapper.Select;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

@@ -112,27 +112,9 @@ namespace EvvaRex.BussinessObjects.Nomina
 				Errors.NOMINA_NoSeEncontroElTurnoParaElTerceroFecha, new object[] { turno.DatFechaIngreso.Value.ToAnsiPlain(), turno.Merlin_Contratos.StrIniciales });
 			if(!turno.BitProcesado && turno.Merlin_Contratos.IntIdPlantillaTurnoAsociada.HasValue && !turno.IntIdTurnoAsignado.HasValue)
 				await AsignarTurno(turno, context);
-		}
-
-		private static async Task AsignarTurno(Merlin_Nm_TurnosTrabajados turno, DapperContext context)
-		{
-			// A shift that is already processed or already grouped is left untouched.
-			if (turno.BitProcesado || turno.IntIdGrupoDeRegistros.HasValue)
-				return;
-			var turnoAnterior = await AsignarRegistroAnterior(turno, turno.DatFechaIngreso.Value, context);
-			using (var dpCx = Cx.Clone(context))
-			{
-				// When the contract has no group yet, 0 is used.
-				turno.Merlin_Contratos.IntIdGrupoDeRegistros = await dpCx.Select<Merlin_Contratos>(s => s.IntIdGrupoDeRegistros).Where(x => x.NumIdContrato == turno.NumIdContrato).FirstOrDefaultAsync<decimal?>() ?? 0;
-				AsignarGrupoRegistros(turno,turnoAnterior,context);
-				// The three rows are saved only if AsignarGrupoRegistros actually set a group.
-				if (turno.IntIdGrupoDeRegistros.HasValue)
-				{
-					await dpCx.UpdateAsync(turno,turno.GetMemberNames(g=>g.IntIdGrupoDeRegistros));
-					await dpCx.UpdateAsync(turnoAnterior, turnoAnterior.GetMemberNames(g=>g.IntIdGrupoDeRegistros));
-					await dpCx.UpdateAsync(turno.Merlin_Contratos, turno.Merlin_Contratos.GetMemberNames(g=>g.IntIdGrupoDeRegistros));
-				}
-			}
+			if (!turno.BitProcesado)
+				CalcularMinutosTrabajados(turno, context);
+			turno.EstadoValidar.HandleError(turno.FechaSalida.HasValue == false, Errors.CONTROLDEACCESO_SinFechaSalida);
 		}
 
 		public static async Task AsignarPeriodosNomina(DateTime fechaInicial, IValidable validable,

@@ -6,7 +6,6 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using static EvvaRex.Tools.Dapper.LambdaDapper;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

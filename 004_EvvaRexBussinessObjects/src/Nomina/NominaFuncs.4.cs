@@ -15,7 +15,6 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.ReportsBO;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.BussinessObjects.Tasks;
-using static EvvaRex.Modelos.Shared.Constants.ConstantesEveryWherePage;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

@@ -46,15 +46,6 @@ namespace EvvaRex.BussinessObjects.Nomina
             turno.AddToRefreshAndUpdateList(nameof(turno.NumMinutosTrabajados));
         }
 
-        private static async Task ValidarTurnoTrabajado(Merlin_Nm_TurnosTrabajados turno, DapperContext context)
-        {
-            // Processed shifts keep their stored minutes; only unprocessed ones are recalculated
-            // before the exit-date check.
-            if (!turno.BitProcesado)
-                CalcularMinutosTrabajados(turno, context);
-            turno.EstadoValidar.HandleError(turno.FechaSalida.HasValue == false, Errors.CONTROLDEACCESO_SinFechaSalida);
-        }
-
         /// <summary>
         /// Only the records whose IntIdGrupoDeRegistros equals idGrupo take part; the group is
         /// built with an empty rule list because only manual adjustments run here.

@@ -13,8 +13,6 @@ using System.Data;
 using System.Linq;
 using System.Security.Principal;
 using System.Threading.Tasks;
-using static EvvaRex.BussinessObjects.Conexiones.ConectionContext;
-using static EvvaRex.BussinessObjects.Utilidades.NovedadesFuncj;
 
 namespace EvvaRex.BussinessObjects.Nomina
 {

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 
-using NetDef = EvvaRex.Common.Enums.Salud.RipsFeVEnumsDef;
 
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Modelos.Shared.Enums;
@@ -21,7 +20,7 @@ namespace EvvaRex.BussinessObjects.Salud
         public static partial class RipsFuncs
         {
             public static async Task<Consulta> LoadConsultaAsync(
-                Merlin_Citas cita,
+                Merlin_Citas_Encabezado cita,
                 Merlin_Citas_Detalle detalle,
                 int consecutivo,
                 DapperContext dpCx)

@@ -65,7 +65,7 @@ namespace EvvaRex.BussinessObjects.Salud
             /// Each value is taken from the header first and from the detail when the header or its
             /// field is null.
             /// </summary>
-            public static async System.Threading.Tasks.Task<Rips.Consulta> GenerarConsultaRipsAsync(
+            public static async System.Threading.Tasks.Task<Consulta> GenerarConsultaRipsAsync(
                 Merlin_Citas_Encabezado cita,
                 Merlin_Citas_Detalle detalle,
                 decimal consecutivo,
@@ -97,7 +97,7 @@ namespace EvvaRex.BussinessObjects.Salud
                     Queries.Rips.ListadoDiagnosticos,
                     new MerlinFilter().Add(new Filter("numId", cita?.N_CITA ?? detalle?.N_CITA)).Add(new Filter("strTipoConsulta", "Diagnostico")));
 
-                var consulta = new Rips.Consulta();
+                var consulta = new Consulta();
                 // Gives the form "yyyy-MM-dd HH:mm", e.g. "2024-03-05 14:30".
                 consulta.FechaInicioAtencion = $"{(cita?.D_CITA ?? detalle?.D_CITA):yyyy-MM-dd} {(cita?.H_INI ?? detalle?.H_INI):HH:mm}";
                 consulta.NumAutorizacion = "";

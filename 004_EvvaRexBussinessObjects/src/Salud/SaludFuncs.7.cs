@@ -20,7 +20,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
-using NetDef = EvvaRex.Common.Enums.Salud.RipsFeVEnumsDef;
 
 namespace EvvaRex.BussinessObjects.Salud
 {

@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using static EvvaRex.BussinessObjects.DataRepository.SrvFuncs;
-using static EvvaRex.BussinessObjects.Engine.ValidadoresShared;
+using EvvaRex.Recursos.Controles.Shared;
 
 namespace EvvaRex.BussinessObjects.Salud;
 

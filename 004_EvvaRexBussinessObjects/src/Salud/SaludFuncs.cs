@@ -222,9 +222,9 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
       return anios;
     }
 
-    private static AsyncObservableCollection<EvvaRex.Modelos.Shared.Salud.Month> GetMonths(int anio, List<HistorialPaciente> hist)
+    private static AsyncObservableCollection<Mes> GetMonths(int anio, List<HistorialPaciente> hist)
     {
-      var meses = new AsyncObservableCollection<EvvaRex.Modelos.Shared.Salud.Month>();
+      var meses = new AsyncObservableCollection<Mes>();
 
       var hcMeses = hist.Where(w => w.Anio == anio).ToList();
 
@@ -247,7 +247,7 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
         if (mesInfo.Item3 == 0) return meses;
 
         meses.Add(
-            new EvvaRex.Modelos.Shared.Salud.Month()
+            new Mes()
             {
               Nombre = mesInfo.Item1,
               Dias = GetDias(anio, mesInfo.Item3, hcMeses)

@@ -69,20 +69,6 @@ select * from Segu_Usuarios_PropiedadesExtendidas
             }
         }
 
-        /// <summary>
-        /// When no group matches grpId, a null group is passed on to validation. The validable and
-        /// trySave arguments are ignored; the duplicate-name check is always skipped here.
-        /// </summary>
-        public static async Task<segu_Grupos> GetGrupoAsync(decimal grpId, DapperContext context, Boolean validable, Boolean trySave)
-        {
-            using (var dpCx = Cx.Clone(context))
-            {
-                segu_Grupos grupo = await dpCx.Select<segu_Grupos>().Where(w => w.GrpId == grpId).FirstOrDefaultAsync();
-                await ValidarGrupoUsuariosAsync(grupo, VldConstants.ValidateAll, dpCx, false);
-                return grupo;
-            }
-        }
-
 
         public static async Task ValidarGrupoUsuariosAsync(segu_Grupos grupo, String fieldName, DapperContext context, Boolean trySave = true)
         {

@@ -1,5 +1,6 @@
 using Dapper;
 using EvvaRex.Common.Enums;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;

@@ -20,7 +20,7 @@ namespace EvvaRex.BussinessObjects.Tesoreria
     {
         private string _IdDocumento;
 
-        public TesoreriaHelper(Modelos.Transaccional.Merlin_MovimientoDocumentosFacturacion_Enc doc, Modelos.Transaccional.EvvaRexEntities context)
+        public TesoreriaHelper(Merlin_MovimientoDocumentosFacturacion_Enc doc, Modelos.Transaccional.EvvaRexEntities context)
         {
             Context = context;
             Doc = doc;
@@ -41,17 +41,17 @@ namespace EvvaRex.BussinessObjects.Tesoreria
         {
         }
 
-        public List<Modelos.Transaccional.Merlin_Movimientos_Caja> MovimientoCaja { get; set; }
+        public List<Merlin_Movimientos_Caja> MovimientoCaja { get; set; }
 
         private string IdDocumento { get => _IdDocumento; set => SetProperty(ref _IdDocumento, value); }
         private Modelos.Transaccional.EvvaRexEntities Context { get; set; }
-        private Modelos.Transaccional.Merlin_MovimientoDocumentosFacturacion_Enc Doc { get; set; }
+        private Merlin_MovimientoDocumentosFacturacion_Enc Doc { get; set; }
 
         /// <summary>
         /// Each payment entry becomes a cash movement marked Added on the context; nothing is saved
         /// here, and RecaudarFactura does the save.
         /// </summary>
-        public async Task<Shared.Base.EstadoProceso> ValidarDetalleCaja(List<Modelos.Shared.Merlin_MediosPago> movCaja)
+        public async Task<Shared.Base.EstadoProceso> ValidarDetalleCaja(List<Merlin_MediosPago> movCaja)
         {
             await CheckDoc();
 
@@ -67,11 +67,11 @@ namespace EvvaRex.BussinessObjects.Tesoreria
                 return estado;
             }
 
-            MovimientoCaja = new List<Modelos.Transaccional.Merlin_Movimientos_Caja>();
+            MovimientoCaja = new List<Merlin_Movimientos_Caja>();
 
             foreach (var medioPago in movCaja)
             {
-                var mov = new Modelos.Transaccional.Merlin_Movimientos_Caja()
+                var mov = new Merlin_Movimientos_Caja()
                 {
                     StrIdDocumento = Doc.StrIdDocumento,
                     IntIdmedioPago = medioPago.IntIdmedioPago,
@@ -124,7 +124,7 @@ namespace EvvaRex.BussinessObjects.Tesoreria
                 // always credit nature "C".
                 var movSample = MovimientoCaja.First();
 
-                var mov = new Modelos.Transaccional.Merlin_Movimientos_Caja()
+                var mov = new Merlin_Movimientos_Caja()
                 {
                     StrIdDocumento = Doc.StrIdDocumento,
                     IntIdmedioPago = movSample.IntIdmedioPago,
@@ -155,7 +155,7 @@ namespace EvvaRex.BussinessObjects.Tesoreria
                 Doc = Doc ?? await Modelos.DataRepository.DocumentsRepository.GetByIDAsync(IdDocumento, 0, context, true);
         }
 
-        public async Task<Shared.Base.EstadoProceso> RecaudarFactura(List<Modelos.Shared.Merlin_MediosPago> movCaja, bool save)
+        public async Task<Shared.Base.EstadoProceso> RecaudarFactura(List<Merlin_MediosPago> movCaja, bool save)
         {
             var estado = new Shared.Base.EstadoProceso();
 

@@ -22,5 +22,12 @@ namespace EvvaRex.Modelos.Shared.Salud
             get { return _Eventos; }
             set { SetProperty(ref _Eventos, value); }
         }
+
+        AsyncObservableCollection<Day> _Dias;
+        public AsyncObservableCollection<Day> Dias
+        {
+            get { return _Dias; }
+            set { SetProperty(ref _Dias, value); }
+        }
     }
 }

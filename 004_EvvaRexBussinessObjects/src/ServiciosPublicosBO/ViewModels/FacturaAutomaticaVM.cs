@@ -996,15 +996,15 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                 // cleared for the user to pick by hand.
                 switch (ModoSeleccion.IdEnum)
                 {
-                    case ModoSeleccionDocumentos.Personalizada:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.Personalizada:
                         return;
-                    case ModoSeleccionDocumentos.Impresos:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.Impresos:
                         query = query.Where(x => x.BitEstadoImpreso == true);
                         break;
-                    case ModoSeleccionDocumentos.NoImpresos:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos:
                         query = query.Where(x => x.BitEstadoImpreso == false);
                         break;                    
-                    case ModoSeleccionDocumentos.Todos:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.Todos:
                         break;
                 }
 
@@ -1423,8 +1423,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                         // changes. The second change re-runs the selection through the
                         // PropertyChanged handler even if NoImpresos was already active, so the
                         // documents that failed are selected again.
-                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ModoSeleccionDocumentos.Personalizada).FirstOrDefault();
-                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
+                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.Personalizada).FirstOrDefault();
+                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
 
                         ReporteInconsistencias = new EstadoProceso();
 
@@ -1679,7 +1679,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             FacturasSectorActivo = new AsyncObservableCollection<Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Resumen>(await ESPRepository.GetConfirmacionFacturaClicloBySectorAsync(CicloSeleccionado.NumClaveCiclo, SectorActivo.NumIdSector, IncluirFacturasMororosSuspendidos, IdCicloReimprimirVencidosDesde, Context));
 
             // Loading a sector preselects the invoices not yet printed.
-            ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
+            ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
 
             SeleccionarDocumentos();
 
@@ -1743,7 +1743,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                         Progreso.NumeroTareasProcesadas++;
                     }
 
-                    ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
+                    ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
 
                     SeleccionarDocumentos();
                 }

@@ -1,15 +1,13 @@
-using Acme.BussinessObjects.Search;
-using Acme.BussinessObjects.Terceros;
+using EvvaRex.BussinessObjects.Search;
 
-using Acme.Common.Misc;
 
-using Acme.Modelos.Shared.Base;
-using Acme.Modelos.Shared.Extensions;
-using Acme.Modelos.Shared.Nomina;
-using Acme.Modelos.Shared.Search;
-using Acme.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Modelos.Shared.Nomina;
+using EvvaRex.Modelos.Shared.Search;
+using EvvaRex.Modelos.Shared.Transaccional;
 
-using Acme.Tools.Dapper;
+using EvvaRex.Tools.Dapper;
 
 using System;
 using System.Collections.Generic;
@@ -18,13 +16,13 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace Acme.BussinessObjects.Nomina
+namespace EvvaRex.BussinessObjects.Nomina
 {
     public static partial class NominaFuncs
     {
         #region Novedad
 
-        public async static Task ValidarUMCantidadNovedad(Acme_NM_Novedades novedad, DapperContext context)
+        public async static Task ValidarUMCantidadNovedad(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
@@ -43,15 +41,15 @@ namespace Acme.BussinessObjects.Nomina
             AjustarFechas(novedad, context);
 
             // Notificar por cambios a propiedades calculadas 
-            novedad.AddToRefreshAndUpdateList(nameof(Acme_NM_Novedades.UmCantidad));
+            novedad.AddToRefreshAndUpdateList(nameof(EvvaRex_NM_Novedades.UmCantidad));
         }
 
-        public async static Task ValidarFechaInicial(Acme_NM_Novedades novedad, DapperContext context)
+        public async static Task ValidarFechaInicial(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
             // Garantiza que contrato esta lleno
-            novedad.Acme_NM_Contratos ??= await GetContratoByIdAsync(novedad.IdContrato, context);
+            novedad.EvvaRex_NM_Contratos ??= await GetContratoByIdAsync(novedad.IdContrato, context);
 
             // Skips the range check when the cycle error is already set. If that error is not set
             // but the cycle is not loaded, this throws, so ValidarCiclo has to run first.
@@ -59,11 +57,11 @@ namespace Acme.BussinessObjects.Nomina
                 !novedad.FechaHoraInicial.Between(novedad.Merlin_nm_CiclosDeNomina.DatFechaIni, novedad.Merlin_nm_CiclosDeNomina.DatFechaFin),
                 Errors.NOMINA_FechaInicialNovedadNoEsVálida);
 
-            novedad.EstadoValidar.HandleError(novedad.FechaHoraInicial < novedad.Acme_NM_Contratos.FechaIngreso,
+            novedad.EstadoValidar.HandleError(novedad.FechaHoraInicial < novedad.EvvaRex_NM_Contratos.FechaIngreso,
                 Errors.NOMINA_FechaNovedadAnteriorAIngreso);
         }
 
-        public static void ValidarFechaFinal(Acme_NM_Novedades novedad, DapperContext context)
+        public static void ValidarFechaFinal(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
@@ -74,7 +72,7 @@ namespace Acme.BussinessObjects.Nomina
         /// <summary>
         /// Ajusta fechas de la novedad para que sean consistentes con la cantidad y unidad de medida.
         /// </summary>
-        public static void AjustarFechas(Acme_NM_Novedades novedad, DapperContext context)
+        public static void AjustarFechas(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
@@ -86,11 +84,11 @@ namespace Acme.BussinessObjects.Nomina
                 novedad.FechaHoraFinal = novedad.FechaHoraInicial.AddSeconds(Convert.ToDouble(novedad.Merlin_UnidadesDeMedida.NumConversionBase * novedad.Cantidad));
 
             // Notifica al modelo que fechas fueron actualizadas
-            novedad.AddToRefreshAndUpdateList(nameof(Acme_NM_Novedades.FechaHoraInicial));
-            novedad.AddToRefreshAndUpdateList(nameof(Acme_NM_Novedades.FechaHoraFinal));
+            novedad.AddToRefreshAndUpdateList(nameof(EvvaRex_NM_Novedades.FechaHoraInicial));
+            novedad.AddToRefreshAndUpdateList(nameof(EvvaRex_NM_Novedades.FechaHoraFinal));
         }
 
-        public async static Task ValidarCiclo(Acme_NM_Novedades novedad, DapperContext context)
+        public async static Task ValidarCiclo(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
@@ -100,7 +98,7 @@ namespace Acme.BussinessObjects.Nomina
             novedad.EstadoValidar.HandleError(novedad.NumClaveCiclo == default || novedad.Merlin_nm_CiclosDeNomina == null, Errors.NOMINA_NovedadRequiereCiclo);
         }
 
-        public async static Task ValidarNovedadAsync(Acme_NM_Novedades novedad, DapperContext context)
+        public async static Task ValidarNovedadAsync(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
@@ -114,23 +112,23 @@ namespace Acme.BussinessObjects.Nomina
                 if (contrato != null)
                 {
                     novedad.IdContrato = contrato.Id;
-                    novedad.Acme_NM_Contratos = contrato;
+                    novedad.EvvaRex_NM_Contratos = contrato;
                 }
             }
         }
 
-        private static void ValidarTerceroNovedad(Acme_NM_Novedades novedad, DapperContext context)
+        private static void ValidarTerceroNovedad(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
             novedad.EstadoValidar.HandleError(novedad.IdTercero == default, Errors.NOMINA_NovedadRequiereTercero);
         }
 
-        public async static Task<Acme_NM_Novedades> CreateNovedad(Merlin_nm_CiclosDeNomina ciclo, DapperContext context, bool interactiveMode = false)
+        public async static Task<EvvaRex_NM_Novedades> CreateNovedad(Merlin_nm_CiclosDeNomina ciclo, DapperContext context, bool interactiveMode = false)
         {
             using var dpCx = Cx.Clone(context);
 
-            var novedad = new Acme_NM_Novedades
+            var novedad = new EvvaRex_NM_Novedades
             {
                 // Ciclo se establece independiente del modo
                 NumClaveCiclo = ciclo.NumClaveCiclo
@@ -142,9 +140,9 @@ namespace Acme.BussinessObjects.Nomina
             return novedad;
         }
 
-        public async static Task<List<Acme_NM_Novedades>> GetNovedadesByCicloAsync(decimal claveCiclo, bool interactiveMode, DapperContext context)
+        public async static Task<List<EvvaRex_NM_Novedades>> GetNovedadesByCicloAsync(decimal claveCiclo, bool interactiveMode, DapperContext context)
         {
-            var novedades = await context.Get<Acme_NM_Novedades>(x => x.NumClaveCiclo == claveCiclo);
+            var novedades = await context.Get<EvvaRex_NM_Novedades>(x => x.NumClaveCiclo == claveCiclo);
 
             foreach (var novedad in novedades)
                 await SetInteractiveMode(interactiveMode, novedad, context);
@@ -157,7 +155,7 @@ namespace Acme.BussinessObjects.Nomina
         /// starts and ends inside the cycle, is returned more than once. Only the novelties that
         /// start in the cycle go through SetInteractiveMode.
         /// </summary>
-        public async static Task<List<Acme_NM_Novedades>> GetNovedadesAfectanCicloAsync(decimal idCiclo, DapperContext context)
+        public async static Task<List<EvvaRex_NM_Novedades>> GetNovedadesAfectanCicloAsync(decimal idCiclo, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
@@ -165,7 +163,7 @@ namespace Acme.BussinessObjects.Nomina
             var ciclo = await GetCicloNomimaPorClaveAsync(idCiclo, dpCx);
 
             // Guarda las novedades de a reultado final
-            var novedades = new List<Acme_NM_Novedades>();
+            var novedades = new List<EvvaRex_NM_Novedades>();
 
             // Novedad que inician dentro de este ciclo
             async Task AddNovedadesInicianEnCiclo()
@@ -177,7 +175,7 @@ namespace Acme.BussinessObjects.Nomina
             // Novedad que terminan dentro de este ciclo
             async Task AddNovedadesFinalizanEnCiclo()
             {
-                var novedadesQueTerminanEnEsteCiclo = await dpCx.GetCommand<Acme_NM_Novedades>()
+                var novedadesQueTerminanEnEsteCiclo = await dpCx.GetCommand<EvvaRex_NM_Novedades>()
                     .Select()
                     .Join<Merlin_nm_CiclosDeNomina, DapperContext>(j => j.Where(x => x.NumClaveCiclo == j.Id))
                     .Where(x => x.FechaHoraFinalDate <= ciclo.DatFechaFin)
@@ -190,7 +188,7 @@ namespace Acme.BussinessObjects.Nomina
             // Novedad traslapan el ciclo
             async Task AddNovedadesTraslapanCiclo()
             {
-                var novedadesQueTraslapanElCiclo = await dpCx.GetCommand<Acme_NM_Novedades>()
+                var novedadesQueTraslapanElCiclo = await dpCx.GetCommand<EvvaRex_NM_Novedades>()
                     .Select()
                     .Join<Merlin_nm_CiclosDeNomina, DapperContext>(j => j.Where(x => x.NumClaveCiclo == j.Id))
                     .Where(x => x.FechaHoraInicialDate <= ciclo.DatFechaIni)
@@ -208,7 +206,7 @@ namespace Acme.BussinessObjects.Nomina
             return novedades;
         }
 
-        public async static Task SetInteractiveMode(bool interactiveMode, Acme_NM_Novedades novedad, DapperContext context)
+        public async static Task SetInteractiveMode(bool interactiveMode, EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             if (interactiveMode)
             {
@@ -223,8 +221,8 @@ namespace Acme.BussinessObjects.Nomina
                     ((IEasySearchParms)novedad.SearchParmsConc).SelectedItem = await SearchFuncs.GetConceptoNominaById(novedad.IdConcepto, context);
 
                 novedad.Merlin_nm_CiclosDeNomina = await GetCicloNomimaPorClaveAsync(novedad.NumClaveCiclo, context);
-                novedad.Acme_NM_ConceptosDeNomina = (novedad.IdConcepto == 0) ? null :
-                    await context.Select<Acme_NM_ConceptosDeNomina>().Where(x => x.Id == novedad.IdConcepto).FirstOrDefaultAsync();
+                novedad.EvvaRex_NM_ConceptosDeNomina = (novedad.IdConcepto == 0) ? null :
+                    await context.Select<EvvaRex_NM_ConceptosDeNomina>().Where(x => x.Id == novedad.IdConcepto).FirstOrDefaultAsync();
 
                 // Consolidar unidades de medida
                 novedad.UnidadesDeMedidaValidas = new ObservableCollection<Merlin_UnidadesDeMedida>(await GetUnidadesDeMedidaValidasAsync(context));
@@ -255,7 +253,7 @@ namespace Acme.BussinessObjects.Nomina
         /// </summary>
         private async static void Novedad_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (sender is Acme_NM_Novedades novedad)
+            if (sender is EvvaRex_NM_Novedades novedad)
                 using (var dpCx = Cx.Clone((DapperContext)novedad.Context))
                     await ValidateNovedadNomina(novedad, dpCx, e.PropertyName);
         }
@@ -278,11 +276,11 @@ namespace Acme.BussinessObjects.Nomina
             return (await dpCx.QueryAsync<Merlin_UnidadesDeMedida>(cmd)).ToList();
         }
 
-        public async static Task EliminarNovedadAsync(Acme_NM_Novedades novedad, DapperContext context)
+        public async static Task EliminarNovedadAsync(EvvaRex_NM_Novedades novedad, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
-            // No se puede eliminar de un ciclo que ya englobó a Acme_NM_Acumulados
+            // No se puede eliminar de un ciclo que ya englobó a EvvaRex_NM_Acumulados
             var ciclo = await GetCicloNomimaPorClaveAsync(novedad.NumClaveCiclo, dpCx);
             // A finished cycle blocks the delete. If the key finds no cycle, ciclo is null and
             // this line throws.
@@ -338,7 +336,7 @@ namespace Acme.BussinessObjects.Nomina
         /// new Task with an async lambda turns the lambda into async void. Exceptions thrown inside
         /// it are not seen by the returned Task.
         /// </summary>
-        public static Task GetTaskGenararTiempoLaboradoContratoAsync(NominaDocument document, Acme_NM_Contratos contrato, List<Acme_NM_Novedades> novedades, DapperContext context) =>
+        public static Task GetTaskGenararTiempoLaboradoContratoAsync(NominaDocument document, EvvaRex_NM_Contratos contrato, List<EvvaRex_NM_Novedades> novedades, DapperContext context) =>
             new Task(async () => { await GenerarTiempoLaboradoContratoAsync(document, contrato, novedades, context); });
 
         /// <summary>
@@ -346,7 +344,7 @@ namespace Acme.BussinessObjects.Nomina
         /// retirement date and cycle end. A null, default or later retirement date counts as the
         /// cycle end.
         /// </summary>
-        private async static Task GenerarTiempoLaboradoContratoAsync(NominaDocument document, Acme_NM_Contratos contrato, List<Acme_NM_Novedades> novedades, DapperContext context)
+        private async static Task GenerarTiempoLaboradoContratoAsync(NominaDocument document, EvvaRex_NM_Contratos contrato, List<EvvaRex_NM_Novedades> novedades, DapperContext context)
         {
             // Datos para el loop
             var fchInicial = (contrato.FechaIngreso > document.Ciclo.DatFechaIni) ? contrato.FechaIngreso : document.Ciclo.DatFechaIni;
@@ -373,31 +371,31 @@ namespace Acme.BussinessObjects.Nomina
         #region Contratos
 
 
-        public async static Task<List<Acme_NM_TiposDeContrato>> GetTiposDeContrato(DapperContext context)
+        public async static Task<List<EvvaRex_NM_TiposDeContrato>> GetTiposDeContrato(DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
-            return await dpCx.Select<Acme_NM_TiposDeContrato>().ToListAsync();
+            return await dpCx.Select<EvvaRex_NM_TiposDeContrato>().ToListAsync();
         }
 
-        public async static Task<Acme_NM_TiposDeContrato> GetTipoDeContratoByIdAsync(int idTipoContrato, DapperContext context)
+        public async static Task<EvvaRex_NM_TiposDeContrato> GetTipoDeContratoByIdAsync(int idTipoContrato, DapperContext context)
         {
             using var dpCx = Cx.Clone(context);
 
-            return await dpCx.Select<Acme_NM_TiposDeContrato>().Where(x => x.Id == idTipoContrato).FirstOrDefaultAsync();
+            return await dpCx.Select<EvvaRex_NM_TiposDeContrato>().Where(x => x.Id == idTipoContrato).FirstOrDefaultAsync();
         }
 
-        public async static Task ValidarTipoDeContrato(Acme_NM_TiposDeContrato tipoContrato, string fieldName, DapperContext context1, bool save)
+        public async static Task ValidarTipoDeContrato(EvvaRex_NM_TiposDeContrato tipoContrato, string fieldName, DapperContext context1, bool save)
         {
             //update tc
-            Acme_NM_TiposDeContrato tc = new Acme_NM_TiposDeContrato();
+            EvvaRex_NM_TiposDeContrato tc = new EvvaRex_NM_TiposDeContrato();
 
             using var dpCx = Cx.Clone(context1);
 
             // Validations available in nominaVldFuncs.cs
-            var vldSet = new List<ValidationItem<Acme_NM_TiposDeContrato>>()
+            var vldSet = new List<ValidationItem<EvvaRex_NM_TiposDeContrato>>()
             {
-                new ValidationItem<Acme_NM_TiposDeContrato>().AddValidation(async (c) => { await NominaValidationFuncs.ValidarTipoDeContrato(c, context1, save); }),
+                new ValidationItem<EvvaRex_NM_TiposDeContrato>().AddValidation(async (c) => { await NominaValidationFuncs.ValidarTipoDeContrato(c, context1, save); }),
             };
 
             await VldFuncs.ValidateObject(tipoContrato, vldSet, dpCx, fieldName, async () =>

@@ -1,7 +1,6 @@
 using Dapper;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
-using PlatformObjects;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Printing;
-using QueryBuilder;
 
 namespace EvvaRex.BussinessObjects.Salud.Plantillas.Funcs
 {
