@@ -38,7 +38,7 @@ namespace EvvaRex.BussinessObjects.DbTools
         {
             // Starts the notification before connecting so failures have a place to be logged.
             // logBackupPaths must be non-null because of Count.
-            var notif = await ChangeDescriptionTo(Get(Notification.SYS, "RestaurandoDB", context), $"Iniciando restauración de la base de datos {dbName} desde {fullBackupPath} con {logBackupPaths.Count} logs.").SaveChangesAsync();
+            var notif = await LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.SYS, "RestaurandoDB", context), $"Iniciando restauración de la base de datos {dbName} desde {fullBackupPath} con {logBackupPaths.Count} logs.").SaveChangesAsync();
             try
             {
                 using (var connection = new SqlConnection(context.ConnectionString))
@@ -117,7 +117,7 @@ namespace EvvaRex.BussinessObjects.DbTools
 
         public static async Task<NotificationInfo> GetNotificationForBackupAsync(DapperContext context, BackupType backupType = BackupType.Full)
         {
-            return await ChangeDescriptionTo(Get(Notification.SYS, "BackupDatabase", context), $"Iniciando backup de la base de datos {context.DatabaseName} de tipo {backupType}.").SaveChangesAsync();
+            return await LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.SYS, "BackupDatabase", context), $"Iniciando backup de la base de datos {context.DatabaseName} de tipo {backupType}.").SaveChangesAsync();
         }
 
         /// <summary>
@@ -368,13 +368,13 @@ namespace EvvaRex.BussinessObjects.DbTools
                 }
 
                 // Mark notification as completed and scheduled for cleanup (success)
-                var endedInfo = ChangeToEndedAndMarkToDelete(notificationInfo, $"Backup de tipo {backupType} realizado exitosamente en {backupFile}.");
+                var endedInfo = LocalNotificationFuncs.ChangeToEndedAndMarkToDelete(notificationInfo, $"Backup de tipo {backupType} realizado exitosamente en {backupFile}.");
                 await endedInfo.AddManualCloseCommand().SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
             {
-                var errorInfo = ChangeToError(notificationInfo);
+                var errorInfo = LocalNotificationFuncs.ChangeToError(notificationInfo);
                 await errorInfo.AddInconsistences(ex).AddManualCloseCommand().SaveChangesAsync();
             }
 
@@ -607,8 +607,8 @@ namespace EvvaRex.BussinessObjects.DbTools
             DapperContext context,
             bool useOnline = true)
         {
-            notification ??= await ChangeDescriptionTo(
-                    Get(Notification.SYS, "RebuildIndexesSmartManaged", context),
+            notification ??= await LocalNotificationFuncs.ChangeDescriptionTo(
+                    LocalNotificationFuncs.Get(Notification.SYS, "RebuildIndexesSmartManaged", context),
                     $"Iniciando reconstrucción inteligente de índices (C# managed) en la base de datos {context.DatabaseName}.")
                 .SaveChangesAsync();
 

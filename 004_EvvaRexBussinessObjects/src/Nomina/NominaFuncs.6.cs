@@ -293,14 +293,14 @@ namespace EvvaRex.BussinessObjects.Nomina
                     }
 
                     TiempoTrabajado tiempoTrabajado = new TiempoTrabajado();
-                    tiempoTrabajado.TipoHorario = item.Tipo;
+                    tiempoTrabajado.Tipo = item.Tipo;
 
-                    // Desde and Hasta are offsets from midnight of the shifted event date, using
+                    // HoraInicial and HoraFinal are offsets from midnight of the shifted event date, using
                     // the minute values worked out above. They are not the real clock times of the
                     // entry and exit.
-                    tiempoTrabajado.Desde = registroEntrada.DatFechaEvento.AddDays(registroEntrada.DiasPosterioresAlEvento).TruncTime().AddMinutes((double)tiempoEntrada);
-                    tiempoTrabajado.Hasta = registroEntrada.DatFechaEvento.AddDays(registroEntrada.DiasPosterioresAlEvento).TruncTime().AddMinutes((double)tiempoSalida);
-                    tiempoTrabajado.Minutos = tiempoTrabajado.Desde.MinutesBetweenDatesAsDecimal(tiempoTrabajado.Hasta);
+                    tiempoTrabajado.HoraInicial = registroEntrada.DatFechaEvento.AddDays(registroEntrada.DiasPosterioresAlEvento).TruncTime().AddMinutes((double)tiempoEntrada);
+                    tiempoTrabajado.HoraFinal = registroEntrada.DatFechaEvento.AddDays(registroEntrada.DiasPosterioresAlEvento).TruncTime().AddMinutes((double)tiempoSalida);
+                    tiempoTrabajado.Minutos = tiempoTrabajado.HoraInicial.MinutesBetweenDatesAsDecimal(tiempoTrabajado.HoraFinal);
 
                     tiempoTotalAsignado += tiempoSalida;
                     tiempoTotalAsignadoAFranjas += tiempoSalida;
@@ -316,11 +316,11 @@ namespace EvvaRex.BussinessObjects.Nomina
                     TiempoTrabajado tiempoTrabajado = new TiempoTrabajado();
                     // The baseline holds three slots per date, and the last one is the late night
                     // slot. On an empty baseline Last() throws before the ?? fallback is reached.
-                    tiempoTrabajado.TipoHorario = document.LineaBaseDeTiempo.Last()?.Tipo ?? 0;
+                    tiempoTrabajado.Tipo = document.LineaBaseDeTiempo.Last()?.Tipo ?? 0;
 
-                    tiempoTrabajado.Desde = DateExtensions.AsignarHora(registroEntrada.DatFechaEvento.TruncTime().AddDays(registroEntrada.DiasPosterioresAlEvento), TimeSpan.Parse(registroEntrada.StrHoraEntrada));
-                    tiempoTrabajado.Hasta = DateExtensions.AsignarHora(registroEntrada.DatFechaEvento.TruncTime().AddDays(registroEntrada.DiasPosterioresAlEvento), TimeSpan.Parse(registroEntrada.StrHoraSalida));
-                    tiempoTrabajado.Minutos = tiempoTrabajado.Desde.MinutesBetweenDatesAsDecimal(tiempoTrabajado.Hasta);
+                    tiempoTrabajado.HoraInicial = DateExtensions.AsignarHora(registroEntrada.DatFechaEvento.TruncTime().AddDays(registroEntrada.DiasPosterioresAlEvento), TimeSpan.Parse(registroEntrada.StrHoraEntrada));
+                    tiempoTrabajado.HoraFinal = DateExtensions.AsignarHora(registroEntrada.DatFechaEvento.TruncTime().AddDays(registroEntrada.DiasPosterioresAlEvento), TimeSpan.Parse(registroEntrada.StrHoraSalida));
+                    tiempoTrabajado.Minutos = tiempoTrabajado.HoraInicial.MinutesBetweenDatesAsDecimal(tiempoTrabajado.HoraFinal);
 
                     tiempoTotalAsignado += tiempoTrabajado.Minutos;
                     tiempoTotalAsignadoAFranjas += tiempoTrabajado.Minutos;

@@ -14,6 +14,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Salud.Rips;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Recursos.Controles.Shared;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 using Dapper;

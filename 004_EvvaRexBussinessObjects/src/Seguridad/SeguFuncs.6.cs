@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

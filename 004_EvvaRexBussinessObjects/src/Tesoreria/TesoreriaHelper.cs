@@ -8,6 +8,7 @@ using Shared = EvvaRex.Modelos.Shared;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Base;
 using System.ComponentModel;
 
 namespace EvvaRex.BussinessObjects.Tesoreria
@@ -106,7 +107,7 @@ namespace EvvaRex.BussinessObjects.Tesoreria
 
             var totales = new TotalesDocumento();
 
-            await totales.QuickTotals(Doc.Merlin_Movimientos, Doc.Merlin_Movimientos_Otros.ToList(), OrigenDelMovimiento.Ventas, null, Context);
+            await totales.QuickTotals(Doc.Merlin_Movimientos, Doc.Merlin_Movimientos_Otros.ToList(), OrigenDelMovimiento.ComprasVentas, null, Context);
 
             var totalCaja = MovimientoCaja.Sum(s => s.NumValor);
             // Change is what was paid minus the document total, for example 120 paid on a total of

@@ -13,6 +13,28 @@ namespace EvvaRex.Modelos.Shared.Nomina
         ExtraDiurno=4,
         ExtraNocturno=5,
         ExtraDiurnoFestivo=6,
-        ExtraNocturnoFestivo=7
+        ExtraNocturnoFestivo=7,
+        // Names the payroll files give the same bands (ordinary/surcharge/overtime, day/night,
+        // holiday): HRD/HRN ordinary hours, HED/HEN overtime, the Dominical* ones on holidays.
+        Normal = Diurno,
+        Diurna = Diurno,
+        HRD = Diurno,
+        Nocturna = Nocturno,
+        HorarioNocturno = Nocturno,
+        HRN = Nocturno,
+        FestivoDiurno = DiurnoFestivo,
+        DominicalHRDF = DiurnoFestivo,
+        FestivoNocturno = NocturnoFestivo,
+        DominicalHRNF = NocturnoFestivo,
+        ExtraDiurna = ExtraDiurno,
+        HED = ExtraDiurno,
+        ExtraNocturna = ExtraNocturno,
+        HEN = ExtraNocturno,
+        ExtraOrdinariaNocturna = ExtraNocturno,
+        NocturnaEextra = ExtraNocturno,
+        DominicalHEF = ExtraDiurnoFestivo,
+        DominicalFestivoOrdinaria = ExtraDiurnoFestivo,
+        DominicalHEN = ExtraNocturnoFestivo,
+        DominicalFestivoNocturna = ExtraNocturnoFestivo
     }
 }
