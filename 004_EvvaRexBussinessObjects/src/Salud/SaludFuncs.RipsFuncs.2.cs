@@ -117,7 +117,7 @@ where ltrim(rtrim(isnull(c.StrIdDocumentoFacturacion, ''))) <> ''
         private static async Task<bool> ValidateHealthFaceAprobadaAsync(string docId, Validable validable, DapperContext dpCx)
         {
             var faceQueue = await dpCx.Select<EvvaRex_FACE_SendQueue>()
-                .Where(docId, x => x.StrIdDocumento).FirstOrDefaultAsync();
+                .Where(x => x.StrIdDocumento == docId).FirstOrDefaultAsync();
 
             // All three conditions must hold: the queue row exists, is approved and belongs to the
             // Salud module. A document missing from the queue fails the same way as an unapproved
@@ -168,7 +168,7 @@ select NumIdDetCita
             envio.FechaEnviado = null;
             // The schedule time comes from the server clock rather than the local one, so the
             // reset record is placed against the server's time.
-            envio.FechaProgramado = await NowOnServerAsync(dpCx);
+            envio.FechaProgramado = await dpCx.NowOnServerAsync();
 
             // Only the listed columns are written; any other field on the envío row keeps its
             // stored value.

@@ -253,5 +253,9 @@ namespace EvvaRex.Modelos.Shared.Base
         Error = Inconsistencia,
         Warning = Advertencia,
         Informacion = Info,
+        Informativa = Info,
+        Alerta = Advertencia,
+        Aviso = Advertencia,
+        CriticalError = ErrorCritico,
     }
 }

@@ -13,6 +13,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Get,
         GetAll,
         None,
-        NetworkError
+        NetworkError,
+        Create = Add
     }
 }

@@ -40,6 +40,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento
+        EsDocumento,
+        Edicion = Interactivo
     }
 }

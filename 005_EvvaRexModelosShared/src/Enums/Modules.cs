@@ -113,6 +113,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         VentasFacturacionPOSElectronico =59,
         Parqueadero = 60,
         // The searches' name for zero: no filter on the module.
-        Todos = Nodefinido
+        Todos = Nodefinido,
+        POS = VentasPos,
+        Reservas = ReservasABH
     }
 }

@@ -6,7 +6,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// CheckIn takes zero and becomes the default operation.
         /// </summary>
         CheckIn,
-        CheckOut
+        CheckOut,
+        // Names the hotel files give the same operations when working out surcharges.
+        CheckInHecho = CheckIn,
+        HabitacionOcupadaEntrada = CheckIn,
+        CheckOutRealizado = CheckOut,
+        HabitacionOcupadaSalida = CheckOut
     }
 
 }

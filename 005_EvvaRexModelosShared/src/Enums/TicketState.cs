@@ -7,6 +7,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         APROVED = Aprobado,
         Caducado=2,
         Usado=3,
-        Rechazado=4
+        Rechazado=4,
+        Authorized = Aprobado
     }
 }

@@ -31,7 +31,6 @@ namespace EvvaRex.Modelos.Shared.Nomina
         ExtraNocturna = ExtraNocturno,
         HEN = ExtraNocturno,
         ExtraOrdinariaNocturna = ExtraNocturno,
-        NocturnaEextra = ExtraNocturno,
         DominicalHEF = ExtraDiurnoFestivo,
         DominicalFestivoOrdinaria = ExtraDiurnoFestivo,
         DominicalHEN = ExtraNocturnoFestivo,

@@ -19,7 +19,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             Context = Tools.Dapper.Cx.Default();
             PropertyChanged += TipoServicioPublicoVM_PropertyChanged;
             //Parámetros: Documentos
-            BusqTipoDocFacturacion = SearchFuncs.GetSearchTipoDocumentoParms(Context,OnTipoDocSelectedChanged);
+            BusqTipoDocFacturacion = SearchFuncs.GetSearchTipoDocumentoParms(Context,OnTipoDocSelectedChanged, null);
         }
 
         private void TipoServicioPublicoVM_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
