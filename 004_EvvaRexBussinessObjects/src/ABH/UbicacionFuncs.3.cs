@@ -234,7 +234,7 @@ namespace EvvaRex.BussinessObjects.ABH
             {
                 // The location is read through the caller's context, outside the transaction
                 // started below. Its NumIdTercero is stamped on every new comensal.
-                Merlin_BR_Mesas ubicacion =(await GetUbicacionByIdAsync(idUbicacion, context: context));
+                Merlin_BR_Mesas ubicacion =(await GetUbicacionBasicInfoAsync(idUbicacion, context));
                 dpCx.BeginTransaction();
                 EstadoProceso estado = new EstadoProceso(cantidadComensales);
                 // The existing rows are also read with the caller's context, not dpCx, so the read
@@ -323,7 +323,7 @@ namespace EvvaRex.BussinessObjects.ABH
         {
             using (DapperContext dpCx = context.Clone())
             {
-                Merlin_BR_Mesas ubic = await GetUbicacionByIdAsync(idUbicacion, context: dpCx);
+                Merlin_BR_Mesas ubic = await GetUbicacionBasicInfoAsync(idUbicacion, dpCx);
                 // When the location is LIBRE it is opened through the id-based overload before the
                 // document is linked.
                 if (ubic.TagEstado == (int)EvvaRexTags.LIBRE) await AbrirUbicacion(idUbicacion, dpCx);

@@ -60,4 +60,15 @@ namespace EvvaRex.BussinessObjects.Cartera
         public string StrNitUsuario { get; set; }
         public string StrNombreUsuario { get; set; }
     }
+
+    /// <summary>
+    /// A withholding or deduction total of a document, by debit/credit side (the
+    /// GetConsultaRetenciones/Deducciones* queries of CarteraFuncs).
+    /// </summary>
+    public class DetalleDeduccionesRetenciones
+    {
+        public decimal NumValor { get; set; }
+        public string StrIdCr_Db { get; set; }
+        public string StrIdDocumentoCruce { get; set; }
+    }
 }

@@ -174,7 +174,7 @@ namespace EvvaRex.BussinessObjects.MediosDePago
                 Context = context,
                 Name = "Medios de Pago",
                 ItemExists = ItemExists,
-                SearchElementParms = SearchFuncs.GetSearchMediosPagoParms(context),
+                SearchElementParms = SearchFuncs.GetSearchMediosPagoParms(context, null, null),
                 FeaturedElement = null,
                 FeaturesControl = ControlDeOpcionesMediosPago,
                 Features = new ObservableCollection<IFeature<Merlin_MediosPago>>

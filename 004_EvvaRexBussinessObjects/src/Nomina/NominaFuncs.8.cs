@@ -494,7 +494,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             // Totals are recomputed after every concept update, whether one concept or all of them
             // ran, so the displayed totals follow the latest detail lines.
-            await Totalizar();
+            Totalizar(t);
 
         }
 

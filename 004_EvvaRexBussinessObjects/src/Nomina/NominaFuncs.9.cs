@@ -203,17 +203,17 @@ namespace EvvaRex.BussinessObjects.Nomina
             List<ValidationItem<EvvaRex_NM_Novedades>> vlds = new List<ValidationItem<EvvaRex_NM_Novedades>>();
             // Each rule has a numeric code and a list of the members it depends on. The list ties
             // the rule to the fields whose changes it validates.
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(101, ValidarTerceroNovedad, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.IdTercero })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(102, ValidarNovedadAsync, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.IdTercero, x.IdContrato })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(103, ValidarConceptoNovedad, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.IdConcepto })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(104, ValidarCiclo, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.NumClaveCiclo })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(105, ValidarUMCantidadNovedad, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.Merlin_UnidadesDeMedida })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(106, ValidarCantidadNovedad, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.UmCantidad, x.Cantidad })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(101, ValidarTerceroNovedad, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.IdTercero })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(102, ValidarNovedadAsync, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.IdTercero, x.IdContrato })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(103, ValidarConceptoNovedad, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.IdConcepto })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(104, ValidarCiclo, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.NumClaveCiclo })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(105, ValidarUMCantidadNovedad, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.Merlin_UnidadesDeMedida })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(106, ValidarCantidadNovedad, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.UmCantidad, x.Cantidad })));
             // Dates are adjusted before the two date rules run, so those rules check the adjusted
             // values.
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(107, AjustarFechas, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.FechaHoraInicial, x.Cantidad })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(108, ValidarFechaInicial, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.FechaHoraInicial, x.Cantidad })));
-            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(109, ValidarFechaFinal, GetMemberNames<EvvaRex_NM_Novedades>(x => new { x.FechaHoraFinal, x.Cantidad })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(107, AjustarFechas, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.FechaHoraInicial, x.Cantidad })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(108, ValidarFechaInicial, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.FechaHoraInicial, x.Cantidad })));
+            vlds.Add(new ValidationItem<EvvaRex_NM_Novedades>(109, ValidarFechaFinal, default(EvvaRex_NM_Novedades).GetMemberNames(x => new { x.FechaHoraFinal, x.Cantidad })));
             return vlds;
         }
 

@@ -81,7 +81,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
         {
             Progreso = new ProgresoTarea();
             Context = Cx.Default();
-            BusqConcTrans = SearchFuncs.GetSearchConceptoTransaccionalParms(Context, TipoConceptoTransaccional.Ninguno, OnConcTransEncontrato);
+            BusqConcTrans = SearchFuncs.GetSearchConceptoTransaccionalParms(Context, TipoConceptoTransaccional.Ninguno, OnConcTransEncontrato, null);
             EstadoValidar = new EstadoProceso(this);
             NormalizadorDir = new NormalizarDirecciones();
             ServidorImpresion = PlatformObjects.PrinterHandler;

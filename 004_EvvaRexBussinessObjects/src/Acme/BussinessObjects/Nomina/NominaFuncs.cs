@@ -211,8 +211,8 @@ namespace EvvaRex.BussinessObjects.Nomina
             if (interactiveMode)
             {
                 // Get models
-                novedad.SearchParmsTer = SearchFuncs.GetSearchContratoNominaParms(context, true);
-                novedad.SearchParmsConc = SearchFuncs.GetSearchConceptoNominaParms(context, false);
+                novedad.SearchParmsTer = SearchFuncs.GetSearchContratoNominaParms(context, true, null, null);
+                novedad.SearchParmsConc = SearchFuncs.GetSearchConceptoNominaParms(context, false, null, null);
 
                 // Asignar selected items
                 if (novedad.IdTercero != default)
@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // Valida cualquier cambio en la novedad.
                 novedad.PropertyChanged += Novedad_PropertyChanged;
 
-                await ValidateNovedadNomina(novedad, context);
+                await ValidateNovedadNomina(novedad, context, null);
             }
         }
 

@@ -1,0 +1,12 @@
+namespace EvvaRex.Modelos.Shared.Enums
+{
+    /// <summary>
+    /// Special kind of an item (IntTipoEspecialItem of Merlin_ConceptosFacturacion). 3 marks the
+    /// discount/deduction lines the engine, treasury and portfolio code test for.
+    /// </summary>
+    public enum TipoEspecialItem
+    {
+        DESCUENTOS = 3,
+        Deducciones = DESCUENTOS
+    }
+}
