@@ -109,7 +109,7 @@ namespace EvvaRex.BussinessObjects.ABH
                         // day. Example: check-in 11:00, checkout 12:00, minimum 120 minutes; 60
                         // minutes is not more than 120, so the expected checkout becomes 12:00 the
                         // day after.
-                        if (minutosEsperadosHospedaje.TotalMinutes > parametros.TiempoHospedajeMinimoAplicarTarifaCompletaMins)
+                        if (minutosEsperadosHospedaje.TotalMinutes > (double)parametros.TiempoHospedajeMinimoAplicarTarifaCompletaMins)
                             fechaFinal = proximoCHeckout;
                         else fechaFinal = proximoCHeckout.AddDays(1);
                         RoomRegistration.CheckOutFechaEsperada = fechaFinal;
@@ -119,7 +119,7 @@ namespace EvvaRex.BussinessObjects.ABH
                     {
                         // A zero checkout time means a stay of fixed length, counted in minutes
                         // from the check-in instant.
-                        RoomRegistration.CheckOutFechaEsperada = RoomRegistration.CheckInFecha.AddMinutes(parametros.TiempoHospedajeMinutos);
+                        RoomRegistration.CheckOutFechaEsperada = RoomRegistration.CheckInFecha.AddMinutes((double)parametros.TiempoHospedajeMinutos);
                     }
                                 
 

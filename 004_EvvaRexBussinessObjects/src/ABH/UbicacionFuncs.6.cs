@@ -335,7 +335,7 @@ namespace EvvaRex.BussinessObjects.ABH
                     // still unpaid.
                     foreach (var factura in facturas.Where(x => x.StrIdDocumentoCaja == null && x.StrIdDocumentoCxC == null).ToList())
                     {
-                        await EngineFuncs.RecaudarUbicacionAsync(ubicacion, factura.StrIdDocumentoFactura, movCaja, dpCx: dpCx);
+                        await EngineFuncs.RecaudarUbicacionAsync(ubicacion, factura.StrIdDocumentoFactura, movCaja, desdeCheckout: true, context: dpCx);
                     }
                 }
             }

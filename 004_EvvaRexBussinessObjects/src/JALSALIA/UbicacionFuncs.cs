@@ -27,13 +27,13 @@ namespace EvvaRex.BussinessObjects.JALSALIA
                     // The name stays null when no contract matches idTercero; the table is still
                     // created.
                     var nombre = await dpCx.Select<Merlin_Contratos>(s => s.StrNombreUsuario)
-                        .WithNoLock().Where(x => x.NumIdContrato == idTercero).FirstOrDefaultAsync();
+                        .WithNoLock().Where(x => x.NumIdContrato == idTercero).FirstOrDefaultAsync<string>();
 
                     // A new table is its own parent and starts closed, not merged, and seats one
                     // person.
                     ubicacion = new Merlin_BR_Mesas()
                     {
-                        IntIdUbicacion = grupo.IdUbicacion,
+                        IntIdUbicacion = grupo.IntIdUbicacion,
                         IntIdMesa = idUbicacion,
                         IntNumeroPersonas = 1,
                         NumIdTercero = idTercero,

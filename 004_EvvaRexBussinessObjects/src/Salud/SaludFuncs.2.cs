@@ -130,7 +130,7 @@ select
             List<ValidationItem<Merlin_vet_Especies>> vldSet = GetEspecieValidationSet();
 
             // validamos los datos de la especie
-            await VldFuncs.ValidateObject(especie, vldSet, context, null, null);
+            await VldFuncs.ValidateObject(especie, vldSet, context);
         }
 
         public static async Task ValidarEspecieVeterinariaAsync(Merlin_vet_Especies especie, string fieldName, DapperContext context) {
@@ -167,7 +167,7 @@ select
 
         private static void ValidarEspecieVeterinaria_NombreEspecie(Merlin_vet_Especies especie , DapperContext context) {
             especie.HandleError(
-                condition: especie.NombreEspecie.IsNullOrEmptyOrWhiteSpace(), Errors.SALUD_Vete_NombreEspecieRequerido
+                expresion: especie.NombreEspecie.IsNullOrEmptyOrWhiteSpace(), Errors.SALUD_Vete_NombreEspecieRequerido
                 );
         }
 
@@ -190,7 +190,7 @@ select
             List<ValidationItem<Merlin_vet_pacientes>> vldSet = GetValidationSet();
 
             // validamos los datos del paciente
-            await VldFuncs.ValidateObject(paciente, vldSet, context, null, null);
+            await VldFuncs.ValidateObject(paciente, vldSet, context);
         }
 
         public static async Task ValidarPacienteVeterinarioAsync(Merlin_vet_pacientes paciente, string fieldName, DapperContext context) {

@@ -289,7 +289,7 @@ where isnull(e.Generado, 0) = 1
                     if (!await ValidatePerfilFevRipsAsync(gate, dpCx))
                         return (gate.EstadoValidar, null);
 
-                    var envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>(null)
+                    var envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>()
                         .Where(strIdDocumento, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento))
                         .FirstOrDefaultAsync();
 
@@ -324,7 +324,7 @@ where isnull(e.Generado, 0) = 1
                     // The row is read again after the package is built. Building may be what first
                     // creates or updates the envio row, and the first read may have returned null
                     // or stale data before the build.
-                    envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>(null)
+                    envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>()
                         .Where(strIdDocumento, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento))
                         .FirstOrDefaultAsync();
 

@@ -298,7 +298,7 @@ order by enc.NumIdCita desc
                 // Takes the first diagnosis across all details that has a principal diagnosis type
                 // and a non-blank code. Details without a diagnosis list are treated as empty.
                 var diagnostico = cita.Merlin_Citas_Detalle
-                    .SelectMany(d => d.Merlin_Citas_Detalle_Diagnostico ?? new List<Merlin_Citas_Detalle_Diagnostico>())
+                    .SelectMany(d => d.Merlin_Citas_Detalle_Diagnostico ?? Enumerable.Empty<Merlin_Citas_Detalle_Diagnostico>())
                     .FirstOrDefault(x => x.IdTipoDiagnosticoPrincipal.HasValue && !string.IsNullOrWhiteSpace(x.IdDiagnostico));
 
                 // Returns an empty string rather than null, so callers can test with

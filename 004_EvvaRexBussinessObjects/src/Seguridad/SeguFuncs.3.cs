@@ -409,7 +409,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 using (var dpCx = context.Clone())
                 {
                     var vldSet = GetUsuarioEnGrupoValidationSet(false);
-                    await VldFuncs.ValidateObject(usuario, fieldName: fieldName, context: dpCx, vldSet: vldSet, doWork: async () =>
+                    await VldFuncs.ValidateObject(usuario, field: fieldName, context: dpCx, validations: vldSet, saveFunc: async () =>
                     {
                         if (trySave)
                             if (usuario.IsValid)

@@ -328,7 +328,7 @@ where mod.IntIdModulo = @IntIdModulo
             parm.HandleError(
                 parm.StrNombreCopias.IsNullOrEmptyOrWhiteSpace() || isWRongFormat,
                 Errors.GENERAL_NombreCopiasNoEsValido,
-                paramsInconsistencia: TipoInconsistencia.Warning);
+                tipo: TipoInconsistencia.Warning);
         }
 
         public static async Task ValidarPermiso(Merlin_ParametrosEmpresa_x_Modulo parm, DapperContext context)

@@ -1041,14 +1041,14 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                             {
                                 // A reconnection or connection counts the days from the previous
                                 // event (or the period start) up to this event as out of service.
-                                diasFueraDeServicio = tmpFechaDesde.DaysBetweenDates(info.DatFechaEfectuado);
+                                diasFueraDeServicio = (decimal)tmpFechaDesde.DaysBetweenDates(info.DatFechaEfectuado);
                             }
                             else
                             {
                                 // A disconnection or termination with no later event counts the
                                 // days from the event to the period end. If a later event exists,
                                 // that event accounts for the gap.
-                                diasFueraDeServicio = info.NumNextIdServicio == null ? info.DatFechaEfectuado.DaysBetweenDates(info.DatFechaHasta) : 0;
+                                diasFueraDeServicio = info.NumNextIdServicio == null ? (decimal)info.DatFechaEfectuado.DaysBetweenDates(info.DatFechaHasta) : 0;
                             }
                             // Days out of service from every event of the contract are subtracted
                             // from the cycle's days in service, one event after another.

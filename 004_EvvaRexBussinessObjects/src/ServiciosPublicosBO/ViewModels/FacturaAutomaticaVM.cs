@@ -166,7 +166,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             {
                 // Inconsistency and error reports come as JSON for an InfoEstado and are added to
                 // the on-screen list.
-                InfoEstado nt = Newtonsoft.Json.JsonConvert.DeserializeObject<InfoEstado>(msg.Value);
+                InfoEstado nt = Newtonsoft.Json.JsonConvert.DeserializeObject<InfoEstado>((string)msg.Value);
                 EstadoValidar.ListaInconsistencias.Add(nt);
             }
         }
