@@ -181,7 +181,7 @@ select
                 var cmd = @"SELECT * FROM Merlin_vet_Especies WHERE (NombreEspecie = @NombreEspecie OR @NombreEspecie LIKE NombreEspecie) AND IdEspecie <> @IdEspecie";
                 var query = (await dpCx.QueryAsync<Merlin_vet_Especies>(cmd:cmd, param: new { NombreEspecie = especie.NombreEspecie, IdEspecie = especie.IdEspecie })).FirstOrDefault();
                 especie.HandleError(
-                    condition: query != null, Errors.SALUD_Vete_NombreEspecieExiste
+                    expresion: query != null, Errors.SALUD_Vete_NombreEspecieDuplicado
                     );
             }
         }

@@ -82,7 +82,7 @@ namespace EvvaRex.BussinessObjects.Salud
             var vldSet = GetRazaValidationSet();
 
             // A null callback validates the breed without saving it.
-            await raza.ValidateObject(vldSet, context, (Func<Task>)null);
+            await VldFuncs.ValidateObject(raza, vldSet, context, (Func<Task>)null);
         }
 
         public static async Task ValidarRazaVeterinariaAsync(Merlin_vet_Razas raza, string fieldName, DapperContext context)
@@ -95,7 +95,7 @@ namespace EvvaRex.BussinessObjects.Salud
 
                 // The save callback runs after the rules for fieldName are checked, and it writes
                 // only when the whole breed is valid, so a failing rule keeps the row unchanged.
-                await raza.ValidateObject(vldSet, context, fieldName, async () =>
+                await VldFuncs.ValidateObject(raza, vldSet, context, fieldName, async () =>
                 {
                     if (raza.IsValid)
                     {
@@ -127,7 +127,7 @@ namespace EvvaRex.BussinessObjects.Salud
             vldSet.Add(new ValidationItem<Merlin_vet_Razas>(3, ValidarRazaVeterinaria_Merlin_vet_EspeciesAsync, obj.GetMemberNames(g => new { g.IdEspecie, g.Merlin_vet_Especies })));
             // The duplicate-name check is listed after the required-name check with the same
             // member, so an empty name is reported first.
-            vldSet.Add(new ValidationItem<Merlin_vet_Razas>(4, ValidarRazaVeterinaria_NombreRazaDuplicadoAsync, obj.GetMemberNames(g => new { g.NombreRaza })));
+            vldSet.Add(new ValidationItem<Merlin_vet_Razas>(4, Salud_ValidacionRaza, obj.GetMemberNames(g => new { g.NombreRaza })));
 
             return vldSet;
         }

@@ -59,9 +59,9 @@ namespace EvvaRex.BussinessObjects.Salud
 
             // The same self-exclusion as for species applies here, keyed on the breed code and
             // compared by description.
-            Merlin_vet_Razas? Duplicado = await _context.Select<Merlin_vet_Razas>().Where(x => x.DescripcionRaza == raza.DescripcionRaza && x.IdCodigoRaza != raza.IdCodigoRaza).FirstOrDefaultAsync();
+            Merlin_vet_Razas? Duplicado = await _context.Select<Merlin_vet_Razas>().Where(x => x.NombreRaza == raza.NombreRaza && x.IdRaza != raza.IdRaza).FirstOrDefaultAsync();
 
-            raza.HandleError(Duplicado != null, Errors.SALUD_Vete_DescripcionRazaDuplicado);
+            raza.HandleError(Duplicado != null, Errors.SALUD_Vete_NombreRazaDuplicado);
         }
         #endregion
     }

@@ -21,7 +21,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
 
                 var ticket = await transactionCx.Select<segu_Tickets>().Where(x => x.TicketId == request.TicketId).FirstOrDefaultAsync();
 
-                ticket.TicketState = TicketState.Authorized;
+                ticket.TicketState = (int)TicketState.Authorized;
 
                 _ = await transactionCx.UpdateAsync(ticket, ticket.GetMemberNames(g => g.TicketState));
 
@@ -49,7 +49,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     return false;
                 }
 
-                ticket.TicketState = TicketState.Authorized;
+                ticket.TicketState = (int)TicketState.Authorized;
                 
                 _ = await transactionCx.UpdateAsync(ticket, ticket.GetMemberNames(g => g.TicketState));
 
