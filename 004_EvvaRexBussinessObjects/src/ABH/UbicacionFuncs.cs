@@ -40,7 +40,7 @@ namespace EvvaRex.BussinessObjects.ABH
             int idUbicacion, DapperContext dpCx, EngineDocument doc)
         {
             bool docTieneErrores = idUbicacion < 0
-                ? EngineFuncs.TieneErroresFuncionales(doc)
+                ? doc.TieneErroresFuncionales()
                 : doc.Header.EstadoValidar.TieneInconsistencias;
             // A positive id, or a document with errors or inconsistencies, loads existing data.
             // Only a new location on a clean document is built from the document.

@@ -111,7 +111,7 @@ namespace EvvaRex.BussinessObjects.Salud
                     var detalle = await GetDetalleRipsAsync(numIdCita, dpCx);
                     if (detalle == null) return null;
 
-                    return await MapConsultaAsync(cita, detalle, consecutivo, dpCx);
+                    return await LoadConsultaAsync(cita, detalle, (int)consecutivo, dpCx);
                 }
             }
 
@@ -303,7 +303,7 @@ where isnull(e.Generado, 0) = 1
                     }
                     else
                     {
-                        var (buildEstado, built) = await BuildFevRipsPackageAsync(strIdDocumento, dpCx);
+                        var (buildEstado, built) = await BuildRipsAsync(strIdDocumento, dpCx);
                         if (!buildEstado.IsValid)
                         {
                             gate.EstadoValidar.JoinSimple(buildEstado);
