@@ -24,7 +24,7 @@ namespace EvvaRex.BussinessObjects.Nomina
     public static partial class NominaFuncs
     {
 
-        private static void CalcularValorHorasConcepto(EvvaRex_NM_Nomina concepto, ref (decimal basicoMes, decimal horasBase) a)
+        private static void CalcularValorHorasConcepto(EvvaRex_NM_Nomina concepto, decimal basicoMes, decimal horasBase)
         {
             decimal porcentajeEmpleador = concepto.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleador;
             // For overtime concepts, 100 is added to the percentage so it becomes a full factor.
@@ -36,7 +36,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // horasBase, and horasBase must be non-zero. Example: 90 minutes with basicoMes
             // 1,200,000 and horasBase 240 gives 1.5 × 5,000 = 7,500. With a factor of 1.25 that
             // becomes 9,375. When the percentage is zero the factor is 1.
-            concepto.Valor = Math.Round((concepto.MinutosCalculados / 60) * (a.basicoMes / a.horasBase) *
+            concepto.Valor = Math.Round((concepto.MinutosCalculados / 60) * (basicoMes / horasBase) *
                 (porcentajeEmpleador == decimal.Zero ? decimal.One : porcentajeEmpleador / 100), 0);
         }
 

@@ -156,7 +156,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // Minutes add up on the shared detail line across calls, so every record processed
                 // for this worker adds to the same concept total.
                 detalle.MinutosCalculados += minutosOrdinariosTurno;
-                CalcularValorDetalle(detalle, matrizTiempoTrabajado, basicoMes, horasBase);
+                CalcularValorHorasConcepto(detalle, basicoMes, horasBase);
             }
 
             // horas extras diurnas
@@ -167,7 +167,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // throws if there is none.
                 var detalle = GetDetalleConcepto(document, nomina, conceptosAplicables.Where(x => x.AplicaHorasExtras && x.AplicableEnHorarioDiurno && !x.AplicableEnFestivo).First());
                 detalle.MinutosCalculados += minutosExtraDiurna;
-                CalcularValorDetalle(detalle, matrizTiempoTrabajado, basicoMes, horasBase);
+                CalcularValorHorasConcepto(detalle, basicoMes, horasBase);
             }
 
             // horas extras nocturnas
@@ -178,7 +178,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // throws if there is none.
                 var detalle = GetDetalleConcepto(document, nomina, conceptosAplicables.Where(x => x.AplicaHorasExtras && x.AplicableEnHorarioNocturno && !x.AplicableEnFestivo).First());
                 detalle.MinutosCalculados += minutosExtraNocturna;
-                CalcularValorDetalle(detalle, matrizTiempoTrabajado, basicoMes, horasBase);
+                CalcularValorHorasConcepto(detalle, basicoMes, horasBase);
             }
         }
         #endregion liquidacion por control de acceso
