@@ -25,7 +25,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 			var list = RegistroControlAccesoImportado.ListadoRegistrosDesdeExcel(ms, validable, importDate);
 			// If the sheet itself failed to parse, nothing is checked against cycles and nothing
 			// is stored.
-			if (validable.EstadoValidar.IsError)
+			if (!validable.EstadoValidar.IsValid)
 				return;
 			using (var dpCx = Cx.Clone(context))
 			{

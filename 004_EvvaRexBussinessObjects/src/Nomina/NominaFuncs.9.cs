@@ -182,7 +182,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                         await VldFuncs.ValidateObject(novedad, GetVldSetNovedadNomina(), context, fieldName, null);
                         // A closed cycle is rejected. An entry with no cycle loaded passes this
                         // check.
-                        novedad.EstadoValidar.HandleError(novedad?.Merlin_nm_CiclosDeNomina != null && novedad.Merlin_nm_CiclosDeNomina.BitTerminado, Errors.NOMINA_CicloAcumulado, novedad.NumClaveCiclo);
+                        novedad.EstadoValidar.HandleError(novedad?.Merlin_nm_CiclosDeNomina != null && novedad.Merlin_nm_CiclosDeNomina.BitTerminado, Errors.NOMINA_CicloAcumulado, new object[] { novedad.NumClaveCiclo });
                         await tma();
                     }
                     catch (Exception ex)
@@ -194,7 +194,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 }
                 // Notifications are restored before the refresh, so the refresh can propagate.
                 novedad.UnLockINPC_Propagation();
-                novedad.RefreshFields();//Esta llamada con paramentro nulo actualiza todos los campos con dependencia
+                VldFuncs.RefreshFields(novedad);//Esta llamada con paramentro nulo actualiza todos los campos con dependencia
             }
         }
 

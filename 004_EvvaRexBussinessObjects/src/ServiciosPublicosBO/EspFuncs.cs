@@ -1234,7 +1234,7 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
                         }
 
 
-                ter.RefreshFields();
+                VldFuncs.RefreshFields(ter);
                 ter.Ocupado = false;
             }
         }

@@ -5,6 +5,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         Instalar = 0,
         Suspender = 1,
         Retirar = 2,
-        Reconectar = 3
+        Reconectar = 3,
+        // Names the public-services billing gives the same events.
+        EventoActivación = Instalar,
+        EventoSuspension = Suspender,
+        EventoTerminación = Retirar,
+        EventoReconexión = Reconectar
     }
 }
