@@ -14,6 +14,86 @@ namespace EvvaRex.BussinessObjects.Seguridad
     {
         public static partial class Permisos
         {
+            public static async Task<segu_Grupos?> SetPermisosGrupoAsync(segu_Grupos grupo, bool validable, bool trySave, DapperContext dpCx, int actualTry)
+            {
+                List<Segu_Flags> allFlags = (await SeguFlagsDataRepository.AllAsync(dpCx)).ToList();
+                List<Segu_FlagModule> allModulos = (await SeguFlagModuleDataRepository.AllAsync(dpCx)).ToList();
+                List<Segu_Flags> allFlagsInGroup = grupo.segu_Objetos_grupo.Where(x => x.Flag != null).Select(x => x.Flag).ToList();
+
+                bool reasignados = false;
+
+                foreach (Segu_Flags flag in allFlags)
+                {
+                    // Only flags that are not deprecated and not yet in the group are added, and
+                    // only when their module exists, so a flag pointing at an unknown module is
+                    // silently left out.
+                    if (!flag.Deprecated && allFlagsInGroup.FirstOrDefault(x => x.Id == flag.Id) == null)
+                    {
+                        Segu_FlagModule? module = allModulos.Where(x => x.Id == flag.ModuleId).FirstOrDefault();
+                        if (module != null)
+                        {
+                            reasignados = true;
+                            // Flag.Name must match a SecurityFlags member name exactly, or
+                            // Enum.Parse throws; the result of GetObjetoAsync is assumed non-null.
+                            segu_objetos objeto = (await GetObjetoAsync((SecurityFlags)Enum.Parse(typeof(SecurityFlags), flag.Name), dpCx))!;
+                            // The group-object row must already exist in the database for this
+                            // group and object; if it does not, the whole call fails with an
+                            // exception instead of skipping the flag.
+                            segu_Objetos_grupo? objGr = await dpCx.Select<segu_Objetos_grupo>().Where(x => x.oGrIdGrupo == grupo.GrpId && x.oGrIdObjeto == objeto.ObjId).FirstOrDefaultAsync() ?? throw new Exception("No se pudo obtener el objeto de seguridad");
+                            objGr.segu_objetos = objeto;
+                            objGr.Flag = flag;
+                            grupo.segu_Objetos_grupo.Add(objGr);
+                            grupo.Modulos.Where(x => x.Id == flag.ModuleId).FirstOrDefault()?.Objetos.Add(objGr);
+                        }
+                    }
+                }
+
+                foreach (segu_Objetos_grupo item in grupo.segu_Objetos_grupo)
+                {
+
+                    // This picks the first flag of the item's module, not the item's own flag, so
+                    // module and infoActual always describe the item's current module.
+                    Segu_Flags infoActual = allFlags.Where(x => x.ModuleId == item.Flag.ModuleId).FirstOrDefault();
+                    Segu_FlagModule module = allModulos.Where(x => x.Id == infoActual.ModuleId).FirstOrDefault();
+                    segu_objetos obj = item.segu_objetos;
+                    Segu_FlagModule moduloActual = obj.ObjObjetoParent == null ? null : allModulos.Where(x => x.Name == obj.ObjObjetoParent).FirstOrDefault();
+
+                    //Reasignar si se cambiaron flags o submodules
+                    if (module != null && moduloActual != null && module.Id != moduloActual.Id)
+                    {
+                        obj.ObjIdObjetoPrincipal = await GetIdObjetoPrincipalDeModuloAsync(module, dpCx);
+                        // A principal id of 0 means the module has no main object, so the object
+                        // is left unchanged and does not count as reassigned.
+                        if (obj.ObjIdObjetoPrincipal != 0)
+                        {
+                            obj.ObjObjetoParent = module.Name;
+                            // For example, module "Ventas" and object "Anular" give the full path
+                            // "Ventas.Anular".
+                            obj.ObjFullPath = module.Name + "." + obj.ObjNombre;
+                            await dpCx.UpdateAsync<segu_objetos>(obj);
+                            reasignados = true;
+                        }
+                    }
+                }
+
+
+                // Each pass that added or moved an object calls itself again with the same grupo,
+                // so later passes see the objects added here; the recursion stops after a pass
+                // with no changes or when actualTry reaches 5. The recursive call's result is not
+                // used, since the same grupo instance is returned.
+                if (reasignados && actualTry < 5)
+                {
+                    await SetPermisosGrupoAsync(
+                        grupo,
+                        validable,
+                        trySave,
+                        dpCx,
+                        ++actualTry
+                        );
+                }
+
+                return grupo;
+            }
 
             public static async Task<segu_usuarios_grupo> SetPermisosUsuarioAsync(segu_usuarios_grupo usuario, bool validable, bool trySave, DapperContext dpCx)
             {
