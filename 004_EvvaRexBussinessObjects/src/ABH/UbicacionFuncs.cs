@@ -17,7 +17,6 @@ using static EvvaRex.Tools.Dapper.WhereExtensions;
 using Dapper;
 using System.Data;
 using EvvaRex.BussinessObjects.Engine;
-using static EvvaRex.BussinessObjects.ABH.ConsumoFuncs;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.BussinessObjects.DocEngine;
 using System.Runtime.CompilerServices;
@@ -41,7 +40,7 @@ namespace EvvaRex.BussinessObjects.ABH
             int idUbicacion, DapperContext dpCx, EngineDocument doc)
         {
             bool docTieneErrores = idUbicacion < 0
-                ? EngineFuncs.TieneErroresFuncionales(doc)
+                ? doc.TieneErroresFuncionales()
                 : doc.Header.EstadoValidar.TieneInconsistencias;
             // A positive id, or a document with errors or inconsistencies, loads existing data.
             // Only a new location on a clean document is built from the document.

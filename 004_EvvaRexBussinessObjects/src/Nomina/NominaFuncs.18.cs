@@ -87,98 +87,6 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
             return false;
         }
-        public static async Task<List<ReglaControlDeAcceso>> GetReglasControlDeAcceso(DapperContext dpCx)
-        {
-            var reglas = await dpCx.QueryAsync<EvvaRex_NM_ReglasControlDeAcceso>(Modelos.Shared.CacheInfo.NombreCacheQuerys.NominaReglasControlAcceso);
-            List<ReglaControlDeAcceso> lstOut = new();
-            foreach (var regla in reglas)
-            {
-                switch ((ReglasControlDeAcceso)regla.Id)
-                {
-                    // Both of these rule ids are read but never added, so they have no effect on
-                    // the output.
-                    case ReglasControlDeAcceso.Algoritmo_5_30_31:
-                        break;
-                    case ReglasControlDeAcceso.SolucionarConflictosEnProtoGrupos:
-                        lstOut.Add(CalcularTiempoTrabajador_SolucionarConflictosEnProtoGrupos(regla));
-                        break;
-                    case ReglasControlDeAcceso.HorasDescuentoPorFaltanteHorarioCompleto:
-                        lstOut.Add(CalcularTiempoTrabajador_AplicarDescuentoPorFaltanteHorarioCompleto(regla));
-                        break;
-                    case ReglasControlDeAcceso.FaltanPorRetardoEnturno:
-                        lstOut.Add(CalcularTiempoTrabajador_DetectarTiempoLaborar_Y_DetectarTurnosIncompletos(regla));
-                        break;
-                    case ReglasControlDeAcceso.TratarComoTrabajoSupletoriaA:
-                        lstOut.Add(CalcularTiempoTrabajador_FaltaPorTomarTiempoDeComida(regla));
-                        break;
-                    case ReglasControlDeAcceso.Algoritmo_5_30_31_2:
-                        lstOut.Add(CalcularTiempoTrabajador_EstablecerMinutosParaLaborarSegunObligacionPendiente5_30_31(regla));
-                        break;
-                    case ReglasControlDeAcceso.CalcularTiempoExtra:
-                        lstOut.Add(CalcularTiempoTrabajador_TiempoExtra(regla));
-                        break;
-                    case ReglasControlDeAcceso.LLENADO_DE_DISPONIBILIDAD:
-                        lstOut.Add(CalcularTiempoTrabajador_EstablecerMinutosComoTrabajoSupletoria(regla));
-                        break;
-                    case ReglasControlDeAcceso.ObtenerErroresSinRealizarLlenadoFaltas:
-                        lstOut.Add(CalcularTiempoTrabajador_TurnoCalificaIncapacidadPorEnfermedad(regla));
-                        break;
-                    case ReglasControlDeAcceso.TIEMPO_DISPONIBLE_ENTURNO:
-                        lstOut.Add(CalcularTiempoTrabajador_TiempoDisponibleNoLaborado(regla));
-                        break;
-                    case ReglasControlDeAcceso.ObtenerErroresDeTurnosLargaDuracion:
-                        lstOut.Add(CalcularTiempoTrabajador_RegistrarErroresParaTurnosLargaDuracion(regla));
-                        break;
-                    case ReglasControlDeAcceso.CalcularDiasHorasExtrasPorNumeroControl:
-                        break;
-                    case ReglasControlDeAcceso.CalcularDiasHorasExtrasPorNumeroControl_ParaLaborFestivo:
-                        var jornadasDominical = regla.ToReglaControlDeAcceso();
-                        jornadasDominical.EsAplicableAsync = async (grupo) =>
-                        {
-                            var esFestivo = (await Funcs.EsFestivoAsync(grupo.First.DatFechaIngreso, dpCx));
-                            // The rule applies only when the first clock-in falls on a holiday and
-                            // the whole group starts and ends on that same calendar date.
-                            if (esFestivo && grupo.First.DatFechaIngreso.TruncTime() == grupo.Last.DatFechaSalida.TruncTime())
-                            {
-                                grupo.ReglasAplicables.Add(jornadasDominical);
-                            }
-                        };
-                        jornadasDominical.AplicarReglaAsync = async grupo =>
-                        {
-                            // Updates go through a cloned context, so the writes do not use the
-                            // context that was captured for the rule lookup.
-                            using (var dpCx2 = Cx.Clone(dpCx))
-                            {
-                                foreach (var item in grupo.RegistrosControlDeAccceso)
-                                {
-                                    item.TratarComoTiempoExtra = true;
-                                    await dpCx2.UpdateAsync(item, item.GetMemberNames(g => new { g.TratarComoTiempoExtra }));
-                                }
-                            }
-                        };
-                        lstOut.Add(jornadasDominical);
-                        break;
-                    case ReglasControlDeAcceso.CalcularDiasHorasExtrasPorNumeroControl_ParaLaborDiaNoFestivo:
-                        var todosCalcHorasExtraPorNumeroControlDiaNormal = regla.ToReglaControlDeAcceso();
-                        // Its applicability check is the same holiday, same-day test as the
-                        // holiday rule. No apply action is set for this rule.
-                        todosCalcHorasExtraPorNumeroControlDiaNormal.EsAplicableAsync = async grupo =>
-                        {
-                            var esFestivo = (await Funcs.EsFestivoAsync(grupo.First.DatFechaIngreso, dpCx));
-                            if (esFestivo && grupo.First.DatFechaIngreso.TruncTime() == grupo.Last.DatFechaSalida.TruncTime())
-                            {
-                                grupo.ReglasAplicables.Add(todosCalcHorasExtraPorNumeroControlDiaNormal);
-                            }
-                        };
-                        lstOut.Add(todosCalcHorasExtraPorNumeroControlDiaNormal);
-                        break;
-                    // Rule ids with no mapping are dropped without notice.
-                    default:
-                        break;
-                }
-            }
-            return lstOut;
-        }
         #endregion control de horario
 
         #region liquidacion por control de acceso
@@ -248,7 +156,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // Minutes add up on the shared detail line across calls, so every record processed
                 // for this worker adds to the same concept total.
                 detalle.MinutosCalculados += minutosOrdinariosTurno;
-                CalcularValorDetalle(detalle, matrizTiempoTrabajado, basicoMes, horasBase);
+                CalcularValorHorasConcepto(detalle, basicoMes, horasBase);
             }
 
             // horas extras diurnas
@@ -259,7 +167,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // throws if there is none.
                 var detalle = GetDetalleConcepto(document, nomina, conceptosAplicables.Where(x => x.AplicaHorasExtras && x.AplicableEnHorarioDiurno && !x.AplicableEnFestivo).First());
                 detalle.MinutosCalculados += minutosExtraDiurna;
-                CalcularValorDetalle(detalle, matrizTiempoTrabajado, basicoMes, horasBase);
+                CalcularValorHorasConcepto(detalle, basicoMes, horasBase);
             }
 
             // horas extras nocturnas
@@ -270,7 +178,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // throws if there is none.
                 var detalle = GetDetalleConcepto(document, nomina, conceptosAplicables.Where(x => x.AplicaHorasExtras && x.AplicableEnHorarioNocturno && !x.AplicableEnFestivo).First());
                 detalle.MinutosCalculados += minutosExtraNocturna;
-                CalcularValorDetalle(detalle, matrizTiempoTrabajado, basicoMes, horasBase);
+                CalcularValorHorasConcepto(detalle, basicoMes, horasBase);
             }
         }
         #endregion liquidacion por control de acceso

@@ -111,7 +111,7 @@ namespace EvvaRex.BussinessObjects.Salud
                     var detalle = await GetDetalleRipsAsync(numIdCita, dpCx);
                     if (detalle == null) return null;
 
-                    return await MapConsultaAsync(cita, detalle, consecutivo, dpCx);
+                    return await LoadConsultaAsync(cita, detalle, (int)consecutivo, dpCx);
                 }
             }
 
@@ -289,7 +289,7 @@ where isnull(e.Generado, 0) = 1
                     if (!await ValidatePerfilFevRipsAsync(gate, dpCx))
                         return (gate.EstadoValidar, null);
 
-                    var envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>(null)
+                    var envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>()
                         .Where(strIdDocumento, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento))
                         .FirstOrDefaultAsync();
 
@@ -303,7 +303,7 @@ where isnull(e.Generado, 0) = 1
                     }
                     else
                     {
-                        var (buildEstado, built) = await BuildFevRipsPackageAsync(strIdDocumento, dpCx);
+                        var (buildEstado, built) = await BuildRipsAsync(strIdDocumento, dpCx);
                         if (!buildEstado.IsValid)
                         {
                             gate.EstadoValidar.JoinSimple(buildEstado);
@@ -324,7 +324,7 @@ where isnull(e.Generado, 0) = 1
                     // The row is read again after the package is built. Building may be what first
                     // creates or updates the envio row, and the first read may have returned null
                     // or stale data before the build.
-                    envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>(null)
+                    envio = await dpCx.Select<EvvaRex_Salud_FevRips_Envio>()
                         .Where(strIdDocumento, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento))
                         .FirstOrDefaultAsync();
 

@@ -95,128 +95,6 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 }
             }
 
-            /// <summary>
-            /// Establecer los Grupos del Usuario
-            /// </summary>
-            /// <param name="grupo">Grupo a habilitar/deshabilitar</param>
-            /// <param name="context">Contexto dapper a utilizar </param>
-            /// <param name="trySave">Parametro que especifica si debe actualizar la base de datos ademas de poner los permisos en la lista</param>
-            public static async Task SetPermisosGrupoAsync(segu_Grupos grupo, bool validable, bool trySave, DapperContext context, int actualTry = 0)
-            {
-                using (var dpCx = context.Clone())
-                {
-                    // Results are built on a working copy, and the caller's grupo only receives
-                    // them at the end.
-                    var grp = new segu_Grupos
-                    {
-                        GrpId = grupo.GrpId,
-                        Modulos = [],
-                        segu_Objetos_grupo = []
-                    };
-                    var reasignados = false;
-                    var allModulos = await GetAllModulosAsync(dpCx);
-                    var allFlags = await GetAllFlagsAsync(dpCx);
-                    var grupos = new List<segu_Grupos>();
-                    var allFlagsInGroup = new List<Segu_Flags>();
-                    // Only rows whose module and flag are both non-deprecated are loaded. Rows for
-                    // retired flags are left out of grp.
-                    var cmd = $"""
-                            select * from segu_Objetos_grupo og{DapperConvention.WITH_NOLOCK}
-                            inner join Segu_FlagModule m{DapperConvention.WITH_NOLOCK} on m.IdModule = og.oGrNodeIndex
-                            inner join Segu_Flags f{DapperConvention.WITH_NOLOCK} on f.FlagId = og.oGrIdObjeto
-                            inner join segu_objetos o{DapperConvention.WITH_NOLOCK} on o.ObjId = og.oGrIdObjeto
-                            where m.Deprecated = 0 and f.Deprecated = 0
-                            and oGrIdGrupo = {DapperConvention.Param(nameof(grupo.GrpId))}
-                            """;
-
-                    // Dapper splits each joined row into four objects at columns named
-                    // "_SplitPoint_". The tables must expose that column at each boundary.
-                    var objsGrupo = (await dpCx.QueryAsync<segu_Objetos_grupo, Segu_FlagModule, Segu_Flags, segu_objetos, segu_Objetos_grupo>(cmd,
-                        (seg, mod, flags, objs) =>
-                        {
-                            // A module is added to grp.Modulos only once, however many flags it
-                            // holds.
-                            var modulo = grp.Modulos.FirstOrDefault(x => x.IdModule == mod.IdModule);
-                            if (modulo == null)
-                            {
-                                grp.Modulos.Add(mod)
-                            ;
-                            }
-                            var modulo2 = allModulos.FirstOrDefault(x => x.IdModule == mod.IdModule);
-                            var flag = allFlags.FirstOrDefault(x => x.FlagId == seg.oGrIdObjeto);
-                            if (flag != null)
-                                allFlagsInGroup.Add(flag);
-
-                            // A group row whose flag is not among the active flags is marked with
-                            // an error that names the object id and the group.
-                            seg.HandleHasError(flag == null, Errors.SEGURIDAD_FlagNoEncontrado, [seg.oGrIdObjeto, grupo.GrpNombreGrupo]);
-                            seg.Flag = flags;
-                            seg.Flag.Segu_FlagModule = mod;
-                            seg.Flag.Segu_Objetos = objs;
-                            return seg;
-                        }
-                        , param: new { GrpId = grupo.GrpId }, splitOn: "_SplitPoint_")).ToList();
-                    grp.segu_Objetos_grupo = [.. objsGrupo];
-                    bool debeGuardar = false;
-                    // Missing flags are only filled in on the first attempt, so a retry does not
-                    // add them again.
-                    if (actualTry == 0)
-                    {
-                        foreach (var obj in allFlags)
-                        {
-                            var item = objsGrupo.FirstOrDefault(x => x.oGrIdObjeto == obj.FlagId);
-                            if (item == null)
-                            {
-                                debeGuardar = true;
-                                // Every active flag that has no row for this group gets one that
-                                // denies access by default. Groups then always list the full set
-                                // of flags.
-                                item = new segu_Objetos_grupo
-                                {
-                                    oGrIdGrupo = grp.GrpId,
-                                    oGrIdObjeto = obj.FlagId,
-                                    oGrAllowed = false,
-                                    oGrNodeIndex = obj.ModuleId,
-                                    oGrUsuarioCrea = dpCx.UserName,
-                                    oGrFechaCrea = DateTime.Now,
-                                    Flag = obj
-                                };
-                                // The module is taken from the cached list. It is null when the
-                                // flag's ModuleId has no active module.
-                                item.Flag.Segu_FlagModule = allModulos.FirstOrDefault(x => x.IdModule == obj.ModuleId);
-                                grp.segu_Objetos_grupo.Add(item);
-                            }
-                        }
-                    }
-
-                    if (reasignados)
-                    {
-                        if (trySave)
-                            if (grp.IsValid)
-                            {
-                                if (debeGuardar)
-                                {
-                                    //Por auditoria debemos mantener que usuario / fecha hizo el cambio
-                                    grp.GrpUsuarioModifica = dpCx.UserName;
-                                    grp.GrpFechaModifica = DateTime.Now;
-                                }
-                                await dpCx.UpdateTreeAsync(grp, includeProps: [nameof(segu_Grupos.segu_Objetos_grupo)], deletedPredicate: x => x.oGrFechaCrea != grp.oGrFechaModifica);
-                            }
-                        // Attempts stop after the tenth retry.
-                        if (actualTry >= 10) return;
-                        await SetPermisosGrupoAsync(grupo, validable, trySave, context, actualTry + 1);
-                    }
-                    else
-                    {
-                        // The loaded and completed permissions are handed back to the caller's
-                        // group object.
-                        grupo.Modulos = grp.Modulos;
-                        grupo.segu_Objetos_grupo = grp.segu_Objetos_grupo;
-                    }
-                }
-
-            }
-
             public static async Task VerificarRegistroAsync(SecurityFlags flag, DapperContext context)
             {
                 // FlagsRegistradas lets the database check run only the first time each flag is
@@ -409,7 +287,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 using (var dpCx = context.Clone())
                 {
                     var vldSet = GetUsuarioEnGrupoValidationSet(false);
-                    await VldFuncs.ValidateObject(usuario, fieldName: fieldName, context: dpCx, vldSet: vldSet, doWork: async () =>
+                    await VldFuncs.ValidateObject(usuario, field: fieldName, context: dpCx, validations: vldSet, saveFunc: async () =>
                     {
                         if (trySave)
                             if (usuario.IsValid)

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
@@ -20,7 +21,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
 
                 var ticket = await transactionCx.Select<segu_Tickets>().Where(x => x.TicketId == request.TicketId).FirstOrDefaultAsync();
 
-                ticket.TicketState = TicketState.Authorized;
+                ticket.TicketState = (int)TicketState.Authorized;
 
                 _ = await transactionCx.UpdateAsync(ticket, ticket.GetMemberNames(g => g.TicketState));
 
@@ -48,7 +49,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     return false;
                 }
 
-                ticket.TicketState = TicketState.Authorized;
+                ticket.TicketState = (int)TicketState.Authorized;
                 
                 _ = await transactionCx.UpdateAsync(ticket, ticket.GetMemberNames(g => g.TicketState));
 

@@ -275,6 +275,9 @@ namespace EvvaRex.Modelos.Shared.Base
         ADVERTENCIA = Advertencia,
         Alerta = Advertencia,
         Informativo = Info,
-        Information = Info
+        Information = Info,
+        Informativa = Info,
+        Aviso = Advertencia,
+        CriticalError = ErrorCritico,
     }
 }

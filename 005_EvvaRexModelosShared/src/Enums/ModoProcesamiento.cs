@@ -76,5 +76,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         SoloEncabezado,
         /// <summary>The document is loaded with header and detail.</summary>
         Completo,
+        Edicion = Interactivo
     }
 }

@@ -114,6 +114,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Parqueadero = 60,
         // The searches' name for zero: no filter on the module.
         Todos = Nodefinido
-        ,ingresos = OtrosIngresos
+        ,ingresos = OtrosIngresos,
+        POS = VentasPos,
+        Reservas = ReservasABH
     }
 }

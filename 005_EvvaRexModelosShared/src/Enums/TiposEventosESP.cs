@@ -9,6 +9,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         ,Conexion = Instalar,
         Suspension = Suspender,
         Terminacion = Retirar,
-        Reconexion = Reconectar
+        Reconexion = Reconectar,
+        // Names the public-services billing gives the same events.
+        EventoActivación = Instalar,
+        EventoSuspension = Suspender,
+        EventoTerminación = Retirar,
+        EventoReconexión = Reconectar
     }
 }

@@ -81,7 +81,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
         {
             Progreso = new ProgresoTarea();
             Context = Cx.Default();
-            BusqConcTrans = SearchFuncs.GetSearchConceptoTransaccionalParms(Context, TipoConceptoTransaccional.Ninguno, OnConcTransEncontrato);
+            BusqConcTrans = SearchFuncs.GetSearchConceptoTransaccionalParms(Context, TipoConceptoTransaccional.Ninguno, OnConcTransEncontrato, null);
             EstadoValidar = new EstadoProceso(this);
             NormalizadorDir = new NormalizarDirecciones();
             ServidorImpresion = PlatformObjects.PrinterHandler;
@@ -166,7 +166,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             {
                 // Inconsistency and error reports come as JSON for an InfoEstado and are added to
                 // the on-screen list.
-                InfoEstado nt = Newtonsoft.Json.JsonConvert.DeserializeObject<InfoEstado>(msg.Value);
+                InfoEstado nt = Newtonsoft.Json.JsonConvert.DeserializeObject<InfoEstado>((string)msg.Value);
                 EstadoValidar.ListaInconsistencias.Add(nt);
             }
         }
@@ -996,15 +996,15 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                 // cleared for the user to pick by hand.
                 switch (ModoSeleccion.IdEnum)
                 {
-                    case ModoSeleccionDocumentos.Personalizada:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.Personalizada:
                         return;
-                    case ModoSeleccionDocumentos.Impresos:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.Impresos:
                         query = query.Where(x => x.BitEstadoImpreso == true);
                         break;
-                    case ModoSeleccionDocumentos.NoImpresos:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos:
                         query = query.Where(x => x.BitEstadoImpreso == false);
                         break;                    
-                    case ModoSeleccionDocumentos.Todos:
+                    case ServiciosPublicosBO.ModoSeleccionDocumentos.Todos:
                         break;
                 }
 
@@ -1423,8 +1423,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                         // changes. The second change re-runs the selection through the
                         // PropertyChanged handler even if NoImpresos was already active, so the
                         // documents that failed are selected again.
-                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ModoSeleccionDocumentos.Personalizada).FirstOrDefault();
-                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
+                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.Personalizada).FirstOrDefault();
+                        ModoSeleccion = ModoSeleccionDocumentos.Where(X => X.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
 
                         ReporteInconsistencias = new EstadoProceso();
 
@@ -1679,7 +1679,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             FacturasSectorActivo = new AsyncObservableCollection<Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Resumen>(await ESPRepository.GetConfirmacionFacturaClicloBySectorAsync(CicloSeleccionado.NumClaveCiclo, SectorActivo.NumIdSector, IncluirFacturasMororosSuspendidos, IdCicloReimprimirVencidosDesde, Context));
 
             // Loading a sector preselects the invoices not yet printed.
-            ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
+            ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
 
             SeleccionarDocumentos();
 
@@ -1743,7 +1743,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                         Progreso.NumeroTareasProcesadas++;
                     }
 
-                    ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
+                    ModoSeleccion = ModoSeleccionDocumentos.Where(x => x.IdEnum == ServiciosPublicosBO.ModoSeleccionDocumentos.NoImpresos).FirstOrDefault();
 
                     SeleccionarDocumentos();
                 }
