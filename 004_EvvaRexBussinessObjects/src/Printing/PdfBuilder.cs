@@ -1,8 +1,8 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.IO;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.IO;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.FilesBO;
@@ -16,7 +16,7 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Recursos.Controles.Shared;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
-using PdfSharp.Fonts;
+using PdfSharpCore.Fonts;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -25,9 +25,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using static EvvaRex.BussinessObjects.Printing.PdfBuilder;
 using EvvaRex.Modelos.Shared.Enums;
-using Color = MigraDoc.DocumentObjectModel.Color;
-using Font = MigraDoc.DocumentObjectModel.Font;
-using Image = MigraDoc.DocumentObjectModel.Shapes.Image;
+using Color = MigraDocCore.DocumentObjectModel.Color;
+using Font = MigraDocCore.DocumentObjectModel.Font;
+using Image = MigraDocCore.DocumentObjectModel.Shapes.Image;
 
 
 namespace EvvaRex.BussinessObjects.Printing
@@ -569,7 +569,7 @@ namespace EvvaRex.BussinessObjects.Printing
                 string tempFilePath = FileHelper.TemporalFile("error.mdddl").LocalPath;
                 // The DDL form of the document is written to a temp file before the wrapped
                 // exception is rethrown, so the failing layout can be inspected.
-                MigraDoc.DocumentObjectModel.IO.DdlWriter.WriteToFile(doc, tempFilePath);
+                DdlWriter.WriteToFile(doc, tempFilePath);
 
                 throw new Exception("Error al renderizar el documento a PDF: " + ex.Message, ex);
             }

@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel.Fields;
+using MigraDocCore.DocumentObjectModel.Fields;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.CrossPlatform;
