@@ -5,7 +5,6 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using Pos.V3;
 using System;
 
 namespace EvvaRex.BussinessObjects.Inventario

@@ -12,40 +12,12 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
 using System.Data;
-using static EvvaRex.Tools.Dapper.Sqls;
 using static Dapper.SqlMapper;
 
 namespace EvvaRex.BussinessObjects.Inventario
 {
     public static partial class InvFuncs
     {
-        public async static Task GenerarInstantanea(EngineInventarioFisico inv)
-        {
-            //lee saldos
-            await inv.CargarSaldosAsync();
-
-            // setea datos en Fisico
-            foreach (var s in inv.Saldos)
-            {
-                var nuevo = new Merlin_Inv_InventarioFisico_Instantanea()
-                {
-                    NumIdConcepto = s.NumIdConcepto,
-                    NumCantidad = s.NumCantidad,
-                    NumCostoUnitario = s.NumCosto,
-                };
-
-                // Every snapshot row is tied to the header id, so the header must already be saved
-                // before this runs.
-                nuevo.NumIdInventarioFisico = inv.Header.NumIdInventarioFisico;
-
-                inv.Instantanea.Add(nuevo);
-            }
-
-            // Rows are appended to whatever the collection already held; calling this twice
-            // without reloading saves the snapshot twice.
-            await inv.Instantanea.Save(inv.Context);
-        }
-
         public static async Task<List<InfoClasificacionItem>> GetEstructuraInventariablesAsync(DapperContext context)
         {
             using (var dpCx = Cx.CloneOrDefault(context))

@@ -107,19 +107,19 @@ namespace EvvaRex.BussinessObjects.Inventario
             var tipoMov = await Cache.GetAsync<Merlin_INV_TipoMovimiento>(idTipoMov, context);
             return tipoMov;
         }
-        public static async Task<Common.Enums.TipoMovimientoInventario> GetTipoMovimiento(int? idTipoMov, DapperContext context)
+        public static async Task<Modelos.Shared.Enums.TipoMovimientoInventario> GetTipoMovimiento(int? idTipoMov, DapperContext context)
         {
             var tipoMov = await Cache.GetAsync<Merlin_INV_TipoMovimiento>(idTipoMov, context);
             return GetTipoMovimiento(tipoMov);
         }
-        public static Common.Enums.TipoMovimientoInventario GetTipoMovimiento(Merlin_INV_TipoMovimiento tipoMov)
+        public static Modelos.Shared.Enums.TipoMovimientoInventario GetTipoMovimiento(Merlin_INV_TipoMovimiento tipoMov)
         {
             return tipoMov.StrSentido switch
             {
-                "I" => Common.Enums.TipoMovimientoInventario.Entrada,
-                "O" => Common.Enums.TipoMovimientoInventario.Salida,
-                "T" => Common.Enums.TipoMovimientoInventario.Traslado,
-                _ => Common.Enums.TipoMovimientoInventario.None
+                "I" => Modelos.Shared.Enums.TipoMovimientoInventario.Entrada,
+                "O" => Modelos.Shared.Enums.TipoMovimientoInventario.Salida,
+                "T" => Modelos.Shared.Enums.TipoMovimientoInventario.Traslado,
+                _ => Modelos.Shared.Enums.TipoMovimientoInventario.None
             };
         }
         public static async Task ProcesarAjusteInv(EngineInventarioFisico objetoAjuste, List<decimal>? items, DapperContext context)

@@ -1,5 +1,4 @@
 using Dapper;
-using Merlin.Common;
 
 namespace EvvaRex.BussinessObjects.Inventario
 {

@@ -1,5 +1,4 @@
 using Dapper;
-using Merlin.Bussines.Enums;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
-using static EvvaRex.BussinessObjects.Inventario.InventarioConfiguracion;
 
 namespace EvvaRex.BussinessObjects.Inventario
 {

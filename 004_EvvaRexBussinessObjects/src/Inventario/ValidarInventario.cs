@@ -1,6 +1,7 @@
 using Dapper;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Common.Enums;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;

@@ -21,6 +21,9 @@ namespace EvvaRex.BussinessObjects.Printing
         public string IdDocumento { get; set; }
         public List<string> IdDocumentos { get; set; }
         public DapperContext Context { get; set; }
+        public PrintDocumentBase()
+        {
+        }
         public PrintDocumentBase(DapperContext context)
         {
             Context = context;
@@ -50,7 +53,8 @@ namespace EvvaRex.BussinessObjects.Printing
         public virtual async Task PrintDocument(string idDocumento, DapperContext context, bool showMerlinDialog = false)
         {
             // Preprocessing runs before the report is built so the report sees the freshly written
-            // rows.
+            // rows; a print object made without a context works on the caller's.
+            Context ??= context;
             await Preproceso(idDocumento);
 
             var docFinal = await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context);

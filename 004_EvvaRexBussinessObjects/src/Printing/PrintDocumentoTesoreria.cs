@@ -5,7 +5,7 @@ using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static EvvaRex.BussinessObjects.Printing.Funcs;
+using static EvvaRex.BussinessObjects.Funcs;
 
 namespace EvvaRex.BussinessObjects.Printing
 {
@@ -19,6 +19,10 @@ namespace EvvaRex.BussinessObjects.Printing
         public PrintDocumentoTesoreria(string idDocumento, DapperContext context) : base(context)
         {
             IdDocumento = idDocumento;
+        }
+
+        public PrintDocumentoTesoreria()
+        {
         }
 
         public PrintDocumentoTesoreria(DapperContext context) : base(context)

@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using PM = EvvaRex.BussinessObjects.WhatsAppBO.PreviewModels;
 using EvvaRex.Modelos.Shared.Base;
 using Errors = EvvaRex.Modelos.Shared.Base.Errors;
 

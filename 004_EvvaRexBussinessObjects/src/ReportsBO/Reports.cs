@@ -4,7 +4,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.CrossPlatform;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Tools.Dapper;
-using PlatformObjects;
+using static EvvaRex.BussinessObjects.PlatformObjects;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,8 +15,6 @@ using Dapper;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Printing.FastReport;
 using NatEvent = System.Net.NetworkInformation.NetworkChange;
-using ReportEvent = EvvaRex.Modelos.Shared.Printing.Fastreport.ReportEvent;
-using static EvvaRex.BussinessObjects.Engine.ReportFuncs;
 using Microsoft.Identity.Client;
 
 namespace EvvaRex.BussinessObjects.ReportsBO

@@ -1,4 +1,3 @@
-using BureauFuncs;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;

@@ -3,6 +3,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.Seguridad;
+using EvvaRex.Modelos.Shared.Validation;
 
 namespace EvvaRex.BussinessObjects.Tasks
 {

@@ -22,5 +22,6 @@ namespace EvvaRex.Modelos.Shared.Enums
 
         [Enum(Description = "Fecha Y Hora para persistir en TSql  ")]
         DateAndHourTSql,
+        DateOnly = JustDate,
     }
 }

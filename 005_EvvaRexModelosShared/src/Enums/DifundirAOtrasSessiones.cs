@@ -7,5 +7,7 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Si,
         No,
+        Confirmar,
+        LasNuevas,
     }
 }

@@ -18,6 +18,15 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Enum(Description = "Sping Engine")]
         Import,
         [Enum(Description = "Report For Scripts 5.0")]
-        ReportesFR
+        ReportesFR,
+        Merlin,
+        Image = Imagenes,
+        ReportsSSRS = ReportesRdl,
+        Fortis,
+        DocMerlin,
+        XlsMerlin,
+        ExcelMerlin,
+        OtherMerlin,
+        Sql
     }
 }

@@ -43,7 +43,29 @@ namespace EvvaRex.Modelos.Shared.Enums
         Booleano = 34,
         Ruta = 35,
         IntIdEventoESP = 36,
-        Observaciones=37
+        Observaciones=37,
+        ANIO_VIGENCIA = 38,
+        CANTIDAD = 39,
+        ComisionesMostrarTodo = 40,
+        IDDOCUMENTO = 41,
+        ID_LISTAPRECIOS = 42,
+        ITEM = 43,
+        IdDocumento = 44,
+        MTO = 45,
+        ModoOrdenarPlanillaConteo = 46,
+        ModulosBase = 47,
+        NITUSUARIO = 48,
+        NUMIDCORTEX = 49,
+        None = 50,
+        NumIdInvAjustes = 51,
+        ORDEN = 52,
+        RANGE_DATE_END = 53,
+        RANGE_DATE_START = 54,
+        STR_NOMBRE_ESTACION = 55,
+        StrIdDocumentoParam2 = 56,
+        StrIdDocumentoParam3 = 57,
+        StrIdDocumentoParam4 = 58,
+        StrIdDocumento_Param = 59
     }
 
 }

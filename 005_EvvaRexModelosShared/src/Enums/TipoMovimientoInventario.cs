@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Entrada,
         Salida,
-        Traslado
+        Traslado,
+        None,
+        TrasladoEntreBodegas = Traslado,
+        NoDefinido = None
     }
 }

@@ -23,6 +23,7 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Apis.Util.Store;
+using EmailSettings = EvvaRex.Modelos.Shared.EmailSettings;
 namespace EvvaRex.BussinessObjects.Notifications.MS
 {
     public static class MsFuncs

@@ -59,7 +59,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             get;set;
         }
         public bool Trim { get; set; }
-        public Common.Enums.OrigenesExportarArchivos Origen { get; set; }
+        public Modelos.Shared.Enums.OrigenesExportarArchivos Origen { get; set; }
         public string ViewName { get; set; }
         public string Folder { get; set; }
         /// <summary>

@@ -397,7 +397,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 QuoteAllTextFields = origen.QuoteAllTextFields,
                 RemoveCLRF = origen.RemoveCLRF,
                 Trim = origen.Trim,
-                Origen = (OrigenesExportarArchivos)origen.IdOrigen,
+                Origen = (Modelos.Shared.Enums.OrigenesExportarArchivos)origen.IdOrigen,
                 ViewName = origen.Vista,
                 DecimalSeparator = origen.DecimalSeparator
             };
