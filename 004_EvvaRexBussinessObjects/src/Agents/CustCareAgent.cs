@@ -26,7 +26,7 @@ namespace EvvaRex.BussinessObjects.Agents
         /// </summary>
         private async Task ActualizarNombresApellidos()
         {
-            using (var dpCx = Cx.Clone(Context))
+            using (var dpCx = Cx.Clone((DapperContext)Context))
             {
                 await ReportarNombresYApellidosAsync(dpCx);
             }

@@ -29,7 +29,7 @@ namespace EvvaRex.BussinessObjects.Agents
         {
             try
             {
-                using (var dpCx = Cx.Clone(Context))
+                using (var dpCx = Cx.Clone((DapperContext)Context))
                 {
                     await Tasks.TaskFuncs.EliminarNotificacionesSalidaAsync(dpCx);
                     // Resending starts from the agent's start reference date.
@@ -47,7 +47,7 @@ namespace EvvaRex.BussinessObjects.Agents
         /// </summary>
         async Task DiagnosticarEstadoFirmaDigital()
         {
-            using (var dpCx = Cx.Clone(Context))
+            using (var dpCx = Cx.Clone((DapperContext)Context))
             {
                 var estado = new Modelos.Shared.Base.EstadoProceso();
                 var cert = await Seguridad.SeguFuncs.FirmaDigital.Get509Certificate2Async(estado, dpCx);
@@ -58,7 +58,7 @@ namespace EvvaRex.BussinessObjects.Agents
 
         async Task DiagnosticarResolucionesFacturacion()
         {
-            using (var dpCx = Cx.Clone(Context))
+            using (var dpCx = Cx.Clone((DapperContext)Context))
             {
                 var fechaBase = DateTime.Now;
                 // Usage statistics cover the last TamLote days, e.g. TamLote 30 reads from 30 days

@@ -30,7 +30,7 @@ namespace EvvaRex.BussinessObjects.Agents
         {
             try
             {
-                using (var dpCx = Cx.Clone(Context))
+                using (var dpCx = Cx.Clone((DapperContext)Context))
                 {
                     await AgentNotification.SavechangesAddingLineToDescription("Obtener ultimo costo");
                     // Por performance, la idea es actualizar costos de a lotes, por eso se configura.
@@ -48,7 +48,7 @@ namespace EvvaRex.BussinessObjects.Agents
                         items.Where(x => docs.Contains(x.StrIdDocumento)).ToList()
                         : items;
 
-                    await AdminFuncs.AsignarUltimoCostoVentasAsync(itemsPorActualizarUltimoCostos, Context);
+                    await AdminFuncs.AsignarUltimoCostoVentasAsync(itemsPorActualizarUltimoCostos, (DapperContext)Context);
                 }
             }
             catch (Exception)

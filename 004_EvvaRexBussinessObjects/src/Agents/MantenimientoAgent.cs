@@ -30,7 +30,7 @@ namespace EvvaRex.BussinessObjects.Agents
         {
             try
             {
-                using (var dpCx = Cx.Clone(Context))
+                using (var dpCx = Cx.Clone((DapperContext)Context))
                 {
                     int previousRowCount = await Cache.GetParmAsync<int>("Agente_MantenimientoBD_RecuentdoFilas", dpCx, true);
                     int currentRowCount = await GetTotalRowCountAsync(dpCx);
@@ -100,7 +100,7 @@ namespace EvvaRex.BussinessObjects.Agents
 
                 if (!mustRun) return;
 
-                using (var dpCx = Cx.Clone(Context))
+                using (var dpCx = Cx.Clone((DapperContext)Context))
                 {
                     var ok = await DbFuncs.RebuildIndexesAsync(string.Empty,
                                                               AgentNotification,

@@ -27,7 +27,7 @@ namespace EvvaRex.BussinessObjects.Agents
         {
             try
             {
-                using (var dpCx = Cx.Clone(Context))
+                using (var dpCx = Cx.Clone((DapperContext)Context))
                 {
                     await AgentNotification.SavechangesAddingLineToDescription("Revisando bloqueos de mesas...");
                     await new Merlin_BR_Mesas().ReleaseExpiredLocks<Merlin_BR_Mesas>(dpCx);

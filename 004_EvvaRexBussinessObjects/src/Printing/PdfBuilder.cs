@@ -3,6 +3,9 @@ using MigraDocCore.DocumentObjectModel.IO;
 using MigraDocCore.DocumentObjectModel.Shapes;
 using MigraDocCore.DocumentObjectModel.Tables;
 using MigraDocCore.Rendering;
+using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes;
+using PdfSharpCore.Utils;
+using SixLabors.ImageSharp.PixelFormats;
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.FilesBO;
@@ -37,6 +40,9 @@ namespace EvvaRex.BussinessObjects.Printing
     {
 
         #region Properties
+
+        // MigraDoc reads image data through the ImageSharp image source.
+        static PdfBuilder() => ImageSource.ImageSourceImpl ??= new ImageSharpImageSource<Rgba32>();
 
 
         static Unit TableBorderWidth { get; set; } = Unit.FromPoint(.1);
@@ -181,15 +187,15 @@ namespace EvvaRex.BussinessObjects.Printing
                             row.Cells[0].Format.Alignment = ParagraphAlignment.Center;
                             row.Cells[0].VerticalAlignment = VerticalAlignment.Center;
                             row.Cells[0].Borders.Top.Width = TableBorderWidth;
-                            // MigraDoc accepts image data inline through the "base64:" prefix. The
-                            // stored logo must be unzipped and re-encoded first.
-                            var image = row.Cells[0].AddImage("base64:" + Convert.ToBase64String(Zipper.UnzipFileToBytes(b64)));
+                            // The stored logo must be unzipped before it is handed to MigraDoc as image
+                            // data.
+                            var image = row.Cells[0].AddImage(ImageSource.FromBinary("logo", () => Zipper.UnzipFileToBytes(b64)));
                             SetLogoDimensions(image, b64, row.Cells[0].Column.Width);
                         }
 
                         async Task AddInfoEmpresaData()
                         {
-                            var table1 = new MigraDoc.DocumentObjectModel.Tables.Table();
+                            var table1 = new Table();
                             row.Cells[1].Elements.Add(table1);
 
                             table1.AddColumn(colData.ColumnWidth(100));
@@ -393,7 +399,7 @@ namespace EvvaRex.BussinessObjects.Printing
                                             }
 
 
-                                            var image = thisRowContent.Cells[colIndex].AddImage("base64:" + thisFile);
+                                            var image = thisRowContent.Cells[colIndex].AddImage(ImageSource.FromBinary(colIndex.ToString(), () => Convert.FromBase64String(thisFile)));
 
 
 

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.BussinessObjects.FilesBO;
-using static EvvaRex.BussinessObjects.PlatformObjects;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Dapper;
 using NReco.PivotData;

@@ -4,7 +4,6 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.CrossPlatform;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Tools.Dapper;
-using static EvvaRex.BussinessObjects.PlatformObjects;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,6 +13,7 @@ using System.Threading.Tasks;
 using Dapper;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Printing.FastReport;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
 using NatEvent = System.Net.NetworkInformation.NetworkChange;
 using Microsoft.Identity.Client;
 

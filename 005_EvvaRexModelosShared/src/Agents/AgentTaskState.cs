@@ -5,6 +5,8 @@ namespace EvvaRex.Modelos.Shared.Agents
     /// </summary>
     public enum AgentTaskState
     {
-        Pending, Running, Completed, Failed
+        Pending, Running, Completed, Failed,
+        Finished = Completed,
+        Error = Failed
     }
 }

@@ -10,7 +10,10 @@ namespace EvvaRex.Modelos.Shared.Agents
         Documentos   = 3,
         MantenimientoBD = 4,
         EvvaRexNube   = 5,
-        MantenimientoBloqueos = 7
-
+        MantenimientoBloqueos = 7,
+        Inventario = Inventarios,
+        Mantenimiento = MantenimientoBD,
+        MantenimientoBloqueo = MantenimientoBloqueos,
+        CustCare = EvvaRexNube
     }
 }

@@ -235,7 +235,7 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string ShiftF11Label = "Shift+F11";
         public const string ShiftF12Label = "Shift+F12";
     }
-    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod }
+    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, MerlinTask = Merlin, Method = RunMethod, AsyncMethod = RunAsyncMethod }
     public enum TipoInconsistencia
     {
         Inconsistencia = 0,

@@ -23,5 +23,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Enum(Description = "Fecha Y Hora para persistir en TSql  ")]
         DateAndHourTSql,
         DateOnly = JustDate,
+        DateTime = DateAndHour
     }
 }

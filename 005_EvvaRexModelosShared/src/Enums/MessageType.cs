@@ -39,6 +39,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         , ValidarDetalleDocumento, ExportToExcel, MenuTask, ProcesarNotificaciones
         , RestartMenu, OpenMenu, ActualizacionDeReportesCloudIniciada, PrintReports
         , EstablecerPresupuestoRelacionado, PopAll, Fixed, AgregarEtiqueta, PrepararAutorizacionTrasladoCxC
-        , ImpuestosDelItemModificados, LaunchParkingCheckout
+        , ImpuestosDelItemModificados, LaunchParkingCheckout,
+        RunTask,
+        RunTaskType,
+        SendingNotifications,
+        EjecturandoProcedimientoLocal
     }
 }

@@ -14,7 +14,13 @@ namespace EvvaRex.Modelos.Shared.Mantenimiento
         BusquedaXDos,
         BusquedaXTres,
         ListBuilder,
-        CheckBox
+        CheckBox,
+        RangeDate = DateRange,
+        Fecha = Date,
+        Lista,
+        Search,
+        Logico,
+        Decimal
     }
 
 }

@@ -23,6 +23,11 @@ namespace EvvaRex.Modelos.Shared.Printing.FastReport
             ProccessMode = proccessMode;
         }
 
+        /// <summary>Reports processed one by one.</summary>
+        public ReportHolder(string title) : this(title, PrintProccessMode.OneByOne)
+        {
+        }
+
         #endregion // Constructor
 
         #region Propiedades

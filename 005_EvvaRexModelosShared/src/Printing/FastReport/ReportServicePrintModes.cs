@@ -6,7 +6,10 @@ namespace EvvaRex.Modelos.Shared.Printing.FastReport
     public enum PrintProccessMode
     {
         OneByOne,
-        Append
+        Append,
+        Preview,
+        Queue,
+        PrintDocumentDirect
     }
     public enum ModoProceso
     {

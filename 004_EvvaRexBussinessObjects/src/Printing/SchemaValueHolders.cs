@@ -1,0 +1,26 @@
+namespace EvvaRex.BussinessObjects.Printing
+{
+    // The JSON forms in which a schema form stores the value of a gallery, an option group and a check box
+    // list; PdfBuilder reads them to print the value.
+
+    /// <summary>One file of a gallery value: its base64 image data.</summary>
+    public class FileGalleryHolder
+    {
+        public string FileData { get; set; }
+        public bool CanBeDeleted { get; set; }
+    }
+
+    /// <summary>One option of an option group value.</summary>
+    public class OptionHolder
+    {
+        public string Title { get; set; }
+        public bool IsChecked { get; set; }
+    }
+
+    /// <summary>One box of a check box list value.</summary>
+    public class CheckBoxHolder
+    {
+        public string Title { get; set; }
+        public bool IsChecked { get; set; }
+    }
+}
