@@ -16,6 +16,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Imagenes;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
 using Newtonsoft.Json;
 using System;
@@ -376,10 +377,10 @@ namespace EvvaRex.BussinessObjects.FilesBO
                 
                 EvvaRexSchema schema = EvvaRexSchemaConverter.XmlToSchema(xmlSchema, parts.Data,true,context);
 
-                schema.RequiereFirma = parts.Container.GetElementsByTagName("strestruct").Item(0).InnerText.StringToBool();
+                schema.RequiereFirma = parts.Container.GetElementsByTagName("strestruct").Item(0).InnerText.StringToBool() ?? false;
                 schema.ModoEncriptar = parts.Container.GetElementsByTagName("intmodoencriptar").Item(0).InnerText.GetIntFromString();
                 schema.Folio = parts.Container.GetElementsByTagName("numfolio").Item(0).InnerText.GetIntFromString();
-                schema.Firmado = parts.Container.GetElementsByTagName("bitfirmado").Item(0).InnerText.StringToBool();
+                schema.Firmado = parts.Container.GetElementsByTagName("bitfirmado").Item(0).InnerText.StringToBool() ?? false;
                 schema.IdArchivo = idArchivo;
 
 
@@ -1395,7 +1396,7 @@ namespace EvvaRex.BussinessObjects.FilesBO
                     var copyToDiskState = new Validable();
                     string path = GetLocalDir(info);
                     FileHelper.MakeDir(path);
-                    copyToDiskState.HandleError(info.Base64File.IsNullOrEmptyOrWhiteSpace(), Errors.ARCHIVOS_ArchivoSinContenido,info.StrNombreFisico);
+                    copyToDiskState.HandleError(info.Base64File.IsNullOrEmptyOrWhiteSpace(), Errors.ARCHIVOS_ArchivoSinContenido, new object[] { info.StrNombreFisico });
                     // A file without content is not written. The notification is flagged instead,
                     // and someErrors keeps it open at the end.
                     if (info.Base64File.IsNullOrEmptyOrWhiteSpace())

@@ -4,6 +4,7 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Modelos.Shared.Archivos;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Code;
+using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
 using System.Text;
 using EvvaRex.Modelos.Shared;

@@ -27,7 +27,7 @@ namespace EvvaRex.BussinessObjects.Tasks
             if (missingTask) return result;
 
             bool unsupportedType = task.TaskType != TaskInfoType.MerlinTask;
-            vld.HandleError(unsupportedType, Errors.VALIDATION_TaskTipoNoSoportadoEnServidor, task.TaskType.ToString());
+            vld.HandleError(unsupportedType, Errors.VALIDATION_TaskTipoNoSoportadoEnServidor, new object[] { task.TaskType.ToString() });
             if (unsupportedType) return result;
 
             using (var dpCx = Cx.Clone(context))
@@ -35,7 +35,7 @@ namespace EvvaRex.BussinessObjects.Tasks
                 // Scheduling inserts a row, so a successful validation run always leaves a task
                 // record behind.
                 var scheduled = await TaskFuncs.ScheduleCatalogTaskAsync(task.TaskId, task.Parameters, dpCx);
-                vld.HandleError(scheduled == null, Errors.VALIDATION_TaskCatalogoNoExiste, task.TaskId);
+                vld.HandleError(scheduled == null, Errors.VALIDATION_TaskCatalogoNoExiste, new object[] { task.TaskId });
                 if (scheduled == null) return result;
 
                 result.ScheduledTaskId = (int?)scheduled.TaskId;

@@ -174,6 +174,11 @@ namespace EvvaRex.Modelos.Shared.Base
         Items,
         Especifica,
         ErrorEnAccceso,
-        Modelo
+        Modelo,
+        Otros,
+        Reporte,
+        Generacion,
+        Error,
+        ErrorEnProceso
     }
 }

@@ -253,5 +253,8 @@ namespace EvvaRex.Modelos.Shared.Base
         Error = Inconsistencia,
         Warning = Advertencia,
         Informacion = Info,
+        Leve = Advertencia,
+        General = Inconsistencia,
+        Exception = Excepcion
     }
 }

@@ -248,7 +248,7 @@ namespace EvvaRex.Modelos.Shared.Base
             return task;
         }
 
-        public enum ModoActualizarSubtarea { Sumar,Igualar,}
+        public enum ModoActualizarSubtarea { Sumar,Igualar, ActualizarProcesado = Igualar }
         /// <summary>
         /// Every entry in SubTareas must be a ProgresoTarea, or the cast throws. Only the first
         /// subtask with the id is updated; an unknown id updates none.

@@ -40,6 +40,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Description("Similar a interactivo, pero sin el refresh de tablas")]
         [AmbientValue(true)]
         WebServiceRequest,
-        EsDocumento
+        EsDocumento,
+        EdicionRelacionada,
+        MemoryImport,
+        DocumentoNuevo
     }
 }

@@ -31,6 +31,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         UiKeyboardMode = 19,
         UiPickerCloseModeItem = 20,
         UiPickerCloseModeAdiciones = 21,
-        UiPickerCloseModeCondiciones = 22
+        UiPickerCloseModeCondiciones = 22,
+        ModoOrdenarPlanillaConteo = InvFisicoOrdenPreferidoConteo,
+        ParmProccesPlanillaOcultarItemsInactivos = InvFisicoOcultarinactivos,
+        ParmProccesPlanillaOcultarItemsEnCero = InvFisicoOcultarItemsCero,
+        ParmMostrarTeoricoDetalle = InvFisicoMostrarTeorico,
+        ParametroImprimirInvFisico = InvFisicoFormatoCaptura
     }
 }

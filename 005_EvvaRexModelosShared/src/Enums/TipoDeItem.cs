@@ -30,6 +30,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         AnticipoVentas,
         AnticipoCompras,
         IncluyeInactivos,
-        AlquilerActivos
+        AlquilerActivos,
+        Inventariables = ControlaInventario,
+        Producto = ProductoServicio
     }
 }

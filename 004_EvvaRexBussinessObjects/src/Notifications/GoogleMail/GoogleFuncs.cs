@@ -107,7 +107,7 @@ namespace EvvaRex.BussinessObjects.Notifications.GoogleMail
                     ReceivedDate = DateTime.Now,
                     AttachmentCount = 0
                 };
-                errorInfo.HandleError(true, Errors.GENERAL_ErrorCalculoEdad, ex.Message, exception: ex);
+                errorInfo.HandleError(true, Errors.GENERAL_ErrorCalculoEdad, new object[] { ex.Message }, exception: ex);
                 results.Add(errorInfo);
             }
 
@@ -187,7 +187,7 @@ namespace EvvaRex.BussinessObjects.Notifications.GoogleMail
                     ReceivedDate = DateTime.Now,
                     AttachmentCount = 0
                 };
-                errorInfo.HandleError(true, Errors.GENERAL_ErrorCalculoEdad, ex.Message, exception: ex);
+                errorInfo.HandleError(true, Errors.GENERAL_ErrorCalculoEdad, new object[] { ex.Message }, exception: ex);
                 results.Add(errorInfo);
             }
 
@@ -261,8 +261,8 @@ namespace EvvaRex.BussinessObjects.Notifications.GoogleMail
             }
             // With zero or more than one ZIP the entry is marked as an error but is still
             // returned.
-            emailInfo.HandleError(zipAttachments.Count == 0, Errors.DOCUMENTO_NoSePudoAgregarItem, "No se encontró ningún archivo ZIP adjunto en el correo");
-            emailInfo.HandleError(zipAttachments.Count > 1, Errors.DOCUMENTO_NoSePudoAgregarItem, $"Se encontraron {zipAttachments.Count} archivos ZIP adjuntos. Se esperaba solamente uno");
+            emailInfo.HandleError(zipAttachments.Count == 0, Errors.DOCUMENTO_NoSePudoAgregarItem, new object[] { "No se encontró ningún archivo ZIP adjunto en el correo" });
+            emailInfo.HandleError(zipAttachments.Count > 1, Errors.DOCUMENTO_NoSePudoAgregarItem, new object[] { $"Se encontraron {zipAttachments.Count} archivos ZIP adjuntos. Se esperaba solamente uno" });
 
             return emailInfo;
         }

@@ -9,6 +9,8 @@ namespace EvvaRex.Modelos.Shared.Printing.FastReport
         /// DocumentById is 0, so it is the value of an unset field.
         /// </summary>
         DocumentById,
-        GenericReport
+        GenericReport,
+        FromDocumentId = DocumentById,
+        FromReportInfo = GenericReport
     }
 }

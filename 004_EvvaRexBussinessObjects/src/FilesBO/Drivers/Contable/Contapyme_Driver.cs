@@ -142,7 +142,7 @@ public class ContaPyme_Driver(decimal idLote) : BaseModel, IDriver
         // The message is raised only when at least one document was hard split, and a null limit
         // is shown as 0.
         HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords,
-            hardSplitSummary, MaxRecords ?? 0);
+            new object[] { hardSplitSummary, MaxRecords ?? 0 });
 
         // Merges the hard-split inconsistency added just above into the returned state.
         estado.JoinSimple(EstadoValidar);

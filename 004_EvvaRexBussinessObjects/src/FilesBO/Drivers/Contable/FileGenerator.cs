@@ -281,7 +281,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 						continue;
 					// The configured source mode decides whether FieldHeader or FieldSource names
 					// the property.
-					var sourceSelec = config.FieldExportSourceMode == EnumDriverFieldExportSourceMode.FieldHeader
+					var sourceSelec = config.FieldExportSourceMode == FieldsToExportConfiguration.FieldExportSource.FieldHeader
 									  ? item.FieldHeader : item.FieldSource;
 					if (string.IsNullOrWhiteSpace(sourceSelec))
 						continue;

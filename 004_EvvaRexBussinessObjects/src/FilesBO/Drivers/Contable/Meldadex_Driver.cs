@@ -57,7 +57,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
             var hardSplitDocumentIds = new List<string>();
             var hardSplitSummary = string.Join(", ", hardSplitDocumentIds.Distinct());
-            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, hardSplitSummary, MaxRecords ?? 0);
+            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, new object[] { hardSplitSummary, MaxRecords ?? 0 });
             estado.JoinSimple(EstadoValidar);
 
 
@@ -85,13 +85,13 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 string fieldSource = null;
                 switch (item.FieldSourceType)
                 {
-                    case (int)DriversFieldTypes.TABLE:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                         fieldSource = item.FieldSource;
                         break;
-                    case (int)DriversFieldTypes.PROPERTY:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
                         fieldSource = item.FieldSource;
                         break;
-                    case (int)DriversFieldTypes.CONST:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo:
                         // CONST fields become SQL literals. For example, a "string" field whose
                         // source is " ABC " yields 'ABC', while a field of any other type is
                         // trimmed and inserted bare.

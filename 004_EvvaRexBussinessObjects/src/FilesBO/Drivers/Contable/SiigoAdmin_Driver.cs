@@ -90,15 +90,15 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 // column is emitted as " as <header>", which is not valid SQL.
                 switch (field.FieldSourceType)
                 {
-                    case (int)FieldSourceType.SystemField:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
                         leftFieldSource = field.FieldSource;
                         break;
 
-                    case (int)FieldSourceType.Tabla_Vista:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                         leftFieldSource = field.FieldSource;
                         break;
 
-                    case (int)FieldSourceType.Programado:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo:
                         // Programado fields are constants rather than columns. String constants
                         // are wrapped in single quotes and all other types are inlined as written,
                         // so "ABC" of type "string" becomes 'ABC'. A quote inside the value is not
@@ -166,7 +166,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 return estado;
             }
 
-            var engine = new Engine.FileGenerator();
+            var engine = new FileGenerator();
             string? lastDocument = null;
             var hardSplitDocumentIds = new List<string>();
 
@@ -176,9 +176,9 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 // The Nits file is written only when requested, from origin 1. It uses the
                 // document key of origin 1 so the writer can split its output into files.
-                var config = Engine.FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
 
-                engine = new Engine.FileGenerator(config);
+                engine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
                 {
                     DestinoFolder = "SIIGO Admin",
@@ -208,9 +208,9 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             {
                 // The Movimiento file from origin 2 is always generated, whether or not the Nits
                 // file was requested.
-                var config = Engine.FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
 
-                engine = new Engine.FileGenerator(config);
+                engine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
                 {
                     DestinoFolder = "SIIGO Admin",
@@ -251,11 +251,11 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             // Opens the folder holding the last written file. When nothing was written, it opens
             // the interface folder only if it is not already open, and it does not throw when that
             // folder is missing.
-            var interfaseFolder = Tools.FileHelper.InterfaceFolder("SIIGO Admin");
+            var interfaseFolder = FileHelper.InterfaceFolder("SIIGO Admin");
             if (!string.IsNullOrEmpty(lastDocument))
-                Tools.FileHelper.OpenFileFolder(lastDocument);
-            else if (!Tools.FileHelper.IsFolderOpen(interfaseFolder, out _, throwErrorIfNotExists: false))
-                Tools.FileHelper.OpenFolder(interfaseFolder);
+                FileHelper.OpenFileFolder(lastDocument);
+            else if (!FileHelper.IsFolderOpen(interfaseFolder, out _, throwErrorIfNotExists: false))
+                FileHelper.OpenFolder(interfaseFolder);
 
             return estado;
         }

@@ -140,8 +140,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             HandleError(
                 hardSplitDocumentIds.Count > 0,
                 CONTABILIDAD_InterfazDocumentoExcedeMaxRecords,
-                hardSplitSummary,
-                MaxRecords ?? 0);
+                new object[] { hardSplitSummary,
+                MaxRecords ?? 0 });
 
             // Joined after HandleError so the over-limit message is included in the result.
             resulEstadoProceso.JoinSimple(EstadoValidar);

@@ -390,13 +390,13 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 switch (field.FieldSourceType)
                 {
-                    case (int)EnumSourceType.Campo:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                         fieldComposition = field.FieldSource;
                         break;
-                    case (int)EnumSourceType.Query:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
                         fieldComposition = field.FieldSource;
                         break;
-                    case (int)EnumSourceType.Constante:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo:
                         // A string constant is wrapped in single quotes and anything else goes in
                         // raw. For example, FieldSource " ABC " with type "string" becomes 'ABC',
                         // and " 0 " with any other type becomes 0. The text is not escaped, so a

@@ -164,7 +164,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             // error is raised only when at least one id was collected, and a missing MaxRecords is
             // shown as 0.
             var hardSplitSummary = string.Join(", ", hardSplitDocumentIds.Distinct());
-            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, hardSplitSummary, MaxRecords ?? 0);
+            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, new object[] { hardSplitSummary, MaxRecords ?? 0 });
 
             estado.JoinSimple(EstadoValidar);
             progreso.FinalizarProgreso();
