@@ -11,6 +11,7 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Inventario;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
+using Enums = EvvaRex.Modelos.Shared.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,6 +5,7 @@ using EvvaRex.BussinessObjects.Nomina;
 using EvvaRex.BussinessObjects.Tasks;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
+using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Api.AppClient;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Base.Messaging;

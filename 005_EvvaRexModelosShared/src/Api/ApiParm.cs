@@ -72,5 +72,9 @@ namespace EvvaRex.Modelos.Shared.Api
         KeyValue,
         IdMesaUbicacion,
         MovimientoCaja,
+        StrDocumento,
+        IdEvento,
+        Etiquetas,
+        StrNIT
     }
 }

@@ -3,11 +3,13 @@ namespace EvvaRex.Modelos.Shared.Code
     public enum SignalRSource
     {
         Local,
-        Web
+        Web,
+        Commercial
     }
 
     public enum SignalRMethods
     {
-        ProcesarNotificacion
+        ProcesarNotificacion,
+        SendMessage
     }
 }
