@@ -31,5 +31,14 @@ namespace EvvaRex.Modelos.Shared.Enums
         Pagos=11,
         [Enum(Description = "Cruce de Cuentas")]
         CrucedeCuentas=12,
+        VentasContado = Ventas,
+        VentasNotaDebito = NotasDebito,
+        VentasNotaCreditoyDev = NotasCreditoyDevoluciones,
+        EgresosTotales = Egresos,
+        ComprasTotales = CausaciondeCompras,
+        ComprasNotaDebito = NotasDebitoydevolucionesCxP,
+        ComprasNotaCreditoyDev = NotasCreditoCxP,
+        RecaudosTotalesCaja = Recaudos,
+        GastosTotalesCaja = Pagos
     }
 }

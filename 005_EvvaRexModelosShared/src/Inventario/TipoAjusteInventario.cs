@@ -5,6 +5,10 @@ namespace EvvaRex.Modelos.Shared.Inventario
         NoRequiereAjuste=0,
         Cantidad=1,
         Costo=2,
-        CostoCantidad=3
+        CostoCantidad=3,
+        SinAjuste = NoRequiereAjuste,
+        DiferenciasCantidad = Cantidad,
+        SoloCosto = Costo,
+        Variacion = CostoCantidad
     }
 }
