@@ -61,7 +61,7 @@ namespace EvvaRex.BussinessObjects.Printing
             // A document with no final document is skipped silently and nothing is queued.
             if (docFinal == null) return;
             ReportHolder rpt = new ReportHolder("Imprimir: " + Funcs.GetDocNumberWithPrefix(docFinal) + " ", PrintProccessMode.Preview);
-            ReportFuncs.AddDocumentReport(rpt, AddDocIdParameter(GetInteraciveReportInfo(), idDocumento), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
+            ReportFuncs.AddDocumentReport(rpt, ReportFuncs.AddDocIdParameter(GetInteraciveReportInfo(), idDocumento), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
             await PutTaskAsync("REPORTSPrintDocByDocId", rpt, context);
         }
         public virtual async Task PrintDocument(List<string> idDocumentos, DapperContext context, bool showMerlinDialog = false)
@@ -103,7 +103,7 @@ namespace EvvaRex.BussinessObjects.Printing
                         oparm = ParmsAllowed.StrIdDocumentoParam4;
                         break;
                 }
-                ReportFuncs.AddDocumentReport(rpt, AddDocIdParameter(GetInteraciveReportInfo(), idDocumento,oparm), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
+                ReportFuncs.AddDocumentReport(rpt, ReportFuncs.AddDocIdParameter(GetInteraciveReportInfo(), idDocumento,oparm), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
             }
             await PutTaskAsync("REPORTSPrintDocByDocId", rpt, context);
         }

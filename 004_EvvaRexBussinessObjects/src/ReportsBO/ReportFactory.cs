@@ -590,7 +590,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
 
                 // The trailing zero is passed as the command timeout; with SqlClient zero means no
                 // limit, so long reports are not cut off.
-                List<T> lst = await dpCx.QueryAsync<T>(cmd, report.Parametros.ToList().ParametersToObject(), 0);
+                List<T> lst = (await dpCx.QueryAsync<T>(cmd, report.Parametros.ToList().ParametersToObject(), 0)).ToList();
                 report.Progreso.FinalizarProgreso();
                 await SendToExcel(lst, "ExcelFiles", report.Report.StrIdDocumento.Trim(), "Datos", report.Progreso, context);
             }

@@ -411,7 +411,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
             // vld also makes this method return null.
             vld.EstadoValidar.HandleError(reporteEmpresa == null,
                                           Errors.REPORTES_NoSeEncontroReporteEnSuServidor,
-                                          reportType.ToString());
+                                          new object[] { reportType.ToString() });
 
             // Only checked when the row exists, because StrIdArchivo cannot be read from a null
             // row.

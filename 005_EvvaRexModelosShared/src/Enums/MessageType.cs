@@ -43,6 +43,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         RunTask,
         RunTaskType,
         SendingNotifications,
-        EjecturandoProcedimientoLocal
+        EjecturandoProcedimientoLocal,
+        ExportarReporteAExcel
     }
 }
