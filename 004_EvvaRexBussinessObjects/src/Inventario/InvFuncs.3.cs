@@ -148,7 +148,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             }
         }
 
-        public static async Task RunDetailValidations(EngineInventarioFisico inv, Merlin_Inv_InventarioFisico_Detalle det, string campo)
+        public static async Task RunDetailValidations(EngineInventarioFisico inv, Merlin_Inv_InventarioFisico_Detalle det, string campo = null)
         {
             // Validation is skipped while the UI is writing values back, so the write does not
             // start another validation pass.
@@ -171,7 +171,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             }
         }
 
-        public static async Task RunHeaderValidationsAsync(EngineInventarioFisico fisico, string campo)
+        public static async Task RunHeaderValidationsAsync(EngineInventarioFisico fisico, string campo = null)
         {
             if (fisico.Header == null) return;
 

@@ -874,7 +874,7 @@ namespace EvvaRex.BussinessObjects.Notifications
                 //Usado para que el CentroDeNotificaciónViewModel recoja los datos y los refleje en la interfaz
                 Messenger.Default.Send(new GenericMessage(
                     MessageType.SendingNotifications,
-                    content: notifications), MessageType.SendingNotifications);
+                    null, notifications), MessageType.SendingNotifications);
 
                 // Removes spaces and quotes from each entry in userProfiles, so the login name
                 // matches Usuario as stored. Dapper expands @Usuarios into an IN list.
@@ -1797,7 +1797,7 @@ namespace EvvaRex.BussinessObjects.Notifications
             // ApiParms throws here.
             info.ExecutionInfo?.ForEach(x =>
             {
-                x.ApiParms.Creds = context.Creds;
+                x.ApiParms.Creds = context.GetCredentials();
             });
 
             info.UserName = context.UserName;

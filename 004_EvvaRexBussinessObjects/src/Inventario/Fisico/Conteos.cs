@@ -43,7 +43,7 @@ namespace EvvaRex.BussinessObjects.Inventario.Fisico
                 var primero = conteos.FirstOrDefault();
                 // The inventory is taken from the first row only. The other rows' IdInv values go
                 // into their detail lines as they are.
-                var engine = await GetEngineInvFisicoById(primero.IdInv, context);
+                var engine = await GetInventarioByIdInv(primero.IdInv, context);
 
                 engine.ConteoActual = 1;
 
