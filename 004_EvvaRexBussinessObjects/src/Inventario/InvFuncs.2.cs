@@ -191,7 +191,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 				// A null field list means UpdateAsync writes every column. Naming one field limits
 				// the update to that column.
 				if (campo != null) campos = new List<string>() { campo };
-				await context.UpdateAsync(inv.Header, campos: campos);
+				await context.UpdateAsync(inv.Header, fields: campos);
 			}
 		}
 
@@ -217,7 +217,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 					{
 						List<string> campos = null;
 						if (campo != null) campos = new List<string>() { campo };
-						await dpCx.UpdateAsync(det, campos: campos);
+						await dpCx.UpdateAsync(det, fields: campos);
 					}
 					dpCx.Commit();
 					ok = true;
@@ -225,7 +225,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 				catch (Exception ex)
 				{
 					dpCx.Rollback();
-					det.EstadoValidar.AddInconsistencia("", "", exception: ex);
+					det.EstadoValidar.AddInconsistencia("", "", ex);
 				}
 			}
 			return ok;
@@ -261,7 +261,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 					catch (Exception ex)
 					{
 						dpCx.Rollback();
-						inv.EstadoValidar.AddInconsistencia("", $"InvFuncs.DeleteInvFisicoAsync()", exception: ex);
+						inv.EstadoValidar.AddInconsistencia("", $"InvFuncs.DeleteInvFisicoAsync()", ex);
 					}
 				}
 			}

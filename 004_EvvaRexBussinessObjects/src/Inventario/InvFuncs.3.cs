@@ -230,7 +230,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 
                 inv.InformeAjustes.ToList().ForEach(i =>
                 {
-                    jeo(i);
+                    DoAjusteInventario(i);
                     i.EstadoValidar.HandleError(i.DiferenciaEnConteos, Errors.INVENTARIO_DiferenciaEntreConteos);
                 });
 

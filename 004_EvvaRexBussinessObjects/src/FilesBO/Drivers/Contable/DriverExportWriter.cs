@@ -70,8 +70,6 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 await engine.EntityToExcel(
                     split.Parts[i],
                     path,
-                    includeXmlHeader: false,
-                    columnsToExclude: null,
                     progreso: progreso).ConfigureAwait(false);
 
                 result.WrittenPaths.Add(path);

@@ -37,7 +37,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             {
                 // The connection is closed before any file work; the batch row is needed only for
                 // its date range.
-                mLote = smart.Queryx<Merlin_LotesContabilizados>().Where(x => x.NumIdLote == IdLote).FirstOrDefault();
+                mLote = smart.Select<Merlin_LotesContabilizados>().Where(x => x.NumIdLote == IdLote).FirstOrDefault();
             }
             if (mLote != null)
             {
@@ -95,7 +95,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 using (var smart = Cx.Default())
                 {
                     IEnumerable<merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_SysCafe> lstInsert = await smart
-                        .Queryx<merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_SysCafe>()
+                        .Select<merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_SysCafe>()
                         .Where(x => x.NumIdLote == IdLote)
                         .ToListAsync();
 
@@ -107,7 +107,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                     // An empty result still produces a sheet and the method still returns "true";
                     // "false" means only that the batch row was missing.
-                    await fileGenerator.EntityToExcel(lstInsert, PathArchivo);
+                    await fileGenerator.EntityToExcel(lstInsert.ToList(), PathArchivo);
                     NoExisteLote = "true";
 
 
@@ -127,7 +127,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             Merlin_LotesContabilizados mLote = null;
             using (var smart = Cx.Default())
             {
-                mLote = smart.Queryx<Merlin_LotesContabilizados>().Where(x => x.NumIdLote == IdLote).FirstOrDefault();
+                mLote = smart.Select<Merlin_LotesContabilizados>().Where(x => x.NumIdLote == IdLote).FirstOrDefault();
             }
             if (mLote != null)
             {
@@ -279,12 +279,12 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     // the third-party view is exported, sorted by tax id, whatever third parties
                     // the batch uses.
                     IEnumerable<Merlin_vw_NitsSysCafe> lstInsert = await smart
-                        .Queryx<Merlin_vw_NitsSysCafe>()
+                        .Select<Merlin_vw_NitsSysCafe>()
                         .OrderBy(o=>o.StrNitUsuario)
                         .ToListAsync();
 
 
-                    await fileGenerator.EntityToExcel(lstInsert, PathArchivo);
+                    await fileGenerator.EntityToExcel(lstInsert.ToList(), PathArchivo);
                     NoExisteLote = "true";
                     // Only the third-party export opens the folder, so calling ObtenerArchivoMov
                     // first and this method second shows the folder once both files exist. The

@@ -240,7 +240,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             var hardSplitSummary = string.Join(", ", hardSplitDocumentIds.Distinct());
             HandleError(hardSplitDocumentIds.Count > 0,
                 Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords,
-                p: new object[] { hardSplitSummary, MaxRecords ?? 0 });
+                formatParms: new object[] { hardSplitSummary, MaxRecords ?? 0 });
 
             // Al final de la generación de archivos, consolidar el estado del validador
             estado.JoinSimple(this.EstadoValidar, GrupoInconsistencias.Generacion);
@@ -254,7 +254,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             var interfaseFolder = FileHelper.InterfaceFolder("SIIGO Admin");
             if (!string.IsNullOrEmpty(lastDocument))
                 FileHelper.OpenFileFolder(lastDocument);
-            else if (!FileHelper.IsFolderOpen(interfaseFolder, out _, throwErrorIfNotExists: false))
+            else if (!FileHelper.IsFolderOpen(interfaseFolder, out _))
                 FileHelper.OpenFolder(interfaseFolder);
 
             return estado;

@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     // The exception is recorded together with the last built query, so the failing
                     // SQL text is reported. GenerateFiles checks EstadoValidar right after this
                     // call.
-                    EstadoValidar.AddInconsistencia("", LastQuery ?? "", exception: ex);
+                    EstadoValidar.AddInconsistencia("", LastQuery ?? "", ex);
                 }
             }
         }
@@ -185,7 +185,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             var hardSplitSummary = string.Join(", ", hardSplitDocumentIds.Distinct());
             // This is raised as a warning, so the files already written are kept and the result is
             // still returned.
-            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, new object[] { hardSplitSummary, MaxRecords.GetValueOrDefault() }, severity: TipoInconsistencia.Warning);
+            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, new object[] { hardSplitSummary, MaxRecords.GetValueOrDefault() }, tipo: TipoInconsistencia.Warning);
 
             r.JoinSimple(EstadoValidar);
 
