@@ -438,7 +438,7 @@ namespace EvvaRex.BussinessObjects.Notifications
             var mails = recipients.Split(';');
             foreach (var mail in mails)
             {
-                if (mail.IsValidEmail(true)) Destinatarios.Add(mail);
+                if (mail.IsValidEmail()) Destinatarios.Add(mail);
             }
             return Destinatarios.Count() > 0;
         }
