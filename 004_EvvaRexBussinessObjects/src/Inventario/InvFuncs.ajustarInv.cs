@@ -53,11 +53,11 @@ namespace EvvaRex.BussinessObjects.Inventario
         {
             i.NumCostoTFisico = i.CostoUFisico * i.CantidadFisico;
             i.NumCostoTTeorico = i.CostoUTeorico * i.CantidadTeorico;
-            i.Tipo = i.CantidadAjuste != 0 ? TipoAjusteInventario.DiferenciasCantidad : TipoAjusteInventario.SinAjuste;
+            i.Tipo = i.CantidadAjuste != 0 ? Modelos.Shared.Inventario.TipoAjusteInventario.DiferenciasCantidad : Modelos.Shared.Inventario.TipoAjusteInventario.SinAjuste;
             // Variacion needs both a quantity and a unit-cost difference; SoloCosto needs zero
             // quantity with differing unit costs. For example, 10 counted against 8 expected at
             // equal cost stays DiferenciasCantidad, and at different costs becomes Variacion.
-            i.Tipo = i.Tipo == TipoAjusteInventario.DiferenciasCantidad && i.CostoUTeorico != i.CostoUFisico ? TipoAjusteInventario.Variacion : i.CantidadAjuste == 0 && i.CostoUTeorico != i.CostoUFisico ? TipoAjusteInventario.SoloCosto : i.Tipo;
+            i.Tipo = i.Tipo == Modelos.Shared.Inventario.TipoAjusteInventario.DiferenciasCantidad && i.CostoUTeorico != i.CostoUFisico ? Modelos.Shared.Inventario.TipoAjusteInventario.Variacion : i.CantidadAjuste == 0 && i.CostoUTeorico != i.CostoUFisico ? Modelos.Shared.Inventario.TipoAjusteInventario.SoloCosto : i.Tipo;
         }
 
         private static decimal CostoUnitarioAjuste(InformeAjuste i)

@@ -73,18 +73,18 @@ namespace EvvaRex.BussinessObjects.Inventario.Fisico
                         // inventory.
                         engine.HandleError(
                             existe == null,
-                            Errors.INVENTARIOS_ItemNoProgramadoEnFisico, descripcion);
+                            Errors.INVENTARIOS_ItemNoProgramadoEnFisico, new object[] { descripcion });
 
                         // A counted item needs a positive unit cost. A count of zero may carry a
                         // zero cost.
                         engine.HandleError(
                             item.ConteoFinal > 0 && item.CostoActualUnitario <= 0,
-                            Errors.INVENTARIOS_CostoNoPuedeSerCero, descripcion);
+                            Errors.INVENTARIOS_CostoNoPuedeSerCero, new object[] { descripcion });
 
                         // IdFila is the data row number, so sheet row 2 is reported as 1.
                         engine.HandleError(
                             item.IdItem == 0,
-                            Errors.INVENTARIOS_RegistroExcelSinItem, item.IdFila);
+                            Errors.INVENTARIOS_RegistroExcelSinItem, new object[] { item.IdFila });
 
                         //cuando el conteo final queda en ceros, hay que marcarlo.
                         item.SinConteo = (item.ConteoFinal == 0);
@@ -143,7 +143,7 @@ namespace EvvaRex.BussinessObjects.Inventario.Fisico
                             engine.HandleError(
                                 !detalle.IsValid,
                                 Errors.INVENTARIOS_RegistroExcelInvalido,
-                                $"Registro {item.IdFila}-{descripcion}");
+                                new object[] { $"Registro {item.IdFila}-{descripcion}" });
                         }
                     }
 
