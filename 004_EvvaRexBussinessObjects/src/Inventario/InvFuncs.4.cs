@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Dapper;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Tools.Dapper;
