@@ -12,40 +12,12 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Items;
 using System.Data;
-using static EvvaRex.Tools.Dapper.Sqls;
 using static Dapper.SqlMapper;
 
 namespace EvvaRex.BussinessObjects.Inventario
 {
     public static partial class InvFuncs
     {
-        public async static Task GenerarInstantanea(EngineInventarioFisico inv)
-        {
-            //lee saldos
-            await inv.CargarSaldosAsync();
-
-            // setea datos en Fisico
-            foreach (var s in inv.Saldos)
-            {
-                var nuevo = new Merlin_Inv_InventarioFisico_Instantanea()
-                {
-                    NumIdConcepto = s.NumIdConcepto,
-                    NumCantidad = s.NumCantidad,
-                    NumCostoUnitario = s.NumCosto,
-                };
-
-                // Every snapshot row is tied to the header id, so the header must already be saved
-                // before this runs.
-                nuevo.NumIdInventarioFisico = inv.Header.NumIdInventarioFisico;
-
-                inv.Instantanea.Add(nuevo);
-            }
-
-            // Rows are appended to whatever the collection already held; calling this twice
-            // without reloading saves the snapshot twice.
-            await inv.Instantanea.Save(inv.Context);
-        }
-
         public static async Task<List<InfoClasificacionItem>> GetEstructuraInventariablesAsync(DapperContext context)
         {
             using (var dpCx = Cx.CloneOrDefault(context))
@@ -176,7 +148,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             }
         }
 
-        public static async Task RunDetailValidations(EngineInventarioFisico inv, Merlin_Inv_InventarioFisico_Detalle det, string campo)
+        public static async Task RunDetailValidations(EngineInventarioFisico inv, Merlin_Inv_InventarioFisico_Detalle det, string campo = null)
         {
             // Validation is skipped while the UI is writing values back, so the write does not
             // start another validation pass.
@@ -199,7 +171,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             }
         }
 
-        public static async Task RunHeaderValidationsAsync(EngineInventarioFisico fisico, string campo)
+        public static async Task RunHeaderValidationsAsync(EngineInventarioFisico fisico, string campo = null)
         {
             if (fisico.Header == null) return;
 
@@ -258,7 +230,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 
                 inv.InformeAjustes.ToList().ForEach(i =>
                 {
-                    jeo(i);
+                    DoAjusteInventario(i);
                     i.EstadoValidar.HandleError(i.DiferenciaEnConteos, Errors.INVENTARIO_DiferenciaEntreConteos);
                 });
 

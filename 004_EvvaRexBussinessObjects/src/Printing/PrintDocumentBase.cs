@@ -21,6 +21,9 @@ namespace EvvaRex.BussinessObjects.Printing
         public string IdDocumento { get; set; }
         public List<string> IdDocumentos { get; set; }
         public DapperContext Context { get; set; }
+        public PrintDocumentBase()
+        {
+        }
         public PrintDocumentBase(DapperContext context)
         {
             Context = context;
@@ -50,14 +53,15 @@ namespace EvvaRex.BussinessObjects.Printing
         public virtual async Task PrintDocument(string idDocumento, DapperContext context, bool showMerlinDialog = false)
         {
             // Preprocessing runs before the report is built so the report sees the freshly written
-            // rows.
+            // rows; a print object made without a context works on the caller's.
+            Context ??= context;
             await Preproceso(idDocumento);
 
             var docFinal = await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context);
             // A document with no final document is skipped silently and nothing is queued.
             if (docFinal == null) return;
             ReportHolder rpt = new ReportHolder("Imprimir: " + Funcs.GetDocNumberWithPrefix(docFinal) + " ", PrintProccessMode.Preview);
-            ReportFuncs.AddDocumentReport(rpt, AddDocIdParameter(GetInteraciveReportInfo(), idDocumento), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
+            ReportFuncs.AddDocumentReport(rpt, ReportFuncs.AddDocIdParameter(GetInteraciveReportInfo(), idDocumento), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
             await PutTaskAsync("REPORTSPrintDocByDocId", rpt, context);
         }
         public virtual async Task PrintDocument(List<string> idDocumentos, DapperContext context, bool showMerlinDialog = false)
@@ -99,7 +103,7 @@ namespace EvvaRex.BussinessObjects.Printing
                         oparm = ParmsAllowed.StrIdDocumentoParam4;
                         break;
                 }
-                ReportFuncs.AddDocumentReport(rpt, AddDocIdParameter(GetInteraciveReportInfo(), idDocumento,oparm), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
+                ReportFuncs.AddDocumentReport(rpt, ReportFuncs.AddDocIdParameter(GetInteraciveReportInfo(), idDocumento,oparm), Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(idDocumento, context), 10));
             }
             await PutTaskAsync("REPORTSPrintDocByDocId", rpt, context);
         }

@@ -1,10 +1,9 @@
-using MigraDoc.DocumentObjectModel.Fields;
+using MigraDocCore.DocumentObjectModel.Fields;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.CrossPlatform;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Tools.Dapper;
-using PlatformObjects;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,9 +13,8 @@ using System.Threading.Tasks;
 using Dapper;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Printing.FastReport;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
 using NatEvent = System.Net.NetworkInformation.NetworkChange;
-using ReportEvent = EvvaRex.Modelos.Shared.Printing.Fastreport.ReportEvent;
-using static EvvaRex.BussinessObjects.Engine.ReportFuncs;
 using Microsoft.Identity.Client;
 
 namespace EvvaRex.BussinessObjects.ReportsBO

@@ -76,5 +76,9 @@ namespace EvvaRex.Modelos.Shared.Api
         VarAppInfo,
         HASH,
         Model,
+        StrDocumento,
+        IdEvento,
+        Etiquetas,
+        StrNIT
     }
 }

@@ -202,5 +202,10 @@ namespace EvvaRex.Modelos.Shared.Base
         Cascada,
         Datos,
         Inconsistencias,
+        Otros,
+        Reporte,
+        Generacion,
+        Error,
+        ErrorEnProceso
     }
 }

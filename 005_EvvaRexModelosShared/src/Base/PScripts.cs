@@ -235,7 +235,7 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string ShiftF11Label = "Shift+F11";
         public const string ShiftF12Label = "Shift+F12";
     }
-    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema }
+    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema, MerlinTask = Merlin, Method = RunMethod, AsyncMethod = RunAsyncMethod }
     public enum TipoInconsistencia
     {
         Inconsistencia = 0,
@@ -279,5 +279,8 @@ namespace EvvaRex.Modelos.Shared.Base
         Informativa = Info,
         Aviso = Advertencia,
         CriticalError = ErrorCritico,
+        Leve = Advertencia,
+        General = Inconsistencia,
+        Exception = Excepcion
     }
 }

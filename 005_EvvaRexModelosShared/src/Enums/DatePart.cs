@@ -23,6 +23,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Enum(Description = "Fecha Y Hora para persistir en TSql  ")]
         DateAndHourTSql,
         // members the document engine (EngineFuncs) uses
-        WithTimeSeconds
+        WithTimeSeconds,
+        DateOnly = JustDate,
+        DateTime = DateAndHour
     }
 }

@@ -8,6 +8,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Si,
         No,
         // members the document engine (EngineFuncs) uses
-        Todas
+        Todas,
+        Confirmar,
+        LasNuevas,
     }
 }

@@ -47,6 +47,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         DisableActions,
         CancelarCitaReserva,
         REORGANIZAR,
-        EngineCaptures
+        EngineCaptures,
+        RunTask,
+        RunTaskType,
+        SendingNotifications,
+        EjecturandoProcedimientoLocal,
+        ExportarReporteAExcel
     }
 }

@@ -76,6 +76,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         SoloEncabezado,
         /// <summary>The document is loaded with header and detail.</summary>
         Completo,
+        EdicionRelacionada,
+        MemoryImport,
+        DocumentoNuevo,
         Edicion = Interactivo
     }
 }

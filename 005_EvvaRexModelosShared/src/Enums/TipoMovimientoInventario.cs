@@ -10,6 +10,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Salida,
         Traslado
         ,Transferencia = Traslado,
-        NoAfecta
+        NoAfecta,
+        None,
+        TrasladoEntreBodegas = Traslado,
+        NoDefinido = None
     }
 }

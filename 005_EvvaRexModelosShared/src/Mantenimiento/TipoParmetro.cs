@@ -14,7 +14,13 @@ namespace EvvaRex.Modelos.Shared.Mantenimiento
         BusquedaXDos,
         BusquedaXTres,
         ListBuilder,
-        CheckBox
+        CheckBox,
+        Lista,
+        Search,
+        Logico,
+        Decimal,
+        RangeDate = DateRange,
+        Fecha = Date
     }
 
 }

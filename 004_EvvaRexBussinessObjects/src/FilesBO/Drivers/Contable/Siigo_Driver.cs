@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     // The exception is recorded together with the last built query, so the failing
                     // SQL text is reported. GenerateFiles checks EstadoValidar right after this
                     // call.
-                    EstadoValidar.AddInconsistencia("", LastQuery ?? "", exception: ex);
+                    EstadoValidar.AddInconsistencia("", LastQuery ?? "", ex);
                 }
             }
         }
@@ -185,7 +185,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             var hardSplitSummary = string.Join(", ", hardSplitDocumentIds.Distinct());
             // This is raised as a warning, so the files already written are kept and the result is
             // still returned.
-            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, new object[] { hardSplitSummary, MaxRecords.GetValueOrDefault() }, severity: TipoInconsistencia.Warning);
+            HandleError(hardSplitDocumentIds.Count > 0, Errors.CONTABILIDAD_InterfazDocumentoExcedeMaxRecords, new object[] { hardSplitSummary, MaxRecords.GetValueOrDefault() }, tipo: TipoInconsistencia.Warning);
 
             r.JoinSimple(EstadoValidar);
 
@@ -390,13 +390,13 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 switch (field.FieldSourceType)
                 {
-                    case (int)EnumSourceType.Campo:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                         fieldComposition = field.FieldSource;
                         break;
-                    case (int)EnumSourceType.Query:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
                         fieldComposition = field.FieldSource;
                         break;
-                    case (int)EnumSourceType.Constante:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo:
                         // A string constant is wrapped in single quotes and anything else goes in
                         // raw. For example, FieldSource " ABC " with type "string" becomes 'ABC',
                         // and " 0 " with any other type becomes 0. The text is not escaped, so a
