@@ -104,7 +104,7 @@ namespace EvvaRex.BussinessObjects
 
                         // The full document is logged before the void script executes, so the log
                         // captures its state prior to voiding; dummy documents are never logged.
-                        if (!EsDummie) await DocumentsLoggerHelper.LogFullDocumentAsync(idDocumento, LogEvents.DocumentosAnular,
+                        if (!EsDummie) await EngineFuncs.LogFullDocumentAsync(idDocumento, LogEvents.Cancel,
                                                                                         DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
 
                         // This connection is built from Context, not from the cloned context

@@ -75,7 +75,7 @@ namespace EvvaRex.BussinessObjects
             // A document whose type is no longer the draft type has already been confirmed; this
             // is recorded as a warning and also blocks confirmation.
             if (! await DocEsDummie(IdDocumentoOrigen)) {
-                PuedeConfirmar = PuedeConfirmarDocumentoStatus.NoPuedeTemporal;
+                PuedeConfirmar = PuedeConfirmarDocumentoStatus.YaConfirmado;
                 estado.AddInconsistencia(Recursos.Lenguaje.Labels.DOCUMENTO_GestorDocumentos,
                                          Recursos.Lenguaje.Errores.DOCUMENTO_YaConfirmado,
                                          TipoInconsistencia.Advertencia,
@@ -89,7 +89,7 @@ namespace EvvaRex.BussinessObjects
                                          GrupoInconsistencias.ControlEspecial);
 
             // Any inconsistency, warnings included, overrides the status set above.
-            PuedeConfirmar = estado.TieneInconsistencias ? PuedeConfirmarDocumentoStatus.NoPuede : PuedeConfirmar;
+            PuedeConfirmar = estado.TieneInconsistencias ? PuedeConfirmarDocumentoStatus.ConErrores : PuedeConfirmar;
             EstadoValidar.JoinSimple(estado, GrupoInconsistencias.ValidacionDatos);
         }
 
@@ -179,7 +179,7 @@ namespace EvvaRex.BussinessObjects
                         {
                             IntIdDocumento = IdTipoDocumentoDestino,
                             NumDocumento = TipoDocumento.NumConsecutivoActual,
-                            StrIdDocumento = Funcs.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
+                            StrIdDocumento = Modelos.DataRepository.DocumentsRepository.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
                         };
                       
 
@@ -329,7 +329,7 @@ namespace EvvaRex.BussinessObjects
             {
                 IntIdDocumento = IdTipoDocumentoDestino,
                 NumDocumento = TipoDocumento.NumConsecutivoActual,
-                StrIdDocumento = Funcs.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
+                StrIdDocumento = Modelos.DataRepository.DocumentsRepository.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
             };
 
             // Writes only the counter and the cleared lock guid.

@@ -526,19 +526,20 @@ namespace EvvaRex.BussinessObjects
 
                     // A line with transaction id 0 has not been saved yet and is logged as
                     // Created; any other id is logged as Updated.
-                    LogEvents logEvent = LogEvents.Created;
+                    LogEvents logEvent = LogEvents.Create;
                     if (Registro.NumIdTransaccion == 0)
                         Db.SetEntityState(Registro, System.Data.Entity.EntityState.Added);
                     else
                     {
-                        logEvent = LogEvents.Updated;
+                        logEvent = LogEvents.Modify;
                         Db.SetEntityState(Registro, System.Data.Entity.EntityState.Modified);
                     }
                     // The line takes the document's current log version, and the detail is logged
                     // under that version before the save.
-                    var estadoLog = await DocumentsLoggerHelper.GetLogRecord(Registro.StrIdDocumento);
+                    var logCx = DapperContextFromEfFactory.Invoke(this.Db.Database.Connection.ConnectionString);
+                    var estadoLog = await EngineFuncs.GetLogRecord(Registro.StrIdDocumento, logCx, false);
                     Registro.Version = (int)estadoLog.ObjetoAnalizado;
-                    await DocumentsLoggerHelper.AddDetailToLog(Registro.StrIdDocumento, Registro.Version, Registro, logEvent);
+                    await EngineFuncs.AddDetailToLog(Registro.StrIdDocumento, Registro.Version, Registro, logEvent, logCx);
 
                     Db.SaveChanges();
                     saved = true;
@@ -572,7 +573,7 @@ namespace EvvaRex.BussinessObjects
 
                     // Totals are refreshed only when this object holds a document.
                     if (Doc != null)
-                        Totales.Totalizar<Merlin_Movimientos_Pedidos>(Doc.Merlin_MovimientoDocumentos_Pedidos_Enc.Merlin_Movimientos_Pedidos, OrigenDelMovimiento.DesdePedidos);
+                        Totales.Totalizar<Merlin_Movimientos_Pedidos>(Doc.Merlin_MovimientoDocumentos_Pedidos_Enc.Merlin_Movimientos_Pedidos, OrigenDelMovimiento.Pedidos);
                 }
                 EstadoTotalizarRegistro.ObjetoAnalizado = Registro;
             }
@@ -666,7 +667,7 @@ namespace EvvaRex.BussinessObjects
                         }
                     }
                     if (this.ModoAgregarItems == ModoDelDocumento.Interactivo)
-                        Totales.Totalizar<Merlin_Movimientos>(Doc.Merlin_Movimientos, OrigenDelMovimiento.DesdeEditor);
+                        Totales.Totalizar<Merlin_Movimientos>(Doc.Merlin_Movimientos, OrigenDelMovimiento.ComprasVentas);
                 }
                 EstadoAddItemRemision.ObjetoAnalizado = EsteItem;
             }
@@ -828,7 +829,7 @@ namespace EvvaRex.BussinessObjects
                         // Programmatic callers compute withholdings on confirm instead.
                         if (this.ModoAgregarItems == ModoDelDocumento.Interactivo)
                         {
-                            Totales.Totalizar<Merlin_Movimientos>(Doc.Merlin_Movimientos, OrigenDelMovimiento.DesdeEditor);
+                            Totales.Totalizar<Merlin_Movimientos>(Doc.Merlin_Movimientos, OrigenDelMovimiento.ComprasVentas);
 
                             RetencionesBO Retenciones = new RetencionesBO(Db);
                             Retenciones.CalcularRetenciones(this);
@@ -1144,7 +1145,7 @@ namespace EvvaRex.BussinessObjects
                     Doc.Merlin_Movimientos.Add(EsteDetalle);
                 }
                 if (this.ModoAgregarItems == ModoDelDocumento.Interactivo)
-                    Totales.Totalizar<Merlin_Movimientos>(Doc.Merlin_Movimientos, OrigenDelMovimiento.DesdeEditor);
+                    Totales.Totalizar<Merlin_Movimientos>(Doc.Merlin_Movimientos, OrigenDelMovimiento.ComprasVentas);
             }
             return EstadoAddItem;
         }

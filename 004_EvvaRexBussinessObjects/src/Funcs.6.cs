@@ -345,10 +345,10 @@ order by e.IntIdGrupoParametros, p.IntOrden ";
     /// <returns></returns>
     internal static async Task ProbarConexionAsync()
     {
-        // The service connects using Cx.Default() and falls back to Cx.TryLogin. Both delegates
-        // have to be usable before this call.
-        using var apiService = await EvvaRexWebApiService.GetConnectedServiceAsync(() => Cx.Default(), (_, __) => Cx.TryLogin());
-        var securityService = new Security(apiService);
+        // The client comes from ServicesFactory (url from the local/cloud settings, service
+        // credentials attached); its Security operation group runs the test.
+        using var apiService = await ServicesFactory.GetAPIService();
+        var securityService = apiService.Security;
 
         try
         {

@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects
                     Porcentaje = item.NumTasaImpuesto / 100;
                     // The VAT base comes from the tax totals stored for the document, not from the
                     // lines passed in; FirstOrDefault on an empty list throws here.
-                    Base = await Modelos.DataRepository.DocumentsRepository.GetImpByDocTipoImp(movimiento.FirstOrDefault().StrIdDocumento, TipoDeImpuesto.IVAGenerado, TipoDeImpuesto.ICA);
+                    Base = await Modelos.DataRepository.DocumentsRepository.GetImpByDocTipoImp(movimiento.FirstOrDefault().StrIdDocumento, new[] { TipoDeImpuesto.Iva, TipoDeImpuesto.IvaObrasCivilesAIU });
                     ValorRetencion = Base * Porcentaje;
                     Porcentaje = item.NumTasaImpuesto;
                     break;
@@ -100,7 +100,7 @@ namespace EvvaRex.BussinessObjects
                     break;
                 case MetodoCalculoRetenciones.CalculoReteIvaMayorTasa:
                     Porcentaje = item.NumTasaImpuesto / 100;
-                    Base = await Modelos.DataRepository.DocumentsRepository.GetImpByDocTipoImp(EstadoCartera.StrIdDocumento, TipoDeImpuesto.IVAGenerado, TipoDeImpuesto.ICA);
+                    Base = await Modelos.DataRepository.DocumentsRepository.GetImpByDocTipoImp(EstadoCartera.StrIdDocumento, new[] { TipoDeImpuesto.Iva, TipoDeImpuesto.IvaObrasCivilesAIU });
                     ValorRetencion = Base * Porcentaje;
                     Porcentaje = item.NumTasaImpuesto;
                     break;
@@ -135,7 +135,7 @@ namespace EvvaRex.BussinessObjects
                 // In programmatic mode the totals are recomputed first, because the methods below
                 // read Totales.ValorItems and ValorImpuestos.
                 if (DocMgr.ModoAgregarItems == ModoDelDocumento.Programatico)
-                    DocMgr.Totales.Totalizar(DocMgr.Doc.Merlin_Movimientos, OrigenDelMovimiento.DesdeDocMgr);
+                    DocMgr.Totales.Totalizar(DocMgr.Doc.Merlin_Movimientos, OrigenDelMovimiento.ComprasVentas);
 
                 // Distinct withholding types among the candidates, each handled once.
                 var TipoRetefuentes = RetencionesPosibles.GroupBy(el => new { el.IntIdTipoRetencion }).Select(e => e.First().IntIdTipoRetencion).ToList();
@@ -262,7 +262,7 @@ namespace EvvaRex.BussinessObjects
                 // The base is the total of the items, so discounts and taxes do not change it.
                 var BaseRetencion = DocMgr.Totales.ValorItems;
                 var Retefuente = DocMgr.AgregarRetencion(Retencion, BaseRetencion, Tasa);
-                return Retefuente.ObjetoAnalizado;
+                return (Merlin_Movimientos)Retefuente.ObjetoAnalizado;
             }
 
             return null;
@@ -289,7 +289,7 @@ namespace EvvaRex.BussinessObjects
                 if (BaseRetencion > 0)
                 {
                     var Reteiva = DocMgr.AgregarRetencion(Retencion, BaseRetencion, Tasa);
-                    return Reteiva.ObjetoAnalizado;
+                    return (Merlin_Movimientos)Reteiva.ObjetoAnalizado;
                 }
                 else
                 {
@@ -320,7 +320,7 @@ namespace EvvaRex.BussinessObjects
 
                     foreach (var imp in impuestos)
                     {
-                        if (imp.Merlin_ConceptosFacturacion1.IntIdTipoImpuesto == (int)TipoDeImpuesto.IVAGenerado)
+                        if (imp.Merlin_ConceptosFacturacion1.IntIdTipoImpuesto == (int)TipoDeImpuesto.Iva)
                         {
                             // Bases are accumulated per VAT concept, so several lines sharing a
                             // VAT concept add into one entry. A line with two VAT concepts
@@ -414,12 +414,12 @@ namespace EvvaRex.BussinessObjects
                     // With a fixed-value type the withholding is driven by the summed quantity;
                     // otherwise by the summed line value at the concept's declarant rate.
                     var RetencionFNG = DocMgr.AgregarRetencion(RetencionCandidata, Cantidad);
-                    return RetencionFNG.ObjetoAnalizado;
+                    return (Merlin_Movimientos)RetencionFNG.ObjetoAnalizado;
                 }
                 else
                 {
                     var RetencionFNG = DocMgr.AgregarRetencion(RetencionCandidata, Retenciones.Sum(x => x.NumValor), RetencionCandidata.NumTasaImpuesto);
-                    return RetencionFNG.ObjetoAnalizado;
+                    return (Merlin_Movimientos)RetencionFNG.ObjetoAnalizado;
                 }
                 
             }

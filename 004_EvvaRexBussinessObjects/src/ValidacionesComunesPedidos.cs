@@ -127,7 +127,7 @@ namespace EvvaRex.BussinessObjects
                     // Every document type except invoices must carry a transactional concept for
                     // the line to be valid.
                     if (EnumConverters.TipoConceptoTransToEnum(doc.Merlin_Modulos.DocMgr_TipoConceptoTransaccional) !=
-                        TipoConceptoTransaccional.Factura)
+                        TipoConceptoTransaccional.Venta)
                     {
                         if (doc.IntIdConceptoTransaccional == null)
                             estado.AddInconsistencia(modDesc, Errores.DOCUMENTO_ConceptoTransaccionalDetalleNoValido);

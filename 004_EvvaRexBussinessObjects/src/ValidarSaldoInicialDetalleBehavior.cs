@@ -4,7 +4,7 @@ using EvvaRex.BussinessObjects.DocsInterfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using Items = EvvaRex.Modelos.DataRepository.ItemsRepository;
+using ItemsRepository = EvvaRex.Modelos.DataRepository.ItemsRepository;
 using GrupoInconsistencias = EvvaRex.Modelos.Shared.Base.GrupoInconsistencias;
 using TipoInconsistencia = EvvaRex.Modelos.Shared.Base.TipoInconsistencia;
 
@@ -47,10 +47,10 @@ namespace EvvaRex.BussinessObjects
                     {
                         // A line without its own concept reuses a cached Item. ItemSaldos is only
                         // looked up when nothing is cached yet.
-                        Item = Item ?? await Items.GetItemByIdAsync(ItemSaldos.Value);
+                        Item = Item ?? await ItemsRepository.GetItemByIdAsync(ItemSaldos.Value);
                     }
                     else
-                        Item = await Items.GetItemByIdAsync(det.NumIdConcepto);
+                        Item = await ItemsRepository.GetItemByIdAsync(det.NumIdConcepto);
 
                     det.IntIdEmpresa = (int)ParametrosEmpresa.ParametroEmpresa("IntIdEmpresa");
                     det.NumIdprecio = IdPrecio;

@@ -1707,6 +1707,16 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             set => SetProperty(ref _Merlin_MonedaTransaccion, value);
         }
 
+        Merlin_Monedas _Merlin_MonedaLocal;
+        /// <summary>
+        /// Local currency of the header (IntIdMonedaLocal), as DocumentsBO sets it.
+        /// </summary>
+        [Ignore]
+        public virtual Merlin_Monedas Merlin_MonedaLocal {
+            get => _Merlin_MonedaLocal;
+            set => SetProperty(ref _Merlin_MonedaLocal, value);
+        }
+
         ObservableCollection<Merlin_ConceptosFacturacion_Costos> _Merlin_ConceptosFacturacion_Costos;
         /// <summary>
         /// Dependent table
