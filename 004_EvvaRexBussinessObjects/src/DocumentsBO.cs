@@ -1015,7 +1015,7 @@ namespace EvvaRex.BussinessObjects
                 EstadoOM.AddInconsistencia(Labels.GENERAL_Documentos, Errores.DOCUMENTO_NaturalezaCrDb);
 
             if (Doc.Merlin_Movimientos_Otros == null)
-                Doc.Merlin_Movimientos_Otros = new List<Merlin_Movimientos_Otros>();
+                Doc.Merlin_Movimientos_Otros = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Otros>();
 
             {
                 // Only value, rate and base are updated on an existing row; the note and
@@ -1140,7 +1140,7 @@ namespace EvvaRex.BussinessObjects
                             Db.SaveChanges();
 
                         }
-                        EsteDetalle.Merlin_Movimientos_Impuestos = impuestosList;
+                        EsteDetalle.Merlin_Movimientos_Impuestos = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Impuestos>(impuestosList);
                     }
                     Doc.Merlin_Movimientos.Add(EsteDetalle);
                 }

@@ -36,7 +36,7 @@ namespace EvvaRex.BussinessObjects
                 if (tmpUsuario != null)
                 {
                     var cmd = "delete from Messenger_ColaDeMensajes where GuidSuscriptor = @GuidSuscriptor";
-                    await dpCx.ExecuteAsync(cmd, new LightBulb<string>(suscriptorID));
+                    await dpCx.ExecuteAsync(cmd, new { GuidSuscriptor = suscriptorID });
                 }
             }
         }
@@ -185,7 +185,7 @@ namespace EvvaRex.BussinessObjects
                 // later knows which column to read.
                 if (myPref.Nuevo)
                 {
-                    myPref.TipoDatoPreferencia = GetTipoDatoPreferencia<T>();
+                    myPref.TipoDatoPreferencia = ObtenerNotacionTipo<T>();
                     SavePreferenceValue(myPref, value);
                     await dpCx.InsertAsync(myPref);
                     Preferencias.Add(myPref);
@@ -203,11 +203,34 @@ namespace EvvaRex.BussinessObjects
             }
         }
 
+        /// <summary>
+        /// Writes value into the column the row's type code names (I, N, S or C, B, D) and clears
+        /// the others, as SetValue does.
+        /// </summary>
+        private static void SavePreferenceValue<T>(EvvaRex_PreferenciasUsuario pref, T value)
+        {
+            string tipo = pref.TipoDatoPreferencia;
+            pref.IntValue = tipo == "I" ? Convert.ToInt32(value) : null;
+            pref.NumValue = tipo == "N" ? Convert.ToDecimal(value) : null;
+            pref.StringValue = tipo == "S" || tipo == "C" ? Convert.ToString(value) : null;
+            pref.BitValue = tipo == "B" ? Convert.ToBoolean(value) : null;
+            pref.DateValue = tipo == "D" ? Convert.ToDateTime(value) : null;
+        }
+
+        /// <summary>
+        /// A user with no profiles gets the default one (on screen), stored as CreateNotificationProfile does.
+        /// </summary>
+        private static async Task<List<Modelos.Shared.CentroDeNotificaciones.NotificationProfile>> GetDefaultNotificationProfiles(DapperContext context)
+        {
+            await CreateNotificationProfile(context);
+            return new List<Modelos.Shared.CentroDeNotificaciones.NotificationProfile> { Modelos.Shared.CentroDeNotificaciones.NotificationProfile.OnScreen };
+        }
+
         public static async Task<List<Modelos.Shared.CentroDeNotificaciones.NotificationProfile>> GetNotificationProfiles(DapperContext context)
         {
             using (var dpCx = Cx.Clone(context))
             {
-                string profiles = await GetUserSettingByType<string>(PreferenciasUsuarioEnum.NTF, context);
+                string profiles = await GetUserSettingByType<string>(PreferenciasUsuarioEnum.PerfilesNotificacion, context);
                 if (profiles.IsNullOrEmptyOrWhiteSpace())
                 {
                     // El usuario no ha configurado nada, asigno el por defecto.
@@ -230,7 +253,7 @@ namespace EvvaRex.BussinessObjects
         {
             // The default profile is stored as its integer text, matching the comma-separated
             // format GetNotificationProfiles parses.
-            await SetValue(PreferenciasUsuarioEnum.NTF, ((int)Modelos.Shared.CentroDeNotificaciones.NotificationProfile.OnScreen).ToString(), context);
+            await SetValue(PreferenciasUsuarioEnum.PerfilesNotificacion, ((int)Modelos.Shared.CentroDeNotificaciones.NotificationProfile.OnScreen).ToString(), context);
             // The cache is cleared after saving so cached preference data is not served stale.
             Cache.CleanCache(context);
         }
@@ -253,7 +276,7 @@ namespace EvvaRex.BussinessObjects
                 {
                     strProfiles.Add(((int)profile).ToString());
                 }
-                await SetValue(PreferenciasUsuarioEnum.NTF, strProfiles.StringListToString(), context);
+                await SetValue(PreferenciasUsuarioEnum.PerfilesNotificacion, strProfiles.StringListToString(), context);
                 Cache.CleanCache(context);                
             }
         }

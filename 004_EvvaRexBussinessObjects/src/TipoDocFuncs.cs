@@ -157,7 +157,7 @@ namespace EvvaRex.BussinessObjects
         {
             using (var dpCx = Cx.Clone(context))
             {
-                var param = await Funcs.GetParametroEmpresaxModuloAsync(modulo, ModoProcesamiento.Procesar, dpCx);
+                var param = await Funcs.GetParametroEmpresaxModuloAsync(modulo, ModoProcesamiento.Programatico, dpCx);
                 param.IntIdDocumento = doc.IntIdDocumento;
                 param.StrUsuariomodifica = dpCx.UserName;
                 param.DatFechaModifica = DateTime.Now;
@@ -379,7 +379,7 @@ namespace EvvaRex.BussinessObjects
             {
                 if (tipoDoc.IntIdDocumento != 0)
                 {
-                    var consecutivo = await dpCx.Select<Merlin_TiposDocumentos>(s => s.NumConsecutivoActual).Where(x => x.IntIdDocumento == tipoDoc.IntIdDocumento).FirstOrDefaultAsync();
+                    var consecutivo = await dpCx.Select<Merlin_TiposDocumentos>(s => s.NumConsecutivoActual).Where(x => x.IntIdDocumento == tipoDoc.IntIdDocumento).FirstOrDefaultAsync<decimal>();
 
                     tipoDoc.HandleError((tipoDoc.UltimoConsecutivoAlConsultar != 0 && tipoDoc.UltimoConsecutivoAlConsultar != consecutivo), Errors.DOCUMENTOS_ConscutivoActualCambia);
                 }
@@ -418,10 +418,10 @@ namespace EvvaRex.BussinessObjects
                 if (!tipoDoc.Modificado)
                     return true;
 
-                var logDetail = AuthorizeRequestExtensions.GetActivitiesLog<Merlin_TiposDocumentos, int>(MySettings.UserInfo, Modelos.Shared.Security.SecurityFlags.DOCUMENTO_NumeroConsecutivoEditar, tipoDoc, 0);
+                var logDetail = AuthorizeRequestExtensions.GetActivitiesLog<Merlin_TiposDocumentos, int>(MySettings.UserInfo, Modelos.Shared.Security.SecurityFlags.TiposDocCambiarConsecutivo, tipoDoc, 0);
 
 
-                tipoDoc.AuthorizeRequest = await Seguridad.SeguFuncs.GetAuthorizeRequestAsync(Modelos.Shared.Security.SecurityFlags.DOCUMENTO_NumeroConsecutivoEditar, tipoDoc.MyGuid, tipoDoc.IntIdDocumento, logDetail, context);
+                tipoDoc.AuthorizeRequest = await Seguridad.SeguFuncs.GetAuthorizeRequestAsync(Modelos.Shared.Security.SecurityFlags.TiposDocCambiarConsecutivo, tipoDoc.MyGuid, tipoDoc.IntIdDocumento, logDetail, context);
                 if (tipoDoc.AuthorizeRequest.IsAllowed())
                 {
                     await Seguridad.SeguFuncs.CloseTicketAsync(tipoDoc.AuthorizeRequest, context);
@@ -1062,7 +1062,7 @@ update Merlin_TiposDocumentos set IntIdComprobante = @IntIdComprobante where Int
                             if (estadisticasUsoModel.TestMode)
                                 estadisticasUsoModel.ProximoAgotarConsecutivos = true;
                             else
-                                await SaveChangesAsync(Get(Notification.Información, codigoNotificacion, dpCx)
+                                await Notifications.LocalNotificationFuncs.SaveChangesAsync(Notifications.LocalNotificationFuncs.Get(Notification.Información, codigoNotificacion, dpCx)
                                                             .NewTitle("URGENTE!! Resolución por vencer!!")
                                                             .ChangeDescriptionTo($"Te quedan {dias.ToString("G2")} días de {disponibles.StrNombreDocumento} aprox.")
                                                             .AddNewLineToDescription("URGENTE!! Resolución por vencer!!")
@@ -1075,9 +1075,9 @@ update Merlin_TiposDocumentos set IntIdComprobante = @IntIdComprobante where Int
                                 estadisticasUsoModel.ProximoAgotarConsecutivos = false;
                             else
                             {
-                                if (await Exists(Notification.Información, codigoNotificacion, dpCx) == true)
+                                if (await Notifications.LocalNotificationFuncs.Exists(Notification.Información, codigoNotificacion, dpCx) == true)
                                 {
-                                    await SaveChangesAsync(Get(Notification.Información, codigoNotificacion, dpCx)
+                                    await Notifications.LocalNotificationFuncs.SaveChangesAsync(Notifications.LocalNotificationFuncs.Get(Notification.Información, codigoNotificacion, dpCx)
                                         .MarkToDelete(), null);
                                 }
                             }
@@ -1130,7 +1130,7 @@ update Merlin_TiposDocumentos set IntIdComprobante = @IntIdComprobante where Int
                             if (estadisticasUsoModel.TestMode)
                                 estadisticasUsoModel.ProximoVencerFecha = true;
                             else
-                                await SaveChangesAsync(Get(Notification.Información, codigoNotificacion, dpCx)
+                                await Notifications.LocalNotificationFuncs.SaveChangesAsync(Notifications.LocalNotificationFuncs.Get(Notification.Información, codigoNotificacion, dpCx)
                                                         .NewTitle("URGENTE!! Resolución por vencer!!")
                                                         .ChangeDescriptionTo($"Te quedan {diasAntesDeVencer.ToString("G2")} días de {res.StrCodigoAutorizacion} aprox.")
                                                         .AddNewLineToDescription("URGENTE!! Resolución por vencer!!")
@@ -1143,9 +1143,9 @@ update Merlin_TiposDocumentos set IntIdComprobante = @IntIdComprobante where Int
                                 estadisticasUsoModel.ProximoVencerFecha = false;
                             else
                             {
-                                if (await Exists(Notification.Información, codigoNotificacion, dpCx) == true)
+                                if (await Notifications.LocalNotificationFuncs.Exists(Notification.Información, codigoNotificacion, dpCx) == true)
                                 {
-                                    await SaveChangesAsync(Get(Notification.Información, codigoNotificacion, dpCx)
+                                    await Notifications.LocalNotificationFuncs.SaveChangesAsync(Notifications.LocalNotificationFuncs.Get(Notification.Información, codigoNotificacion, dpCx)
                                         .MarkToDelete(), null);
                                 }
                             }
