@@ -23,6 +23,7 @@ using EvvaRex.Common;
 using EvvaRex.BussinessObjects.Inventario;
 using Task = System.Threading.Tasks.Task;
 using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -8,6 +8,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using Dapper;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 
 namespace EvvaRex.BussinessObjects
 {

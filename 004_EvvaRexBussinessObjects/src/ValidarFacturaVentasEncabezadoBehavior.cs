@@ -22,6 +22,7 @@ using EvvaRex.Common;
 using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Helpers;
 using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 
 namespace EvvaRex.BussinessObjects
 {

@@ -90,6 +90,18 @@ namespace EvvaRex.Modelos.Shared.Enums
         ExportToExcel,
         ParametrosEmpresa,
         OnRefreshRequested,
-        OnMesseger
+        OnMesseger,
+        // Messages the interactive document manager (004 InteractiveDocumentsBO, DocumentsBO,
+        // header behaviours) sends and listens to.
+        ModelNotification,
+        InteractiveDocCreado,
+        SolicitarImpresion,
+        EsperandoRespuestaDesdeRemoto,
+        ProcesandoRemoto,
+        SolicitandoCargaDocMayor,
+        SolicitarValidacionEncRemota,
+        SolicitarValidacionDetRemota,
+        SolicitarCargaDocMayor,
+        NotificarInfoDoc
     }
 }
