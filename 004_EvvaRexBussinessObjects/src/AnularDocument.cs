@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects
                 // Comprobar si es un documento FE
                 // Para validar si el documento es enviado con la DIAN
                 // no se podra anular
-                bool esFace = await EngineFuncs.EsDocumentoFace(idDoc, Modules.NA, dpCx);
+                bool esFace = await EngineFuncs.EsDocumentoFace(idDoc, Modules.Nodefinido, dpCx);
                 bool enviado = false;
 
                 if (esFace) enviado = await EngineFuncs.DocumentoFaceEnviado(idDoc, dpCx);

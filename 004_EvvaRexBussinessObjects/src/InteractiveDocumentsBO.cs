@@ -941,7 +941,7 @@ namespace EvvaRex.BussinessObjects
                 if (tercero != null)
                 {
                     ModoDummie = DummieDoc.si;
-                    if (DocType != Modules.Ninguno)
+                    if (DocType != Modules.Nodefinido)
                     {
                         await CreateDocument(DocType, tercero.NumIdContrato, ModoDummie, "");
                     }
@@ -956,7 +956,7 @@ namespace EvvaRex.BussinessObjects
             if(tercero != 0)
             {
                 ModoDummie = DummieDoc.si;
-                if (DocType != Modules.Ninguno)
+                if (DocType != Modules.Nodefinido)
                 {
                     await CreateDocument(DocType, tercero, ModoDummie, "");
                 }
@@ -1605,7 +1605,7 @@ namespace EvvaRex.BussinessObjects
                             await ProcesarCartera(IdDocumentoGenerado);
                         PrintAfterSend canPrint = await EngineFuncs.SendFaceDocument(
                             IdDocumentoGenerado, Config.Module, MyGuid, EstadoValidar, DapperContextFromEfFactory.Invoke(Db.Database.Connection.ConnectionString));
-                        if(PrintOnSave && canPrint == PrintAfterSend.Si)
+                        if(PrintOnSave && canPrint == PrintAfterSend.Yes)
                         {
                             // Printing also clears the editor without annulling anything, because
                             // the document has just been confirmed.
