@@ -14,6 +14,7 @@ using EvvaRex.Tools.Dapper;
 
 
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
     /// <summary>
@@ -173,7 +174,7 @@ namespace EvvaRex.BussinessObjects
                         // columns as they are.
                         await dpCx.UpdateAsync<Merlin_TiposDocumentos>(TipoDocumento, TipoDocumento.GetMemberNames(t => t.NumConsecutivoActual));
 
-                        int IdEmpresa = await Cache.GetParm<int>("IntIdEmpresa",Cx.DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
+                        int IdEmpresa = await Cache.GetParmAsync<int>("IntIdEmpresa",Cx.DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
 
                         documento = new Documento()
                         {

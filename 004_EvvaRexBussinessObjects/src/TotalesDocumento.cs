@@ -10,6 +10,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using static EvvaRex.Tools.Dapper.Cx;
 
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
 namespace EvvaRex.BussinessObjects
 {
   /// <summary>
@@ -146,7 +147,7 @@ namespace EvvaRex.BussinessObjects
       {
         IDetalleMovimiento mov = (IDetalleMovimiento)item;
         // Item classification comes from a cache keyed by the concept id.
-        var info = await Cache.Get<InfoTotalizarItem>(mov.NumIdConcepto.ToString("G"), DapperContextFromEfFactory.Invoke(context.Database.Connection.ConnectionString), false); 
+        var info = await Cache.GetAsync<InfoTotalizarItem>(mov.NumIdConcepto.ToString("G"), DapperContextFromEfFactory.Invoke(context.Database.Connection.ConnectionString), false); 
         // A line is either a regular item, a deduction (special type 3) or a withholding;
         // withholding wins over type 3.
         if (info.IntTipoEspecialItem != 3 && info.BitEsretencion == false)
