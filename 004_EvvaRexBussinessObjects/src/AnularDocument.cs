@@ -104,7 +104,7 @@ namespace EvvaRex.BussinessObjects
 
                         // The full document is logged before the void script executes, so the log
                         // captures its state prior to voiding; dummy documents are never logged.
-                        if (!EsDummie) await DocumentsLoggerHelper.LogFullDocumentAsync(idDocumento, LogEvents.DocumentosAnular,
+                        if (!EsDummie) await EngineFuncs.LogFullDocumentAsync(idDocumento, LogEvents.Cancel,
                                                                                         DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
 
                         // This connection is built from Context, not from the cloned context
@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects
                 // Comprobar si es un documento FE
                 // Para validar si el documento es enviado con la DIAN
                 // no se podra anular
-                bool esFace = await EngineFuncs.EsDocumentoFace(idDoc, Modules.NA, dpCx);
+                bool esFace = await EngineFuncs.EsDocumentoFace(idDoc, Modules.Nodefinido, dpCx);
                 bool enviado = false;
 
                 if (esFace) enviado = await EngineFuncs.DocumentoFaceEnviado(idDoc, dpCx);

@@ -76,7 +76,7 @@ namespace EvvaRex.BussinessObjects
             // A document whose type is no longer the draft type has already been confirmed; this
             // is recorded as a warning and also blocks confirmation.
             if (! await DocEsDummie(IdDocumentoOrigen)) {
-                PuedeConfirmar = PuedeConfirmarDocumentoStatus.NoPuedeTemporal;
+                PuedeConfirmar = PuedeConfirmarDocumentoStatus.YaConfirmado;
                 estado.AddInconsistencia(Recursos.Lenguaje.Labels.DOCUMENTO_GestorDocumentos,
                                          Recursos.Lenguaje.Errores.DOCUMENTO_YaConfirmado,
                                          TipoInconsistencia.Advertencia,
@@ -90,7 +90,7 @@ namespace EvvaRex.BussinessObjects
                                          GrupoInconsistencias.ControlEspecial);
 
             // Any inconsistency, warnings included, overrides the status set above.
-            PuedeConfirmar = estado.TieneInconsistencias ? PuedeConfirmarDocumentoStatus.NoPuede : PuedeConfirmar;
+            PuedeConfirmar = estado.TieneInconsistencias ? PuedeConfirmarDocumentoStatus.ConErrores : PuedeConfirmar;
             EstadoValidar.JoinSimple(estado, GrupoInconsistencias.ValidacionDatos);
         }
 
@@ -174,13 +174,13 @@ namespace EvvaRex.BussinessObjects
                         // columns as they are.
                         await dpCx.UpdateAsync<Merlin_TiposDocumentos>(TipoDocumento, TipoDocumento.GetMemberNames(t => t.NumConsecutivoActual));
 
-                        int IdEmpresa = await Cache.GetParm<int>("IntIdEmpresa",Cx.DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
+                        int IdEmpresa = await Cache.GetParmAsync<int>("IntIdEmpresa",Cx.DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
 
                         documento = new Documento()
                         {
                             IntIdDocumento = IdTipoDocumentoDestino,
                             NumDocumento = TipoDocumento.NumConsecutivoActual,
-                            StrIdDocumento = Funcs.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
+                            StrIdDocumento = Modelos.DataRepository.DocumentsRepository.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
                         };
                       
 
@@ -330,7 +330,7 @@ namespace EvvaRex.BussinessObjects
             {
                 IntIdDocumento = IdTipoDocumentoDestino,
                 NumDocumento = TipoDocumento.NumConsecutivoActual,
-                StrIdDocumento = Funcs.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
+                StrIdDocumento = Modelos.DataRepository.DocumentsRepository.DocId(IdEmpresa, TipoDocumento.StrPrefijoDocumento, TipoDocumento.NumConsecutivoActual)
             };
 
             // Writes only the counter and the cleared lock guid.
