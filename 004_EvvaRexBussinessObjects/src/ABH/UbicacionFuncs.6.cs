@@ -153,7 +153,7 @@ namespace EvvaRex.BussinessObjects.ABH
                     decimal idItem = itemHospedaje.IdItem;
                     // Requires the registration to have commercial conditions; .Value throws when
                     // they are null.
-                    int idListaPreciosVenta = await TerceroFuncs.GetIdListaPreciosVenta(registro.NumIdTerceroCondicionesComerciales.Value, dpCx);
+                    int idListaPreciosVenta = await TerceroFuncs.GetIdListaPreciosbyTerceroAsync(registro.NumIdTerceroCondicionesComerciales.Value, dpCx);
 
                     var infoItem = await EngineFuncs.GetPrecioActivoByItemListaAsync(idItem, idListaPreciosVenta, dpCx);
                     decimal precioUnitario = infoItem.NumValorFacturacion;

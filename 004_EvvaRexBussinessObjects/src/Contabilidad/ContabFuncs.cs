@@ -2,6 +2,8 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
+using EvvaRex.ContabilidadBO;
+using EvvaRex.ContabilidadBO.AnalisisInconsistencias;
 using EvvaRex.ContabilidadBO.MediosMagneticos;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Contabilidad;
