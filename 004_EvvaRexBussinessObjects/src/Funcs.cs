@@ -483,7 +483,7 @@ namespace EvvaRex.BussinessObjects
             catch (Exception x)
             {
                 vld.EstadoValidar.AddInconsistencia(x);
-                Code.Log.Add(x);
+                Modelos.Shared.Code.Log.Add(x);
                 canBe = false;
             }
 

@@ -52,6 +52,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         RunTaskType,
         SendingNotifications,
         EjecturandoProcedimientoLocal,
-        ExportarReporteAExcel
+        ExportarReporteAExcel,
+        Lista_Concepto_Liquidacion_Item_Agregado
     }
 }
