@@ -127,7 +127,11 @@ namespace EvvaRex.BussinessObjects
                 // Exit is always enabled and is bound to the Escape key.
                 DelegateCommand salirComm = new DelegateCommand(Salir, p => { return true; }, null, Labels.BOTON_Salir, Imagenes.IMG_Salir, 98, System.Windows.Input.Key.Escape);
 
-                Commands = new List<DelegateCommand>() { DocManager.CancelarCommand, DocManager.SaveCommand, DocManager._ICommandEvvaRexHelp, salirComm };
+                // The help command of the manager's base is a DelegateCommandBase; the list holds it as a DelegateCommand.
+                var help = DocManager._ICommandEvvaRexHelp;
+                DelegateCommand helpComm = new DelegateCommand(help.Execute, help.CanExecute, null, help.Caption, help.ImageSource, help.Index);
+
+                Commands = new List<DelegateCommand>() { DocManager.CancelarCommand, DocManager.SaveCommand, helpComm, salirComm };
 
             }
         }
