@@ -350,6 +350,16 @@ namespace EvvaRex.BussinessObjects
             }
         }
 
+        /// <summary>
+        /// Downloads one image of a shop product (ECommerceFuncs.DownloadImages) and returns its
+        /// content as Base64. A failed request throws; the caller records it on the product.
+        /// </summary>
+        public static async Task<string> DownloadImageToBase64(Domilink.EcommerceProduct product, string url, string nombre)
+        {
+            using (var client = new System.Net.Http.HttpClient())
+                return Convert.ToBase64String(await client.GetByteArrayAsync(url));
+        }
+
         public static async Task AbrirDocumento(string idDoc, string guid, DapperContext context)
         {
             using (DapperContext dpCx = Cx.Clone(context))
