@@ -12,7 +12,7 @@ namespace EvvaRex.Tools.Dapper
     {
         #region ValidateObject<T>
 
-        public static async Task ValidateObject<T>( T validable , List<ValidationItem<T>> validations , DapperContext context ,
+        public static async Task ValidateObject<T>( this T validable , List<ValidationItem<T>> validations , DapperContext context ,
             Func<Task> saveFunc = null , List<string> fields = null ) where T : BaseModel
         {
             // Re-entrancy guard. A rule that sets a property can trigger validation again, and
@@ -74,19 +74,19 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// Valida el objeto y refresca los campos indicados
         /// </summary>
-        public static async Task ValidateObject<T>( T validable , List<ValidationItem<T>> validations , string field ) where T : BaseModel
+        public static async Task ValidateObject<T>( this T validable , List<ValidationItem<T>> validations , string field ) where T : BaseModel
         {
             // The context is taken from the model itself. A null field becomes a list holding one
             // null, which selects the rules allowed to run without a field.
             await ValidateObject( validable , validations , (DapperContext)validable.Context , new List<string>() { field });
         }
 
-        public static async Task ValidateObject<T>( T validable , List<ValidationItem<T>> validations , DapperContext context , string field , Func<Task> saveFunc = null) where T : BaseModel
+        public static async Task ValidateObject<T>( this T validable , List<ValidationItem<T>> validations , DapperContext context , string field , Func<Task> saveFunc = null) where T : BaseModel
         {
             await ValidateObject( validable , validations , context , new List<string>() { field } , saveFunc );
         }
 
-        static async Task ValidateObject<T>( T validable , List<ValidationItem<T>> validations , DapperContext context , List<string> fields , Func<Task> saveFunc = null ) where T : BaseModel
+        static async Task ValidateObject<T>( this T validable , List<ValidationItem<T>> validations , DapperContext context , List<string> fields , Func<Task> saveFunc = null ) where T : BaseModel
         {
             // This receives a list built by the public overloads, so fields is never null here. A
             // null list would throw inside GetValidationsToRun.
@@ -189,7 +189,7 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// This has the same flow as the context-based version, but rules receive only the model.
         /// </summary>
-        public static async Task ValidateObject<T>( T validable , List<BasicValidationItem<T>> validations , Func<Task> saveFunc = null , List<string> fields = null ) where T : BaseModel
+        public static async Task ValidateObject<T>( this T validable , List<BasicValidationItem<T>> validations , Func<Task> saveFunc = null , List<string> fields = null ) where T : BaseModel
         {
             if ( validable.Validando || validable.ActualizandoGui ) return;
 
@@ -238,7 +238,7 @@ namespace EvvaRex.Tools.Dapper
             }
         }
 
-        public static async Task ValidateObject<T>( T validable , List<BasicValidationItem<T>> validations ,
+        public static async Task ValidateObject<T>( this T validable , List<BasicValidationItem<T>> validations ,
             string field ) where T : BaseModel
         {
             // The list argument cannot bind to saveFunc, so this resolves to the private list
@@ -246,7 +246,7 @@ namespace EvvaRex.Tools.Dapper
             await ValidateObject( validable , validations , new List<string>() { field } );
         }
 
-        public static async Task ValidateObject<T>( T validable , List<BasicValidationItem<T>> validations ,
+        public static async Task ValidateObject<T>( this T validable , List<BasicValidationItem<T>> validations ,
             string field , Func<Task> saveFunc = null ) where T : BaseModel
         {
             await ValidateObject( validable , validations , new List<string>() { field } , saveFunc );
@@ -256,7 +256,7 @@ namespace EvvaRex.Tools.Dapper
         /// Fields is always non-null here because the public overloads wrap the single field in a
         /// new list.
         /// </summary>
-        static async Task ValidateObject<T>( T validable , List<BasicValidationItem<T>> validations , List<string> fields , Func<Task> saveFunc = null ) where T : BaseModel
+        static async Task ValidateObject<T>( this T validable , List<BasicValidationItem<T>> validations , List<string> fields , Func<Task> saveFunc = null ) where T : BaseModel
         {
             List<BasicValidationItem<T>> vldAplicar = GetBasicValidationsToRun<T>( validations , fields );
 

@@ -245,7 +245,7 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                 Address = tercero.StrDireccion,
                 EMail = tercero.StrEmail
             };
-            ((BaseModelPrimario)person).IsSelected = true;
+            person.IsSelected = true;
             person.MyColor = tercero.MyColor;
             return person;
         }

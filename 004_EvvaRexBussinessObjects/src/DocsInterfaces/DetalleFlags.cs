@@ -95,7 +95,7 @@ namespace EvvaRex.BussinessObjects.DocsInterfaces
             MostrarCostoUnitario = false;
             CapturarPrecioVenta = true;
             CapturarBodega = true;
-            OrigenMovimiento = OrigenDelMovimiento.Ninguno;
+            OrigenMovimiento = OrigenDelMovimiento.SinEstablecer;
             GroupDescription = null;
             CapturarGrupoEmpaque = false;
             CapturarPO = false;

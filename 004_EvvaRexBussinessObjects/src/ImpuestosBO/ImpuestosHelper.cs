@@ -370,7 +370,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                     EntityState state = impuesto.IsSelected ? EntityState.Added : EntityState.Modified;
                     switch (Registro.OrigenMov)
                     {
-                        case OrigenDelMovimiento.DocumentosFacturacion:
+                        case OrigenDelMovimiento.ComprasVentas:
                             OriginalContext.Entry((Merlin_Movimientos_Impuestos)impuesto).State = state;
                             break;
                         case OrigenDelMovimiento.Novedades:
@@ -453,7 +453,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
             Type sourceType = typeof(Merlin_Movimientos);
             switch (Registro.OrigenMov)
             {
-                case OrigenDelMovimiento.DocumentosFacturacion:
+                case OrigenDelMovimiento.ComprasVentas:
                     sourceType = source == SourceType.TablaImpuestos ? typeof(Merlin_Movimientos_Impuestos) : typeof(Merlin_Movimientos);
                     break;
                 case OrigenDelMovimiento.Novedades:
@@ -509,7 +509,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                     List<IImpuestos> impuestosDocumento = new List<IImpuestos>();
                     switch (origen)
                     {
-                        case OrigenDelMovimiento.DocumentosFacturacion:
+                        case OrigenDelMovimiento.ComprasVentas:
                             ListaAjuste = new List<Merlin_Movimientos_Impuestos>().Cast<IImpuestos>().ToList();
                             foreach (var item in Doc.Merlin_Movimientos.ToList())
                             {
@@ -590,7 +590,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                 {
                     switch (origen)
                     {
-                        case OrigenDelMovimiento.DocumentosFacturacion:
+                        case OrigenDelMovimiento.ComprasVentas:
                             var impF = dbContext.Merlin_Movimientos_Impuestos.Where(
                                 x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
                             impF.NumValorImpuesto = imp.NumValorImpuesto;

@@ -383,7 +383,7 @@ namespace EvvaRex.BussinessObjects.Search
                 // roles therefore returns every person.
                 switch (rol)
                 {
-                    case RolDelTercero.None:
+                    case RolDelTercero.RolNoDefinido:
                         break;
                     case RolDelTercero.Asociado:
                         break;
@@ -581,7 +581,7 @@ namespace EvvaRex.BussinessObjects.Search
                 SearchType = typeof(Merlin_ListasPrecios),
                 AllowSearchByCode = false,
                 SelectedItemCallBack = callBack,
-                WhereAdicional = tipoLista == TiposListaPrecios.None ? string.Empty : string.Format(" IntIdTipoLista = {0} ", (int)tipoLista),
+                WhereAdicional = tipoLista == TiposListaPrecios.Ninguna ? string.Empty : string.Format(" IntIdTipoLista = {0} ", (int)tipoLista),
                 AsyncSelectedItemCallBack = asynCallBack
             };
             return myParms;
@@ -589,7 +589,7 @@ namespace EvvaRex.BussinessObjects.Search
 
         public static IEasySearchParms GetSearchListaPreciosParms(DapperContext context, Func<SearchResults, object, bool> callBack, Func<SearchResults, object, Task<bool>> asynCallBack)
         {
-            TiposListaPrecios tipoLista = TiposListaPrecios.None;
+            TiposListaPrecios tipoLista = TiposListaPrecios.Ninguna;
             return GetSearchListaPreciosParms(context, tipoLista, callBack, asynCallBack);
         }
 
@@ -789,17 +789,17 @@ namespace EvvaRex.BussinessObjects.Search
             {
                 case TipoConceptoTransaccional.Todos:
                     return string.Empty;
-                case TipoConceptoTransaccional.Ventas:
+                case TipoConceptoTransaccional.Venta:
                     return " IntIdTipoTransaccion = 1 ";
-                case TipoConceptoTransaccional.Compras:
+                case TipoConceptoTransaccional.Compra:
                     return " IntIdTipoTransaccion = 2 ";
                 case TipoConceptoTransaccional.OtrosIngresos:
                     return " IntIdTipoTransaccion = 2 and BitDefaultOtrosIngEgr = 1 ";
                 case TipoConceptoTransaccional.OtrosEgresos:
                     return " IntIdTipoTransaccion = 2 and BitDefaultOtrosIngEgr = 2 ";
-                case TipoConceptoTransaccional.AnticiposVentas:
+                case TipoConceptoTransaccional.AnticiposEnVentas:
                     return " IntIdTipoTransaccion = 1 and BitDefaultAnticipos = 1 ";
-                case TipoConceptoTransaccional.AnticiposCompras:
+                case TipoConceptoTransaccional.AnticiposEnCompras:
                     return " IntIdTipoTransaccion = 2 and BitDefaultAnticipos = 1 ";
                 case TipoConceptoTransaccional.Inventarios:
                     return string.Empty;
@@ -939,13 +939,13 @@ namespace EvvaRex.BussinessObjects.Search
                 string sentido = string.Empty;
                 switch (tipo)
                 {
-                    case SentidoMovinventario.Entrada:
+                    case SentidoMovinventario.Entradas:
                         sentido = "I";
                         break;
-                    case SentidoMovinventario.Salida:
+                    case SentidoMovinventario.Salidas:
                         sentido = "O";
                         break;
-                    case SentidoMovinventario.Traslado:
+                    case SentidoMovinventario.Traslados:
                         sentido = "T";
                         break;
                     default:
@@ -1289,7 +1289,7 @@ namespace EvvaRex.BussinessObjects.Search
             // An empty list, or one holding only None, removes the module filter. Otherwise the
             // modules' integer values are listed. Example: modules 3 and 7 give " IntIdModulo in
             // (3,7) ".
-            parms.WhereAdicional = modules.Count() == 0 || (modules.Count() == 1 && modules.First() == Modules.None) ?
+            parms.WhereAdicional = modules.Count() == 0 || (modules.Count() == 1 && modules.First() == Modules.Nodefinido) ?
                                         "" : $" IntIdModulo in ({mods.NumberListToString(",")}) ";
         }
 
@@ -1312,7 +1312,7 @@ namespace EvvaRex.BussinessObjects.Search
         {
             using (var dpCx = context.Clone())
             {
-                var parms = GetSearchDocumentByModuleParms(context, Modules.None, null, null);
+                var parms = GetSearchDocumentByModuleParms(context, Modules.Nodefinido, null, null);
                 // WhereAdicional is cleared so the lookup finds a document from any module.
                 parms.WhereAdicional = null;
                 var query = GetSearchQuery(parms, " StrIdDocumento = @StrIdDocumento ");
@@ -2333,7 +2333,7 @@ namespace EvvaRex.BussinessObjects.Search
         {
             switch (type)
             {
-                case FileType.image:
+                case FileType.Image:
                     return " (StrNombre like '%.png' or StrNombre like '%.bmp' or StrNombre like '%.jpg')";
                 case FileType.Report:
                     return " (StrNombre like '%.imp2')";

@@ -26,6 +26,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         ExcelMerlin,
         OtherMerlin,
         Sql,
+        Report,
+        Document,
         Image = Imagenes,
         ReportsSSRS = ReportesRdl
     }

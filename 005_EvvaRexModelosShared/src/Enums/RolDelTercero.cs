@@ -19,6 +19,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         TerceroSistema=11,
         Todos=12,
         Ancla=13,
-        Aprobador=14
+        Aprobador=14,
+        Asociado=15,
+        Coordinador=16,
+        Auditor=17,
+        Doctote=18
     }
 }

@@ -28,6 +28,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         NotasxAplicarCompras,
         NotasxAplicarVentas,
         Ninguno,
-        Pos
+        Pos,
+        Todos,
+        Inventarios,
+        Reparacion,
+        ConveVntaContado
     }
 }

@@ -31,6 +31,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         AnticipoCompras,
         IncluyeInactivos,
         AlquilerActivos,
+        ServiciosCompleto, TodosLosItems, Servicio, Paquete, MateriasPrimas, Consignacion,
+        OtrosIngresosAnticipos, OtrosIngresosEgresos, OtrosIngresosGenerales, Producido, ProductosDeTerceros,
+        ActivoFijoAlquiler, Inactivos, NoInactivos, hospedaje, CuotaAdmon, CostoIndirecto, InteresMoratorio,
+        OtrosIngresosAnticiposIngreso, OtrosIngresosAnticiposEgreso,
         Inventariables = ControlaInventario,
         Producto = ProductoServicio
     }
