@@ -22,6 +22,7 @@ using System.Threading.Tasks;
 using WooCommerce.NET.WordPress.v2;
 using WooCommerceNET;
 using Media = WooCommerce.NET.WordPress.v2.Media;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 
 namespace EvvaRex.BussinessObjects.Domilink
 {
@@ -243,7 +244,7 @@ namespace EvvaRex.BussinessObjects.Domilink
             using var dpCx = Cx.CloneOrDefault(context);
             var docDef = EngineFuncs.GetDocDefinitionPedidoDeVentaEstandar();
             docDef.Config.ModoDummie = EngineDocumentMode.Dummie;
-            docDef.Config.ModoProcesamiento = ModoProcesamiento.InternalProcess;
+            docDef.Config.ModoProcesamiento = ModoProcesamiento.Programatico;
 
 
             //Contrato

@@ -247,7 +247,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
 
         private IImpuestos GetImpuestoFromRegistro(ArgsImpuestosItem imp)
         {
-            Registro.Impuestos = Registro.Impuestos ?? new();
+            Registro.Impuestos = Registro.Impuestos ?? new List<IImpuestos>();
             // Taxes are matched by concept, so recalculating a line updates its existing entry
             // instead of adding a duplicate.
             var impuesto = Registro.Impuestos
@@ -363,7 +363,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                 OriginalContext.Entry(Registro).Property(p => p.NumValorFacturacionDigitado).IsModified = true;
                 OriginalContext.Entry(Registro).Property(p => p.NumValorFacturacion).IsModified = true;
                 OriginalContext.Entry(Registro).Property(p => p.NumValor).IsModified = true;
-                Registro.Impuestos.ForEach(impuesto =>
+                Registro.Impuestos.ToList().ForEach(impuesto =>
                 {
                     // New taxes are attached as Added. Existing ones only have their state set to
                     // Modified.

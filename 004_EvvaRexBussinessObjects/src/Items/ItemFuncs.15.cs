@@ -391,7 +391,7 @@ WHERE(Merlin_ConceptosFacturacion.NumIdConcepto = @NumIdConcepto) ";
             if (item.StrItemCodigo == null)
             {
                 var grupo = await dpCx.Select<Merlin_ConceptosFacturacion_Grupos>()
-                    .Where(item.NumIdgrupoProducto, nameof(item.NumIdgrupoProducto), FilterType.EQUALS, Where.FIRST)
+                    .Where(item.NumIdgrupoProducto, nameof(item.NumIdgrupoProducto), FilterType.Equal, Where.Inicio)
                     .FirstOrDefaultAsync();
                 item.StrItemCodigo = await CodigoItem(grupo, 0, null, context);
             }
@@ -413,7 +413,7 @@ WHERE(Merlin_ConceptosFacturacion.NumIdConcepto = @NumIdConcepto) ";
 
             item.StrDescripcionConcepto = item.StrDescripcionConcepto.TrimCrLf().Trim();
 
-            var itemExist = (await dpCx.Select<Merlin_ConceptosFacturacion>().Where(item.StrDescripcionConcepto, nameof(item.StrDescripcionConcepto), FilterType.EQUALS, Where.FIRST).QueryAsync<Merlin_ConceptosFacturacion>()).FirstOrDefault();
+            var itemExist = (await dpCx.Select<Merlin_ConceptosFacturacion>().Where(item.StrDescripcionConcepto, nameof(item.StrDescripcionConcepto), FilterType.Equal, Where.Inicio).QueryAsync<Merlin_ConceptosFacturacion>()).FirstOrDefault();
 
             // A duplicate description counts only when it belongs to a different item, so
             // re-saving the same item does not flag itself.

@@ -130,7 +130,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Merlin_ConceptosFacturacion_Ean13 otrosCodBarras = await dpCx
                     .Select<Merlin_ConceptosFacturacion_Ean13>()
                     .Where(codBarras, "StrCodBarras", FilterType.Equal)
-                    .Where(item.NumIdConcepto, "NumidConcepto", FilterType.Unequal)
+                    .Where(item.NumIdConcepto, "NumidConcepto", FilterType.Diferent)
                     .FirstOrDefaultAsync<Merlin_ConceptosFacturacion_Ean13>();
                 // This second call can clear the error set just above when no other product uses
                 // the code as an additional one, since HandleError with a false condition appears
@@ -226,7 +226,7 @@ namespace EvvaRex.BussinessObjects.Items
 
                 // Production rows count whether the product is the produced item or a consumed
                 // material, hence the OR on the second column.
-                IEnumerable<decimal> forProd = await dpCx.SelectCount<Merlin_Movimientos_Produccion>().Where(idItem, "NumIdConcepto").Where(idItem, "NumIdConceptoMaterial", FilterType.Equal, Where.Or).QueryAsync<decimal>();
+                IEnumerable<decimal> forProd = await dpCx.SelectCount<Merlin_Movimientos_Produccion>().Where(idItem, "NumIdConcepto").Where(idItem, "NumIdConceptoMaterial", FilterType.Equal, Where.or).QueryAsync<decimal>();
                 decimal registrosProd = forProd.FirstOrDefault();
 
                 // Any single row in any of the four tables is enough; the four counts are added

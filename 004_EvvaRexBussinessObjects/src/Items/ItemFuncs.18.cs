@@ -26,7 +26,7 @@ public static partial class ItemFuncs
         var estado = codBarras.EstadoValidar;
         // NotEqualsSafe excludes the record itself, so re-saving an existing barcode row does not
         // report it as a duplicate of itself.
-        var codigoDeBarras = await dpCx.Select<Merlin_ConceptosFacturacion_Ean13>().Where(codBarras.NumidConcepto, "NumIdConcepto").Where(codBarras.StrCodBarras, nameof(Merlin_ConceptosFacturacion_Ean13.StrCodBarras)).Where(codBarras.Id, nameof(Merlin_ConceptosFacturacion_Ean13.Id), FilterType.NotEqualsSafe).FirstOrDefaultAsync();
+        var codigoDeBarras = await dpCx.Select<Merlin_ConceptosFacturacion_Ean13>().Where(codBarras.NumidConcepto, "NumIdConcepto").Where(codBarras.StrCodBarras, nameof(Merlin_ConceptosFacturacion_Ean13.StrCodBarras)).Where(codBarras.Id, nameof(Merlin_ConceptosFacturacion_Ean13.Id), FilterType.Diferent).FirstOrDefaultAsync();
         // A duplicate only counts within the same item, since the lookup also filters on
         // NumIdConcepto.
         estado.HandleError(codigoDeBarras != null, Errors.ITEMS_CodigoDeBarrasAsociadoAOtroItem);
@@ -223,7 +223,7 @@ public static partial class ItemFuncs
         else
         {
             // Uniqueness is checked against every other class, leaving out this class's own id.
-            var tmpClase = await dpCx.Select<Merlin_ConceptosFacturacion_Clases>().Where(clase.StrCodigoClase, nameof(Merlin_ConceptosFacturacion_Clases.StrCodigoClase)).Where(clase.NumIdClaseProducto, nameof(Merlin_ConceptosFacturacion_Clases.NumIdClaseProducto), FilterType.NotEqualsSafe).FirstOrDefaultAsync();
+            var tmpClase = await dpCx.Select<Merlin_ConceptosFacturacion_Clases>().Where(clase.StrCodigoClase, nameof(Merlin_ConceptosFacturacion_Clases.StrCodigoClase)).Where(clase.NumIdClaseProducto, nameof(Merlin_ConceptosFacturacion_Clases.NumIdClaseProducto), FilterType.Diferent).FirstOrDefaultAsync();
             clase.EstadoValidar.HandleError(tmpClase != null, Errors.ITEMS_CodigoDeClaseYaExiste);
         }
     }

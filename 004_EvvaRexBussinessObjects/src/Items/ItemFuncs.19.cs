@@ -71,7 +71,7 @@ namespace EvvaRex.BussinessObjects.Items
             // renaming a group to its current name does not count as a clash.
             var tmpGrupo = await dpCx.Select<Merlin_ConceptosFacturacion_Grupos>()
                 .Where(grupo.StrDescripcion.Trim(), nameof(Merlin_ConceptosFacturacion_Grupos.StrDescripcion))
-                .Where(grupo.NumIdGrupoProducto, nameof(Merlin_ConceptosFacturacion_Grupos.NumIdGrupoProducto), FilterType.NE)
+                .Where(grupo.NumIdGrupoProducto, nameof(Merlin_ConceptosFacturacion_Grupos.NumIdGrupoProducto), FilterType.Diferent)
                 .FirstOrDefaultAsync();
             s.HandleError(tmpGrupo != null, Errors.ITEMS_OtroGrupoConEsenombre);
             // The required-name error is set independently of the duplicate check above, so a
@@ -332,7 +332,7 @@ namespace EvvaRex.BussinessObjects.Items
             {
                 var tmpLinea = (await dpCx.Select<Merlin_ConceptosFacturacion_Lineas>()
                     .Where(linea.StrCodigoLinea, nameof(Merlin_ConceptosFacturacion_Lineas.StrCodigoLinea))
-                    .Where(linea.NumIdLineaProducto, nameof(Merlin_ConceptosFacturacion_Lineas.NumIdLineaProducto), FilterType.NE)
+                    .Where(linea.NumIdLineaProducto, nameof(Merlin_ConceptosFacturacion_Lineas.NumIdLineaProducto), FilterType.Diferent)
                     .QueryAsync<Merlin_ConceptosFacturacion_Lineas>()).FirstOrDefault();
                 // The query already excludes this line's own id, so the id comparison only repeats
                 // that filter; any row found means another line holds the code.

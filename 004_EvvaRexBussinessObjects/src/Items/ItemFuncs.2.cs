@@ -130,7 +130,7 @@ namespace EvvaRex.BussinessObjects.Items
 					try
 					{
 						var existe = (await dpCx.SelectCount<Merlin_BR_Condiciones_Item_Grupos>()
-							.Where(nombre, nameof(Merlin_BR_Condiciones_Item_Grupos.StrDescripcionGrupo), FilterType.EqualTo, Where.Default)
+							.Where(nombre, nameof(Merlin_BR_Condiciones_Item_Grupos.StrDescripcionGrupo), FilterType.Equal, Where.Inicio)
 							.QueryAsync<int>()).FirstOrDefault();
 
 						// A group with the same description is not created again; in that case,
@@ -214,10 +214,10 @@ namespace EvvaRex.BussinessObjects.Items
 
 				switch (itemsRequeridos)
 				{
-					case ItemsRequeridos.Incluidos:
+					case ItemsRequeridos.BaresRestaurantes:
 						cmd += " Where BitIncluir_BR = 1 ";
 						break;
-					case ItemsRequeridos.Disponibles:
+					case ItemsRequeridos.NoBaresRestaurantes:
 						cmd += " Where BitIncluir_BR = 0 ";
 						break;
 				}
@@ -237,12 +237,12 @@ namespace EvvaRex.BussinessObjects.Items
 				// Any other value adds no filter, so all rows are returned.
 				switch (itemsRequeridos)
 				{
-					case ItemsRequeridos.Incluidos:
+					case ItemsRequeridos.BaresRestaurantes:
 						// A group counts as included when flagged or when it has an IntIdCEN, even
 						// if its flag is 0.
 						cmd += " Where BitIncluir_BR = 1 or IntIdCEN is not null ";
 						break;
-					case ItemsRequeridos.Disponibles:
+					case ItemsRequeridos.NoBaresRestaurantes:
 						cmd += " Where BitIncluir_BR = 0 ";
 						break;
 				}

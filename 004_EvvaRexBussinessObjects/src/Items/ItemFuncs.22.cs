@@ -204,7 +204,7 @@ public static partial class ItemFuncs
             using var dpCx = Cx.Clone(context);
             // The save callback runs inside ValidateObject; it returns early when any rule has
             // failed, so an invalid withholding is never written.
-            await ValidateObject(retencion, ValidationSet(), dpCx, fieldName, async () =>
+            await VldFuncs.ValidateObject(retencion, ValidationSet(), dpCx, fieldName, async () =>
             {
                 if (!retencion.IsValid) return;
 

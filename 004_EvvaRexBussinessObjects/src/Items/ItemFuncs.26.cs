@@ -56,7 +56,7 @@ namespace EvvaRex.BussinessObjects.Items
 		using (var dpCx = Cx.Clone.Invoke(context))
 		{
 			bool actualizandoPrecio = false;
-			CalculadoraPrecio calculadora = new CalculadoraPrecio(item);
+			CalculadoraPrecio calculadora = new CalculadoraPrecio(item, context);
 
 			// The handlers below outlive this method's using block, so each one clones its own
 			// context from the caller's context instead of reusing dpCx.

@@ -132,7 +132,7 @@ select
         // can still end up with the same code. Each loop runs one query.
         while (true)
         {
-            var itemExist = await dpCx.Select<Merlin_ConceptosFacturacion>().Where(item.StrItemCodigo!, nameof(Merlin_ConceptosFacturacion.StrItemCodigo), FilterType.Text).FirstOrDefaultAsync();
+            var itemExist = await dpCx.Select<Merlin_ConceptosFacturacion>().Where(item.StrItemCodigo!, nameof(Merlin_ConceptosFacturacion.StrItemCodigo), FilterType.Equal).FirstOrDefaultAsync();
             if (itemExist is null)
                 break;
 

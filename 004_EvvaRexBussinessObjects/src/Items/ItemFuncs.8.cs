@@ -61,7 +61,7 @@ namespace EvvaRex.BussinessObjects.Items
                 {
 					// A record counts as existing when any row shares NumIdConcepto; only the
 					// first row is read, so duplicate rows for one item still give true.
-					return (await dpCx.Select<Merlin_ConceptosFacturacion_InfoExportaciones>().Where(((Merlin_ConceptosFacturacion_InfoExportaciones)imp).NumIdConcepto, nameof(Merlin_ConceptosFacturacion_InfoExportaciones.NumIdConcepto), FilterType.AreEqual).QueryAsync<Merlin_ConceptosFacturacion_InfoExportaciones>()).FirstOrDefault() != null;
+					return (await dpCx.Select<Merlin_ConceptosFacturacion_InfoExportaciones>().Where(((Merlin_ConceptosFacturacion_InfoExportaciones)imp).NumIdConcepto, nameof(Merlin_ConceptosFacturacion_InfoExportaciones.NumIdConcepto), FilterType.Equal).QueryAsync<Merlin_ConceptosFacturacion_InfoExportaciones>()).FirstOrDefault() != null;
                 }
             }
             else return false;
@@ -122,7 +122,7 @@ namespace EvvaRex.BussinessObjects.Items
 					// Existence is keyed on the pair of parent item and material, so the same
 					// material may appear under many parents but only once per parent. A null
 					// NumIdConcepto or NumIdConceptoPadre is passed to the filter as it stands.
-					return (await dpCx.Select<Merlin_Produccion_FT_Materiales>().Where(((Merlin_Produccion_FT_Materiales)imp).NumIdConceptoPadre, nameof(Merlin_Produccion_FT_Materiales.NumIdConceptoPadre), FilterType.AreEqual).Where(((Merlin_Produccion_FT_Materiales)imp).NumIdConcepto, nameof(Merlin_Produccion_FT_Materiales.NumIdConcepto), FilterType.AreEqual).QueryAsync<Merlin_Produccion_FT_Materiales>()).FirstOrDefault() != null;
+					return (await dpCx.Select<Merlin_Produccion_FT_Materiales>().Where(((Merlin_Produccion_FT_Materiales)imp).NumIdConceptoPadre, nameof(Merlin_Produccion_FT_Materiales.NumIdConceptoPadre), FilterType.Equal).Where(((Merlin_Produccion_FT_Materiales)imp).NumIdConcepto, nameof(Merlin_Produccion_FT_Materiales.NumIdConcepto), FilterType.Equal).QueryAsync<Merlin_Produccion_FT_Materiales>()).FirstOrDefault() != null;
                 }
             }
             else return false;

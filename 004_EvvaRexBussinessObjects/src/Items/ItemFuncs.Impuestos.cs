@@ -257,7 +257,7 @@ public static partial class ItemFuncs
                     // ignored; only itemsPorId is read afterwards.
                     return existente;
                 },
-                new { clase.NumIdConceptoClase }, null, true, "_SplitPoint_");
+                new { NumIdConceptoClase = clase.NumIdClaseProducto }, null, true, "_SplitPoint_");
             var items = itemsPorId.Values.ToList();
 
             // The rows of the class are updated one by one on the same cloned context; a failure
@@ -306,7 +306,7 @@ public static partial class ItemFuncs
             List<ValidationItem<Merlin_ConceptosFacturacion>> vldSet = ValidationSet();
             // The save runs only through the callback given to ValidateObject, and only when
             // trySave is true.
-            await VldFuncs.ValidateObject(impuesto, vldSet, dpCx, fieldName, async () => { if (trySave) await impuesto.SaveAsync(); });
+            await VldFuncs.ValidateObject(impuesto, vldSet, dpCx, fieldName, async () => await TrySaveItemImpuestoPropertyAsync(impuesto, dpCx, trySave));
         }
 
         /// <summary>

@@ -415,7 +415,7 @@ where c.NumIdConcepto = @NumIdConcepto and BitEsretencion = 1
                     await dpCx.Select<Merlin_Produccion_FT_Materiales>()
                               .Where(material.NumIdConceptoPadre, "NumIdConceptoPadre")
                               .Where(material.NumIdConcepto, "NumIdConcepto")
-                              .Where(material.Id, "Id",FilterType.NotEqual)
+                              .Where(material.Id, "Id",FilterType.Diferent)
                               .FirstOrDefaultAsync();
 
                 material.EstadoValidar.HandleError(miterial != null,

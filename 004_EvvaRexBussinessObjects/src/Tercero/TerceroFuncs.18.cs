@@ -34,7 +34,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 TipoPersona personOperation = (TipoPersona)ter.IntTipoPersona;
 
                 //Validaciones para Tipo de persona
-                ter.EstadoValidar.HandleError(personOperation == TipoPersona.NotSelected, Errors.TERCERO_TipoDePersonaNoValido);
+                ter.EstadoValidar.HandleError(personOperation == TipoPersona.Nan, Errors.TERCERO_TipoDePersonaNoValido);
                 // Natural persons need both a first name and a first surname. For Juridica,
                 // PrimerNombre holds the legal business name.
                 ter.EstadoValidar.HandleError(personOperation == TipoPersona.Natural && ter.PrimerNombre.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_PrimerNombreRequerido);

@@ -221,7 +221,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 var tercero = await GetByIdAsync(idTercero, context);
                 if (File.Exists(ruta))
                 {
-                    string idArchivo = await ArchivoFuncs.CreateFileAsync(dpCx, FileType.Imagen, ruta, 
+                    string idArchivo = await ArchivoFuncs.CreateFileAsync(dpCx, FileType.Imagenes, ruta, 
                         ".\\historial\\", "Firma " + tercero.StrNombreUsuario.Trim(),false, null);
                     // Only the signature file id column is updated, so other fields of the loaded
                     // record are not written back.
