@@ -307,10 +307,10 @@ namespace EvvaRex.BussinessObjects.Items
 			// Units are loaded only when not already attached, so a unit set earlier is kept even
 			// if IntIdUM has since changed.
 			if (item.Merlin_UnidadesDeMedida is null)
-				item.Merlin_UnidadesDeMedida = await (await dpCx.Select<Merlin_UnidadesDeMedida>().SingleAsync(item.IntIdUM, nameof(item.IntIdUM)));
+				item.Merlin_UnidadesDeMedida = await dpCx.Select<Merlin_UnidadesDeMedida>().Where(item.IntIdUM, nameof(item.IntIdUM)).FirstOrDefaultAsync();
 			
 			if (item.Merlin_UnidadesDeMedidaConsumo is null)
-				item.Merlin_UnidadesDeMedidaConsumo = await (await dpCx.Select<Merlin_UnidadesDeMedida>().SingleAsync(item.IntIdUM_Consumo, nameof(item.IntIdUM_Consumo)));
+				item.Merlin_UnidadesDeMedidaConsumo = await dpCx.Select<Merlin_UnidadesDeMedida>().Where(item.IntIdUM_Consumo, nameof(item.IntIdUM_Consumo)).FirstOrDefaultAsync();
 
 
 			// The required-unit checks run after the lookups, so a zero or null id still triggers
