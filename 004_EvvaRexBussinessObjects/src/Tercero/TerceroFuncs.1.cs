@@ -66,9 +66,9 @@ namespace EvvaRex.BussinessObjects.Tercero
             else
             {
                 using var dpCx = Cx.Clone(context: context);
-                // The operation defaults to Add and changes only below, for an existing plain
+                // The operation defaults to Create and changes only below, for an existing plain
                 // customer.
-                ter.ImportOperation = ImportOperations.Add;
+                ter.ImportOperation = ImportOperations.Create;
                 if (ter.NumIdContrato == 0)
                 {
                     if (ter.BitEsContrato)
@@ -199,7 +199,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // Registers the check digit as a changed field even when it was left as it was.
                 ter.AddToRefreshAndUpdateList(nameof(ter.IntDigitoVerificacion));
             }
-            await ValidarNombres(ter, dpCx);
+            await ValidateTerceroBeforeSaveAsync(ter, dpCx);
             await ValidarDireccion(ter, dpCx);
             await ValidarSector(ter, dpCx);
             // Defaults and audit data are applied last, after the validations that can add errors.

@@ -30,7 +30,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             using (var context1 = context.Clone())
             {
                 // The stored integer is cast directly, so a value outside the enum passes the
-                // NotSelected check.
+                // Nan (not selected) check.
                 TipoPersona personOperation = (TipoPersona)ter.IntTipoPersona;
 
                 //Validaciones para Tipo de persona

@@ -86,10 +86,10 @@ namespace EvvaRex.BussinessObjects.Tercero
             var set = new List<ValidationItem<Merlin_Contratos>>();
             set.Add(new ValidationItem<Merlin_Contratos>(101, ValidatePerson, NameReaderExtensions.GetMemberNames(c, m => new { m.NumIdContrato, m.IntDigitoVerificacion, m.NumContratoNumero, m.IntIdTipoIdentificacion, m.StrNitUsuario, m.IntTipoAsociado })));
             // The audit mark rule lists no members, so it is not tied to any single field.
-            set.Add(new ValidationItem<Merlin_Contratos>(102, MarcaDeAuditoria));
+            set.Add(new ValidationItem<Merlin_Contratos>(102, MarcaDeAuditoria, null));
             set.Add(new ValidationItem<Merlin_Contratos>(103, TipoDeIdentificacion, NameReaderExtensions.GetMemberNames(c, m => new { m.IntIdTipoIdentificacion })));
             set.Add(new ValidationItem<Merlin_Contratos>(104, ValidarDireccion, NameReaderExtensions.GetMemberNames(c, m => new { m.StrDireccionFacturacion, m.StrDireccion })));
-            set.Add(new ValidationItem<Merlin_Contratos>(105, ValidarNombres, NameReaderExtensions.GetMemberNames(c, m => new { m.PrimerNombre, m.PrimerApellido, m.SegundoApellido, m.SegundoNombre, m.IntTipoPersona })));
+            set.Add(new ValidationItem<Merlin_Contratos>(105, ValidateTerceroBeforeSaveAsync, NameReaderExtensions.GetMemberNames(c, m => new { m.PrimerNombre, m.PrimerApellido, m.SegundoApellido, m.SegundoNombre, m.IntTipoPersona })));
             set.Add(new ValidationItem<Merlin_Contratos>(106, ValidarZonaGeografica, NameReaderExtensions.GetMemberNames(c, m => new { m.StrCodigoGeo, m.PrimerNombre })));
             set.Add(new ValidationItem<Merlin_Contratos>(107, ClasificationData, NameReaderExtensions.GetMemberNames(c, m => new { m.PrimerNombre, m.BitCliente, m.BitProveedor, m.BitEmpleado, m.BitVendedor, m.BitPaciente, m.BitAseguradora, m.BitEnteGubernamental, m.BitOtros })));
             set.Add(new ValidationItem<Merlin_Contratos>(108, ValidarSector, NameReaderExtensions.GetMemberNames(c, m => new { m.NumIdSector })));
