@@ -149,7 +149,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             {
                 await ter.EstadoValidar.ThrowIfFailingExeptionAsync("Efectivo.EliminarTerceroAsync().ThrowIfFailing", dpCx);
                 if (ter.NumIdContrato == decimal.Zero)
-                    throw new Exception($"{Errors.TERCERO_NoSeEncuentraEnLaBase.Descripcion}");
+                    throw new Exception(string.Format(Errors.TERCERO_NoExiste.Descripcion, ter.StrNitUsuario));
                 await ter.EstadoValidar.ThrowIfFailingExeptionAsync("Efectivo.EliminarTerceroAsync().ThrowIfFailing", dpCx);
                 await dpCx.DeleteAsync(ter);
                 dpCx.Commit();
