@@ -247,7 +247,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
 
         private IImpuestos GetImpuestoFromRegistro(ArgsImpuestosItem imp)
         {
-            Registro.Impuestos = Registro.Impuestos ?? new();
+            Registro.Impuestos = Registro.Impuestos ?? new List<IImpuestos>();
             // Taxes are matched by concept, so recalculating a line updates its existing entry
             // instead of adding a duplicate.
             var impuesto = Registro.Impuestos
@@ -363,14 +363,14 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                 OriginalContext.Entry(Registro).Property(p => p.NumValorFacturacionDigitado).IsModified = true;
                 OriginalContext.Entry(Registro).Property(p => p.NumValorFacturacion).IsModified = true;
                 OriginalContext.Entry(Registro).Property(p => p.NumValor).IsModified = true;
-                Registro.Impuestos.ForEach(impuesto =>
+                Registro.Impuestos.ToList().ForEach(impuesto =>
                 {
                     // New taxes are attached as Added. Existing ones only have their state set to
                     // Modified.
                     EntityState state = impuesto.IsSelected ? EntityState.Added : EntityState.Modified;
                     switch (Registro.OrigenMov)
                     {
-                        case OrigenDelMovimiento.DocumentosFacturacion:
+                        case OrigenDelMovimiento.ComprasVentas:
                             OriginalContext.Entry((Merlin_Movimientos_Impuestos)impuesto).State = state;
                             break;
                         case OrigenDelMovimiento.Novedades:
@@ -453,7 +453,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
             Type sourceType = typeof(Merlin_Movimientos);
             switch (Registro.OrigenMov)
             {
-                case OrigenDelMovimiento.DocumentosFacturacion:
+                case OrigenDelMovimiento.ComprasVentas:
                     sourceType = source == SourceType.TablaImpuestos ? typeof(Merlin_Movimientos_Impuestos) : typeof(Merlin_Movimientos);
                     break;
                 case OrigenDelMovimiento.Novedades:
@@ -509,7 +509,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                     List<IImpuestos> impuestosDocumento = new List<IImpuestos>();
                     switch (origen)
                     {
-                        case OrigenDelMovimiento.DocumentosFacturacion:
+                        case OrigenDelMovimiento.ComprasVentas:
                             ListaAjuste = new List<Merlin_Movimientos_Impuestos>().Cast<IImpuestos>().ToList();
                             foreach (var item in Doc.Merlin_Movimientos.ToList())
                             {
@@ -590,7 +590,7 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                 {
                     switch (origen)
                     {
-                        case OrigenDelMovimiento.DocumentosFacturacion:
+                        case OrigenDelMovimiento.ComprasVentas:
                             var impF = dbContext.Merlin_Movimientos_Impuestos.Where(
                                 x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
                             impF.NumValorImpuesto = imp.NumValorImpuesto;

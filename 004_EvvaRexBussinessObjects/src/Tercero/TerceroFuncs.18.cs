@@ -30,11 +30,11 @@ namespace EvvaRex.BussinessObjects.Tercero
             using (var context1 = context.Clone())
             {
                 // The stored integer is cast directly, so a value outside the enum passes the
-                // NotSelected check.
+                // Nan (not selected) check.
                 TipoPersona personOperation = (TipoPersona)ter.IntTipoPersona;
 
                 //Validaciones para Tipo de persona
-                ter.EstadoValidar.HandleError(personOperation == TipoPersona.NotSelected, Errors.TERCERO_TipoDePersonaNoValido);
+                ter.EstadoValidar.HandleError(personOperation == TipoPersona.Nan, Errors.TERCERO_TipoDePersonaNoValido);
                 // Natural persons need both a first name and a first surname. For Juridica,
                 // PrimerNombre holds the legal business name.
                 ter.EstadoValidar.HandleError(personOperation == TipoPersona.Natural && ter.PrimerNombre.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_PrimerNombreRequerido);
