@@ -342,5 +342,11 @@ namespace EvvaRex.Recursos.Lenguaje {
                 return ResourceManager.GetString("VENTAS_ValorFactura", resourceCulture);
             }
         }
+        
+        public static string PANTALLA_PROCESO_DE_CONTADO_SIN_DESPACHO_Totalizar {
+            get {
+                return ResourceManager.GetString("PANTALLA_PROCESO_DE_CONTADO_SIN_DESPACHO_Totalizar", resourceCulture);
+            }
+        }
     }
 }

@@ -8,6 +8,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Caducado=2,
         Usado=3,
         Rechazado=4,
-        Authorized = Aprobado
+        Authorized = Aprobado,
+        Autorizado = Aprobado
     }
 }

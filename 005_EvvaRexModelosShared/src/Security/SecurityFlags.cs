@@ -134,6 +134,9 @@ namespace EvvaRex.Modelos.Shared.Security
         /// ModificarRetenciones is 43, so a flag appended after it gets 44.
         /// </summary>
         [SecurityFlagGroup(SecurityModules.Administrativo, "EVVAREX!", "Modificar retenciones*Modificar retenciones ")]
-        ModificarRetenciones
+        ModificarRetenciones,
+        // Names the receivables checks (EngineFuncs.58) give the two supervised billing permissions.
+        Supervision_Cartera_TransaccionesSinPlazoPago = FacturarConFacturasVencidas,
+        Supervision_Cartera_TransaccionesSinCupoCredito = FacturarConCupoExcedido
     }
 }

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects.Engine;
-using static EvvaRex.BussinessObjects.Impuestos;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

@@ -70,6 +70,16 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
             }
         }
 
+        /// <summary>
+        /// Revisa las condiciones de cartera (CxC) del tercero: vencimiento y cupo de crédito
+        /// </summary>
+        public static async Task RevisarCondicionesCarteraCxC(EngineDocument doc)
+        {
+            var closure = new dmg { doc = doc };
+            await closure.ValidarVencimientoCarteraAsync();
+            if (doc != null) closure.ValidarCupoCartera();
+        }
+
         private sealed class dmg
         {
             public EvvaRex.BussinessObjects.Engine.EngineDocument doc;

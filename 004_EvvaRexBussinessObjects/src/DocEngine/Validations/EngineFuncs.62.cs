@@ -5,7 +5,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     using Dapper;
     using Microsoft.Data.SqlClient;
     using EvvaRex.BussinessObjects.Facturacion;
-    using static EvvaRex.BussinessObjects.Impuestos;
     using EvvaRex.BussinessObjects.Items;
     using EvvaRex.BussinessObjects.Search;
     using EvvaRex.BussinessObjects.Settings;
