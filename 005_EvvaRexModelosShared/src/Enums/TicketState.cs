@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Caducado=2,
         Usado=3,
         Rechazado=4,
-        Authorized = Aprobado,
-        Autorizado = Aprobado
+        Authorized = Aprobado
     }
 }

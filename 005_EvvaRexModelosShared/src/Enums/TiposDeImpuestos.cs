@@ -12,7 +12,5 @@ namespace EvvaRex.Modelos.Shared.Enums
         Impuestosambientales = 5,
         ImpuestosSaludablesBebidasAzucaradas = 6,
         ImpuestosSaludablesAlimentosUltraprocesados = 7,
-        // IVA charged on the AIU utility part (Aiu_U): the tax-base queries take Aiu_U for type 3.
-        Icui = IvaObrasdeConstruccion,
     }
 }

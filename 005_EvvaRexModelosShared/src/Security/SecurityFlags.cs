@@ -134,9 +134,6 @@ namespace EvvaRex.Modelos.Shared.Security
         /// ModificarRetenciones is 43, so a flag appended after it gets 44.
         /// </summary>
         [SecurityFlagGroup(SecurityModules.Administrativo, "EVVAREX!", "Modificar retenciones*Modificar retenciones ")]
-        ModificarRetenciones,
-        // Names the receivables checks (EngineFuncs.58) give the two supervised billing permissions.
-        Supervision_Cartera_TransaccionesSinPlazoPago = FacturarConFacturasVencidas,
-        Supervision_Cartera_TransaccionesSinCupoCredito = FacturarConCupoExcedido
+        ModificarRetenciones
     }
 }

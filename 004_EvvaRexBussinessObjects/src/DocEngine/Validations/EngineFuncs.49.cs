@@ -254,7 +254,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
-        /// A tax with a fixed value adds nothing to the base. Icui uses the Aiu_U portion, and
+        /// A tax with a fixed value adds nothing to the base. IVA on construction works (AIU) uses the Aiu_U portion, and
         /// every other tax uses the line's value. A line is added once for each tax it carries, so
         /// a 100 line with two percentage taxes adds 200.
         /// </summary>
@@ -268,7 +268,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // This is one cache lookup for each tax on each line. The result is used
                     // without a null check.
                     var tipoImpuesto = await Cache.GetAsync<Merlin_ConceptosFacturacionTipoImpuesto>((int)i.TipoImpuesto, doc.Context, false);
-                    baseImp += tipoImpuesto.BitTieneValorFijo ? 0 : i.TipoImpuesto == TiposDeImpuestos.Icui ? m.Aiu_U : m.NumValor;
+                    baseImp += tipoImpuesto.BitTieneValorFijo ? 0 : i.TipoImpuesto == TiposDeImpuestos.IvaObrasdeConstruccion ? m.Aiu_U : m.NumValor;
                 }
             }
             return baseImp;

@@ -120,10 +120,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                     // gets a warning; otherwise the sale is blocked and a supervision task is
                     // attached.
                     tipoErrorVenta = doc.Header.StrIdDocumento == null ? TipoInconsistencia.Advertencia :
-                                                        doc.HasValidTicket(SecurityFlags.Supervision_Cartera_TransaccionesSinPlazoPago) ? TipoInconsistencia.Advertencia : TipoInconsistencia.Bloqueo;
+                                                        doc.HasValidTicket(SecurityFlags.FacturarConFacturasVencidas) ? TipoInconsistencia.Advertencia : TipoInconsistencia.Bloqueo;
 
                     if (tipoErrorVenta == TipoInconsistencia.Bloqueo && doc.Header.StrIdDocumento != null)
-                        taskSupervisor = new MerlinTaskInfo[] { Tickets.TaskInfoSupervisarTiquete(doc, SecurityFlags.Supervision_Cartera_TransaccionesSinPlazoPago) };
+                        taskSupervisor = new MerlinTaskInfo[] { Tickets.TaskInfoSupervisarTiquete(doc, SecurityFlags.FacturarConFacturasVencidas) };
                 }
 
                 doc.Header.EstadoValidar.HandleError(bloqueable, Errors.CARTERA_VencimientoExcedido, new object[] { doc.SaldoCartera.SaldoVencido }, tipoErrorVenta, taskSupervisor);
@@ -158,10 +158,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 if (bloqueable)
                 {
                     tipoErrorVenta = doc.Header.StrIdDocumento == null ? TipoInconsistencia.Advertencia :
-                                                        doc.HasValidTicket(SecurityFlags.Supervision_Cartera_TransaccionesSinCupoCredito) ? TipoInconsistencia.Advertencia : TipoInconsistencia.Bloqueo;
+                                                        doc.HasValidTicket(SecurityFlags.FacturarConCupoExcedido) ? TipoInconsistencia.Advertencia : TipoInconsistencia.Bloqueo;
 
                     if (tipoErrorVenta == TipoInconsistencia.Bloqueo && doc.Header.StrIdDocumento != null)
-                        taskSupervisor = new MerlinTaskInfo[] { Tickets.TaskInfoSupervisarTiquete(doc, SecurityFlags.Supervision_Cartera_TransaccionesSinCupoCredito) };
+                        taskSupervisor = new MerlinTaskInfo[] { Tickets.TaskInfoSupervisarTiquete(doc, SecurityFlags.FacturarConCupoExcedido) };
                 }
 
                 doc.Header.HandleError(bloqueable, Errors.CARTERA_CupoExcedido, null/*args*/, tipoErrorVenta, taskSupervisor);
