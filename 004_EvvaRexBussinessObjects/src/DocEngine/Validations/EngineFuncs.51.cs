@@ -503,7 +503,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                     doc.AddToRefreshAndUpdateDetailList(nameof(Merlin_Movimientos.IntIdConceptoTransaccional));
                     // Each line is marked with the header inconsistency error whenever the
                     // document has functional errors.
-                    item.EstadoValidar.HandleError(EngineFuncs.TieneErroresFuncionales(doc), Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc);
+                    item.EstadoValidar.HandleError(doc.TieneErroresFuncionales(), Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc);
                 }
         }
 

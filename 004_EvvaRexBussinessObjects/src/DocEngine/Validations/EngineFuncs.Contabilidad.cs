@@ -99,9 +99,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             // The error is recorded on the line first, then the method exits, so no withholding is
             // posted against a header with functional errors.
-            det.HandleError(TieneErroresFuncionales(doc), Modelos.Shared.Base.Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc);
+            det.HandleError(doc.TieneErroresFuncionales(), Modelos.Shared.Base.Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc);
 
-            if (TieneErroresFuncionales(doc))
+            if (doc.TieneErroresFuncionales())
             {
                 return;
             }

@@ -168,7 +168,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		private static async Task GenerarAsiento(DetalleCarteraBase detalle, EngineDocument documento, TesoreriaObject tesoreriaObject, GrupoSaldos grupo)
 		{
 			detalle.EstadoValidar.HandleError(documento == null, Errors.TESORERIA_DocumentoNoGenerado, null);
-			detalle.EstadoValidar.HandleError(documento != null && TieneErroresFuncionales(documento), Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc, null);
+			detalle.EstadoValidar.HandleError(documento != null && documento.TieneErroresFuncionales(), Errors.DOCUMENTO_NoSePuedeGuardarDetalleInconsistenciasEnc, null);
 			if (!detalle.EstadoValidar.TieneInconsistencias)
 			{
 				// The entry lines for this cross document are removed before being regenerated.
