@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         // persisted already confirmed; it is added to doc.Detail only after the
                         // insert returns, so a failed insert leaves the in-memory detail
                         // unchanged.
-                        await dpCx.InsertAsync(NuevoItem, commandType: typeof(Merlin_Movimientos));
+                        await dpCx.InsertAsync(NuevoItem, alias: typeof(Merlin_Movimientos));
                         doc.Detail.Add(NuevoItem);
                     }
                     if (operation == CrudOperation.Update)
@@ -85,7 +85,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         // Only quantity, typed quantity, value and the two billing values are
                         // written on update; any other property changed on NuevoItem in memory is
                         // not persisted by this call.
-                        await dpCx.UpdateAsync(NuevoItem, NuevoItem.GetMemberNames<MovimientoBase>(g => new { g.NumCantidad, g.NumCantidadDigitada, g.NumValor, g.NumValorFacturacion, g.NumValorFacturacionDigitado }), commandType: typeof(Merlin_Movimientos));
+                        await dpCx.UpdateAsync(NuevoItem, NuevoItem.GetMemberNames<MovimientoBase>(g => new { g.NumCantidad, g.NumCantidadDigitada, g.NumValor, g.NumValorFacturacion, g.NumValorFacturacionDigitado }), alias: typeof(Merlin_Movimientos));
                     }
                 }
             }

@@ -12,6 +12,7 @@ using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Common;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
@@ -213,7 +214,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Decides whether the import may overwrite an existing item's description. The default
             // is false when the parameter is absent.
             bool actualizarNombreItem = await Cache.GetParmAsync<bool>("ComprasImportExcelActualizarDescripcionItem", dpCx, false);
-            var codPrm = await Cache.GetParmAsync<ParametrosCodificacion>(dpCx);
+            var codPrm = await ItemFuncs.GetParametrosCodificacion(dpCx);
             // These lists cache classes, lines and groups across rows, so each id is fetched or
             // created only once per import.
             var clases = new List<Merlin_ConceptosFacturacion_Clases>();
@@ -339,7 +340,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // Stock adjustments need warehouse and movement ids from the header and take
                     // the purchase price as the cost. Purchases add the item and then set its unit
                     // value to the purchase price.
-                    if (doc.Config.Module == Modules.Inventario_Ajustes)
+                    if (doc.Config.Module == Modules.InventarioAjuste)
                     {
                         var docDetail = await AddItemInventario(doc, detail.Iditem, detail.Cantidad, detail.PrecioCompra, (int)doc.Header.IntIdBodega, (int)doc.Header.IntIdMovimientoInv);
                     }

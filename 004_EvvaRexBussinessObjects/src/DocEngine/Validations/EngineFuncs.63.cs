@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // The update is typed as MovimientoBase but given typeof(Merlin_Movimientos), so
                 // the row is written to that table.
                 await context.UpdateAsync<MovimientoBase>(det,
-                    det.GetMemberNames(g => new { g.IntIdConceptoTransaccional, g.NumIdContrato, g.IntIdModulo }), type: typeof(Merlin_Movimientos));
+                    det.GetMemberNames(g => new { g.IntIdConceptoTransaccional, g.NumIdContrato, g.IntIdModulo }), alias: typeof(Merlin_Movimientos));
             }
 
             // These checks run after the header and detail updates have been issued through

@@ -33,7 +33,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				// The value is read with refresh so it reflects the latest update; a Local kind is
 				// converted and an Unspecified kind is taken to already be UTC, so the comparison
 				// below is always done in UTC.
-				fechaUltimaBusqueda = await Cache.GetParmAsync<DateTime>("ComprasImportFechaUltimaBusquedaMail", context, refresh: true);
+				fechaUltimaBusqueda = await Cache.GetParmAsync<DateTime>("ComprasImportFechaUltimaBusquedaMail", context, forceUpdate: true);
 				if (fechaUltimaBusqueda.Kind == DateTimeKind.Local)
 					fechaUltimaBusqueda = fechaUltimaBusqueda.ToUniversalTime();
 				else if (fechaUltimaBusqueda.Kind == DateTimeKind.Unspecified)
@@ -48,7 +48,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 			try
 			{
-				diasMaximosAtras = await Cache.GetParmAsync<int>("ComprasImportMailDiasAtras", context, refresh: false);
+				diasMaximosAtras = await Cache.GetParmAsync<int>("ComprasImportMailDiasAtras", context, forceUpdate: false);
 				// A stored zero is treated as unset, since it would otherwise leave the window no
 				// days wide.
 				if (diasMaximosAtras == 0)

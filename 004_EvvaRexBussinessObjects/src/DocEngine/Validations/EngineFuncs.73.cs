@@ -99,7 +99,7 @@ public static partial class EngineFuncs
                     )
                     .Select(s => s.StrIdDocumentoFactura)
                     .ToList(),
-                new(),
+                new ProgresoTarea(),
                 ctxLocal
             );
 
@@ -109,7 +109,7 @@ public static partial class EngineFuncs
                     .Where(x => (x.StrIdDocumentoCxC != null))
                     .Select(s => s.StrIdDocumentoFactura)
                     .ToList(),
-                new(),
+                new ProgresoTarea(),
                 ctxLocal
             );
             #endregion
@@ -121,7 +121,7 @@ public static partial class EngineFuncs
             {
                 resultDoc.Totals = await EngineFuncs.GetTotalConsolidadoDocumentos(
                     eventosParaProcesar,
-                    new(),
+                    new ProgresoTarea(),
                     ctxLocal
                 );
 
