@@ -26,7 +26,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				Merlin_ParametrosEmpresa_Estaciones estacionParms,
 				DapperContext dpCx)
 			{
-				int? idTipoDoc = await DocumentTypeSelectorAsync(Modules.FacturacionPosElectronica, estacionParms?.IdSede, dpCx);
+				int? idTipoDoc = await DocumentTypeSelectorAsync(Modules.VentasFacturacionPOSElectronico, estacionParms?.IdSede, dpCx);
 				result.HandleError(!idTipoDoc.HasValue, Errors.FACTURACION_TipoDocFacturacionPOSElectronicoSinAsignar, null, TipoInconsistencia.Errores, null, false, "");
 				// HandleError records the missing document type; stopping here keeps
 				// idTipoDoc.Value from throwing on null.
@@ -41,8 +41,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				Merlin_ParametrosEmpresa_Estaciones estacionParms,
 				DapperContext dpCx)
 			{
-				int? idTipoDoc = await DocumentTypeSelectorAsync(Modules.FacturacionPos, estacionParms?.IdSede, dpCx);
-				result.HandleError(!idTipoDoc.HasValue, Errors.DOCUMENTO_ModuloSinDocumentoAsignado, new object[] { Modules.FacturacionPos }, TipoInconsistencia.Errores, null, false, "");
+				int? idTipoDoc = await DocumentTypeSelectorAsync(Modules.VentasPos, estacionParms?.IdSede, dpCx);
+				result.HandleError(!idTipoDoc.HasValue, Errors.DOCUMENTO_ModuloSinDocumentoAsignado, new object[] { Modules.VentasPos }, TipoInconsistencia.Errores, null, false, "");
 				if (!result.IsValid) return false;
 				await SetHeaderValue(doc, "IntIdDocumentoConfirmar", idTipoDoc.Value);
 				return true;

@@ -112,7 +112,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             Merlin_ParametrosEmpresa_Estaciones estacionParms = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(context.MachineName,
                 dpCx);
 
-            var tmpIdTipoDoc = await EngineFuncs.DocumentTypeSelectorAsync(Modules.POS_Electronico,
+            var tmpIdTipoDoc = await EngineFuncs.DocumentTypeSelectorAsync(Modules.VentasFacturacionPOSElectronico,
             estacionParms.IdSede, dpCx);
 
 
