@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // The update is typed as MovimientoBase but given typeof(Merlin_Movimientos), so
                 // the row is written to that table.
                 await context.UpdateAsync<MovimientoBase>(det,
-                    det.GetMemberNames(g => new { g.IntIdConceptoTransaccional, g.NumIdContrato, g.IntIdModulo }), type: typeof(Merlin_Movimientos));
+                    det.GetMemberNames(g => new { g.IntIdConceptoTransaccional, g.NumIdContrato, g.IntIdModulo }), alias: typeof(Merlin_Movimientos));
             }
 
             // These checks run after the header and detail updates have been issued through
@@ -112,7 +112,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             Merlin_ParametrosEmpresa_Estaciones estacionParms = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(context.MachineName,
                 dpCx);
 
-            var tmpIdTipoDoc = await EngineFuncs.DocumentTypeSelectorAsync(Modules.POS_Electronico,
+            var tmpIdTipoDoc = await EngineFuncs.DocumentTypeSelectorAsync(Modules.VentasFacturacionPOSElectronico,
             estacionParms.IdSede, dpCx);
 
 
