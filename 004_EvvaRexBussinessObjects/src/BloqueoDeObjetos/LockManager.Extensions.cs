@@ -204,6 +204,25 @@ where " + myObject.KeyName + @" = @KeyValue
         var isLockedBy = myObject.IsLockedBy<T>(info, estado);
         return isLockedBy;
     }
+    /// <summary>
+    /// Frees every lock of the object's table held longer than NumTiempoMaximoBloqueoDocumento (the same limit
+    /// GetLockAsync applies: the setting divided by 60 gives whole minutes). Returns the rows freed.
+    /// </summary>
+    public static async Task<int> ReleaseExpiredLocks<T>(this ICanBeLocked myObject, DapperContext context)
+        where T : ICanBeLocked
+    {
+        using var dpCx = context.Clone();
+        int minutos = await Cache.GetParmAsync<int>("NumTiempoMaximoBloqueoDocumento", dpCx) / 60;
+        var limite = (await SrvFuncs.NowOnServerAsync(dpCx)).AddMinutes(-minutos);
+        var cmd = $@" update {myObject.ClassName} set
+                            {myObject.Map["Locked"]} = 0 ,
+                            {myObject.Map["LockedDate"]} = null ,
+                            {myObject.Map["LockedFrom"]} = null ,
+                            {myObject.Map["LockedFor"]} = null ,
+                            {myObject.Map["LockId"]} = null
+                        where {myObject.Map["Locked"]} = 1 and {myObject.Map["LockedDate"]} < @Limite ";
+        return await dpCx.ExecuteAsync(cmd, new { Limite = limite });
+    }
     #region Private
     /// <summary>
     /// Writes every lock column from the object's current values; a failure is recorded in estado

@@ -319,17 +319,17 @@ namespace EvvaRex.BussinessObjects.FilesBO
                             // Old-format template XML is cached per template id in a static list
                             // shared by all calls. Entries are never removed, so a changed
                             // template is not reread until the process restarts.
-                            if (LoadedSchemas.FirstOrDefault(x => x.IdPlantilla == plantilla.IntIdPlantilla) == null)
+                            if (LoadedSchemas.FirstOrDefault(x => x.IdPlantilla == plantilla.NumIdPlantilla) == null)
                             {
                                 //cargamos el string del xml actual
                                 SqlBinaryHandler BinHandler = new SqlBinaryHandler();
                                 xmlSchema = (await BinHandler.GetStringAsync(plantilla.StrArchivo, true)).XMLString;
 
-                                LoadedSchemas.Add(new LoadedSchema { IdPlantilla = plantilla.IntIdPlantilla, XmlSchema = xmlSchema });
+                                LoadedSchemas.Add(new LoadedSchema { IdPlantilla = plantilla.NumIdPlantilla, XmlSchema = xmlSchema });
                             }
                             else
                             {
-                                xmlSchema = LoadedSchemas.FirstOrDefault(x => x.IdPlantilla == plantilla.IntIdPlantilla).XmlSchema;
+                                xmlSchema = LoadedSchemas.FirstOrDefault(x => x.IdPlantilla == plantilla.NumIdPlantilla).XmlSchema;
                             }
                             if (!xmlSchema.IsNullOrEmptyOrWhiteSpace())
                                 schema = EvvaRexSchemaConverter.XmlToSchema(xmlSchema,null,true,context);

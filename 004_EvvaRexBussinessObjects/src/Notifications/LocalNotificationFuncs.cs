@@ -822,7 +822,7 @@ namespace EvvaRex.BussinessObjects.Notifications
                 try
                 {
                     tmp = (await Cache.GetAsync<EvvaRex_PreferenciasUsuario>(
-                            new CacheHelperParms((int)CacheGlobals.PreferenciasUsuario, dpCx.UserName, null, null), dpCx)).
+                            new CacheHelperParms((int)PreferenciasUsuarioEnum.PerfilesNotificacion, dpCx.UserName, null, null), dpCx)).
                             StringValue;
                 }
                 catch (Exception)

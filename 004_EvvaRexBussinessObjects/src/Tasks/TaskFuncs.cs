@@ -437,7 +437,8 @@ namespace EvvaRex.BussinessObjects.Tasks
                 foreach(var doc in docs)
                 {
                     await Task.Delay(1000);
-                    await EngineFuncs.SendFaceDocument(doc, dpCx);
+                    var engineDoc = await EngineFuncs.LoadDocument(doc, ModoProcesamiento.Desatentido, dpCx);
+                    if (engineDoc != null) await EngineFuncs.SendFaceDocument(engineDoc);
                 }
             }
         }

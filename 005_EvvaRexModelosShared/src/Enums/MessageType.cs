@@ -52,6 +52,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         RunTaskType,
         SendingNotifications,
         EjecturandoProcedimientoLocal,
-        ExportarReporteAExcel
+        ExportarReporteAExcel,
+        PrintDocumentById
     }
 }

@@ -3,6 +3,7 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Tools.Dapper;
 using System;
 
+using EvvaRex.Modelos.Shared.Enums;
 namespace EvvaRex.BussinessObjects.Notifications.MS
 {
     /// <summary>
@@ -50,7 +51,7 @@ namespace EvvaRex.BussinessObjects.Notifications.MS
             using var dpCx = Cx.Clone(Context);
             try
             {
-                var ctx = Cache.GetParm<string>(nameof(Parm.EmailOautCache), dpCx);
+                var ctx = Cache.GetParm<string>(nameof(ConstantesFlex.EmailOautCache), dpCx);
                 // A missing parameter yields an empty array, not null.
                 return Convert.FromBase64String(ctx ?? string.Empty);
             }
@@ -58,7 +59,7 @@ namespace EvvaRex.BussinessObjects.Notifications.MS
             {
                 // An undecodable value is cleared, so later reads start empty instead of failing
                 // again.
-                Cache.UpdateParm(nameof(Parm.EmailOautCache), string.Empty, Context);
+                Cache.UpdateParm(nameof(ConstantesFlex.EmailOautCache), string.Empty, Context);
                 return null;
             }
         }
@@ -67,8 +68,8 @@ namespace EvvaRex.BussinessObjects.Notifications.MS
         {
             using var dpCx = Cx.Clone(Context);
             var ctxEncoded = Convert.ToBase64String(cacheData);
-            Cache.UpdateParm(nameof(Parm.EmailOautCache), ctxEncoded, Context);
-            Cache.GetParm<string>(nameof(Parm.EmailOautCache), dpCx, true);
+            Cache.UpdateParm(nameof(ConstantesFlex.EmailOautCache), ctxEncoded, Context);
+            Cache.GetParm<string>(nameof(ConstantesFlex.EmailOautCache), dpCx, true);
         }
 
 

@@ -152,7 +152,7 @@ namespace EvvaRex.BussinessObjects.Notifications.SmtpMail
                 // reports the open connection together with the error.
                 connected = true;
                 // Persists the choice so later sends go straight to the alternative port.
-                await Cache.UpdateParmAsync(nameof(Parm.EmailSMTPUsarPuertoAlterno), true, context);
+                await Cache.UpdateParmAsync(nameof(ConstantesFlex.EmailSMTPUsarPuertoAlterno), true, context);
                 return (true, null);
             }
             catch (Exception ex)

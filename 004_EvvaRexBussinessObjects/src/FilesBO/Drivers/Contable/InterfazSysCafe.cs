@@ -47,7 +47,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 // The path is built from the company tax id parameter, trimmed, plus the batch
                 // date range and "_Mov", so exporting the same batch again produces the same name.
-                var PathArchivo = FileHelper.CreateExcelSheetInterfacePath("SysCafe", IdLote, Cache.GetParm<string>("StrNit").Trim() + "_"
+                var PathArchivo = FileHelper.CreateExcelSheetInterfacePath("SysCafe", IdLote, Cache.GetParm<string>("StrNit", Cx.Default()).Trim() + "_"
               + mLote.DatFechaIni.Value.ToANSI() + "-"
               + mLote.DatFechaFin.Value.ToANSI()
               + "_Mov", NombreArchivo);
@@ -136,7 +136,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 // The name differs from the movements sheet only by the "_Nits" suffix, so both
                 // files of one batch share the tax id and date prefix.
-                var PathArchivo = FileHelper.CreateExcelSheetInterfacePath("SysCafe", IdLote, Cache.GetParm<string>("StrNit").Trim() + "_"
+                var PathArchivo = FileHelper.CreateExcelSheetInterfacePath("SysCafe", IdLote, Cache.GetParm<string>("StrNit", Cx.Default()).Trim() + "_"
               + mLote.DatFechaIni.Value.ToANSI() + "-"
               + mLote.DatFechaFin.Value.ToANSI()
               + "_Nits", NombreArchivo);
