@@ -142,7 +142,7 @@ group by NumIdConcepto ";
 
 				// Items are paged at up to 2,000 per query, which keeps the IN list of the balance
 				// query bounded.
-				var paginas = items.PageByMaxSize(2_000, inv.Context);
+				var paginas = items.GetPages(2_000);
 				inv.Progreso.IncrementarTotal(paginas.Count);
 
 				foreach (var pagina in paginas) {

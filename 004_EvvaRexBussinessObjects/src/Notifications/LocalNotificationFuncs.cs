@@ -822,7 +822,7 @@ namespace EvvaRex.BussinessObjects.Notifications
                 try
                 {
                     tmp = (await Cache.GetAsync<EvvaRex_PreferenciasUsuario>(
-                            new CacheHelperParms((int)PreferenciasUsuarioEnum.PerfilesNotificacion, dpCx.UserName, null, null), dpCx)).
+                            new CacheHelperParms((int)PreferenciasUsuarioEnum.PerfilesNotificacion, dpCx.UserName, null, null), dpCx, false)).
                             StringValue;
                 }
                 catch (Exception)

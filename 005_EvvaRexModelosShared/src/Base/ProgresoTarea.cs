@@ -219,6 +219,16 @@ namespace EvvaRex.Modelos.Shared.Base
             return Porcentaje;
         }
 
+        /// <summary>Adds steps to the total once their number is known (e.g. the pages of a long job).</summary>
+        public void IncrementarTotal(decimal tareas)
+        {
+            NumeroTareasAProcesar += tareas;
+            CalcularPorcentaje();
+            OnProgressChanged(Porcentaje, nameof(NumeroTareasAProcesar));
+        }
+
+        public decimal IncrementarProgreso(decimal tareasProcesadas) => ActualizarProgreso(tareasProcesadas);
+
         public ProgresoTarea AddSubTask(string taskName, int taskId, int steps)
         {
             var sub = AddSubTask(taskName, steps);
