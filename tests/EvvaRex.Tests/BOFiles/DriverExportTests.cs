@@ -37,5 +37,17 @@ namespace EvvaRex.Tests.BOFiles
             fields.ForEach(f => f.FieldSource = f.IdOrigen == 1 && f.Orden == 1 ? " " : f.FieldSource);
             Assert.Contains("FieldSource is empty", Assert.Throws<InvalidOperationException>(() => DriverExportQueryBuilder.Build(fields, origin, 1)).Message);
         }
+
+        [Fact]
+        public void CsvData_FormatsDecimalsWithTheFileSeparator_AndQuotesValuesHoldingTheFieldSeparator()
+        {
+            var conf = new FieldsToExportConfiguration { Isheader = false, DecimalSeparator = ",", FieldsSeparator = ";" };
+
+            Assert.Equal("3,46", 3.456m.FormatCsvData(new Field("Valor", "Valor") { DecimalPlaces = 2 }, conf));
+            Assert.Equal("\"Cra 7; 12\"", "Cra 7; 12".FormatCsvData(new Field("Dir", "Direccion"), conf));
+            Assert.Equal("Bogota", "Bogota".FormatCsvData(new Field("Ciudad", "Ciudad"), conf));
+            conf.FieldsForcedToQuote.Add("Ciudad");
+            Assert.Equal("\"Bogota\"", "Bogota".FormatCsvData(new Field("Ciudad", "Ciudad"), conf));
+        }
     }
 }
