@@ -2,8 +2,8 @@ using Microsoft.Identity.Client;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Tools.Dapper;
 using System;
-
 using EvvaRex.Modelos.Shared.Enums;
+
 namespace EvvaRex.BussinessObjects.Notifications.MS
 {
     /// <summary>
