@@ -53,6 +53,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         SendingNotifications,
         EjecturandoProcedimientoLocal,
         ExportarReporteAExcel,
-        Lista_Concepto_Liquidacion_Item_Agregado
+        Lista_Concepto_Liquidacion_Item_Agregado,
+        PrintDocumentById
     }
 }
