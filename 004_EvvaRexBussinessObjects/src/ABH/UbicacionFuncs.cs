@@ -30,7 +30,7 @@ namespace EvvaRex.BussinessObjects.ABH
         /// locations.
         /// </summary>
         static readonly TipoUbicacion[] UbicacionesPersonales =
-            new TipoUbicacion[] { TipoUbicacion.ubicacion, TipoUbicacion.habitacion };
+            new TipoUbicacion[] { TipoUbicacion.Personal, TipoUbicacion.Habitacion };
 
         /// <summary>
         /// Negative ids ask for a location not yet assigned, so functional errors decide the path.
@@ -51,6 +51,29 @@ namespace EvvaRex.BussinessObjects.ABH
 
             return await ConstruirInfoUbicacionAsync(doc, dpCx, idUbicacion);
 
+        }
+
+        /// <summary>
+        /// The stored location (when the id names one) and the document as its last invoice, without print data.
+        /// </summary>
+        static async Task<InfoUbicacion> CargarInfoUbicacionAsync(EngineDocument doc, DapperContext dpCx, int idUbicacion)
+        {
+            return new InfoUbicacion()
+            {
+                Ubicacion = idUbicacion > 0 ? await GetUbicacionInfo(idUbicacion, dpCx) : null,
+                IdUltimaFactura = doc.Header.StrIdDocumento,
+                InfoDocumentos = new List<Merlin_MovimientoDocumentosFacturacion_Enc>() { doc.Header }
+            };
+        }
+
+        /// <summary>
+        /// As CargarInfoUbicacionAsync, plus the printing data of the document, which a clean document has.
+        /// </summary>
+        static async Task<InfoUbicacion> ConstruirInfoUbicacionAsync(EngineDocument doc, DapperContext dpCx, int idUbicacion)
+        {
+            var info = await CargarInfoUbicacionAsync(doc, dpCx, idUbicacion);
+            await AsignarInfoImpresion(info, doc.Header.StrIdDocumento, dpCx);
+            return info;
         }
 
         public static async Task AsignarInfoImpresion(InfoUbicacion tmpInfoUbicacion, string idFactura, DapperContext context)
@@ -415,7 +438,7 @@ DELETE FROM Merlin_BR_Documentos_Mesa WHERE IntIdmesa = @IntIdmesa ";
         {
             // The target must belong to the location-state tag group. Any other tag records an
             // error on the location and changes nothing.
-            if (EvvaRexTagsInfo.GetTagInfo(idtagTarget).TagGroup == (int)EvvaRexTagGroup.TAG_GRUPO_ESTADO_UBICACION)
+            if (EvvaRexTagsInfo.GetTagInfo(idtagTarget).TagGroup == (int)EvvaRexTagsGroups.UbicacionesMesasHabitacionesDocmicilios_5)
             {
                 // The user's application mode doubles as the profile tag that authorizes
                 // transitions.

@@ -546,7 +546,7 @@ from
 		{
 			using (var dpCx = context.Clone())
 			{
-				var doc = await idDocumento.LoadDocument( context: context, modoLoad: ModoProcesamiento.CarteraSinImpuestos);
+				var doc = await EngineFuncs.LoadDocument(idDocumento, ModoProcesamiento.CarteraSinImpuestos, context);
 				await ProporcionarRetencionesYDescuentos(doc);
 			}
 		}

@@ -49,19 +49,6 @@ namespace EvvaRex.BussinessObjects.Cartera
     }
 
     /// <summary>
-    /// A credit document of a receivables module that has no ledger entry yet
-    /// (CarteraFuncs.GetDocumentosSinCarterasAsync, repaired by the portfolio agent).
-    /// </summary>
-    public class AgentDocumentosSinCartera
-    {
-        public string StrIdDocumento { get; set; }
-        public string StrIdDocumentoFinal { get; set; }
-        public DateTime DatFechaDocumento { get; set; }
-        public string StrNitUsuario { get; set; }
-        public string StrNombreUsuario { get; set; }
-    }
-
-    /// <summary>
     /// A withholding or deduction total of a document, by debit/credit side (the
     /// GetConsultaRetenciones/Deducciones* queries of CarteraFuncs).
     /// </summary>

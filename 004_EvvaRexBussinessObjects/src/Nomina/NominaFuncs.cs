@@ -91,8 +91,8 @@ namespace EvvaRex.BussinessObjects.Nomina
                         {
                             var primerCicloMes = new Merlin_nm_CiclosDeNomina()
                             {
-                                DatFechaIni = fechaInicial.ToFirstDayOfMonth(),
-                                DatFechaFin = fechaInicial.ToFirstDayOfMonth().AddDays(14),
+                                DatFechaIni = fechaInicial.FirstMonthDay(),
+                                DatFechaFin = fechaInicial.FirstMonthDay().AddDays(14),
                                 IntIdCiclo = idCicloActual + 1,
                                 NumClaveCiclo = GenerarClaveCiclo(fechaInicial.Year, GetIdCicloEnAnio(1, fechaInicial.Month, diasCiclo))
                             };
@@ -100,8 +100,8 @@ namespace EvvaRex.BussinessObjects.Nomina
 
                             var segundoCicloMes = new Merlin_nm_CiclosDeNomina()
                             {
-                                DatFechaIni = fechaInicial.ToFirstDayOfMonth().AddDays(15),
-                                DatFechaFin = fechaInicial.ToFirstDayOfMonth().AddMonths(1).AddDays(-1),
+                                DatFechaIni = fechaInicial.FirstMonthDay().AddDays(15),
+                                DatFechaFin = fechaInicial.FirstMonthDay().AddMonths(1).AddDays(-1),
                                 IntIdCiclo = idCicloActual + 2,
                                 NumClaveCiclo = GenerarClaveCiclo(fechaInicial.Year, GetIdCicloEnAnio(2, fechaInicial.Month, diasCiclo))
 
@@ -114,6 +114,21 @@ namespace EvvaRex.BussinessObjects.Nomina
                     case 7:
                         await CrearCiclosSemanalesAsync();
                         break;
+                    // Weekly: the month of fechaInicial gives four cycles, days 1-7, 8-14, 15-21 and 22 to
+                    // the month's last day, numbered in the year as GetIdCicloEnAnio gives.
+                    async Task CrearCiclosSemanalesAsync()
+                    {
+                        var inicioMes = fechaInicial.FirstMonthDay();
+                        var ciclos = Enumerable.Range(1, 4).Select(n => new Merlin_nm_CiclosDeNomina()
+                        {
+                            DatFechaIni = inicioMes.AddDays((n - 1) * 7),
+                            DatFechaFin = n < 4 ? inicioMes.AddDays(n * 7 - 1) : inicioMes.AddMonths(1).AddDays(-1),
+                            IntIdCiclo = idCicloActual + n,
+                            NumClaveCiclo = GenerarClaveCiclo(fechaInicial.Year, GetIdCicloEnAnio(n, fechaInicial.Month, diasCiclo))
+                        }).ToArray();
+                        foreach (var ciclo in ciclos) AsignarPeriodoReporteNominaElectronica(ciclo);
+                        await CrearCiclosExecuteAsync(validable, dpCx, ciclos);
+                    }
                     default:
                         {
                             validable.EstadoValidar.AddInconsistencia("", Errors.NOMINA_DiasCicloNoValido.Descripcion);
@@ -123,6 +138,38 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
             catch (Exception ex)
             {
+                validable.EstadoValidar.AddInconsistencia("", "", ex);
+            }
+        }
+
+        /// <summary>
+        /// Number of a cycle inside its year: the month's cycles (30 / diasCiclo of them: 2 half-months or
+        /// 4 weeks) follow those of the earlier months, e.g. the second half of March is 6.
+        /// </summary>
+        public static int GetIdCicloEnAnio(int cicloEnMes, int mes, int diasCiclo) => (mes - 1) * (30 / diasCiclo) + cicloEnMes;
+
+        /// <summary>
+        /// Inserts the cycles in one transaction, each with its consecutive and the creating user; a cycle
+        /// whose key is already stored is left as it is. A failure rolls back and goes to validable.
+        /// </summary>
+        private static async Task CrearCiclosExecuteAsync(IValidable validable, DapperContext dpCx, params Merlin_nm_CiclosDeNomina[] ciclos)
+        {
+            dpCx.BeginTransaction();
+            try
+            {
+                foreach (var ciclo in ciclos)
+                {
+                    var existe = await dpCx.Select<Merlin_nm_CiclosDeNomina>().Where(x => x.NumClaveCiclo == ciclo.NumClaveCiclo).FirstOrDefaultAsync();
+                    if (existe != null) continue;
+                    ciclo.IntConsecutivoCiclo = ciclo.IntIdCiclo;
+                    ciclo.StrUsuarioCrea = dpCx.UserName;
+                    await dpCx.InsertAsync(ciclo);
+                }
+                dpCx.Commit();
+            }
+            catch (Exception ex)
+            {
+                dpCx.Rollback();
                 validable.EstadoValidar.AddInconsistencia("", "", ex);
             }
         }
@@ -294,14 +341,13 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             concepto.EstadoValidar.HandleError(concepto.Nombre.IsNullOrEmptyOrWhiteSpace(), Errors.NOMINA_ConceptoSinNombre);
             // A missing description is recorded as MENOR.
-            concepto.EstadoValidar.HandleError(concepto.Descripcion.IsNullOrEmptyOrWhiteSpace(), Errors.NOMINA_ConceptoDescripcionSugerida, TipoInconsistencia.MENOR);
+            concepto.EstadoValidar.HandleError(concepto.Descripcion.IsNullOrEmptyOrWhiteSpace(), Errors.NOMINA_ConceptoDescripcionSugerida, tipo: TipoInconsistencia.MENOR);
             concepto.EstadoValidar.HandleError((concepto.AplicaHorasExtras || concepto.AplicaRecargos) && !concepto.AplicableEnHorarioDiurno && !concepto.AplicableEnHorarioNocturno, Errors.NOMINA_ConceptoDeHorasExtrasORecargoRequiereUsoHorario);
             concepto.EstadoValidar.HandleError((concepto.AplicaHorasExtras || concepto.AplicaRecargos) && concepto.AplicableEnHorarioDiurno && concepto.AplicableEnHorarioNocturno, Errors.NOMINA_ConceptoDeHorasExtrasORecargoUnSoloUsoHorario);
             concepto.EstadoValidar.HandleError((concepto.AplicaHorasExtras || concepto.AplicaRecargos) && !concepto.AplicableEnElTurno && !concepto.AplicableFueraDelTurno, Errors.NOMINA_ConceptoDeHorasExtrasORecargoUnSoloUsoHorario);
 
-            // Editing a system concept adds an ALERTA. It counts toward TieneInconsistencias on
-            // the next line and can therefore stop the save.
-            concepto.EstadoValidar.HandleError(concepto.ConceptoSistema, Errors.NOMINA_SeSugiereNoModificarConceptosDelSistema, TipoInconsistencia.ALERTA);
+            // Editing a system concept adds an ALERTA (a warning): it does not stop the save.
+            concepto.EstadoValidar.HandleError(concepto.ConceptoSistema, Errors.NOMINA_SeSugiereNoModificarConceptosDelSistema, tipo: TipoInconsistencia.ALERTA);
             if (!concepto.EstadoValidar.TieneInconsistencias)
             {
                 if (concepto.Id == 0)

@@ -281,6 +281,8 @@ namespace EvvaRex.Modelos.Shared.Base
         CriticalError = ErrorCritico,
         Leve = Advertencia,
         General = Inconsistencia,
-        Exception = Excepcion
+        Exception = Excepcion,
+        ALERTA = Alerta,
+        MENOR = Leve
     }
 }

@@ -79,6 +79,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         EdicionRelacionada,
         MemoryImport,
         DocumentoNuevo,
+        /// <summary>Portfolio: the document's values are taken without taxes (withholdings and deductions spread over the lines).</summary>
+        CarteraSinImpuestos,
         Edicion = Interactivo
     }
 }
