@@ -221,7 +221,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     {
                         // The lot value is a percentage of the employee's earnings accumulated so
                         // far. That is why earnings are calculated before this runs.
-                        CalcularPorConceptosPorLote(concepto, nomina, doc, AplicarPorcentajeEmpleado(nomina.Devengado, concepto));
+                        AgregarConcepto(concepto, nomina, doc, AplicarPorcentajeEmpleado(nomina.Devengado, concepto));
                     }
                 },
                 ReglasCalculoConceptos.Lote_AlimentacionEnEspecieOtros => new ReglaCalculoConcepto()
@@ -229,7 +229,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     IdRegla = regla,
                     Calcular = (doc, nomina, concepto, novedad, deduccion) =>
                     {
-                        CalcularPorConceptosPorLote(concepto, nomina, doc, AplicarPorcentajeEmpleador(nomina.Devengado, concepto));
+                        AgregarConcepto(concepto, nomina, doc, AplicarPorcentajeEmpleador(nomina.Devengado, concepto));
                     }
                 },
                 ReglasCalculoConceptos.Lote_SiempreUsarValorBase => new ReglaCalculoConcepto()
@@ -237,7 +237,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     IdRegla = regla,
                     Calcular = (doc, nomina, concepto, novedad, deduccion) =>
                     {
-                        CalcularPorConceptosPorLote(concepto, nomina, doc, concepto.ValorBase);
+                        AgregarConcepto(concepto, nomina, doc, concepto.ValorBase);
                     }
                 },
                 ReglasCalculoConceptos.Lote_AuxiliotransporteMinSal => new ReglaCalculoConcepto()
@@ -251,7 +251,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                         // example, a base of 150000 over a 15-day cycle with 2 days not worked
                         // gives 150000 / 30 * 13 = 65000. The base is divided before multiplying,
                         // so decimal rounding of the daily amount carries into the result.
-                        CalcularPorConceptosPorLote(concepto, nomina, doc, concepto.ValorBase / 30 * (dias - nomina.DiasNoLaborados));
+                        AgregarConcepto(concepto, nomina, doc, concepto.ValorBase / 30 * (dias - nomina.DiasNoLaborados));
                     }
                 },
                 ReglasCalculoConceptos.Lote_ValorInicialSinAuxTransp => new ReglaCalculoConcepto() { IdRegla = regla },
@@ -273,7 +273,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                         decimal um = novedad.UmCantidad == 38 ? 1 : horasDia;
                         // This stores a zero value and records only minutes and hours. It does not
                         // add to Devengado, unlike Novedad_NumDias.
-                        var valor = CalcularPorConceptosPorLote(concepto, nomina, doc, 0);
+                        var valor = AgregarConcepto(concepto, nomina, doc, 0);
                         // For example, 2 days on an 8-hour shift gives 60 * 8 * 2 = 960 minutes
                         // and 16 hours.
                         valor.MinutosCalculados = 60 * um * novedad.Cantidad;
@@ -289,7 +289,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                         decimal um = novedad.UmCantidad == 38 ? 1 : horasDia;
                         // Value = quantity × hours per unit × basic hourly wage. For example, 3
                         // days × 8 h × 5000 = 120000.
-                        var valor = CalcularPorConceptosPorLote(concepto, nomina, doc, novedad.Cantidad * um * sbh);
+                        var valor = AgregarConcepto(concepto, nomina, doc, novedad.Cantidad * um * sbh);
                         valor.MinutosCalculados = 60 * um * novedad.Cantidad;
                         valor.CantidadHoras = um * novedad.Cantidad;
                         // When the unit is days (um = horasDia), this divides the day count by the

@@ -25,7 +25,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 						// Pay is the number of Sunday dates times a fixed hours-per-day times the
 						// basic hourly wage. Example: 4 Sundays at 8 hours and 10,000 per hour
 						// give 320,000, 1,920 minutes and 32 hours.
-						var tmpConcepto = CrearNomina(concepto, nomina, doc, doc.Dominicales.Count() * horasDia * salarioBasicoHora);
+						var tmpConcepto = AgregarConcepto(concepto, nomina, doc, doc.Dominicales.Count() * horasDia * salarioBasicoHora);
 						tmpConcepto.MinutosCalculados = 60 * horasDia * doc.Dominicales.Count;
 						tmpConcepto.CantidadHoras = horasDia * doc.Dominicales.Count;
 						nomina.Devengado += tmpConcepto.Valor;
@@ -46,7 +46,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 						decimal salarioBasicoHora = GetSalarioBasicoHora(doc, nomina);
 						// Same formula as the Sunday rule, using the holiday dates. Example: 2
 						// holidays at 8 hours and 10,000 per hour give 160,000.
-						var tmpConcepto = CrearNomina(concepto, nomina, doc, doc.Festivos.Count() * horasDia * salarioBasicoHora);
+						var tmpConcepto = AgregarConcepto(concepto, nomina, doc, doc.Festivos.Count() * horasDia * salarioBasicoHora);
 						tmpConcepto.MinutosCalculados = 60 * horasDia * doc.Festivos.Count;
 						tmpConcepto.CantidadHoras = horasDia * doc.Festivos.Count;
 						nomina.Devengado += tmpConcepto.Valor;
@@ -71,7 +71,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 					// give 10,440. Only earnings already accumulated on this payroll count, so
 					// rules that add to Devengado must run before this one. The result is not
 					// added to Devengado.
-					var tmpConcepto = CrearNomina(concepto, nomina, doc, (nomina.Devengado) * (nivelesDeRiesgo.Porcentaje / 100));
+					var tmpConcepto = AgregarConcepto(concepto, nomina, doc, (nomina.Devengado) * (nivelesDeRiesgo.Porcentaje / 100));
 				}
 			};
 		}
@@ -84,7 +84,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 Calcular = async (doc, nomina, concepto, novedad, deduccion) =>
                 {
                     (decimal, decimal) valor = await NominaFuncs.GetValorIncapacidadLaboralOProfesional(nomina.Contrato, novedad.Cantidad, dpCx);
-                    var tmpConcepto = CrearNomina(concepto, nomina, doc, valor.Item2);
+                    var tmpConcepto = AgregarConcepto(concepto, nomina, doc, valor.Item2);
                     tmpConcepto.MinutosCalculados = valor.Item1;
                     nomina.Devengado += tmpConcepto.Valor;
                 }
@@ -98,7 +98,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 IdRegla = regla,
                 CalcularAsync = async (doc, nomina, concepto, novedad, deduccion) => {
                     (decimal, decimal) valor = await NominaFuncs.GetValorIncapacidadComun(nomina.Contrato, novedad.Cantidad, dpCx);
-                    var tmpConcepto = CrearNomina(concepto, nomina, doc, valor.Item2);
+                    var tmpConcepto = AgregarConcepto(concepto, nomina, doc, valor.Item2);
                     tmpConcepto.MinutosCalculados = valor.Item1;
                     nomina.Devengado += tmpConcepto.Valor;
                 }
@@ -118,7 +118,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     if (salarioMensual >= valorSalarioMinimo * 10) { 
                         // Unlike the hour and sick-leave rules, this value is not added to
                         // Devengado.
-                        var tmpConcepto = CrearNomina(concepto, nomina, doc, salarioMensual * (concepto.PorcentajeEmpleador / 100));
+                        var tmpConcepto = AgregarConcepto(concepto, nomina, doc, salarioMensual * (concepto.PorcentajeEmpleador / 100));
                     }
                 }
             };

@@ -131,7 +131,6 @@ namespace EvvaRex.BussinessObjects.Salud
       {
         var cita = await dpCx
                       .Select<Merlin_Citas_Encabezado>()
-                      .WithKey()
                       .Where(x => x.NumIdCita == idCita)
                       .FirstOrDefaultAsync();
 
@@ -255,6 +254,16 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
       }
 
       return meses;
+    }
+
+    /// <summary>
+    /// The month's name and short name in Spanish and its number; a number outside 1 to 12 gives 0.
+    /// </summary>
+    private static (string, string, int) Month(int mes)
+    {
+      if (mes < 1 || mes > 12) return ("", "", 0);
+      var formato = new System.Globalization.CultureInfo("es-CO").DateTimeFormat;
+      return (formato.GetMonthName(mes), formato.GetAbbreviatedMonthName(mes), mes);
     }
 
     private static AsyncObservableCollection<Day> GetDias(int anio, int mes, List<HistorialPaciente> hcMeses)
@@ -607,9 +616,7 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
       using(var dpCx = context.Clone())
       {
         // True only when at least one row was deleted.
-        return (await dpCx
-                    .DeleteFrom(paciente)
-                    .ExecuteAsync()) > 0;
+        return await dpCx.DeleteAsync(paciente);
       }
     }
     #endregion

@@ -206,6 +206,10 @@ namespace EvvaRex.Modelos.Shared.Base
         Reporte,
         Generacion,
         Error,
-        ErrorEnProceso
+        ErrorEnProceso,
+        // groups the c6 files (Seguridad, ABH, DataRepository) file their messages under
+        Informacion,
+        Cabecera,
+        CodigoG
     }
 }
