@@ -16,7 +16,10 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using InfoPrefactura = EvvaRex.Modelos.Shared.Abh.InfoPrefactura;
+using InfoPrefactura = EvvaRex.Modelos.Shared.InfoPrefactura;
+using EvvaRex.Modelos.DataRepository;
+using AuxiliarBaseConsultaFacturacion = EvvaRex.BussinessObjects.DataRepository.AuxiliarBaseConsultaFacturacion;
+using DocumentsRepository = EvvaRex.BussinessObjects.DataRepository.DocumentsRepository;
 
 namespace EvvaRex.BussinessObjects.ABH
 {

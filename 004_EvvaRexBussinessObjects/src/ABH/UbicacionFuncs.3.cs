@@ -63,7 +63,7 @@ namespace EvvaRex.BussinessObjects.ABH
                 {
                     List<Merlin_BR_Mesas> grupos = new()
                     {
-                        await GetUbicacionFromIdUbicacion(idUbicacion, false, dpCx)
+                        await GetUbicacionInfo(idUbicacion, dpCx, false)
                     };
                     return grupos;
                 }
@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.ABH
                 // A location is opened only when it is LIBRE and the caller holds its lock. Lock
                 // problems are recorded in ubicacion.EstadoValidar, so that is where the outcome
                 // is reported.
-                if (ubicacion.TagEstado == (int)EvvaRexTags.LIBRE && ubicacion.IsLockedBy(dpCx.GetCredentials(), ubicacion.EstadoValidar))
+                if (ubicacion.TagEstado == (int)EvvaRexTags.LIBRE && ubicacion.IsLockedBy<Merlin_BR_Mesas>(dpCx.Credentials, ubicacion.EstadoValidar))
                 {
                     if (ubicacion.IsValid)
                     {
@@ -104,7 +104,7 @@ namespace EvvaRex.BussinessObjects.ABH
                 Merlin_BR_Mesas ubicacion = await GetUbicacionInfo(idUbicacion, dpCx);
                 // Lock problems are written into estado. The open only goes ahead when the lock
                 // check added no inconsistencies.
-                if (ubicacion.TagEstado == (int)EvvaRexTags.LIBRE && ubicacion.IsLockedBy(dpCx.GetCredentials(), estado))
+                if (ubicacion.TagEstado == (int)EvvaRexTags.LIBRE && ubicacion.IsLockedBy<Merlin_BR_Mesas>(dpCx.Credentials, estado))
                 {
                     if (!estado.TieneInconsistencias)
                     {

@@ -24,7 +24,7 @@ namespace EvvaRex.BussinessObjects.FInjection
 				// untouched.
 				using (var dpCx = Clone.Invoke(context))
 				{
-					var model = new ApiGenericModel(dpCx.GetCredentials()).Add(ApiParm.intParam01, idDocumento);
+					var model = new ApiGenericModel(dpCx.GetCredentials()).Add(ApiParm.StringValueOne, idDocumento);
 					using (var svcClient = await ServicesFactory.GetAPIService())
 					{
 						var svc = new FactE(svcClient);
@@ -50,8 +50,8 @@ namespace EvvaRex.BussinessObjects.FInjection
                 EnsureLegacyApiConfigured();
 				using (var dpCx = Clone.Invoke(context))
 				{
-					// strParam01 is sent as an empty string alongside the document id.
-					var model = new ApiGenericModel(dpCx.GetCredentials()).Add(ApiParm.intParam01, idDocumento).Add(ApiParm.strParam01,string.Empty);
+					// An empty sender guid is sent alongside the document id.
+					var model = new ApiGenericModel(dpCx.GetCredentials()).Add(ApiParm.StringValueOne, idDocumento).Add(ApiParm.SenderGuid,string.Empty);
 					using (var svcClient = await ServicesFactory.GetAPIService())
 					{
 						var svc = new FactE(svcClient);

@@ -12,6 +12,7 @@ using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -135,18 +136,18 @@ namespace EvvaRex.BussinessObjects.Salud
                       .FirstOrDefaultAsync();
 
         // Throws if no header row matched idCita, because cita is null at this point.
-        cita.Merlin_Citas_Detalle = await dpCx
+        cita.Merlin_Citas_Detalle = new ObservableCollection<Merlin_Citas_Detalle>(await dpCx
                                                 .Select<Merlin_Citas_Detalle>()
                                                 .Where(x => x.NumIdEncCita == idCita)
-                                                .ToListAsync();
+                                                .ToListAsync());
 
         foreach (var item in cita.Merlin_Citas_Detalle)
         {
-          item.Merlin_Citas_Detalle_Archivos =
+          item.Merlin_Citas_Detalle_Archivos = new ObservableCollection<Merlin_Citas_Detalle_Archivos>(
             await dpCx
                 .Select<Merlin_Citas_Detalle_Archivos>()
                 .Where(x => x.NumIdDetCita == item.NumIdDetCita)
-                .ToListAsync();
+                .ToListAsync());
 
           // Overwritten on every detail, so the header keeps the first XML file name of the last
           // detail that has one, or null if that last detail has none.

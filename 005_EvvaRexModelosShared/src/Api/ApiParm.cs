@@ -79,6 +79,8 @@ namespace EvvaRex.Modelos.Shared.Api
         StrDocumento,
         IdEvento,
         Etiquetas,
-        StrNIT
+        StrNIT,
+        /// <summary>The document id the FactE service reads (PrepareDocPosEnvioDian, EnviarDocumentoSync).</summary>
+        StringValueOne
     }
 }

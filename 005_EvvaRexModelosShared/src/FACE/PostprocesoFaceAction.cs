@@ -6,6 +6,7 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// <summary>
         /// Solicita la impresión del documento
         /// </summary>
-        PrintRequest=1
+        PrintRequest=1,
+        NO_ACTION = None
     }
 }

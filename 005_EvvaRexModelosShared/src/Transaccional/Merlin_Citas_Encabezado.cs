@@ -184,6 +184,16 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         get { return _Merlin_MovimientoDocumentosFacturacion_Enc1; }
         set { SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc1 , value); }
     }
+    /// <summary>
+    /// File id of the appointment's clinical-history XML (SaludFuncs.GetInfoCitaByIdAsync), not a column.
+    /// </summary>
+    string _HistoriaClinicaXml;
+    [Ignore]
+    public string HistoriaClinicaXml
+    {
+        get { return _HistoriaClinicaXml; }
+        set { SetProperty(ref _HistoriaClinicaXml , value); }
+    }
     Merlin_ParametrosEmpresa _Merlin_ParametrosEmpresa;
     [Ignore]
     public virtual Merlin_ParametrosEmpresa Merlin_ParametrosEmpresa
