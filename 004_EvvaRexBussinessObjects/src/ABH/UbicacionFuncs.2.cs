@@ -136,7 +136,7 @@ namespace EvvaRex.BussinessObjects.ABH
             var ubicacion = await GetUbicacionInfo(nuevoIdAutoservicio, context,false);
 
             var estadoLock = new EstadoProceso();
-            await ubicacion.GetLock(estadoLock, context);
+            await LockManagerExtensions.GetLock(ubicacion, estadoLock, context);
 
             List<Merlin_MovimientoDocumentosFacturacion_Enc> infoDocs = null;
             // Only the first open document of the location is summarised; with none,

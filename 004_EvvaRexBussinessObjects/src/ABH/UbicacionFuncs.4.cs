@@ -61,10 +61,10 @@ namespace EvvaRex.BussinessObjects.ABH
                         // Electronic documents cannot be cancelled from here. Each one adds an
                         // inconsistency, and from then on the reset below is skipped for every
                         // remaining invoice, because the state accumulates across iterations.
-                        if (await idDoc.EsDocElectronicoAsync(dpCx))
+                        if (await EngineFuncs.EsDocElectronicoAsync(idDoc, dpCx))
                             estado.AddInconsistencia(Errors.FACE_DocumentoPosABHNoAnulable.Descripcion);
                         else
-                            estado.JoinSimple(await ubicacion.AnularDocumentoAsync(idDoc, motivoAnular, null, dpCx));
+                            estado.JoinSimple(await EngineFuncs.AnularDocumentoAsync(ubicacion, idDoc, motivoAnular, null, dpCx));
 
                         // The reset sits inside the loop, so it runs after every successful
                         // cancellation, not once at the end. With three open invoices the table is

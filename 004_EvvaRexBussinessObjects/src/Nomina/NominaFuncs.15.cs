@@ -167,7 +167,7 @@ public static partial class NominaFuncs
             //Mostrar alerta si no tiene nómina el contrato
             ciclo.EstadoValidar.HandleError(contrato.FechaIngreso <= ciclo.DatFechaFin && movimiento.Where(x => x.IdContrato == contrato.Id).Count() == 0,
                 Errors.NOMINA_ContratoActivoSinDetalleNomina,
-                contrato.Id, contrato.Merlin_Contratos.StrNitUsuario, contrato.Merlin_Contratos.StrNombreUsuario);
+                new object[] { contrato.Id, contrato.Merlin_Contratos.StrNitUsuario, contrato.Merlin_Contratos.StrNombreUsuario });
         }
 
         // Logica extraída internamente
