@@ -117,9 +117,9 @@ namespace EvvaRex.BussinessObjects.Cartera
         public async Task<EstadoProceso> CanConvert(decimal idTercero = 0)
         {
             EstadoProceso estado = new EstadoProceso(idTercero);
-            if (ParametrosEmpresa.ParametroEmpresa("DocumentosMarcadosCarteraEvvaRex"))
+            if ((bool)ParametrosEmpresa.ParametroEmpresa("DocumentosMarcadosCarteraEvvaRex"))
             {
-                if (ParametrosEmpresa.ParametroEmpresa("CarteraEvvaRexInicializada"))
+                if ((bool)ParametrosEmpresa.ParametroEmpresa("CarteraEvvaRexInicializada"))
                     estado.AddInconsistencia(Labels.CARTERA_Cartera, Errores.CARTERA_CarteraEvvaRexInicializada);
                 if (idTercero > 0)
                 {

@@ -73,7 +73,7 @@ namespace EvvaRex.BussinessObjects.Salud
             {
                 var envio = await dpCx
                     .Select<EvvaRex_Salud_FevRips_Envio>()
-                    .Where(strIdDocumento, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento), FilterType.EQUAL, Where.AND)
+                    .Where(strIdDocumento, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento), FilterType.Equal, Where.and)
                     .FirstOrDefaultAsync();
 
                 // Dates are written as "yyyy-MM-dd HH:mm:ss" and null members are included, so
@@ -371,7 +371,7 @@ order by enc.NumIdCita desc
                     var docId = cita.StrIdDocumentoFacturacion.Trim();
                     var envio = await dpCx
                         .Select<EvvaRex_Salud_FevRips_Envio>()
-                        .Where(docId, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento), FilterType.EQUAL, Where.AND)
+                        .Where(docId, nameof(EvvaRex_Salud_FevRips_Envio.StrIdDocumento), FilterType.Equal, Where.and)
                         .FirstOrDefaultAsync();
 
                     // Once the document's envio is approved, its appointments can no longer be

@@ -54,6 +54,8 @@ namespace EvvaRex.Modelos.Shared.CentroDeNotificaciones
         SettingsStatusHab,
         SispoRips,
         WorkerEnviarNominaIndividual,
-        WorkerRevisarEnvioNominaElectronica
+        WorkerRevisarEnvioNominaElectronica,
+        /// <summary>Creating or updating a login failed (SeguFuncs.Login); keyed by the user name.</summary>
+        loginerrorCreatingUser
     }
 }
