@@ -12,6 +12,7 @@ using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -131,23 +132,22 @@ namespace EvvaRex.BussinessObjects.Salud
       {
         var cita = await dpCx
                       .Select<Merlin_Citas_Encabezado>()
-                      .WithKey()
                       .Where(x => x.NumIdCita == idCita)
                       .FirstOrDefaultAsync();
 
         // Throws if no header row matched idCita, because cita is null at this point.
-        cita.Merlin_Citas_Detalle = await dpCx
+        cita.Merlin_Citas_Detalle = new ObservableCollection<Merlin_Citas_Detalle>(await dpCx
                                                 .Select<Merlin_Citas_Detalle>()
                                                 .Where(x => x.NumIdEncCita == idCita)
-                                                .ToListAsync();
+                                                .ToListAsync());
 
         foreach (var item in cita.Merlin_Citas_Detalle)
         {
-          item.Merlin_Citas_Detalle_Archivos =
+          item.Merlin_Citas_Detalle_Archivos = new ObservableCollection<Merlin_Citas_Detalle_Archivos>(
             await dpCx
                 .Select<Merlin_Citas_Detalle_Archivos>()
                 .Where(x => x.NumIdDetCita == item.NumIdDetCita)
-                .ToListAsync();
+                .ToListAsync());
 
           // Overwritten on every detail, so the header keeps the first XML file name of the last
           // detail that has one, or null if that last detail has none.
@@ -255,6 +255,16 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
       }
 
       return meses;
+    }
+
+    /// <summary>
+    /// The month's name and short name in Spanish and its number; a number outside 1 to 12 gives 0.
+    /// </summary>
+    private static (string, string, int) Month(int mes)
+    {
+      if (mes < 1 || mes > 12) return ("", "", 0);
+      var formato = new System.Globalization.CultureInfo("es-CO").DateTimeFormat;
+      return (formato.GetMonthName(mes), formato.GetAbbreviatedMonthName(mes), mes);
     }
 
     private static AsyncObservableCollection<Day> GetDias(int anio, int mes, List<HistorialPaciente> hcMeses)
@@ -607,9 +617,7 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
       using(var dpCx = context.Clone())
       {
         // True only when at least one row was deleted.
-        return (await dpCx
-                    .DeleteFrom(paciente)
-                    .ExecuteAsync()) > 0;
+        return await dpCx.DeleteAsync(paciente);
       }
     }
     #endregion
