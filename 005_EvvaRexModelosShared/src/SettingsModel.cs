@@ -1,5 +1,6 @@
 using System;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Printing;
 using Serilog.Events;
 using SQLite;
 namespace EvvaRex.Modelos.Shared
@@ -183,6 +184,24 @@ namespace EvvaRex.Modelos.Shared
             get { return _EndpointInfo; }
             set { SetProperty(ref _EndpointInfo, value); }
         }
+
+        // POS printer and cash drawer of this device, read by EvvaRex.Pos.Print.EscPos.
+        private bool _NoCashDrawer, _OposPrinterOpenChashPin2, _OposPrintLegacyImages, _DontPrintLogo;
+        private string _OposPrinterPort, _DireccionIp;
+        private int _OposPrinterBaudrate, _Puerto;
+        public bool NoCashDrawer { get => _NoCashDrawer; set => SetProperty(ref _NoCashDrawer, value); }
+        public string OposPrinterPort { get => _OposPrinterPort; set => SetProperty(ref _OposPrinterPort, value); }
+        public int OposPrinterBaudrate { get => _OposPrinterBaudrate; set => SetProperty(ref _OposPrinterBaudrate, value); }
+        public bool OposPrinterOpenChashPin2 { get => _OposPrinterOpenChashPin2; set => SetProperty(ref _OposPrinterOpenChashPin2, value); }
+        public bool OposPrintLegacyImages { get => _OposPrintLegacyImages; set => SetProperty(ref _OposPrintLegacyImages, value); }
+        public bool DontPrintLogo { get => _DontPrintLogo; set => SetProperty(ref _DontPrintLogo, value); }
+        /// <summary>IPv4 address and TCP port of a LAN printer.</summary>
+        public string DireccionIp { get => _DireccionIp; set => SetProperty(ref _DireccionIp, value); }
+        public int Puerto { get => _Puerto; set => SetProperty(ref _Puerto, value); }
+
+        /// <summary>The company info of the session (MySettings.InfoEmpresa); not a column.</summary>
+        [Ignore]
+        public InfoEmpresa InfoEmpresa => MySettings.InfoEmpresa;
 
 
     }

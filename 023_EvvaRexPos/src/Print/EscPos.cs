@@ -4,7 +4,7 @@ using ESCPOS_NET.Utilities;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Logging;
-using EvvaRex.Modelos.Shared.MySettings;
+using static EvvaRex.Modelos.Shared.MySettings;
 using EvvaRex.Modelos.Shared.Printing;
 using System;
 using System.Collections.Generic;
@@ -285,7 +285,7 @@ namespace EvvaRex.Pos.Print
                         // A null text prints "--", so the row still takes up a line.
                         lines.Add(e.PrintLine(row.OPosText ?? "--"));
                         break;
-                    case PrintFunction.QR:
+                    case PrintFunction.QrCode:
                         if (row.OPosText != null)
                             lines.Add(e.PrintQRCode(row.OPosText, TwoDimensionCodeType.QRCODE_MODEL2, Size2DCode.NORMAL, CorrectionLevel2DCode.PERCENT_7));
                         break;
@@ -463,7 +463,7 @@ namespace EvvaRex.Pos.Print
                         lines.Add(epson.CodePage(CodePage.WPC1252));
                         lines.Add(epson.PrintLine(row.OPosText ?? "--"));
                         break;
-                    case PrintFunction.QR:
+                    case PrintFunction.QrCode:
                         if (row.OPosText != null)
                         {
                             lines.Add(epson.PrintQRCode(row.OPosText, TwoDimensionCodeType.QRCODE_MODEL2, Size2DCode.NORMAL, CorrectionLevel2DCode.PERCENT_7));
