@@ -268,7 +268,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
         {
             // The cached parameter defaults to false when it is missing, which selects the query
             // without the sector join.
-            if (await Cache.GetParmAsync("ControlDocMostrarSectorYContrato", context, false))
+            if (await Cache.GetParmAsync<bool>("ControlDocMostrarSectorYContrato", context, false))
                 return SelectDocumentosConSectorYContrato();
             return SelectDocumentosSinSectorYContrato();
         }
@@ -498,7 +498,7 @@ FROM Merlin_MovimientoDocumentosFacturacion_Enc AS D with(nolock) INNER JOIN
         {
             // Both ends are widened to whole days: the start to 00:00:00 and the end to 23:59:58
             // of endDate.
-            q.Between(startDate.InicioDelDia(), endDate.FinDelDia(), "DatFechaDocumento");
+            q.Between(startDate.InicioDelDia(), endDate.JustBeforeNextDay(), "DatFechaDocumento");
             return q;
         }
     }

@@ -398,7 +398,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
                         // Resending requires at least one detail line and no functional errors on
                         // the document or inconsistencies on its lines. doc.Detail must be
                         // non-null here, unlike in the import check.
-                        return !TieneErroresFuncionales(doc) && doc.Detail.Count() > 0
+                        return !doc.TieneErroresFuncionales() && doc.Detail.Count() > 0
                           && doc.Detail.Where(x => x.EstadoValidar.TieneInconsistencias).Count() == 0;
                     });
 

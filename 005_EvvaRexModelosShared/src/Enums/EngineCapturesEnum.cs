@@ -15,6 +15,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         Facturar,
         Inventario,
         Reservas,
-        Serial
+        Serial,
+        CompraElectronica,
+        CapturaComisiones,
+        FacturasNumAutorizacionInterna,
+        PedidoNumOrdenActividad,
+        Facturacion = Facturar,
+        DocumentoBase = CapturarDocumentosBase
     }
 }

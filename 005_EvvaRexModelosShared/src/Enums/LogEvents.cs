@@ -15,5 +15,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         ModifyRecord = 7,
         JustLogRecord = 8,
         LogLostCreatedAgain = 9,
+        Insert = Create,
+        Creado = Create,
+        Update = Modify,
+        Modificado = Modify,
+        AddDetail = AddRecord,
+        FullLog = JustLogRecord,
+        BeforeAulate = Cancel,
     }
 }

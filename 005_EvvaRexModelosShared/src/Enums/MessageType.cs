@@ -52,6 +52,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         RunTaskType,
         SendingNotifications,
         EjecturandoProcedimientoLocal,
-        ExportarReporteAExcel
+        ExportarReporteAExcel,
+        LaunchEngineCapture,
+        BeginOperation,
+        OperationCompleted,
+        ActualizaPanelCxC,
+        CloseTabByGuid
     }
 }

@@ -367,7 +367,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
 
             factura.Header.EstadoValidar.HandleError(!(based.DocumentosBase.Count() == docsAgregar.Count), Errors.DOCUMENTOS_NoSePudoAgregarTodosLosDocumentosEsperados);
-            await RefreshCommands(factura);
+            await factura.RefreshCommands();
 
         }
 
@@ -379,7 +379,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // a new document from being created.
             docBase.Header.EstadoValidar.HandleError(await DocEsDummieAsync(docBase), Errors.DOCUMENTOS_DocumentoSinConfirmar);
 
-            if (!TieneErroresFuncionales(docBase))
+            if (!docBase.TieneErroresFuncionales())
             {
                 EngineDocDefinition? docDef = GetDocDefinitions()
                         .Where(x => x.Config.Module == target && x.Config.CustomizationID == idCustomization)

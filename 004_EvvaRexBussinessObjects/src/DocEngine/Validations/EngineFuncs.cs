@@ -564,7 +564,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     await TotalizarDocumentoInteractivo(doc);
                     await GetCommandsByDoc(doc);
-                    await RefreshCommands(doc);
+                    await doc.RefreshCommands();
                 }
 
                 await BeforeDocumentReturned(doc);

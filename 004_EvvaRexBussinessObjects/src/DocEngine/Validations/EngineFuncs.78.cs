@@ -1,0 +1,87 @@
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace EvvaRex.BussinessObjects.DocEngine.Validations
+{
+    public static partial class EngineFuncs
+    {
+        const string SqlResolucionElectronica =
+            " select tRes.DocumentoElectronico from Merlin_TiposDocumentos_Resoluciones r with(nolock) " +
+            " inner join Merlin_TiposDocumentos_TiposDeResoluciones tRes with(nolock) on tRes.Id = r.TipoResolucion ";
+
+        /// <summary>
+        /// True when the document's invoicing authorization is of an electronic type
+        /// (Merlin_TiposDocumentos_TiposDeResoluciones.DocumentoElectronico).
+        /// </summary>
+        public static async Task<bool> EsDocElectronicoAsync(this EngineDocument doc)
+        {
+            if (doc?.Header?.IntIdResolucion == null) return false;
+            using (DapperContext dpCx = Cx.CloneOrDefault(doc.Context))
+                return (await dpCx.QueryAsync<bool>(SqlResolucionElectronica + " where r.IntIdResolucion = @id ",
+                    new { id = doc.Header.IntIdResolucion })).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// True when the saved document with this id was issued under an electronic authorization.
+        /// </summary>
+        public static async Task<bool> EsDocElectronicoAsync(this string idDoc, DapperContext context)
+        {
+            if (string.IsNullOrWhiteSpace(idDoc)) return false;
+            using (DapperContext dpCx = Cx.CloneOrDefault(context))
+                return (await dpCx.QueryAsync<bool>(SqlResolucionElectronica +
+                    " inner join Merlin_MovimientoDocumentosFacturacion_Enc e with(nolock) on e.IntIdResolucion = r.IntIdResolucion " +
+                    " where e.StrIdDocumento = @idDoc ", new { idDoc })).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// True for a note whose base document (StrIdDocumentoBaseNota) is electronic.
+        /// </summary>
+        public static async Task<bool> EsNotaVentaFace(string idDoc, DapperContext context)
+        {
+            if (string.IsNullOrWhiteSpace(idDoc)) return false;
+            using (DapperContext dpCx = Cx.CloneOrDefault(context))
+            {
+                var idBase = (await dpCx.QueryAsync<string>(" select StrIdDocumentoBaseNota from Merlin_MovimientoDocumentosFacturacion_Enc with(nolock) where StrIdDocumento = @idDoc ",
+                    new { idDoc })).FirstOrDefault();
+                return await EsDocElectronicoAsync(idBase, dpCx);
+            }
+        }
+
+        /// <summary>
+        /// True when the document is electronic, or is a note of an electronic document.
+        /// </summary>
+        public static async Task<bool> EsDocumentoFace(EngineDocument doc)
+        {
+            return await doc.EsDocElectronicoAsync()
+                || await EsDocElectronicoAsync(doc.Header.StrIdDocumentoBaseNota, doc.Context);
+        }
+
+        /// <summary>
+        /// True when the electronic send queue holds the document as sent.
+        /// </summary>
+        public static async Task<bool> DocumentoFaceEnviado(string idDoc, DapperContext context)
+        {
+            var registros = await DataRepository.FACERepository.GetRegistroEnvioAsync(new System.Collections.Generic.List<string> { idDoc }, context);
+            return registros.Any(r => r.Enviado);
+        }
+
+        public static Task<bool> DocumentoFaceEnviado(EngineDocument doc) => DocumentoFaceEnviado(doc.Header.StrIdDocumento, doc.Context);
+
+        /// <summary>
+        /// The cash or bank account with this id, or null.
+        /// </summary>
+        public static async Task<Merlin_cajas> GetCajaByIdAsync(int idCaja, DapperContext context)
+        {
+            using var dpCx = Cx.CloneOrDefault(context);
+            return await dpCx.Select<Merlin_cajas>().WithNoLock().Where<Merlin_cajas>(x => x.IntIdCaja == idCaja).FirstOrDefaultAsync();
+        }
+
+        /// <summary>
+        /// Totals the documents the document control search left in parms.Documentos.
+        /// </summary>
+        public static Task TotalizarDocumentosControlDocumentalAsync(ControlDocumentalParms parms) => TotalizarDocumentos(parms.Documentos);
+    }
+}
