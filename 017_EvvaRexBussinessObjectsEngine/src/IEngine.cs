@@ -31,7 +31,10 @@ namespace EvvaRex.BussinessObjects.Engine
         InvalidConcept = Empty,
         Parent = Retenciones,
         ProduccionDeProductos = Produccion,
-        transferenceEvent = Tesoreria
+        transferenceEvent = Tesoreria,
+        Detalle = ProductosServicios,
+        ValorUnitarioMoneda = ProductosServicios,
+        GenericDocConcept = DocumentoGenerico
     }
   
 }

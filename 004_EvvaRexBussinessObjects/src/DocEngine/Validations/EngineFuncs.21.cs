@@ -37,18 +37,18 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // These three checks hang on the same unit-value concept, and each runs when its
             // listed field is edited. Two of them watch NumIdConcepto, so changing the item runs
             // both.
-            instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).AddValidation(MarcarItemPedidoFacturableAsync, fields.GetMemberNames(g => new
+            instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).AddValidation(MarcarItemPedidoFacturableAsync, fields.GetMemberNames(g => new
             {
                 g.NumIdConcepto
             }));
 
-            instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).AddValidation(ProbarInvNegativoComandaAsync, fields.GetMemberNames(g => new
+            instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).AddValidation(ProbarInvNegativoComandaAsync, fields.GetMemberNames(g => new
             {
                 g.NumCantidadDigitada
             }));
 
 
-            instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).AddValidation(ItemTieneCentroDeEnsambleAsync, fields.GetMemberNames(g => new
+            instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).AddValidation(ItemTieneCentroDeEnsambleAsync, fields.GetMemberNames(g => new
             {
                 g.NumIdConcepto
             }));
@@ -135,7 +135,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 
 
-            instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).AddValidation(ProcesarDetalleReserva, detFields.GetMemberNames(g => new
+            instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).AddValidation(ProcesarDetalleReserva, detFields.GetMemberNames(g => new
             {
                 g.NumIdConcepto,
                 g.NumCantidad
@@ -145,7 +145,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             Merlin_MovimientoDocumentosFacturacion_Enc encFields = new Merlin_MovimientoDocumentosFacturacion_Enc();
             // The selector reads the dates through the nested order header on encFields rather
             // than through g. The names it yields are the fields that trigger the date check.
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).AddValidation(AuxValidarFechasReservaEvento, encFields.GetMemberNames(g => new
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(AuxValidarFechasReservaEvento, encFields.GetMemberNames(g => new
             {
                 encFields.Merlin_MovimientoDocumentos_Pedidos_Enc.DatFechaInicioEvento,
                 encFields.Merlin_MovimientoDocumentos_Pedidos_Enc.DatFechaFinEvento
@@ -245,7 +245,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (Startup.UsrConfig.IsInRol(11))
             {
                 instance.Config.CommandCreatorFuncs.Add(new(ComandoAceptacionTacita));
-                instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).AddValidation(MarcarSoloLectura, instance.Config.Behavior.DetFieldsDefinition.GetMemberNames(g => new
+                instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).AddValidation(MarcarSoloLectura, instance.Config.Behavior.DetFieldsDefinition.GetMemberNames(g => new
                 {
                     g.StrIdDocumentoreferencia
                 }));
@@ -256,7 +256,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // task id is set.
             if (global::EvvaRex.Recursos.Controles.Shared.Configuracion.AppConfig.IsDebug)
             {
-                instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).AddValidation(AsignarTipoOperacionInvoice, encFields.GetMemberNames(g => new
+                instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(AsignarTipoOperacionInvoice, encFields.GetMemberNames(g => new
                 {
                     g.NumIdContrato,
                     g.StrIdDocumento
@@ -295,7 +295,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             instance.Config.CommandCreatorFuncs.Add(new(ComandoIniciarConfirmacionCompraElectronica));
 
-            instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).AddValidation(ValorUnitarioCompras, instance.Config.Behavior.DetFieldsDefinition.GetMemberNames(g => new
+            instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).AddValidation(ValorUnitarioCompras, instance.Config.Behavior.DetFieldsDefinition.GetMemberNames(g => new
             {
                 g.NumValorFacturacionDigitado,
                 g.NumIdConcepto
@@ -303,21 +303,21 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             // Purchases use ValorUnitarioCompras in place of the sales unit-value check inherited
             // from the base. Without this removal, both checks would run.
-            instance.Config.Behavior.DetBehavior.Concept(ConceptTypes.ValorUnitarioMoneda).RemoveValidation(ValorUnitario);
+            instance.Config.Behavior.DetBehavior.Concept(IConceptTypes.ValorUnitarioMoneda).RemoveValidation(ValorUnitario);
 
 
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).AddValidation(AsignarIndicadorImpuestosIncluidos, fields.GetMemberNames(g => new
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(AsignarIndicadorImpuestosIncluidos, fields.GetMemberNames(g => new
             {
                 g.NumIdContrato,
                 g.Importado
             }));
 
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).AddValidation(ActualizarIndicadorImpuestosIncluidos, fields.GetMemberNames(g => new
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(ActualizarIndicadorImpuestosIncluidos, fields.GetMemberNames(g => new
             {
                 g.ForzarImpuestosIncluidosCompras
             }));
 
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).AddValidation(ValidarStrDocReferenciaComprasAsync, fields.GetMemberNames(g => new
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(ValidarStrDocReferenciaComprasAsync, fields.GetMemberNames(g => new
             {
                 g.StrDocReferenciaCompras
             }));
@@ -356,11 +356,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Payroll documents open in draft mode, while the base setups use ModoDummie 0.
             instance.Config.ModoDummie = EngineDocumentMode.Borrador;
 
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).RemoveValidation(ValidarStrDocReferenciaComprasAsync);
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).RemoveValidation(ValidarStrDocReferenciaComprasAsync);
 
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).RemoveValidation(AsignarIndicadorImpuestosIncluidos);
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).RemoveValidation(AsignarIndicadorImpuestosIncluidos);
 
-            instance.Config.Behavior.EncBehavior.Concept(ConceptTypes.GenericDocConcept).RemoveValidation(ActualizarIndicadorImpuestosIncluidos);
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).RemoveValidation(ActualizarIndicadorImpuestosIncluidos);
 
             return instance;
 
