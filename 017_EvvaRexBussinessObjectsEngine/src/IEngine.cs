@@ -34,7 +34,9 @@ namespace EvvaRex.BussinessObjects.Engine
         transferenceEvent = Tesoreria,
         Detalle = ProductosServicios,
         ValorUnitarioMoneda = ProductosServicios,
-        GenericDocConcept = DocumentoGenerico
+        GenericDocConcept = DocumentoGenerico,
+        NPag = DocumentoGenerico,
+        Reg = ProductosServicios
     }
   
 }

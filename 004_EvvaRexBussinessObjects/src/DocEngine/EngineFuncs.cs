@@ -234,7 +234,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
                 // null, which also suppresses the button.
                 using (var svcClient = await ServicesFactory.GetAPIService())
                 {
-                    var svc = new AppClient.FactE(svcClient);
+                    var svc = new FactE(svcClient);
                     try
                     {
                         var respuesta = await svc.GetDocumentSentInfoAsync(UserCredentials.Serialized, doc.Header.StrIdDocumento);
@@ -265,7 +265,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
                     var localResultObject = false;
                     using (var svcClient = await ServicesFactory.GetAPIService())
                     {
-                        var svc = new AppClient.FactE(svcClient);
+                        var svc = new FactE(svcClient);
                         try
                         {
                             var model = new ApiGenericModel(doc.Context.GetCredentials())
@@ -318,7 +318,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
                     var localResultObject = false;
                     using (var svcClient = await ServicesFactory.GetAPIService())
                     {
-                        var svc = new AppClient.Documentos(svcClient);
+                        var svc = new Documentos(svcClient);
                         try
                         {
                             doc.Header.EstadoValidar.HandleError(true,

@@ -7,6 +7,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// </summary>
         Ninguno =0,
         Porcentaje,
-        Valor
+        Valor,
+        SinDescuentos = Ninguno
     }
 }

@@ -35,7 +35,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         SinConfirmarOrigen = SinEstablecer,
         // names the movement log (EngineFuncs.72) gives the purchase/sales and news movements
         Posical = ComprasVentas,
-        Novedad = Novedades
+        Novedad = Novedades,
+        // names the document log (EngineFuncs.33) gives the origins, by the movement table each reads
+        Digitacion = ComprasVentas,
+        ArchivoCargado = Novedades,
+        ResultaDePedidos = Pedidos
     }
 
 }

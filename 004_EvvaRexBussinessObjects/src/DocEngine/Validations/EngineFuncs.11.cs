@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static async Task ValorUnitarioCompras(EngineDocument doc, IDetalleMovimiento detalle)
         {
 
-            bool primerRenglonValorUnitario = detalle.Merlin_ConceptosFacturacion is not null && await Cache.GetParmAsync<bool>(nameof(AplicaDocumentoParms.BitSugerirUltimoCostoCompras), doc.Context);
+            bool primerRenglonValorUnitario = detalle.Merlin_ConceptosFacturacion is not null && await Cache.GetParmAsync<bool>(ConstantesFlex.BitSugerirUltimoCostoCompras, doc.Context);
 
             // Only suggests a cost when the user has not typed a price, so an entered value is
             // never overwritten.
@@ -286,7 +286,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 //cuando es mediante lista de precio
                 if (document.Config.Modulo.DocMgr_ListaPreciosRequerida && detalle.Merlin_ConceptosFacturacion.BitEsretencion != true && !detalle.NumValorFacturacionDigitado.HasValue)
                 {
-                    detalle.Merlin_ListaPreciosdetalle = await GetPrecioActivoByItemListaAsync(detalle.NumIdConcepto, document.Header.IntIdListaPrecios, document.Context);
+                    detalle.Merlin_ListaPreciosdetalle = await GetPrecioActivoByItemListaAsync(detalle.NumIdConcepto, document.Header.IntIdListaPrecios.GetValueOrDefault(), document.Context);
                     // Missing price is reported with the item description and the list id; the
                     // price fields stay unchanged.
                     detalle.EstadoValidar.HandleError(detalle.Merlin_ListaPreciosdetalle == null,

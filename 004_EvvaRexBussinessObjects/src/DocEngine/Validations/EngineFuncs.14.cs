@@ -303,7 +303,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // The product group's assembly centre is required. The error names the group
                     // description.
                     var grupo = await Cache.GetAsync<Merlin_ConceptosFacturacion_Grupos>(det.Merlin_ConceptosFacturacion.NumIdgrupoProducto.Value, dpCx);
-                    det.EstadoValidar.HandleError(!grupo.IntIdCEN.HasValue, Errors.ABH_CentroDeEnsambleRequerido, grupo.StrDescripcion);
+                    det.EstadoValidar.HandleError(!grupo.IntIdCEN.HasValue, Errors.ABH_CentroDeEnsambleRequerido, new object[] { grupo.StrDescripcion });
                 }
             }
         }

@@ -9,6 +9,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     {
         #region Validations
 
+        // Orders of the cash-line rules, in the order they run.
+        const int ID_VALID_PK = 1, ID_VALID_LOGICAL = 2, ID_PREP_VALID = 3, ID_VALID_LOGICAL_SYN = 4, ID_AFTER_SAVE = 5;
+
         /// <summary>
         /// Builds the default rule list for a cash-register movement. Each item pairs a stage
         /// constant with the rule function and the member names it covers: existence of IntIdCaja,

@@ -19,6 +19,7 @@ using static EvvaRex.BussinessObjects.DocEngine.Validations.IEngineDetailConcept
 using static EvvaRex.Modelos.Shared.Enums.Tags;
 using static EvvaRex.Tools.Dapper.NameReaderExtensions;
 using EngineConfig = EvvaRex.BussinessObjects.Engine.EngineConfig;
+using conceptos = EvvaRex.BussinessObjects.Engine.IConceptTypes;
 using EvvaRex.Modelos.Shared.Enums;
 using static EvvaRex.Modelos.Shared.Enums.EngineCapturesEnum;
 using EvvaRex.Modelos.Shared.Base;

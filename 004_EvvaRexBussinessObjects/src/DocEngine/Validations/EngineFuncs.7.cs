@@ -38,7 +38,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// </summary>
         private static async Task<List<Merlin_BR_Documentos_Mesa>> GetComandasUbicacionAsync(int idUbicacion, DapperContext context)
         {
-            using (var dpCx = context.Cx.Clone())
+            using (var dpCx = context.Clone())
             {
                 var br = new Merlin_BR_Documentos_Mesa();
                 // Returns every stored ticket for the table, or an empty list if there are none.
@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // The payment runs on its own cloned connection inside a single transaction. Cleanup,
             // printing and the DIAN send run after the commit on a second clone, so they never
             // take part in that transaction.
-            using (var dpCx = context.Cx.Clone())
+            using (var dpCx = context.Clone())
             {
                 // Stays null when the table has no invoice, the invoice is not found, no receipt
                 // id comes back, or validation fails. Callers must handle a null result.
@@ -105,7 +105,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         // These use a separate connection and read the data the payment has just
                         // written.
                         dpCx.Commit();
-                        using (var dpCxExtras = context.Cx.Clone())
+                        using (var dpCxExtras = context.Clone())
                         {
                             // Realiza validaciones y opciones en sus respectivas tablas luego del recaudo.
                             ubicacion.EstadoValidar.JoinSimple(await UbicacionFuncs.LimpiarUbicacion(ubicacion.IntIdMesa, desdeCheckout, dpCxExtras));
@@ -135,7 +135,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// </summary>
         public static async Task ConstruirComandaAsync(string idDocumento, PrintVersionOptions versionOptionId, DapperContext context)
         {
-            using (var dpCx = context.Cx.Clone())
+            using (var dpCx = context.Clone())
             {
                 dpCx.BeginTransaction();
                 try
@@ -351,7 +351,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         [Obsolete("Use ConstruirComandaAsync instead. This legacy path uses obsolete views and will be removed after migration.")]
         public static async Task ConstruirComanda(string idDocumento, PrintVersionOptions versionOption, DapperContext context)
         {
-            using (var dpCx = context.Cx.Clone())
+            using (var dpCx = context.Clone())
             {
                 dpCx.BeginTransaction();
                 const string cmd = "delete from EvvaRex_ABH_Comanda where StrIdDocumento = @StrIdDocumento ";
@@ -529,7 +529,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             // Opens its own cloned connection, so the read does not join the caller's transaction.
             // A transaction id of 0 is passed by callers wanting the whole document.
-            using (var dpCx = context.Cx.Clone())
+            using (var dpCx = context.Clone())
             {
                 var br = new EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados();
                 var parms = await dpCx.Select<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados>().Where(br.WhereClause(g => g.StrIdDocumento == idDoc && g.NumIdTransaccion == idTransaccion)).ToListAsync();
@@ -541,7 +541,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             // Opens its own cloned connection and returns every condition of the document, or an
             // empty list.
-            using (var dpCx = context.Cx.Clone())
+            using (var dpCx = context.Clone())
             {
                 var result = await dpCx.Select<Merlin_BR_vw_Condiciones_x_Pedido>().Where(x => x.StrIdDocumento == idDocumento).ToListAsync();
                 return result;

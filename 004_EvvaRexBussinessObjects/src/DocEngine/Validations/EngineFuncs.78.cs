@@ -1,5 +1,6 @@
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;
@@ -121,5 +122,26 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             new CommandSetElement(ComandoCancelarDocumento),
             new CommandSetElement(ComandoImprimirDocumento)
         };
+
+        /// <summary>
+        /// The movement table that holds the document's lines, from the table code of the module on
+        /// its header (as DocumentsRepositoryHelper.AsignarOrigenMov does): Nov, Mov or Ped; any
+        /// other code, or no header, gives SinEstablecer.
+        /// </summary>
+        public static async Task<OrigenDelMovimiento> GetOrigenMovByDocIdAsync(string idDoc, DapperContext context)
+        {
+            using (DapperContext dpCx = Cx.CloneOrDefault(context))
+            {
+                var tabla = (await dpCx.QueryAsync<string>(" select m.DocMgr_TablaMovimiento from Merlin_MovimientoDocumentosFacturacion_Enc e with(nolock) " +
+                    " inner join Merlin_Modulos m with(nolock) on m.IntIdModulo = e.IntIdModulo where e.StrIdDocumento = @idDoc ", new { idDoc })).FirstOrDefault();
+                switch (tabla?.Trim())
+                {
+                    case "Nov": return OrigenDelMovimiento.Novedades;
+                    case "Mov": return OrigenDelMovimiento.ComprasVentas;
+                    case "Ped": return OrigenDelMovimiento.Pedidos;
+                    default: return OrigenDelMovimiento.SinEstablecer;
+                }
+            }
+        }
     }
 }
