@@ -143,5 +143,36 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 }
             }
         }
+
+        /// <summary>
+        /// Drops the warnings and notes of the document and its header, leaving the errors that
+        /// block it (those TieneErroresFuncionales counts).
+        /// </summary>
+        public static void RemoveNonFunctionalErrors(EngineDocument doc)
+        {
+            foreach (var estado in new[] { doc.EstadoValidar, doc.Header?.EstadoValidar })
+            {
+                estado?.Clean(TipoInconsistencia.Advertencia);
+                estado?.Clean(TipoInconsistencia.Info);
+            }
+        }
+
+        /// <summary>
+        /// Clears the printed mark (BitEstadoImpreso) of the document, so it shows as not printed.
+        /// </summary>
+        public static async Task QuitarMarcaDeImpresion(EngineDocument doc)
+        {
+            doc.Header.BitEstadoImpreso = false;
+            await QuitarMarcaDeImpresion(doc.Header.StrIdDocumento, doc.Context);
+        }
+
+        public static async Task QuitarMarcaDeImpresion(string idDoc, DapperContext context)
+        {
+            using (DapperContext dpCx = Cx.CloneOrDefault(context))
+            {
+                var enc = new Merlin_MovimientoDocumentosFacturacion_Enc { StrIdDocumento = idDoc, BitEstadoImpreso = false };
+                await dpCx.UpdateAsync(enc, enc.GetMemberNames(g => g.BitEstadoImpreso));
+            }
+        }
     }
 }
