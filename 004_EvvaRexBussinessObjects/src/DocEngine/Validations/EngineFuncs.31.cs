@@ -346,5 +346,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
            
         }
+
+        /// <summary>
+        /// Adds the tag column when the header names a tag group (id above zero) for it.
+        /// </summary>
+        private static void AddEtiquetaIfExists(string campo, int idGrupoEtiquetas, ref FieldsToExportConfiguration exportConfig)
+        {
+            if (idGrupoEtiquetas > 0)
+                exportConfig.FieldsList.Add(new Field(campo, campo));
+        }
     }
 }
