@@ -15,7 +15,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using static System.Net.Mime.MediaTypeNames;
-using EvvaRex_Log_Documentos = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Log_Documentos;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
@@ -40,11 +39,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             return versionMaxima + 1;
         }
 
-        private static EvvaRex_Log_Documentos GetNewVersion(string idDocumento, LogEvents logEvent, DapperContext dpCx, int version)
+        private static Modelos.Shared.Transaccional.EvvaRex_Log_Documentos GetNewVersion(string idDocumento, LogEvents logEvent, DapperContext dpCx, int version)
         {
             // The date comes from the database server clock rather than the local machine, so log
             // entries from different clients are ordered alike.
-            return new EvvaRex_Log_Documentos()
+            return new Modelos.Shared.Transaccional.EvvaRex_Log_Documentos()
             {
                 StrIdDocumento = idDocumento,
                 IdVersion = version,

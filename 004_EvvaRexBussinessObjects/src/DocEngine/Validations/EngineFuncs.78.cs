@@ -68,8 +68,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// </summary>
         public static async Task<bool> DocumentoFaceEnviado(string idDoc, DapperContext context)
         {
-            var registros = await DataRepository.FACERepository.GetRegistroEnvioAsync(new System.Collections.Generic.List<string> { idDoc }, context);
-            return registros.Any(r => r.Enviado);
+            using (DapperContext dpCx = Cx.CloneOrDefault(context))
+                return (await dpCx.QueryAsync<int>(" select count(1) from EvvaRex_FACE_SendQueue with(nolock) where StrIdDocumento = @idDoc and Enviado = 1 ",
+                    new { idDoc })).FirstOrDefault() > 0;
         }
 
         public static Task<bool> DocumentoFaceEnviado(EngineDocument doc) => DocumentoFaceEnviado(doc.Header.StrIdDocumento, doc.Context);
@@ -82,46 +83,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             using var dpCx = Cx.CloneOrDefault(context);
             return await dpCx.Select<Merlin_cajas>().WithNoLock().Where<Merlin_cajas>(x => x.IntIdCaja == idCaja).FirstOrDefaultAsync();
         }
-
-        /// <summary>
-        /// Totals the documents the document control search left in parms.Documentos.
-        /// </summary>
-        public static Task TotalizarDocumentosControlDocumentalAsync(ControlDocumentalParms parms) => TotalizarDocumentos(parms.Documentos);
-
-        /// <summary>
-        /// Confirms the document (and prints it, as ConfirmarDocumento does by default); no button
-        /// for a document that can no longer be modified.
-        /// </summary>
-        public static Task<DelegateCommandBase> ComandoConfirmarDocumento(EngineDocument doc)
-            => Task.FromResult(NuevoComando(doc, "Confirmar", 1, () => ConfirmarDocumento(doc), () => doc.IsValid));
-
-        public static Task<DelegateCommandBase> ComandoConfirmarDocumentoConImpresion(EngineDocument doc)
-            => Task.FromResult(NuevoComando(doc, "Confirmar", 1, () => ConfirmarDocumento(doc, dontPrint: false), () => doc.IsValid));
-
-        public static Task<DelegateCommandBase> ComandoConfirmarDevolucion(EngineDocument doc)
-            => Task.FromResult(NuevoComando(doc, "Confirmar", 1, () => ConfirmarDevolucion(doc), () => doc.IsValid));
-
-        /// <summary>
-        /// Discards the unconfirmed changes of the document (CancelarDocumento).
-        /// </summary>
-        public static Task<DelegateCommandBase> ComandoCancelarDocumento(EngineDocument doc)
-            => Task.FromResult(NuevoComando(doc, "Cancelar", 4, () => CancelarDocumento(doc), () => true));
-
-        static DelegateCommandBase NuevoComando(EngineDocument doc, string caption, int index, Func<Task> accion, Func<bool> habilitado)
-        {
-            if (!doc.CanBeModified) return null;
-            return new DelegateCommandBase(async p => await accion(), p => doc.CanBeModified && habilitado()) { Caption = caption, Index = index };
-        }
-
-        /// <summary>
-        /// The commands most documents show: confirm, cancel and print.
-        /// </summary>
-        public static List<CommandSetElement> GetDefaultCommands() => new List<CommandSetElement>
-        {
-            new CommandSetElement(ComandoConfirmarDocumento),
-            new CommandSetElement(ComandoCancelarDocumento),
-            new CommandSetElement(ComandoImprimirDocumento)
-        };
 
         /// <summary>
         /// The movement table that holds the document's lines, from the table code of the module on
