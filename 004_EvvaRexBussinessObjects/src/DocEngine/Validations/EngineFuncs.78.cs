@@ -85,6 +85,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
+        /// The cash account tied to this workstation (StrEstacionAsociada), or null.
+        /// </summary>
+        public static async Task<Merlin_cajas> GetCajaByMachineNameAsync(string machineName, DapperContext context)
+        {
+            using var dpCx = Cx.CloneOrDefault(context);
+            return await dpCx.Select<Merlin_cajas>().WithNoLock().Where<Merlin_cajas>(x => x.StrEstacionAsociada == machineName).FirstOrDefaultAsync();
+        }
+
+        /// <summary>
         /// The movement table that holds the document's lines, from the table code of the module on
         /// its header (as DocumentsRepositoryHelper.AsignarOrigenMov does): Nov, Mov or Ped; any
         /// other code, or no header, gives SinEstablecer.
