@@ -31,7 +31,12 @@ namespace EvvaRex.BussinessObjects.Engine
         InvalidConcept = Empty,
         Parent = Retenciones,
         ProduccionDeProductos = Produccion,
-        transferenceEvent = Tesoreria
+        transferenceEvent = Tesoreria,
+        Detalle = ProductosServicios,
+        ValorUnitarioMoneda = ProductosServicios,
+        GenericDocConcept = DocumentoGenerico,
+        NPag = DocumentoGenerico,
+        Reg = ProductosServicios
     }
   
 }

@@ -54,6 +54,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         EjecturandoProcedimientoLocal,
         ExportarReporteAExcel,
         Lista_Concepto_Liquidacion_Item_Agregado,
-        PrintDocumentById
+        PrintDocumentById,
+        LaunchEngineCapture,
+        BeginOperation,
+        OperationCompleted,
+        ActualizaPanelCxC,
+        CloseTabByGuid
     }
 }
