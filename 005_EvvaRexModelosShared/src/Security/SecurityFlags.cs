@@ -134,6 +134,43 @@ namespace EvvaRex.Modelos.Shared.Security
         /// ModificarRetenciones is 43, so a flag appended after it gets 44.
         /// </summary>
         [SecurityFlagGroup(SecurityModules.Administrativo, "EVVAREX!", "Modificar retenciones*Modificar retenciones ")]
-        ModificarRetenciones
+        ModificarRetenciones,
+        // No file gives these flags: next free numbers, above the highest in use (the README lists them).
+        CODIGO_DESARROLLADOR = 44,
+        POS = 45,
+        Ejecutar = 46,
+        Editar = 47,
+        BitCanUpdate = 48,
+        Ver = 49,
+        Insertar = 50,
+        Modificar = 51,
+        Update = 52,
+        Agregar = 53,
+        APPLY_SUGGESTED_PRICE_IMPORT_ITEMS = 54,
+        LiteMode = 55,
+        Read = 56,
+        Edit = 57,
+        FullAccess = 58,
+        CONSULTAR = 59,
+        REDEFINIR = 60,
+        VER_PARAM_RELACIONADOS = 61,
+        Create = 62,
+        TERCEROS_REVISAR_INHABILITAR = 63,
+        Annul = AnularDocumento,
+        Anulate = AnularDocumento,
+        Doc_DescuentosPies = DescuentoPiePagina,
+        INV_VEROCULTARCOSTO = VerCostoUnitario,
+        ItemPrecioVariable = ActivarPrecioVariableItem,
+        TERCEROS_INHABILITAR = ActivarInactivarTercero,
+        Configurate = ModificarConfigModulo,
+        Write = ModificarParametrosEmpresaModulo,
+        SeguridadMaster = AdministrarSeguridad,
+        CambioDePrecio = ModificarPrecioDeLista,
+        FlagPermitirModificarPedidoConfirmado = ModificarPedidosConfirmados,
+        FlagForzarLiberarMesa = PuedeForzarLiberarBloqueo,
+        FlagDarDescuentos = DarDescuentos,
+        FlagEntregaObsequio = Obsequiar,
+        FlagPosCXC = TrasladarPosCxC,
+        FlagModificarListaHospedajeBalance = PuedeCambiarListaAlojamiento
     }
 }
