@@ -1,4 +1,3 @@
-using EvvaRex.DbTools.Interfaces;
 using EvvaRex.Recursos.Lenguaje;
 
 namespace EvvaRex.DbTools.Views.ViewModel
