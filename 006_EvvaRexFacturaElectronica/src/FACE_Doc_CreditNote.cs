@@ -5,7 +5,6 @@ using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.FACE;
-using EvvaRex.Modelos.Shared.FACE.Interfaces;
 using EvvaRex.Modelos.Shared.Logging;
 using EvvaRex.Tools.Dapper;
 using Serilog;

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UblSharp;
-using UblSharp.CommonBasicComponents;
 using UblSharp.CommonExtensionComponents;
 using UblSharp.CommonAggregateComponents;
 using EvvaRex.BussinessObjects.DocEngine.Validations;

@@ -13,8 +13,6 @@ using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Tags;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Async;
-using EvvaRex.Tools.Dapper.Repository;
 using System;
 using System.Collections.Generic;
 using System.Data;

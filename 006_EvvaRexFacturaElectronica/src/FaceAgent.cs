@@ -1,20 +1,14 @@
 using Dapper;
-using FirmaXadesNet;
 using Ionic.Zip;
 using NetVips;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.BussinessObjects.DataRepository.SecurityHelpers;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
-using EvvaRex.BussinessObjects.TagItemControl;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.DocEngine;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
-using EvvaRex.Modelos.Shared.DocEngine.InfoAdicional;
-using EvvaRex.Modelos.Shared.DocEngine.XmlEInfoAdicional;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.FACE;
@@ -50,7 +44,6 @@ using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.FacturaElectronica.Enums;
 using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.Helpers;
-using EvvaRex.Helpers.EmailHelpers;
 
 namespace EvvaRex.FacturaElectronica
 {

@@ -22,7 +22,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using UblSharp.CoreComponentTypes;
 
 namespace EvvaRex.FacturaElectronica
 {

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
-using EvvaRex.BussinessObjects.Engine.Base;
 using EvvaRex.FacturaElectronica.DianFaceService;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
@@ -21,18 +20,8 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.FacturaElectronica.Nomina.Types;
 using Serilog;
-using EvvaRex.Modelos.Shared.Documents.dtoDocument;
-using EvvaRex.BussinessObjects.Sockets;
 using Newtonsoft.Json;
-using EvvaRex.BussinessObjects.Engine.Base.Docs;
 using EvvaRex.Helpers;
-using EvvaRex.Recursos.Lenguaje.General;
-using EvvaRex.Modelos.Shared.Enums.Transporte.Logistica;
-using EvvaRex.Recursos.Imagenes.Logistica.VideosCentro_De_Notificaciones;
-using EvvaRex.Recursos.Imagenes.Nomina.VideosCentro_De_Notificaciones;
-using EvvaRex.Recursos.Imagenes.Ventas.Documentos;
-using EvvaRex.Modelos.Shared.Documents.Contable;
-using EvvaRex.BussinessObjects.Extensions;
 
 namespace EvvaRex.FacturaElectronica
 {

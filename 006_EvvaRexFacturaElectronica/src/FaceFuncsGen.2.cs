@@ -7,15 +7,12 @@ using System.Xml;
 using System.Xml.Serialization;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Facturacion;
-using EvvaRex.FacturaElectronica.Compress;
 using EvvaRex.FacturaElectronica.DianExtensions;
-using EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 using EvvaRex.FacturaElectronica.DianExtensions.BeneficiosComprador;
 using EvvaRex.FacturaElectronica.DianExtensions.FabricanteSoftware;
 using EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl;
 using EvvaRex.FacturaElectronica.DianExtensions.PuntoVenta;
 using EvvaRex.FacturaElectronica.DianExtensions.Salud;
-using EvvaRex.FacturaElectronica.Funcs;
 using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
@@ -25,7 +22,6 @@ using Serilog;
 using UblSharp;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.CommonExtensionComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica

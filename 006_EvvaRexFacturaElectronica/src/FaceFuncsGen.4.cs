@@ -1,14 +1,10 @@
 using EvvaRex.BussinessObjects.DataRepository.Tags;
-using EvvaRex.Common.Cryptography;
-using EvvaRex.Common.Utils;
 using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Extensions.LanretixValue;
 using EvvaRex.Modelos.Shared.FACE;
-using EvvaRex.Modelos.Shared.Syscafe;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;

@@ -1,23 +1,12 @@
-using FirmaXadesNet;
 using NetVips;
 using Newtonsoft.Json;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
-using EvvaRex.BussinessObjects.Features.Common;
-using EvvaRex.FacturaElectronica.Base;
 using EvvaRex.FacturaElectronica.Enums;
-using EvvaRex.FacturaElectronica.Factura;
-using EvvaRex.FacturaElectronica.Factura.DgiIntegration;
 using EvvaRex.FacturaElectronica.Helpers;
-using EvvaRex.FacturaElectronica.Qr;
-using EvvaRex.FacturaElectronica.TransferenciaGratuita;
-using EvvaRex.FacturaElectronica.Xml;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Comun;
-using EvvaRex.Modelos.Shared.Compartido;
-using EvvaRex.Modelos.Shared.Documents;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
@@ -34,7 +23,6 @@ using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using UblSharp;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CommonBasicComponents;
 using UblSharp.UnqualifiedDataTypes;
 namespace EvvaRex.FacturaElectronica {
   public static partial class FaceFuncsGen {

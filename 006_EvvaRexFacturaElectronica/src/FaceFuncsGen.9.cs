@@ -1,4 +1,3 @@
-using FirmaXadesNet.Signature.Parameters;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Facturacion;
 using EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl;
@@ -9,13 +8,10 @@ using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using EvvaRex.Common.Legal;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 using ReferenceType = UblSharp.UnqualifiedDataTypes.ReferenceType;
 using EvvaRex.FacturaElectronica.DianExtensions;
-using Dian = EvvaRex.FacturaElectronica.DianExtensions.Agencias.Dian;
 
 namespace EvvaRex.FacturaElectronica
 {

@@ -2,8 +2,6 @@ using EvvaRex.Helpers;
 using System;
 using UblSharp;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CommonBasicComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 using System.Xml.Serialization;
 using System.Xml;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UblSharp.CommonBasicComponents;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers

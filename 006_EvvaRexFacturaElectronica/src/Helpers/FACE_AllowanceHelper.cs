@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UblSharp.UnqualifiedDataTypes;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CoreComponentTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using UblSharp.CoreComponentTypes;
 
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -1,7 +1,6 @@
 using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.Modelos.Shared.FACE;
 using System.Threading.Tasks;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -1,7 +1,6 @@
 using EvvaRex.FacturaElectronica.Enums;
 using System;
 using System.Threading.Tasks;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -5,7 +5,6 @@ using EvvaRex.Recursos.Lenguaje;
 using System.Linq;
 using System.Threading.Tasks;
 using UblSharp.UnqualifiedDataTypes;
-using UblSharp.CoreComponentTypes;
 using UblSharp.CommonAggregateComponents;
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -1,5 +1,4 @@
 using EvvaRex.Common;
-using EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;

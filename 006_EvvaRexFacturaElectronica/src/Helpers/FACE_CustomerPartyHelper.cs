@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
-using EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

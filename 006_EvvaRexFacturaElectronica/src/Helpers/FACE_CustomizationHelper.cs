@@ -1,4 +1,3 @@
-using EvvaRex.FacturaElectronica.DAL;
 using EvvaRex.FacturaElectronica.Enums;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;

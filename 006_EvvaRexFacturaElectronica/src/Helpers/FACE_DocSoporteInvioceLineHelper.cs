@@ -1,11 +1,9 @@
-using EvvaRex.BussinessObjects.DataRepository.Empresa;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.FacturaElectronica.Enums;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.FACE;
-using EvvaRex.Modelos.Shared.General;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using System;

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects;
-using EvvaRex.Common.Repositorios;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Enums.Tags;
 using EvvaRex.Tools.Dapper;
 using System.Data;
 

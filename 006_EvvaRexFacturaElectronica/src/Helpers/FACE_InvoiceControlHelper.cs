@@ -9,19 +9,15 @@ using System.Threading.Tasks;
 using UblSharp;
 using UblSharp.UnqualifiedDataTypes;
 using UblSharp.CommonExtensionComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.UnspscDataTypes;
 
 using EvvaRex.BussinessObjects.Facturacion;
 
 using EvvaRex.Modelos.Transaccional;
 
 using EvvaRex.FacturaElectronica.Enums;
-using EvvaRex.FacturaElectronica.Documentos;
 
 using EvvaRex.FacturaElectronica.DianExtensions;
-using EvvaRex.Tools.Dapper.ConnectionHelper;
 using static EvvaRex.FacturaElectronica.DianExtensions.SharedAgencyExtensions;
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -5,15 +5,11 @@ using System.Threading.Tasks;
 using EvvaRex.FacturaElectronica.Enums;
 using EvvaRex.Modelos;
 using EvvaRex.Modelos.DataRepository;
-using EvvaRex.Modelos.Facturacion;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Constants;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
-using Constants = EvvaRex.Modelos.Shared.Constants.Constants;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

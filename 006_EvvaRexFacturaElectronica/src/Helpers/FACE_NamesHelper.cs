@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.Modelos.Shared.Enums.Tags;
 using EvvaRex.Modelos.Shared.FACE;
 
 

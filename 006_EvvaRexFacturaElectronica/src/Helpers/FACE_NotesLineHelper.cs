@@ -1,5 +1,4 @@
 using EvvaRex.FacturaElectronica.Enums;
-using EvvaRex.FacturaElectronica.FACE_DocFord;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;

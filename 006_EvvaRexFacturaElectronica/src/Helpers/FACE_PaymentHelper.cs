@@ -1,12 +1,10 @@
 using EvvaRex.Helpers;
-using EvvaRex.Modelos.Shared.Defaults;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using UblSharp;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -1,4 +1,3 @@
-using EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 using EvvaRex.Helpers;
 using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using EvvaRex.FacturaElectronica.DianExtensions;
 using System;
 using UblSharp.UnqualifiedDataTypes;
-using static EvvaRex.Modelos.Transaccional.Merlin_ConfigDocumentosFE.TipoLlave;
 namespace EvvaRex.FacturaElectronica.Helpers
 {
     public class FACE_SecurityCodeHelper

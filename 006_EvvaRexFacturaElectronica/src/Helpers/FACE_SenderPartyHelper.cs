@@ -1,5 +1,4 @@
 using EvvaRex.Common;
-using EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UblSharp.CommonAggregateComponents;

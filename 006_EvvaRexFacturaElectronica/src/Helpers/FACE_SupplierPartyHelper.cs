@@ -2,7 +2,6 @@ using EvvaRex.FacturaElectronica.DianExtensions;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Enums.Tags;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UblSharp.CommonAggregateComponents;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers

@@ -1,8 +1,6 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Facturacion;
-using EvvaRex.Common.Extenciones;
-using EvvaRex.Modelos.Domain;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Api.AppClient;

@@ -1,10 +1,7 @@
 using EvvaRex.BussinessObjects.Facturacion;
-using EvvaRex.Common.Extenciones;
-using EvvaRex.Modelos.Domain;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 

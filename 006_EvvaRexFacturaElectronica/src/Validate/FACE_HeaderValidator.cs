@@ -1,7 +1,5 @@
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Facturacion;
-using EvvaRex.Common.Extenciones;
-using EvvaRex.Modelos.Domain;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
@@ -13,7 +11,6 @@ using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Modelos.Shared.Api.AppClient;
 using Newtonsoft.Json;
-using EvvaRex.Modelos.Shared.RepresentacionGrafica.Security;
 
 namespace EvvaRex.FacturaElectronica.Validate
 {
