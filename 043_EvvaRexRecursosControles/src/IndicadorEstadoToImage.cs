@@ -1,4 +1,4 @@
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System;
 using System.Globalization;
 using System.Windows.Data;
@@ -12,20 +12,20 @@ namespace EvvaRex.Recursos.Controles {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
             // Values outside the three handled cases fall through the default branch and keep the
             // IMG_Correcto image.
-            string ret = Imagenes.Imagenes.IMG_Correcto;
+            string ret = Imagenes.IMG_Correcto;
             // A null or non-IndicadorEstado value makes this cast throw, so the binding must
             // supply that enum type.
             var input = (Modelos.Shared.Base.IndicadorEstado)value;
             switch (input) {
                     // Ninguno shows the stop image, not an empty one.
                     case Modelos.Shared.Base.IndicadorEstado.Ninguno:
-                    ret = Imagenes.Imagenes.IMG_Stop;
+                    ret = Imagenes.IMG_Stop;
                     break;
                     case Modelos.Shared.Base.IndicadorEstado.Correcto:
-                    ret = Imagenes.Imagenes.IMG_Correcto;
+                    ret = Imagenes.IMG_Correcto;
                     break;
                     case Modelos.Shared.Base.IndicadorEstado.Advertencia:
-                    ret = Imagenes.Imagenes.IMG_Advertencia;
+                    ret = Imagenes.IMG_Advertencia;
                     break;
                 default:
                     break;

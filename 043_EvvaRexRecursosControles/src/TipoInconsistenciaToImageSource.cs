@@ -1,4 +1,4 @@
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System;
 using System.Globalization;
 using System.Windows.Data;
@@ -16,32 +16,32 @@ namespace EvvaRex.Recursos.Controles {
             var input = (Modelos.Shared.Base.TipoInconsistencia)value;
             switch (input) {
                     case Modelos.Shared.Base.TipoInconsistencia.Advertencia:
-                    ret = Imagenes.Imagenes.IMG_Advertencia;
+                    ret = Imagenes.IMG_Advertencia;
                     break;
                     case Modelos.Shared.Base.TipoInconsistencia.Cancelar:
-                    ret = Imagenes.Imagenes.IMG_Cancelar;
+                    ret = Imagenes.IMG_Cancelar;
                     break;
                     case Modelos.Shared.Base.TipoInconsistencia.Error:
-                    ret = Imagenes.Imagenes.IMG_Error;
+                    ret = Imagenes.IMG_Error;
                     break;
                     case Modelos.Shared.Base.TipoInconsistencia.Mensaje:
-                    ret = Imagenes.Imagenes.IMG_Mensajes;
+                    ret = Imagenes.IMG_Mensajes;
                     break;
                     case Modelos.Shared.Base.TipoInconsistencia.Aprobado:
-                    ret = Imagenes.Imagenes.IMG_Aprobado;
+                    ret = Imagenes.IMG_Aprobado;
                     break;
                     // SomeFailed and SomeCaution map to the stamp images, unlike Error and
                     // Advertencia, which use the plain icons.
                     case Modelos.Shared.Base.TipoInconsistencia.SomeFailed:
-                    ret = Imagenes.Imagenes.IMG_FailStamp;
+                    ret = Imagenes.IMG_FailStamp;
                     break;
                     case Modelos.Shared.Base.TipoInconsistencia.SomeCaution:
-                    ret = Imagenes.Imagenes.IMG_CautionStamp;
+                    ret = Imagenes.IMG_CautionStamp;
                     break;
                     // Ninguno returns IMG_Empty rather than the empty string used for unmatched
                     // values.
                     case Modelos.Shared.Base.TipoInconsistencia.Ninguno:
-                    ret = Imagenes.Imagenes.IMG_Empty;
+                    ret = Imagenes.IMG_Empty;
                     break;
                 default:
                     break;

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 namespace EvvaRex.Recursos.Controles.Controls
 {
     /// <summary>
@@ -12,7 +12,7 @@ namespace EvvaRex.Recursos.Controles.Controls
         /// <summary>
         /// The image source property
         /// </summary>
-        public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register("ImageSource", typeof(string), typeof(ImageControl), new PropertyMetadata(Imagenes.Imagenes.IMG_BalanzaPesoPesar));
+        public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register("ImageSource", typeof(string), typeof(ImageControl), new PropertyMetadata(Imagenes.IMG_BalanzaPesoPesar));
 
         /// <summary>
         /// Recursos.Controles.Controls.ImageControl

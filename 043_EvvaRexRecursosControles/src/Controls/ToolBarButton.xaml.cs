@@ -1,6 +1,7 @@
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using EvvaRex.Modelos.Shared.Base;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -46,7 +47,7 @@ namespace EvvaRex.Recursos.Controles.Controls
         /// When no ImageSource is given, the image falls back to Imagenes.IMG_BalanzaPesoPesar. The
         /// value is a string resolved through the Image Source binding.
         /// </summary>
-        public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register("ImageSource", typeof(string), typeof(ToolBarButton), new PropertyMetadata(Imagenes.Imagenes.IMG_BalanzaPesoPesar));
+        public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register("ImageSource", typeof(string), typeof(ToolBarButton), new PropertyMetadata(Imagenes.IMG_BalanzaPesoPesar));
         public string ImageSource
         {
             get
