@@ -7,6 +7,11 @@ namespace EvvaRex.Modelos.Shared
     {
         NoGenerar = 0,
         Manual = 1,
-        Venta = 2
+        Venta = 2,
+        Ninguno = NoGenerar,
+        NoGeneraOrdenProduccion = NoGenerar,
+        OrdenProduccionManual = Manual,
+        OrdenProduccionPorFactura = Venta,
+        AlVender = Venta,
     }
 }

@@ -81,6 +81,12 @@ namespace EvvaRex.Modelos.Shared.Api
         Etiquetas,
         StrNIT,
         /// <summary>The document id the FactE service reads (PrepareDocPosEnvioDian, EnviarDocumentoSync).</summary>
-        StringValueOne
+        StringValueOne,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Context = 72,
+        IdBigInt = 73,
+        idENC = 74,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Plantilla = 75,
     }
 }

@@ -16,5 +16,13 @@ namespace EvvaRex.Modelos.Shared.Api
         TrasladoPosElectronicoCxC = 4,
 
         Remision = 5,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        VentaComanda = 6,
+        ElectronicaComanda = 7,
+        EnviarPlazaComanda = 8,
+        FacturaVentaElectronica = Electronica,
+        FacturaVentaClasica = Pos,
+        Traslado_Restaurante_CxC = TrasladoPosCxC,
+        Traslado_Restaurante_CxC_Electronico = TrasladoPosElectronicoCxC,
     }
 }

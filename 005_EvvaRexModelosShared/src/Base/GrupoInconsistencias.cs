@@ -210,6 +210,15 @@ namespace EvvaRex.Modelos.Shared.Base
         // groups the c6 files (Seguridad, ABH, DataRepository) file their messages under
         Informacion,
         Cabecera,
-        CodigoG
+        CodigoG,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Advertencia = 63,
+        Documentos = 64,
+        ERROR_PLUGIN_NO_VALIDO = 65,
+        ErroCampoRequerido = 66,
+        Local = 67,
+        Servicios = 68,
+        INVENTARIO = Inventarios,
+        Inventario = Inventarios,
     }
 }

@@ -39,6 +39,14 @@ namespace EvvaRex.Modelos.Shared.Base
         ProyeccionFinanciera,
         ProyeccionFinancieraInteres,
         RegistroDeRemisiones,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ExpectativaPago = 6,
+        ExpectativaPagoConInteres = 7,
+        InteresMoraGlobal = 8,
+        MovimientoFacturado = 9,
+        NotSet = Ninguno,
+        Remision = RegistroDeRemisiones,
+        Financiacion = ProyeccionFinanciera,
     }
     public static class ResourceKeys
     {
@@ -235,7 +243,10 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string ShiftF11Label = "Shift+F11";
         public const string ShiftF12Label = "Shift+F12";
     }
-    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema, MerlinTask = Merlin, Method = RunMethod, AsyncMethod = RunAsyncMethod }
+    public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema, MerlinTask = Merlin, Method = RunMethod, AsyncMethod = RunAsyncMethod,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Advertencia = 6,
+    }
     public enum TipoInconsistencia
     {
         Inconsistencia = 0,
@@ -283,6 +294,17 @@ namespace EvvaRex.Modelos.Shared.Base
         General = Inconsistencia,
         Exception = Excepcion,
         ALERTA = Alerta,
-        MENOR = Leve
+        MENOR = Leve,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CapturaManejada = 27,
+        DatosIncorrectos = 28,
+        Otra = 29,
+        Referencia = 30,
+        Required = 31,
+        Silencio = 32,
+        UNO = 33,
+        UnaModal = 34,
+        Validación = 35,
+        Notice = Info,
     }
 }

@@ -4,7 +4,10 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
     {
         IngresosBrutos,
         AbonosEnCuenta,
-        Compras
+        Compras,
+        ComprasBienesYServicios = Compras,
+        IngresosBrutosRecibidos = IngresosBrutos,
+        TotalAbonosRecibidosEnCuenta = AbonosEnCuenta,
     }
 
     public enum Diagnostico
@@ -21,7 +24,21 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
         DosTarifasImpuestoEgresoLibre,
         RecaudoMayorQueValorAplicado,
         DocumentoNoExiste,
-        DocumentoHuerfano
+        DocumentoHuerfano,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ABONES_DIFERIDOS = 13,
+        DOCUMENTO_EN_OTRA_DB = 14,
+        MULTIPLES_IMPUESTOS_PARA_UN_TOTAL = 15,
+        PROBLEMA_CON_IMPUESTOS = 16,
+        DESCUADRE_POR_CENTECIMAS = DescuadreCentesimas,
+        DOCUMENTO_HUERFANO = DocumentoHuerfano,
+        FACTURACIONPOS_SIN_RECAUDAR = PosSinRecaudar,
+        MAYOR_VALOR_AL_RECAUDAR = PosMayorValorCaja,
+        MENOR_VALOR_AL_RECAUDAR = PosMenorValorCaja,
+        MODULO_NO_CONTABILIZA = ModuloNoSeContabiliza,
+        NINGUNO = SinDiagnostico,
+        VENTA_DE_CONTADO_SIN_RECAUDO = VentaContadoSinRecaudo,
+        APLICADO_ANTICIPO_MAYOR_EN_LEGALIZAR = LegalizarAnticipoProvMayVlrAplicadoAnticipo,
     }
 
     public interface IContabilizable
@@ -43,7 +60,9 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
     {
         NoAplica,
         AjusteAlpeso,
-        AjusteEnCambio
+        AjusteEnCambio,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        SaldoAFavor = 3,
     }
     public enum RubrosContables
     {
@@ -58,7 +77,20 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
         Cartera,
         Anulado,
         Materiales,
-        AjusteAlPeso
+        AjusteAlPeso,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        BASE_ACUMULADA_VALORES_CUADRE = 12,
+        BASE_CONTABILIZADO = 13,
+        BASE_IMPUESTO = 14,
+        BASE_IMPUESTO_ANTICIPO = 15,
+        BASE_RETEICA = 16,
+        BASE_RETEICA_ANTICIPO = 17,
+        BASE_RETEIVA = 18,
+        BASE_RETEIVA_ANTICIPO = 19,
+        BASE_RETENCION_A_LA_FUENTE = 20,
+        BASE_RETENCION_A_LA_FUENTE_ANTICIPO = 21,
+        CONTABILIZADO_IMPUESTO = 22,
+        VALOR_CONTABILIZADO = 23,
     }
 
     public static class TipoRegistroContable

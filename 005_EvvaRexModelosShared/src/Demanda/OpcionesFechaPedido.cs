@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.Demanda
         Ninguno, //valida nada
         Pedido, //valida fecha sea la misma de la operacion
         Despacho,
-        Recogida
+        Recogida,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Entrega = 4,
+        None = Ninguno,
     }
 }

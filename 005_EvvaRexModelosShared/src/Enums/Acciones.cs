@@ -31,6 +31,25 @@ namespace EvvaRex.Modelos.Shared.Enums
         ImprimirEtiqetasEmbalaje = 23,
         LiqAlquilerParcialRemision = 24,
         LiqAlquilerParcialFactura = 25,
-        ConLiquidacionesParciales = 26
+        ConLiquidacionesParciales = 26,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AplicarDemandaPorOC = 27,
+        CancelarPedido = 28,
+        Causar = 29,
+        CerrarPedidos = 30,
+        CustodiaGanadoProductos = 31,
+        Devolucion = 32,
+        GenerarEtiquetasDespacho = 33,
+        Imprimir = 34,
+        REGISTRAR_STATUS_PEDIDO_CAUSACION = 35,
+        RentarActivoFijo = 36,
+        GuiaTransporte = 37,
+        Anticipo = GenerarAnticipo,
+        Avanzar = ProximoEstado,
+        Retroceder = EstadoAnterior,
+        Establecerestadoinicial = EstadoInicial,
+        Duplicar = Clonar,
+        LiquidarParcialAlquilerFactura = LiqAlquilerParcialFactura,
+        LiquidarParcialAlquilerRemision = LiqAlquilerParcialRemision,
     }
 }

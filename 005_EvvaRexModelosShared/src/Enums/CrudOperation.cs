@@ -24,5 +24,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Modify = Update,
         Insert = Add,
         NoOperation = None,
+        Nothing = NoOperation,
     }
 }

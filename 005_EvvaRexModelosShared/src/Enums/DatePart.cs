@@ -25,6 +25,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         // members the document engine (EngineFuncs) uses
         WithTimeSeconds,
         DateOnly = JustDate,
-        DateTime = DateAndHour
+        DateTime = DateAndHour,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Complete = 7,
+        Both = DateAndHour,
     }
 }

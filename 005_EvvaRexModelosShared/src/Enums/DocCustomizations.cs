@@ -102,6 +102,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         [Enum(Description = "Tesoreria Otros Egresos")]
         TesoreriaOtrosEgresos = 43,
         [Enum(Description = "Parqueadero")]
-        Parqueadero = 44
+        Parqueadero = 44,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Default = 45,
+        No = 46,
+        ANTICIPO_CXC = TesoreriaAnticiposCxC,
+        ANTICIPO_CXP = TesoreriaAnticiposCxP,
+        OTROS_EGRESOS = TesoreriaOtrosEgresos,
+        OTROS_INGRESOS = TesoreriaOtrosIngresos,
     }
 }

@@ -29,6 +29,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Report,
         Document,
         Image = Imagenes,
-        ReportsSSRS = ReportesRdl
+        ReportsSSRS = ReportesRdl,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Attachment = 17,
     }
 }

@@ -6,6 +6,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     public enum ItemsCBC_AplicablesAlContrato
     {
         DePagoCiclico,
-        DePagoUnico
+        DePagoUnico,
+        Ciclico = DePagoCiclico,
+        _PagoUnico = DePagoUnico,
     }
 }

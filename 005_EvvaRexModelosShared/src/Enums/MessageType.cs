@@ -59,6 +59,23 @@ namespace EvvaRex.Modelos.Shared.Enums
         BeginOperation,
         OperationCompleted,
         ActualizaPanelCxC,
-        CloseTabByGuid
+        CloseTabByGuid,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CiclodeNomina = 132,
+        EditClass = 133,
+        Etiquetas = 134,
+        GestionDemanda = 135,
+        ITEM_Guardado = 136,
+        Informacion = 137,
+        RecargarRegistroActual = 138,
+        RefreshOnBlur = 139,
+        ReporteAbierto = 140,
+        ReporteErrores = 141,
+        ReporteInconsistencias = 142,
+        SelectedTreeViewItemChanged = 143,
+        ShowPrintPreview = 144,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ItemChanged = 145,
+        ItemCodeChanged = 146,
     }
 }

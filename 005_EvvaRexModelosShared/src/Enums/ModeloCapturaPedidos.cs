@@ -5,6 +5,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>
         /// NoDefinido takes zero, so an unset field reads as undefined.
         /// </summary>
-        NoDefinido, Predistribuido, Estandar
+        NoDefinido, Predistribuido, Estandar,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Empaque = 3,
+        EmpaqueEstandar = 4,
+        Propio = 5,
+        TEXTIL_GRUPO_EMPAQUE = 6,
     }
 }

@@ -11,7 +11,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Ninguno = 0,
         DocumentoFuenteCausacion,
         Abono,
-        ModificarCausacion
-
+        ModificarCausacion,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ModoSigno = 4,
     }
 }

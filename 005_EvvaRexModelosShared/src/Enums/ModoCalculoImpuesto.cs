@@ -9,6 +9,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Ventas,
         Compras,
         // members the document engine (EngineFuncs) uses
-        SinDefinir
+        SinDefinir,
+        Compra = Compras,
     }
 }

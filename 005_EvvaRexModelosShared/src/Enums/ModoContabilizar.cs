@@ -25,6 +25,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         ContabilizarTrasladoDeFondos,
         ContabilizarInvAutoConsumos,
         ContabilizarInvproduccion,
-        ContabilizarCruceDeCuentas
+        ContabilizarCruceDeCuentas,
+        RECAUDOS = ContabilizarRecaudos,
     }
 }

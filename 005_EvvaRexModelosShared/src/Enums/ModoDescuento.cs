@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Ninguno =0,
         Porcentaje,
         Valor,
-        SinDescuentos = Ninguno
+        SinDescuentos = Ninguno,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        RebajaDirecta = 3,
+        SinDescuento = SinDescuentos,
     }
 }

@@ -10,6 +10,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         RangoDeFechas,
         InventarioPositivo,
         Grupo,
-        ListaDeItems
+        ListaDeItems,
+        ListaItems = ListaDeItems,
+        PorFecha = RangoDeFechas,
+        SoloPreciosActualizados = PreciosNuevos,
     }
 }

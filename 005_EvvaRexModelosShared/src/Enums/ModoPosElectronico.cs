@@ -36,6 +36,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// The first three members take 0, 1 and 2 by position; this one is pinned to 3, so its
         /// number does not depend on the members above it.
         /// </summary>
-        FacturaElectronicaResolucion042_2020_5_Uvt_Descontinuado = 3
+        FacturaElectronicaResolucion042_2020_5_Uvt_Descontinuado = 3,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Clasico = 4,
+        Equivalente = DocumentoEquivalentePOSresolucion165_2023,
+        Electronico = FacturaElectronicaRecomendada,
     }
 }

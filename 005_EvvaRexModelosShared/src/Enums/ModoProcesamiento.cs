@@ -105,6 +105,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         Visual,
         Edicion = Interactivo,
         ModoManual = Manual,
-        Batch = Lotes
+        Batch = Lotes,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Alta = 60,
+        Mixto = 61,
+        Parametrizacion = 62,
+        Programado = 63,
+        SoloDocumento = 64,
     }
 }

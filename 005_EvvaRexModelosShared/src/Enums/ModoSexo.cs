@@ -6,6 +6,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// Explicit zero and one tie each member to its stored number.
         /// </summary>
         Humanos = 0,
-        Mascotas = 1
+        Mascotas = 1,
+        Humano = Humanos,
     }
 }

@@ -39,7 +39,17 @@ namespace EvvaRex.Modelos.Shared.Enums
         // names the document log (EngineFuncs.33) gives the origins, by the movement table each reads
         Digitacion = ComprasVentas,
         ArchivoCargado = Novedades,
-        ResultaDePedidos = Pedidos
+        ResultaDePedidos = Pedidos,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Almacen = 5,
+        Contributivo = 6,
+        DocsVenta = 7,
+        Manual = 8,
+        ModuloCompras = 9,
+        ModuloVentas = 10,
+        NoContributivo = 11,
+        Stock = 12,
+        Ventas = 13,
     }
 
 }

@@ -65,7 +65,19 @@ namespace EvvaRex.Modelos.Shared.Enums
         StrIdDocumentoParam2 = 56,
         StrIdDocumentoParam3 = 57,
         StrIdDocumentoParam4 = 58,
-        StrIdDocumento_Param = 59
+        StrIdDocumento_Param = 59,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CodigoCicloNomina = 60,
+        DocId = 61,
+        FECHA_FINAL = 62,
+        FECHA_INICIAL = 63,
+        GRUPO = 64,
+        IdDocWhere = 65,
+        LISTA_ITEMS = 66,
+        LISTA_PRECIO = 67,
+        MODO_IMPRESION = 68,
+        ServicioEjecutado = 69,
+        ToEmail = 70,
     }
 
 }

@@ -36,6 +36,15 @@ namespace EvvaRex.Modelos.Shared.Enums
         ParmProccesPlanillaOcultarItemsInactivos = InvFisicoOcultarinactivos,
         ParmProccesPlanillaOcultarItemsEnCero = InvFisicoOcultarItemsCero,
         ParmMostrarTeoricoDetalle = InvFisicoMostrarTeorico,
-        ParametroImprimirInvFisico = InvFisicoFormatoCaptura
+        ParametroImprimirInvFisico = InvFisicoFormatoCaptura,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ItemGrupo = 23,
+        ItemGrupo2 = 24,
+        ItemGrupo3 = 25,
+        ItemGrupo4 = 26,
+        ItemGrupo5 = 27,
+        PdvMedioPagoDefaultModuloFactura = 28,
+        PreferenciaMediosPago = 29,
+        RPT = 30,
     }
 }

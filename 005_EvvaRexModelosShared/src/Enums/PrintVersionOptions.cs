@@ -5,6 +5,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         LastVersion = 0,
         Everything = 1,
         // members the document engine (EngineFuncs) uses
-        Completa
+        Completa,
+        Completo = Completa,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Automatic = 3,
     }
 }

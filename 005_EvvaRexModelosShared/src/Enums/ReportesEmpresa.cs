@@ -47,7 +47,22 @@ namespace EvvaRex.Modelos.Shared.Enums
         ADMIN_RETENCIONES,
         ADMIN_DOCUMENTOS_ELECTRONICOS_GENERADOS,
         VTA_RESUMEN_IMPUESTOS_RETENCIONES,
-        DDA_RENTAACTIVO_INFORME_OCUPACION
-      
+        DDA_RENTAACTIVO_INFORME_OCUPACION,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CodigoBarras = 42,
+        DE_Etiqueta_GuiaTransporte = 43,
+        DE_Rpt_HorarioDeCargueEnPlanta = 44,
+        DE_Rpt_HorarioDeDescargueEnPlanta = 45,
+        FormatoSoportePagoTransferencia = 46,
+        InformacionNovemdadPedidos = 47,
+        Orden_de_trabajo_de_servicio = 48,
+        Rotulo_Contenedores = 49,
+        ConteoInvFisicoPorItem = INV_FISICO_CONTEOS_ITEM,
+        ConteoInvFisicoPorLineaGrupoItem = INV_FISICO_CONTEOS_LINEA_GRUPO_ITEM,
+        ConteoInvFisicoPaginadoPorLinea = INV_FISICO_CONTEOS_LINEA_GRUPO_PAGLINEA,
+        ConteoInvFisicoPaginadoPorGrupo = INV_FISICO_CONTEOS_GRUPO_PAGGRUPO,
+        VTA_UTILIDADUNITARIA_X_ITEM = VTA_UTILIDAD_UNITARIA_POR_ITEM_LISTAPRECIOS,
+        FRRP_NominaComprobantesDePago = NOMINA_COMPROBANTE_PAGO,
+        ReporteGenerico__ContratoRentaActivos = DDA_CONTRATO_RENTAACTIVO,
     }
 }

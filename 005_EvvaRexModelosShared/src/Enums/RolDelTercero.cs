@@ -23,6 +23,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         Asociado=15,
         Coordinador=16,
         Auditor=17,
-        Doctote=18
+        Doctote=18,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Acreedor = 19,
+        Empresa = 20,
+        RolParticular = 21,
+        Tercero = 22,
     }
 }

@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Caducado=2,
         Usado=3,
         Rechazado=4,
-        Authorized = Aprobado
+        Authorized = Aprobado,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ACTIVO = 5,
+        CERRADO = 6,
     }
 }

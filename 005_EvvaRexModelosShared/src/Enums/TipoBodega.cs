@@ -10,6 +10,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         MateriasPrimas=3,
         TodosLosTipos=4,
         /// <summary>No filter by warehouse type.</summary>
-        Ninguno = 0
+        Ninguno = 0,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Productos = 5,
     }
 }

@@ -15,6 +15,16 @@ namespace EvvaRex.Modelos.Shared.Enums
         CxPNotaPorAplicar,
         CxPOtrosEgresos,
         CxCNotaPorAplicar,
-        Indefinido
+        Indefinido,
+        CuentasPorCobrar = CxCCuentaPorCobrar,
+        CuentasXCobrar = CxCCuentaPorCobrar,
+        Cobrar = CxCCuentaPorCobrar,
+        CuentasPorPagar = CxPCuentaPorPagar,
+        CuentasXPagar = CxPCuentaPorPagar,
+        Pagar = CxPCuentaPorPagar,
+        AnticipoDeClientes = CxCAnticipo,
+        AnticiposVentas = CxCAnticipo,
+        AnticipoAProveedores = CxPAnticipo,
+        AnticiposCompras = CxPAnticipo,
     }
 }

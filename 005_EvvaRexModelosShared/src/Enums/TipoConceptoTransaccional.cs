@@ -32,6 +32,26 @@ namespace EvvaRex.Modelos.Shared.Enums
         Todos,
         Inventarios,
         Reparacion,
-        ConveVntaContado
+        ConveVntaContado,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AnticiposAplicados = 14,
+        AnticiposConsumoInv = 15,
+        AnticiposRecibidos = 16,
+        Cotizacion = 17,
+        CxC = 18,
+        CxP = 19,
+        NovedadProduccion = 20,
+        OTROS_INGRESOS_EGRESOS = 21,
+        OTROS_INGRESOS_EGRESOS_COMPRA = 22,
+        OtrosEgresosCxC = 23,
+        OtrosIngresosCxC = 24,
+        Pagos = 25,
+        RemisionCompras = 26,
+        ANTICIPOS_CLIENTES = AnticiposEnVentas,
+        ANTICIPOS_PROVEEDORES = AnticiposEnCompras,
+        COMPRAS = Compra,
+        VENTAS = Venta,
+        INVENTARIOS = Inventarios,
+        POS = Pos,
     }
 }

@@ -7,6 +7,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     public enum TipoEspecialItem
     {
         DESCUENTOS = 3,
-        Deducciones = DESCUENTOS
+        Deducciones = DESCUENTOS,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        PagoPorAnticipado = 4,
     }
 }

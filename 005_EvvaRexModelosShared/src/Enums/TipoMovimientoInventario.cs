@@ -13,6 +13,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         NoAfecta,
         None,
         TrasladoEntreBodegas = Traslado,
-        NoDefinido = None
+        NoDefinido = None,
+        NULL = None,
+        NoIdentificado = NoDefinido,
+        SalidaNormal = Salida,
+        TransferenciaBodegas = TrasladoEntreBodegas,
     }
 }

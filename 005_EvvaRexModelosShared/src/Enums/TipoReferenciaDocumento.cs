@@ -16,6 +16,18 @@ namespace EvvaRex.Modelos.Shared.Enums
         FacturaParqueadero=5,
         FacturaAdicionalParqueadero=6,
         FacturaCortesiaParqueadero=7,
-
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Anticipo = 8,
+        DocRelacionadoLiquidarCompleta = 9,
+        DocRelacionadoLiquidarParcial = 10,
+        ETPT = 11,
+        EntregaEncomienda = 12,
+        Pedido = 13,
+        PedidoFAC = 14,
+        PedidoROS = 15,
+        NO_DEFINIDO = NoAplica,
+        Ninguna = NoAplica,
+        Parqueadero = FacturaParqueadero,
+        ParqueaderoAdicional = FacturaAdicionalParqueadero,
     }
 }

@@ -11,6 +11,16 @@ namespace EvvaRex.Modelos.Shared.Enums
         RetencionPorEstampillas = 4,
         RetencionporTimbre = 5,
         ReteIvaregimenSimplificado = 6,
-        RetencionFNG=7
+        RetencionFNG=7,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        RETENCION_IVA_TEORICA = 8,
+        RETEFUENTE = Retencionenlafuente,
+        IVA = ReteIva,
+        RETENCION_IVA = ReteIva,
+        ICA = ReteIca,
+        ESTAMPILLAS = RetencionPorEstampillas,
+        TIMBRE = RetencionporTimbre,
+        FNG = RetencionFNG,
+        RETEIVA_REGIMEN_SIMPLIFICADO = ReteIvaregimenSimplificado,
     }
 }

@@ -12,5 +12,18 @@ namespace EvvaRex.Modelos.Shared.Enums
         Impuestosambientales = 5,
         ImpuestosSaludablesBebidasAzucaradas = 6,
         ImpuestosSaludablesAlimentosUltraprocesados = 7,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Consumo = 8,
+        ConsumoFacturaDetalle = 9,
+        Descuento = 10,
+        Retencion = 11,
+        ValorFijo = 12,
+        ValorFijoImpoconsumo = 13,
+        IVA = Iva,
+        // The tax calculation switches on these names for the stored type ids (004's own copy of this
+        // enum numbers IvaAIU 3 and ImpoconsumoAlimentosBebidas 4).
+        Porcentaje = Iva,
+        AIU = IvaObrasdeConstruccion,
+        Impoconsumo = ImpoconsumoEstablecimientosAlimentosBebidas,
     }
 }

@@ -7,6 +7,12 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// </summary>
         NoEncontrado=0,
         Contado,
-        Credito
+        Credito,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AccountingLines = 3,
+        DEBIT = 4,
+        None = 5,
+        Cash = Contado,
+        Pago_de_contado = Contado,
     }
 }

@@ -9,6 +9,10 @@ namespace EvvaRex.Modelos.Shared.Inventario
         SinAjuste = NoRequiereAjuste,
         DiferenciasCantidad = Cantidad,
         SoloCosto = Costo,
-        Variacion = CostoCantidad
+        Variacion = CostoCantidad,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AsientoEnDosPasos = 4,
+        AsientoEnUnPaso = 5,
+        DosAsientosEnUnPaso_UnValor_Invertido = 6,
     }
 }

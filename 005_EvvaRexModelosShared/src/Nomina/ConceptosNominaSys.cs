@@ -99,6 +99,17 @@ namespace EvvaRex.Modelos.Shared.Nomina
         DiasIncapLaboral = IncapacidadLaboral,
         DiasIncapProfesional = IncapacidadProfesional,
         DiasLicenciaRemunerada = LicenciaRemunerada,
-        DiasLicenciaMaternindadPaternidad = LicenciaMaternidadPaternidad
+        DiasLicenciaMaternindadPaternidad = LicenciaMaternidadPaternidad,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        BasicoNoFactorSalarial = 39,
+        HorasDiaBasicoDia = 40,
+        InasistenciaPorMaternidadPaternidadAdoptante = 41,
+        PagareentrediaysenpagosrequierenlosdiasProporcionalesdisMINdias = 42,
+        SalarioDiario = 43,
+        SalarioEmpleado = 44,
+        SalarioHora = 45,
+        SalarioIntegral = 46,
+        SueldoHorasPeriodoActual = 47,
+        UnidadfUncional = 48,
     }
 }

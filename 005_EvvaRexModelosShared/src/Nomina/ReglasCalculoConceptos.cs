@@ -28,8 +28,16 @@ namespace EvvaRex.Modelos.Shared.Nomina
         AsociadaAlConcepto=15,
         AplicarPorcentajeEmpleadorSiSalarioMayor10Minimos=16,
         CalculoCesantias = 17,
-        CalculoInteresesCesantias=18
-
-
+        CalculoInteresesCesantias=18,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Lote_AlimentacionEnEspecieOtros = 19,
+        Lote_AlimentacionEnEspecieQNS = 20,
+        Lote_AuxiliotransporteMinSal = 21,
+        Lote_SiempreUsarValorBase = 22,
+        Lote_ValorInicialSinAuxTransp = 23,
+        Novedad_Cantidad = 24,
+        Novedad_Embargos = 25,
+        Novedad_Horas = 26,
+        Novedad_NumDias = 27,
     }
 }

@@ -34,6 +34,7 @@ namespace EvvaRex.Modelos.Shared.Nomina
         DominicalHEF = ExtraDiurnoFestivo,
         DominicalFestivoOrdinaria = ExtraDiurnoFestivo,
         DominicalHEN = ExtraNocturnoFestivo,
-        DominicalFestivoNocturna = ExtraNocturnoFestivo
+        DominicalFestivoNocturna = ExtraNocturnoFestivo,
+        NocturnaEextra = ExtraNocturna,
     }
 }

@@ -13,6 +13,13 @@ namespace EvvaRex.Modelos.Shared.Security
         [Description("Supervision request mandatory")]
         Assisted,
         // members the document engine (EngineFuncs) uses
-        RaiseException
+        RaiseException,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AsUser = 3,
+        Normal = 4,
+        Or = 5,
+        Simple = 6,
+        Standard = 7,
+        NoThrow = Silent,
     }
 }

@@ -6,6 +6,8 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public enum AccionClonarEtiquetas
     {
         SoloAgregarNuevas,
-        ForzarConicidenciaTotal
+        ForzarConicidenciaTotal,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ClonarTodasPredeterminadas = 2,
     }
 }

@@ -33,6 +33,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		/// El ciclo indica todos los días del rango de fechas
 		/// </summary>
 		ContieneElCiclo,
+        IniAndFin = ContenidaEnCiclo,
+        Fin = FinalizaEnCiclo,
+        Inicio = IniciaEnCiclo,
+        IniFin = ContieneElCiclo,
 	}
 
 	/// <summary>

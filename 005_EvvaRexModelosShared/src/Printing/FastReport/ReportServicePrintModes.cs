@@ -9,7 +9,13 @@ namespace EvvaRex.Modelos.Shared.Printing.FastReport
         Append,
         Preview,
         Queue,
-        PrintDocumentDirect
+        PrintDocumentDirect,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Dinamico = 5,
+        Print = 6,
+        PrintWithoutConfiguration = 7,
+        PrintDirect = PrintDocumentDirect,
+        MostrarUsuario = Preview,
     }
     public enum ModoProceso
     {
