@@ -1,6 +1,5 @@
 using System;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Windows;
 
 namespace EvvaRex.Infrastructure.Tenancy;
 

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.DataProtection;
 using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Configuration;
 using Microsoft.IdentityModel.Tokens;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
@@ -19,18 +20,23 @@ public class LoginService
 {
     public const string SqlAuthSessionKeyPrefix = "SqlAuth_Session_";
     public const string SqlAuthStationKeyPrefix = "SqlAuth_Station_";
+    /// <summary>Setting that holds the key the tokens are signed with; the host checks them under the same one.</summary>
+    public const string JwtSigningKeySetting = "Jwt:SigningKey";
 
     private readonly ITenantConnectionResolver _tenantResolver;
     private readonly ITenantSetupService _tenantSetupService;
     private readonly IMemoryCache _cache;
     private readonly IDataProtector _protector;
+    private readonly IConfiguration _configuration;
 
     public LoginService(
         ITenantConnectionResolver tenantResolver,
         ITenantSetupService tenantSetupService,
         IMemoryCache cache,
-        IDataProtectionProvider dataProtectionProvider)
+        IDataProtectionProvider dataProtectionProvider,
+        IConfiguration configuration)
     {
+        _configuration = configuration;
         _tenantResolver = tenantResolver;
         _tenantSetupService = tenantSetupService;
         _cache = cache;
@@ -151,7 +157,7 @@ public class LoginService
             new Claim("SessionId", sessionId)
         };
 
-        var key = new SymmetricSecurityKey(Encoding.UTF8.GetBytes("SuperSecretKeyThatNeedsToBeReplacedWithConfigurationValue!"));
+        var key = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration[JwtSigningKeySetting]));
         var creds = new SigningCredentials(key, SecurityAlgorithms.HmacSha256);
 
         var token = new JwtSecurityToken(

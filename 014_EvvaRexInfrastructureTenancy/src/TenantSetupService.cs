@@ -7,7 +7,6 @@ using EvvaRex.Modelos.Shared.Api2;
 using EvvaRex.Modelos.Shared.Api2.CustomerCareClient;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Windows;
 using System;
 using System.Collections.Generic;
 using System.IO;
