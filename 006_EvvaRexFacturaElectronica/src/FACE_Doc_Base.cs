@@ -8,14 +8,14 @@ using System.Xml.Serialization;
 using EvvaRex.BussinessObjects.DataRepository;
 using UblSharp;
 using UblSharp.UnqualifiedDataTypes;
-using DateExtensions = EvvaRex.Helpers.DateExtensions;
+using DateExtensions = EvvaRex.Modelos.Shared.Extensions.DateExtensions;
 
 using System;
 using System.Threading.Tasks;
-using static EvvaRex.FacturaElectronica.Enums.RubroFiscal;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.FacturaElectronica.Nomina;
+using EvvaRex.FacturaElectronica.Nomina.Types;
 using EvvaRex.Helpers;
 using System.Collections.Generic;
 using CentroDeNotificaciones = EvvaRex.Modelos.Shared.CentroDeNotificaciones;
@@ -44,7 +44,7 @@ namespace EvvaRex.FacturaElectronica
         /// <summary>
         /// Defaults to a plain invoice; subclasses overwrite it in their constructor or requisites.
         /// </summary>
-        public FACE_TipoDocumento TipoDocumento { get; set; } = FACE_TipoDocumento.Invoce;
+        public FACE_TipoDocumento TipoDocumento { get; set; } = FACE_TipoDocumento.Invoice;
         public Ambiente Ambiente { get; set; }
         public FACEDocInfo DocInfo { get; set; }
         public FACEDocInfoComun DocInfoComun { get; set; }
@@ -91,7 +91,7 @@ namespace EvvaRex.FacturaElectronica
             List<FACE_TipoDocumento> docsRequierenDocreferencia = new(){
             FACE_TipoDocumento.CreditNote,
             FACE_TipoDocumento.DebitNote,
-            FACE_TipoDocumento.NotaAjusteDocumentoSoporte
+            FACE_TipoDocumento.DocumentoSoporteNotaAjuste
             };
             DocInfo = await BussinessObjects.DataRepository.FACERepository.GetFaceInfoByIdAsync(StrIdDocumento, docsRequierenDocreferencia.Contains(TipoDocumento), infoComun, Context);
             // DatFechaDocumento is cast without a null check, so a header without a date throws

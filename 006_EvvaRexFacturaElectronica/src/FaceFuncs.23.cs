@@ -44,10 +44,5 @@ namespace EvvaRex.FacturaElectronica
                 return await Get(idDoc, evento, context);
             }
         }
-        public static async Task<NominaIndividualTypeNovedad> GetNovedad(this IFaceDoc doc, string idDocNovedad)
-        {
-            var n = default(NominaIndividualTypeNovedad);
-            return n;
-        }
     }
 }

@@ -135,7 +135,7 @@ namespace EvvaRex.FacturaElectronica
         /// <summary>
         /// Obtiene la informacion Novedad
         /// </summary>
-        public static async Task<NominaIndividualTypeNovedad> GetNovedad(IFaceDoc doc, string idDocNovedad)
+        public static async Task<NominaIndividualTypeNovedad> GetNovedad(IFaceDoc doc, string idDocNovedad = null)
         {
             // Only adjustment or delete notes carry a novelty. For a plain document, null is
             // returned and the field is left out.
@@ -575,10 +575,6 @@ namespace EvvaRex.FacturaElectronica
             return devengados;
         }
 
-        public static decimal Round2(decimal value)
-        {
-            return Math.Round(value, 2);
-        }
 
         public static decimal Round0(decimal value)
         {

@@ -187,69 +187,6 @@ namespace EvvaRex.FacturaElectronica
             return new Task(a);
         }
 
-        public static async Task<string> SendBillSync(EvvaRex_FACE_SendQueue docInfo, EstadoProceso estado, DapperContext context)
-        {            
-            // With the internal test flag on, no file is touched and no service is called; a fake
-            // key is returned instead.
-            if (await Cache.GetParmAsync<bool>("FACE_InternalTestsEvvaRex", context, false)) return await EndFakeResponseZip();
-            return await EndResponseZip();
-
-            async Task<string> EndResponseZip()
-            {                
-                string zipKey = null;
-                try
-                {
-                    var cloudDrive = await GetCloudDrivePath(context);
-                    var zipPath = Path.Combine(cloudDrive, docInfo.NombreArchivoZip);
-                    var xmlPath = $"{Path.Combine(cloudDrive, docInfo.NombreArchivoXML)}.xml";
-                    
-                    // The XML is recalculated and rewritten to disk before zipping, so the zip
-                    // always contains the rewritten file, not the stored one.
-                    XmlHelper.Recalcular(File.ReadAllText(xmlPath), out var uuid, true, out var newXmlBytes);
-                    File.WriteAllBytes(xmlPath, newXmlBytes);
-                    // The zip call is not awaited. The zip file may still be being written when it
-                    // is read just below.
-                    ZipHelper.ZipFileAsync(zipPath, new[] { xmlPath }, continuarSiYaExisteZip: false, false, true);
-
-                    var request = new SendBillSyncRequest()
-                    {
-                        ContentFile = Convert.ToBase64String(File.ReadAllBytes(zipPath)),
-                        FileName = docInfo.NombreArchivoZip
-                    };
-                    using (var cls = await ApiCustCareSingleton.GetClient())
-                    {
-                        var w = await cls.FacturacionElectronicaAsync(cls.ParameterName, request);
-                        var q = VerificarRespuesta(w.Data.RawString());
-                        zipKey = q;
-                    }
-                }
-                catch (Exception e)
-                {
-                    estado.AddInconsistencia("", $"FaceFuncs.SendBillSync({docInfo.StrIdDocumento})", e);
-                }
-
-                return zipKey;
-            }
-
-            async Task<string> EndFakeResponseZip()
-            {
-                await Task.Delay(3000);
-                var now = CurrentTime(context);
-                // The fake key takes two digits of seconds plus three of milliseconds. At 07.045 s
-                // it gives "07045", so "Fake_FE_07045" for module 7.
-                var numbers = now.Second.ToString("00") + now.Millisecond.ToString("000");
-                // Module ids other than 7, 4, 17 and 18 return null, and the caller treats that as
-                // a failed send.
-                return docInfo.IntIdModulo switch
-                {
-                    7 => $"Fake_FE_{numbers}",
-                    4 => $"Fake_DS_{numbers}",
-                    17 => $"Fake_NC_{numbers}",
-                    18 => $"Fake_ND_{numbers}",
-                    _ => null,
-                };
-            }
-        }
 
         public static async Task<string> ProcesarDianResponse(
             EvvaRex_FACE_SendQueue docInfo, 
@@ -344,31 +281,6 @@ namespace EvvaRex.FacturaElectronica
             return statusCode;
         }
 
-        public static async Task<bool> GetAdquirienteAsync(Merlin_Contratos tercero, DapperContext context)
-        {
-            try
-            {
-                using (ApiCustCareSingleton.ConfiguraDataCenterBaseUrl(ApiCustCareSingleton.InternalName.CustCareService))
-                using (var api = await ApiCustCareSingleton.GetApi())
-                {                    
-                    var servicioTercero = await api.FacturacionElectronica.GetClienteConRegistroExitosoAsync(tercero.StrNit);
-                    // The customer's email is written into every parameter row matching the NIT,
-                    // using the value returned by the service.
-                    await context.UpdateAsync(new  EvvaRex_FACE_Parametros()
-                    {
-                        FACE_CorreoElectronico = servicioTercero.Data.CorreoElectronico
-                    }, x => new { x.FACE_CorreoElectronico }, 
-                    new EvvaRex_FACE_Parametros() { 
-                        StrNit = tercero.StrNit });
-                    
-                    return servicioTercero.Success;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            return false;
-        }
 
         public static async Task ReportarNombresYApellidosAsync(DapperContext context)
         {

@@ -32,7 +32,7 @@ namespace EvvaRex.FacturaElectronica
     using UblSharp.UnqualifiedDataTypes;
     using static EvvaRex.BussinessObjects.DataRepository.CurrencyExtensions;
     using static EvvaRex.FacturaElectronica.FaceFuncsGen;
-    using XmlSerializerFactory = EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl.XmlSerializerFactory;
+    using XmlSerializerFactory = EvvaRex.FacturaElectronica.DianExtensions.XmlSerializerFactory;
     #endregion
 
     public static partial class FaceFuncsGen

@@ -1,5 +1,6 @@
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.FacturaElectronica.Nomina;
+using EvvaRex.FacturaElectronica.Nomina.Types;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;

@@ -605,7 +605,7 @@ namespace EvvaRex.FacturaElectronica.DianFaceService
 
     [DebuggerStepThrough]
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
-    public class WcfDianCustomerServicesClient : ClientBase<IWcfDianCustomerServices>, IWcfDianCustomerServices
+    public partial class WcfDianCustomerServicesClient : ClientBase<IWcfDianCustomerServices>, IWcfDianCustomerServices
     {
         public WcfDianCustomerServicesClient()
         {
@@ -617,12 +617,12 @@ namespace EvvaRex.FacturaElectronica.DianFaceService
         }
 
         public WcfDianCustomerServicesClient(string endpointConfigurationName, string remoteAddress) :
-                base(endpointConfigurationName, remoteAddress)
+                base(GetBindingForEndpoint(endpointConfigurationName), new EndpointAddress(remoteAddress))
         {
         }
 
         public WcfDianCustomerServicesClient(string endpointConfigurationName, EndpointAddress remoteAddress) :
-                base(endpointConfigurationName, remoteAddress)
+                base(GetBindingForEndpoint(endpointConfigurationName), remoteAddress)
         {
         }
 

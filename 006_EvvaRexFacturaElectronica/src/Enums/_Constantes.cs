@@ -51,6 +51,8 @@ namespace EvvaRex.FacturaElectronica.Enums
         /// </summary>
         public const string schemaLocationNs = "urn:oasis:names:specification:ubl:schema:xsd:Invoice-2     http://docs.oasis-open.org/ubl/os-UBL-2.1/xsd/maindoc/UBL-Invoice-2.1.xsd";
         public const string dsNs = "http://www.w3.org/2000/09/xmldsig#";
+        public const string NominaIndividualNs = "dian:gov:co:facturaelectronica:NominaIndividual";
+        public const string NominaIndividualDeAjusteNs = "dian:gov:co:facturaelectronica:NominaIndividualDeAjuste";
 
         /// <summary>
         /// XPath positions start at 1, so [2] selects the second UBLExtension. The fe and ext
@@ -103,6 +105,8 @@ namespace EvvaRex.FacturaElectronica.Enums
         public static UblNameSpace InvoiceSpec2 = new UblNameSpace("", InvoiceSpec2Ns);
         public static UblNameSpace CrNoteSpec2 = new UblNameSpace("", CrNoteNSpec2Ns);
         public static UblNameSpace DbNoteSpec2 = new UblNameSpace("", DbNoteNSpec2Ns);
+        public static UblNameSpace NominaIndividual = new UblNameSpace("", NominaIndividualNs);
+        public static UblNameSpace NominaIndividualDeAjuste = new UblNameSpace("", NominaIndividualDeAjusteNs);
 
         public static UblNameSpace cac = new UblNameSpace("cac", cacNs);
         public static UblNameSpace cbc = new UblNameSpace("cbc", cbcNs);
@@ -131,25 +135,4 @@ namespace EvvaRex.FacturaElectronica.Enums
     }
 
 
-    public enum Ambiente
-    {
-        Produccion = 1,
-        Pruebas = 2
-    }
-
-    /// <summary>
-    /// Values are explicit and not contiguous. Numbers stored or cast elsewhere rely on them
-    /// staying fixed.
-    /// </summary>
-    public enum FACE_TipoDocumento
-    {
-        NotAsigned = 0,
-        Invoice = 1,
-        InvoiceExport = 2,
-        ContingenceInvoice = 3,
-        CreditNote = 91,
-        DebitNote = 92,
-        ApplicationResponse = 93,
-        AttachedDocument = 94
-    }
 }
