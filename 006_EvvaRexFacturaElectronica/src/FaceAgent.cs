@@ -3,6 +3,7 @@ using Ionic.Zip;
 using NetVips;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
+using EvvaRex.BussinessObjects.Cripto;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
