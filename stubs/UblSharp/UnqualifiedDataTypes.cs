@@ -17,7 +17,10 @@ namespace UblSharp.UnqualifiedDataTypes
         [XmlAttribute] public string schemeVersionID { get; set; }
         [XmlAttribute] public string schemeDataURI { get; set; }
         [XmlAttribute] public string schemeURI { get; set; }
+        public IdentifierType() { }
+        public IdentifierType(string value) { Value = value; }
         public static implicit operator IdentifierType(string value) => value == null ? null : new IdentifierType { Value = value };
+        public static explicit operator string(IdentifierType value) => value?.Value;
         public override string ToString() => Value;
     }
 
@@ -25,7 +28,10 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public string Value { get; set; }
         [XmlAttribute] public string languageID { get; set; }
+        public TextType() { }
+        public TextType(string value) { Value = value; }
         public static implicit operator TextType(string value) => value == null ? null : new TextType { Value = value };
+        public static explicit operator string(TextType value) => value?.Value;
         public override string ToString() => Value;
     }
 
@@ -33,7 +39,10 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public string Value { get; set; }
         [XmlAttribute] public string languageID { get; set; }
+        public NameType() { }
+        public NameType(string value) { Value = value; }
         public static implicit operator NameType(string value) => value == null ? null : new NameType { Value = value };
+        public static explicit operator string(NameType value) => value?.Value;
         public override string ToString() => Value;
     }
 
@@ -49,7 +58,10 @@ namespace UblSharp.UnqualifiedDataTypes
         [XmlAttribute] public string languageID { get; set; }
         [XmlAttribute] public string listURI { get; set; }
         [XmlAttribute] public string listSchemeURI { get; set; }
+        public CodeType() { }
+        public CodeType(string value) { Value = value; }
         public static implicit operator CodeType(string value) => value == null ? null : new CodeType { Value = value };
+        public static explicit operator string(CodeType value) => value?.Value;
         public override string ToString() => Value;
     }
 
@@ -57,6 +69,8 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public decimal Value { get; set; }
         [XmlAttribute] public string currencyID { get; set; }
+        public AmountType() { }
+        public AmountType(decimal value) { Value = value; }
         public static implicit operator AmountType(decimal value) => new AmountType { Value = value };
     }
 
@@ -64,6 +78,8 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public decimal Value { get; set; }
         [XmlAttribute] public string unitCode { get; set; }
+        public QuantityType() { }
+        public QuantityType(decimal value) { Value = value; }
         public static implicit operator QuantityType(decimal value) => new QuantityType { Value = value };
     }
 
@@ -71,6 +87,8 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public decimal Value { get; set; }
         [XmlAttribute] public string unitCode { get; set; }
+        public MeasureType() { }
+        public MeasureType(decimal value) { Value = value; }
         public static implicit operator MeasureType(decimal value) => new MeasureType { Value = value };
     }
 
@@ -78,6 +96,8 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public decimal Value { get; set; }
         [XmlAttribute] public string format { get; set; }
+        public NumericType() { }
+        public NumericType(decimal value) { Value = value; }
         public static implicit operator NumericType(decimal value) => new NumericType { Value = value };
     }
 
@@ -85,6 +105,8 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public decimal Value { get; set; }
         [XmlAttribute] public string format { get; set; }
+        public PercentType() { }
+        public PercentType(decimal value) { Value = value; }
         public static implicit operator PercentType(decimal value) => new PercentType { Value = value };
     }
 
@@ -92,6 +114,8 @@ namespace UblSharp.UnqualifiedDataTypes
     {
         [XmlText] public decimal Value { get; set; }
         [XmlAttribute] public string format { get; set; }
+        public RateType() { }
+        public RateType(decimal value) { Value = value; }
         public static implicit operator RateType(decimal value) => new RateType { Value = value };
     }
 

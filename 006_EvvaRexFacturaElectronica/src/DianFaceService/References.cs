@@ -612,7 +612,7 @@ namespace EvvaRex.FacturaElectronica.DianFaceService
         }
 
         public WcfDianCustomerServicesClient(string endpointConfigurationName) :
-                base(endpointConfigurationName)
+                base(new System.ServiceModel.Description.ServiceEndpoint(System.ServiceModel.Description.ContractDescription.GetContract(typeof(IWcfDianCustomerServices)), GetBindingForEndpoint(endpointConfigurationName), null))
         {
         }
 

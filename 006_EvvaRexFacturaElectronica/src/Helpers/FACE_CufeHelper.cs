@@ -25,8 +25,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
 
                 const string s = "";
                 var NumFac = Documento.IdDocumentoFACE;
-                var FecFac = FACE_CalcsHelper.FechaDocumento(Documento, "-");
-                var HorFac = FACE_CalcsHelper.HoraDocumento(Documento);
+                var FecFac = FaceFuncsGen.FechaDocumento(Documento, "-");
+                var HorFac = FaceFuncsGen.HoraDocumento(Documento);
                 var ValFac = FACE_CalcsHelper.ValorItemsFactura(Documento);
                 var CodImp1 = "01";
                 var ValImp1 = await FACE_CalcsHelper.ValorIva(Documento);
@@ -61,7 +61,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
         {
             // The value can be null when the hash failed, and the error is then already recorded
             // on the document.
-            var uuidPropiedad = new IdentifierType { Value = await GetCufe(), schemeID = FACE_CalcsHelper.GetProfileExecutionID(Documento), schemeName = UUIDAlgoritm };
+            var uuidPropiedad = new IdentifierType { Value = await GetCufe(), schemeID = FaceFuncsGen.GetProfileExecutionID(Documento), schemeName = UUIDAlgoritm };
             return uuidPropiedad;
         }
 

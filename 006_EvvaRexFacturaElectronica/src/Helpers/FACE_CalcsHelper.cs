@@ -1,0 +1,111 @@
+using EvvaRex.FacturaElectronica.Enums;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading.Tasks;
+using UblSharp.UnqualifiedDataTypes;
+
+namespace EvvaRex.FacturaElectronica
+{
+    /// <summary>
+    /// Values the DIAN documents and their CUFE/CUDE/QR strings are built from: document totals and
+    /// taxes as DIAN writes them (two decimals, point separator), the issuer's and acquirer's
+    /// identification, the NIT check digit and the SHA-384 hash.
+    /// </summary>
+    public static class FACE_CalcsHelper
+    {
+        public const string CodigoIva = "01";
+        public const string CodigoIca = "03";
+        public const string CodigoImpuestoNacionalAlConsumo = "04";
+
+        /// <summary>Amount as DIAN writes it in CUFE/CUDE and QR strings: rounded half away from zero to two decimals, with a point.</summary>
+        public static string FormatoValor(decimal value) => Math.Round(value, 2, MidpointRounding.AwayFromZero).ToString("0.00", CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// Groups the document's tax lines by DIAN tax code into ImpuestosCUFE, one entry per code with
+        /// the summed base and value.
+        /// </summary>
+        public static Task ConsolidarImpuestosCUFE(IFaceDoc doc)
+        {
+            doc.ImpuestosCUFE = (doc.ImpuestosTotales ?? new List<RubroImpuesto>())
+                .GroupBy(x => x.RubroCUFE)
+                .OrderBy(g => g.Key)
+                .Select(g => new RubroImpuesto
+                {
+                    RubroCUFE = g.Key,
+                    BaseImpuesto = g.Sum(x => x.BaseImpuesto),
+                    ValorImpuesto = g.Sum(x => x.ValorImpuesto),
+                    ValorCUFE = FormatoValor(g.Sum(x => x.ValorImpuesto)),
+                }).ToList();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Sum of the lines' LineExtensionAmount (the document's item value).</summary>
+        public static string ValorItemsFactura(IFaceDoc doc) => FormatoValor(doc.Totales.ValorItems);
+
+        /// <summary>The document total (LegalMonetaryTotal/PayableAmount).</summary>
+        public static string ValotTotalDocumento(IFaceDoc doc) => FormatoValor(doc.Totales.ValorTotal);
+
+        public static Task<string> ValorIva(IFaceDoc doc) => Task.FromResult(ValorImpuesto(doc, CodigoIva));
+        public static Task<string> ValorImpuestoNacionalAlConsumo(IFaceDoc doc) => Task.FromResult(ValorImpuesto(doc, CodigoImpuestoNacionalAlConsumo));
+        public static Task<string> ValorImpuestoICA(IFaceDoc doc) => Task.FromResult(ValorImpuesto(doc, CodigoIca));
+
+        /// <summary>Every tax but IVA, summed (the QR's ValOtroIm).</summary>
+        public static Task<string> ValorImpuestosQueNoSonIVA(IFaceDoc doc) =>
+            Task.FromResult(FormatoValor((doc.ImpuestosCUFE ?? new List<RubroImpuesto>()).Where(x => x.RubroCUFE != CodigoIva).Sum(x => x.ValorImpuesto)));
+
+        private static string ValorImpuesto(IFaceDoc doc, string codigo) =>
+            FormatoValor((doc.ImpuestosCUFE ?? new List<RubroImpuesto>()).Where(x => x.RubroCUFE == codigo).Sum(x => x.ValorImpuesto));
+
+        /// <summary>The issuer's NIT, digits only and without its check digit.</summary>
+        public static Task<string> NitFacturador(this IFaceDoc doc) => Task.FromResult(SoloNumero(doc.DocInfo.Empresa.StrNit));
+
+        /// <summary>The acquirer's identification: the document's contract (NumIdContrato of the header).</summary>
+        public static string NitAdquiriente(IFaceDoc doc)
+        {
+            var tercero = doc.DocInfo.Terceros.First(x => x.NumIdContrato == doc.DocInfo.EncabezadoDoc.NumIdContrato);
+            return SoloNumero(tercero.StrNitUsuario);
+        }
+
+        /// <summary>The check digit of the issuer's NIT.</summary>
+        public static async Task<string> GetDigitoVerificacion(this IFaceDoc doc) => DigitoVerificacion(await NitFacturador(doc)).ToString(CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// DIAN's NIT check digit: the digits, from the right, are weighted 3, 7, 13, 17, 19, 23, 29, 37,
+        /// 41, 43, 47, 53, 59, 67, 71; the sum modulo 11 gives the digit itself when it is 0 or 1, else
+        /// 11 less it.
+        /// </summary>
+        public static int DigitoVerificacion(string nit)
+        {
+            int[] pesos = { 3, 7, 13, 17, 19, 23, 29, 37, 41, 43, 47, 53, 59, 67, 71 };
+            string digitos = SoloNumero(nit);
+            if (digitos.Length == 0 || digitos.Length > pesos.Length) throw new ArgumentException(nameof(nit));
+            int suma = 0;
+            for (int i = 0; i < digitos.Length; i++)
+            {
+                suma += (digitos[digitos.Length - 1 - i] - '0') * pesos[i];
+            }
+            int residuo = suma % 11;
+            return residuo > 1 ? 11 - residuo : residuo;
+        }
+
+        /// <summary>The part before a check digit separator ("-"), digits only.</summary>
+        private static string SoloNumero(string nit)
+        {
+            string s = (nit ?? string.Empty).Trim();
+            int guion = s.IndexOf('-');
+            if (guion >= 0) s = s.Substring(0, guion);
+            return new string(s.Where(char.IsDigit).ToArray());
+        }
+
+        /// <summary>SHA-384 of the UTF-8 text, as lowercase hexadecimal (CUFE, CUDE, CUNE, software security code).</summary>
+        public static string GetSHA384(string text) => Convert.ToHexString(SHA384.HashData(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+
+        /// <summary>The text cut to the length DIAN allows for the element.</summary>
+        public static TextType StringToTextType(string text, int maxLength) =>
+            new TextType { Value = text == null || text.Length <= maxLength ? text : text.Substring(0, maxLength) };
+    }
+}
