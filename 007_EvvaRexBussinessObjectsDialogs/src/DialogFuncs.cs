@@ -6,15 +6,14 @@ using System.Threading.Tasks;
 using System.Linq;
 using EvvaRex.Tools.Dapper;
 using System.Windows;
-using static EvvaRex.Modelos.Shared.Base.Extension;
 using static EvvaRex.Tools.Dapper.VldConstants;
-using static EvvaRex.Modelos.Shared.Base.Resources;
 using System.ComponentModel.DataAnnotations;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Base = EvvaRex.Modelos.Shared.Base;
 using static EvvaRex.Modelos.Shared.Base.Errors;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 
 namespace EvvaRex.BussinessObjects.Dialogs
 {

@@ -1,4 +1,4 @@
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -7,6 +7,7 @@ using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
