@@ -1,11 +1,7 @@
-using EvvaRex.BussinessObjects.Commands;
 using EvvaRex.BussinessObjects.Dialogs;
-using EvvaRex.BussinessObjects.Wpf;
 using EvvaRex.Common.Proccess;
-using EvvaRex.Common.Utils;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.CrossPlatform;
-using EvvaRex.Modelos.Shared.Database;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System.Windows;

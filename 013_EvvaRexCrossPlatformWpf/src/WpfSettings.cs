@@ -1,6 +1,5 @@
 using EvvaRex.Common.Proccess;
 using EvvaRex.Modelos.Shared.CrossPlatform;
-using EvvaRex.Modelos.Shared.DataBase;
 using EvvaRex.Modelos.Shared.Tests;
 using EvvaRex.Modelos.Transaccional;
 
