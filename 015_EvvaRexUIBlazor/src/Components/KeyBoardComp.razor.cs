@@ -136,7 +136,7 @@ namespace EvvaRex.UI.Blazor.Components
 
         /// <summary>
         /// Modo de captura efectivo del textbox.
-        /// Móvil y tablet: la preferencia guardada en <see cref="PreferenciasUsuarioEnum.TecladoMovil"/>
+        /// Móvil y tablet: la preferencia guardada en <see cref="PreferenciasUsuarioEnum.UiKeyboardMode"/>
         /// decide si el estándar es <see cref="KeyboardUiMode.Device"/> u <see cref="KeyboardUiMode.OnScreen"/>.
         /// Escritorio y numéricos: siempre <see cref="KeyboardUiMode.OnScreen"/>.
         /// </summary>
@@ -324,7 +324,7 @@ namespace EvvaRex.UI.Blazor.Components
         {
             // Only the mobile keyboard preference matters. An explicit UiMode parameter overrides
             // the stored preference, so changes are ignored in that case.
-            if (preference != PreferenciasUsuarioEnum.TecladoMovil || UiMode.HasValue) return;
+            if (preference != PreferenciasUsuarioEnum.UiKeyboardMode || UiMode.HasValue) return;
 
             try
             {
@@ -475,7 +475,7 @@ namespace EvvaRex.UI.Blazor.Components
         {
             try
             {
-                var stored = await UserPreferences.GetAsync<int>(PreferenciasUsuarioEnum.TecladoMovil, 1, null);
+                var stored = await UserPreferences.GetAsync<int>(PreferenciasUsuarioEnum.UiKeyboardMode, 1, null);
                 // A stored 0 means OnScreen. Any other value, the default of 1, or a read failure
                 // all mean Device.
                 _storedMode = stored == 0 ? KeyboardUiMode.OnScreen : KeyboardUiMode.Device;

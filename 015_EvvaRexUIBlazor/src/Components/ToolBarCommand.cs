@@ -51,6 +51,12 @@ namespace EvvaRex.UI.Blazor.Components
             EventCallback = command;
             Disabled = disabled;
         }
+        public ToolBarCommand(string icon, EventCallback commandCallBack, ButtonStyle buttonStyle = ButtonStyle.Primary)
+        {
+            Icon = icon;
+            ButtonStyle = buttonStyle;
+            EventCallback = commandCallBack;
+        }
         #endregion
 
         #region props

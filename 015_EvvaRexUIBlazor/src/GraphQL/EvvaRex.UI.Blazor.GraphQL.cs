@@ -144,7 +144,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public partial class GetCatalogoItems_GetCatalogoItems_Items_Merlin_vw_BR_ConceptosFacturacion
         : global::System.IEquatable<GetCatalogoItems_GetCatalogoItems_Items_Merlin_vw_BR_ConceptosFacturacion>, IGetCatalogoItems_GetCatalogoItems_Items_Merlin_vw_BR_ConceptosFacturacion
-        , global::EvvaRex.Modelos.Shared.IMerlin_vw_BR_ConceptosFacturacionCore
+        , global::EvvaRex.UI.Blazor.GraphQL.IMerlin_vw_BR_ConceptosFacturacionCore
     {
         public GetCatalogoItems_GetCatalogoItems_Items_Merlin_vw_BR_ConceptosFacturacion(
             decimal numIdConcepto,
@@ -593,7 +593,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public partial class GetCatalogoItems_GetCatalogoItems_Condiciones_Merlin_vw_BR_Condiciones
         : global::System.IEquatable<GetCatalogoItems_GetCatalogoItems_Condiciones_Merlin_vw_BR_Condiciones>, IGetCatalogoItems_GetCatalogoItems_Condiciones_Merlin_vw_BR_Condiciones
-        , global::EvvaRex.Modelos.Shared.IMerlin_vw_BR_CondicionesCore
+        , global::EvvaRex.UI.Blazor.GraphQL.IMerlin_vw_BR_CondicionesCore
     {
         public GetCatalogoItems_GetCatalogoItems_Condiciones_Merlin_vw_BR_Condiciones(
             int intIdCondicion,

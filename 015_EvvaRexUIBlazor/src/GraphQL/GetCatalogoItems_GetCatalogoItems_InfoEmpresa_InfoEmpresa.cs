@@ -2,7 +2,6 @@ using System;
 using StrawberryShake;
 using System.Text.Json;
 using System.Runtime.CompilerServices;
-using EvvaRex.UI.Blazor.GraphQL.Json;
 
 namespace EvvaRex.UI.Blazor.GraphQL
 {

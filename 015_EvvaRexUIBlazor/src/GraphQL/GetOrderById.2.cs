@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
-using EvvaRex.Modelos.Shared.BaseDatos;
 using StrawberryShake;
 using StrawberryShake.Transport.Http;
 using StrawberryShake.Transport.WebSockets;
@@ -432,7 +431,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public class GetOrderById_GetOrderById_EstadoValidar_ListaInconsistencias_InfoEstado : global::System.IEquatable<global::EvvaRex.UI.Blazor.GraphQL.GetOrderById_GetOrderById_EstadoValidar_ListaInconsistencias_InfoEstado>, global::EvvaRex.UI.Blazor.GraphQL.IGetOrderById_GetOrderById_EstadoValidar_ListaInconsistencias_InfoEstado
     {
-        public GetOrderById_GetOrderById_EstadoValidar_ListaInconsistencias_InfoEstado(string? descripcion, int errorCode, global::EvvaRex.Modelos.Shared.BaseDatos.TipoInconsistencia tipo)
+        public GetOrderById_GetOrderById_EstadoValidar_ListaInconsistencias_InfoEstado(string? descripcion, int errorCode, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia tipo)
         {
             Descripcion = descripcion;
             ErrorCode = errorCode;
@@ -443,7 +442,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
         
         public int ErrorCode { get; }
         
-        public global::EvvaRex.Modelos.Shared.BaseDatos.TipoInconsistencia Tipo { get; }
+        public global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Tipo { get; }
         
         public virtual global::System.Boolean Equals(global::EvvaRex.UI.Blazor.GraphQL.GetOrderById_GetOrderById_EstadoValidar_ListaInconsistencias_InfoEstado? other)
         {

@@ -11,7 +11,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
     public class GetOrderById_GetOrderById_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo : global::System.IEquatable<GetOrderById_GetOrderById_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo>, IGetOrderById_GetOrderById_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo, IGetOrderById_GetOrderById_DocInfo_Tickets_SecurityTaskInfo, ISecurityFlagInfoCore
     {
         public GetOrderById_GetOrderById_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo(
-            EvvaRex.Modelos.Shared.SecurityFlags flag,
+            global::EvvaRex.UI.Blazor.GraphQL.SecurityFlags flag,
             bool supervisable,
             string? askText,
             double ticketId)
@@ -22,7 +22,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
             TicketId = ticketId;
         }
 
-        public EvvaRex.Modelos.Shared.SecurityFlags Flag { get; }
+        public global::EvvaRex.UI.Blazor.GraphQL.SecurityFlags Flag { get; }
 
         public bool Supervisable { get; }
 

@@ -13,7 +13,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
         public GetOrderById_GetOrderById_MovimientoCaja_EstadoValidar_ListaInconsistencias_InfoEstado(
             string? descripcion,
             int errorCode,
-            EvvaRex.Modelos.Shared.TipoInconsistencia tipo)
+            global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia tipo)
         {
             Descripcion = descripcion;
             ErrorCode = errorCode;
@@ -24,7 +24,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
 
         public int ErrorCode { get; }
 
-        public EvvaRex.Modelos.Shared.TipoInconsistencia Tipo { get; }
+        public global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Tipo { get; }
 
         /// <summary>
         /// All three fields must match. Descripcion is compared ordinally, and a null equals only

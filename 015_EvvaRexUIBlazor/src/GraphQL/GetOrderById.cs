@@ -9,9 +9,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
     using global::StrawberryShake.Json;
     using global::StrawberryShake.Transport;
     using global::StrawberryShake.Transport.Http;
-    using global::StrawberryShake.Transport.Subscriptions;
     using global::StrawberryShake.Razor;
-    using global::StrawberryShake.Razor.Subscriptions;
     using global::StrawberryShake.Serialization;
     using global::EvvaRex.UI.Blazor.GraphQL;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using StrawberryShake.Serialization;
-using Locations;
 
 namespace EvvaRex.UI.Blazor.GraphQL
 {

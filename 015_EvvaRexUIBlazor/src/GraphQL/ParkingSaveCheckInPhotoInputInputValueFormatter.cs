@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text.Json;
 using StrawberryShake.Serialization;
-using Locations;
 
 namespace EvvaRex.UI.Blazor.GraphQL
 {

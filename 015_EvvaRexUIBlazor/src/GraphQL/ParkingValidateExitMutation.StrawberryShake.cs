@@ -131,7 +131,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
         public async global::System.Threading.Tasks.Task<global::StrawberryShake.IOperationResult<
                 global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExitResult>>
             ExecuteAsync(
-                global::EvvaRex.Modelos.Shared.Parking.ParkingValidateExitInput input,
+                global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitInput input,
                 global::System.Threading.CancellationToken cancellationToken = default)
         {
             // The request is built first so a null input throws before any interceptor runs or
@@ -166,7 +166,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
         public global::System.IObservable<global::StrawberryShake.IOperationResult<
                 global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExitResult>>
             Watch(
-                global::EvvaRex.Modelos.Shared.Parking.ParkingValidateExitInput input,
+                global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitInput input,
                 global::StrawberryShake.ExecutionStrategy? strategy = default)
         {
             global::StrawberryShake.OperationRequest request = CreateRequest(input);
@@ -178,7 +178,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
         }
 
         private global::StrawberryShake.OperationRequest CreateRequest(
-            global::EvvaRex.Modelos.Shared.Parking.ParkingValidateExitInput input)
+            global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitInput input)
         {
             var variables = new global::System.Collections.Generic.Dictionary<string, object?>();
             // The key must equal the variable name in the document, otherwise the server sees the
@@ -202,7 +202,7 @@ namespace EvvaRex.UI.Blazor.GraphQL
         }
 
         private object? FormatInput(
-            global::EvvaRex.Modelos.Shared.Parking.ParkingValidateExitInput value)
+            global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitInput value)
         {
             // The input is declared non-null in the document, so a null is rejected locally rather
             // than sent.

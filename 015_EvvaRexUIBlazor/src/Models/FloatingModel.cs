@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using EvvaRex.Modelos.Shared.Account;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using Radzen;

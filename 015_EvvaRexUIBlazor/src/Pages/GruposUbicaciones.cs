@@ -17,7 +17,7 @@ namespace EvvaRex.UI.Blazor.Pages
     using System.Text.Json;
     using EvvaRex.UI.Blazor.GraphQL;
     using EvvaRex.UI.Blazor.GraphQL.State;
-    using EvvaRex.UI.Blazor.Data;
+    
     using Radzen.Blazor;
     using EvvaRex.Modelos.Shared.Transaccional;
     using EvvaRex.Modelos.Shared.Contracts;
@@ -74,7 +74,7 @@ namespace EvvaRex.UI.Blazor.Pages
     [Inject]
     private IJSRuntime JSRuntime { get; set; }
 
-    [Inject] private IJalsaliaService JalsaliaService {get; set;}
+    [Inject] private IAbhService JalsaliaService {get; set;}
 
     /// <summary>
     /// Stays null until a valid response arrives; an invalid response never replaces it.

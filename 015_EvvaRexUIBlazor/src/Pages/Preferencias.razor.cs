@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.UI.Blazor.Services;
+using EvvaRex.UI.Blazor.Components;
 using Microsoft.AspNetCore.Components;
 using Radzen;
 using Radzen.Blazor;
@@ -43,13 +44,13 @@ public class Preferencias : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         LayoutService.SetTitle("Preferencias");
-        keyboardMode = await UserPreferences.GetAsync(PreferenciasUsuarioEnum.KeyboardMode, 1);
+        keyboardMode = await UserPreferences.GetAsync(PreferenciasUsuarioEnum.UiKeyboardMode, 1);
         pickerItemMode =
-            await UserPreferences.GetAsync(PreferenciasUsuarioEnum.PickerItemCompletionMode, 1);
+            await UserPreferences.GetAsync(PreferenciasUsuarioEnum.UiPickerCloseModeItem, 1);
         pickerAdicionMode =
-            await UserPreferences.GetAsync(PreferenciasUsuarioEnum.PickerAdicionCompletionMode, 1);
+            await UserPreferences.GetAsync(PreferenciasUsuarioEnum.UiPickerCloseModeAdiciones, 1);
         pickerCondicionMode =
-            await UserPreferences.GetAsync(PreferenciasUsuarioEnum.PickerCondicionCompletionMode, 0);
+            await UserPreferences.GetAsync(PreferenciasUsuarioEnum.UiPickerCloseModeCondiciones, 0);
     }
 
     /// <summary>
@@ -61,25 +62,25 @@ public class Preferencias : ComponentBase
         keyboardMode = value;
         // If saving fails, the field already holds the new value, so the screen can show a choice
         // that was not stored.
-        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.KeyboardMode, value);
+        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.UiKeyboardMode, value);
     }
 
     private async Task OnPickerItemModeChangedAsync(int value)
     {
         pickerItemMode = value;
-        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.PickerItemCompletionMode, value);
+        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.UiPickerCloseModeItem, value);
     }
 
     private async Task OnPickerAdicionModeChangedAsync(int value)
     {
         pickerAdicionMode = value;
-        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.PickerAdicionCompletionMode, value);
+        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.UiPickerCloseModeAdiciones, value);
     }
 
     private async Task OnPickerCondicionModeChangedAsync(int value)
     {
         pickerCondicionMode = value;
-        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.PickerCondicionCompletionMode, value);
+        await UserPreferences.SetAsync(PreferenciasUsuarioEnum.UiPickerCloseModeCondiciones, value);
     }
 
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)

@@ -85,7 +85,7 @@ namespace EvvaRex.UI.Blazor.Pages
                 try
                 {
 
-                    lastResponse = await AbhService.GetUbicacionesAsync(tipoUbicacion: "M");
+                    lastResponse = await AbhService.GetUbicacionesAsync(tipo: "M");
 
                     if (lastResponse.IsValid)
                     {

@@ -39,17 +39,17 @@ public class AbhServiceClient : IAbhService
     /// the field from the response and tolerates missing data.
     /// </summary>
     public async Task<AppServicesResponse<List<Merlin_BR_Ubicaciones>?>> GetGruposUbicacionesAsync(string? tipo)
-        => await _helperService.ExecuteGql(
+        => await _helperService.ExecuteGql<IGetGruposUbicacionesResult, List<Merlin_BR_Ubicaciones>?>(
             () => _graphQlClient.GetGruposUbicaciones.ExecuteAsync(tipo),
             d => d?.GetGruposUbicaciones);
 
     public async Task<AppServicesResponse<List<Merlin_BR_Mesas>?>> GetUbicacionesAsync(string? tipo)
-        => await _helperService.ExecuteGql(
+        => await _helperService.ExecuteGql<IGetUbicacionesByTypeResult, List<Merlin_BR_Mesas>?>(
             () => _graphQlClient.GetUbicacionesByType.ExecuteAsync(tipo),
             d => d?.GetUbicacionesByType);
 
     public async Task<AppServicesResponse<DetalleUbicacion?>> GetDetalleUbicacionAsync(int idUbicacion)
-        => await _helperService.ExecuteGql(
+        => await _helperService.ExecuteGql<IGetDetalleUbicacionResult, DetalleUbicacion?>(
             () => _graphQlClient.GetDetalleUbicacion.ExecuteAsync(idUbicacion),
             d => d?.GetDetalleUbicacion);
 
@@ -62,7 +62,7 @@ public class AbhServiceClient : IAbhService
         {
             // Returning from inside try still runs the finally after the awaited result is ready,
             // so NotBussy happens after the response arrives, not before.
-            return await _helperService.ExecuteGql(
+            return await _helperService.ExecuteGql<IGetOrderByIdResult, DocModel>(
                 () => _graphQlClient.GetOrderById.ExecuteAsync(orderId, idUbicacion),
                 d => d?.GetOrderById);
         }
@@ -73,12 +73,12 @@ public class AbhServiceClient : IAbhService
     }
 
     public async Task<AppServicesResponse<EvvaRex_InMemoryCatalogAux?>> GetItemsCatalog()
-        => await _helperService.ExecuteGql(
+        => await _helperService.ExecuteGql<IGetCatalogoItemsResult, EvvaRex_InMemoryCatalogAux?>(
             () => _graphQlClient.GetCatalogoItems.ExecuteAsync(),
             d => d?.GetCatalogoItems);
 
     public async Task<AppServicesResponse<DocModel?>> AddOrder(int idUbicacion)
-        => await _helperService.ExecuteGql(
+        => await _helperService.ExecuteGql<IAgregarPedidoUbicacionResult, DocModel?>(
             () => _graphQlClient.AgregarPedidoUbicacion.ExecuteAsync(idUbicacion),
             d => d?.AgregarPedidoUbicacion);
 
@@ -89,7 +89,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildDocModelInput(docModel);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IConfirmarPedidoAbhResult, InfoUbicacion?>(
             () => _graphQlClient.ConfirmarPedidoAbh.ExecuteAsync(input),
             d => d?.ConfirmarPedidoAbh);
     }
@@ -106,13 +106,13 @@ public class AbhServiceClient : IAbhService
         // Mapear PrintVersionOptions (C#) a PrintVersionOptions (GraphQL)
         var gqlVersion = MapPrintVersionForGraphQL(printVersion);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IImprimirComandaAbhResult, EvvaRex.Modelos.Shared.Base.EstadoProceso?>(
             () => _graphQlClient.ImprimirComandaAbh.ExecuteAsync(idDocumento, gqlVersion, cenIds),
             d => d?.ImprimirComandaAbh);
     }
 
     public async Task<AppServicesResponse<List<EvvaRex.Modelos.Shared.Printing.ComandaPrintAlert>?>> GetComandaPrintAlertsAsync()
-        => await _helperService.ExecuteGql(
+        => await _helperService.ExecuteGql<IGetComandaPrintAlertsResult, List<EvvaRex.Modelos.Shared.Printing.ComandaPrintAlert>?>(
             () => _graphQlClient.GetComandaPrintAlerts.ExecuteAsync(),
             d => d?.GetComandaPrintAlerts);
 
@@ -131,7 +131,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildDocModelInput(docModel);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IAnularDocumentoResult, DocModel?>(
             () => _graphQlClient.AnularDocumento.ExecuteAsync(input),
             d => d?.AnularDocumento);
     }
@@ -140,7 +140,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildItemModelInput(itemModel);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IAddItemToOrderResult, DocumentoDetalleBase?>(
             () => _graphQlClient.AddItemToOrder.ExecuteAsync(input),
             d => d?.AddItemToOrder);
     }
@@ -149,7 +149,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildItemModelInput(itemModel);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IEditItemFromOrderResult, DocumentoDetalleBase?>(
             () => _graphQlClient.EditItemFromOrder.ExecuteAsync(input),
             d => d?.EditItemFromOrder);
     }
@@ -158,7 +158,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildItemModelInput(itemModel);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IRemoveItemFromOrderResult, bool>(
             () => _graphQlClient.RemoveItemFromOrder.ExecuteAsync(input),
             d => d?.RemoveItemFromOrder, false);
     }
@@ -167,7 +167,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildCondicionPedidoInput(condicion);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IAddCondicionToDetalleResult, Merlin_BR_Condiciones_x_Pedido?>(
             () => _graphQlClient.AddCondicionToDetalle.ExecuteAsync(input),
             d => d?.AddCondicionToDetalle);
     }
@@ -176,7 +176,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildCondicionPedidoInput(condicion);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IRemoveCondicionFromDetalleResult, bool>(
             () => _graphQlClient.RemoveCondicionFromDetalle.ExecuteAsync(input),
             d => d?.RemoveCondicionFromDetalle, false);
     }
@@ -185,7 +185,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildCondicionItemInput(condicion);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IAddCondicionResult, Merlin_BR_Condiciones_Item?>(
             () => _graphQlClient.AddCondicion.ExecuteAsync(input),
             d => d?.AddCondicion);
     }
@@ -194,7 +194,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildCondicionItemInput(condicion);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IUpdateCondicionResult, Merlin_BR_Condiciones_Item?>(
             () => _graphQlClient.UpdateCondicion.ExecuteAsync(input),
             d => d?.UpdateCondicion);
     }
@@ -203,7 +203,7 @@ public class AbhServiceClient : IAbhService
     {
         var input = BuildCondicionItemInput(condicion);
 
-        return await _helperService.ExecuteGql(
+        return await _helperService.ExecuteGql<IRemoveCondicionResult, Merlin_BR_Condiciones_Item?>(
             () => _graphQlClient.RemoveCondicion.ExecuteAsync(input),
             d => d?.RemoveCondicion);
     }
@@ -256,7 +256,7 @@ public class AbhServiceClient : IAbhService
             IdUbicacion = docModel.IdUbicacion,
             IdDoc = docModel.IdDoc,
             PersonId = docModel.PersonId,
-            Module = docModel.Module,
+            Module = Enum.Parse<GraphQL.Modules>(docModel.Module.ToString(), ignoreCase: true),
             CustomizationId = docModel.CustomizationId,
             IdDocumentoBaseNota = docModel.IdDocumentoBaseNota,
             PrintVersionOption = docModel.PrintVersionOption

@@ -2,8 +2,6 @@ using System.Collections.Concurrent;
 using EvvaRex.Modelos.Shared.AppServices;
 using EvvaRex.Modelos.Shared.Auth;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Licencia;
-using EvvaRex.Modelos.Shared.Sis.Tablas;
 
 namespace EvvaRex.UI.Blazor.Services
 {

@@ -8,6 +8,11 @@ using EvvaRex.Modelos.Shared.Contracts;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Transaccional;
+using Merlin_vw_BR_ConceptosFacturacion_Lineas = EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas;
+using Merlin_vw_BR_ConceptosFacturacion_Grupos = EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos;
+using EvvaRex_vw_TagsXItem = EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem;
+using EvvaRex_vw_BR_Tags = EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags;
+using Merlin_BR_Tiempos = EvvaRex.Modelos.Shared.Merlin_BR_Tiempos;
 
 namespace EvvaRex.UI.Blazor.Services;
 

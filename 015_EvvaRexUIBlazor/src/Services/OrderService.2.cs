@@ -23,7 +23,10 @@ public enum OrderStage
     EditingItem,
     ReviewingOrder,
     SavingOrder,
-    CancelSelectingItem
+    CancelSelectingItem,
+    ViewingOrder,
+    Cocina,
+    Cobrar
 }
 
 /// <summary>

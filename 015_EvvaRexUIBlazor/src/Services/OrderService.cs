@@ -179,7 +179,7 @@ public class OrderService : IOrderService
         // The preference is stored as an int. Any value other than Return counts as staying in the
         // picker.
         var raw = await userPreferencesService.GetAsync<int>(preference, (int)defaultMode);
-        return raw == (int)UiPickerCloseMode.Return;
+        return raw == (int)UiPickerCloseMode.ReturnAfterEach;
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ public class OrderService : IOrderService
 
             // This preference defaults to Return, which goes back to editing the item. Any other
             // value keeps the add-on picker open for the next add-on.
-            if (await ReturnsAfterEachPickerCloseAsync(PreferenciasUsuarioEnum.AdicionesVolverADetalle, UiPickerCloseMode.Return))
+            if (await ReturnsAfterEachPickerCloseAsync(PreferenciasUsuarioEnum.UiPickerCloseModeAdiciones, UiPickerCloseMode.ReturnAfterEach))
                 OrderStage = OrderStage.EditingItem;
             else
                 OrderStage = OrderStage.SelectingAdicion;
@@ -276,7 +276,7 @@ public class OrderService : IOrderService
         {
             try
             {
-                var newDetail = await Registry.GetAsync<DocumentoDetalleBase, Merlin_vw_BR_ConceptosFacturacion, decimal?>(concepto);
+                var newDetail = await Registry.GetAsync<DocumentoDetalleBase, Merlin_vw_BR_ConceptosFacturacion, decimal?>(concepto, null);
                 if (newDetail == null)
                     throw new Exception("No se pudo cargar el detalle del producto seleccionado.");
 
@@ -292,7 +292,7 @@ public class OrderService : IOrderService
 
                 // With Return the new product opens for editing; otherwise the product picker
                 // stays open for the next product. CurrentDetail is the new product either way.
-                if (await ReturnsAfterEachPickerCloseAsync(PreferenciasUsuarioEnum.ProductosVolverADetalle, UiPickerCloseMode.Return))
+                if (await ReturnsAfterEachPickerCloseAsync(PreferenciasUsuarioEnum.UiPickerCloseModeItem, UiPickerCloseMode.ReturnAfterEach))
                     OrderStage = OrderStage.EditingItem;
                 else
                     OrderStage = OrderStage.SelectingItem;
@@ -635,7 +635,7 @@ public class OrderService : IOrderService
 
         // Conditions default to Stay. The picker is left only when the preference says Return and
         // the condition picker is still the current stage.
-        if (OrderStage == OrderStage.SelectingCondicion && await ReturnsAfterEachPickerCloseAsync(PreferenciasUsuarioEnum.CondicionesVolverADetalle, UiPickerCloseMode.Stay))
+        if (OrderStage == OrderStage.SelectingCondicion && await ReturnsAfterEachPickerCloseAsync(PreferenciasUsuarioEnum.UiPickerCloseModeCondiciones, UiPickerCloseMode.StayOpen))
             OrderStage = OrderStage.EditingItem;
 
         NotifyStateChanged();

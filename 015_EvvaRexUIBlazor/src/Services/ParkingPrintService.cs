@@ -186,7 +186,7 @@ public class ParkingPrintService : IParkingPrintService
             }
 
             // Barcode rows are skipped because the HTML receipt has no barcode rendering.
-            if ( row.Function == PrintFunction.Barecode )
+            if ( row.Function == PrintFunction.Barcode )
             {
                 continue;
             }

@@ -3,6 +3,13 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Contracts;
 using EvvaRex.Modelos.Shared.Parking;
 using EvvaRex.UI.Blazor.GraphQL;
+using ParkingCheckInInput = EvvaRex.Modelos.Shared.Parking.ParkingCheckInInput;
+using ParkingSaveCheckInPhotoInput = EvvaRex.Modelos.Shared.Parking.ParkingSaveCheckInPhotoInput;
+using ParkingValidateExitResult = EvvaRex.Modelos.Shared.Parking.ParkingValidateExitResult;
+using ParkingCollectPaymentResult = EvvaRex.Modelos.Shared.Parking.ParkingCollectPaymentResult;
+using ParkingSaveCheckInPhotoResult = EvvaRex.Modelos.Shared.Parking.ParkingSaveCheckInPhotoResult;
+using ParkingLinkPosInvoiceResult = EvvaRex.Modelos.Shared.Parking.ParkingLinkPosInvoiceResult;
+using ParkingCheckInResult = EvvaRex.Modelos.Shared.Parking.ParkingCheckInResult;
 
 namespace EvvaRex.UI.Blazor.Services;
 
@@ -22,30 +29,30 @@ public class ParkingServiceClient : IParkingService
     }
 
     public Task< AppServicesResponse< ParkingOpenSessionInfo > > GetOpenPedidoByStrIdDocumentoAsync( string strIdDocumento, ParkingPosCourtesyPreviewInput? posCourtesyPreview = null )
-        => _helperService.ExecuteGql(
+        => _helperService.ExecuteGql<IParkingOpenPedidoByStrIdDocumentoResult, ParkingOpenSessionInfo>(
             async () => await _graphQlClient.ParkingOpenPedidoByStrIdDocumento.ExecuteAsync( strIdDocumento, posCourtesyPreview?.StrIdDocumentoPos, posCourtesyPreview?.NumMontoCompraPreview ),
             d => d?.ParkingOpenPedidoByStrIdDocumento );
 
     public Task< AppServicesResponse< ParkingOpenSessionInfo > > GetOpenPedidoByPlateAsync( string plate, ParkingPosCourtesyPreviewInput? posCourtesyPreview = null )
-        => _helperService.ExecuteGql(
+        => _helperService.ExecuteGql<IParkingOpenPedidoByPlateResult, ParkingOpenSessionInfo>(
             async () => await _graphQlClient.ParkingOpenPedidoByPlate.ExecuteAsync( plate, posCourtesyPreview?.StrIdDocumentoPos, posCourtesyPreview?.NumMontoCompraPreview ),
             d => d?.ParkingOpenPedidoByPlate );
 
     public Task< AppServicesResponse< ParkingOpenSessionsPageResult > > ListOpenSessionsAsync( string? plateContains, int skip, int take )
-        => _helperService.ExecuteGql(
+        => _helperService.ExecuteGql<IParkingOpenSessionsResult, ParkingOpenSessionsPageResult>(
             async () => await _graphQlClient.ParkingOpenSessions.ExecuteAsync( plateContains, skip, take ),
             d => d?.ParkingOpenSessions!,
             new ParkingOpenSessionsPageResult() );
 
     public Task< AppServicesResponse< ParkingSaveCheckInPhotoResult > > SaveCheckInPhotoAsync( ParkingSaveCheckInPhotoInput input )
-        => _helperService.ExecuteGql(
+        => _helperService.ExecuteGql<IParkingSaveCheckInPhotoResult, ParkingSaveCheckInPhotoResult>(
             async () => await _graphQlClient.ParkingSaveCheckInPhoto.ExecuteAsync(
                 _helperService.BridgeToType< EvvaRex.UI.Blazor.GraphQL.ParkingSaveCheckInPhotoInput >( input ) ),
             d => d?.ParkingSaveCheckInPhoto );
 
     public async Task< AppServicesResponse< ParkingCheckInResult > > CheckInAsync( ParkingCheckInInput input )
     {
-        var response = await _helperService.ExecuteGql(
+        var response = await _helperService.ExecuteGql<IParkingCheckInResult, ParkingCheckInResult>(
             async () => await _graphQlClient.ParkingCheckIn.ExecuteAsync(
                 _helperService.BridgeToType< EvvaRex.UI.Blazor.GraphQL.ParkingCheckInInput >( input ) ),
             d => d?.ParkingCheckIn );
@@ -57,7 +64,7 @@ public class ParkingServiceClient : IParkingService
 
     public async Task< AppServicesResponse< ParkingValidateExitResult > > ValidateExitAsync( ParkingValidateExitParms input )
     {
-        var response = await _helperService.ExecuteGql(
+        var response = await _helperService.ExecuteGql<IParkingValidateExitResult, ParkingValidateExitResult>(
             async () => await _graphQlClient.ParkingValidateExit.ExecuteAsync(
                 _helperService.BridgeToType< EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitInput >( input ) ),
             d => d?.ParkingValidateExit );
@@ -67,7 +74,7 @@ public class ParkingServiceClient : IParkingService
 
     public async Task< AppServicesResponse< ParkingCollectPaymentResult > > CollectPaymentAsync( string strIdDocumento, bool bitConfirmarCobro, int intIdMedioPago, decimal numValor )
     {
-        var response = await _helperService.ExecuteGql(
+        var response = await _helperService.ExecuteGql<IParkingCollectPaymentResult, ParkingCollectPaymentResult>(
             async () => await _graphQlClient.ParkingCollectPayment.ExecuteAsync( strIdDocumento, bitConfirmarCobro, intIdMedioPago, numValor ),
             d => d?.ParkingCollectPayment );
         MergeValidatablePayload( response );
@@ -75,7 +82,7 @@ public class ParkingServiceClient : IParkingService
     }
 
     public Task< AppServicesResponse< ParkingLinkPosInvoiceResult > > LinkPosInvoiceAsync( string strIdDocumentoPedido, string? strIdDocumentoPos )
-        => _helperService.ExecuteGql(
+        => _helperService.ExecuteGql<IParkingLinkPosInvoiceResult, ParkingLinkPosInvoiceResult>(
             async () => await _graphQlClient.ParkingLinkPosInvoice.ExecuteAsync( strIdDocumentoPedido, strIdDocumentoPos ),
             d => d?.ParkingLinkPosInvoice );
 

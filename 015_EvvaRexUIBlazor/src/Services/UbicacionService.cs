@@ -83,6 +83,12 @@ namespace EvvaRex.UI.Blazor.Services
             this.vldHelperService?.NotificarAdvertencia(Errors.ABH_UbicacionConPedidosSinConfirmar, duration: 6000);
             return false;
         }
+        /// <summary>
+        /// Invoicing needs a loaded location with orders, all of them confirmed.
+        /// </summary>
+        public bool CanInvoice()
+            => CurrentUbicacion?.Pedidos.Count > 0 && CurrentUbicacion.Pedidos.All(p => !p.DocInfo.EsDummie);
+
         public void RefreshOrder(DocModel order)
         {
             if (CurrentUbicacion == null) 

@@ -1,4 +1,3 @@
-using EvvaRex.Modelos.Shared.Account;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
@@ -33,7 +32,7 @@ namespace EvvaRex.UI.Blazor.Services
             if (_cache.TryGetValue(cacheKey, out var cached) && cached is T t)
                 return t;
 
-            var result = await this.helperService!.ExecuteGql(
+            var result = await this.helperService!.ExecuteGql<IGetUserPreferenceResult, EvvaRex_PreferenciasUsuario>(
                 ()=> this.graphQlClient.GetUserPreference.ExecuteAsync((int)preference, prefKey), 
                 d => d?.GetUserPreference);
 
@@ -57,7 +56,7 @@ namespace EvvaRex.UI.Blazor.Services
 
             var input = BuildInput<T>(preference, value, prefKey);
 
-            await this.helperService!.ExecuteGql(
+            await this.helperService!.ExecuteGql<ISetUserPreferenceResult, EvvaRex_PreferenciasUsuario>(
                 ()=> this.graphQlClient.SetUserPreference.ExecuteAsync(input),
                 d => d?.SetUserPreference);
 
@@ -70,6 +69,27 @@ namespace EvvaRex.UI.Blazor.Services
         }
         private static string BuildCacheKey(PreferenciasUsuarioEnum preference, string? prefKey) =>
             $"{(int)preference}|{prefKey?.Trim() ?? string.Empty}";
+        /// <summary>
+        /// The input of setUserPreference: the value goes to the column of its type, the one
+        /// ReadValue reads back.
+        /// </summary>
+        private static EvvaRex_PreferenciasUsuarioInput BuildInput<T>(PreferenciasUsuarioEnum preference, T value, string? prefKey)
+        {
+            var input = new EvvaRex_PreferenciasUsuarioInput
+            {
+                IdPreferencia = (int)preference,
+                PrefKey = prefKey
+            };
+            switch (value)
+            {
+                case int i: input.IntValue = i; break;
+                case bool b: input.BitValue = b; break;
+                case string s: input.StringValue = s; break;
+                case decimal d: input.NumValue = d; break;
+                case DateTime dt: input.DateValue = dt; break;
+            }
+            return input;
+        }
         private static T? ReadValue<T>(EvvaRex_PreferenciasUsuario row)
         {
             var t = typeof(T);

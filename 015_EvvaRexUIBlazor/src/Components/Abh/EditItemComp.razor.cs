@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Components.Web;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.AppDocument;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.UI.Blazor.Components.Res;
 using EvvaRex.UI.Blazor.Services;
 using Radzen;
 using Radzen.Blazor;
@@ -102,7 +101,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh
                                 __builder4.AddMarkupContent(31, "\r\n                        ");
                                 __builder4.OpenElement(32, "div");
                                 __builder4.AddAttribute(33, "class", "col-right");
-                                __builder4.OpenComponent<global::EvvaRex.UI.Blazor.Components.Res.ToolBarComp>(34);
+                                __builder4.OpenComponent<global::EvvaRex.UI.Blazor.Components.ToolBarComp>(34);
                                 __builder4.AddComponentParameter(35, "Commands", (object)GetMainCommands());
                                 __builder4.AddComponentParameter(36, "Orientation", (object)global::Radzen.Orientation.Horizontal);
                                 __builder4.AddComponentParameter(37, "Size", (object)global::Radzen.ButtonSize.Medium);
@@ -114,7 +113,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh
                             }));
                             __builder3.CloseComponent();
                             __builder3.AddMarkupContent(40, "\r\n                ");
-                            __builder3.OpenComponent<global::EvvaRex.UI.Blazor.Components.Res.RzDivider>(41);
+                            __builder3.OpenComponent<global::EvvaRex.UI.Blazor.Components.RzDivider>(41);
                             __builder3.AddComponentParameter(42, "Margin", (object)"0.25rem 0");
                             __builder3.AddComponentParameter(43, "Thickness", (object)"2px");
                             __builder3.AddComponentParameter(44, "Color", (object)global::EvvaRex.UI.Blazor.Services.ThemeColor.Primary);
@@ -164,7 +163,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh
                                 __builder4.AddMarkupContent(73, "\r\n                        ");
                                 __builder4.OpenElement(74, "div");
                                 __builder4.AddAttribute(75, "class", "col-right");
-                                __builder4.OpenComponent<global::EvvaRex.UI.Blazor.Components.Res.ToolBarComp>(76);
+                                __builder4.OpenComponent<global::EvvaRex.UI.Blazor.Components.ToolBarComp>(76);
                                 __builder4.AddComponentParameter(77, "Commands", (object)GetCantidadCommands());
                                 __builder4.AddComponentParameter(78, "Orientation", (object)global::Radzen.Orientation.Horizontal);
                                 __builder4.AddComponentParameter(79, "Gap", (object)"1rem");

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EvvaRex.UI.Blazor.Components.Abh;
-using EvvaRex.UI.Blazor.Components.Res;
 using BlazorPro.BlazorSize;
 
 namespace EvvaRex.UI.Blazor.Components.Abh

@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using EvvaRex.Modelos.Shared.AppDocument;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.UI.Blazor.Services;
+using EvvaRex.UI.Blazor.Components.Jalsalia;
 
 namespace EvvaRex.UI.Blazor.Components.Abh;
 

@@ -118,7 +118,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh
                 return 0;
             // Server time is preferred when present so the gap does not depend on the device
             // clock; a null or minimum value falls back to local time.
-            var now = nowOnServer > DateTime.MinValue ? nowOnServer!.Value.ToAbhWallClock() : DateTime.Now;
+            var now = nowOnServer > DateTime.MinValue ? nowOnServer!.Value.ToJalsaliaWallClock() : DateTime.Now;
             // Rounded to the nearest minute, so 89.5 minutes becomes 90.
             return (int)Math.Round((now - lastOrder.Value).TotalMinutes, 0);
         }
@@ -152,7 +152,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh
                 return null;
             // A default generation date falls back to the document date.
             var source = enc.DatFechaGenera != default ? enc.DatFechaGenera : enc.DatFechaDocumento;
-            return source.ToAbhWallClock();
+            return source.ToJalsaliaWallClock();
         }
 
         private static decimal GetLineQuantity(DocumentoDetalleBase line) =>

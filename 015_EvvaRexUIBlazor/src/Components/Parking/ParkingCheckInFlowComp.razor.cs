@@ -307,7 +307,7 @@ public class ParkingCheckInFlowComp : ComponentBase
             lastResponse.HandleError(
                 true,
                 Errors.PARQUEADERO_ImpresionFallida,
-                tipoInconsistencia: TipoInconsistencia.Advertencia);
+                tipo: TipoInconsistencia.Advertencia);
         }
     }
 

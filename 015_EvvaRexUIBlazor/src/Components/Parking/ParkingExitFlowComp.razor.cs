@@ -308,8 +308,9 @@ namespace EvvaRex.UI.Blazor.Components.Parking
                 AppServicesResponse<ParkingCollectPaymentResult> paymentResponse =
                     await ParkingService.CollectPaymentAsync(
                         documentId.Trim(),
-                        generarFacturaPos: true,
-                        draft.SelectedMedioPagoId);
+                        bitConfirmarCobro: true,
+                        intIdMedioPago: draft.SelectedMedioPagoId,
+                        numValor: draft.PaymentAmount);
 
                 lastResponse = paymentResponse;
                 if (!paymentResponse.IsValid)
@@ -488,7 +489,7 @@ namespace EvvaRex.UI.Blazor.Components.Parking
                 lastResponse.HandleError(
                     true,
                     Errors.PARQUEADERO_ImpresionFallida,
-                    esInconsistencia: TipoInconsistencia.Advertencia);
+                    tipo: TipoInconsistencia.Advertencia);
             }
         }
 

@@ -86,7 +86,6 @@ using Radzen.Blazor;
 #nullable disable
 #nullable restore
 #line 12 "I:\PROJECTS\EVVAREX\EvvaRex.UI.Blazor\_Imports.razor"
-using EvvaRex.Modelos.Shared.DTOs;
 
 #line default
 #line hidden

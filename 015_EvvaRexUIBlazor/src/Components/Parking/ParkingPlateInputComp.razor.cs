@@ -1,5 +1,5 @@
 using Microsoft.AspNetCore.Components;
-using static EvvaRex.UI.Blazor.Components.Parking.KeyBoardComp;
+using static EvvaRex.UI.Blazor.Components.KeyBoardComp;
 
 namespace EvvaRex.UI.Blazor.Components.Parking;
 

@@ -4,7 +4,7 @@
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
-    public class AddItemToOrderResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.AddItemToOrderResult>
+    public class AddItemToOrderResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.AddItemToOrderResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -22,9 +22,9 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// the concrete AddItemToOrderResult class.
         /// </summary>
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; }
-            = typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IAddItemToOrderResult);
+            = typeof(global::EvvaRex.UI.Blazor.GraphQL.IAddItemToOrderResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.AddItemToOrderResult
+        public global::EvvaRex.UI.Blazor.GraphQL.AddItemToOrderResult
             Create(
                 global::StrawberryShake.IOperationResultDataInfo dataInfo,
                 global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
@@ -37,7 +37,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             // is rejected instead of being mapped to an empty result.
             if (dataInfo is AddItemToOrderResultInfo current)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.AddItemToOrderResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.AddItemToOrderResult(
                     MapNonNullableIAddItemToOrder_AddItemToOrder(current.AddItemToOrder, snapshot));
             }
 
@@ -49,12 +49,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// The top-level line is non-nullable, so unlike the nested mappers there is no null check
         /// here. A null data argument would fail on the __typename access.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IAddItemToOrder_AddItemToOrder 
+        private global::EvvaRex.UI.Blazor.GraphQL.IAddItemToOrder_AddItemToOrder 
             MapNonNullableIAddItemToOrder_AddItemToOrder(
                 global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData data,
                 global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IAddItemToOrder_AddItemToOrder returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IAddItemToOrder_AddItemToOrder returnValue;
 
             // Typename matching is ordinal and case-sensitive. A schema rename of
             // DocumentoDetalleBase would therefore make every add-item reply throw.
@@ -63,7 +63,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // Arguments are passed by position and must follow the constructor order exactly.
                 // Values with "?? throw" are required; the rest stay nullable. Reordering or
                 // changing a field in the query means changing this call to match.
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.AddItemToOrder_AddItemToOrder_DocumentoDetalleBase(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.AddItemToOrder_AddItemToOrder_DocumentoDetalleBase(
                    data.NumIdTransaccion ?? throw new global::System.ArgumentNullException(),
                    data.StrIdDocumento, data.NumIdConcepto ?? throw new global::System.ArgumentNullException(), 
                    data.NumIdtransaccionParent, data.StrDescripcionConcepto, data.StrObservacionConcepto, 
@@ -87,14 +87,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// tell "not sent" apart from "sent with no entries". Order and duplicates are kept as
         /// received.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return null;
             }
 
-            global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
+            global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData element in list)
             {
                 // The null-forgiving operator only silences the compiler. A null element in the
@@ -109,20 +109,20 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one production material entry. Null input returns null, but a present entry must
         /// carry all its required ids, or construction throws.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion returnValue;
 
             // data cannot be null at this point, because the check above returned early. The
             // null-conditional form only keeps the same pattern as the other mappers.
             if (data?.__typename.Equals("DocumentoDetalleBaseProduccion", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion(
                      data.NumIdTransaccion ?? throw new global::System.ArgumentNullException(),
                      data.NumIdConcepto ?? throw new global::System.ArgumentNullException(), 
                      data.NumIdConceptoMaterial ?? throw new global::System.ArgumentNullException(), 
@@ -143,18 +143,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the material's billing item. Many flags are required booleans, so a single missing
         /// flag in the reply rejects the whole result.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial returnValue;
 
             if (data?.__typename.Equals("Merlin_ConceptosFacturacion", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion(
                      data.NumIdConcepto ?? throw new global::System.ArgumentNullException(),
                      data.StrDescripcionConcepto, data.NumIdgrupoProducto, data.IntIdUM, 
                      data.IntTipoEspecialItem ?? throw new global::System.ArgumentNullException(), 
@@ -183,18 +183,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps the item's group, which carries only a nullable condition group id.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos returnValue;
 
             if (data?.__typename.Equals("Merlin_ConceptosFacturacion_Grupos", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos(
                      data.IntIdGrupoCondiciones);
             }
             else
@@ -209,14 +209,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the line's pricing conditions. It follows the same null and order rules as the
         /// production list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return null;
             }
 
-            global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
+            global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData element in list)
             {
                 retVal.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(element, snapshot)!);
@@ -229,18 +229,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one pricing condition. The transaction and condition ids are required, and the
         /// linked condition item may be absent.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones returnValue;
 
             if (data?.__typename.Equals("Merlin_BR_Condiciones_x_Pedido", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido(
                      data.StrIdDocumento, data.NumIdTransaccion ?? throw new global::System.ArgumentNullException(), data.IntIdCondicion ?? throw new global::System.ArgumentNullException(), 
                      MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(data.Merlin_BR_Condiciones_Item, snapshot));
             }
@@ -255,18 +255,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps the condition definition, including its own validation state.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item returnValue;
 
             if (data?.__typename.Equals("Merlin_BR_Condiciones_Item", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
                      data.IntIdCondicion ?? throw new global::System.ArgumentNullException(), data.IntIdGrupoCondiciones ?? throw new global::System.ArgumentNullException(), 
                      data.StrCondicion, data.IsValid ?? throw new global::System.ArgumentNullException(), MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(data.EstadoValidar, snapshot));
             }
@@ -282,18 +282,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// This validation mapper and the line-level one below build different types from the same
         /// EstadoProcesoData. Both share one mapper for the list of problems.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar returnValue;
 
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
                      data.IsValid ?? throw new global::System.ArgumentNullException(), 
                      MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
@@ -309,14 +309,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the list of validation problems. A null list stays null, and entries keep their
         /// order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return null;
             }
 
-            global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData element in list)
             {
                 retVal.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(element, snapshot)!);
@@ -329,18 +329,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one validation problem. The error code and type are required, and the description
         /// may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias returnValue;
 
             if (data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                      data.Descripcion, data.ErrorCode ?? throw new global::System.ArgumentNullException(), data.Tipo ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -355,18 +355,18 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the line's own validation state. IsValid is required whenever the object is
         /// present.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar returnValue;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar returnValue;
 
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso(
                      data.IsValid ?? throw new global::System.ArgumentNullException(), 
                      MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }

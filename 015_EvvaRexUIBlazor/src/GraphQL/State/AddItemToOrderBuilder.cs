@@ -19,7 +19,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         private readonly global::StrawberryShake.IEntityIdSerializer _idSerializer;
 
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia> _tipoInconsistenciaParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia> _tipoInconsistenciaParser;
 
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, string?> _stringParser;
 
@@ -34,7 +34,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
             _idSerializer = idSerializer ?? throw new global::System.ArgumentNullException(nameof(idSerializer));
             ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
-            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia>("TipoInconsistencia") ?? throw new global::System.ArgumentException("No serializer for type `TipoInconsistencia` found.");
+            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia>("TipoInconsistencia") ?? throw new global::System.ArgumentException("No serializer for type `TipoInconsistencia` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string?, string?>("String") ?? throw new global::System.ArgumentException("No serializer for type `String` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ?? throw new global::System.ArgumentException("No serializer for type `Boolean` found.");
             _decimalParser = serializerResolver.GetLeafValueParser<decimal, decimal>("Decimal") ?? throw new global::System.ArgumentException("No serializer for type `Decimal` found.");
@@ -380,7 +380,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             throw new global::System.NotSupportedException();
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
         {
             if (!obj.HasValue)
             {

@@ -14,7 +14,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public class AnularDocumentoBuilder
-        : global::StrawberryShake.OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.State.IAnularDocumentoResult>
+        : global::StrawberryShake.OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.IAnularDocumentoResult>
     {
         /// <summary>
         /// Holds the store only to read its current snapshot version in BuildData. No entity is
@@ -52,7 +52,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public AnularDocumentoBuilder(
             global::StrawberryShake.IEntityStore entityStore,
             global::StrawberryShake.IEntityIdSerializer idSerializer,
-            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IAnularDocumentoResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IAnularDocumentoResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
@@ -72,7 +72,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _floatParser = serializerResolver.GetLeafValueParser<global::System.Double, global::System.Double>("Float") ?? throw new global::System.ArgumentException("No serializer for type `Float` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IAnularDocumentoResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IAnularDocumentoResult> ResultDataFactory { get; }
 
         /// <summary>
         /// Every reader below is pure JSON-to-data mapping. This method is the only place that
@@ -104,7 +104,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// a JSON null both throw. The order of the constructor arguments fixes the order in which
         /// fields are read, so the first failing field decides which exception surfaces.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.DocModelData Deserialize_NonNullableIAnularDocumento_AnularDocumento(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData Deserialize_NonNullableIAnularDocumento_AnularDocumento(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -129,7 +129,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // The arguments are evaluated left to right. Any required field that is missing
                 // throws before the DocModelData is created, and no partially filled object is
                 // returned.
-                return new global::EvvaRex.UI.Blazor.GraphQL.DocModelData(__typename, Deserialize_String(obj.GetPropertyOrNull("idDoc")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("idUbicacion")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("personId")), Deserialize_NonNullableModules(obj.GetPropertyOrNull("module")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(obj.GetPropertyOrNull("docInfo")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(obj.GetPropertyOrNull("encAux")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(obj.GetPropertyOrNull("movimientoCaja")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(obj.GetPropertyOrNull("detalle")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData(__typename, Deserialize_String(obj.GetPropertyOrNull("idDoc")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("idUbicacion")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("personId")), Deserialize_NonNullableModules(obj.GetPropertyOrNull("module")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(obj.GetPropertyOrNull("docInfo")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(obj.GetPropertyOrNull("encAux")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(obj.GetPropertyOrNull("movimientoCaja")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(obj.GetPropertyOrNull("detalle")));
             }
 
             // Any other concrete type from the server is rejected, not mapped to a nearest match.
@@ -236,7 +236,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// The top-level validation state is optional. Absent or null gives null, so "no validation
         /// state" and "valid" are different cases for callers.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -256,7 +256,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // The same inconsistency-list reader is shared by every EstadoProceso in this
                 // builder. A change to it affects the document, ticket, payment, line and
                 // condition states alike.
-                return new global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
             }
 
             throw new NotSupportedException();
@@ -266,7 +266,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// An absent or null list gives null, while an empty JSON array gives an empty list.
         /// Callers can tell "not sent" from "none found".
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData?>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData?>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -280,7 +280,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             // Elements keep the server's order. A null element is added as null, not skipped, so
             // indexes line up with the response.
-            var list_list_InfoEstadoData = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData?>();
+            var list_list_InfoEstadoData = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData?>();
 
             // EnumerateArray throws InvalidOperationException when the value is an object or
             // scalar instead of an array.
@@ -292,7 +292,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return list_list_InfoEstadoData;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -311,7 +311,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // "descripcion" may be null, but "errorCode" and "tipo" are required. An
                 // inconsistency without a code or type fails the whole read.
-                return new global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData(__typename, Deserialize_String(obj.GetPropertyOrNull("descripcion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("errorCode")), Deserialize_NonNullableTipoInconsistencia(obj.GetPropertyOrNull("tipo")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData(__typename, Deserialize_String(obj.GetPropertyOrNull("descripcion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("errorCode")), Deserialize_NonNullableTipoInconsistencia(obj.GetPropertyOrNull("tipo")));
             }
 
             throw new NotSupportedException();
@@ -338,7 +338,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reads the optional billing header. "esDummie" and "numDocumentonumero" are required
         /// inside it, so a header that is present but lacks either field fails the read.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_MovimientoDocumentosFacturacion_EncData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentosFacturacion_EncData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -355,7 +355,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("Merlin_MovimientoDocumentosFacturacion_Enc", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_MovimientoDocumentosFacturacion_EncData(__typename, Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("esDummie")), Deserialize_DateTimeOffset(obj.GetPropertyOrNull("datFechaDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numDocumentonumero")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(obj.GetPropertyOrNull("tickets")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentosFacturacion_EncData(__typename, Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("esDummie")), Deserialize_DateTimeOffset(obj.GetPropertyOrNull("datFechaDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numDocumentonumero")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(obj.GetPropertyOrNull("tickets")));
             }
 
             throw new NotSupportedException();
@@ -385,7 +385,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reads the ticket list. Each element goes through the AuthorizeRequest reader, and the
         /// list keeps the server's order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.AuthorizeRequestData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -397,7 +397,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var list_list_AuthorizeRequestData = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.AuthorizeRequestData>();
+            var list_list_AuthorizeRequestData = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData>();
 
             foreach (JsonElement elm_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets in obj.Value.EnumerateArray())
             {
@@ -407,7 +407,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return list_list_AuthorizeRequestData;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.AuthorizeRequestData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -427,7 +427,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // "authorizeTask", "isSupervisionRequired" and "ticketId" are required. The rest
                 // of the authorization request may be null. "supervisorPassword" is carried
                 // through as the plain string the server returns.
-                return new global::EvvaRex.UI.Blazor.GraphQL.AuthorizeRequestData(__typename, Deserialize_NonNullableSecurityFlags(obj.GetPropertyOrNull("authorizeTask")), Deserialize_String(obj.GetPropertyOrNull("supervisorPassword")), Deserialize_String(obj.GetPropertyOrNull("requestId")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(obj.GetPropertyOrNull("securityTaskInfo")), Deserialize_String(obj.GetPropertyOrNull("logDetail")), Deserialize_String(obj.GetPropertyOrNull("permission")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isSupervisionRequired")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("ticketId")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData(__typename, Deserialize_NonNullableSecurityFlags(obj.GetPropertyOrNull("authorizeTask")), Deserialize_String(obj.GetPropertyOrNull("supervisorPassword")), Deserialize_String(obj.GetPropertyOrNull("requestId")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(obj.GetPropertyOrNull("securityTaskInfo")), Deserialize_String(obj.GetPropertyOrNull("logDetail")), Deserialize_String(obj.GetPropertyOrNull("permission")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isSupervisionRequired")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("ticketId")));
             }
 
             throw new NotSupportedException();
@@ -450,7 +450,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return _securityFlagsParser.Parse(obj.Value.GetString()!);
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.SecurityFlagInfoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlagInfoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -470,7 +470,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // In this object "ticketId" is read as a double through the Float parser. The same
                 // name on the ticket is read as a decimal, so the two values can differ in
                 // precision for large numbers.
-                return new global::EvvaRex.UI.Blazor.GraphQL.SecurityFlagInfoData(__typename, Deserialize_NonNullableSecurityFlags(obj.GetPropertyOrNull("flag")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("supervisable")), Deserialize_String(obj.GetPropertyOrNull("askText")), Deserialize_NonNullableDouble(obj.GetPropertyOrNull("ticketId")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlagInfoData(__typename, Deserialize_NonNullableSecurityFlags(obj.GetPropertyOrNull("flag")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("supervisable")), Deserialize_String(obj.GetPropertyOrNull("askText")), Deserialize_NonNullableDouble(obj.GetPropertyOrNull("ticketId")));
             }
 
             throw new NotSupportedException();
@@ -500,7 +500,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Validation state of one ticket. It uses the shared inconsistency-list reader, so its
         /// entries have the same shape as the document-level ones.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -517,7 +517,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
             }
 
             throw new NotSupportedException();
@@ -527,7 +527,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reads the optional order header. Only "intIdEstadoPedido" may be null. The model, flow
         /// and approval fields are required.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_MovimientoDocumentos_Pedidos_EncData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentos_Pedidos_EncData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -544,7 +544,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("Merlin_MovimientoDocumentos_Pedidos_Enc", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_MovimientoDocumentos_Pedidos_EncData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdModeloCaptura")), Deserialize_Int16(obj.GetPropertyOrNull("intIdEstadoPedido")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("idFlujoDetalle")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("aprobado")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentos_Pedidos_EncData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdModeloCaptura")), Deserialize_Int16(obj.GetPropertyOrNull("intIdEstadoPedido")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("idFlujoDetalle")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("aprobado")));
             }
 
             throw new NotSupportedException();
@@ -574,7 +574,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reads the payment entries. An absent or null list gives null, and an empty array gives
         /// an empty list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.Merlin_MediosPagoData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -586,7 +586,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var list_list_Merlin_MediosPagoData = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.Merlin_MediosPagoData>();
+            var list_list_Merlin_MediosPagoData = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData>();
 
             foreach (JsonElement elm_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja in obj.Value.EnumerateArray())
             {
@@ -596,7 +596,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return list_list_Merlin_MediosPagoData;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_MediosPagoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -616,7 +616,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // Only the fields listed here are read from the response. The six trailing
                 // constructor arguments are always null for payment entries built by this method,
                 // whatever the server sends.
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_MediosPagoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdCaja")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numValor")), Deserialize_String(obj.GetPropertyOrNull("strDetalle")), Deserialize_String(obj.GetPropertyOrNull("strIdCr_Db")), Deserialize_String(obj.GetPropertyOrNull("strIdMedioPago")), Deserialize_String(obj.GetPropertyOrNull("imageSet")), Deserialize_String(obj.GetPropertyOrNull("shortCut")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdmedioPago")), Deserialize_String(obj.GetPropertyOrNull("strDescripcionMedioPago")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitDebito")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitCredito")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitEfectivo")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitCapturaDetalle")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitTieneDenominaciones")), Deserialize_String(obj.GetPropertyOrNull("strDeNominaciones")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intOrdenPos")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), null, null, null, null, null, null);
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdCaja")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numValor")), Deserialize_String(obj.GetPropertyOrNull("strDetalle")), Deserialize_String(obj.GetPropertyOrNull("strIdCr_Db")), Deserialize_String(obj.GetPropertyOrNull("strIdMedioPago")), Deserialize_String(obj.GetPropertyOrNull("imageSet")), Deserialize_String(obj.GetPropertyOrNull("shortCut")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdmedioPago")), Deserialize_String(obj.GetPropertyOrNull("strDescripcionMedioPago")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitDebito")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitCredito")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitEfectivo")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitCapturaDetalle")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitTieneDenominaciones")), Deserialize_String(obj.GetPropertyOrNull("strDeNominaciones")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intOrdenPos")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), null, null, null, null, null, null);
             }
 
             throw new NotSupportedException();
@@ -626,7 +626,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Validation state of a single payment entry, read the same way as the document-level
         /// state.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -643,7 +643,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
             }
 
             throw new NotSupportedException();
@@ -653,7 +653,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reads the line items. Null elements are kept in place, so the list count equals the
         /// array length in the response.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData?>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData?>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -665,7 +665,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var list_list_IDocumentoDetalle = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData?>();
+            var list_list_IDocumentoDetalle = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData?>();
 
             foreach (JsonElement elm_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle in obj.Value.EnumerateArray())
             {
@@ -675,7 +675,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return list_list_IDocumentoDetalle;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -694,7 +694,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // "numIdtransaccionParent", "numCantidadDigitada" and "intIdGrupoCondiciones" may
                 // be null. "numCantidad" is required, so a line without a quantity fails the read.
-                return new global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData(__typename, Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdTransaccion")), Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConcepto")), Deserialize_Decimal(obj.GetPropertyOrNull("numIdtransaccionParent")), Deserialize_String(obj.GetPropertyOrNull("strDescripcionConcepto")), Deserialize_String(obj.GetPropertyOrNull("strObservacionConcepto")), Deserialize_Decimal(obj.GetPropertyOrNull("numCantidadDigitada")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numCantidad")), Deserialize_Int32(obj.GetPropertyOrNull("intIdGrupoCondiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitPermiteDesctoComercial")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitDescuentoComercialManual")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(obj.GetPropertyOrNull("detalleProduccion")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(obj.GetPropertyOrNull("condiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData(__typename, Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdTransaccion")), Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConcepto")), Deserialize_Decimal(obj.GetPropertyOrNull("numIdtransaccionParent")), Deserialize_String(obj.GetPropertyOrNull("strDescripcionConcepto")), Deserialize_String(obj.GetPropertyOrNull("strObservacionConcepto")), Deserialize_Decimal(obj.GetPropertyOrNull("numCantidadDigitada")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numCantidad")), Deserialize_Int32(obj.GetPropertyOrNull("intIdGrupoCondiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitPermiteDesctoComercial")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitDescuentoComercialManual")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(obj.GetPropertyOrNull("detalleProduccion")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(obj.GetPropertyOrNull("condiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")));
             }
 
             throw new NotSupportedException();
@@ -741,7 +741,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Reads the production details of a line item in the server's order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -753,7 +753,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var list_list_DocumentoDetalleProduccion = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData>();
+            var list_list_DocumentoDetalleProduccion = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData>();
 
             foreach (JsonElement elm_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion in obj.Value.EnumerateArray())
             {
@@ -763,7 +763,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return list_list_DocumentoDetalleProduccion;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -782,7 +782,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // Every identifier here is required except "idProduccion" and "strIdDocumento".
                 // "itemMaterial" may be absent, which gives null.
-                return new global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData(__typename, Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdTransaccion")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConcepto")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConceptoMaterial")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(obj.GetPropertyOrNull("itemMaterial")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdUmConsumoEstandar")), Deserialize_String(obj.GetPropertyOrNull("idProduccion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdBodega")), Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("idFichatecnica")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData(__typename, Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdTransaccion")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConcepto")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConceptoMaterial")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(obj.GetPropertyOrNull("itemMaterial")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdUmConsumoEstandar")), Deserialize_String(obj.GetPropertyOrNull("idProduccion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdBodega")), Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("idFichatecnica")));
             }
 
             throw new NotSupportedException();
@@ -792,7 +792,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reads the material item. Its many boolean flags are all required, so an item missing any
         /// one of them fails the read of the whole document.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_ConceptosFacturacionData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -809,7 +809,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("Merlin_ConceptosFacturacion", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_ConceptosFacturacionData(__typename, Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConcepto")), Deserialize_String(obj.GetPropertyOrNull("strDescripcionConcepto")), Deserialize_Decimal(obj.GetPropertyOrNull("numIdgrupoProducto")), Deserialize_Int32(obj.GetPropertyOrNull("intIdUM")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intTipoEspecialItem")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitEsMaterialDeEmpaque")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitPermiteDesctoComercial")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitTieneCondiciones_BR")), Deserialize_Int32(obj.GetPropertyOrNull("intIdGrupoCondiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitSiempreEditar_BR")), Deserialize_Decimal(obj.GetPropertyOrNull("numIdQuickList")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitGenerarOPAlvender")), Deserialize_Int32(obj.GetPropertyOrNull("intIdTiempo")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitCapturaPeso")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("requiereRegistroHuesped")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("inactivo")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("requiereLote")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitProducido")), Deserialize_Int32(obj.GetPropertyOrNull("idTagAdiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("esTarifaHospedaje")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitDescuentoComercialManual")), Deserialize_String(obj.GetPropertyOrNull("strSearchKey")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(obj.GetPropertyOrNull("merlin_ConceptosFacturacion_Grupos")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData(__typename, Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdConcepto")), Deserialize_String(obj.GetPropertyOrNull("strDescripcionConcepto")), Deserialize_Decimal(obj.GetPropertyOrNull("numIdgrupoProducto")), Deserialize_Int32(obj.GetPropertyOrNull("intIdUM")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intTipoEspecialItem")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitEsMaterialDeEmpaque")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitPermiteDesctoComercial")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitTieneCondiciones_BR")), Deserialize_Int32(obj.GetPropertyOrNull("intIdGrupoCondiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitSiempreEditar_BR")), Deserialize_Decimal(obj.GetPropertyOrNull("numIdQuickList")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitGenerarOPAlvender")), Deserialize_Int32(obj.GetPropertyOrNull("intIdTiempo")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitCapturaPeso")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("requiereRegistroHuesped")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("inactivo")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("requiereLote")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitProducido")), Deserialize_Int32(obj.GetPropertyOrNull("idTagAdiciones")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("esTarifaHospedaje")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("bitDescuentoComercialManual")), Deserialize_String(obj.GetPropertyOrNull("strSearchKey")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(obj.GetPropertyOrNull("merlin_ConceptosFacturacion_Grupos")));
             }
 
             throw new NotSupportedException();
@@ -818,7 +818,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Reads the product group. It holds only the optional condition-group identifier.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_ConceptosFacturacion_GruposData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -837,7 +837,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // A group with a null "intIdGrupoCondiciones" is still returned as an object. Only
                 // an absent or null group gives null.
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_ConceptosFacturacion_GruposData(__typename, Deserialize_Int32(obj.GetPropertyOrNull("intIdGrupoCondiciones")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData(__typename, Deserialize_Int32(obj.GetPropertyOrNull("intIdGrupoCondiciones")));
             }
 
             throw new NotSupportedException();
@@ -846,7 +846,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Reads the conditions attached to a line item in the server's order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData>? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -858,7 +858,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var list_list_Merlin_BR_Condiciones_x_Pedido = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData>();
+            var list_list_Merlin_BR_Condiciones_x_Pedido = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData>();
 
             foreach (JsonElement elm_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones in obj.Value.EnumerateArray())
             {
@@ -868,7 +868,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return list_list_Merlin_BR_Condiciones_x_Pedido;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -887,13 +887,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // "numIdTransaccion" and "intIdCondicion" are required. The linked condition item
                 // may be absent, which gives null.
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData(__typename, Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdTransaccion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdCondicion")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(obj.GetPropertyOrNull("merlin_BR_Condiciones_Item")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData(__typename, Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), Deserialize_NonNullableDecimal(obj.GetPropertyOrNull("numIdTransaccion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdCondicion")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(obj.GetPropertyOrNull("merlin_BR_Condiciones_Item")));
             }
 
             throw new NotSupportedException();
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_ItemData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -912,13 +912,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // The condition item carries its own validity flag and validation state, read
                 // separately from those of the line.
-                return new global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_ItemData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdCondicion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdGrupoCondiciones")), Deserialize_String(obj.GetPropertyOrNull("strCondicion")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdCondicion")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("intIdGrupoCondiciones")), Deserialize_String(obj.GetPropertyOrNull("strCondicion")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")));
             }
 
             throw new NotSupportedException();
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -935,7 +935,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
             }
 
             throw new NotSupportedException();
@@ -944,7 +944,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Validation state of a single line item, read the same way as the document-level state.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(global::System.Text.Json.JsonElement? obj)
         {
             if(obj == null)
             {
@@ -961,7 +961,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             __typename = obj.Value.GetProperty("__typename").GetString()!;
             if (__typename?.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
+                return new global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData(__typename, Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), Deserialize_IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(obj.GetPropertyOrNull("listaInconsistencias")));
             }
 
             throw new NotSupportedException();

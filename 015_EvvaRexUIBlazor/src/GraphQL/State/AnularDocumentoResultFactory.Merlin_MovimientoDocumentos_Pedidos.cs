@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the validation state of the voided order. A null input gives null rather than an
         /// error, because the server may omit this object.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar entity;
             
             // The type name must match "EstadoProceso" exactly, since the comparison is ordinal
             // and case-sensitive. Any other name, including a subtype or a differently cased name,
@@ -34,7 +34,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // IsValid is required, so a missing value throws ArgumentNullException and aborts
                 // the whole result, not just this object. The inconsistency list goes through the
                 // shared array mapper, which keeps null as null.
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_EstadoProceso(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_EstadoProceso(
                     data.IsValid ?? throw new ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -54,7 +54,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// This array mapper is shared by every EstadoProceso mapper in this factory: order,
         /// ticket, cash movement, line, and condition item. A change here affects all five.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -65,7 +65,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
 
             // Order and count are preserved one to one. A null element becomes a null entry
             // instead of being dropped, so a list of 3 with one null maps to a list of 3 with one
@@ -84,7 +84,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Descripcion may be null. ErrorCode and Tipo are required, and a missing one throws,
         /// which fails the whole answer.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -93,13 +93,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias entity;
             
             if (data?.__typename.Equals(
                 "InfoEstado",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     data.Descripcion,
                     data.ErrorCode ?? throw new ArgumentNullException(),
                     data.Tipo ?? throw new ArgumentNullException());
@@ -116,7 +116,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the invoice header. StrIdDocumento and DatFechaDocumento pass through even when
         /// null. EsDummie and NumDocumentonumero are required.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentosFacturacion_EncData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -125,7 +125,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo entity;
             
             // Ordinal match on "Merlin_MovimientoDocumentosFacturacion_Enc". Any other type name
             // throws NotSupportedException.
@@ -133,7 +133,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 "Merlin_MovimientoDocumentosFacturacion_Enc",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Merlin_MovimientoDocumentosFacturacion_Enc(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Merlin_MovimientoDocumentosFacturacion_Enc(
                     data.StrIdDocumento,
                     data.EsDummie ?? throw new ArgumentNullException(),
                     data.DatFechaDocumento,
@@ -154,7 +154,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Null stays null and empty stays empty. Ticket order is kept, and null tickets stay as
         /// null entries.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(
+        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(
             global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -163,7 +163,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets>();
+            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets>();
 
             foreach (var item in list)
             {
@@ -180,7 +180,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// required. SupervisorPassword, RequestId, LogDetail and Permission are passed through as
         /// received, null included.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(
             global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -189,7 +189,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets entity;
             
             if (data?.__typename.Equals(
                 "AuthorizeRequest",
@@ -198,7 +198,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // Argument order must match the constructor's parameter order. Several parameters
                 // share a type, so a swap would still compile but put values in the wrong
                 // properties.
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_AuthorizeRequest(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_AuthorizeRequest(
                     data.AuthorizeTask ?? throw new ArgumentNullException(),
                     data.SupervisorPassword,
                     data.RequestId,
@@ -225,7 +225,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the security flag attached to a ticket. Flag, Supervisable and TicketId are
         /// required. AskText may be null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(
             global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlagInfoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -234,13 +234,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo entity;
             
             if (data?.__typename.Equals(
                 "SecurityFlagInfo",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo(
                     data.Flag ?? throw new ArgumentNullException(),
                     data.Supervisable ?? throw new ArgumentNullException(),
                     data.AskText,
@@ -258,7 +258,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Same shape as the order-level validation mapper, but it builds the ticket-specific
         /// result type. The two cannot be merged without changing the generated interfaces.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -267,13 +267,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar entity;
             
             if (data?.__typename.Equals(
                 "EstadoProceso",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar_EstadoProceso(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar_EstadoProceso(
                     data.IsValid ?? throw new ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -291,7 +291,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the order header. IntIdEstadoPedido may be null. IntIdModeloCaptura, IdFlujoDetalle
         /// and Aprobado are required, and a missing one throws.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentos_Pedidos_EncData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -300,14 +300,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux entity;
             
             if (data?.__typename.Equals(
                 "Merlin_MovimientoDocumentos_Pedidos_Enc",
                  global::System.StringComparison.Ordinal) == true)
             {
                 // The four values must stay in this order to match the constructor.
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux_Merlin_MovimientoDocumentos_Pedidos_Enc(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux_Merlin_MovimientoDocumentos_Pedidos_Enc(
                     data.IntIdModeloCaptura ?? throw new ArgumentNullException(),
                     data.IntIdEstadoPedido,
                     data.IdFlujoDetalle ?? throw new ArgumentNullException(),
@@ -325,7 +325,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Cash payments keep their server order and count. A null list gives null, and a null
         /// entry stays a null entry.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(
+        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(
             global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -334,7 +334,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja>();
+            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja>();
 
             foreach (var item in list)
             {
@@ -351,7 +351,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// IntOrdenPos, and all Bit* flags are required. The text fields, ImageSet and ShortCut may
         /// be null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -360,7 +360,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja entity;
             
             if (data?.__typename.Equals(
                 "Merlin_MediosPago",
@@ -368,7 +368,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // Eighteen positional arguments with many booleans in a row. Reordering BitDebito,
                 // BitCredito and BitEfectivo would compile and silently mislabel the payment kind.
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_Merlin_MediosPago(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_Merlin_MediosPago(
                     data.IntIdCaja ?? throw new ArgumentNullException(),
                     data.NumValor ?? throw new ArgumentNullException(),
                     data.StrDetalle,
@@ -401,7 +401,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Validation state for one payment, which builds the payment-specific result type.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -410,13 +410,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar entity;
             
             if (data?.__typename.Equals(
                 "EstadoProceso",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar_EstadoProceso(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar_EstadoProceso(
                     data.IsValid ?? throw new ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -434,7 +434,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Line items keep their order. Null stays null, empty stays empty, and null entries are
         /// kept.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(
+        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(
             global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -443,7 +443,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle>();
+            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle>();
 
             foreach (var item in list)
             {
@@ -460,7 +460,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// flags and IsValid are required. NumCantidadDigitada, the parent transaction ID and
         /// IntIdGrupoCondiciones may be null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -469,7 +469,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle entity;
             
             if (data?.__typename.Equals(
                 "DocumentoDetalleBase",
@@ -478,7 +478,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // The nested production, condition and validation mappers run while the arguments
                 // are evaluated. An exception in any nested item aborts this line and the whole
                 // result.
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DocumentoDetalleBase(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DocumentoDetalleBase(
                     data.NumIdTransaccion ?? throw new ArgumentNullException(),
                     data.StrIdDocumento,
                     data.NumIdConcepto ?? throw new ArgumentNullException(),
@@ -512,7 +512,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Production materials keep their order. Null stays null, and null entries are kept.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(
+        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(
             global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -521,7 +521,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
+            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
 
             foreach (var item in list)
             {
@@ -538,7 +538,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// IntIdUmConsumoEstandar, IntIdBodega and IdFichatecnica are required. IdProduccion and
         /// StrIdDocumento may be null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -547,13 +547,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion entity;
             
             if (data?.__typename.Equals(
                 "DocumentoDetalleBaseProduccion",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion(
                     data.NumIdTransaccion ?? throw new ArgumentNullException(),
                     data.NumIdConcepto ?? throw new ArgumentNullException(),
                     data.NumIdConceptoMaterial ?? throw new ArgumentNullException(),
@@ -579,7 +579,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// and EsTarifaHospedaje flags are required. Group, unit, time, quick list and tag IDs and
         /// the text fields may be null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -588,7 +588,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial entity;
             
             if (data?.__typename.Equals(
                 "Merlin_ConceptosFacturacion",
@@ -597,7 +597,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // This long positional argument list must follow the constructor exactly. Adjacent
                 // booleans such as BitEsMaterialDeEmpaque and BitPermiteDesctoComercial would
                 // compile if swapped.
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion(
                     data.NumIdConcepto ?? throw new ArgumentNullException(),
                     data.StrDescripcionConcepto,
                     data.NumIdgrupoProducto,
@@ -636,7 +636,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// The condition group holds only IntIdGrupoCondiciones, which is passed through even when
         /// null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -645,13 +645,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos entity;
             
             if (data?.__typename.Equals(
                 "Merlin_ConceptosFacturacion_Grupos",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos(
                     data.IntIdGrupoCondiciones);
             }
             else
@@ -665,7 +665,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Pricing conditions keep their order. Null stays null, and null entries are kept.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(
+        private global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(
             global::System.Collections.Generic.IReadOnlyList<EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -674,7 +674,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
+            var inner = new global::System.Collections.Generic.List<EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
 
             foreach (var item in list)
             {
@@ -690,7 +690,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one condition on a line. NumIdTransaccion and IntIdCondicion are required. The
         /// nested condition item may be null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -699,13 +699,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones entity;
             
             if (data?.__typename.Equals(
                 "Merlin_BR_Condiciones_x_Pedido",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido(
                     data.StrIdDocumento,
                     data.NumIdTransaccion ?? throw new ArgumentNullException(),
                     data.IntIdCondicion ?? throw new ArgumentNullException(),
@@ -725,7 +725,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// IntIdCondicion, IntIdGrupoCondiciones and IsValid are required. StrCondicion may be
         /// null.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -734,13 +734,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item entity;
             
             if (data?.__typename.Equals(
                 "Merlin_BR_Condiciones_Item",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
                     data.IntIdCondicion ?? throw new ArgumentNullException(),
                     data.IntIdGrupoCondiciones ?? throw new ArgumentNullException(),
                     data.StrCondicion,
@@ -760,7 +760,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Validation state for a condition item, which builds its own result type.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -769,13 +769,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar entity;
             
             if (data?.__typename.Equals(
                 "EstadoProceso",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
                     data.IsValid ?? throw new ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -792,7 +792,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Validation state for a document line, which builds the line-specific result type.
         /// </summary>
-        private EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(
+        private EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -801,13 +801,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar entity;
+            EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar entity;
             
             if (data?.__typename.Equals(
                 "EstadoProceso",
                  global::System.StringComparison.Ordinal) == true)
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso(
+                entity = new EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso(
                     data.IsValid ?? throw new ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,

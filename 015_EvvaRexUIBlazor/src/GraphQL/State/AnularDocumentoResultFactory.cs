@@ -7,7 +7,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public partial class AnularDocumentoResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.AnularDocumentoResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.AnularDocumentoResult>
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
 
@@ -17,9 +17,9 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentNullException(nameof(entityStore));
         }
 
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IAnularDocumentoResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IAnularDocumentoResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.AnularDocumentoResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.AnularDocumentoResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -27,7 +27,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is EvvaRex.UI.Blazor.GraphQL.State.AnularDocumentoResultInfo CurrentAnularDocumentoResultInfo)
             {
-                return new EvvaRex.UI.Blazor.GraphQL.State.AnularDocumentoResult(MapNonNullableIAnularDocumento_AnularDocumento(CurrentAnularDocumentoResultInfo.AnularDocumento,snapshot));
+                return new EvvaRex.UI.Blazor.GraphQL.AnularDocumentoResult(MapNonNullableIAnularDocumento_AnularDocumento(CurrentAnularDocumentoResultInfo.AnularDocumento,snapshot));
             }
 
             throw new global::System.ArgumentException("AnularDocumentoResultInfo expected.");
@@ -38,15 +38,15 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             global::StrawberryShake.IEntityStoreSnapshot? snapshot)
             => Create(dataInfo, snapshot);
 
-        private EvvaRex.UI.Blazor.GraphQL.State.IAnularDocumento_AnularDocumento MapNonNullableIAnularDocumento_AnularDocumento(
+        private EvvaRex.UI.Blazor.GraphQL.IAnularDocumento_AnularDocumento MapNonNullableIAnularDocumento_AnularDocumento(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            EvvaRex.UI.Blazor.GraphQL.State.IAnularDocumento_AnularDocumento entity;
+            EvvaRex.UI.Blazor.GraphQL.IAnularDocumento_AnularDocumento entity;
             
             if (data.__typename.Equals("DocModel", global::System.StringComparison.Ordinal))
             {
-                entity = new EvvaRex.UI.Blazor.GraphQL.State.AnularDocumento_AnularDocumento_DocModel(
+                entity = new EvvaRex.UI.Blazor.GraphQL.AnularDocumento_AnularDocumento_DocModel(
                     data.IdDoc,
                     data.IdUbicacion ?? throw new ArgumentNullException(),
                     data.PersonId ?? throw new ArgumentNullException(),

@@ -10,7 +10,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class ConfirmarPedidoAbhResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbhResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.ConfirmarPedidoAbhResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -20,16 +20,16 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
         }
 
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbhResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbhResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbhResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.ConfirmarPedidoAbhResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             snapshot ??= _entityStore.CurrentSnapshot;
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbhResultInfo typedDataInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbhResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.ConfirmarPedidoAbhResult(
                     MapNonNullableIConfirmarPedidoAbh_ConfirmarPedidoAbh(typedDataInfo.ConfirmarPedidoAbh, snapshot)
         );
             }
@@ -38,10 +38,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentException("ConfirmarPedidoAbhResultInfo expected.");
             }
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh MapNonNullableIConfirmarPedidoAbh_ConfirmarPedidoAbh(
+        private global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh MapNonNullableIConfirmarPedidoAbh_ConfirmarPedidoAbh(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoUbicacionData data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh? retVal = null;
             if (data.__typename.Equals("InfoUbicacion", global::System.StringComparison.Ordinal))
             {
 
@@ -54,13 +54,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 global::System.Boolean IsValid = IsValid_.GetValueOrDefault();
 
-                global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar? EstadoValidar = MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar(
+                global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar? EstadoValidar = MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar(
                     data.EstadoValidar, snapshot);
 
-                global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion? Ubicacion = MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion(
+                global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion? Ubicacion = MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion(
                     data.Ubicacion, snapshot);
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbh_ConfirmarPedidoAbh_InfoUbicacion(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.ConfirmarPedidoAbh_ConfirmarPedidoAbh_InfoUbicacion(
                     IdUltimaFactura, IsValid, EstadoValidar, Ubicacion);
             }
             else
@@ -69,7 +69,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             return retVal;
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar? MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar? MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -77,7 +77,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return default;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar? retVal = null;
             if(data?.__typename.Equals("EstadoProceso", System.StringComparison.Ordinal) == true)
             {
                 global::System.Boolean? IsValid_ = data.IsValid;
@@ -87,10 +87,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 global::System.Boolean IsValid = IsValid_.GetValueOrDefault();
 
-                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? ListaInconsistencias = MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? ListaInconsistencias = MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                     data.ListaInconsistencias, snapshot);
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar_EstadoProceso(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.ConfirmarPedidoAbh_ConfirmarPedidoAbh_EstadoValidar_EstadoProceso(
                     IsValid, ListaInconsistencias);
             }
             else           
@@ -99,21 +99,21 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             return retVal;
         }
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return default;
             }
-            List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData item in list)
             {
                 retVal.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(item, snapshot));
             }
             return retVal;
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -121,7 +121,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return default;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? retVal = null;
             if(data?.__typename.Equals("InfoEstado", System.StringComparison.Ordinal) == true)
             {
 
@@ -133,14 +133,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                     throw new System.ArgumentNullException();
                 }
                 global::System.Int32 ErrorCode = ErrorCode_.GetValueOrDefault();
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia? Tipo_ = data.Tipo;
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia? Tipo_ = data.Tipo;
                 if(!Tipo_.HasValue)
                 {
                     throw new System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Tipo = Tipo_.GetValueOrDefault();
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Tipo = Tipo_.GetValueOrDefault();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     Descripcion, ErrorCode, Tipo);
             }
             else           
@@ -149,7 +149,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             return retVal;
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion? MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion(
+        private global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion? MapIConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_MesasData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -157,7 +157,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return default;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion? retVal = null;
             if(data?.__typename.Equals("Merlin_BR_Mesas", System.StringComparison.Ordinal) == true)
             {
                 global::System.Int32? IntIdMesa_ = data.IntIdMesa;
@@ -248,7 +248,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 string? LockedFrom = data.LockedFrom;
                 string? LockId = data.LockId;
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.ConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion_Merlin_BR_Mesas(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.ConfirmarPedidoAbh_ConfirmarPedidoAbh_Ubicacion_Merlin_BR_Mesas(
                     IntIdMesa, IntIdUbicacion, StrNombreMesa, BitAbierta, BitBloqueada, BitDomicilio, BitFacturada, NumIdTercero, StrUsuarioBloquea, StrEstacionBloquea, StrIdBloqueo, DatFechaUltimoCambio, IntNumeroPersonasReales, TagEstado, TagTipoUbicacion, EsSeleccionable, ColorDelModo, Locked, LockedFor, LockedFrom, LockId);
             }
             else           

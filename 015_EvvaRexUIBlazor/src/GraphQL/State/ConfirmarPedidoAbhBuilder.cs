@@ -34,14 +34,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public ConfirmarPedidoAbhBuilder(
             global::StrawberryShake.IEntityStore entityStore,
             global::StrawberryShake.IEntityIdSerializer idSerializer,
-            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbhResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbhResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
             _idSerializer = idSerializer ?? throw new global::System.ArgumentNullException(nameof(idSerializer));
             ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
-            _modulesParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.Modules>("Modules") ?? throw new global::System.ArgumentException("No serializer for type `Modules` found.");
-            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia>("TipoInconsistencia") ?? throw new global::System.ArgumentException("No serializer for type `TipoInconsistencia` found.");
+            _modulesParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.Modules>("Modules") ?? throw new global::System.ArgumentException("No serializer for type `Modules` found.");
+            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia>("TipoInconsistencia") ?? throw new global::System.ArgumentException("No serializer for type `TipoInconsistencia` found.");
             _intParser = serializerResolver.GetLeafValueParser<int, int>("Int") ?? throw new global::System.ArgumentException("No serializer for type `Int` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string, string>("String") ?? throw new global::System.ArgumentException("No serializer for type `String` found.");
             _decimalParser = serializerResolver.GetLeafValueParser<decimal, decimal>("Decimal") ?? throw new global::System.ArgumentException("No serializer for type `Decimal` found.");
@@ -49,7 +49,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _dateTimeParser = serializerResolver.GetLeafValueParser<string, global::System.DateTimeOffset>("DateTime") ?? throw new global::System.ArgumentException("No serializer for type `DateTime` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IConfirmarPedidoAbhResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IConfirmarPedidoAbhResult> ResultDataFactory { get; }
 
         /// <summary>
         /// No entities are written to the store, so updatedEntities stays empty. The snapshot is
@@ -86,7 +86,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 // GetProperty throws KeyNotFoundException if "__typename" is absent. The query
                 // must therefore request __typename on this object.
-                __typename = (obj = obj_ = obj.Value).GetProperty("__typename").GetString()!;
+                __typename = (obj_ = obj.Value).GetProperty("__typename").GetString()!;
             }
 
             // The type name is compared ordinally and case-sensitively. Any other type name,
@@ -167,7 +167,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             else
             {
-                __typename = (obj = obj_ = obj.Value).GetProperty("__typename").GetString()!;
+                __typename = (obj_ = obj.Value).GetProperty("__typename").GetString()!;
             }
 
             if (__typename?.Equals("EstadoProceso", global::System.StringComparison.Ordinal) ?? false)
@@ -230,7 +230,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             else
             {
-                __typename = (obj = obj_ = obj.Value).GetProperty("__typename").GetString()!;
+                __typename = (obj_ = obj.Value).GetProperty("__typename").GetString()!;
             }
 
             if (__typename?.Equals("InfoEstado", global::System.StringComparison.Ordinal) ?? false)
@@ -272,7 +272,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// The enum text is mapped by the registered TipoInconsistencia parser. A missing or
         /// JSON-null value throws before the parser is reached.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
         {
             if (obj is null)
             {
@@ -308,7 +308,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             else
             {
-                __typename = (obj = obj_ = obj.Value).GetProperty("__typename").GetString()!;
+                __typename = (obj_ = obj.Value).GetProperty("__typename").GetString()!;
             }
 
             if (__typename?.Equals("Merlin_BR_Mesas", global::System.StringComparison.Ordinal) ?? false)

@@ -11,7 +11,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             global::System.String idDoc = default!,
             global::System.Nullable<global::System.Int32> idUbicacion = default!,
             global::System.Nullable<global::System.Decimal> personId = default!,
-            global::System.Nullable<global::EvvaRex.UI.Blazor.GraphQL.State.Modules> module = default!,
+            global::System.Nullable<global::EvvaRex.UI.Blazor.GraphQL.Modules> module = default!,
             global::System.Nullable<global::System.Boolean> isValid = default!,
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData estadoValidar = default!,
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentosFacturacion_EncData docInfo = default!,
@@ -45,7 +45,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         public global::System.Nullable<global::System.Decimal> PersonId { get; }
 
-        public global::System.Nullable<global::EvvaRex.UI.Blazor.GraphQL.State.Modules> Module { get; }
+        public global::System.Nullable<global::EvvaRex.UI.Blazor.GraphQL.Modules> Module { get; }
 
         public global::System.Nullable<global::System.Boolean> IsValid { get; }
 

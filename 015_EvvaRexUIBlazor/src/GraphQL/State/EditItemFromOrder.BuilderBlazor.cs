@@ -404,7 +404,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(
             JsonElement? obj)
         {
             if (obj is null)

@@ -8,12 +8,12 @@ using StrawberryShake.Transport;
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     /// <summary>
-    /// A factory for creating <see cref="T:EvvaRex.UI.Blazor.GraphQL.State.EditItemFromOrderResult" />
+    /// A factory for creating <see cref="T:EvvaRex.UI.Blazor.GraphQL.EditItemFromOrderResult" />
     /// instances.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class EditItemFromOrderResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.EditItemFromOrderResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.EditItemFromOrderResult>
     {
         /// <summary>
         /// The store is kept only to supply a snapshot when the caller passes none; this factory
@@ -28,11 +28,11 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Gets the type of the data that is supported by this factory.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IEditItemFromOrderResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IEditItemFromOrderResult);
         /// <summary>
-        /// Creates a new instance of <see cref="T:EvvaRex.UI.Blazor.GraphQL.State.EditItemFromOrderResult" />.
+        /// Creates a new instance of <see cref="T:EvvaRex.UI.Blazor.GraphQL.EditItemFromOrderResult" />.
         /// </summary>
-        public global::EvvaRex.UI.Blazor.GraphQL.State.EditItemFromOrderResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
+        public global::EvvaRex.UI.Blazor.GraphQL.EditItemFromOrderResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             // Resolving the snapshot first means every nested mapper below reads from one
             // consistent store state, even though these mappers copy fields from the data object
@@ -48,7 +48,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                // The top-level field is mapped with the non-nullable mapper, so a reply without a
                // usable line fails here instead of producing a result with a null item.
-               return new global::EvvaRex.UI.Blazor.GraphQL.State.EditItemFromOrderResult(MapNonNullableIEditItemFromOrder_EditItemFromOrder(EditItemFromOrderResult__info.EditItemFromOrder, snapshot));
+               return new global::EvvaRex.UI.Blazor.GraphQL.EditItemFromOrderResult(MapNonNullableIEditItemFromOrder_EditItemFromOrder(EditItemFromOrderResult__info.EditItemFromOrder, snapshot));
             }
 
             throw new global::System.ArgumentException(@"EditItemFromOrderResultInfo expected.");
@@ -61,12 +61,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// ArgumentNullException when the server sends null, while document id, typed quantity,
         /// parent transaction, descriptions and condition group may stay null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IEditItemFromOrder_EditItemFromOrder MapNonNullableIEditItemFromOrder_EditItemFromOrder(global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IEditItemFromOrder_EditItemFromOrder MapNonNullableIEditItemFromOrder_EditItemFromOrder(global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IEditItemFromOrder_EditItemFromOrder? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IEditItemFromOrder_EditItemFromOrder? value = null;
             if (data.__typename.Equals("DocumentoDetalleBase", global::System.StringComparison.Ordinal))
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.EditItemFromOrder_EditItemFromOrder_DocumentoDetalleBase
+                value = new global::EvvaRex.UI.Blazor.GraphQL.EditItemFromOrder_EditItemFromOrder_DocumentoDetalleBase
                 (
                     data.NumIdTransaccion ?? throw new System.ArgumentNullException(),
                     data.StrIdDocumento,
@@ -101,16 +101,16 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// "sent empty". Order is kept and every element is mapped; an empty input gives an empty
         /// list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(list is null)
             {
                return null;
             }
 
-            var newList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
+            var newList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
 
-            foreach(global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData item in list)
+            foreach(global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData item in list)
             {
                 newList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(item, snapshot));
             }
@@ -123,19 +123,19 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// entries. The material, standard consumption unit, warehouse and technical sheet ids are
         /// required; the production id and document id may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseProduccionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion? value = null;
             // The null-conditional here is redundant after the null check above, but it keeps the
             // comparison total: the == true treats both false and null as no match.
             if(data?.__typename.Equals("DocumentoDetalleBaseProduccion", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion
                 (
                     data.NumIdTransaccion ?? throw new System.ArgumentNullException(),
                     data.NumIdConcepto ?? throw new System.ArgumentNullException(),
@@ -162,17 +162,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// present, the concept id and every boolean flag are required, while description, product
         /// group, unit, quick list, time, tag and search key may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(global::EvvaRex.UI.Blazor.GraphQL.Merlin_ConceptosFacturacionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial? value = null;
             if(data?.__typename.Equals("Merlin_ConceptosFacturacion", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion
                 (
                     data.NumIdConcepto ?? throw new System.ArgumentNullException(),
                     data.StrDescripcionConcepto,
@@ -212,17 +212,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Only one nullable field is carried, so this type can exist with no condition group at
         /// all.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(global::EvvaRex.UI.Blazor.GraphQL.Merlin_ConceptosFacturacion_GruposData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos? value = null;
             if(data?.__typename.Equals("Merlin_ConceptosFacturacion_Grupos", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos
                 (
                     data.IntIdGrupoCondiciones
                 );
@@ -240,16 +240,16 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Same rule as the production list: null stays null, order is kept, and null elements
         /// yield null entries.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(list is null)
             {
                return null;
             }
 
-            var newList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
+            var newList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
 
-            foreach(global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData item in list)
+            foreach(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData item in list)
             {
                 newList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(item, snapshot));
             }
@@ -261,17 +261,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Transaction and condition ids are required; the document id and the nested condition
         /// item may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_x_PedidoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones? value = null;
             if(data?.__typename.Equals("Merlin_BR_Condiciones_x_Pedido", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido
                 (
                     data.StrIdDocumento,
                     data.NumIdTransaccion ?? throw new System.ArgumentNullException(),
@@ -292,17 +292,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// A condition item brings its own validation state, separate from the line-level state
         /// mapped further down.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(global::EvvaRex.UI.Blazor.GraphQL.Merlin_BR_Condiciones_ItemData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item? value = null;
             if(data?.__typename.Equals("Merlin_BR_Condiciones_Item", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item
                 (
                     data.IntIdCondicion ?? throw new System.ArgumentNullException(),
                     data.IntIdGrupoCondiciones ?? throw new System.ArgumentNullException(),
@@ -325,17 +325,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// EstadoProcesoData shape, because each position in the selection has its own generated
         /// interface. They cannot be merged without changing those interfaces.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? value = null;
             if(data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso
                 (
                     data.IsValid ?? throw new System.ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot)
@@ -354,16 +354,16 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Shared by both validation mappers; a null inconsistency list stays null rather than
         /// meaning "no problems".
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(list is null)
             {
                return null;
             }
 
-            var newList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            var newList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
 
-            foreach(global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData item in list)
+            foreach(global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData item in list)
             {
                 newList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(item, snapshot));
             }
@@ -375,17 +375,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// The error code and type are required; the description may be null, so display code must
         /// handle a missing text.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? value = null;
             if(data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado
                 (
                     data.Descripcion,
                     data.ErrorCode ?? throw new System.ArgumentNullException(),
@@ -405,17 +405,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Line-level validation is optional: a null state means none was sent, not that the line
         /// is valid.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if(data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? value = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar? value = null;
             if(data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
-                value = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso
+                value = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso
                 (
                     data.IsValid ?? throw new System.ArgumentNullException(),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot)

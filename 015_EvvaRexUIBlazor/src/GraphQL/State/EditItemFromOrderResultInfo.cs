@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         public EditItemFromOrderResultInfo
         (
-            global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData editItemFromOrder,
+            global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData editItemFromOrder,
             global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> entityIds,
             ulong version
         )
@@ -33,7 +33,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _version = version;
         }
 
-        public global::EvvaRex.UI.Blazor.GraphQL.DocumentoDetalleBaseData EditItemFromOrder { get; }
+        public global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData EditItemFromOrder { get; }
         public global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> EntityIds => _entityIds;
         public ulong Version => _version;
 

@@ -2,12 +2,12 @@
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
-    public class GetCatalogoItemsBuilder : global::StrawberryShake.OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItemsResult>
+    public class GetCatalogoItemsBuilder : global::StrawberryShake.OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItemsResult>
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
         private readonly global::StrawberryShake.IEntityIdSerializer _idSerializer;
 
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<System.String, global::EvvaRex.Modelos.Shared.Enums.TipoInconsistencia> _tipoInconsistenciaParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<System.String, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia> _tipoInconsistenciaParser;
 
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<System.Boolean, System.Boolean> _booleanParser;
 
@@ -20,7 +20,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public GetCatalogoItemsBuilder(
             global::StrawberryShake.IEntityStore entityStore,
             global::StrawberryShake.IEntityIdSerializer idSerializer,
-            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItemsResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItemsResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             // Each injected dependency is checked here so that a missing registration fails when
@@ -35,7 +35,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             // match the schema's scalar names. If the resolver has no parser for a name it returns
             // null, and the coalesce turns that into an ArgumentException at construction time.
             _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser
-                    <global::System.String, global::EvvaRex.Modelos.Shared.Enums.TipoInconsistencia>("TipoInconsistencia") ??
+                    <global::System.String, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia>("TipoInconsistencia") ??
                 throw new global::System.ArgumentException(
                     "No serializer for type `TipoInconsistencia` found.");
             _booleanParser = serializerResolver.GetLeafValueParser
@@ -57,7 +57,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
 
         protected override global::StrawberryShake.IOperationResultDataFactory
-                <global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItemsResult>
+                <global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItemsResult>
                     ResultDataFactory { get; }
 
         /// <summary>
@@ -343,7 +343,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// leaf parser, so turning the string into an enum value depends entirely on that
         /// registered parser.
         /// </summary>
-        private global::EvvaRex.Modelos.Shared.Enums.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
         {
             if (!obj.HasValue)
             {

@@ -28,7 +28,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Reports the interface type, not the concrete class, so code that looks factories up by
         /// result type must use IGetCatalogoItemsResult.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItemsResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItemsResult);
 
         /// <summary>
         /// Only GetCatalogoItemsResultInfo is accepted. Any other data info throws
@@ -61,11 +61,11 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// null root throws NullReferenceException when __typename is read, not
         /// ArgumentNullException.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems MapNonNullableIGetCatalogoItems_GetCatalogoItems(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems MapNonNullableIGetCatalogoItems_GetCatalogoItems(
             global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_InMemoryCatalogAuxData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems entity = default!;
 
             // The ordinal comparison is case-sensitive, so the server must send exactly this type
             // name. Any other spelling falls through to NotSupportedException.
@@ -79,7 +79,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // example Lineas) stops the mapping before later sections such as Items are
                 // visited. The argument order must match the constructor parameter order, because
                 // each value is passed by position.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_EvvaRex_InMemoryCatalogAux(data.IsValid!.Value, MapIGetCatalogoItems_GetCatalogoItems_EstadoValidar(data.EstadoValidar, snapshot), MapIGetCatalogoItems_GetCatalogoItems_LineasArray(data.Lineas, snapshot), MapIGetCatalogoItems_GetCatalogoItems_GruposArray(data.Grupos, snapshot), MapIGetCatalogoItems_GetCatalogoItems_ItemsArray(data.Items, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TagsXItemArray(data.TagsXItem, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TagsArray(data.Tags, snapshot), MapIGetCatalogoItems_GetCatalogoItems_CondicionesArray(data.Condiciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_Permisos(data.Permisos, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TiemposArray(data.Tiempos, snapshot), MapIGetCatalogoItems_GetCatalogoItems_UbicacionesArray(data.Ubicaciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_MediosPagoArray(data.MediosPago, snapshot), MapIGetCatalogoItems_GetCatalogoItems_InfoEmpresa(data.InfoEmpresa, snapshot), MapIGetCatalogoItems_GetCatalogoItems_PrintingData(data.PrintingData, snapshot), MapIGetCatalogoItems_GetCatalogoItems_PosPrintingParams(data.PosPrintingParams, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TodasLasCondicionesArray(data.TodasLasCondiciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_EstadisticasCondicionesArray(data.EstadisticasCondiciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_EstadisticasVentasArray(data.EstadisticasVentas, snapshot));
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_EvvaRex_InMemoryCatalogAux(data.IsValid!.Value, MapIGetCatalogoItems_GetCatalogoItems_EstadoValidar(data.EstadoValidar, snapshot), MapIGetCatalogoItems_GetCatalogoItems_LineasArray(data.Lineas, snapshot), MapIGetCatalogoItems_GetCatalogoItems_GruposArray(data.Grupos, snapshot), MapIGetCatalogoItems_GetCatalogoItems_ItemsArray(data.Items, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TagsXItemArray(data.TagsXItem, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TagsArray(data.Tags, snapshot), MapIGetCatalogoItems_GetCatalogoItems_CondicionesArray(data.Condiciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_Permisos(data.Permisos, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TiemposArray(data.Tiempos, snapshot), MapIGetCatalogoItems_GetCatalogoItems_UbicacionesArray(data.Ubicaciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_MediosPagoArray(data.MediosPago, snapshot), MapIGetCatalogoItems_GetCatalogoItems_InfoEmpresa(data.InfoEmpresa, snapshot), MapIGetCatalogoItems_GetCatalogoItems_PrintingData(data.PrintingData, snapshot), MapIGetCatalogoItems_GetCatalogoItems_PosPrintingParams(data.PosPrintingParams, snapshot), MapIGetCatalogoItems_GetCatalogoItems_TodasLasCondicionesArray(data.TodasLasCondiciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_EstadisticasCondicionesArray(data.EstadisticasCondiciones, snapshot), MapIGetCatalogoItems_GetCatalogoItems_EstadisticasVentasArray(data.EstadisticasVentas, snapshot));
             }
             else
             {
@@ -95,7 +95,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the root validation status. A null input gives null, while a present status must
         /// carry IsValid.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadoValidar? MapIGetCatalogoItems_GetCatalogoItems_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadoValidar? MapIGetCatalogoItems_GetCatalogoItems_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -104,7 +104,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadoValidar entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadoValidar entity = default!;
 
             // The null-conditional is redundant after the null check above but harmless. A
             // __typename other than EstadoProceso still throws.
@@ -114,7 +114,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // The inconsistency list is mapped by a mapper shared with the status objects of
                 // conditions and condition items, so all three status shapes map their
                 // inconsistency entries the same way.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_EstadoValidar_EstadoProceso(data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_EstadoValidar_EstadoProceso(data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
             else
             {
@@ -128,7 +128,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Shared mapper for inconsistency lists. A null list gives null. An empty list gives an
         /// empty list, not null. Order and duplicates are kept as received.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -139,7 +139,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             // A new list is built on every call, so the result never shares storage with the raw
             // data.
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData item in list)
             {
@@ -153,7 +153,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps one inconsistency. Descripcion may be null; ErrorCode and Tipo are required.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -162,7 +162,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias entity = default!;
 
             if (data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
@@ -172,7 +172,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Tipo == null) throw new global::System.ArgumentNullException();
                 // The value is read after the null check, so the null-forgiving operator cannot
                 // fail here.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(data.Descripcion, data.ErrorCode!.Value, data.Tipo!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(data.Descripcion, data.ErrorCode!.Value, data.Tipo!.Value);
             }
             else
             {
@@ -187,7 +187,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// nullable warning and must still handle null. The same holds for every other *Array
         /// mapper of the catalogue sections.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Lineas> MapIGetCatalogoItems_GetCatalogoItems_LineasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Lineas> MapIGetCatalogoItems_GetCatalogoItems_LineasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacion_LineasData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -197,7 +197,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Lineas>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Lineas>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacion_LineasData item in list)
             {
@@ -210,7 +210,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one product line. The class id, the line id and the inclusion flag are required;
         /// code, description, colour and image link may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Lineas? MapIGetCatalogoItems_GetCatalogoItems_Lineas(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Lineas? MapIGetCatalogoItems_GetCatalogoItems_Lineas(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacion_LineasData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -219,7 +219,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Lineas entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Lineas entity = default!;
 
             // The type name must match exactly. A line with any other __typename aborts the whole
             // result.
@@ -230,7 +230,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.BitIncluir_BR == null) throw new global::System.ArgumentNullException();
                 // Positional arguments: swapping the two numeric ids here would compile without
                 // error if their types match, so keep this order in step with the constructor.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Lineas_Merlin_vw_BR_ConceptosFacturacion_Lineas(data.NumIdClaseProducto!.Value, data.NumIdLineaProducto!.Value, data.StrCodigoLinea, data.StrDescripcion, data.BitIncluir_BR!.Value, data.StrRGB_BR, data.StrLinkImagen);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Lineas_Merlin_vw_BR_ConceptosFacturacion_Lineas(data.NumIdClaseProducto!.Value, data.NumIdLineaProducto!.Value, data.StrCodigoLinea, data.StrDescripcion, data.BitIncluir_BR!.Value, data.StrRGB_BR, data.StrLinkImagen);
             }
             else
             {
@@ -243,7 +243,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps product groups. A null list gives null, empty gives empty, and order is kept.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Grupos> MapIGetCatalogoItems_GetCatalogoItems_GruposArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Grupos> MapIGetCatalogoItems_GetCatalogoItems_GruposArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacion_GruposData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -252,7 +252,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Grupos>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Grupos>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacion_GruposData item in list)
             {
@@ -265,7 +265,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one product group. Five values are required, including both the apply-to-all-items
         /// flag and the supervise flag. Text fields may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Grupos? MapIGetCatalogoItems_GetCatalogoItems_Grupos(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Grupos? MapIGetCatalogoItems_GetCatalogoItems_Grupos(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacion_GruposData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -274,7 +274,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Grupos entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Grupos entity = default!;
 
             if (data?.__typename.Equals("Merlin_vw_BR_ConceptosFacturacion_Grupos", global::System.StringComparison.Ordinal) == true)
             {
@@ -285,7 +285,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.BitSuperVisar_BR == null) throw new global::System.ArgumentNullException();
                 // NumIdLineaProducto comes from the group's own data. The mapper does not check
                 // that a line with that id exists.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Grupos_Merlin_vw_BR_ConceptosFacturacion_Grupos(data.NumIdGrupoProducto!.Value, data.NumIdLineaProducto!.Value, data.StrCodigoGrupo, data.StrDescripcion, data.BitIncluir_BR!.Value, data.StrRGB_BR, data.StrLinkImagen, data.BitAplicarGrupoDeCondicionesTodosItems!.Value, data.BitSuperVisar_BR!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Grupos_Merlin_vw_BR_ConceptosFacturacion_Grupos(data.NumIdGrupoProducto!.Value, data.NumIdLineaProducto!.Value, data.StrCodigoGrupo, data.StrDescripcion, data.BitIncluir_BR!.Value, data.StrRGB_BR, data.StrLinkImagen, data.BitAplicarGrupoDeCondicionesTodosItems!.Value, data.BitSuperVisar_BR!.Value);
             }
             else
             {
@@ -299,7 +299,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps catalogue items. Order and duplicates are kept as received, so any lookup by
         /// NumIdConcepto must cope with repeated ids.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Items> MapIGetCatalogoItems_GetCatalogoItems_ItemsArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Items> MapIGetCatalogoItems_GetCatalogoItems_ItemsArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacionData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -308,7 +308,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Items>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Items>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacionData item in list)
             {
@@ -322,7 +322,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// ids, quick-list id, time id, variable-component count, add-on tag id and search key are
         /// passed through as they come, nulls included.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Items? MapIGetCatalogoItems_GetCatalogoItems_Items(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Items? MapIGetCatalogoItems_GetCatalogoItems_Items(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_ConceptosFacturacionData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -331,7 +331,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Items entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Items entity = default!;
 
             // An item whose type name does not match aborts the mapping of every item, not just
             // this one.
@@ -356,7 +356,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // Twenty-five positional arguments. Adding or reordering a field must be done in
                 // the same position here and in the constructor, because many neighbouring values
                 // share types and a mismatch would still compile.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Items_Merlin_vw_BR_ConceptosFacturacion(data.NumIdConcepto!.Value, data.StrDescripcionConcepto, data.NumIdgrupoProducto, data.IntIdUM, data.StrCodigoUM, data.IntTipoEspecialItem!.Value, data.BitEsMaterialDeEmpaque!.Value, data.BitPermiteDesctoComercial!.Value, data.BitTieneCondiciones_BR!.Value, data.IntIdGrupoCondiciones, data.BitSiempreEditar_BR!.Value, data.NumIdQuickList, data.BitGenerarOPAlvender!.Value, data.IntIdTiempo, data.BitCapturaPeso!.Value, data.RequiereRegistroHuesped!.Value, data.Inactivo!.Value, data.RequiereLote!.Value, data.BitProducido!.Value, data.CantidadCompVariables, data.IntIdGrupoCondicionesDelGrupo, data.IdTagAdiciones, data.EsTarifaHospedaje!.Value, data.BitDescuentoComercialManual!.Value, data.SearchKey);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Items_Merlin_vw_BR_ConceptosFacturacion(data.NumIdConcepto!.Value, data.StrDescripcionConcepto, data.NumIdgrupoProducto, data.IntIdUM, data.StrCodigoUM, data.IntTipoEspecialItem!.Value, data.BitEsMaterialDeEmpaque!.Value, data.BitPermiteDesctoComercial!.Value, data.BitTieneCondiciones_BR!.Value, data.IntIdGrupoCondiciones, data.BitSiempreEditar_BR!.Value, data.NumIdQuickList, data.BitGenerarOPAlvender!.Value, data.IntIdTiempo, data.BitCapturaPeso!.Value, data.RequiereRegistroHuesped!.Value, data.Inactivo!.Value, data.RequiereLote!.Value, data.BitProducido!.Value, data.CantidadCompVariables, data.IntIdGrupoCondicionesDelGrupo, data.IdTagAdiciones, data.EsTarifaHospedaje!.Value, data.BitDescuentoComercialManual!.Value, data.SearchKey);
             }
             else
             {
@@ -370,7 +370,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the tag-to-item links. No check is made that the tag or item referenced by a link
         /// appears in the other lists.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TagsXItem> MapIGetCatalogoItems_GetCatalogoItems_TagsXItemArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TagsXItem> MapIGetCatalogoItems_GetCatalogoItems_TagsXItemArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_vw_TagsXItemData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -379,7 +379,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TagsXItem>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TagsXItem>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_vw_TagsXItemData item in list)
             {
@@ -392,7 +392,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one tag-to-item link. The tag id and item id are required; the attached value may
         /// be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TagsXItem? MapIGetCatalogoItems_GetCatalogoItems_TagsXItem(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TagsXItem? MapIGetCatalogoItems_GetCatalogoItems_TagsXItem(
             global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_vw_TagsXItemData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -401,13 +401,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TagsXItem entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TagsXItem entity = default!;
 
             if (data?.__typename.Equals("EvvaRex_vw_TagsXItem", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IdTag == null) throw new global::System.ArgumentNullException();
                 if (data.NumIdConcepto == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_TagsXItem_EvvaRex_vw_TagsXItem(data.IdTag!.Value, data.NumIdConcepto!.Value, data.ValorAdjunto);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_TagsXItem_EvvaRex_vw_TagsXItem(data.IdTag!.Value, data.NumIdConcepto!.Value, data.ValorAdjunto);
             }
             else
             {
@@ -420,7 +420,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps tag definitions. A null list gives null and an empty list stays empty.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tags> MapIGetCatalogoItems_GetCatalogoItems_TagsArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tags> MapIGetCatalogoItems_GetCatalogoItems_TagsArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_vw_BR_TagsData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -429,7 +429,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tags>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tags>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_vw_BR_TagsData item in list)
             {
@@ -442,7 +442,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one tag. The tag group id, tag id and whether an attached value is required are all
         /// mandatory; name, asset and colour may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tags? MapIGetCatalogoItems_GetCatalogoItems_Tags(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tags? MapIGetCatalogoItems_GetCatalogoItems_Tags(
             global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_vw_BR_TagsData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -451,14 +451,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tags entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tags entity = default!;
 
             if (data?.__typename.Equals("EvvaRex_vw_BR_Tags", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IdGrupoTag == null) throw new global::System.ArgumentNullException();
                 if (data.IdTag == null) throw new global::System.ArgumentNullException();
                 if (data.RequiereValorAdjunto == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Tags_EvvaRex_vw_BR_Tags(data.IdGrupoTag!.Value, data.IdTag!.Value, data.NombreTag, data.RequiereValorAdjunto!.Value, data.Asset, data.Color);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Tags_EvvaRex_vw_BR_Tags(data.IdGrupoTag!.Value, data.IdTag!.Value, data.NombreTag, data.RequiereValorAdjunto!.Value, data.Asset, data.Color);
             }
             else
             {
@@ -472,7 +472,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps conditions. Each entry may carry its own validation status, mapped by a separate
         /// mapper.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Condiciones> MapIGetCatalogoItems_GetCatalogoItems_CondicionesArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Condiciones> MapIGetCatalogoItems_GetCatalogoItems_CondicionesArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_CondicionesData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -481,7 +481,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Condiciones>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Condiciones>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_CondicionesData item in list)
             {
@@ -494,7 +494,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one condition. The condition id, group id and IsValid are required, while the
         /// nested status may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Condiciones? MapIGetCatalogoItems_GetCatalogoItems_Condiciones(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Condiciones? MapIGetCatalogoItems_GetCatalogoItems_Condiciones(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_vw_BR_CondicionesData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -503,7 +503,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Condiciones entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Condiciones entity = default!;
 
             if (data?.__typename.Equals("Merlin_vw_BR_Condiciones", global::System.StringComparison.Ordinal) == true)
             {
@@ -512,7 +512,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IsValid == null) throw new global::System.ArgumentNullException();
                 // IsValid and EstadoValidar are mapped independently. Nothing here makes them
                 // agree with each other.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Condiciones_Merlin_vw_BR_Condiciones(data.IntIdCondicion!.Value, data.StrCondicion, data.IntIdGrupoCondiciones!.Value, data.StrDescripcionGrupo, data.IsValid!.Value, MapIGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar(data.EstadoValidar, snapshot));
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Condiciones_Merlin_vw_BR_Condiciones(data.IntIdCondicion!.Value, data.StrCondicion, data.IntIdGrupoCondiciones!.Value, data.StrDescripcionGrupo, data.IsValid!.Value, MapIGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar(data.EstadoValidar, snapshot));
             }
             else
             {
@@ -526,7 +526,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Status mapper for conditions. It has the same rules as the root status mapper but a
         /// distinct result interface, so the two cannot be merged without changing types.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar? MapIGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar? MapIGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -535,12 +535,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar entity = default!;
 
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar_EstadoProceso(data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Condiciones_EstadoValidar_EstadoProceso(data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
             else
             {
@@ -554,7 +554,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the special permissions. A null object gives null, but once the object is present
         /// all nine flags are required.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Permisos? MapIGetCatalogoItems_GetCatalogoItems_Permisos(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Permisos? MapIGetCatalogoItems_GetCatalogoItems_Permisos(
             global::EvvaRex.UI.Blazor.GraphQL.State.ABHPermisosEspecialesData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -563,7 +563,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Permisos entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Permisos entity = default!;
 
             if (data?.__typename.Equals("ABHPermisosEspeciales", global::System.StringComparison.Ordinal) == true)
             {
@@ -578,7 +578,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.TrasladarPosCxC == null) throw new global::System.ArgumentNullException();
                 if (data.RequerirTerceroAntesDeFacturarPos == null) throw new global::System.ArgumentNullException();
                 if (data.LimitarBusquedaItemsACarta == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Permisos_ABHPermisosEspeciales(data.PuedeModificarPedidosConfirmados!.Value, data.PuedeForzarLiberarBloqueo!.Value, data.PuedeCambiarListaAlojamiento!.Value, data.PuedeDarDescuentos!.Value, data.PuedeDarObsequios!.Value, data.FacturarAlCheckIn!.Value, data.TrasladarPosCxC!.Value, data.RequerirTerceroAntesDeFacturarPos!.Value, data.LimitarBusquedaItemsACarta!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Permisos_ABHPermisosEspeciales(data.PuedeModificarPedidosConfirmados!.Value, data.PuedeForzarLiberarBloqueo!.Value, data.PuedeCambiarListaAlojamiento!.Value, data.PuedeDarDescuentos!.Value, data.PuedeDarObsequios!.Value, data.FacturarAlCheckIn!.Value, data.TrasladarPosCxC!.Value, data.RequerirTerceroAntesDeFacturarPos!.Value, data.LimitarBusquedaItemsACarta!.Value);
             }
             else
             {
@@ -592,7 +592,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps service times. A null list gives null and order is kept as received. The code does
         /// not sort by IntOrden.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tiempos> MapIGetCatalogoItems_GetCatalogoItems_TiemposArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tiempos> MapIGetCatalogoItems_GetCatalogoItems_TiemposArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_TiemposData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -601,7 +601,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tiempos>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tiempos>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_TiemposData item in list)
             {
@@ -614,7 +614,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one service time. Id, order, colour and system flag are required; only the
         /// description may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tiempos? MapIGetCatalogoItems_GetCatalogoItems_Tiempos(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tiempos? MapIGetCatalogoItems_GetCatalogoItems_Tiempos(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_TiemposData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -623,7 +623,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Tiempos entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Tiempos entity = default!;
 
             if (data?.__typename.Equals("Merlin_BR_Tiempos", global::System.StringComparison.Ordinal) == true)
             {
@@ -631,7 +631,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IntOrden == null) throw new global::System.ArgumentNullException();
                 if (data.NumColor == null) throw new global::System.ArgumentNullException();
                 if (data.BitSistema == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Tiempos_Merlin_BR_Tiempos(data.IntIdTiempo!.Value, data.StrDescripcion, data.IntOrden!.Value, data.NumColor!.Value, data.BitSistema!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Tiempos_Merlin_BR_Tiempos(data.IntIdTiempo!.Value, data.StrDescripcion, data.IntOrden!.Value, data.NumColor!.Value, data.BitSistema!.Value);
             }
             else
             {
@@ -644,7 +644,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps locations. Order is kept as received.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Ubicaciones> MapIGetCatalogoItems_GetCatalogoItems_UbicacionesArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Ubicaciones> MapIGetCatalogoItems_GetCatalogoItems_UbicacionesArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_UbicacionesData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -653,7 +653,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Ubicaciones>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Ubicaciones>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_UbicacionesData item in list)
             {
@@ -666,7 +666,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one location. Id and both display flags are required; the text, image and colour
         /// fields may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Ubicaciones? MapIGetCatalogoItems_GetCatalogoItems_Ubicaciones(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Ubicaciones? MapIGetCatalogoItems_GetCatalogoItems_Ubicaciones(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_UbicacionesData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -675,14 +675,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_Ubicaciones entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_Ubicaciones entity = default!;
 
             if (data?.__typename.Equals("Merlin_BR_Ubicaciones", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IntIdUbicacion == null) throw new global::System.ArgumentNullException();
                 if (data.BitDomicilios == null) throw new global::System.ArgumentNullException();
                 if (data.BitMostrarEnVisorMesas == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_Ubicaciones_Merlin_BR_Ubicaciones(data.IntIdUbicacion!.Value, data.StrDescripcionUbicacion, data.StrLinkImage, data.StrRGB_Ubi, data.BitDomicilios!.Value, data.BitMostrarEnVisorMesas!.Value, data.StrTipoubicacion, data.StrLinkImage2);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_Ubicaciones_Merlin_BR_Ubicaciones(data.IntIdUbicacion!.Value, data.StrDescripcionUbicacion, data.StrLinkImage, data.StrRGB_Ubi, data.BitDomicilios!.Value, data.BitMostrarEnVisorMesas!.Value, data.StrTipoubicacion, data.StrLinkImage2);
             }
             else
             {
@@ -696,7 +696,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps payment methods. Inactive methods are kept in the list. The code does not filter on
         /// Activo.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_MediosPago> MapIGetCatalogoItems_GetCatalogoItems_MediosPagoArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_MediosPago> MapIGetCatalogoItems_GetCatalogoItems_MediosPagoArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -705,7 +705,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_MediosPago>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_MediosPago>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData item in list)
             {
@@ -718,7 +718,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one payment method. Eleven values are required; description, bank code and default
         /// cash-box id may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_MediosPago? MapIGetCatalogoItems_GetCatalogoItems_MediosPago(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_MediosPago? MapIGetCatalogoItems_GetCatalogoItems_MediosPago(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -727,7 +727,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_MediosPago entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_MediosPago entity = default!;
 
             if (data?.__typename.Equals("Merlin_MediosPago", global::System.StringComparison.Ordinal) == true)
             {
@@ -744,7 +744,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Activo == null) throw new global::System.ArgumentNullException();
                 // The boolean flags are passed in a fixed order. Because they all share one type,
                 // a misordered flag would compile and silently swap meanings.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_MediosPago_Merlin_MediosPago(data.IntIdmedioPago!.Value, data.StrDescripcionMedioPago, data.BitDebito!.Value, data.BitCredito!.Value, data.BitEfectivo!.Value, data.BitCheque!.Value, data.BitConsignacion!.Value, data.BitCapturaBanco!.Value, data.StrCodigoBanco, data.BitCapturaDetalle!.Value, data.BitTieneDenominaciones!.Value, data.IntOrdenPos!.Value, data.Activo!.Value, data.IdCajaPredeterminada);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_MediosPago_Merlin_MediosPago(data.IntIdmedioPago!.Value, data.StrDescripcionMedioPago, data.BitDebito!.Value, data.BitCredito!.Value, data.BitEfectivo!.Value, data.BitCheque!.Value, data.BitConsignacion!.Value, data.BitCapturaBanco!.Value, data.StrCodigoBanco, data.BitCapturaDetalle!.Value, data.BitTieneDenominaciones!.Value, data.IntOrdenPos!.Value, data.Activo!.Value, data.IdCajaPredeterminada);
             }
             else
             {
@@ -758,7 +758,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps company details. Only IntIdEmpresa is required; every text field, including the
         /// logo, may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_InfoEmpresa? MapIGetCatalogoItems_GetCatalogoItems_InfoEmpresa(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_InfoEmpresa? MapIGetCatalogoItems_GetCatalogoItems_InfoEmpresa(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEmpresaData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -767,12 +767,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_InfoEmpresa entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_InfoEmpresa entity = default!;
 
             if (data?.__typename.Equals("InfoEmpresa", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IntIdEmpresa == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_InfoEmpresa_InfoEmpresa(data.IntIdEmpresa!.Value, data.StrRazonSocial, data.NombreComercial, data.LogoBase64, data.StrNit, data.StrDireccion, data.Strtelefono, data.StrEmail, data.WebSite);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_InfoEmpresa_InfoEmpresa(data.IntIdEmpresa!.Value, data.StrRazonSocial, data.NombreComercial, data.LogoBase64, data.StrNit, data.StrDireccion, data.Strtelefono, data.StrEmail, data.WebSite);
             }
             else
             {
@@ -786,7 +786,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps printing data. Both the copy flag and the per-location copy count are required when
         /// the object is present.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_PrintingData? MapIGetCatalogoItems_GetCatalogoItems_PrintingData(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_PrintingData? MapIGetCatalogoItems_GetCatalogoItems_PrintingData(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocumentPrintingDataData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -795,13 +795,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_PrintingData entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_PrintingData entity = default!;
 
             if (data?.__typename.Equals("DocumentPrintingData", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.Escopia == null) throw new global::System.ArgumentNullException();
                 if (data.NumeroCopiasUbicacion == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_PrintingData_DocumentPrintingData(data.Escopia!.Value, data.NumeroCopiasUbicacion!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_PrintingData_DocumentPrintingData(data.Escopia!.Value, data.NumeroCopiasUbicacion!.Value);
             }
             else
             {
@@ -815,7 +815,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the POS printing format. All seven settings are required. No range check is made,
         /// so zero or negative widths or decimals pass through unchanged.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_PosPrintingParams? MapIGetCatalogoItems_GetCatalogoItems_PosPrintingParams(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_PosPrintingParams? MapIGetCatalogoItems_GetCatalogoItems_PosPrintingParams(
             global::EvvaRex.UI.Blazor.GraphQL.State.PosPrintingFormatInfoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -824,7 +824,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_PosPrintingParams entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_PosPrintingParams entity = default!;
 
             if (data?.__typename.Equals("PosPrintingFormatInfo", global::System.StringComparison.Ordinal) == true)
             {
@@ -835,7 +835,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.PosPrintingDetailFontSize == null) throw new global::System.ArgumentNullException();
                 if (data.ImprimirFacturaAlGrabar == null) throw new global::System.ArgumentNullException();
                 if (data.PosPrintingFeedLines == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_PosPrintingParams_PosPrintingFormatInfo(data.PosPrintingPaperWidthChars!.Value, data.PosPrintingDecimalesMoneda!.Value, data.PosPrintingDecimalesCantidad!.Value, data.PosPrintingTitleFontSize!.Value, data.PosPrintingDetailFontSize!.Value, data.ImprimirFacturaAlGrabar!.Value, data.PosPrintingFeedLines!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_PosPrintingParams_PosPrintingFormatInfo(data.PosPrintingPaperWidthChars!.Value, data.PosPrintingDecimalesMoneda!.Value, data.PosPrintingDecimalesCantidad!.Value, data.PosPrintingTitleFontSize!.Value, data.PosPrintingDetailFontSize!.Value, data.ImprimirFacturaAlGrabar!.Value, data.PosPrintingFeedLines!.Value);
             }
             else
             {
@@ -849,7 +849,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps the full list of condition items, separate from the Condiciones list above and with
         /// its own element type.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones> MapIGetCatalogoItems_GetCatalogoItems_TodasLasCondicionesArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones> MapIGetCatalogoItems_GetCatalogoItems_TodasLasCondicionesArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -858,7 +858,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData item in list)
             {
@@ -872,7 +872,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// differs from Condiciones because there is no group description, and the argument order
         /// puts the group id before the text.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones? MapIGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones? MapIGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -881,7 +881,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_TodasLasCondiciones entity = default!;
 
             if (data?.__typename.Equals("Merlin_BR_Condiciones_Item", global::System.StringComparison.Ordinal) == true)
             {
@@ -890,7 +890,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IsValid == null) throw new global::System.ArgumentNullException();
                 // The nested status uses a mapper named after a different operation, because these
                 // types are shared across operations.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_TodasLasCondiciones_Merlin_BR_Condiciones_Item(data.IntIdCondicion!.Value, data.IntIdGrupoCondiciones!.Value, data.StrCondicion, data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(data.EstadoValidar, snapshot));
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_TodasLasCondiciones_Merlin_BR_Condiciones_Item(data.IntIdCondicion!.Value, data.IntIdGrupoCondiciones!.Value, data.StrCondicion, data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(data.EstadoValidar, snapshot));
             }
             else
             {
@@ -904,7 +904,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Status mapper shared with condition items of another operation. It follows the same
         /// rules as the other status mappers: null in gives null out, and IsValid is required.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -913,12 +913,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar entity = default!;
 
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(data.IsValid!.Value, MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
             else
             {
@@ -932,7 +932,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps per-item condition usage statistics. Pairs of item and condition are not checked
         /// for duplicates.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones> MapIGetCatalogoItems_GetCatalogoItems_EstadisticasCondicionesArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones> MapIGetCatalogoItems_GetCatalogoItems_EstadisticasCondicionesArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.EstadisticasCondicionesData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -941,7 +941,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.EstadisticasCondicionesData item in list)
             {
@@ -954,7 +954,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps one usage record. Item id, condition id and use count are all required, and a zero
         /// count is kept.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones? MapIGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones? MapIGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadisticasCondicionesData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -963,14 +963,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones entity = default!;
 
             if (data?.__typename.Equals("EstadisticasCondiciones", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.NumIdConcepto == null) throw new global::System.ArgumentNullException();
                 if (data.IntIdCondicion == null) throw new global::System.ArgumentNullException();
                 if (data.VecesUsada == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones_EstadisticasCondiciones(data.NumIdConcepto!.Value, data.IntIdCondicion!.Value, data.VecesUsada!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_EstadisticasCondiciones_EstadisticasCondiciones(data.NumIdConcepto!.Value, data.IntIdCondicion!.Value, data.VecesUsada!.Value);
             }
             else
             {
@@ -984,7 +984,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Maps per-item sales statistics. List order is kept as received, so any ranking must come
         /// from Orden, not from position.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas> MapIGetCatalogoItems_GetCatalogoItems_EstadisticasVentasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas> MapIGetCatalogoItems_GetCatalogoItems_EstadisticasVentasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.EstadisticasVentasItemData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -993,7 +993,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas>();
+            var collection = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas>();
 
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.EstadisticasVentasItemData item in list)
             {
@@ -1005,7 +1005,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Maps one sales record. Item id, quantity sold and order are all required.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas? MapIGetCatalogoItems_GetCatalogoItems_EstadisticasVentas(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas? MapIGetCatalogoItems_GetCatalogoItems_EstadisticasVentas(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadisticasVentasItemData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1014,14 +1014,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas entity = default!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetCatalogoItems_GetCatalogoItems_EstadisticasVentas entity = default!;
 
             if (data?.__typename.Equals("EstadisticasVentasItem", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.NumIdConcepto == null) throw new global::System.ArgumentNullException();
                 if (data.CantidadVendida == null) throw new global::System.ArgumentNullException();
                 if (data.Orden == null) throw new global::System.ArgumentNullException();
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetCatalogoItems_GetCatalogoItems_EstadisticasVentas_EstadisticasVentasItem(data.NumIdConcepto!.Value, data.CantidadVendida!.Value, data.Orden!.Value);
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetCatalogoItems_GetCatalogoItems_EstadisticasVentas_EstadisticasVentasItem(data.NumIdConcepto!.Value, data.CantidadVendida!.Value, data.Orden!.Value);
             }
             else
             {

@@ -10,7 +10,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class GetComandaPrintAlertsResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.GetComandaPrintAlertsResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.GetComandaPrintAlertsResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -20,16 +20,16 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
         }
 
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlertsResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlertsResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.GetComandaPrintAlertsResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.GetComandaPrintAlertsResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             snapshot ??= _entityStore.CurrentSnapshot;
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.GetComandaPrintAlertsResultInfo typedDataInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.GetComandaPrintAlertsResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.GetComandaPrintAlertsResult(
                     MapNonNullableIGetComandaPrintAlerts_GetComandaPrintAlertsNonNullableArray(typedDataInfo.GetComandaPrintAlerts, snapshot)
         );
             }
@@ -38,24 +38,24 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentException("GetComandaPrintAlertsResultInfo expected.");
             }
         }
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts> MapNonNullableIGetComandaPrintAlerts_GetComandaPrintAlertsNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts> MapNonNullableIGetComandaPrintAlerts_GetComandaPrintAlertsNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ComandaPrintAlertData> list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 throw new global::System.ArgumentNullException();
             }
-            List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts>();
+            List<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.ComandaPrintAlertData item in list)
             {
                 retVal.Add(MapNonNullableIGetComandaPrintAlerts_GetComandaPrintAlerts(item, snapshot));
             }
             return retVal;
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts MapNonNullableIGetComandaPrintAlerts_GetComandaPrintAlerts(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts MapNonNullableIGetComandaPrintAlerts_GetComandaPrintAlerts(
             global::EvvaRex.UI.Blazor.GraphQL.State.ComandaPrintAlertData data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts retVal = null!;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts retVal = null!;
             if(data.__typename.Equals("ComandaPrintAlert", System.StringComparison.Ordinal))
             {
 
@@ -70,12 +70,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
                 string? StrNombreMesa = data.StrNombreMesa;
                 
-                global::EvvaRex.UI.Blazor.GraphQL.State.PrintVersionOptions? PrintVersion_ = data.PrintVersion;
+                global::EvvaRex.UI.Blazor.GraphQL.PrintVersionOptions? PrintVersion_ = data.PrintVersion;
                 if(!PrintVersion_.HasValue)
                 {
                     throw new System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.PrintVersionOptions PrintVersion = PrintVersion_.GetValueOrDefault();
+                global::EvvaRex.UI.Blazor.GraphQL.PrintVersionOptions PrintVersion = PrintVersion_.GetValueOrDefault();
                 
                 global::System.DateTimeOffset? LastAttemptUtc_ = data.LastAttemptUtc;
                 if(!LastAttemptUtc_.HasValue)
@@ -84,10 +84,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 global::System.DateTimeOffset LastAttemptUtc = LastAttemptUtc_.GetValueOrDefault();
 
-                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens>? FailedCens = MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCensArray(
+                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens>? FailedCens = MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCensArray(
                     data.FailedCens, snapshot);
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetComandaPrintAlerts_GetComandaPrintAlerts_ComandaPrintAlert(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetComandaPrintAlerts_GetComandaPrintAlerts_ComandaPrintAlert(
                     StrIdDocumento, IntIdMesa, StrNombreMesa, PrintVersion, LastAttemptUtc, FailedCens);
             }
             else           
@@ -96,21 +96,21 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             return retVal;
         }
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens>? MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCensArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens>? MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCensArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return default;
             }
-            List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens>();
+            List<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData item in list)
             {
                 retVal.Add(MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens(item, snapshot));
             }
             return retVal;
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens? MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens? MapIGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens(
             global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -118,7 +118,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return default;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens? retVal = null;
             if(data?.__typename.Equals("ComandaCenPrintFailure", System.StringComparison.Ordinal) == true)
             {
                 global::System.Int32? IntIdCEN_ = data.IntIdCEN;
@@ -132,7 +132,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
                 string Message = data.Message;
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens_ComandaCenPrintFailure(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetComandaPrintAlerts_GetComandaPrintAlerts_FailedCens_ComandaCenPrintFailure(
                     IntIdCEN, StrNombreCEN, Message);
             }
             else           

@@ -8,7 +8,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class GetDetalleUbicacionResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacionResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacionResult>
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
 
@@ -17,9 +17,9 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
         }
 
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacionResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacionResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacionResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacionResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
         {
@@ -30,7 +30,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacionResultInfo restoreddataInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacionResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacionResult(
                     MapNonNullableIGetDetalleUbicacion_GetDetalleUbicacion(restoreddataInfo.GetDetalleUbicacion, snapshot));
             }
 
@@ -42,17 +42,17 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
             => Create(dataInfo, snapshot);
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion MapNonNullableIGetDetalleUbicacion_GetDetalleUbicacion(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion MapNonNullableIGetDetalleUbicacion_GetDetalleUbicacion(
             global::EvvaRex.UI.Blazor.GraphQL.State.DetalleUbicacionData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion returnValue = default;
             if (data.__typename.Equals("DetalleUbicacion", global::System.StringComparison.Ordinal))
             {
                 if (data.NowOnServer is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_DetalleUbicacion(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_DetalleUbicacion(
                     (global::System.DateTimeOffset)data.NowOnServer,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion(data.Ubicacion, snapshot),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_PedidosArray(data.Pedidos, snapshot),
@@ -66,7 +66,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion MapIGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion MapIGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_MesasData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -75,7 +75,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Ubicacion returnValue = default;
             if (data?.__typename.Equals("Merlin_BR_Mesas", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IntIdMesa is null)
@@ -133,7 +133,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Locked is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Ubicacion_Merlin_BR_Mesas(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Ubicacion_Merlin_BR_Mesas(
                     intIdMesa,
                     intIdUbicacion,
                     strNombreMesa,
@@ -164,7 +164,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos> MapIGetDetalleUbicacion_GetDetalleUbicacion_PedidosArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos> MapIGetDetalleUbicacion_GetDetalleUbicacion_PedidosArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -174,7 +174,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos(child, snapshot));
@@ -183,7 +183,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -192,7 +192,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos returnValue = default;
             if (data?.__typename.Equals("DocModel", global::System.StringComparison.Ordinal) == true)
             {
                 var idDoc = data.IdDoc;
@@ -210,12 +210,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Module is null)
                     throw new global::System.ArgumentNullException();
 
-                var module = (global::EvvaRex.UI.Blazor.GraphQL.State.Modules)data.Module;
+                var module = (global::EvvaRex.UI.Blazor.GraphQL.Modules)data.Module;
 
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocModel(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocModel(
                     idDoc,
                     idUbicacion,
                     personId,
@@ -235,7 +235,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -244,13 +244,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar returnValue = default;
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_EstadoProceso(
                     (bool)data.IsValid,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
@@ -262,7 +262,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -272,7 +272,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(child, snapshot));
@@ -281,7 +281,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -290,7 +290,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias returnValue = default;
             if (data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
                 var descripcion = data.Descripcion;
@@ -303,10 +303,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Tipo is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     descripcion,
                     errorCode,
-                    (global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia)data.Tipo);
+                    (global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia)data.Tipo);
             }
             else
             {
@@ -316,7 +316,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentosFacturacion_EncData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -325,7 +325,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo returnValue = default;
             if (data?.__typename.Equals("Merlin_MovimientoDocumentosFacturacion_Enc", global::System.StringComparison.Ordinal) == true)
             {
                 var strIdDocumento = data.StrIdDocumento;
@@ -339,7 +339,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.NumDocumentonumero is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Merlin_MovimientoDocumentosFacturacion_Enc(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Merlin_MovimientoDocumentosFacturacion_Enc(
                     strIdDocumento,
                     esDummie,
                     datFechaDocumento,
@@ -354,7 +354,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_TicketsArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -364,7 +364,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(child, snapshot));
@@ -373,7 +373,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets(
             global::EvvaRex.UI.Blazor.GraphQL.State.AuthorizeRequestData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -382,13 +382,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets returnValue = default;
             if (data?.__typename.Equals("AuthorizeRequest", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.AuthorizeTask is null)
                     throw new global::System.ArgumentNullException();
 
-                var authorizeTask = (global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlags)data.AuthorizeTask;
+                var authorizeTask = (global::EvvaRex.UI.Blazor.GraphQL.SecurityFlags)data.AuthorizeTask;
                 var supervisorPassword = data.SupervisorPassword;
                 var requestId = data.RequestId;
                 var securityTaskInfo = MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(data.SecurityTaskInfo, snapshot);
@@ -404,7 +404,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.TicketId is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_AuthorizeRequest(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_AuthorizeRequest(
                     authorizeTask,
                     supervisorPassword,
                     requestId,
@@ -423,7 +423,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(
             global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlagInfoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -432,13 +432,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo returnValue = default;
             if (data?.__typename.Equals("SecurityFlagInfo", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.Flag is null)
                     throw new global::System.ArgumentNullException();
 
-                var flag = (global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlags)data.Flag;
+                var flag = (global::EvvaRex.UI.Blazor.GraphQL.SecurityFlags)data.Flag;
 
                 if (data.Supervisable is null)
                     throw new global::System.ArgumentNullException();
@@ -449,7 +449,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.TicketId is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo(
                     flag,
                     supervisable,
                     askText,
@@ -463,7 +463,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -472,13 +472,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar returnValue = default;
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_EstadoValidar_EstadoProceso(
                     (bool)data.IsValid,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
@@ -490,7 +490,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MovimientoDocumentos_Pedidos_EncData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -499,7 +499,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux returnValue = default;
             if (data?.__typename.Equals("Merlin_MovimientoDocumentos_Pedidos_Enc", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IntIdModeloCaptura is null)
@@ -516,7 +516,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Aprobado is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux_Merlin_MovimientoDocumentos_Pedidos_Enc(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EncAux_Merlin_MovimientoDocumentos_Pedidos_Enc(
                     intIdModeloCaptura,
                     intIdEstadoPedido,
                     idFlujoDetalle,
@@ -530,7 +530,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCajaArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -540,7 +540,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(child, snapshot));
@@ -549,7 +549,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_MediosPagoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -558,7 +558,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja returnValue = default;
             if (data?.__typename.Equals("Merlin_MediosPago", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IntIdCaja is null)
@@ -616,7 +616,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IntOrdenPos is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_Merlin_MediosPago(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_Merlin_MediosPago(
                     intIdCaja,
                     numValor,
                     strDetalle,
@@ -644,7 +644,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -653,13 +653,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar returnValue = default;
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_MovimientoCaja_EstadoValidar_EstadoProceso(
                     (bool)data.IsValid,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
@@ -671,7 +671,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DetalleArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -681,7 +681,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(child, snapshot));
@@ -690,7 +690,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -699,7 +699,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle returnValue = default;
             if (data?.__typename.Equals("DocumentoDetalleBase", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.NumIdTransaccion is null)
@@ -738,7 +738,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DocumentoDetalleBase(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DocumentoDetalleBase(
                     numIdTransaccion,
                     strIdDocumento,
                     numIdConcepto,
@@ -763,7 +763,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccionArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -773,7 +773,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(child, snapshot));
@@ -782,7 +782,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocumentoDetalleBaseProduccionData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -791,7 +791,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion returnValue = default;
             if (data?.__typename.Equals("DocumentoDetalleBaseProduccion", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.NumIdTransaccion is null)
@@ -825,7 +825,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IdFichatecnica is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_DocumentoDetalleBaseProduccion(
                     numIdTransaccion,
                     numIdConcepto,
                     numIdConceptoMaterial,
@@ -844,7 +844,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacionData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -853,7 +853,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial returnValue = default;
             if (data?.__typename.Equals("Merlin_ConceptosFacturacion", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.NumIdConcepto is null)
@@ -931,7 +931,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.BitDescuentoComercialManual is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion(
                     numIdConcepto,
                     strDescripcionConcepto,
                     numIdgrupoProducto,
@@ -964,7 +964,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_ConceptosFacturacion_GruposData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -973,10 +973,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos returnValue = default;
             if (data?.__typename.Equals("Merlin_ConceptosFacturacion_Grupos", global::System.StringComparison.Ordinal) == true)
             {
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_DetalleProduccion_ItemMaterial_Merlin_ConceptosFacturacion_Grupos_Merlin_ConceptosFacturacion_Grupos(
                     data.IntIdGrupoCondiciones);
             }
             else
@@ -987,7 +987,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones> MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_CondicionesArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -997,7 +997,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(child, snapshot));
@@ -1006,7 +1006,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_x_PedidoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1015,7 +1015,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones returnValue = default;
             if (data?.__typename.Equals("Merlin_BR_Condiciones_x_Pedido", global::System.StringComparison.Ordinal) == true)
             {
                 var strIdDocumento = data.StrIdDocumento;
@@ -1028,7 +1028,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IntIdCondicion is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_x_Pedido(
                     strIdDocumento,
                     numIdTransaccion,
                     (int)data.IntIdCondicion,
@@ -1042,7 +1042,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item(
             global::EvvaRex.UI.Blazor.GraphQL.State.Merlin_BR_Condiciones_ItemData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1051,7 +1051,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item returnValue = default;
             if (data?.__typename.Equals("Merlin_BR_Condiciones_Item", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IntIdCondicion is null)
@@ -1068,7 +1068,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
                     intIdCondicion,
                     intIdGrupoCondiciones,
                     strCondicion,
@@ -1083,7 +1083,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1092,13 +1092,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar returnValue = default;
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
                     (bool)data.IsValid,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
@@ -1110,7 +1110,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1119,13 +1119,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar returnValue = default;
             if (data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_EstadoValidar_EstadoProceso(
                     (bool)data.IsValid,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot));
             }
@@ -1137,7 +1137,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas> MapIGetDetalleUbicacion_GetDetalleUbicacion_FacturasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas> MapIGetDetalleUbicacion_GetDetalleUbicacion_FacturasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData> list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1147,7 +1147,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
 
 
-            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas>();
+            var returnList = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas>();
             foreach (var child in list)
             {
                 returnList.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Facturas(child, snapshot));
@@ -1156,7 +1156,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return returnList;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas MapIGetDetalleUbicacion_GetDetalleUbicacion_Facturas(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas MapIGetDetalleUbicacion_GetDetalleUbicacion_Facturas(
             global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -1165,7 +1165,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas returnValue = default;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Facturas returnValue = default;
             if (data?.__typename.Equals("DocModel", global::System.StringComparison.Ordinal) == true)
             {
                 var idDoc = data.IdDoc;
@@ -1183,12 +1183,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 if (data.Module is null)
                     throw new global::System.ArgumentNullException();
 
-                var module = (global::EvvaRex.UI.Blazor.GraphQL.State.Modules)data.Module;
+                var module = (global::EvvaRex.UI.Blazor.GraphQL.Modules)data.Module;
 
                 if (data.IsValid is null)
                     throw new global::System.ArgumentNullException();
 
-                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Facturas_DocModel(
+                returnValue = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Facturas_DocModel(
                     idDoc,
                     idUbicacion,
                     personId,

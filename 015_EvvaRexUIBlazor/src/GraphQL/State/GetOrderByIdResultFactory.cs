@@ -36,7 +36,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             // Any other result-info type is refused with an ArgumentException. This means a
             // factory registered for a different operation can never quietly produce an empty
             // order.
-            if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.GetOrderByIdResultInfo resultInfo1)
+            if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.GetOrderByIdResultInfo resultInfo1)
             {
                 return new global::EvvaRex.UI.Blazor.GraphQL.GetOrderByIdResult(
                     MapNonNullableIGetOrderById_GetOrderById(resultInfo1.GetOrderById, snapshot));
@@ -89,7 +89,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                     data.IdDoc,
                     (int) data.IdUbicacion,
                     (decimal) data.PersonId,
-                    (global::EvvaRex.UI.Blazor.GraphQL.State.Modules) data.Module,
+                    (global::EvvaRex.UI.Blazor.GraphQL.Modules) data.Module,
                     (bool) data.IsValid,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar(data.EstadoValidar, snapshot),
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo(data.DocInfo, snapshot),
@@ -206,7 +206,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                     .GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                         data.Descripcion,
                         (int) data.ErrorCode,
-                        (global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia) data.Tipo);
+                        (global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia) data.Tipo);
             }
             else
             {
@@ -318,7 +318,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
                 entity = new global::EvvaRex.UI.Blazor.GraphQL
                     .GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_AuthorizeRequest(
-                        (global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlags) data.AuthorizeTask,
+                        (global::EvvaRex.UI.Blazor.GraphQL.SecurityFlags) data.AuthorizeTask,
                         data.SupervisorPassword,
                         data.RequestId,
                         MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo(data.SecurityTaskInfo, snapshot),
@@ -368,7 +368,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
                 entity = new global::EvvaRex.UI.Blazor.GraphQL
                     .GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_DocInfo_Tickets_SecurityTaskInfo_SecurityFlagInfo(
-                        (global::EvvaRex.UI.Blazor.GraphQL.State.SecurityFlags) data.Flag,
+                        (global::EvvaRex.UI.Blazor.GraphQL.SecurityFlags) data.Flag,
                         (bool) data.Supervisable,
                         data.AskText,
                         (double) data.TicketId);

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using StrawberryShake.Json;
-using StrawberryShake.Json.Serialization;
 using StrawberryShake.Serialization;
-using StrawberryShake.Json.Http;
 using StrawberryShake;
 
 
@@ -23,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         private readonly ulong _version;
 
         public GetOrderByIdResultInfo(
-            global::EvvaRex.UI.Blazor.GraphQL.DocModelData getOrderById,
+            global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData getOrderById,
             global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> entityIds,
             ulong version)
         {
@@ -36,7 +34,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _version = version;
         }
 
-        public global::EvvaRex.UI.Blazor.GraphQL.DocModelData GetOrderById { get; }
+        public global::EvvaRex.UI.Blazor.GraphQL.State.DocModelData GetOrderById { get; }
 
         public global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> EntityIds
         {

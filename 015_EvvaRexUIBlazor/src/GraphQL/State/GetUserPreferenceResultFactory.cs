@@ -14,7 +14,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public class GetUserPreferenceResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.GetUserPreferenceResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.GetUserPreferenceResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -29,7 +29,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         {
             get
             {
-                return typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IGetUserPreferenceResult);
+                return typeof(global::EvvaRex.UI.Blazor.GraphQL.IGetUserPreferenceResult);
             }
         }
 
@@ -37,7 +37,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Only a GetUserPreferenceResultInfo is accepted. Any other info type throws
         /// ArgumentException.
         /// </summary>
-        public global::EvvaRex.UI.Blazor.GraphQL.State.GetUserPreferenceResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.GetUserPreferenceResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -45,7 +45,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is GetUserPreferenceResultInfo resultInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.GetUserPreferenceResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.GetUserPreferenceResult(
                     MapIGetUserPreference_GetUserPreference(
                         resultInfo.GetUserPreference,
                         snapshot));
@@ -57,7 +57,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Null input returns null. A non-null object that is not "EvvaRex_PreferenciasUsuario"
         /// throws NotSupportedException.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetUserPreference_GetUserPreference? MapIGetUserPreference_GetUserPreference(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetUserPreference_GetUserPreference? MapIGetUserPreference_GetUserPreference(
             global::EvvaRex.UI.Blazor.GraphQL.State.EvvaRex_PreferenciasUsuarioData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -66,7 +66,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetUserPreference_GetUserPreference? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetUserPreference_GetUserPreference? entity;
 
             if(data?.__typename.Equals("EvvaRex_PreferenciasUsuario", global::System.StringComparison.Ordinal) == true)
             {
@@ -79,7 +79,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 // Nothing here checks that the value field matching TipoDatoPreferencia is the one
                 // that is set. Several value fields, or none, may be non-null.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.GetUserPreference_GetUserPreference_EvvaRex_PreferenciasUsuario(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.GetUserPreference_GetUserPreference_EvvaRex_PreferenciasUsuario(
                     __IdPreferencia.Value,
                     data.PrefKey,
                     data.TipoDatoPreferencia,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using StrawberryShake;
 using StrawberryShake.Serialization;
-using StrawberryShake.Configuration;
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]

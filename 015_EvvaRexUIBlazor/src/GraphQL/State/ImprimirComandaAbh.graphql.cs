@@ -10,7 +10,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class ImprimirComandaAbhResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.ImprimirComandaAbhResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.ImprimirComandaAbhResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -20,16 +20,16 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
         }
 
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IImprimirComandaAbhResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IImprimirComandaAbhResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.ImprimirComandaAbhResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.ImprimirComandaAbhResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             snapshot ??= _entityStore.CurrentSnapshot;
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.ImprimirComandaAbhResultInfo typedDataInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.ImprimirComandaAbhResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.ImprimirComandaAbhResult(
                     MapNonNullableIImprimirComandaAbh_ImprimirComandaAbh(typedDataInfo.ImprimirComandaAbh, snapshot)
         );
             }
@@ -38,10 +38,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentException("ImprimirComandaAbhResultInfo expected.");
             }
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IImprimirComandaAbh_ImprimirComandaAbh MapNonNullableIImprimirComandaAbh_ImprimirComandaAbh(
+        private global::EvvaRex.UI.Blazor.GraphQL.IImprimirComandaAbh_ImprimirComandaAbh MapNonNullableIImprimirComandaAbh_ImprimirComandaAbh(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IImprimirComandaAbh_ImprimirComandaAbh? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IImprimirComandaAbh_ImprimirComandaAbh? retVal = null;
             if(data.__typename.Equals("EstadoProceso", System.StringComparison.Ordinal))
             {
                 global::System.Boolean? IsValid_ = data.IsValid;
@@ -51,10 +51,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 global::System.Boolean IsValid = IsValid_.GetValueOrDefault();
 
-                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? ListaInconsistencias = MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? ListaInconsistencias = MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                     data.ListaInconsistencias, snapshot);
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.ImprimirComandaAbh_ImprimirComandaAbh_EstadoProceso(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.ImprimirComandaAbh_ImprimirComandaAbh_EstadoProceso(
                     IsValid, ListaInconsistencias);
             }
             else           
@@ -63,21 +63,21 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             return retVal;
         }
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return default;
             }
-            List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias> retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
             foreach (global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData item in list)
             {
                 retVal.Add(MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(item, snapshot));
             }
             return retVal;
         }
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -85,7 +85,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return default;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? retVal = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? retVal = null;
             if(data?.__typename.Equals("InfoEstado", System.StringComparison.Ordinal) == true)
             {
 
@@ -97,14 +97,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                     throw new System.ArgumentNullException();
                 }
                 global::System.Int32 ErrorCode = ErrorCode_.GetValueOrDefault();
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia? Tipo_ = data.Tipo;
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia? Tipo_ = data.Tipo;
                 if(!Tipo_.HasValue)
                 {
                     throw new System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Tipo = Tipo_.GetValueOrDefault();
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Tipo = Tipo_.GetValueOrDefault();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     Descripcion, ErrorCode, Tipo);
             }
             else           

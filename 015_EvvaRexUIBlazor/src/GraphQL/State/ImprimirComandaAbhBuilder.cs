@@ -31,20 +31,20 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public ImprimirComandaAbhBuilder(
             global::StrawberryShake.IEntityStore entityStore,
             global::StrawberryShake.IEntityIdSerializer idSerializer,
-            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IImprimirComandaAbhResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IImprimirComandaAbhResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             _entityStore = entityStore ?? throw new global::System.ArgumentNullException(nameof(entityStore));
             _idSerializer = idSerializer ?? throw new global::System.ArgumentNullException(nameof(idSerializer));
             ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
-            _printVersionOptionsParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.PrintVersionOptions>("PrintVersionOptions") ?? throw new global::System.ArgumentException("No serializer for type `PrintVersionOptions` found.");
-            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia>("TipoInconsistencia") ?? throw new global::System.ArgumentException("No serializer for type `TipoInconsistencia` found.");
+            _printVersionOptionsParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.PrintVersionOptions>("PrintVersionOptions") ?? throw new global::System.ArgumentException("No serializer for type `PrintVersionOptions` found.");
+            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia>("TipoInconsistencia") ?? throw new global::System.ArgumentException("No serializer for type `TipoInconsistencia` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string, string>("String") ?? throw new global::System.ArgumentException("No serializer for type `String` found.");
             _intParser = serializerResolver.GetLeafValueParser<int, int>("Int") ?? throw new global::System.ArgumentException("No serializer for type `Int` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ?? throw new global::System.ArgumentException("No serializer for type `Boolean` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IImprimirComandaAbhResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IImprimirComandaAbhResult> ResultDataFactory { get; }
 
         /// <summary>
         /// As with order confirmation, nothing is written to the entity store. The snapshot only
@@ -78,7 +78,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             else
             {
                 // Throws if the reply object omits "__typename".
-                __typename = (obj = obj_ = obj.Value).GetProperty("__typename").GetString()!;
+                __typename = (obj_ = obj.Value).GetProperty("__typename").GetString()!;
             }
 
             if (__typename?.Equals("EstadoProceso", global::System.StringComparison.Ordinal) ?? false)
@@ -157,7 +157,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
             else
             {
-                __typename = (obj = obj_ = obj.Value).GetProperty("__typename").GetString()!;
+                __typename = (obj_ = obj.Value).GetProperty("__typename").GetString()!;
             }
 
             if (__typename?.Equals("InfoEstado", global::System.StringComparison.Ordinal) ?? false)
@@ -219,7 +219,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// A missing or JSON-null tipo throws. Unknown enum text is left to the registered
         /// TipoInconsistencia parser.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(global::System.Text.Json.JsonElement? obj)
         {
             if (obj is null)
             {

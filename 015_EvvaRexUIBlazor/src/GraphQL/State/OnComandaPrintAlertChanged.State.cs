@@ -27,7 +27,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new ArgumentNullException(nameof(entityStore));
             _idSerializer = idSerializer ?? throw new ArgumentNullException(nameof(idSerializer));
             ResultDataFactory = resultDataFactory ?? throw new ArgumentNullException(nameof(resultDataFactory));
-            _printVersionOptionsParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.PrintVersionOptions>("PrintVersionOptions") ??  throw new System.ArgumentException("No serializer for type `PrintVersionOptions` found.");
+            _printVersionOptionsParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.PrintVersionOptions>("PrintVersionOptions") ??  throw new System.ArgumentException("No serializer for type `PrintVersionOptions` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string, string>("String") ??  throw new System.ArgumentException("No serializer for type `String` found.");
             _intParser = serializerResolver.GetLeafValueParser<int, int>("Int") ??  throw new System.ArgumentException("No serializer for type `Int` found.");
             _dateTimeParser = serializerResolver.GetLeafValueParser<string, System.DateTimeOffset>("DateTime") ??  throw new System.ArgumentException("No serializer for type `DateTime` found.");
@@ -111,7 +111,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return _intParser.Parse(obj.Value.GetInt32());
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.PrintVersionOptions
+        private global::EvvaRex.UI.Blazor.GraphQL.PrintVersionOptions
             Deserialize_NonNullablePrintVersionOptions(
                 JsonElement? obj)
         {

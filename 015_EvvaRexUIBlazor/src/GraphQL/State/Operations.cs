@@ -17,7 +17,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
     {
         private readonly IEntityStore _entityStore;
         private readonly IEntityIdSerializer _idSerializer;
-        private readonly ILeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia> _tipoInconsistenciaParser;
+        private readonly ILeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia> _tipoInconsistenciaParser;
         private readonly ILeafValueParser<int, int> _intParser;
         private readonly ILeafValueParser<string, string> _stringParser;
         private readonly ILeafValueParser<bool, bool> _booleanParser;
@@ -27,7 +27,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new ArgumentNullException(nameof(entityStore));
             _idSerializer = idSerializer ?? throw new ArgumentNullException(nameof(idSerializer));
             ResultDataFactory = resultDataFactory ?? throw new ArgumentNullException(nameof(resultDataFactory));
-            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia>("TipoInconsistencia") ?? throw new ArgumentException("No serializer for type `TipoInconsistencia` found.");
+            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia>("TipoInconsistencia") ?? throw new ArgumentException("No serializer for type `TipoInconsistencia` found.");
             _intParser = serializerResolver.GetLeafValueParser<int, int>("Int") ?? throw new ArgumentException("No serializer for type `Int` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string, string>("String") ?? throw new ArgumentException("No serializer for type `String` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ?? throw new ArgumentException("No serializer for type `Boolean` found.");
@@ -185,7 +185,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(System.Nullable<System.Text.Json.JsonElement> obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(System.Nullable<System.Text.Json.JsonElement> obj)
         {
             if (!obj.HasValue)
             {
@@ -206,7 +206,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
     {
         private readonly IEntityStore _entityStore;
         private readonly IEntityIdSerializer _idSerializer;
-        private readonly ILeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia> _tipoInconsistenciaParser;
+        private readonly ILeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia> _tipoInconsistenciaParser;
         private readonly ILeafValueParser<int, int> _intParser;
         private readonly ILeafValueParser<string, string> _stringParser;
         private readonly ILeafValueParser<bool, bool> _booleanParser;
@@ -216,7 +216,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _entityStore = entityStore ?? throw new ArgumentNullException(nameof(entityStore));
             _idSerializer = idSerializer ?? throw new ArgumentNullException(nameof(idSerializer));
             ResultDataFactory = resultDataFactory ?? throw new ArgumentNullException(nameof(resultDataFactory));
-            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia>("TipoInconsistencia") ?? throw new ArgumentException("No serializer for type `TipoInconsistencia` found.");
+            _tipoInconsistenciaParser = serializerResolver.GetLeafValueParser<string, global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia>("TipoInconsistencia") ?? throw new ArgumentException("No serializer for type `TipoInconsistencia` found.");
             _intParser = serializerResolver.GetLeafValueParser<int, int>("Int") ?? throw new ArgumentException("No serializer for type `Int` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string, string>("String") ?? throw new ArgumentException("No serializer for type `String` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ?? throw new ArgumentException("No serializer for type `Boolean` found.");
@@ -374,7 +374,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             }
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(System.Nullable<System.Text.Json.JsonElement> obj)
+        private global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia Deserialize_NonNullableTipoInconsistencia(System.Nullable<System.Text.Json.JsonElement> obj)
         {
             if (!obj.HasValue)
             {

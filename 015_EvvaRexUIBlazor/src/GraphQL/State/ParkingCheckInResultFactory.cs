@@ -43,7 +43,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn
         MapNonNullableIParkingCheckIn_ParkingCheckIn(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingCheckInResultData data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCheckInResultData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn retVal = default!;
@@ -78,7 +78,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn_EstadoValidar?
         MapIParkingCheckIn_ParkingCheckIn_EstadoValidar(
-            global::EvvaRex.UI.Blazor.GraphQL.EstadoProcesoData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -111,7 +111,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn_EstadoValidar_ListaInconsistencias>?
         MapIParkingCheckIn_ParkingCheckIn_EstadoValidar_ListaInconsistenciasArray(
-            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData?>? list,
+            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
@@ -130,7 +130,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn_EstadoValidar_ListaInconsistencias?
         MapIParkingCheckIn_ParkingCheckIn_EstadoValidar_ListaInconsistencias(
-            global::EvvaRex.UI.Blazor.GraphQL.InfoEstadoData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -171,7 +171,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn_PrintRows>?
         MapIParkingCheckIn_ParkingCheckIn_PrintRowsArray(
-            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.PrintingRowData?>? list,
+            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.PrintingRowData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
@@ -190,7 +190,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingCheckIn_ParkingCheckIn_PrintRows?
         MapIParkingCheckIn_ParkingCheckIn_PrintRows(
-            global::EvvaRex.UI.Blazor.GraphQL.PrintingRowData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.PrintingRowData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)

@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         private readonly ulong _version;
 
         public ParkingCheckInResultInfo(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingCheckInResultData parkingCheckIn,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCheckInResultData parkingCheckIn,
             IReadOnlyCollection<global::StrawberryShake.EntityId> entityIds,
             ulong version)
         {
@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentNullException(nameof(entityIds));
             _version = version;
         }
-        public global::EvvaRex.UI.Blazor.GraphQL.ParkingCheckInResultData
+        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCheckInResultData
             ParkingCheckIn { get; }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public class ParkingCollectPaymentResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPaymentResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPaymentResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         /// <summary>
@@ -40,7 +40,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         {
             get
             {
-                return typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPaymentResult);
+                return typeof(global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPaymentResult);
             }
         }
 
@@ -48,7 +48,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Only a ParkingCollectPaymentResultInfo is accepted. Any other info type throws
         /// ArgumentException.
         /// </summary>
-        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPaymentResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPaymentResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -58,7 +58,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is ParkingCollectPaymentResultInfo resultInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPaymentResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPaymentResult(
                     MapNonNullableIParkingCollectPayment_ParkingCollectPayment(
                         resultInfo.ParkingCollectPayment,
                         snapshot));
@@ -70,12 +70,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// There is no null check on the top-level object. The __typename comparison is ordinal and
         /// case-sensitive.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment
             MapNonNullableIParkingCollectPayment_ParkingCollectPayment(
                 global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPaymentResultData data,
                 global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment? entity;
 
             if (data.__typename.Equals("ParkingCollectPaymentResult", global::System.StringComparison.Ordinal))
             {
@@ -86,7 +86,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                     throw new global::System.ArgumentNullException();
                 }
                 // A null EstadoValidar stays null. A present one with the wrong __typename throws.
-                global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar? __EstadoValidar = MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar(
+                global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar? __EstadoValidar = MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar(
                     data.EstadoValidar,
                     snapshot);
                 // Both document ids may be null. Nothing here requires either to be set, even when
@@ -108,7 +108,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // PrintEscPosBase64 is passed on exactly as received, neither decoded nor checked,
                 // and may be null. The arguments are positional. StrIdDocumento and
                 // StrIdDocumentoFactura are both strings, so swapping them would still compile.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPayment_ParkingCollectPayment_ParkingCollectPaymentResult(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPayment_ParkingCollectPayment_ParkingCollectPaymentResult(
                     __IsValid.Value,
                     __EstadoValidar,
                     __StrIdDocumento,
@@ -130,7 +130,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return entity;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar? MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar? MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -139,7 +139,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar? entity;
 
             if(data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
@@ -148,7 +148,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPayment_ParkingCollectPayment_EstadoValidar_EstadoProceso(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPayment_ParkingCollectPayment_EstadoValidar_EstadoProceso(
                     __IsValid.Value,
                     MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -161,7 +161,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias>? MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias>? MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -170,7 +170,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias>();
+            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias>();
 
             foreach (var item in list)
             {
@@ -182,7 +182,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return retVal;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias? MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias? MapIParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -191,7 +191,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias? entity;
 
             if(data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
@@ -201,12 +201,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia? __Tipo = data.Tipo;
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia? __Tipo = data.Tipo;
                 if (!__Tipo.HasValue)
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias_InfoEstado(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPayment_ParkingCollectPayment_EstadoValidar_ListaInconsistencias_InfoEstado(
                     __Descripcion,
                     __ErrorCode.Value,
                     __Tipo.Value);
@@ -223,7 +223,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// received, and nothing here sorts, merges or drops rows. A null element becomes a null
         /// entry.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_PrintRows>? MapIParkingCollectPayment_ParkingCollectPayment_PrintRowsArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_PrintRows>? MapIParkingCollectPayment_ParkingCollectPayment_PrintRowsArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.PrintingRowData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -232,7 +232,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_PrintRows>();
+            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_PrintRows>();
 
             foreach (var item in list)
             {
@@ -248,7 +248,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Text and OPosText may both be null. FontWeigth, TextAlignment and Function are required
         /// enum values, and a missing one throws ArgumentNullException for the whole result.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_PrintRows? MapIParkingCollectPayment_ParkingCollectPayment_PrintRows(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_PrintRows? MapIParkingCollectPayment_ParkingCollectPayment_PrintRows(
             global::EvvaRex.UI.Blazor.GraphQL.State.PrintingRowData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -257,30 +257,30 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_PrintRows? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_PrintRows? entity;
 
             if(data?.__typename.Equals("PrintingRow", global::System.StringComparison.Ordinal) == true)
             {
                 string? __Text = data.Text;
                 string? __OPosText = data.OPosText;
-                global::EvvaRex.UI.Blazor.GraphQL.State.OPosFontWeigths? __FontWeigth = data.FontWeigth;
+                global::EvvaRex.UI.Blazor.GraphQL.OPosFontWeigths? __FontWeigth = data.FontWeigth;
                 if (!__FontWeigth.HasValue)
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.OPosAlignments? __TextAlignment = data.TextAlignment;
+                global::EvvaRex.UI.Blazor.GraphQL.OPosAlignments? __TextAlignment = data.TextAlignment;
                 if (!__TextAlignment.HasValue)
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.PrintFunction? __Function = data.Function;
+                global::EvvaRex.UI.Blazor.GraphQL.PrintFunction? __Function = data.Function;
                 if (!__Function.HasValue)
                 {
                     throw new global::System.ArgumentNullException();
                 }
                 // Text and OPosText are both strings and positional, so swapping them would
                 // compile and silently exchange the two texts.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPayment_ParkingCollectPayment_PrintRows_PrintingRow(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPayment_ParkingCollectPayment_PrintRows_PrintingRow(
                     __Text,
                     __OPosText,
                     __FontWeigth.Value,
@@ -299,7 +299,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// this one produces a different interface type. A change to the charge fields has to be
         /// made in both mappers.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_Cargo? MapIParkingCollectPayment_ParkingCollectPayment_Cargo(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_Cargo? MapIParkingCollectPayment_ParkingCollectPayment_Cargo(
             global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCargoResultData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -308,7 +308,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingCollectPayment_ParkingCollectPayment_Cargo? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingCollectPayment_ParkingCollectPayment_Cargo? entity;
 
             if(data?.__typename.Equals("ParkingCargoResult", global::System.StringComparison.Ordinal) == true)
             {
@@ -369,7 +369,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 // Arguments are positional. Neighbours of the same type, such as the six bools,
                 // would still compile if swapped.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCollectPayment_ParkingCollectPayment_Cargo_ParkingCargoResult(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingCollectPayment_ParkingCollectPayment_Cargo_ParkingCargoResult(
                     __MinutosEstacionados.Value,
                     __MinutosFacturables.Value,
                     __PeriodosTarifa.Value,

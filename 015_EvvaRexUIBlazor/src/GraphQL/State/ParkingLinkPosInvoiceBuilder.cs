@@ -3,7 +3,6 @@ using StrawberryShake;
 using System.Text.Json;
 using System.Collections.Generic;
 using StrawberryShake.Json;
-using StrawberryShake.Mapper;
 using StrawberryShake.Transport;
 
 namespace EvvaRex.UI.Blazor.GraphQL.State

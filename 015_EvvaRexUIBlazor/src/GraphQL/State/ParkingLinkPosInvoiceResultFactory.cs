@@ -16,7 +16,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public class ParkingLinkPosInvoiceResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoiceResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.ParkingLinkPosInvoiceResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         /// <summary>
@@ -38,7 +38,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         {
             get
             {
-                return typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoiceResult);
+                return typeof(global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoiceResult);
             }
         }
 
@@ -46,7 +46,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Only a ParkingLinkPosInvoiceResultInfo is accepted. Any other info type throws
         /// ArgumentException.
         /// </summary>
-        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoiceResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.ParkingLinkPosInvoiceResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -54,7 +54,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is ParkingLinkPosInvoiceResultInfo resultInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoiceResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.ParkingLinkPosInvoiceResult(
                     MapNonNullableIParkingLinkPosInvoice_ParkingLinkPosInvoice(
                         resultInfo.ParkingLinkPosInvoice,
                         snapshot));
@@ -66,12 +66,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// There is no null check on the top-level object. The __typename comparison is ordinal and
         /// case-sensitive.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice
             MapNonNullableIParkingLinkPosInvoice_ParkingLinkPosInvoice(
                 global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoiceResultData data,
                 global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice? entity;
 
             if (data.__typename.Equals("ParkingLinkPosInvoiceResult", global::System.StringComparison.Ordinal))
             {
@@ -81,7 +81,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar? __EstadoValidar = MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar(
+                global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar? __EstadoValidar = MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar(
                     data.EstadoValidar,
                     snapshot);
                 // Both document ids may be null. Nothing here ties their presence to IsValid or
@@ -96,7 +96,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 }
                 // StrIdDocumentoPedido and StrIdDocumentoPos are both strings and positional, so
                 // swapping them would compile and exchange the two ids.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoice_ParkingLinkPosInvoice_ParkingLinkPosInvoiceResult(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingLinkPosInvoice_ParkingLinkPosInvoice_ParkingLinkPosInvoiceResult(
                     __IsValid.Value,
                     __EstadoValidar,
                     __StrIdDocumentoPedido,
@@ -114,7 +114,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Null input returns null. A non-null object that is not "EstadoProceso" throws
         /// NotSupportedException.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar? MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar? MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -123,7 +123,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar? entity;
 
             if(data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
@@ -132,7 +132,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_EstadoProceso(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_EstadoProceso(
                     __IsValid.Value,
                     MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -149,7 +149,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// A null list stays null rather than becoming empty. Order is kept, and a null element
         /// becomes a null entry.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias>? MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias>? MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -158,7 +158,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias>();
+            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias>();
 
             foreach (var item in list)
             {
@@ -174,7 +174,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// ErrorCode and Tipo are required, and a missing one aborts the whole Create call.
         /// Descripcion may be null.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias? MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias? MapIParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -183,7 +183,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias? entity;
 
             if(data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
@@ -193,12 +193,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia? __Tipo = data.Tipo;
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia? __Tipo = data.Tipo;
                 if (!__Tipo.HasValue)
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias_InfoEstado(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingLinkPosInvoice_ParkingLinkPosInvoice_EstadoValidar_ListaInconsistencias_InfoEstado(
                     __Descripcion,
                     __ErrorCode.Value,
                     __Tipo.Value);

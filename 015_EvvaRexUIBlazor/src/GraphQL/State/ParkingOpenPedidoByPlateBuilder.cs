@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class ParkingOpenPedidoByPlateBuilder
-        : OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByPlateResult>
+        : OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByPlateResult>
     {
         private readonly IEntityStore _entityStore;
         private readonly IEntityIdSerializer _idSerializer;
@@ -25,7 +25,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public ParkingOpenPedidoByPlateBuilder(
            IEntityStore entityStore,
            IEntityIdSerializer idSerializer,
-           IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByPlateResult> resultDataFactory,
+           IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByPlateResult> resultDataFactory,
            global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             _entityStore = entityStore ?? throw new System.ArgumentNullException(nameof(entityStore));
@@ -38,7 +38,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _intParser = serializerResolver.GetLeafValueParser<System.Int32, System.Int32>("Int") ?? throw new System.ArgumentException("No serializer for type `Int` found.");
         }
 
-        protected override IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByPlateResult> ResultDataFactory { get; }
+        protected override IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByPlateResult> ResultDataFactory { get; }
 
         protected override IOperationResultDataInfo BuildData(JsonElement obj)
         {

@@ -42,7 +42,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByPlate_ParkingOpenPedidoByPlate?
         MapIParkingOpenPedidoByPlate_ParkingOpenPedidoByPlate(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionInfoData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionInfoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -97,7 +97,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo?
         MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingCargoResultData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCargoResultData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)
@@ -211,7 +211,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>?
         MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPagoArray(
-            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.ParkingMedioPagoOptionData?>? list,
+            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingMedioPagoOptionData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
@@ -230,7 +230,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago?
         MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingMedioPagoOptionData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingMedioPagoOptionData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)

@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         private readonly ulong _version;
 
         public ParkingOpenPedidoByPlateResultInfo(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionInfoData parkingOpenPedidoByPlate,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionInfoData parkingOpenPedidoByPlate,
             IReadOnlyCollection<global::StrawberryShake.EntityId> entityIds,
             ulong version)
         {
@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentNullException(nameof(entityIds));
             _version = version;
         }
-        public global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionInfoData
+        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionInfoData
             ParkingOpenPedidoByPlate { get; }
 
         /// <summary>

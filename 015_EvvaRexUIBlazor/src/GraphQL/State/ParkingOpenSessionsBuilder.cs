@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class ParkingOpenSessionsBuilder
-        : OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenSessionsResult>
+        : OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessionsResult>
     {
         private readonly IEntityStore _entityStore;
         private readonly IEntityIdSerializer _idSerializer;
@@ -24,7 +24,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public ParkingOpenSessionsBuilder(
            IEntityStore entityStore,
            IEntityIdSerializer idSerializer,
-           IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenSessionsResult> resultDataFactory,
+           IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessionsResult> resultDataFactory,
            global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             _entityStore = entityStore ?? throw new System.ArgumentNullException(nameof(entityStore));
@@ -36,7 +36,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _dateTimeParser = serializerResolver.GetLeafValueParser<System.String, System.DateTimeOffset>("DateTime") ?? throw new System.ArgumentException("No serializer for type `DateTime` found.");
         }
 
-        protected override IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenSessionsResult> ResultDataFactory { get; }
+        protected override IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessionsResult> ResultDataFactory { get; }
 
         protected override IOperationResultDataInfo BuildData(JsonElement obj)
         {

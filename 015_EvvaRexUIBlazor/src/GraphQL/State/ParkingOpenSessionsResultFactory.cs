@@ -43,7 +43,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessions_ParkingOpenSessions
         MapNonNullableIParkingOpenSessions_ParkingOpenSessions(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionsPageResultData data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionsPageResultData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessions_ParkingOpenSessions retVal = default!;
@@ -79,7 +79,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessions_ParkingOpenSessions_Items>?
         MapIParkingOpenSessions_ParkingOpenSessions_ItemsArray(
-            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionListItemData?>? list,
+            global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionListItemData?>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (list is null)
@@ -98,7 +98,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         }
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenSessions_ParkingOpenSessions_Items?
         MapIParkingOpenSessions_ParkingOpenSessions_Items(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionListItemData? data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionListItemData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             if (data is null)

@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         private readonly ulong _version;
 
         public ParkingOpenSessionsResultInfo(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionsPageResultData parkingOpenSessions,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionsPageResultData parkingOpenSessions,
             IReadOnlyCollection<global::StrawberryShake.EntityId> entityIds,
             ulong version)
         {
@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentNullException(nameof(entityIds));
             _version = version;
         }
-        public global::EvvaRex.UI.Blazor.GraphQL.ParkingOpenSessionsPageResultData
+        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionsPageResultData
             ParkingOpenSessions { get; }
 
         /// <summary>

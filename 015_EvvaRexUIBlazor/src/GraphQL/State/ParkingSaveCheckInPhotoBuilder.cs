@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class ParkingSaveCheckInPhotoBuilder
-        : OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingSaveCheckInPhotoResult>
+        : OperationResultBuilder<global::EvvaRex.UI.Blazor.GraphQL.IParkingSaveCheckInPhotoResult>
     {
         private readonly IEntityStore _entityStore;
         private readonly IEntityIdSerializer _idSerializer;
@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         public ParkingSaveCheckInPhotoBuilder(
            IEntityStore entityStore,
            IEntityIdSerializer idSerializer,
-           IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingSaveCheckInPhotoResult> resultDataFactory,
+           IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IParkingSaveCheckInPhotoResult> resultDataFactory,
            global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             _entityStore = entityStore ?? throw new System.ArgumentNullException(nameof(entityStore));
@@ -30,7 +30,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             _stringParser = serializerResolver.GetLeafValueParser<System.String, System.String>("String") ?? throw new System.ArgumentException("No serializer for type `String` found.");
         }
 
-        protected override IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingSaveCheckInPhotoResult> ResultDataFactory { get; }
+        protected override IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.IParkingSaveCheckInPhotoResult> ResultDataFactory { get; }
 
         protected override IOperationResultDataInfo BuildData(JsonElement obj)
         {

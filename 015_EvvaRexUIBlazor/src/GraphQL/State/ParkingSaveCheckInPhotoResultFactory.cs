@@ -42,7 +42,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         private global::EvvaRex.UI.Blazor.GraphQL.IParkingSaveCheckInPhoto_ParkingSaveCheckInPhoto
         MapNonNullableIParkingSaveCheckInPhoto_ParkingSaveCheckInPhoto(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingSaveCheckInPhotoResultData data,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingSaveCheckInPhotoResultData data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
             global::EvvaRex.UI.Blazor.GraphQL.IParkingSaveCheckInPhoto_ParkingSaveCheckInPhoto retVal = default!;

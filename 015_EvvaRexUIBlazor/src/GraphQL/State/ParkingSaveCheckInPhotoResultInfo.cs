@@ -12,7 +12,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         private readonly ulong _version;
 
         public ParkingSaveCheckInPhotoResultInfo(
-            global::EvvaRex.UI.Blazor.GraphQL.ParkingSaveCheckInPhotoResultData parkingSaveCheckInPhoto,
+            global::EvvaRex.UI.Blazor.GraphQL.State.ParkingSaveCheckInPhotoResultData parkingSaveCheckInPhoto,
             IReadOnlyCollection<global::StrawberryShake.EntityId> entityIds,
             ulong version)
         {
@@ -21,7 +21,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 throw new global::System.ArgumentNullException(nameof(entityIds));
             _version = version;
         }
-        public global::EvvaRex.UI.Blazor.GraphQL.ParkingSaveCheckInPhotoResultData
+        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingSaveCheckInPhotoResultData
             ParkingSaveCheckInPhoto { get; }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
     public class ParkingValidateExitResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExitResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         /// <summary>
@@ -39,7 +39,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         {
             get
             {
-                return typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExitResult);
+                return typeof(global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExitResult);
             }
         }
 
@@ -47,7 +47,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Only a ParkingValidateExitResultInfo is accepted. Any other info type throws
         /// ArgumentException.
         /// </summary>
-        public global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExitResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -57,7 +57,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is ParkingValidateExitResultInfo resultInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExitResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExitResult(
                     MapNonNullableIParkingValidateExit_ParkingValidateExit(
                         resultInfo.ParkingValidateExit,
                         snapshot));
@@ -70,12 +70,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// __typename comparison is ordinal and case-sensitive, and a mismatch throws
         /// NotSupportedException.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit
             MapNonNullableIParkingValidateExit_ParkingValidateExit(
                 global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExitResultData data,
                 global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit? entity;
 
             if (data.__typename.Equals("ParkingValidateExitResult", global::System.StringComparison.Ordinal))
             {
@@ -86,7 +86,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExit_ParkingValidateExit_ParkingValidateExitResult(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExit_ParkingValidateExit_ParkingValidateExitResult(
                     __IsValid.Value,
                     MapIParkingValidateExit_ParkingValidateExit_EstadoValidar(
                         data.EstadoValidar,
@@ -106,7 +106,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// Null input returns null. A non-null object whose __typename is not "EstadoProceso"
         /// throws NotSupportedException instead.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_EstadoValidar? MapIParkingValidateExit_ParkingValidateExit_EstadoValidar(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_EstadoValidar? MapIParkingValidateExit_ParkingValidateExit_EstadoValidar(
             global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -115,7 +115,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_EstadoValidar? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_EstadoValidar? entity;
 
             if(data?.__typename.Equals("EstadoProceso", global::System.StringComparison.Ordinal) == true)
             {
@@ -124,7 +124,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExit_ParkingValidateExit_EstadoValidar_EstadoProceso(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExit_ParkingValidateExit_EstadoValidar_EstadoProceso(
                     __IsValid.Value,
                     MapIParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -142,7 +142,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// inconsistencies". An empty list maps to an empty list. Element order is kept, and a null
         /// element becomes a null entry.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias>? MapIParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistenciasArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias>? MapIParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistenciasArray(
             global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -151,7 +151,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias>();
+            var retVal = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias>();
 
             foreach (var item in list)
             {
@@ -168,7 +168,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// ArgumentNullException. That exception aborts the whole Create call, so no partially
         /// mapped list is ever returned.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias? MapIParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias? MapIParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias(
             global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -177,7 +177,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias? entity;
 
             if(data?.__typename.Equals("InfoEstado", global::System.StringComparison.Ordinal) == true)
             {
@@ -187,12 +187,12 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia? __Tipo = data.Tipo;
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia? __Tipo = data.Tipo;
                 if (!__Tipo.HasValue)
                 {
                     throw new global::System.ArgumentNullException();
                 }
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias_InfoEstado(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExit_ParkingValidateExit_EstadoValidar_ListaInconsistencias_InfoEstado(
                     __Descripcion,
                     __ErrorCode.Value,
                     __Tipo.Value);
@@ -209,7 +209,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// the entire result fail. Values pass through unchanged, and MontoCargo is not recomputed
         /// here from PeriodosTarifa and ValorUnitarioPeriodo.
         /// </summary>
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_Cargo? MapIParkingValidateExit_ParkingValidateExit_Cargo(
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_Cargo? MapIParkingValidateExit_ParkingValidateExit_Cargo(
             global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCargoResultData? data,
             global::StrawberryShake.IEntityStoreSnapshot snapshot)
         {
@@ -218,7 +218,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingValidateExit_ParkingValidateExit_Cargo? entity;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingValidateExit_ParkingValidateExit_Cargo? entity;
 
             if(data?.__typename.Equals("ParkingCargoResult", global::System.StringComparison.Ordinal) == true)
             {
@@ -280,7 +280,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 // Arguments are positional and must follow the constructor's parameter order.
                 // Three ints, two decimals and six bools sit side by side, so swapping two
                 // neighbours of the same type would still compile.
-                entity = new global::EvvaRex.UI.Blazor.GraphQL.State.ParkingValidateExit_ParkingValidateExit_Cargo_ParkingCargoResult(
+                entity = new global::EvvaRex.UI.Blazor.GraphQL.ParkingValidateExit_ParkingValidateExit_Cargo_ParkingCargoResult(
                     __MinutosEstacionados.Value,
                     __MinutosFacturables.Value,
                     __PeriodosTarifa.Value,

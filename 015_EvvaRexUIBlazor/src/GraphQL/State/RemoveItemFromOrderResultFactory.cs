@@ -8,12 +8,12 @@ using StrawberryShake.Transport;
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     /// <summary>
-    /// A factory for creating <see cref="T:EvvaRex.UI.Blazor.GraphQL.State.RemoveItemFromOrderResult" />
+    /// A factory for creating <see cref="T:EvvaRex.UI.Blazor.GraphQL.RemoveItemFromOrderResult" />
     /// instances.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class RemoveItemFromOrderResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.RemoveItemFromOrderResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.RemoveItemFromOrderResult>
     {
         /// <summary>
         /// Kept only to default the snapshot, which this result never reads because it carries just
@@ -28,11 +28,11 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
         /// <summary>
         /// Gets the type of the data that is supported by this factory.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.State.IRemoveItemFromOrderResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IRemoveItemFromOrderResult);
         /// <summary>
-        /// Creates a new instance of <see cref="T:EvvaRex.UI.Blazor.GraphQL.State.RemoveItemFromOrderResult" />.
+        /// Creates a new instance of <see cref="T:EvvaRex.UI.Blazor.GraphQL.RemoveItemFromOrderResult" />.
         /// </summary>
-        public global::EvvaRex.UI.Blazor.GraphQL.State.RemoveItemFromOrderResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
+        public global::EvvaRex.UI.Blazor.GraphQL.RemoveItemFromOrderResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             if(snapshot is null)
             {
@@ -46,7 +46,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             if(dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.RemoveItemFromOrderResultInfo RemoveItemFromOrderResult__info)
             {
                // The bool is copied unchanged; no entity mapping is needed for a yes/no reply.
-               return new global::EvvaRex.UI.Blazor.GraphQL.State.RemoveItemFromOrderResult(RemoveItemFromOrderResult__info.RemoveItemFromOrder);
+               return new global::EvvaRex.UI.Blazor.GraphQL.RemoveItemFromOrderResult(RemoveItemFromOrderResult__info.RemoveItemFromOrder);
             }
 
             throw new global::System.ArgumentException(@"RemoveItemFromOrderResultInfo expected.");

@@ -51,7 +51,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 global::System.Boolean isValid =
                     data.IsValid ?? throw new ArgumentNullException();
 
-                global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? estadoValidar =
+                global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? estadoValidar =
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(data.EstadoValidar, snapshot);
 
                 result = new AddCondicion_AddCondicion_Merlin_BR_Condiciones_Item(intIdCondicion, intIdGrupoCondiciones, strCondicion, isValid, estadoValidar);
@@ -64,21 +64,21 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return result;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar(global::EvvaRex.UI.Blazor.GraphQL.State.EstadoProcesoData? data, IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? result = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar? result = null;
 
             if (data?.__typename.Equals("EstadoProceso", StringComparison.Ordinal) == true)
             {
                 global::System.Boolean isValid =
                     data.IsValid ?? throw new ArgumentNullException();
 
-                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? listaInconsistencias =
+                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? listaInconsistencias =
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(data.ListaInconsistencias, snapshot);
 
                 result = new GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(isValid, listaInconsistencias);
@@ -91,14 +91,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return result;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData>? list, IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return null;
             }
 
-            var items = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
+            var items = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias>();
 
             foreach (var item in list)
             {
@@ -108,14 +108,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return items;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias(global::EvvaRex.UI.Blazor.GraphQL.State.InfoEstadoData? data, IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? result = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias? result = null;
 
             if (data?.__typename.Equals("InfoEstado", StringComparison.Ordinal) == true)
             {
@@ -125,7 +125,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 global::System.Int32 errorCode =
                     data.ErrorCode ?? throw new ArgumentNullException();
 
-                global::EvvaRex.UI.Blazor.GraphQL.State.TipoInconsistencia tipo =
+                global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia tipo =
                     data.Tipo ?? throw new ArgumentNullException();
 
                 result = new GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(descripcion, errorCode, tipo);
@@ -261,13 +261,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 global::System.Boolean locked =
                     data.Locked ?? throw new ArgumentNullException();
 
-                global::System.DateTimeOffset? lockedFor =
+                global::System.String? lockedFor =
                     data.LockedFor;
 
-                global::System.DateTimeOffset? lockedFrom =
+                global::System.String? lockedFrom =
                     data.LockedFrom;
 
-                global::System.Int32? lockId =
+                global::System.String? lockId =
                     data.LockId;
 
                 result = new OnUbicacionChanged_OnUbicacionChanged_Merlin_BR_Mesas(intIdMesa, intIdUbicacion, strNombreMesa, bitAbierta, bitBloqueada, bitDomicilio, bitFacturada, numIdTercero, strUsuarioBloquea, strEstacionBloquea, strIdBloqueo, datFechaUltimoCambio, intNumeroPersonasReales, tagEstado, tagTipoUbicacion, esSeleccionable, colorDelModo, locked, lockedFor, lockedFrom, lockId);
@@ -358,13 +358,13 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 global::System.String? strNombreMesa =
                     data.StrNombreMesa;
 
-                global::EvvaRex.UI.Blazor.GraphQL.State.PrintVersionOptions printVersion =
+                global::EvvaRex.UI.Blazor.GraphQL.PrintVersionOptions printVersion =
                     data.PrintVersion ?? throw new ArgumentNullException();
 
                 global::System.DateTimeOffset lastAttemptUtc =
                     data.LastAttemptUtc ?? throw new ArgumentNullException();
 
-                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens>? failedCens =
+                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens>? failedCens =
                     MapIOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCensArray(data.FailedCens, snapshot);
 
                 result = new OnComandaPrintAlertChanged_OnComandaPrintAlertChanged_ComandaPrintAlert(strIdDocumento, intIdMesa, strNombreMesa, printVersion, lastAttemptUtc, failedCens);
@@ -377,14 +377,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return result;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens>? MapIOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCensArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData>? list, IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens>? MapIOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCensArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData>? list, IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return null;
             }
 
-            var items = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens>();
+            var items = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens>();
 
             foreach (var item in list)
             {
@@ -394,14 +394,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return items;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens? MapIOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens(global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData? data, IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens? MapIOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens(global::EvvaRex.UI.Blazor.GraphQL.State.ComandaCenPrintFailureData? data, IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens? result = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IOnComandaPrintAlertChanged_OnComandaPrintAlertChanged_FailedCens? result = null;
 
             if (data?.__typename.Equals("ComandaCenPrintFailure", StringComparison.Ordinal) == true)
             {
@@ -575,14 +575,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             throw new ArgumentException("ParkingOpenPedidoByStrIdDocumentoResultInfo expected.");
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento(global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionInfoData? data, IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento(global::EvvaRex.UI.Blazor.GraphQL.State.ParkingOpenSessionInfoData? data, IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento? result = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento? result = null;
 
             if (data?.__typename.Equals("ParkingOpenSessionInfo", StringComparison.Ordinal) == true)
             {
@@ -607,10 +607,10 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 global::System.Boolean bitRequiereCobroOperador =
                     data.BitRequiereCobroOperador ?? throw new ArgumentNullException();
 
-                global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? cargo =
+                global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? cargo =
                     MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo(data.Cargo, snapshot);
 
-                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>? mediosPago =
+                global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>? mediosPago =
                     MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPagoArray(data.MediosPago, snapshot);
 
                 result = new ParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_ParkingOpenSessionInfo(strIdDocumento, strIdDocumentoFinal, strPlaca, datEntrada, bitSalidaGratuita, bitSesionCerrada, bitRequiereCobroOperador, cargo, mediosPago);
@@ -623,14 +623,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return result;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo(global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCargoResultData? data, IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo(global::EvvaRex.UI.Blazor.GraphQL.State.ParkingCargoResultData? data, IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? result = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? result = null;
 
             if (data?.__typename.Equals("ParkingCargoResult", StringComparison.Ordinal) == true)
             {
@@ -677,14 +677,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return result;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPagoArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingMedioPagoOptionData>? list, IEntityStoreSnapshot snapshot)
+        private global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPagoArray(global::System.Collections.Generic.IReadOnlyList<global::EvvaRex.UI.Blazor.GraphQL.State.ParkingMedioPagoOptionData>? list, IEntityStoreSnapshot snapshot)
         {
             if (list is null)
             {
                 return null;
             }
 
-            var items = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>();
+            var items = new global::System.Collections.Generic.List<global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago>();
 
             foreach (var item in list)
             {
@@ -694,14 +694,14 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             return items;
         }
 
-        private global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago(global::EvvaRex.UI.Blazor.GraphQL.State.ParkingMedioPagoOptionData? data, IEntityStoreSnapshot snapshot)
+        private global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago? MapIParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago(global::EvvaRex.UI.Blazor.GraphQL.State.ParkingMedioPagoOptionData? data, IEntityStoreSnapshot snapshot)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::EvvaRex.UI.Blazor.GraphQL.State.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago? result = null;
+            global::EvvaRex.UI.Blazor.GraphQL.IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago? result = null;
 
             if (data?.__typename.Equals("ParkingMedioPagoOption", StringComparison.Ordinal) == true)
             {

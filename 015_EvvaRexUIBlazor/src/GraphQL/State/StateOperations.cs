@@ -50,7 +50,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class AddCondicionToDetalleResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.AddCondicionToDetalleResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.AddCondicionToDetalleResult>
         ,global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -62,7 +62,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IAddCondicionToDetalleResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.AddCondicionToDetalleResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.AddCondicionToDetalleResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -70,7 +70,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.AddCondicionToDetalleResultInfo typedInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.AddCondicionToDetalleResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.AddCondicionToDetalleResult(
                     MapNonNullableIAddCondicionToDetalle_AddCondicionToDetalle(
                         typedInfo.AddCondicionToDetalle,
                         snapshot));
@@ -90,7 +90,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 decimal INumIdTransaccion__1 = data.NumIdTransaccion ?? throw new global::System.ArgumentNullException();
                 int IIntIdCondicion__2 = data.IntIdCondicion ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.AddCondicionToDetalle_AddCondicionToDetalle_Merlin_BR_Condiciones_x_Pedido(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.AddCondicionToDetalle_AddCondicionToDetalle_Merlin_BR_Condiciones_x_Pedido(
                     IETDocumento__0,
                     INumIdTransaccion__1,
                     IIntIdCondicion__2,
@@ -123,7 +123,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 string? IStrCondicion__2 = data.StrCondicion;
                 bool IIsValid__3 = data.IsValid ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_Merlin_BR_Condiciones_Item(
                     IIntIdCondicion__0,
                     IIntIdGrupoCondiciones__1,
                     IStrCondicion__2,
@@ -154,7 +154,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 bool IIsValid__0 = data.IsValid ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
                     IIsValid__0,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -205,7 +205,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 int IErrorCode__1 = data.ErrorCode ?? throw new global::System.ArgumentNullException();
                 global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia ITipo__2 = data.Tipo ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     IDescripcion__0,
                     IErrorCode__1,
                     ITipo__2);
@@ -257,7 +257,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class RemoveCondicionFromDetalleResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionFromDetalleResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicionFromDetalleResult>
         ,global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -269,7 +269,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IRemoveCondicionFromDetalleResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionFromDetalleResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicionFromDetalleResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -277,7 +277,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionFromDetalleResultInfo typedInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionFromDetalleResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicionFromDetalleResult(
                     typedInfo.RemoveCondicionFromDetalle);
             }
 
@@ -323,7 +323,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class UpdateCondicionResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.UpdateCondicionResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.UpdateCondicionResult>
         ,global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -335,7 +335,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IUpdateCondicionResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.UpdateCondicionResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.UpdateCondicionResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -343,7 +343,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.UpdateCondicionResultInfo typedInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.UpdateCondicionResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.UpdateCondicionResult(
                     MapNonNullableIUpdateCondicion_UpdateCondicion(typedInfo.UpdateCondicion, snapshot));
             }
 
@@ -362,7 +362,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 string? IStrCondicion__2 = data.StrCondicion;
                 bool IIsValid__3 = data.IsValid ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.UpdateCondicion_UpdateCondicion_Merlin_BR_Condiciones_Item(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.UpdateCondicion_UpdateCondicion_Merlin_BR_Condiciones_Item(
                     IIntIdCondicion__0,
                     IIntIdGrupoCondiciones__1,
                     IStrCondicion__2,
@@ -393,7 +393,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 bool IIsValid__0 = data.IsValid ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
                     IIsValid__0,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -444,7 +444,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 int IErrorCode__1 = data.ErrorCode ?? throw new global::System.ArgumentNullException();
                 global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia ITipo__2 = data.Tipo ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     IDescripcion__0,
                     IErrorCode__1,
                     ITipo__2);
@@ -496,7 +496,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "15.1.15.0")]
     public class RemoveCondicionResultFactory
-        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionResult>
+        : global::StrawberryShake.IOperationResultDataFactory<global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicionResult>
         ,global::StrawberryShake.IOperationResultDataFactory
     {
         private readonly global::StrawberryShake.IEntityStore _entityStore;
@@ -508,7 +508,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
         Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::EvvaRex.UI.Blazor.GraphQL.IRemoveCondicionResult);
 
-        public global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionResult Create(
+        public global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicionResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -516,7 +516,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
 
             if (dataInfo is global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionResultInfo typedInfo)
             {
-                return new global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicionResult(
+                return new global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicionResult(
                     MapNonNullableIRemoveCondicion_RemoveCondicion(typedInfo.RemoveCondicion, snapshot));
             }
 
@@ -535,7 +535,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 string? IStrCondicion__2 = data.StrCondicion;
                 bool IIsValid__3 = data.IsValid ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.RemoveCondicion_RemoveCondicion_Merlin_BR_Condiciones_Item(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.RemoveCondicion_RemoveCondicion_Merlin_BR_Condiciones_Item(
                     IIntIdCondicion__0,
                     IIntIdGrupoCondiciones__1,
                     IStrCondicion__2,
@@ -566,7 +566,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             {
                 bool IIsValid__0 = data.IsValid ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_Detalle_Condiciones_Merlin_BR_Condiciones_Item_EstadoValidar_EstadoProceso(
                     IIsValid__0,
                     MapIGetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistenciasArray(
                         data.ListaInconsistencias,
@@ -617,7 +617,7 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
                 int IErrorCode__1 = data.ErrorCode ?? throw new global::System.ArgumentNullException();
                 global::EvvaRex.UI.Blazor.GraphQL.TipoInconsistencia ITipo__2 = data.Tipo ?? throw new global::System.ArgumentNullException();
 
-                retVal = new global::EvvaRex.UI.Blazor.GraphQL.State.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
+                retVal = new global::EvvaRex.UI.Blazor.GraphQL.GetDetalleUbicacion_GetDetalleUbicacion_Pedidos_EstadoValidar_ListaInconsistencias_InfoEstado(
                     IDescripcion__0,
                     IErrorCode__1,
                     ITipo__2);

@@ -1,0 +1,121 @@
+// Selection interfaces of ParkingOpenPedidoByStrIdDocumento that the generated result classes implement (written in the generator's form).
+#nullable enable
+
+namespace EvvaRex.UI.Blazor.GraphQL
+{
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public partial interface IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento
+    {
+        string StrIdDocumento { get; }
+
+        string StrIdDocumentoFinal { get; }
+
+        string StrPlaca { get; }
+
+        System.DateTimeOffset? DatEntrada { get; }
+
+        bool BitSalidaGratuita { get; }
+
+        bool BitSesionCerrada { get; }
+
+        bool BitRequiereCobroOperador { get; }
+
+        IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? Cargo { get; }
+
+        System.Collections.Generic.IReadOnlyList<IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago> MediosPago { get; }
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public partial interface IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo
+    {
+        int MinutosEstacionados { get; }
+
+        int MinutosFacturables { get; }
+
+        int PeriodosTarifa { get; }
+
+        decimal ValorUnitarioPeriodo { get; }
+
+        decimal MontoCargo { get; }
+
+        bool BitCortesiaReduceCargo { get; }
+
+        bool BitCortesiaVistaPrevia { get; }
+
+        bool BitGraciaEntradaSinFactura { get; }
+
+        bool BitGraciaSalidaSinFactura { get; }
+
+        bool BitGraciaExpiradaDespuesFacturaPos { get; }
+
+        bool BitCargoPendienteSinFactura { get; }
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public partial interface IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo_ParkingCargoResult
+    {
+        int MinutosEstacionados { get; }
+
+        int MinutosFacturables { get; }
+
+        int PeriodosTarifa { get; }
+
+        decimal ValorUnitarioPeriodo { get; }
+
+        decimal MontoCargo { get; }
+
+        bool BitCortesiaReduceCargo { get; }
+
+        bool BitCortesiaVistaPrevia { get; }
+
+        bool BitGraciaEntradaSinFactura { get; }
+
+        bool BitGraciaSalidaSinFactura { get; }
+
+        bool BitGraciaExpiradaDespuesFacturaPos { get; }
+
+        bool BitCargoPendienteSinFactura { get; }
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public partial interface IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago
+    {
+        int IntIdmedioPago { get; }
+
+        string StrDescripcionMedioPago { get; }
+
+        bool BitEfectivo { get; }
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public partial interface IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago_ParkingMedioPagoOption
+    {
+        int IntIdmedioPago { get; }
+
+        string StrDescripcionMedioPago { get; }
+
+        bool BitEfectivo { get; }
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
+    public partial interface IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_ParkingOpenSessionInfo
+    {
+        string StrIdDocumento { get; }
+
+        string StrIdDocumentoFinal { get; }
+
+        string StrPlaca { get; }
+
+        System.DateTimeOffset? DatEntrada { get; }
+
+        bool BitSalidaGratuita { get; }
+
+        bool BitSesionCerrada { get; }
+
+        bool BitRequiereCobroOperador { get; }
+
+        IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_Cargo? Cargo { get; }
+
+        System.Collections.Generic.IReadOnlyList<IParkingOpenPedidoByStrIdDocumento_ParkingOpenPedidoByStrIdDocumento_MediosPago> MediosPago { get; }
+    }
+}
