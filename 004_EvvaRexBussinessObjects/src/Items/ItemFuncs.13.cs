@@ -139,7 +139,7 @@ namespace EvvaRex.BussinessObjects.Items
                         precios.Add(error);
                         return precios;
                     }
-                    var datos = await ExcelFuncs.ReadSheet(excelPath, progreso: progreso, onlyOpen: false);
+                    var datos = await ExcelFuncs.ReadSheet(excelPath, progreso: progreso, validateFileName: false);
                     progreso.IniciarProgreso(datos.Rows.Count);
                     foreach (ExcelRow row in datos.Rows)
                     {
