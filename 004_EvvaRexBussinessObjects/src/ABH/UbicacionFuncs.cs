@@ -377,7 +377,7 @@ SELECT fm.StrIdDocumentoFactura, SUM(M.NumCantidad) AS recs
             }
         }
 
-        static async Task<bool> CleanUpUbicacionByIdAsync(int idUbicacion, DapperContext context)
+        internal static async Task<bool> CleanUpUbicacionByIdAsync(int idUbicacion, DapperContext context)
         {
             // The statements run as one batch. ExecuteAsync returns the combined affected row
             // count, so zero means none of the four tables had rows for this location.
