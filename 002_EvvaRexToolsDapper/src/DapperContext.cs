@@ -15,7 +15,7 @@ namespace EvvaRex.Tools.Dapper
     /// credentials it was made from and the key/column map of its schema. Every call runs on Cx
     /// inside Transaction; a closed connection is opened and closed again by each call.
     /// </summary>
-    public class DapperContext : IDapperContext, IDisposable
+    public partial class DapperContext : IDapperContext, IDisposable
     {
         public DapperContext()
         {

@@ -82,6 +82,41 @@ namespace EvvaRex.Tools.Dapper
         }
 
         /// <summary>
+        /// Select (or count) of the row whose one-column key is @Id.
+        /// </summary>
+        public static string SelectByKeyCommand(IDbConnection connection, IDbTransaction transaction, IDapperModel model, Type table, bool count = false)
+        {
+            var map = MapOf(connection, transaction, model, table);
+            if (map.Keys.Count != 1) throw new InvalidOperationException($"{map.Name}: a one-column key is needed to find the row by id.");
+            return $"select {(count ? "count(*)" : "*")} from {map.Name} where {map.Keys[0]} = @Id";
+        }
+
+        /// <summary>
+        /// Select of the rows holding the example's value in each stored column where it differs
+        /// from the blank row; a null value there is compared with is null. A property whose setter
+        /// keeps nothing (one that shows another column) is no filter.
+        /// </summary>
+        public static (string Command, DynamicParameters Parameters) SelectByExampleCommand(object example, object blank)
+        {
+            var parameters = new DynamicParameters();
+            var filters = new List<string>();
+            var probe = Activator.CreateInstance(example.GetType());
+            foreach (var column in StoredProperties(example))
+            {
+                var property = PropertyOf(example, column);
+                var value = property.GetValue(example);
+                if (Equals(value, property.GetValue(blank))) continue;
+                property.SetValue(probe, value);
+                if (!Equals(value, property.GetValue(probe))) continue;
+                if (value == null) { filters.Add($"{column} is null"); continue; }
+                filters.Add($"{column} = @{column}");
+                parameters.Add(column, value);
+            }
+            var where = filters.Count == 0 ? "" : " where " + string.Join(" and ", filters);
+            return ($"select * from {example.GetType().Name}{where}", parameters);
+        }
+
+        /// <summary>
         /// Without a key the statement would reach every row of the table, so it is refused.
         /// </summary>
         static string KeyFilter(string table, string[] keys)

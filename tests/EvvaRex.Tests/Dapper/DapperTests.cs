@@ -94,6 +94,18 @@ namespace EvvaRex.Tests.Dapper
         }
 
         [Fact]
+        public async Task Rows_by_example_filter_on_the_values_set_and_bind_them_as_parameters()
+        {
+            var example = new Merlin_INV_Bodegas { IntIdEmpresa = 1, StrNombreBodega = "Sur" };
+            var select = EntityExtensions.SelectByExampleCommand(example, new Merlin_INV_Bodegas());
+            using var context = new DapperContext(Bodegas());
+
+            Assert.Equal("select * from Merlin_INV_Bodegas where IntIdEmpresa = @IntIdEmpresa and StrNombreBodega = @StrNombreBodega", select.Command);
+            Assert.Equal(new[] { "B2" }, (await context.GetAllAsync(example)).Select(b => b.StrCodigoBodega));
+            Assert.Equal(2, (await context.GetAllAsync(new Merlin_INV_Bodegas())).Count);
+        }
+
+        [Fact]
         public void The_transactional_map_holds_the_scalar_stored_properties_of_the_entities()
         {
             var columns = DapperModel.GetTableColumns<Merlin_INV_Bodegas>();
