@@ -348,5 +348,78 @@ namespace EvvaRex.Recursos.Lenguaje {
                 return ResourceManager.GetString("PANTALLA_PROCESO_DE_CONTADO_SIN_DESPACHO_Totalizar", resourceCulture);
             }
         }
+    
+        
+        public static string FACE_CorreoEnviado {
+            get {
+                return ResourceManager.GetString("FACE_CorreoEnviado", resourceCulture);
+            }
+        }
+        
+        public static string FACE_DocumentoNoEnviado {
+            get {
+                return ResourceManager.GetString("FACE_DocumentoNoEnviado", resourceCulture);
+            }
+        }
+        
+        public static string FACE_NoSePudoCompletarGuardado {
+            get {
+                return ResourceManager.GetString("FACE_NoSePudoCompletarGuardado", resourceCulture);
+            }
+        }
+        
+        public static string FACE_NoSePudoEnviarDocumento {
+            get {
+                return ResourceManager.GetString("FACE_NoSePudoEnviarDocumento", resourceCulture);
+            }
+        }
+        
+        public static string Face_docAprobado {
+            get {
+                return ResourceManager.GetString("Face_docAprobado", resourceCulture);
+            }
+        }
+        
+        public static string HasCompleted {
+            get {
+                return ResourceManager.GetString("HasCompleted", resourceCulture);
+            }
+        }
+        
+        public static string NOMINA_Habilitacion_1 {
+            get {
+                return ResourceManager.GetString("NOMINA_Habilitacion_1", resourceCulture);
+            }
+        }
+        
+        public static string NOMINA_Habilitacion_2 {
+            get {
+                return ResourceManager.GetString("NOMINA_Habilitacion_2", resourceCulture);
+            }
+        }
+        
+        public static string NOMINA_Habilitacion_3 {
+            get {
+                return ResourceManager.GetString("NOMINA_Habilitacion_3", resourceCulture);
+            }
+        }
+        
+        public static string NOMINA_HuboUnErrorTransmitirLaNomina {
+            get {
+                return ResourceManager.GetString("NOMINA_HuboUnErrorTransmitirLaNomina", resourceCulture);
+            }
+        }
+        
+        public static string NOMINA_Reemplazado {
+            get {
+                return ResourceManager.GetString("NOMINA_Reemplazado", resourceCulture);
+            }
+        }
+        
+        public static string NOMINA_SolicitudEnviarNominaAceptada {
+            get {
+                return ResourceManager.GetString("NOMINA_SolicitudEnviarNominaAceptada", resourceCulture);
+            }
+        }
     }
 }

@@ -1305,5 +1305,40 @@ namespace EvvaRex.Modelos.Shared.Base
         public static Error VALIDATION_TaskIdRequerido = new Error(1297, "La tarea de validación no tiene identificador de catálogo (TaskId).");
         public static Error VALIDATION_TaskCatalogoNoExiste = new Error(1298, "No existe una tarea de catálogo con el identificador ({0}).");
         public static Error VALIDATION_TaskTipoNoSoportadoEnServidor = new Error(1299, "El tipo de tarea ({0}) no se puede ejecutar en el servidor; use un manejador local o una tarea de catálogo Merlin.");
+    
+        // No file gives these codes: next free numbers, above the highest in use (the README lists them).
+        public static Error ALGUNCODIGO_ParaESTEObjetoNODebeEstarEnBlanco = new Error(1300, "El código no debe estar en blanco.");
+        public static Error ALGUNNOMBRE_ParaESTEObjetoNODebeEstarEnBlanco = new Error(1301, "El nombre no debe estar en blanco.");
+        public static Error BOMPRODUCCIONCICLADA = new Error(1302, "La lista de materiales de producción es cíclica: el item se incluye a sí mismo.");
+        public static Error COMPRAS_CodigoBarrasNoEncontrado = new Error(1303, "No encontré un item con este código de barras.");
+        public static Error COMPRAS_EncontradoCodBarrasPeroNoNombreItemIndicado = new Error(1304, "Encontré un item con este código de barras, pero su nombre no es el que indica el proveedor.");
+        public static Error COMPRAS_ItemNoEncontrado = new Error(1305, "No encontré el item {0} - {1}.");
+        public static Error COMPRAS_NombreItemMultipleEncontrados = new Error(1306, "Encontré varios items con este nombre.");
+        public static Error COMPRAS_SinPersonaProveedor = new Error(1307, "No se pudo establecer la persona del proveedor de la compra.");
+        public static Error COMPRAS_SinPersonaResolucionClienteFinal = new Error(1308, "No se pudo establecer la persona cliente final de la factura.");
+        public static Error COMPRAS_SinTerceroEvvaRex = new Error(1309, "El proveedor de la compra no está registrado como tercero.");
+        public static Error CONTACTOS_TerceroNoExiste = new Error(1310, "El tercero del contacto no existe.");
+        public static Error DOCUMENTOS_ItemInvalido = new Error(1311, "El item de la línea {0} no es válido.");
+        public static Error DOCUMENTO_Actualizado = new Error(1312, "El documento fue actualizado.");
+        public static Error DOCUMENTO_DocumentoAfectadoConProyeccionesDeMasEnLasNotasInternas = new Error(1313, "Las notas internas afectan el documento {0} por un valor mayor que su saldo por pagar.");
+        public static Error DOCUMENTO_Fuente_NoPuedeCorregirse = new Error(1314, "El documento fuente no puede corregirse.");
+        public static Error GENERAL_InconsistenciaFlexible = new Error(1315, "{0}");
+        public static Error INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2 = new Error(1316, "Documento {0}: no se permite cambiar la lista de precios del tercero; la referencia {1} no existe (anterior: {2}).");
+        public static Error ITEMS_ActualizarImpuestosXConceptoSoloEditar(string concepto) => new Error(1317, string.Format("Los impuestos del item {0} solo se pueden actualizar al editar el item.", concepto));
+        public static Error SEGURIDAD_AsociarTerceroConUsuario = new Error(1318, "Asocie un tercero con el usuario.");
+        public static Error SEGURIDAD_NombreGrupoNoValida = new Error(1319, "Ya existe un grupo con ese nombre.");
+        public static Error SEGURIDAD_NombreUsuarioNoDisp = new Error(1320, "El nombre de usuario no está disponible.");
+        public static Error SEGURIDAD_TerceroYaLigadoUsuarioOtra = new Error(1321, "El tercero ya está ligado a otro usuario.");
+        public static Error TERCERO_DireccionDebeSerActiva = new Error(1322, "El tercero debe tener una dirección activa.");
+        public static Error TERCERO_OtraDireccionDescripcionIncorrecto = new Error(1323, "La descripción de la otra dirección no es correcta.");
+        public static Error TERCERO_RankingDQRC = new Error(1324, "El proveedor no cumple el ranking de calidad (DQRC).");
+        public static Error FACE_CurrencyEmpty = new Error(1325, "El documento no indica la moneda.");
+        public static Error FACE_Periodo_ContratoNoEncontrado = new Error(1326, "No se encontró el contrato del periodo de nómina.");
+        public static Error FACE_Periodo_LiquidacionNoEncontrada = new Error(1327, "No se encontró la liquidación del periodo de nómina.");
+        public static Error Nomina_TheDocumentToReplaceDontHaveEmployeeAssociatedOrWasDeleted = new Error(1328, "El documento a reemplazar no tiene un empleado asociado o fue eliminado.");
+        public static Error ACOPIO_NoSeSelcionaronRegistros = new Error(1329, "No se seleccionaron registros.");
+        public static Error DOCUMENTOS_CodigoDeresolucionNoEsVálido = new Error(1330, "El código de la resolución no es válido.");
+        public static Error FACE_CorreoTerceroNoEncontrado = new Error(1331, "No se encontró el correo del tercero");
+        public static Error FACE_DocumentoRechazado_SugerenciaReviseFactura = new Error(1332, "El documento fue rechazado; revise la factura.");
     }
 }

@@ -1944,5 +1944,18 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string PARQUEADERO_CortesiaAplicada = "Cortesía por compra aplicada";
         public const string PARQUEADERO_GraciaEntradaSinCargo = "Gracia de entrada — sin cargo";
         public const string PARQUEADERO_SinCargoParqueadero = "Sin cargo de parqueadero";
+    
+        public const string FACE_CorreoEnviado = "Correo enviado";
+        public const string FACE_DocumentoNoEnviado = "Documento no enviado";
+        public const string FACE_NoSePudoCompletarGuardado = "No se pudo completar el guardado del documento.";
+        public const string FACE_NoSePudoEnviarDocumento = "No se pudo enviar el documento:";
+        public const string Face_docAprobado = "Documento aprobado";
+        public const string HasCompleted = "Completado";
+        public const string NOMINA_Habilitacion_1 = "¿Desea habilitar la nómina electrónica para este documento?";
+        public const string NOMINA_Habilitacion_2 = "Sí, habilitar";
+        public const string NOMINA_Habilitacion_3 = "No habilitar";
+        public const string NOMINA_HuboUnErrorTransmitirLaNomina = "Hubo un error al transmitir la nómina";
+        public const string NOMINA_Reemplazado = "Documento de nómina reemplazado";
+        public const string NOMINA_SolicitudEnviarNominaAceptada = "Solicitud de envío de nómina aceptada";
     }
 }
