@@ -5,7 +5,9 @@ namespace EvvaRex.Modelos.Shared.AppServices
     /// </summary>
     public enum AssetType
     {
-        Image, Video, Audio, Javascript, Stylesheet
+        Image, Video, Audio, Javascript, Stylesheet,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Icon = 5,
     }
 
     /// <summary>
@@ -13,7 +15,9 @@ namespace EvvaRex.Modelos.Shared.AppServices
     /// </summary>
     public enum AssetsEnum
     {
-        abhicon512png, lanretixpng
+        abhicon512png, lanretixpng,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Logo = 2,
     }
 
     public enum Options

@@ -8,6 +8,10 @@ namespace EvvaRex.Modelos.Shared.Base
         None,
         InProcces,
         Done,
-        Disabled
+        Disabled,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Enable = 4,
+        Disable = Disabled,
+        Executed = Done,
     }
 }

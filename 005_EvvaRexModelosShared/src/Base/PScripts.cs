@@ -47,6 +47,13 @@ namespace EvvaRex.Modelos.Shared.Base
         NotSet = Ninguno,
         Remision = RegistroDeRemisiones,
         Financiacion = ProyeccionFinanciera,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CobroFinanciacion = 10,
+        CobroFinanciacionIntereses = 11,
+        Financieros = 12,
+        FinancierosInter = 13,
+        RemisionesFacturacionCargosDirectos = 14,
+        ConceptoCiclico = Ciclicos,
     }
     public static class ResourceKeys
     {
@@ -246,6 +253,9 @@ namespace EvvaRex.Modelos.Shared.Base
     public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema, MerlinTask = Merlin, Method = RunMethod, AsyncMethod = RunAsyncMethod,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Advertencia = 6,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Excel = 7,
+        MenuOption = 8,
     }
     public enum TipoInconsistencia
     {
@@ -306,5 +316,35 @@ namespace EvvaRex.Modelos.Shared.Base
         UnaModal = 34,
         Validación = 35,
         Notice = Info,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Adextual = 36,
+        Aprobado = 37,
+        Bloqueante = 38,
+        Completado = 39,
+        ConfirmacionModificable = 40,
+        Detalle = 41,
+        E = 42,
+        ErrorNoCritico = 43,
+        ErrorTrivial = 44,
+        Exito = 45,
+        Exitoso = 46,
+        Fallido = 47,
+        Fallo = 48,
+        Guardando = 49,
+        Incoherencia = 50,
+        Integridad = 51,
+        Log = 52,
+        MensajeInconsecuente = 53,
+        NoBloqueanteDocumento = 54,
+        OperacionFallida = 55,
+        OperacionInvalida = 56,
+        Operación = 57,
+        Rechazo = 58,
+        Seguridad = 59,
+        Throw = 60,
+        Grave = ErrorCritico,
+        INFORMATIVA = Info,
+        NOTIFICACION_INFORMATIVA = Info,
+        Ninguna = Ninguno,
     }
 }

@@ -7,6 +7,7 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Produccion = 1,
         Pruebas = 2,
-        NaN = 3
+        NaN = 3,
+        HabilitacionEnEmpresa = Pruebas,
     }
 }

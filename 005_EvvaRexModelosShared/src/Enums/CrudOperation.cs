@@ -25,5 +25,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Insert = Add,
         NoOperation = None,
         Nothing = NoOperation,
+        Actualizado = Update,
+        Insertado = Add,
+        Ninguna = None,
     }
 }

@@ -11,5 +11,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Todas,
         Confirmar,
         LasNuevas,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        PrimeraTodas = 5,
     }
 }

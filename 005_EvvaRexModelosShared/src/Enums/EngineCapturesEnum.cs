@@ -21,6 +21,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         FacturasNumAutorizacionInterna,
         PedidoNumOrdenActividad,
         Facturacion = Facturar,
-        DocumentoBase = CapturarDocumentosBase
+        DocumentoBase = CapturarDocumentosBase,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        DocumentosSinFacturar = 14,
     }
 }

@@ -24,5 +24,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         ENGINEDOC_PROCESSOR = 10,
         ProcesoProgramado = 11,
         Silencioso = 12,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Programatico = 13,
+        DocumentoReal = Final,
     }
 }

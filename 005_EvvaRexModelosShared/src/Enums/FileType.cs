@@ -32,5 +32,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         ReportsSSRS = ReportesRdl,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Attachment = 17,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Grama = 18,
+        ImageRead = 19,
+        Local = 20,
+        PRG = 21,
+        Xml = 22,
+        RDL = ReportesRdl,
+        VfpReport = ReportesVfp,
     }
 }

@@ -7,6 +7,7 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Merlin_Contratos,
         AppointmentPerson,
-        EvvaRex_Person
+        EvvaRex_Person,
+        Evvarex = EvvaRex_Person,
     }
 }

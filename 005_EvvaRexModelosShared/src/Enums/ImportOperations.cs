@@ -7,6 +7,9 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Update,
         Create,
-        Ignore
+        Ignore,
+        Actualizar = Update,
+        Crear = Create,
+        Ignorar = Ignore,
     }
 }

@@ -7,6 +7,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         BaresRestaurantes,
         NoBaresRestaurantes,
-        Todos
+        Todos,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Null = 3,
     }
 }

@@ -77,5 +77,25 @@ namespace EvvaRex.Modelos.Shared.Enums
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ItemChanged = 145,
         ItemCodeChanged = 146,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ActualizarReporteNomina = 147,
+        ArmonizaRutasInvoke = 148,
+        BegInvoke = 149,
+        ClearCacheObjects = 150,
+        DevolverEnfoqueAMaestroItems = 151,
+        DocumentoFacturaNominaActualizada = 152,
+        FACE_EnviarDocumento = 153,
+        InfoProceso = 154,
+        ListenTransaction = 155,
+        LoadDocumentInvoke = 156,
+        NuevaEtiqueta = 157,
+        PrintPosDocument = 158,
+        Recargar = 159,
+        RevisarEnvioNominaElectronica = 160,
+        RevisarNominaAceptada = 161,
+        Search = 162,
+        TabNavigation = 163,
+        Tesoreria = 164,
+        TicketSupervisionado = 165,
     }
 }

@@ -14,5 +14,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         ModificarCausacion,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ModoSigno = 4,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Factura = 5,
     }
 }

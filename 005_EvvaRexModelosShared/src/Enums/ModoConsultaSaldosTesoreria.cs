@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         PorTercero,
         PorNit,
-        General
+        General,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AlDia = 3,
+        Completo = 4,
     }
 }

@@ -20,6 +20,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         // members the document engine (EngineFuncs) uses
         SinControlDocumental,
         EgresosRecibos,
-        CajasBancos
+        CajasBancos,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CausarRemision = 11,
     }
 }

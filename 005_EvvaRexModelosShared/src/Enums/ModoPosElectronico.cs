@@ -41,5 +41,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Clasico = 4,
         Equivalente = DocumentoEquivalentePOSresolucion165_2023,
         Electronico = FacturaElectronicaRecomendada,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Obligatorio = 5,
     }
 }

@@ -112,5 +112,13 @@ namespace EvvaRex.Modelos.Shared.Enums
         Parametrizacion = 62,
         Programado = 63,
         SoloDocumento = 64,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CASO_GENERACION = 65,
+        DocumentoGuardado = 66,
+        Forzado = 67,
+        PermitirDummies = 68,
+        Silencioso = 69,
+        TipoTransaccionMixto = 70,
+        Totalitario = 71,
     }
 }

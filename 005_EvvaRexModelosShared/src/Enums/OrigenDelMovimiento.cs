@@ -50,6 +50,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         NoContributivo = 11,
         Stock = 12,
         Ventas = 13,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        SeleccionLibre = 14,
+        No_Definido = SinEstablecer,
+        NovedadNomina = Novedades,
+        Facturacion = ComprasVentas,
+        Inventario = Inventarios,
     }
 
 }

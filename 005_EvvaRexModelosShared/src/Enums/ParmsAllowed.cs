@@ -78,6 +78,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         MODO_IMPRESION = 68,
         ServicioEjecutado = 69,
         ToEmail = 70,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Logo2Path = 71,
+        LogoPath = 72,
     }
 
 }

@@ -46,5 +46,16 @@ namespace EvvaRex.Modelos.Shared.Enums
         PdvMedioPagoDefaultModuloFactura = 28,
         PreferenciaMediosPago = 29,
         RPT = 30,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AdicionesVolverADetalle = 31,
+        CondicionesVolverADetalle = 32,
+        ProductosVolverADetalle = 33,
+        TecladoMovil = 34,
+        UltimoRangoAnalisisCartera = 35,
+        KeyboardMode = UiKeyboardMode,
+        PickerItemCompletionMode = UiPickerCloseModeItem,
+        PickerAdicionCompletionMode = UiPickerCloseModeAdiciones,
+        PickerCondicionCompletionMode = UiPickerCloseModeCondiciones,
+        NavegacionConEnterHorizontalPOS = NavegacionHorizontalEnter,
     }
 }

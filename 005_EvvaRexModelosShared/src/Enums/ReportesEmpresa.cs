@@ -64,5 +64,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         VTA_UTILIDADUNITARIA_X_ITEM = VTA_UTILIDAD_UNITARIA_POR_ITEM_LISTAPRECIOS,
         FRRP_NominaComprobantesDePago = NOMINA_COMPROBANTE_PAGO,
         ReporteGenerico__ContratoRentaActivos = DDA_CONTRATO_RENTAACTIVO,
+        ComprobanteInformeDiarioConsolidado = COMPROBANTE_INF_DIARIO_CONSOLIDADO,
+        ComprobanteInformeDiarioDetallado = COMPROBANTE_INF_DIARIO_DETALLADO,
+        InformeDiario = COMPROBANTE_INF_DIARIO_CONSOLIDADO,
+        InformeDiarioDetallado = COMPROBANTE_INF_DIARIO_DETALLADO,
+        ExogenaDIAN = CONTABLE_BASE_EXOGENA,
     }
 }

@@ -29,5 +29,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Empresa = 20,
         RolParticular = 21,
         Tercero = 22,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Ambas = 23,
+        C = 24,
+        AsNONE = RolNoDefinido,
     }
 }

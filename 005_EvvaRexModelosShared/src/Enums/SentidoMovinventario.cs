@@ -7,6 +7,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Traslados,
         Todos,
         /// <summary>No filter by direction.</summary>
-        Ninguno
+        Ninguno,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        InvCliente = 5,
     }
 }

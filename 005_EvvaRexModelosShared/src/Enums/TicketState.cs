@@ -12,5 +12,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ACTIVO = 5,
         CERRADO = 6,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Definido = 7,
     }
 }

@@ -13,5 +13,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         Ninguno = 0,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Productos = 5,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Cliente = 6,
+        Inventario = 7,
+        SoloBodega = 8,
     }
 }

@@ -59,5 +59,12 @@ namespace EvvaRex.Modelos.Shared.Enums
         ANTICIPOSCXC = AnticipoVentas,
         ANTICIPOSCXP = AnticipoCompras,
         Impuestos = Impuesto,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Flejes = 67,
+        General = 68,
+        IVABienes = 69,
+        Maestra = 70,
+        MerlinClase = 71,
+        RetencionesDescuentos = 72,
     }
 }

@@ -25,6 +25,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         EvvaRex_NM_Contratos,
         EvvaRex_FACE_EventosPorDocumento,
         Merlin_AF_ActivosFijos,
-        Merlin_Citas_Encabezado
+        Merlin_Citas_Encabezado,
+        MediosPago = Merlin_MediosPago,
+        NoSeleccionado = NoDefinido,
     }
 }

@@ -18,5 +18,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         NoIdentificado = NoDefinido,
         SalidaNormal = Salida,
         TransferenciaBodegas = TrasladoEntreBodegas,
+        NA = NoAfecta,
     }
 }

@@ -8,6 +8,15 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>
         /// Placed at 99, apart from the adjustment kinds 1 and 2.
         /// </summary>
-        Reenviar=99
+        Reenviar=99,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        AjusteNomina = 100,
+        MODIFICA = 101,
+        Sustituir = 102,
+        REEMPLAZA = Reemplazar,
+        NINGUNA = NoAplica,
+        Ninguna = NoAplica,
+        None = NoAplica,
+        Reenvio = Reenviar,
     }
 }

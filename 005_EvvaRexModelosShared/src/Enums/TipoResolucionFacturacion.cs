@@ -13,6 +13,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         FacturacionElectronicaRangoDePruebas=5,
         FacturacionPos=6,
         DocumentoSoporte=7,
-        DocumentoEquivalenteElectronico=8
+        DocumentoEquivalenteElectronico=8,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        FacturacionNoElectronica = 9,
     }
 }

@@ -14,6 +14,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         EventoActivación = Instalar,
         EventoSuspension = Suspender,
         EventoTerminación = Retirar,
-        EventoReconexión = Reconectar
+        EventoReconexión = Reconectar,
+        Activacion = Instalar,
+        Suspendido = Suspender,
     }
 }

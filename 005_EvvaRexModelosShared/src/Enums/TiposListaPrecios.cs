@@ -10,6 +10,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Compras=2,
         Peajes=3,
         // The searches' name for Todos: no filter on the list type.
-        Ninguna=Todos
+        Ninguna=Todos,
+        VENTAS = Ventas,
     }
 }

@@ -8,6 +8,9 @@ namespace EvvaRex.Modelos.Shared.FACE
             Enviando = 3,
             Enviado = 4,
             Rechazado = 5,
-            ContingenciaDian = 6
+            ContingenciaDian = 6,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Preparado = 7,
+        Preparando = 8,
     }
 }

@@ -31,5 +31,29 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// DocSoporte POS certificado
         /// </summary>
         SS_POS = 15,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Attached = 16,
+        AttachedDocument = 17,
+        DocumentoDeSoporte = 18,
+        Evento = 19,
+        Factura = 20,
+        NominaIndividual = 21,
+        NominaIndividualAjuste = 22,
+        NotaCredito = 23,
+        NotaCreditoCancelacion = 24,
+        NotaDeAjusteDocumentoDeSoporte = 25,
+        NotaDebito = 26,
+        NotasDebito = 27,
+        NotasElectronicas = 28,
+        cnc = 29,
+        cnd = 30,
+        ed = 31,
+        factura = 32,
+        ncds = 33,
+        notacredito = 34,
+        notadebito = 35,
+        pos_fs = 36,
+        pos_ncss = 37,
+        pos_nds = 38,
     }
 }

@@ -7,6 +7,9 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// Solicita la impresión del documento
         /// </summary>
         PrintRequest=1,
-        NO_ACTION = None
+        NO_ACTION = None,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CreateAndPushPdf = 2,
+        Ninguno = None,
     }
 }

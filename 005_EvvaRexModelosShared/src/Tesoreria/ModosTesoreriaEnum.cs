@@ -21,6 +21,8 @@ namespace EvvaRex.Modelos.Shared.Tesoreria
         IngresosPuntoPago,
         EgresosPuntoPago,
         CruceCuentas,
-        CobrosPuntoPago
+        CobrosPuntoPago,
+        AC = AnticiposCxC,
+        AP = AnticiposCxP,
     }
 }

@@ -9,5 +9,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         ForzarConicidenciaTotal,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ClonarTodasPredeterminadas = 2,
+        AgregarNuevas = SoloAgregarNuevas,
+        ForzarCoincidencia = ForzarConicidenciaTotal,
     }
 }

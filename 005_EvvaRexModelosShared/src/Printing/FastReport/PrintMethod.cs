@@ -11,6 +11,7 @@ namespace EvvaRex.Modelos.Shared.Printing.FastReport
         DocumentById,
         GenericReport,
         FromDocumentId = DocumentById,
-        FromReportInfo = GenericReport
+        FromReportInfo = GenericReport,
+        DocId = DocumentById,
     }
 }
