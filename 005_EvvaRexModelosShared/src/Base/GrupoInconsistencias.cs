@@ -246,5 +246,9 @@ namespace EvvaRex.Modelos.Shared.Base
         ValidacionDataEntrada = 91,
         Ninguna = Ninguno,
         ValidacionDetalle = Validaciones_Detalle,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Default = 92,
+        DetalleMovimiento = 93,
+        NoAplica = Ninguno,
     }
 }

@@ -256,6 +256,8 @@ namespace EvvaRex.Modelos.Shared.Base
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Excel = 7,
         MenuOption = 8,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Formulario = 9,
     }
     public enum TipoInconsistencia
     {
@@ -346,5 +348,10 @@ namespace EvvaRex.Modelos.Shared.Base
         INFORMATIVA = Info,
         NOTIFICACION_INFORMATIVA = Info,
         Ninguna = Ninguno,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Cancelar = 61,
+        Mensaje = 62,
+        SomeCaution = 63,
+        SomeFailed = 64,
     }
 }

@@ -6,6 +6,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     public enum InfraestructureMode
     {
         Wcf,
-        WindowsService
+        WindowsService,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Service = 2,
     }
 }

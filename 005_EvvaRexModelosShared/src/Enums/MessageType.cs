@@ -97,5 +97,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         TabNavigation = 163,
         Tesoreria = 164,
         TicketSupervisionado = 165,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ShowProgressPanel = 166,
     }
 }

@@ -395,6 +395,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         NONE = Nodefinido,
         CuentasPorCobrar = CuentasXCobrar,
         FACE_NotasCredito = VentasNotasCr,
-        FACE_NotasDebito = VentasNotasDb
+        FACE_NotasDebito = VentasNotasDb,
+        AttachedDocument = FACEAttachedDocument
     }
 }

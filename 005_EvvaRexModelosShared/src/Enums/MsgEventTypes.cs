@@ -130,5 +130,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         ResolucionesDeFacturacionWizardCerrarVentana = 110,
         ShowDocumentViewerByDocId = 111,
         ValidarChange = 112,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        CancelToolTip = 113,
+        EditarItemAdministrativo = 114,
+        ShowDocExplorer = 115,
     }
 }

@@ -33,5 +33,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Ambas = 23,
         C = 24,
         AsNONE = RolNoDefinido,
+        Ninguno = RolNoDefinido,
     }
 }

@@ -28,5 +28,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Merlin_Citas_Encabezado,
         MediosPago = Merlin_MediosPago,
         NoSeleccionado = NoDefinido,
+        MedioDePago = Merlin_MediosPago,
     }
 }

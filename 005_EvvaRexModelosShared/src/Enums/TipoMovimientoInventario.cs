@@ -19,5 +19,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         SalidaNormal = Salida,
         TransferenciaBodegas = TrasladoEntreBodegas,
         NA = NoAfecta,
+        Ninguno = None,
     }
 }

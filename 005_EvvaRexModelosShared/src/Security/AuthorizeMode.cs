@@ -21,5 +21,8 @@ namespace EvvaRex.Modelos.Shared.Security
         Simple = 6,
         Standard = 7,
         NoThrow = Silent,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Block = 8,
+        NotifyError = 9,
     }
 }

@@ -191,5 +191,9 @@ namespace EvvaRex.Modelos.Shared.Security
         PuedeGenerarAutorizacionDescuento = 86,
         PuedeGenerarAutorizacionObsequio = 87,
         TrasladarPOS_CXC = 88,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        ModificarCuentaCorrienteFechaInicial = 89,
+        ModificarGastosCobranza = 90,
+        ModificarInteresCobrado = 91,
     }
 }
