@@ -44,16 +44,20 @@ namespace EvvaRex.FacturaElectronica.FirmaElctronica
             XmlElement content = GetSignatureContent(document);
             string id = "xmldsig-" + Guid.NewGuid();
 
-            // The XAdES properties are placed first inside a signature skeleton at their final spot,
-            // so their digest is taken in the same namespace context the verifier sees.
+            // The XAdES properties are digested in the namespace context the verifier sees: inside a
+            // signature skeleton at the final spot of a copy of the document. The document itself is
+            // digested without any signature, as the enveloped-signature transform leaves it.
             XmlElement skeleton = document.CreateElement("Signature", SignedXml.XmlDsigNamespaceUrl);
+            skeleton.SetAttribute("xmlns", SignedXml.XmlDsigNamespaceUrl);
             skeleton.SetAttribute("Id", id);
             XmlElement obj = document.CreateElement("Object", SignedXml.XmlDsigNamespaceUrl);
             obj.AppendChild(BuildQualifyingProperties(document, id, certificate, signingTime));
             skeleton.AppendChild(obj);
             content.AppendChild(skeleton);
+            var propertiesDocument = (XmlDocument)document.Clone();
+            content.RemoveChild(skeleton);
 
-            var signedXml = new SignedXml(document) { SigningKey = certificate.GetRSAPrivateKey() };
+            var signedXml = new XadesSignedXml(document, propertiesDocument) { SigningKey = certificate.GetRSAPrivateKey() };
             signedXml.Signature.Id = id;
             signedXml.SignedInfo.CanonicalizationMethod = Xmlns.CanonicalizationMethod_Algorithm;
             signedXml.SignedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA256Url;
@@ -73,8 +77,7 @@ namespace EvvaRex.FacturaElectronica.FirmaElctronica
             signedXml.AddObject(dataObject);
             signedXml.ComputeSignature();
 
-            XmlNode signature = document.ImportNode(signedXml.GetXml(), true);
-            content.ReplaceChild(signature, skeleton);
+            content.AppendChild(document.ImportNode(signedXml.GetXml(), true));
 
             using var ms = new MemoryStream();
             using (var writer = XmlWriter.Create(ms, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
@@ -106,6 +109,20 @@ namespace EvvaRex.FacturaElectronica.FirmaElctronica
             extension.AppendChild(content);
             extensions.AppendChild(extension);
             return content;
+        }
+
+        /// <summary>Resolves the signed properties' Id in the copy of the document that holds them.</summary>
+        private class XadesSignedXml : SignedXml
+        {
+            private readonly XmlDocument _properties;
+
+            public XadesSignedXml(XmlDocument document, XmlDocument properties) : base(document)
+            {
+                _properties = properties;
+            }
+
+            public override XmlElement GetIdElement(XmlDocument document, string idValue) =>
+                base.GetIdElement(document, idValue) ?? base.GetIdElement(_properties, idValue);
         }
 
         private XmlElement BuildQualifyingProperties(XmlDocument document, string id, X509Certificate2 certificate, DateTime signingTime)
@@ -156,6 +173,8 @@ namespace EvvaRex.FacturaElectronica.FirmaElctronica
             signedProperties.SetAttribute("Id", id + "-signedprops");
 
             XmlElement qualifying = X("QualifyingProperties", signedProperties);
+            qualifying.SetAttribute("xmlns:" + Xmlns.xades.Prefix, XadesNs);
+            qualifying.SetAttribute("xmlns:" + Xmlns.ds.Prefix, SignedXml.XmlDsigNamespaceUrl);
             qualifying.SetAttribute("Target", "#" + id);
             return qualifying;
         }
