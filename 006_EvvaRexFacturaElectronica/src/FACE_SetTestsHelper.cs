@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Transaccional;
 using Errors = EvvaRex.Recursos.Lenguaje.Errores;
 namespace EvvaRex.FacturaElectronica
 {

@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using static EvvaRex.BussinessObjects.Facturacion;
+using EvvaRex.BussinessObjects.Facturacion;
 namespace EvvaRex.FacturaElectronica
 {
 	public static partial class FaceFuncs

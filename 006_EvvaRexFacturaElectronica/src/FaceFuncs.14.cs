@@ -309,7 +309,7 @@ namespace EvvaRex.FacturaElectronica
 			return parteNombres;
 		}
 
-		private static async Task<string> ProcesarDianResponse(EvvaRex_FACE_SendQueue docInfo, EstadoProceso estado, DapperContext context, TimeCounter timer, DianResponse response, NotificationInfo notification, bool notificarAprobado = false)
+		public static async Task<string> ProcesarDianResponse(EvvaRex_FACE_SendQueue docInfo, EstadoProceso estado, DapperContext context, TimeCounter timer, DianResponse response, NotificationInfo notification, bool notificarAprobado = false)
 		{
 			bool ExisteReglaValidacionEventCodeVenta()
 			{

@@ -23,6 +23,7 @@ using UblSharp;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.CommonExtensionComponents;
 using UblSharp.UnqualifiedDataTypes;
+using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica
 {

@@ -10,8 +10,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
-using ReferenceType = UblSharp.UnqualifiedDataTypes.ReferenceType;
 using EvvaRex.FacturaElectronica.DianExtensions;
+using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica
 {

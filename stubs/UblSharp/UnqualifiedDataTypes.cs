@@ -61,7 +61,7 @@ namespace UblSharp.UnqualifiedDataTypes
         public CodeType() { }
         public CodeType(string value) { Value = value; }
         public static implicit operator CodeType(string value) => value == null ? null : new CodeType { Value = value };
-        public static explicit operator string(CodeType value) => value?.Value;
+        public static implicit operator string(CodeType value) => value?.Value;
         public override string ToString() => Value;
     }
 

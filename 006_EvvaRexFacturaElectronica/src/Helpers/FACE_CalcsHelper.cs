@@ -70,8 +70,9 @@ namespace EvvaRex.FacturaElectronica
             return SoloNumero(tercero.StrNitUsuario);
         }
 
-        /// <summary>The check digit of the issuer's NIT.</summary>
-        public static async Task<string> GetDigitoVerificacion(this IFaceDoc doc) => DigitoVerificacion(await NitFacturador(doc)).ToString(CultureInfo.InvariantCulture);
+        /// <summary>The check digit of the issuer's NIT, or of the acquirer's when emisor is false.</summary>
+        public static async Task<string> GetDigitoVerificacion(this IFaceDoc doc, bool emisor = true) =>
+            DigitoVerificacion(emisor ? await NitFacturador(doc) : NitAdquiriente(doc)).ToString(CultureInfo.InvariantCulture);
 
         /// <summary>
         /// DIAN's NIT check digit: the digits, from the right, are weighted 3, 7, 13, 17, 19, 23, 29, 37,
@@ -104,8 +105,15 @@ namespace EvvaRex.FacturaElectronica
         /// <summary>SHA-384 of the UTF-8 text, as lowercase hexadecimal (CUFE, CUDE, CUNE, software security code).</summary>
         public static string GetSHA384(string text) => Convert.ToHexString(SHA384.HashData(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
 
-        /// <summary>The text cut to the length DIAN allows for the element.</summary>
-        public static TextType StringToTextType(string text, int maxLength) =>
-            new TextType { Value = text == null || text.Length <= maxLength ? text : text.Substring(0, maxLength) };
+        /// <summary>The text split into entries of at most maxLength characters, the length DIAN allows for one element.</summary>
+        public static List<TextType> StringToTextType(string text, int maxLength)
+        {
+            var notas = new List<TextType>();
+            for (int i = 0; i < (text ?? string.Empty).Length; i += maxLength)
+            {
+                notas.Add(new TextType { Value = text.Substring(i, Math.Min(maxLength, text.Length - i)) });
+            }
+            return notas;
+        }
     }
 }

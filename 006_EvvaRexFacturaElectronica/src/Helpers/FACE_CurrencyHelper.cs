@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using UblSharp.UnqualifiedDataTypes;
 using UblSharp.CommonAggregateComponents;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

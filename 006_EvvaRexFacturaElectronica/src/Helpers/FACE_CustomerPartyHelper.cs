@@ -10,6 +10,9 @@ using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.FacturaElectronica.DianExtensions;
+using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using UblSharp.UnqualifiedDataTypes;
 using EvvaRex.Tools.Dapper;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

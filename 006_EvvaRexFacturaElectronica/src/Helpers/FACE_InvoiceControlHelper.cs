@@ -18,6 +18,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.FacturaElectronica.Enums;
 
 using EvvaRex.FacturaElectronica.DianExtensions;
+using EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl;
 using static EvvaRex.FacturaElectronica.DianExtensions.SharedAgencyExtensions;
 
 namespace EvvaRex.FacturaElectronica.Helpers

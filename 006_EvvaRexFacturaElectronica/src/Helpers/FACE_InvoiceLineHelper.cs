@@ -10,6 +10,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

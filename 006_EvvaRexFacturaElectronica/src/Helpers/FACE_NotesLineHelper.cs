@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Threading.Tasks;
-using static EvvaRex.FacturaElectronica.Enums;
+using EvvaRex.FacturaElectronica.Enums;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

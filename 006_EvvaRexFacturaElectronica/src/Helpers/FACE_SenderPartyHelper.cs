@@ -6,6 +6,8 @@ using UblSharp.UnqualifiedDataTypes;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.FacturaElectronica.DianExtensions;
+using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

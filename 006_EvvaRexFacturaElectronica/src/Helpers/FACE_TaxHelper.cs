@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {
