@@ -8,7 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using UblSharp.UnqualifiedDataTypes;
 
-namespace EvvaRex.FacturaElectronica
+namespace EvvaRex.FacturaElectronica.Helpers
 {
     /// <summary>
     /// Values the DIAN documents and their CUFE/CUDE/QR strings are built from: document totals and

@@ -49,8 +49,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
             QrFormat = format;
 
             string NumFac = Documento.IdDocumentoFACE;
-            string FecFac = Helpers.FaceFuncsGen.FechaDocumento(Documento);
-            string HorFac = Helpers.FaceFuncsGen.HoraDocumento(Documento);
+            string FecFac = FaceFuncsGen.FechaDocumento(Documento);
+            string HorFac = FaceFuncsGen.HoraDocumento(Documento);
             string NitFac = await FACE_CalcsHelper.NitFacturador(Documento);
             string DocAdq = FACE_CalcsHelper.NitAdquiriente(Documento);
             string ValFac = FACE_CalcsHelper.ValorItemsFactura(Documento);

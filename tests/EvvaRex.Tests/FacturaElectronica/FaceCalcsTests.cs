@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using EvvaRex.FacturaElectronica;
 using EvvaRex.FacturaElectronica.Enums;
+using EvvaRex.FacturaElectronica.Helpers;
 using Xunit;
 
 namespace EvvaRex.Tests.FacturaElectronica
