@@ -278,11 +278,6 @@ namespace StrawberryShake
                 if (response.Body is { } body)
                 {
                     var root = body.RootElement;
-                    if (root.TryGetProperty("data", out var dataProp) && dataProp.ValueKind == JsonValueKind.Object)
-                    {
-                        dataInfo = BuildData(dataProp);
-                        data = ResultDataFactory.Create(dataInfo);
-                    }
                     if (root.TryGetProperty("errors", out var errorsProp) && errorsProp.ValueKind == JsonValueKind.Array)
                     {
                         errors.AddRange(errorsProp.EnumerateArray().Select(ClientError.Parse));
@@ -291,12 +286,23 @@ namespace StrawberryShake
                     {
                         extensions = ext.EnumerateObject().ToDictionary(p => p.Name, p => (object?)p.Value.Clone());
                     }
+                    if (root.TryGetProperty("data", out var dataProp) && dataProp.ValueKind == JsonValueKind.Object)
+                    {
+                        dataInfo = BuildData(dataProp);
+                        data = ResultDataFactory.Create(dataInfo);
+                    }
                 }
             }
             catch (Exception ex)
             {
-                // a partial or unexpected answer becomes an error of the result, not an exception of the call
-                errors.Add(new ClientError(ex.Message, exception: ex));
+                // a field the server left null because of its own errors is told by those errors; any other
+                // unexpected answer becomes an error of the result, not an exception of the call
+                if (errors.Count == 0)
+                {
+                    errors.Add(new ClientError(ex.Message, exception: ex));
+                }
+                data = null;
+                dataInfo = null;
             }
 
             if (response.Exception is { } transportError)
