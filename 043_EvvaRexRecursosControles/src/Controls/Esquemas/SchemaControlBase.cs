@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using EvvaRex.FileManager.Schema;
+using EvvaRex.BussinessObjects.FilesBO.Schema;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Recursos.Controles.Shared;

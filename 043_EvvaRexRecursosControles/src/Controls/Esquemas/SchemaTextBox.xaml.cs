@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Xceed.Wpf.Toolkit.Core.Utilities;
 
 namespace EvvaRex.Recursos.Controles.Controls.Esquemas
 {
