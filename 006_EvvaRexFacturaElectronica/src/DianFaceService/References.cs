@@ -605,24 +605,24 @@ namespace EvvaRex.FacturaElectronica.DianFaceService
 
     [DebuggerStepThrough]
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
-    public class WcfDianCustomerServicesClient : ClientBase<IWcfDianCustomerServices>, IWcfDianCustomerServices
+    public partial class WcfDianCustomerServicesClient : ClientBase<IWcfDianCustomerServices>, IWcfDianCustomerServices
     {
         public WcfDianCustomerServicesClient()
         {
         }
 
         public WcfDianCustomerServicesClient(string endpointConfigurationName) :
-                base(endpointConfigurationName)
+                base(new System.ServiceModel.Description.ServiceEndpoint(System.ServiceModel.Description.ContractDescription.GetContract(typeof(IWcfDianCustomerServices)), GetBindingForEndpoint(endpointConfigurationName), null))
         {
         }
 
         public WcfDianCustomerServicesClient(string endpointConfigurationName, string remoteAddress) :
-                base(endpointConfigurationName, remoteAddress)
+                base(GetBindingForEndpoint(endpointConfigurationName), new EndpointAddress(remoteAddress))
         {
         }
 
         public WcfDianCustomerServicesClient(string endpointConfigurationName, EndpointAddress remoteAddress) :
-                base(endpointConfigurationName, remoteAddress)
+                base(GetBindingForEndpoint(endpointConfigurationName), remoteAddress)
         {
         }
 

@@ -1,7 +1,6 @@
 using EvvaRex.FacturaElectronica.Enums;
 using System;
 using System.Threading.Tasks;
-using UblSharp.CoreComponentTypes;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers
@@ -26,8 +25,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
 
                 const string s = "";
                 var NumFac = Documento.IdDocumentoFACE;
-                var FecFac = FACE_CalcsHelper.FechaDocumento(Documento, "-");
-                var HorFac = FACE_CalcsHelper.HoraDocumento(Documento);
+                var FecFac = FaceFuncsGen.FechaDocumento(Documento, "-");
+                var HorFac = FaceFuncsGen.HoraDocumento(Documento);
                 var ValFac = FACE_CalcsHelper.ValorItemsFactura(Documento);
                 var CodImp1 = "01";
                 var ValImp1 = await FACE_CalcsHelper.ValorIva(Documento);
@@ -62,7 +61,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
         {
             // The value can be null when the hash failed, and the error is then already recorded
             // on the document.
-            var uuidPropiedad = new IdentifierType { Value = await GetCufe(), schemeID = FACE_CalcsHelper.GetProfileExecutionID(Documento), schemeName = UUIDAlgoritm };
+            var uuidPropiedad = new IdentifierType { Value = await GetCufe(), schemeID = FaceFuncsGen.GetProfileExecutionID(Documento), schemeName = UUIDAlgoritm };
             return uuidPropiedad;
         }
 
