@@ -12,7 +12,7 @@ using Microsoft.Reporting.WinForms;
 using EvvaRex.ReportsBO;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Imagenes;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 
