@@ -8,8 +8,8 @@ using StrawberryShake.Transport;
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     /// <summary>
-    /// Reads the parkingCheckIn reply into typed data: validity, validation issues, document
-    /// ids, receipt print rows and the parking charge breakdown. Fields the schema marks non-null
+    /// Reads the parkingCheckIn reply into typed data: validity, validation issues, document id, plate, the ticket's ESC/POS and barcode
+    /// texts and its print rows. Fields the schema marks non-null
     /// throw when absent or JSON null; nullable fields become null instead.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
@@ -112,8 +112,6 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             // case.
             if (__typename?.Equals("ParkingCheckInResult", global::System.StringComparison.Ordinal) == true)
             {
-                // isValid and the two session flags are required; the document ids, the ESC/POS
-                // base64 text, the print rows and the charge may all come back null.
                 return new ParkingCheckInResultData(__typename, isValid: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), estadoValidar: Deserialize_IParkingCheckIn_ParkingCheckIn_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), strIdDocumento: Deserialize_String(obj.GetPropertyOrNull("strIdDocumento")), strPlaca: Deserialize_String(obj.GetPropertyOrNull("strPlaca")), printEscPosBase64: Deserialize_String(obj.GetPropertyOrNull("printEscPosBase64")), printBarcodeEscPosBase64: Deserialize_String(obj.GetPropertyOrNull("printBarcodeEscPosBase64")), printBarcodeScanValue: Deserialize_String(obj.GetPropertyOrNull("printBarcodeScanValue")), printRows: Deserialize_IParkingCheckIn_ParkingCheckIn_PrintRowsArray(obj.GetPropertyOrNull("printRows")));
             }
 

@@ -8,8 +8,7 @@ using StrawberryShake.Transport;
 namespace EvvaRex.UI.Blazor.GraphQL.State
 {
     /// <summary>
-    /// Reads the parkingValidateExit reply into typed data: validity, validation issues, document
-    /// ids, receipt print rows and the parking charge breakdown. Fields the schema marks non-null
+    /// Reads the parkingValidateExit reply into typed data: validity, validation issues and the parking charge breakdown. Fields the schema marks non-null
     /// throw when absent or JSON null; nullable fields become null instead.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.15.0")]
@@ -112,8 +111,6 @@ namespace EvvaRex.UI.Blazor.GraphQL.State
             // case.
             if (__typename?.Equals("ParkingValidateExitResult", global::System.StringComparison.Ordinal) == true)
             {
-                // isValid and the two session flags are required; the document ids, the ESC/POS
-                // base64 text, the print rows and the charge may all come back null.
                 return new ParkingValidateExitResultData(__typename, isValid: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isValid")), estadoValidar: Deserialize_IParkingValidateExit_ParkingValidateExit_EstadoValidar(obj.GetPropertyOrNull("estadoValidar")), cargo: Deserialize_IParkingValidateExit_ParkingValidateExit_Cargo(obj.GetPropertyOrNull("cargo")));
             }
 
