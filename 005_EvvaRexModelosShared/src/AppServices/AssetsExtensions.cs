@@ -48,6 +48,7 @@ namespace EvvaRex.Modelos.Shared.AppServices
                 case AssetType.Audio: assetFolder = "audio"; break;
                 case AssetType.Javascript: assetFolder = "js"; break;
                 case AssetType.Stylesheet: assetFolder = "css"; break;
+                case AssetType.Icon: assetFolder = "icons"; break;
                 // Unknown types give an empty path, not an exception.
                 default: return string.Empty;
             }

@@ -9,5 +9,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Completo = Completa,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Automatic = 3,
+        Comanda = 4,
     }
 }

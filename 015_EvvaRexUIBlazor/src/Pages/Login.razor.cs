@@ -106,7 +106,7 @@ namespace EvvaRex.UI.Blazor.Pages
             builder.AddAttribute(6, "ChildContent", (RenderFragment)(stack =>
             {
                 stack.OpenComponent<RadzenImage>(0);
-                stack.AddAttribute(1, "Path", AssetsExtensions.GetPath(AssetsEnum.lanretixpng));
+                stack.AddAttribute(1, "Path", AssetsExtensions.GetPath(AssetsEnum.Logo));
                 stack.AddAttribute(2, "Style", "max-height: 5rem;");
                 stack.AddAttribute(3, "AlternateText", "EvvaRex");
                 stack.CloseComponent();

@@ -167,7 +167,7 @@ public class LayoutService : IDisposable
         {
             return string.Empty;
         }
-        return AssetsExtensions.GetPath(AssetType.Image, asset);
+        return AssetsExtensions.GetPath(AssetType.Icon, asset);
     }
     /// <summary>
     /// Fire-and-forget: returns at once and does its work on a thread-pool task, so callers cannot

@@ -53,7 +53,7 @@ public class NavMenuService
         var menu = this.menuItems.Where(x => x.Path == path).FirstOrDefault();
         if (menu is not null)
         {
-            return AssetsExtensions.GetPath(AssetType.Image, menu.Asset);
+            return AssetsExtensions.GetPath(AssetType.Icon, menu.Asset);
         }
         return string.Empty;
     }

@@ -146,7 +146,7 @@ public partial class ComandaComp : ComponentBase, IDisposable
     private async Task ImprimirComandaAsync()
     {
         await OrderService.PrintComandaAsync(
-            PrintVersionOptions.Everything,
+            PrintVersionOptions.Comanda,
             Pedido!.IdDoc);
     }
 
