@@ -101,6 +101,10 @@ namespace EvvaRex.BussinessObjects.Engine
 
         public bool ForzarProcesamiendoDeComandos { get; set; }
         public bool AddToLog { get; set; }
+        /// <summary>
+        /// The movement table the module keeps its lines in (set when the document is created or loaded).
+        /// </summary>
+        public OrigenDelMovimiento OrigenMov { get; set; }
         private ModoTotalizar _ModoTotalizar;
         /// <summary>
         /// Raises change notification through SetProperty, unlike the plain auto-properties around

@@ -33,6 +33,14 @@ namespace EvvaRex.BussinessObjects.Engine
         /// Flag for the time the GUI is being updated.
         /// </summary>
         bool ActualizandoGui { get; set; }
+        /// <summary>
+        /// Whether the document's lines carry their purchase cost.
+        /// </summary>
+        bool ManejaCostos { get; }
+        /// <summary>
+        /// Every field that a line or header step watches.
+        /// </summary>
+        List<string> GetControlledFields();
     }
 
     public interface IValidateDetBehavior

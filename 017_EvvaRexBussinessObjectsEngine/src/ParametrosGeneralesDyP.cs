@@ -15,5 +15,9 @@ namespace EvvaRex.BussinessObjects.Engine
         public int DecimalesRedondeoDescuento { get; set; }
         public bool EmpresaPermiteDescuentos { get; set; }
         public bool EmpresaPermiteObsequios { get; set; }
+        /// <summary>
+        /// Value of the tax unit (UVT) the document's limits are measured in.
+        /// </summary>
+        public decimal ValorUVT { get; set; }
     }
 }

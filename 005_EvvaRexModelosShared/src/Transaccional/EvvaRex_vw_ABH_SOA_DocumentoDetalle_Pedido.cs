@@ -223,5 +223,101 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public decimal NumIdGrupoProducto { get => _NumIdGrupoProducto; set => SetProperty(ref _NumIdGrupoProducto, value); }
         private string _StrDescripcionConcepto;
         public string StrDescripcionConcepto { get => _StrDescripcionConcepto; set => SetProperty(ref _StrDescripcionConcepto, value); }
+        private bool _BitIncluyeIva;
+        public bool BitIncluyeIva { get => _BitIncluyeIva; set => SetProperty(ref _BitIncluyeIva, value); }
+        private decimal _NumIdContrato;
+        public decimal NumIdContrato { get => _NumIdContrato; set => SetProperty(ref _NumIdContrato, value); }
+        private string _StrIdDocumentoPedido;
+        public string StrIdDocumentoPedido { get => _StrIdDocumentoPedido; set => SetProperty(ref _StrIdDocumentoPedido, value); }
+        private int _IntIdDocumentoPedido;
+        public int IntIdDocumentoPedido { get => _IntIdDocumentoPedido; set => SetProperty(ref _IntIdDocumentoPedido, value); }
+        private int _IntIdItemPedido;
+        public int IntIdItemPedido { get => _IntIdItemPedido; set => SetProperty(ref _IntIdItemPedido, value); }
+        private int _IntIdItem;
+        public int IntIdItem { get => _IntIdItem; set => SetProperty(ref _IntIdItem, value); }
+        private DateTime _DatFechaDocumentoPedido;
+        public DateTime DatFechaDocumentoPedido { get => _DatFechaDocumentoPedido; set => SetProperty(ref _DatFechaDocumentoPedido, value); }
+        private int _IntIdTipoTransaccion;
+        public int IntIdTipoTransaccion { get => _IntIdTipoTransaccion; set => SetProperty(ref _IntIdTipoTransaccion, value); }
+        private string _StrCodigoItem;
+        public string StrCodigoItem { get => _StrCodigoItem; set => SetProperty(ref _StrCodigoItem, value); }
+        private string _StrCodigoItemPedido;
+        public string StrCodigoItemPedido { get => _StrCodigoItemPedido; set => SetProperty(ref _StrCodigoItemPedido, value); }
+        private string _StrCodigoBarras;
+        public string StrCodigoBarras { get => _StrCodigoBarras; set => SetProperty(ref _StrCodigoBarras, value); }
+        private string _StrCodigoBarrasPedido;
+        public string StrCodigoBarrasPedido { get => _StrCodigoBarrasPedido; set => SetProperty(ref _StrCodigoBarrasPedido, value); }
+        private string _StrItemAlmacenSalida;
+        public string StrItemAlmacenSalida { get => _StrItemAlmacenSalida; set => SetProperty(ref _StrItemAlmacenSalida, value); }
+        private string _StrItemAlmacenSalidaPedido;
+        public string StrItemAlmacenSalidaPedido { get => _StrItemAlmacenSalidaPedido; set => SetProperty(ref _StrItemAlmacenSalidaPedido, value); }
+        private string _StrItem;
+        public string StrItem { get => _StrItem; set => SetProperty(ref _StrItem, value); }
+        private string _StrItemPedido;
+        public string StrItemPedido { get => _StrItemPedido; set => SetProperty(ref _StrItemPedido, value); }
+        private decimal _DecCantidad;
+        public decimal DecCantidad { get => _DecCantidad; set => SetProperty(ref _DecCantidad, value); }
+        private decimal _DecCantidadPedida;
+        public decimal DecCantidadPedida { get => _DecCantidadPedida; set => SetProperty(ref _DecCantidadPedida, value); }
+        private decimal _DecPractica;
+        public decimal DecPractica { get => _DecPractica; set => SetProperty(ref _DecPractica, value); }
+        private int _IntIdTipoPrecio;
+        public int IntIdTipoPrecio { get => _IntIdTipoPrecio; set => SetProperty(ref _IntIdTipoPrecio, value); }
+        private decimal _DecValorUnitario;
+        public decimal DecValorUnitario { get => _DecValorUnitario; set => SetProperty(ref _DecValorUnitario, value); }
+        private decimal _DecValorUnitarioPedido;
+        public decimal DecValorUnitarioPedido { get => _DecValorUnitarioPedido; set => SetProperty(ref _DecValorUnitarioPedido, value); }
+        private decimal _DecTotalDescuentoPedido;
+        public decimal DecTotalDescuentoPedido { get => _DecTotalDescuentoPedido; set => SetProperty(ref _DecTotalDescuentoPedido, value); }
+        private decimal _DecVlrBruto;
+        public decimal DecVlrBruto { get => _DecVlrBruto; set => SetProperty(ref _DecVlrBruto, value); }
+        private decimal _DecValorImpuestos;
+        public decimal DecValorImpuestos { get => _DecValorImpuestos; set => SetProperty(ref _DecValorImpuestos, value); }
+        private decimal _DecValorNeto;
+        public decimal DecValorNeto { get => _DecValorNeto; set => SetProperty(ref _DecValorNeto, value); }
+        private decimal _DecPrcDescuento;
+        public decimal DecPrcDescuento { get => _DecPrcDescuento; set => SetProperty(ref _DecPrcDescuento, value); }
+        private decimal _DecTotalDescuento;
+        public decimal DecTotalDescuento { get => _DecTotalDescuento; set => SetProperty(ref _DecTotalDescuento, value); }
+        private decimal _DecSubTotal;
+        public decimal DecSubTotal { get => _DecSubTotal; set => SetProperty(ref _DecSubTotal, value); }
+        private decimal _DecViaticos;
+        public decimal DecViaticos { get => _DecViaticos; set => SetProperty(ref _DecViaticos, value); }
+        private decimal _DecTotalPagar;
+        public decimal DecTotalPagar { get => _DecTotalPagar; set => SetProperty(ref _DecTotalPagar, value); }
+        private decimal _DecCosto;
+        public decimal DecCosto { get => _DecCosto; set => SetProperty(ref _DecCosto, value); }
+        private decimal _DecCostoPromedio;
+        public decimal DecCostoPromedio { get => _DecCostoPromedio; set => SetProperty(ref _DecCostoPromedio, value); }
+        private decimal _DecCantidadTotal;
+        public decimal DecCantidadTotal { get => _DecCantidadTotal; set => SetProperty(ref _DecCantidadTotal, value); }
+        private decimal _DecPorcentajeIva;
+        public decimal DecPorcentajeIva { get => _DecPorcentajeIva; set => SetProperty(ref _DecPorcentajeIva, value); }
+        private decimal _DecTotalCambioIva;
+        public decimal DecTotalCambioIva { get => _DecTotalCambioIva; set => SetProperty(ref _DecTotalCambioIva, value); }
+        private string _StrNombreBodegaAlmacenSalida;
+        public string StrNombreBodegaAlmacenSalida { get => _StrNombreBodegaAlmacenSalida; set => SetProperty(ref _StrNombreBodegaAlmacenSalida, value); }
+        private string _StrNombreBodegaAlmacenSalidaPedido;
+        public string StrNombreBodegaAlmacenSalidaPedido { get => _StrNombreBodegaAlmacenSalidaPedido; set => SetProperty(ref _StrNombreBodegaAlmacenSalidaPedido, value); }
+        private string _StrSucursalAlmacenSalida;
+        public string StrSucursalAlmacenSalida { get => _StrSucursalAlmacenSalida; set => SetProperty(ref _StrSucursalAlmacenSalida, value); }
+        private string _StrSucursalAlmacenSalidaPedido;
+        public string StrSucursalAlmacenSalidaPedido { get => _StrSucursalAlmacenSalidaPedido; set => SetProperty(ref _StrSucursalAlmacenSalidaPedido, value); }
+        private string _StrItemAlmacenEntrada;
+        public string StrItemAlmacenEntrada { get => _StrItemAlmacenEntrada; set => SetProperty(ref _StrItemAlmacenEntrada, value); }
+        private string _StrItemAlmacenEntradaPedido;
+        public string StrItemAlmacenEntradaPedido { get => _StrItemAlmacenEntradaPedido; set => SetProperty(ref _StrItemAlmacenEntradaPedido, value); }
+        private string _StrNombreBodegaAlmacenEntrada;
+        public string StrNombreBodegaAlmacenEntrada { get => _StrNombreBodegaAlmacenEntrada; set => SetProperty(ref _StrNombreBodegaAlmacenEntrada, value); }
+        private string _StrNombreBodegaAlmacenEntradaPedido;
+        public string StrNombreBodegaAlmacenEntradaPedido { get => _StrNombreBodegaAlmacenEntradaPedido; set => SetProperty(ref _StrNombreBodegaAlmacenEntradaPedido, value); }
+        private string _StrSucursalAlmacenEntrada;
+        public string StrSucursalAlmacenEntrada { get => _StrSucursalAlmacenEntrada; set => SetProperty(ref _StrSucursalAlmacenEntrada, value); }
+        private string _StrSucursalAlmacenEntradaPedido;
+        public string StrSucursalAlmacenEntradaPedido { get => _StrSucursalAlmacenEntradaPedido; set => SetProperty(ref _StrSucursalAlmacenEntradaPedido, value); }
+        private string _StrNota;
+        public string StrNota { get => _StrNota; set => SetProperty(ref _StrNota, value); }
+        private string _StrNotaPedido;
+        public string StrNotaPedido { get => _StrNotaPedido; set => SetProperty(ref _StrNotaPedido, value); }
     }
 }

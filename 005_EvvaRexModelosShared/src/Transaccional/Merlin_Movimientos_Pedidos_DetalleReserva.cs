@@ -149,6 +149,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                 SetProperty(ref _Merlin_Movimientos_Pedidos, value);
             }
         }
-
+        private string _StrIdDocMgr;
+        public string StrIdDocMgr { get => _StrIdDocMgr; set => SetProperty(ref _StrIdDocMgr, value); }
+        private decimal _NumIdtransaccionReserva;
+        public decimal NumIdtransaccionReserva { get => _NumIdtransaccionReserva; set => SetProperty(ref _NumIdtransaccionReserva, value); }
     }
 }

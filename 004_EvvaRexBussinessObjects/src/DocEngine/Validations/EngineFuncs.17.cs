@@ -1,4 +1,5 @@
 #nullable disable
+using EvvaRex.BussinessObjects.Behaviors;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;

@@ -388,7 +388,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             try
             {
                 await SetTimeInfo();
-                UserCredentials cred = context.GetCredentials().GetCredentials();
+                UserCredentials cred = Cx.GetCredentials(context.GetCredentials());
                 Merlin_ParametrosEmpresa_Estaciones estacion = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(cred.MachineName, context);
                 config.Modulo = await Cache.GetAsync<Merlin_Modulos>((int)config.Module, context);
                 config.Tercero = await TerceroFuncs.GetByIdAsync(config.IdTercero, context);
@@ -402,7 +402,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     // The withholdings recalculation is attached only when the module asks for it;
                     // otherwise the task is left unset.
-                    document.WithholdingsRecalcTask = d => CalcularRetenciones(d);
+                    document.WithholdingsRecalcTask = d => CalcularRetenciones(d, null);
                 }
                 document.Config.CapturarDocumentoBaseNota = await CapturaDocumentoBaseNota(document);
                 await GetFlags(document, context);
@@ -460,7 +460,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             Merlin_ParametrosEmpresa_Estaciones? estacion = null;
             try
             {
-                UserCredentials cred = context.GetCredentials().GetCredentials();
+                UserCredentials cred = Cx.GetCredentials(context.GetCredentials());
                Merlin_ParametrosEmpresa_Estaciones c = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(cred.MachineName, context);
                 estacion = c;
                 
@@ -516,7 +516,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 if (docDef.Config.Modulo.BitDocMgr_CalcRetenciones)
                 {
-                    doc.WithholdingsRecalcTask = d => CalcularRetenciones(d);
+                    doc.WithholdingsRecalcTask = d => CalcularRetenciones(d, null);
                 }
 
                 SetTipoTablaMovimientos(doc);
@@ -537,6 +537,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // A dummie document takes its confirm id from the contract lookup; any other
                 // document keeps its own document id.
                 docHeader.IntIdDocumentoConfirmar = await DocEsDummieAsync(doc) ? await GetIdDocumentoConfirmarByIdContratoAsync() : docHeader.IntIdDocumento;
+
+                // The type a draft is confirmed into: the one the station, its branch or the module
+                // selects for the document's module.
+                async Task<int> GetIdDocumentoConfirmarByIdContratoAsync()
+                    => await DocumentTypeSelectorAsync((Modules)docHeader.IntIdModulo, estacion?.IdSede, context) ?? docHeader.IntIdDocumento;
 
 
                 doc.Config.CapturarDocumentoBaseNota = await CapturaDocumentoBaseNota(doc);
