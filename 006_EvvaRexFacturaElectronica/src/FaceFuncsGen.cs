@@ -7,22 +7,16 @@ namespace EvvaRex.FacturaElectronica
     using EvvaRex.BussinessObjects.CitasCalendario;
     using EvvaRex.BussinessObjects.DataRepository;
     using EvvaRex.BussinessObjects.DataRepository.Tags;
-    using EvvaRex.BussinessObjects.Salud.SaludFuncs;
     using EvvaRex.BussinessObjects.Tasks;
-    using EvvaRex.BussinessObjects.TasksVO;
     using EvvaRex.Common;
     using EvvaRex.FacturaElectronica.DianExtensions;
-    using EvvaRex.FacturaElectronica.DianExtensions.Global;
     using EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl;
     using EvvaRex.FacturaElectronica.DianExtensions.Salud;
-    using EvvaRex.FacturaElectronica.DianExtensions.Sts;
     using EvvaRex.FacturaElectronica.Enums;
-    using EvvaRex.FacturaElectronica.SOAP;
     using EvvaRex.Modelos.Shared;
     using EvvaRex.Modelos.Shared.Base;
     using EvvaRex.Modelos.Shared.Enums;
     using EvvaRex.Modelos.Shared.FACE;
-    using EvvaRex.Modelos.Shared.ImportExportSearchVO;
     using EvvaRex.Modelos.Shared.Transaccional;
     using EvvaRex.Tools.Dapper;
     using System;
@@ -34,15 +28,11 @@ namespace EvvaRex.FacturaElectronica
     using System.Xml.Serialization;
     using UblSharp;
     using UblSharp.CommonAggregateComponents;
-    using UblSharp.CommonBasicComponents;
     using UblSharp.CommonExtensionComponents;
-    using UblSharp.CommonSignatureComponents;
-    using UblSharp.CoreComponentTypes;
     using UblSharp.UnqualifiedDataTypes;
-    using UblSharp.Xmldsig;
     using static EvvaRex.BussinessObjects.DataRepository.CurrencyExtensions;
     using static EvvaRex.FacturaElectronica.FaceFuncsGen;
-    using XmlSerializerFactory = EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl.XmlSerializerFactory;
+    using XmlSerializerFactory = EvvaRex.FacturaElectronica.DianExtensions.XmlSerializerFactory;
     #endregion
 
     public static partial class FaceFuncsGen
