@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 

@@ -461,6 +461,24 @@ namespace EvvaRex.BussinessObjects
         private Merlin_Contratos _Tercero;
         public Merlin_Contratos Tercero { get => _Tercero; set => SetProperty(ref _Tercero, value); }
 
+        /// <summary>
+        /// Asks for the document load when the manager holds none, as InteractiveDocumentsBO.LoadDummies does.
+        /// </summary>
+        private Task LoadDummiesAsync()
+        {
+            if (DocManager?.Doc == null)
+                MessengerInstance.Send(new GenericMessage(MsgEventTypes.SolicitarCargaDocMayor, MyGuid), MsgEventTypes.SolicitarCargaDocMayor, DifundirAOtrasSessiones.No, null);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Creates a new dummy document of the configured module for the party.
+        /// </summary>
+        public async Task CreateDocument(decimal tercero)
+        {
+            await DocManager.NewDocumentAsync(Config.Module, tercero, DummieDoc.si, "");
+        }
+
         public async Task<InteractiveDocManager> Clonar(EvvaRexEntities context, bool crearDoc)
         {
             // With no context given, the clone falls back to the shared credentials context.

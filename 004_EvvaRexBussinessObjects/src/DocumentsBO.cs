@@ -234,6 +234,16 @@ namespace EvvaRex.BussinessObjects
             }
         }
 
+        /// <summary>
+        /// Loads the auxiliary order header (delivery, event and rental dates) of a saved document
+        /// when it has one; the order lines create it when they need it.
+        /// </summary>
+        public void EncabezadoAuxiliarPedido(Merlin_MovimientoDocumentosFacturacion_Enc doc)
+        {
+            if (doc?.StrIdDocumento != null && doc.Merlin_MovimientoDocumentos_Pedidos_Enc == null)
+                doc.Merlin_MovimientoDocumentos_Pedidos_Enc = Db.Merlin_MovimientoDocumentos_Pedidos_Enc.FirstOrDefault(x => x.StrIdDocumento == doc.StrIdDocumento);
+        }
+
         public bool DenyNewDocument { get; set; }
 
         [SecurityOptions(nameof(DocumentsBO), "Nuevo*Crea un nuevo documento", nameof(NewDocumentAsync), true)]

@@ -109,7 +109,7 @@ namespace EvvaRex.BussinessObjects
         public void LoadDummies()
         {
             if (DocManager.Doc == null)
-                MessengerInstance.Send(new GenericMessage(MsgEventTypes.SolicitarCargaDocMayor, MyGuid), MsgEventTypes.SolicitarCargaDocMayor, DifundirAOtrasSessiones.No);
+                MessengerInstance.Send(new GenericMessage(MsgEventTypes.SolicitarCargaDocMayor, MyGuid), MsgEventTypes.SolicitarCargaDocMayor, DifundirAOtrasSessiones.No, null);
         }
         /// <summary>
         /// Builds an editor for a new document. The date falls back to the server date, not the
@@ -155,7 +155,7 @@ namespace EvvaRex.BussinessObjects
             Init();
             // The document is not loaded here. This message is answered by Listened, which loads
             // it asynchronously, so DocManager.Doc is still null when the constructor returns.
-            MessengerInstance.Send(new GenericMessage(MsgEventTypes.SolicitandoCargaDocMayor, MyGuid, doc.StrIdDocumento), MsgEventTypes.SolicitandoCargaDocMayor, DifundirAOtrasSessiones.No);
+            MessengerInstance.Send(new GenericMessage(MsgEventTypes.SolicitandoCargaDocMayor, MyGuid, doc.StrIdDocumento, null), MsgEventTypes.SolicitandoCargaDocMayor, DifundirAOtrasSessiones.No, null);
         }
         private void Init()
         {
@@ -936,7 +936,7 @@ namespace EvvaRex.BussinessObjects
         {
             if (Rol == RolDelTercero.Empresa)
             {
-                var tercero = Db.Merlin_Contratos.FirstOrDefault(x => x.Merlin_Transaccion_Identificacion.Merlin_TipoIdentificacion.NumIdTipoIdentificacion
+                var tercero = Db.Merlin_Contratos.FirstOrDefault(x => x.IntIdTipoIdentificacion
                 == 1 && x.NumContratoNumero == 0);
                 if (tercero != null)
                 {
@@ -1012,7 +1012,7 @@ namespace EvvaRex.BussinessObjects
             // after.
             DocManager.DenyNewDocument = false;
             await DocManager.NewDocumentAsync(DocType, tercero,
-                    EsDummie, observacionesDocumento, Talonario, IdTerceroVendedor: IdTerceroVendedor);
+                    EsDummie, observacionesDocumento, Talonario, idTercerVendedor: IdTerceroVendedor);
 
             ListaDePrecios = await ItemsRepository.GetListaPreciosEncAsync(DocManager.Doc.IntIdListaPrecios, Db);
             #endregion
@@ -1042,9 +1042,9 @@ namespace EvvaRex.BussinessObjects
             }
             DocumentoCreado = true;
             VerificarEstado();
-            OnDocumentHeaderChanged(new DocumentHeaderChangedEventArgs(oldDoc, DocManager.Doc, DocumentHeaderChangedChangeType.Created));
+            OnDocumentHeaderChanged(new DocumentHeaderChangedEventArgs(oldDoc, DocManager.Doc, DocumentHeaderChangedChangeType.Created, null));
             await CargarDatosPredeterminadosInventarios(true);
-            MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No);
+            MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No, null);
             CreandoDocumento = false;
         }
         private void InventoryDefaultParms()
@@ -1252,7 +1252,7 @@ namespace EvvaRex.BussinessObjects
         {
             try
             {
-                MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No);
+                MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No, null);
                 LoadingDoc = true;
                 CreandoDocumento = true;
                 // A load is refused while the editor is protected.
@@ -1289,7 +1289,7 @@ namespace EvvaRex.BussinessObjects
                     EncabezadoInteractivoAuxPedido = DocManager.Doc.Merlin_MovimientoDocumentos_Pedidos_Enc;
                 }
                 DocumentoCreado = true;
-                OnDocumentHeaderChanged(new DocumentHeaderChangedEventArgs(oldDoc, DocManager.Doc, DocumentHeaderChangedChangeType.Created));
+                OnDocumentHeaderChanged(new DocumentHeaderChangedEventArgs(oldDoc, DocManager.Doc, DocumentHeaderChangedChangeType.Created, null));
                 CreandoDocumento = false;
                 // The lists are rebuilt only after CreandoDocumento is reset, while LoadingDoc
                 // stays true. Inventory defaults then come from the first loaded line.
@@ -1302,7 +1302,7 @@ namespace EvvaRex.BussinessObjects
                 // normally.
                 LoadingDoc = false;
                 UnProtect();
-                MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No);
+                MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No, null);
             }
             catch (Exception ex)
             {
@@ -1417,7 +1417,7 @@ namespace EvvaRex.BussinessObjects
                 else
                 {
                     Idet.DontHandleOnPropertyChanged = true;
-                    Db.ObjectContext.Detach(Idet);
+                    ((System.Data.Entity.Infrastructure.IObjectContextAdapter)Db).ObjectContext.Detach(Idet);
                 }
                 switch (Idet.OrigenMov)
                 {
@@ -1684,6 +1684,14 @@ namespace EvvaRex.BussinessObjects
         public async void ExecuteLoadInvoices(object p)
         {
             await LoadInvoices();
+        }
+        /// <summary>
+        /// Asks for the documents of this editor to choose one to load, as LoadDummies does.
+        /// </summary>
+        private Task LoadInvoices()
+        {
+            LoadDummies();
+            return Task.CompletedTask;
         }
         #endregion
         #endregion

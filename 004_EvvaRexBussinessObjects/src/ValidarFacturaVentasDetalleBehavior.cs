@@ -28,6 +28,13 @@ namespace EvvaRex.BussinessObjects
         {
             PrepararVenta(module);
         }
+        /// <summary>
+        /// The GUI flags of the lines follow the module, as in the base behavior.
+        /// </summary>
+        private void PrepararVenta(Modules module)
+        {
+            DetGuiFlags = new DocsInterfaces.DetalleFlags(module);
+        }
         public override async Task<EstadoProceso> Validar(DocsInterfaces.ArgumentosValidarDetalle args)
         {
             // Clears results from a previous run on the same line before rebuilding them.

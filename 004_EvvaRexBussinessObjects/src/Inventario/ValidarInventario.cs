@@ -99,6 +99,19 @@ namespace EvvaRex.BussinessObjects.Inventario
         }
 
         /// <summary>
+        /// Loads the company default warehouse; a missing parameter becomes id 0, which normally
+        /// matches no row and returns null.
+        /// </summary>
+        public static Merlin_INV_Bodegas AsignarBodega(EvvaRex.Modelos.Transaccional.EvvaRexEntities dbContext)
+        {
+            int? IdBodega = null;
+            if (EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa("IntIdBodega") == null) IdBodega = 0; else IdBodega = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresaToInt("IntIdBodega");
+            Merlin_INV_Bodegas BodegaUse = null;
+            if (IdBodega != null) BodegaUse = dbContext.Merlin_INV_Bodegas.Where(x => x.IntIdBodega == IdBodega).FirstOrDefault();
+            return BodegaUse;
+        }
+
+        /// <summary>
         /// Retorna el tipo de movimiento para el IdTipoMovimiento (I, O, R, N) segun (EvvaRex_inv_tipomovimiento)
         /// </summary>
         /// <param name="IdMovimiento"></param>

@@ -74,7 +74,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Concepts
             this.AddValidation(doc => EngineFuncs.ProcesarDescuentoPiePagina(doc), encabezado.GetMemberNames(g => new { g.PorcentajeDescuentoPiePagina, g.ValorDescuentoPiePagina }));
             // Watches both the address id and the related addresses object, so replacing either
             // re-runs the check.
-            this.AddValidation(doc => EngineFuncs.ValidarDireccionAsignada(doc), encabezado.GetMemberNames(g => new { g.IdDireccion, g.EvvaRex_Terceros_OtrasDirecciones }));
+            this.AddValidation(doc => EngineFuncs.ValidarOtraDireccion(doc), encabezado.GetMemberNames(g => new { g.IdDireccion, g.EvvaRex_Terceros_OtrasDirecciones }));
 
             this.AddValidation(doc => EngineFuncs.SetModoGenerarOP(doc), encabezado.GetMemberNames(g => g.IntIdModulo));
             this.AddValidation(doc => EngineFuncs.PrepararParametrosProduccionAsync(doc), encabezado.GetMemberNames(g => g.NumIdContrato));

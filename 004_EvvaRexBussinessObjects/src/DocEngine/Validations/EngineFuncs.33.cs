@@ -297,14 +297,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // only the Detalle column is rewritten, so the version's other fields stay untouched.
             bool state = ver == null; // este estado indica si debe guardar log de la version, o si solo un detalle
 
-            ver = ver ?? new EvvaRex_Log_Documentos().Set(x =>
+            ver = ver ?? new EvvaRex_Log_Documentos
             {
-                x.StrIdDocumento = idDocumento;
-                x.IdVersion = version;
-                x.DatFecha = SrvFuncs.NowOnServer(context);
-                x.Usuario = context.UserName;
-                x.Observacion = LogEvents.AddDetail.ToString();
-            });
+                StrIdDocumento = idDocumento,
+                IdVersion = version,
+                DatFecha = SrvFuncs.NowOnServer(context),
+                Usuario = context.UserName,
+                Observacion = LogEvents.AddDetail.ToString()
+            };
 
             List<DocumentLoggerDetails> detalle = new List<DocumentLoggerDetails>();
 
@@ -337,7 +337,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             Task<string> taskModificacion = null;
 
             taskModificacion = context.Select<T>().Where(x => ((IDetalleMovimiento)x).NumIdTransaccion == idTransaccion)
-                        .ToStringAsync();
+                        .FirstOrDefaultAsync().ContinueWith(row => JsonConvert.SerializeObject(row.Result));
 
             await Task.WhenAll(taskModificacion);
 

@@ -105,11 +105,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (logistica == LogisticaABH.Pickup)
                 tmpDef.Config.ModoProcesamiento = ModoProcesamiento.PedirMasTarde;
 
-            tmpDef.Config.Credentials = context.Creds;
+            tmpDef.Config.Credentials = context.GetCredentials();
             tmpDef.Config.IdTipoDocumento = idTipoDocumento;
             decimal idItemPropina = await Cache.GetParmAsync<decimal>("NumIdConceptoPropina", context);
 
-            EngineDocument tmpDoc = await CreateDocument(tmpDef.Config, context, intIdUbicacion: model.IdUbicacion);
+            EngineDocument tmpDoc = await CreateDocument(tmpDef.Config, context, intIdMesa: model.IdUbicacion);
             // The requested document type is also stored in the header as the type to confirm.
             await SetHeaderValue(tmpDoc, "IntIdDocumentoConfirmar", idTipoDocumento);
 
@@ -144,7 +144,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // The advance document is created on a cloned context, which is disposed when this
             // method returns.
             using var dpCxAnticipo = Cx.Clone(context);
-            EngineDocument docAnticipo = await CreateDocument(docDefinition.Config, dpCxAnticipo, intIdUbicacion: docModel.IdUbicacion);
+            EngineDocument docAnticipo = await CreateDocument(docDefinition.Config, dpCxAnticipo, intIdMesa: docModel.IdUbicacion);
             // A single unit is added, and its unit value is then set to the sum of all cash
             // movements. With movements of 50 and 30, for example, the line is worth 80.
             var detalle = await AddItem(docAnticipo, itemReserva, 1, 0);
@@ -163,7 +163,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // The location info is reloaded against the new invoice. The value goes only into
                 // the local parameter, so the caller's reference is left unchanged.
-                infoUbic = await UbicacionFuncs.GetInfoUbicacion(docModel.IdUbicacion, dpCx, docNuevo: docFactura);
+                infoUbic = await UbicacionFuncs.GetInfoUbicacion(docModel.IdUbicacion, dpCx, doc: docFactura);
                 await GenerarComandaAsync(docComanda.Header.StrIdDocumento, (PrintVersionOptions)docModel.PrintVersionOption, dpCx, ComandaPrintDispatch.Enviar);
             }
             // The kitchen order is attached to the invoice even when ok is false. In that case no

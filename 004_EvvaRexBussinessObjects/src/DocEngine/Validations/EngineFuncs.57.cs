@@ -224,15 +224,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             await AsignarDescuentoAutomatico(document, det);
 
             var grupoInconsistencias = "DyP";
-            det.EstadoValidar.HandleError(!document.Config.ParametrosDyP.EmpresaPermiteDescuentos && det.NumPorcentajeDescuento > 0, Errors.GENERAL_EmpresaNoPermiteDescuentoComercial, esWarning: true, grupoInconsistencias: grupoInconsistencias);
-            det.EstadoValidar.HandleError(!permitidoItem && det.NumPorcentajeDescuento > 0, Errors.GENERAL_ItemNoAplicaParaDescuentoComercial, grupoInconsistencias: grupoInconsistencias);
-            det.EstadoValidar.HandleError(permitidoItem && det.NumPorcentajeDescuento > 0 && document.Config.ParametrosDyP.TasaTercero > 0 && det.NumPorcentajeDescuento > document.Config.ParametrosDyP.TasaTercero, Errors.GENERAL_TasaDescuentoMayorQuePermitidaTercero, string.Format(" {0:#0.00}%", det.NumPorcentajeDescuento), string.Format(" {0:#0.00}%", document.Config.ParametrosDyP.TasaTercero), tipoInconsistencia: TipoInconsistencia.Correccion, esWarning: true, grupoInconsistencias: grupoInconsistencias);
+            det.EstadoValidar.HandleError(!document.Config.ParametrosDyP.EmpresaPermiteDescuentos && det.NumPorcentajeDescuento > 0, Errors.GENERAL_EmpresaNoPermiteDescuentoComercial, tipo: TipoInconsistencia.Advertencia, grupo: grupoInconsistencias);
+            det.EstadoValidar.HandleError(!permitidoItem && det.NumPorcentajeDescuento > 0, Errors.GENERAL_ItemNoAplicaParaDescuentoComercial, grupo: grupoInconsistencias);
+            det.EstadoValidar.HandleError(permitidoItem && det.NumPorcentajeDescuento > 0 && document.Config.ParametrosDyP.TasaTercero > 0 && det.NumPorcentajeDescuento > document.Config.ParametrosDyP.TasaTercero, Errors.GENERAL_TasaDescuentoMayorQuePermitidaTercero, new object[] { string.Format(" {0:#0.00}%", det.NumPorcentajeDescuento), string.Format(" {0:#0.00}%", document.Config.ParametrosDyP.TasaTercero) }, tipo: TipoInconsistencia.Correccion, grupo: grupoInconsistencias);
             // An excess over the customer rate is recorded as a correction and the rate is reduced
             // to that limit. The company check then runs on the reduced value.
             if (det.EstadoValidar.HasError(Errors.GENERAL_TasaDescuentoMayorQuePermitidaTercero))
                 det.NumPorcentajeDescuento = document.Config.ParametrosDyP.TasaTercero;
             // This is only checked for items that allow commercial discount.
-            det.EstadoValidar.HandleError(det.Merlin_ConceptosFacturacion.BitPermiteDesctoComercial && det.NumPorcentajeDescuento > 0 && det.NumPorcentajeDescuento > document.Config.ParametrosDyP.TasaEmpresa, Errors.GENERAL_TasaDescuentoMayorQuePermitidaEmpresa, string.Format(" {0:#0.00}%", det.NumPorcentajeDescuento), string.Format(" {0:#0.00}%", document.Config.ParametrosDyP.TasaEmpresa), tipoInconsistencia: TipoInconsistencia.Correccion, esWarning: true, grupoInconsistencias: grupoInconsistencias);
+            det.EstadoValidar.HandleError(det.Merlin_ConceptosFacturacion.BitPermiteDesctoComercial && det.NumPorcentajeDescuento > 0 && det.NumPorcentajeDescuento > document.Config.ParametrosDyP.TasaEmpresa, Errors.GENERAL_TasaDescuentoMayorQuePermitidaEmpresa, new object[] { string.Format(" {0:#0.00}%", det.NumPorcentajeDescuento), string.Format(" {0:#0.00}%", document.Config.ParametrosDyP.TasaEmpresa) }, tipo: TipoInconsistencia.Correccion, grupo: grupoInconsistencias);
 
             if (det.EstadoValidar.HasError(Errors.GENERAL_TasaDescuentoMayorQuePermitidaEmpresa))
                 det.NumPorcentajeDescuento = document.Config.ParametrosDyP.TasaEmpresa;

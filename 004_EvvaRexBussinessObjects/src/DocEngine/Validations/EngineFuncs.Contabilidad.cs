@@ -64,7 +64,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 case Modules.ModificacionNotaDebito: return "C";
                 default:
                     // An unlisted module records an error and the side is left empty.
-                    validable.HandleError<string>(true, Modelos.Shared.Base.Errors.GENERAL_DocumentoNaturalezaNoValidaRetencionEnDevoluciones);
+                    validable.HandleError(true, Modelos.Shared.Base.Errors.GENERAL_DocumentoNaturalezaNoValidaRetencionEnDevoluciones);
                     break;
             }
 

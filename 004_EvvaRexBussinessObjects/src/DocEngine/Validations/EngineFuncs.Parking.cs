@@ -60,7 +60,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 var docDef = EngineFuncs.GetDocDefinitionParkingPedido();
                 docDef.Config.IdTercero = parms.NumIdContrato;
 
-                var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx, idVendedor: idVendedor);
+                var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx, idTerceroVendedor: idVendedor);
 
                 result.EstadoValidar.JoinSimple(doc.EstadoValidar);
                 result.EstadoValidar.JoinSimple(doc.Header.EstadoValidar);
@@ -270,7 +270,7 @@ OFFSET @Skip ROWS FETCH NEXT @Take ROWS ONLY";
                 // Only the configured occupancy service concept may carry an order reference; a
                 // missing setting (zero or less) rejects every line.
                 detalle.EstadoValidar.HandleError(idConceptoServicio <= 0 || detalle.NumIdConcepto != idConceptoServicio, Errors.TERCERO_NoExiste,
-                    "ParqueaderoIntIdConceptoServicio (Flex)");
+                    new object[] { "ParqueaderoIntIdConceptoServicio (Flex)" });
                 if (detalle.EstadoValidar.TieneInconsistencias) return;
 
                 var session = await GetOpenSessionInternalAsync(pedidoId, null, context, null, false);

@@ -64,7 +64,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // returned.
                     documentPrintingData = new DocumentPrintingData
                     {
-                        Detalle = new ObservableCollection<DocumentoDetalle>(await GetDocumentoDetalleAsync(tesoreriaId)),
+                        Detalle = new ObservableCollection<DocumentoDetalle>(await LoadFactura(documentPrintingData, tesoreriaId, dpCx)),
                         Encabezado = await GetFacturaEncabezadoAsync(documentPrintingData,tesoreriaId
                         , context),
                         Caja = new ObservableCollection<FacturaDetalleCaja>(await GetFacturaDetalleCajaAsync(documentPrintingData  
@@ -109,20 +109,20 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // time goes; CompleteStep must follow each call.
                 var parentId = Log.Logger.ChildStep($"GetFacturaDataAsync({invoiceId})");
                 var child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetFacturaDetalleAsync()");
-                facturaPrintingData.Detalle = new ObservableCollection<DocumentoDetalle>(await GetFacturaDetalleAsync(invoiceId));
-                StepProfiler.CompleteStep(child);
+                facturaPrintingData.Detalle = new ObservableCollection<DocumentoDetalle>(await LoadFactura(facturaPrintingData, invoiceId, dpCx));
+                child.CompleteStep();
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetFacturaEncabezadoAsync()");
                 facturaPrintingData.Encabezado = await GetFacturaEncabezadoAsync(facturaPrintingData,invoiceId, dpCx);
-                StepProfiler.CompleteStep(child);
+                child.CompleteStep();
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetFacturaDetalleCajaAsync()");
                 facturaPrintingData.Caja = new ObservableCollection<FacturaDetalleCaja>(await GetFacturaDetalleCajaAsync(facturaPrintingData  
                             ,invoiceId
                             , dpCx));
-                StepProfiler.CompleteStep(child);
+                child.CompleteStep();
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetFacturaImpuestosAsync()");
                 facturaPrintingData.ResumenImpuestos = new ObservableCollection<FacturaImpuestos>(await GetFacturaImpuestosAsync(facturaPrintingData  
                             ,invoiceId, dpCx));
-                StepProfiler.CompleteStep(child);
+                child.CompleteStep();
                 // This step is created without the parent id, so it is profiled on its own rather
                 // than under GetFacturaDataAsync.
                 var newchild = Log.Logger.ChildStep("GetFacturaDetalleAsync.GetSubtotalesAsync()");
@@ -133,15 +133,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetNumeroCopiasUbicacionAsync()");
                 facturaPrintingData.NumeroCopiasUbicacion = (await Cx.CloneOrDefault(context)
                             .QueryAsync<int?>(await GetScript(IdScript.NumeroDeCopias, dpCx), new { vrstrIdFactura = invoiceId })).FirstOrDefault() ?? 1;
-                StepProfiler.CompleteStep(child);
+                child.CompleteStep();
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetMensajesAsync()");
                 facturaPrintingData.Mensajes = (await Cx.CloneOrDefault(context)
                             .QueryAsync<Mensajes>(await GetScript(IdScript.Mensajes, dpCx)))
                             .ToList();
-                StepProfiler.CompleteStep(child);
+                child.CompleteStep();
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetInfoFacturaElectronicaAsync()");
-                facturaPrintingData.InfoDocumentoElectronico = await GetInfoFacturaElectronicaAsync();
-                StepProfiler.CompleteStep(child);
+                facturaPrintingData.InfoDocumentoElectronico = await ConfigurarDatosFacturacionElectronica(invoiceId, dpCx);
+                child.CompleteStep();
                 StepProfiler.CompleteStep(parentId);
            
 
@@ -187,10 +187,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // recorded inconsistencies are not carried on the returned data.
                 remisionPrintingData = new DocumentPrintingData
                 {
-                    Detalle = new ObservableCollection<DocumentoDetalle>(await GetRemisionDetalleAsync(invoiceId)),
+                    Detalle = new ObservableCollection<DocumentoDetalle>(await LoadRemision(remisionPrintingData, invoiceId, dpCx)),
                     Encabezado = await GetFacturaEncabezadoAsync(remisionPrintingData,invoiceId
                     , dpCx),
-                    ResumenImpuestos = new ObservableCollection<FacturaImpuestos>(await GetRemisionImpuestosAsync(  
+                    ResumenImpuestos = new ObservableCollection<FacturaImpuestos>(await new DatosImpresionRemision(remisionPrintingData, dpCx).FacturaImpuestosAsync(
                         invoiceId)),
                     Subtotales = new ObservableCollection<Subtotal>(await GetSubtotalesAsync(remisionPrintingData  
                         ,invoiceId

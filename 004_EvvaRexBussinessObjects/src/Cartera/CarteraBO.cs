@@ -1,0 +1,53 @@
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Tools.Dapper;
+using System;
+using System.Data.Entity;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace EvvaRex.BussinessObjects.Cartera
+{
+    /// <summary>
+    /// Receivables/payables of documents for the EF callers (editors, confirmation, voiding): applies a
+    /// document in cartera through CarteraFuncs over a Dapper context on the same connection, and keeps
+    /// the problems found in EstadoValidar.
+    /// </summary>
+    public class CarteraBO
+    {
+        public CarteraBO(EvvaRexEntities db)
+        {
+            Db = db;
+            EstadoValidar = new EstadoProceso();
+        }
+
+        public EvvaRexEntities Db { get; }
+
+        public EstadoProceso EstadoValidar { get; }
+
+        /// <summary>
+        /// Applies the document in cartera with its own module; a document that does not exist is
+        /// recorded as a problem.
+        /// </summary>
+        public async Task ProcesarDocumentoAsync(string idDocumento)
+        {
+            try
+            {
+                var idModulo = await Db.Merlin_MovimientoDocumentosFacturacion_Enc.AsNoTracking()
+                    .Where(x => x.StrIdDocumento == idDocumento).Select(x => (int?)x.IntIdModulo).FirstOrDefaultAsync();
+                if (idModulo == null)
+                {
+                    EstadoValidar.AddInconsistencia("CarteraBO.ProcesarDocumentoAsync()", Errors.CARTERA_ErrorInternoDeProgramacion.Descripcion);
+                    return;
+                }
+                using (var dpCx = Cx.DapperContextFromEfFactory(Db.Database.Connection.ConnectionString))
+                    await CarteraFuncs.AplicarDocumentoEnCarteraAsync(idDocumento, (Modules)idModulo.Value, dpCx);
+            }
+            catch (Exception ex)
+            {
+                EstadoValidar.AddInconsistencia("", "CarteraBO.ProcesarDocumentoAsync()", ex);
+            }
+        }
+    }
+}
