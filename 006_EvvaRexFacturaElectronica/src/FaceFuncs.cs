@@ -2,17 +2,7 @@
 
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.Data;
-using EvvaRex.BussinessObjects.Data.Generators;
-using EvvaRex.BussinessObjects.Excel;
-using EvvaRex.BussinessObjects.Files;
-using EvvaRex.BussinessObjects.Files.Pdf;
-using EvvaRex.BussinessObjects.Files.Xml;
-using EvvaRex.BussinessObjects.Logging;
-using EvvaRex.BussinessObjects.Messaging;
-using EvvaRex.BussinessObjects.Messaging.MerlinInTray;
 using EvvaRex.BussinessObjects.Notifications;
-using EvvaRex.BussinessObjects.Parsers;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.ApiCustCare;
@@ -23,20 +13,9 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Helpers;
-using EvvaRex.Modelos.Shared.Params;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.UBL.Cbc;
-using EvvaRex.Modelos.Shared.UBL.CreditNote;
-using EvvaRex.Modelos.Shared.UBL.Extensions;
-using EvvaRex.Modelos.Shared.UBL.Ext;
-using EvvaRex.Modelos.Shared.UBL.Invoice;
-using EvvaRex.Modelos.Shared.UBL.Sts;
-using EvvaRex.Modelos.Shared.UBLXmlGenerator;
-using EvvaRex.Modelos.Shared.Variables;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Idiomas;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Recursos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using Newtonsoft.Json.Linq;
 using System;
@@ -49,7 +28,6 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using EvvaRex.Common.Logging;
 using static EvvaRex.BussinessObjects.Notifications.LocalNotificationFuncs;
 using Task = System.Threading.Tasks.Task;
 
@@ -209,69 +187,6 @@ namespace EvvaRex.FacturaElectronica
             return new Task(a);
         }
 
-        public static async Task<string> SendBillSync(EvvaRex_FACE_SendQueue docInfo, EstadoProceso estado, DapperContext context)
-        {            
-            // With the internal test flag on, no file is touched and no service is called; a fake
-            // key is returned instead.
-            if (await Cache.GetParmAsync<bool>("FACE_InternalTestsEvvaRex", context, false)) return await EndFakeResponseZip();
-            return await EndResponseZip();
-
-            async Task<string> EndResponseZip()
-            {                
-                string zipKey = null;
-                try
-                {
-                    var cloudDrive = await GetCloudDrivePath(context);
-                    var zipPath = Path.Combine(cloudDrive, docInfo.NombreArchivoZip);
-                    var xmlPath = $"{Path.Combine(cloudDrive, docInfo.NombreArchivoXML)}.xml";
-                    
-                    // The XML is recalculated and rewritten to disk before zipping, so the zip
-                    // always contains the rewritten file, not the stored one.
-                    XmlHelper.Recalcular(File.ReadAllText(xmlPath), out var uuid, true, out var newXmlBytes);
-                    File.WriteAllBytes(xmlPath, newXmlBytes);
-                    // The zip call is not awaited. The zip file may still be being written when it
-                    // is read just below.
-                    ZipHelper.ZipFileAsync(zipPath, new[] { xmlPath }, continuarSiYaExisteZip: false, false, true);
-
-                    var request = new SendBillSyncRequest()
-                    {
-                        ContentFile = Convert.ToBase64String(File.ReadAllBytes(zipPath)),
-                        FileName = docInfo.NombreArchivoZip
-                    };
-                    using (var cls = await ApiCustCareSingleton.GetClient())
-                    {
-                        var w = await cls.FacturacionElectronicaAsync(cls.ParameterName, request);
-                        var q = VerificarRespuesta(w.Data.RawString());
-                        zipKey = q;
-                    }
-                }
-                catch (Exception e)
-                {
-                    estado.AddInconsistencia("", $"FaceFuncs.SendBillSync({docInfo.StrIdDocumento})", e);
-                }
-
-                return zipKey;
-            }
-
-            async Task<string> EndFakeResponseZip()
-            {
-                await Task.Delay(3000);
-                var now = CurrentTime(context);
-                // The fake key takes two digits of seconds plus three of milliseconds. At 07.045 s
-                // it gives "07045", so "Fake_FE_07045" for module 7.
-                var numbers = now.Second.ToString("00") + now.Millisecond.ToString("000");
-                // Module ids other than 7, 4, 17 and 18 return null, and the caller treats that as
-                // a failed send.
-                return docInfo.IntIdModulo switch
-                {
-                    7 => $"Fake_FE_{numbers}",
-                    4 => $"Fake_DS_{numbers}",
-                    17 => $"Fake_NC_{numbers}",
-                    18 => $"Fake_ND_{numbers}",
-                    _ => null,
-                };
-            }
-        }
 
         public static async Task<string> ProcesarDianResponse(
             EvvaRex_FACE_SendQueue docInfo, 
@@ -366,31 +281,6 @@ namespace EvvaRex.FacturaElectronica
             return statusCode;
         }
 
-        public static async Task<bool> GetAdquirienteAsync(Merlin_Contratos tercero, DapperContext context)
-        {
-            try
-            {
-                using (ApiCustCareSingleton.ConfiguraDataCenterBaseUrl(ApiCustCareSingleton.InternalName.CustCareService))
-                using (var api = await ApiCustCareSingleton.GetApi())
-                {                    
-                    var servicioTercero = await api.FacturacionElectronica.GetClienteConRegistroExitosoAsync(tercero.StrNit);
-                    // The customer's email is written into every parameter row matching the NIT,
-                    // using the value returned by the service.
-                    await context.UpdateAsync(new  EvvaRex_FACE_Parametros()
-                    {
-                        FACE_CorreoElectronico = servicioTercero.Data.CorreoElectronico
-                    }, x => new { x.FACE_CorreoElectronico }, 
-                    new EvvaRex_FACE_Parametros() { 
-                        StrNit = tercero.StrNit });
-                    
-                    return servicioTercero.Success;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            return false;
-        }
 
         public static async Task ReportarNombresYApellidosAsync(DapperContext context)
         {
