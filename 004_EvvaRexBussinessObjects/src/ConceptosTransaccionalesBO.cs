@@ -49,7 +49,7 @@ namespace EvvaRex.BussinessObjects
                     break;
 
                 case TipoConceptoTransaccional.CxP:
-                    ret = Tercero.Merlin_ConceptosTransaccionalesCompras;
+                    ret = Tercero.Merlin_ConceptosTransaccionales1;
                     break;
 
                 case TipoConceptoTransaccional.OtrosIngresosCxC:

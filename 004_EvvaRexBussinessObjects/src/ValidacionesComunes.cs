@@ -79,7 +79,7 @@ namespace EvvaRex.BussinessObjects
         {
             // The postal-zone check only applies when the database type flag is set, and only to
             // parties that are customers.
-            if ((await Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.DatabaseType)).State)
+            if ((await Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.DatabaseType, Cx.CloneOrDefault(null))).State)
             {
                 if (enc.Merlin_Contratos.BitCliente)
                 {

@@ -105,7 +105,7 @@ namespace EvvaRex.BussinessObjects
         {
             // This block computes monlocalig only when the shortcut DNA element is on; the result
             // is not used afterwards.
-            if ((await Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.Shortcut)).State)
+            if ((await Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.Shortcut, Cx.DapperContextFromEfFactory(dbContext.Database.Connection.ConnectionString))).State)
             {
                 bool monlocalig = doc.IntIdMonedaLocal == doc.IntIdmoneda;
                 if (monlocalig)

@@ -233,8 +233,8 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
         {
             switch (Registro.ModoDescuento)
             {
-                case ModosDescuento.SoloImpuestosVentas:
-                case ModosDescuento.Uvt:
+                case ModoDescuento.SoloImpuestosVentas:
+                case ModoDescuento.Uvt:
                     break;
             }
         }

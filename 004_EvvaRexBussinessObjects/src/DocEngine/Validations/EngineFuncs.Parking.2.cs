@@ -494,7 +494,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     dpCx,
                     info,
                     input.Base64File.Trim(),
-                    bitCreateThumbnail: false,
                     fileType: FileType.Attachment);
 
                 return fileId;
