@@ -18,5 +18,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         NoIdentificado = NoDefinido,
         SalidaNormal = Salida,
         TransferenciaBodegas = TrasladoEntreBodegas,
+        NA = NoAfecta,
+        Ninguno = None,
     }
 }
