@@ -308,7 +308,7 @@ namespace EvvaRex.BussinessObjects.Contabilidad
             Merlin_Monedas localMon = EvvaRex.BussinessObjects.CacheInfo.Cache.Get<Merlin_Monedas>(localCur, context);
             // Defaults to 2 decimals when the currency is not cached; negative settings are
             // clamped to 0 so Math.Round does not throw.
-            return System.Math.Max(0, localMon?.IntPlazasDecimales ?? 2);
+            return System.Math.Max(0, (int)(localMon?.IntPlazasDecimales ?? 2));
         }
         #region Constante || Desde BD
         private static string ResolveCuentaSource(int src, string cte, AccountingSnapshot s, Merlin_Movimientos mov, Merlin_Movimientos_Caja caja, Merlin_Movimientos_Impuestos imp)

@@ -490,7 +490,7 @@ where StrIdDocumento = @StrIdDocumento
 				{
 					 switch (modo)
 					 {
-						  case ModoContabilizar.RECAUDOS:
+						  case ModoContabilizar.ContabilizarRecaudos:
 								return new ContabilizarRecaudo();
 					 }
 				}
@@ -791,7 +791,7 @@ where StrIdDocumento = @StrIdDocumento
 		  //Ingresos brutos recibidos operaciones gravadas mas iva y todo eso
 		  public static async Task<ArchivoExogena> GetIngresosBrutos(int year, DapperContext context)
 		  {
-				List<ExogenaDian> ingresosBrutos = await GetInfoTercerosExogena(year, ConceptosExogena.IngresosBrutosRecibidos, context);
+				List<ExogenaDian> ingresosBrutos = await GetInfoTercerosExogena(year, ConceptosExogena.IngresosBrutos, context);
 				using var dpCx = Cx.CloneOrDefault(context);
 				foreach (ExogenaDian tercero in ingresosBrutos)
 				{
@@ -811,7 +811,7 @@ SELECT @NumValorImpuestos = SUM(Mov.NumValorImpuesto)
        (SELECT StrIdDocumento 
            FROM Merlin_MovimientoDocumentosFacturacion_Enc 
            WHERE(NumIdContrato = @NumIdContrato and IntIdYear = @IntIdYear and IntIdModulo in ({0}))) 
-select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) as Iva ", ModulosPorConcepto(ConceptosExogena.IngresosBrutosRecibidos));
+select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) as Iva ", ModulosPorConcepto(ConceptosExogena.IngresosBrutos));
 
 					 var valores = (await dpCx.QueryAsync<ValoresExogena>(cmd, new { IntIdYear = year, NumIdContrato = tercero.Id })).FirstOrDefault();
 
@@ -820,11 +820,11 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 					 tercero.Iva = Math.Round(valores.Iva, 0);
 				}
 
-				await GetRetenciones(ConceptosExogena.IngresosBrutosRecibidos, ingresosBrutos, year, context);
+				await GetRetenciones(ConceptosExogena.IngresosBrutos, ingresosBrutos, year, context);
 
 				return new ArchivoExogena()
 				{
-					 Concepto = ConceptosExogena.IngresosBrutosRecibidos.ToString(),
+					 Concepto = ConceptosExogena.IngresosBrutos.ToString(),
 					 Registros = ingresosBrutos
 				};
 
@@ -834,7 +834,7 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 		  //Recibos de caja que generan cartera afavor sin importar si se genera documento interno
 		  public static async Task<ArchivoExogena> GetAbonosEnCuenta(int year, DapperContext context)
 		  {
-				ConceptosExogena concepto = ConceptosExogena.TotalAbonosRecibidosEnCuenta;
+				ConceptosExogena concepto = ConceptosExogena.AbonosEnCuenta;
 				List<ExogenaDian> abonosEnCuenta = await GetInfoTercerosExogena(year, concepto, context);
 				using var dpCx = Cx.CloneOrDefault(context);
 				foreach (ExogenaDian tercero in abonosEnCuenta)
@@ -859,7 +859,7 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 		  //Facturas de compra de  inventario, compra de activo fijo o lo que sea (solo compras)
 		  public static async Task<ArchivoExogena> GetCompras(int year, DapperContext context)
 		  {
-				ConceptosExogena concepto = ConceptosExogena.ComprasBienesYServicios;
+				ConceptosExogena concepto = ConceptosExogena.Compras;
 				List<ExogenaDian> abonosEnCuenta = await GetInfoTercerosExogena(year, concepto, context);
 				using var dpCx = Cx.CloneOrDefault(context);
 				foreach (ExogenaDian tercero in abonosEnCuenta)
@@ -930,7 +930,7 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 				List<int> list = new List<int>();
 				switch (concepto)
 				{
-					 case (ConceptosExogena.TotalAbonosRecibidosEnCuenta):
+					 case (ConceptosExogena.AbonosEnCuenta):
 						  list = new List<int>
 										 {
 													(int)Modules.Cxc_Abonos,
@@ -938,13 +938,13 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 													(int)Modules.Proveedores_OtrosIngresos_Egresos
 										 }.ToList<int>();
 						  break;
-					 case (ConceptosExogena.ComprasBienesYServicios):
+					 case (ConceptosExogena.Compras):
 						  list = new List<int>
 						  {
 								(int)Modules.Compras,
 						  }.ToList<int>();
 						  break;
-					 case (ConceptosExogena.IngresosBrutosRecibidos):
+					 case (ConceptosExogena.IngresosBrutos):
 						  list = new List<int>
 						  {
 								(int)Modules.Facturacion_Plus,
@@ -973,13 +973,13 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 				string listaModulos = ModulosPorConcepto(concepto);
 				switch (concepto)
 				{
-					 case ConceptosExogena.IngresosBrutosRecibidos:
+					 case ConceptosExogena.IngresosBrutos:
 						  listaModulos += $",4,{(int)Modules.VentasSustitutoOtrosIngresosEgresosRecaudoOC}";
 						  break;
-					 case ConceptosExogena.TotalAbonosRecibidosEnCuenta:
+					 case ConceptosExogena.AbonosEnCuenta:
 						  listaModulos += $",{(int)Modules.VentasSustitutoOtrosIngresosEgresosRecaudoOC}";
 						  break;
-					 case ConceptosExogena.ComprasBienesYServicios:
+					 case ConceptosExogena.Compras:
 						  break;
 					 default:
 						  listaModulos = string.Empty;
@@ -1009,25 +1009,25 @@ group by rte.IntIdTipoRetencion
 					 {
 						  switch (retencion.Tipo)
 						  {
-								case TipoRetencion.ICA:
+								case TipoRetencion.ReteIca:
 									 tercero.ReteIca = retencion.Valor;
 									 break;
-								case TipoRetencion.RETEFUENTE:
+								case TipoRetencion.Retencionenlafuente:
 									 tercero.ReteFuente = retencion.Valor;
 									 break;
-								case TipoRetencion.IVA:
+								case TipoRetencion.ReteIva:
 									 tercero.ReteIva = retencion.Valor;
 									 break;
-								case TipoRetencion.ESTAMPILLAS:
+								case TipoRetencion.RetencionPorEstampillas:
 									 tercero.ReteEstampillas = retencion.Valor;
 									 break;
-								case TipoRetencion.TIMBRE:
+								case TipoRetencion.RetencionporTimbre:
 									 tercero.ReteTimbre = retencion.Valor;
 									 break;
-								case TipoRetencion.RETEIVA_REGIMEN_SIMPLIFICADO:
+								case TipoRetencion.ReteIvaregimenSimplificado:
 									 tercero.ReteIvaRegSimplificado = retencion.Valor;
 									 break;
-								case TipoRetencion.FNG:
+								case TipoRetencion.RetencionFNG:
 									 tercero.ReteFNG = retencion.Valor;
 									 break;
 						  }
@@ -1086,7 +1086,7 @@ from
 				{
 					 // Single quotes are doubled because the id is placed inside SQL literals.
 					 var documento = inconsistencia.Documento?.Replace("'", "''");
-					 inconsistencia.Diagnostico = Diagnostico.DOCUMENTO_HUERFANO;
+					 inconsistencia.Diagnostico = Diagnostico.DocumentoHuerfano;
 					 inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumIdCorteX = null where StrIdDocumento = '{documento}'; exec Merlin_sp_IOKernel_DocumentosAnular '{documento}'";
 					 return true;
 				}
@@ -1101,7 +1101,7 @@ from
 		  /// </summary>
 		  public static async Task<bool> DiagnosticoLegalizarAnticiposProveedorMayorValor(InconsistenciaContable inconsistencia, DapperContext context)
 		  {
-				if (inconsistencia.Diagnostico == Diagnostico.NINGUNO)
+				if (inconsistencia.Diagnostico == Diagnostico.SinDiagnostico)
 				{
 					 using var dpCx = Cx.CloneOrDefault(context);
 
@@ -1145,7 +1145,7 @@ select @TotalImpuestos +@TotalItems as AplicadoItems, @TotalAplicadoAnticipo as 
 						  // values to be present.
 						  if (datosLegalizar.AplicadoAnticipo > datosLegalizar.AplicadoItems && datosLegalizar.AplicadoItems - datosLegalizar.AplicadoAnticipo == inconsistencia.Diferencia && datosLegalizar.AnticiposAfectados == 1)
 						  {
-								inconsistencia.Diagnostico = Diagnostico.APLICADO_ANTICIPO_MAYOR_EN_LEGALIZAR;
+								inconsistencia.Diagnostico = Diagnostico.LegalizarAnticipoProvMayVlrAplicadoAnticipo;
 
 								cmd = @"select NumIdTransaccion
     from Merlin_Movimientos
@@ -1170,7 +1170,7 @@ select @TotalImpuestos +@TotalItems as AplicadoItems, @TotalAplicadoAnticipo as 
 
 					 }
 				}
-				return inconsistencia.Diagnostico == Diagnostico.APLICADO_ANTICIPO_MAYOR_EN_LEGALIZAR;
+				return inconsistencia.Diagnostico == Diagnostico.LegalizarAnticipoProvMayVlrAplicadoAnticipo;
 		  }
 
 		  /// <summary>
@@ -1179,7 +1179,7 @@ select @TotalImpuestos +@TotalItems as AplicadoItems, @TotalAplicadoAnticipo as 
 		  /// </summary>
 		  public static async Task<bool> DiagnosticoVentaContadoSinRecaudar(InconsistenciaContable inconsistencia, DapperContext context)
 		  {
-				if (inconsistencia.Diagnostico == Diagnostico.NINGUNO)
+				if (inconsistencia.Diagnostico == Diagnostico.SinDiagnostico)
 				{
 					 using var dpCx = Cx.CloneOrDefault(context);
 					 var enc = await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>().Where(inconsistencia.Documento, "StrIdDocumento").FirstOrDefaultAsync<Merlin_MovimientoDocumentosFacturacion_Enc>();
@@ -1195,12 +1195,12 @@ select @TotalImpuestos +@TotalItems as AplicadoItems, @TotalAplicadoAnticipo as 
 
 					 if ((enc.IntIdModulo == (int)Modules.Facturacion_Plus || enc.IntIdModulo == (int)Modules.FacturacionPOS) && inconsistencia.Debito == 0)
 					 {
-						  inconsistencia.Diagnostico = Diagnostico.VENTA_DE_CONTADO_SIN_RECAUDO;
+						  inconsistencia.Diagnostico = Diagnostico.VentaContadoSinRecaudo;
 						  inconsistencia.ScriptCorregir = $"-- No se puede corregir automáticamente, Podrías: 1. Recaudar el documento 2. Anular el documento, 3. Trasladar a Cxc";
 					 }
 
 				}
-				return inconsistencia.Diagnostico == Diagnostico.VENTA_DE_CONTADO_SIN_RECAUDO;
+				return inconsistencia.Diagnostico == Diagnostico.VentaContadoSinRecaudo;
 		  }
 
 
@@ -1250,37 +1250,37 @@ select
 					 {
 						  if (data.DiferenciaCaja > 0 && data.Modulo == (int)Modules.FacturacionPOS)
 						  {
-								inconsistencia.Diagnostico = Diagnostico.MAYOR_VALOR_AL_RECAUDAR;
+								inconsistencia.Diagnostico = Diagnostico.PosMayorValorCaja;
 								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
 						  }
 
 						  if (data.DiferenciaCaja < 0 && data.Modulo==(int)Modules.FacturacionPOS)
 						  {
-								inconsistencia.Diagnostico = Diagnostico.MENOR_VALOR_AL_RECAUDAR;
+								inconsistencia.Diagnostico = Diagnostico.PosMenorValorCaja;
 								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor + " + Math.Abs(data.DiferenciaCaja).ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
 						  }
 
 						  if (data.ValorItems + data.ValorImpuestos > 0 && data.Modulo == (int)Modules.FacturacionPOS && data.ValorCaja == 0)
 						  {
-								inconsistencia.Diagnostico = Diagnostico.FACTURACIONPOS_SIN_RECAUDAR;
+								inconsistencia.Diagnostico = Diagnostico.PosSinRecaudar;
 								inconsistencia.ScriptCorregir = $"-- Factura POS sin recaudar";
 						  }
 
 
 						  // For module 4 the method returns here. For POS the later checks can
 						  // overwrite the earlier diagnosis, so an unpaid POS invoice ends up as
-						  // FACTURACIONPOS_SIN_RECAUDAR.
+						  // PosSinRecaudar.
 						  if (data.DiferenciaCaja> 0 && data.Modulo == 4 )
 						  {
-								inconsistencia.Diagnostico = Diagnostico.ABONES_DIFERIDOS;
+								inconsistencia.Diagnostico = Diagnostico.RecaudoMayorQueValorAplicado;
 								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
-								return inconsistencia.Diagnostico == Diagnostico.ABONES_DIFERIDOS;
+								return inconsistencia.Diagnostico == Diagnostico.RecaudoMayorQueValorAplicado;
 						  }
 					 }
 				}
-				// Only MAYOR_VALOR_AL_RECAUDAR counts as handled here. Other diagnoses set in this
+				// Only PosMayorValorCaja counts as handled here. Other diagnoses set in this
 				// method return false, but they stay stored on the inconsistency.
-				return inconsistencia.Diagnostico == Diagnostico.MAYOR_VALOR_AL_RECAUDAR;
+				return inconsistencia.Diagnostico == Diagnostico.PosMayorValorCaja;
 
 		  }
 
@@ -1292,10 +1292,10 @@ select
 		  {
 				Merlin_Modulos m = await Cache.GetAsync<Merlin_Modulos>(1, context);
 
-				if (inconsistencia.Diagnostico == Diagnostico.NINGUNO)
+				if (inconsistencia.Diagnostico == Diagnostico.SinDiagnostico)
 				{
-					 inconsistencia.Diagnostico = Math.Abs(inconsistencia.Diferencia) <= 1 ? Diagnostico.DESCUADRE_POR_CENTECIMAS : Diagnostico.NINGUNO;
-					 if (inconsistencia.Diagnostico == Diagnostico.DESCUADRE_POR_CENTECIMAS)
+					 inconsistencia.Diagnostico = Math.Abs(inconsistencia.Diferencia) <= 1 ? Diagnostico.DescuadreCentesimas : Diagnostico.SinDiagnostico;
+					 if (inconsistencia.Diagnostico == Diagnostico.DescuadreCentesimas)
 					 {
 						  using var dpCx = Cx.CloneOrDefault(context);
 						  var enc = dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>().Where(inconsistencia.Documento, "StrIdDocumento").Query<Merlin_MovimientoDocumentosFacturacion_Enc>().FirstOrDefault();
@@ -1333,14 +1333,14 @@ select
 
 					 }
 				}
-				return inconsistencia.Diagnostico == Diagnostico.DESCUADRE_POR_CENTECIMAS;
+				return inconsistencia.Diagnostico == Diagnostico.DescuadreCentesimas;
 		  }
 
 		  private static List<Modules> ModulosNoContabilizan { get; set; }
 
 		  public static async Task<bool> DiagnosticoModuloNoSeContabiliza(InconsistenciaContable inconsistencia, DapperContext context)
 		  {
-				if (inconsistencia.Diagnostico == Diagnostico.NINGUNO)
+				if (inconsistencia.Diagnostico == Diagnostico.SinDiagnostico)
 				{
 					 var cmd = @"select *
     from Merlin_Modulos
@@ -1353,21 +1353,21 @@ select
 						  // A module with no accounting mode, or one in the non-posting list, is
 						  // diagnosed as not posting. When the module row cannot be found, the
 						  // document is diagnosed as being in another database.
-						  inconsistencia.Diagnostico = modulo.DocMgr_ModuloContable == null || ModulosNoContabilizan.Contains((Modules)modulo.IntIdModulo)  ? Diagnostico.MODULO_NO_CONTABILIZA : Diagnostico.NINGUNO;
+						  inconsistencia.Diagnostico = modulo.DocMgr_ModuloContable == null || ModulosNoContabilizan.Contains((Modules)modulo.IntIdModulo)  ? Diagnostico.ModuloNoSeContabiliza : Diagnostico.SinDiagnostico;
 					 }
 					 else
 					 {
-						  inconsistencia.Diagnostico = Diagnostico.DOCUMENTO_EN_OTRA_DB;
+						  inconsistencia.Diagnostico = Diagnostico.DocumentoNoExiste;
 						  inconsistencia.ScriptCorregir = "-- No se encontró el documento";
 					 }
 
-					 if (inconsistencia.Diagnostico == Diagnostico.MODULO_NO_CONTABILIZA)
+					 if (inconsistencia.Diagnostico == Diagnostico.ModuloNoSeContabiliza)
 					 {
 						  inconsistencia.ScriptCorregir = $"-- Modulo sin interfase contable.";
 					 }
 				}
 
-				return inconsistencia.Diagnostico == Diagnostico.MODULO_NO_CONTABILIZA;
+				return inconsistencia.Diagnostico == Diagnostico.ModuloNoSeContabiliza;
 		  }
 
 		  /// <summary>
@@ -1412,13 +1412,13 @@ select StrIdDocumentoCruce,  sum(NumValor) as ValorLegalizado
 						  var anticipo = valors.FirstOrDefault().StrIdDocumentoCruce;
 						  var registro = docMov.Where(x => x.StrIdDocumentoCruce == anticipo).FirstOrDefault();
 
-						  inconsistencia.Diagnostico = Diagnostico.APLICADO_ANTICIPO_MAYOR_EN_LEGALIZAR;
+						  inconsistencia.Diagnostico = Diagnostico.LegalizarAnticipoProvMayVlrAplicadoAnticipo;
 						  inconsistencia.ScriptCorregir = $"update Merlin_Movimientos set NumValor = NumValor + {inconsistencia.Diferencia.TransformToSqlStringNumber()} where NumIdTransaccion = {registro.NumIdTransaccion.TransformToSqlStringNumber()}";
 					 }
 				}
 
 
-				return inconsistencia.Diagnostico == Diagnostico.APLICADO_ANTICIPO_MAYOR_EN_LEGALIZAR;
+				return inconsistencia.Diagnostico == Diagnostico.LegalizarAnticipoProvMayVlrAplicadoAnticipo;
 		  }
 
 		  /// <summary>
@@ -1449,14 +1449,14 @@ select *
 						  var variasTarifas = impuestos.Where(x => x.NumIdTransaccion == impEncontrado.NumIdTransaccion).ToList();
 						  if (variasTarifas.Count() > 1)
 						  {
-								inconsistencia.Diagnostico = Diagnostico.MULTIPLES_IMPUESTOS_PARA_UN_TOTAL;
+								inconsistencia.Diagnostico = Diagnostico.DosTarifasImpuestoEgresoLibre;
 								inconsistencia.ScriptCorregir = $"delete from Merlin_Movimientos_Impuestos where NumIdTransaccion = {impEncontrado.NumIdTransaccion.TransformToSqlStringNumber(0)} " +
 									 $"  and NumValorImpuesto = {inconsistencia.Diferencia.TransformToSqlStringNumber()} ";
 						  }
 					 }
 				}
 
-				return inconsistencia.Diagnostico == Diagnostico.MULTIPLES_IMPUESTOS_PARA_UN_TOTAL;
+				return inconsistencia.Diagnostico == Diagnostico.DosTarifasImpuestoEgresoLibre;
 		  }
 
 
@@ -1468,7 +1468,7 @@ select *
 		  /// </summary>
 		  public static async Task<bool> DiagnosticoProblemaImpuestosPago(InconsistenciaContable inconsistencia, DapperContext context)
 		  {
-				if (inconsistencia.Diagnostico == Diagnostico.NINGUNO)
+				if (inconsistencia.Diagnostico == Diagnostico.SinDiagnostico)
 				{
 					 using var dpCx = Cx.CloneOrDefault(context);
 					 var impuestos = await GetImpuestosDocCrucePagorecaudo(inconsistencia, context);
@@ -1488,13 +1488,13 @@ select *
 								var existeEnTablaImp = await GetImpuestoTransaccion(mov.NumIdTransaccion, dpCx);
 								if (existeEnTablaImp == null)
 								{
-									 inconsistencia.Diagnostico = Diagnostico.PROBLEMA_CON_IMPUESTOS;
+									 inconsistencia.Diagnostico = Diagnostico.ImpuestoNoAplicadoEnPagoRecaudo;
 									 AsignarScriptClonarImpuesto(inconsistencia, impuesto, mov);
 									 break;
 								}
 								else if (existeEnTablaImp.NumValorImpuesto != Math.Abs(inconsistencia.Diferencia))
 								{
-									 inconsistencia.Diagnostico = Diagnostico.PROBLEMA_CON_IMPUESTOS;
+									 inconsistencia.Diagnostico = Diagnostico.ImpuestoNoAplicadoEnPagoRecaudo;
 									 // The script writes the sum of the current tax and the
 									 // difference, not an increment expression.
 									 existeEnTablaImp.NumValorImpuesto += Math.Abs(inconsistencia.Diferencia);
@@ -1503,13 +1503,13 @@ select *
 									 break;
 								}
 						  }
-						  if (inconsistencia.Diagnostico != Diagnostico.NINGUNO)
+						  if (inconsistencia.Diagnostico != Diagnostico.SinDiagnostico)
 								break;
 
 					 }
 				}
 
-				return inconsistencia.Diagnostico == Diagnostico.PROBLEMA_CON_IMPUESTOS;
+				return inconsistencia.Diagnostico == Diagnostico.ImpuestoNoAplicadoEnPagoRecaudo;
 		  }
 
 		  /// <summary>
@@ -1518,7 +1518,7 @@ select *
 		  /// </summary>
 		  public static async Task<bool> DiagnosticoProblemaImpuestosRecaudoPago(InconsistenciaContable inconsistencia, DapperContext context)
 		  {
-				if (inconsistencia.Diagnostico == Diagnostico.NINGUNO)
+				if (inconsistencia.Diagnostico == Diagnostico.SinDiagnostico)
 				{
 					 using var dpCx = Cx.CloneOrDefault(context);
 					 var impuestos = await GetImpuestosDocCrucePagorecaudo(inconsistencia, context);
@@ -1533,19 +1533,19 @@ select *
 
 								if (existeEnTablaImp == null)
 								{
-									 inconsistencia.Diagnostico = Diagnostico.PROBLEMA_CON_IMPUESTOS;
+									 inconsistencia.Diagnostico = Diagnostico.ImpuestoNoAplicadoEnPagoRecaudo;
 									 AsignarScriptClonarImpuesto(inconsistencia, impuesto, mov);
 									 break;
 								}
 						  }
-						  if (inconsistencia.Diagnostico != Diagnostico.NINGUNO)
+						  if (inconsistencia.Diagnostico != Diagnostico.SinDiagnostico)
 						  {
 								break;
 						  }
 					 }
 				}
 
-				return inconsistencia.Diagnostico == Diagnostico.PROBLEMA_CON_IMPUESTOS;
+				return inconsistencia.Diagnostico == Diagnostico.ImpuestoNoAplicadoEnPagoRecaudo;
 
 		  }
 

@@ -1,6 +1,7 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Contabilidad;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
 using System.Linq;
 
 namespace EvvaRex.BussinessObjects.Contabilidad
@@ -33,7 +34,7 @@ namespace EvvaRex.BussinessObjects.Contabilidad
                 // When the document legalizes advances, a line crossing an advance-portfolio
                 // document is credited and crossed to that document. Any other line is debited and
                 // keeps the receipt's own cross-reference set above.
-                if (item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce.IntIdModulo == (int)EnumModulos.CarteraAnticipos)
+                if (item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce.IntIdModulo == (int)Modules.CarteraAnticipos)
                 {
                     item.StrIdCrDb = "C";
                     item.StrIdDocContableCruce = ContabFuncs.IdDocCruceContable(item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce); ;

@@ -145,7 +145,7 @@ where c.Id in
                     if (totales < 0)
                     {
                         // Zero net pay is allowed; only a strictly negative balance is reported.
-                        ciclo.EstadoValidar.HandleError(true, Errors.GENERAL_InconsistenciaFlexible, $"El contrato de {contrato.Merlin_Contratos.StrNombreUsuario} no tiene suficiente saldo para estar incluido en este ciclo");
+                        ciclo.EstadoValidar.HandleError(true, Errors.GENERAL_InconsistenciaFlexible, new object[] { $"El contrato de {contrato.Merlin_Contratos.StrNombreUsuario} no tiene suficiente saldo para estar incluido en este ciclo" });
                     }
                 }                
                 // A default DateTime counts as a missing payment date.
@@ -186,7 +186,7 @@ where c.Id in
                     contratosTemplate.Add(new ImportarContratosTemplate
                     {
                         Item = contador,
-                        Genero = TerceroFuncs.IdSexoToDescripcion(datosPaciente.IntIdSexo.GetValueOrDefault()),
+                        Genero = TerceroFuncs.IdSexoToDescripcion(datosPaciente.IntIdSexo.GetValueOrDefault(), ModoSexo.Humanos),
                         TipoIdentificacion = (await Cache.GetAsync<Merlin_Terceros_Tipos_De_Identificacion>(contrato.Merlin_Contratos.IntIdTipoIdentificacion, dpCx)).StrCodigoTipoIdentificacion,
                         NumeroIdentificacion = contrato.Merlin_Contratos.StrNitUsuario,
                         PrimerNombre = contrato.Merlin_Contratos.PrimerNombre,
@@ -426,9 +426,9 @@ where c.Id in
                 {                    
                     // One report per contract, each with its own cycle and contract parameters,
                     // all gathered in a single holder.
-                    var rpt = await AddGenericReport(holder, ReportesEmpresa.FRRP_NominaComprobantesDePago, 0, dpCx);
-                    AddParameter(
-                       AddParameter(
+                    var rpt = await EvvaRex.BussinessObjects.ReportsBO.ReportFuncs.AddGenericReport(holder, ReportesEmpresa.FRRP_NominaComprobantesDePago, 0, dpCx);
+                    EvvaRex.BussinessObjects.ReportsBO.ReportFuncs.AddParameter(
+                       EvvaRex.BussinessObjects.ReportsBO.ReportFuncs.AddParameter(
                            rpt,
                            ParmsAllowed.CodigoCicloNomina,
                            ciclo.NumClaveCiclo),

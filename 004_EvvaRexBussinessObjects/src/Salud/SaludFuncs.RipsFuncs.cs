@@ -347,6 +347,31 @@ order by enc.NumIdCita desc
                     }
 
                     return validable.EstadoValidar;
+
+                    // A link needs a document id and at least one appointment.
+                    bool Validado()
+                    {
+                        validable.HandleError(docId.Length == 0, Errors.GENERAL_RegistroDocNoExiste);
+                        validable.HandleError(ids.Count == 0, Errors.CITAS_NoHayActivadadesSeleccionadasParaFacturar);
+                        return validable.EstadoValidar.IsValid;
+                    }
+
+                    // Every appointment must exist and must not be linked to another invoice; each
+                    // failure is recorded on the validable.
+                    async Task<List<Merlin_Citas_Encabezado>> GetCitasValidasVinculacionAsync()
+                    {
+                        var validas = new List<Merlin_Citas_Encabezado>();
+                        foreach (var id in ids)
+                        {
+                            var cita = await GetInfoCitaByIdAsync(id, dpCx);
+                            validable.HandleError(cita == null, Errors.GENERAL_RegistroDocNoExiste);
+                            if (cita == null) continue;
+                            var facturadaEn = cita.StrIdDocumentoFacturacion?.Trim();
+                            validable.HandleError(!string.IsNullOrEmpty(facturadaEn) && facturadaEn != docId, Errors.CITAS_CitaYaFueFacturada);
+                            validas.Add(cita);
+                        }
+                        return validas;
+                    }
                 }
             }
 

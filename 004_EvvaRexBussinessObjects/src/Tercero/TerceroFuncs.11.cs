@@ -60,7 +60,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         private static async Task AgregarConceptosOpcionalesDelTipoAsync(EvvaRex_NM_Contratos contrato, DapperContext dpCx)
         {
             // --- ALTAS (incluir por defecto) ---
-            List<EvvaRex_NM_Contratos_Conceptos> conceptosActuales = contrato.EvvaRex_NM_Contratos_Conceptos;
+            var conceptosActuales = contrato.EvvaRex_NM_Contratos_Conceptos;
 
             // Only items flagged Opcional are added. Mandatory items of the type are not handled
             // here.
@@ -88,6 +88,17 @@ namespace EvvaRex.BussinessObjects.Tercero
                     await dpCx.InsertAsync(nuevo);
                 }
             }
+        }
+
+        /// <summary>
+        /// Deja los conceptos opcionales de ley del contrato acordes a su tipo actual: retira los del tipo
+        /// anterior cuando el tipo cambió y agrega los del tipo actual que aún no tiene.
+        /// </summary>
+        public static async Task SetConceptosOpcionalesPorContratoAsync(EvvaRex_NM_Contratos contrato, DapperContext context)
+        {
+            await SincronizarConceptosOpcionalesDelTipoAsync(contrato, context);
+            using var dpCx = Cx.Clone(context);
+            await AgregarConceptosOpcionalesDelTipoAsync(contrato, dpCx);
         }
 
         #endregion
@@ -146,7 +157,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 otraDireccion.HandleError(otraDireccion.Direccion.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_DireccionRequiereunValor);
                 otraDireccion.HandleError(otraDireccion.Descripcion.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_PodriasNombrarLaDireccion);
                 // A missing phone is raised as Information rather than an error.
-                otraDireccion.HandleError(otraDireccion.Telefono.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_PodriasAsociarUnTelefonoParaLaDireccion, TipoInconsistencia.Information);
+                otraDireccion.HandleError(otraDireccion.Telefono.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_PodriasAsociarUnTelefonoParaLaDireccion, tipo: TipoInconsistencia.Information);
             }
 
             async Task Update()

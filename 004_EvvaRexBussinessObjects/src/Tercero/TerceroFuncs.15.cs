@@ -84,8 +84,8 @@ namespace EvvaRex.BussinessObjects.Tercero
         public static async Task<Merlin_Terceros_Documentos_Informes> GetDocInformeFrom(decimal idTercero, string idReporteEmpresa, DapperContext context)
         {
             using (var context1 = context.Clone())
-                return await context1.Select<Merlin_Terceros_Documentos_Informes>().WithNoLock().Where<Merlin_Terceros_Documentos_Informes>(x => x.NumIdContratoProveedor == idTercero
-                && x.StrCodigoReporteEmpresa == idReporteEmpresa).FirstOrDefaultAsync<Merlin_Terceros_Documentos_Informes>();
+                return await context1.Select<Merlin_Terceros_Documentos_Informes>().WithNoLock().Where<Merlin_Terceros_Documentos_Informes>(x => x.NumIdTercero == idTercero
+                && x.StrIdDocumento == idReporteEmpresa).FirstOrDefaultAsync<Merlin_Terceros_Documentos_Informes>();
         }
 
         /// <summary>

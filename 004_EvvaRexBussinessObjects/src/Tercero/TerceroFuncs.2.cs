@@ -374,7 +374,7 @@ where NumIdTercero = @NumIdTercero and BitTerceroProveedor = @ModoProveedor
                 var tagsPadre = await parent.GetTagsAsync(context);
                 foreach (var t in tagsPadre)
                 {
-                    await sucursal.AddTagAsync(t.IdTag, context);
+                    await sucursal.AddNew(t.IdTag, context);
                 }
 
                 var tagsHijo = await sucursal.GetTagsAsync(context);
@@ -383,7 +383,7 @@ where NumIdTercero = @NumIdTercero and BitTerceroProveedor = @ModoProveedor
                 var tagsAEliminar = tagsHijo.Where(t => !tagsPadre.Any(p => p.IdTag == t.IdTag));
                 foreach (var t in tagsAEliminar)
                 {
-                    await sucursal.RemoveTagAsync(t.IdTag, context);
+                    await sucursal.RemoveTag((EvvaRexTags)t.IdTag, context);
                 }
             }
         }

@@ -186,7 +186,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 }
 
             contacto.UnLockINPC_Propagation();
-            contacto.RefreshFields();
+            VldFuncs.RefreshFields(contacto);
         }
 
         /// <summary>

@@ -115,7 +115,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                     {
                         // Takes the first sector the query returns as the default. With no sectors
                         // it stays 0 and the check below reports TERCERO_SinSector.
-                        ter.NumIdSector = await dpCx.Select<Merlin_Sectores>(s => s.NumIdSector).FirstOrDefaultAsync();
+                        ter.NumIdSector = await dpCx.Select<Merlin_Sectores>(s => s.NumIdSector).FirstOrDefaultAsync<decimal>();
                     }
                 }
                 catch (Exception)

@@ -182,12 +182,14 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // dropped.
                 contrato.FechaVence = null;
                 contrato.IdentificacionAportante = contrato.IdentificacionAportante2 = contrato.DigitoVerificacionAportante = contrato.DigitoVerificacionAportante2 =
-                    contrato.IdTercero = contrato.IdCargo = contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
+                    contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
                     contrato.IdTipoTrabajador_PilaOperadores = contrato.IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector = contrato.IdSubTipoCotizante_PensionadoAsociadoAFP =
                     contrato.IdDepartamentoLabora = contrato.IdMunicipioLabora = contrato.IdSucursalDelCliente = contrato.IdEntidadPensionAntiguaCajaNacional_FPS =
                     contrato.IdEntidadPensionadoACargo = contrato.IdTipoDeIdentificacion_AportanteSEDE = contrato.IdMunicipio_Residencia_AportanteSECCIONAL = contrato.IdEntidadPagadora_Compartida =
-                    contrato.IdCajaCompensacionCCF = contrato.IdMedioDePago = contrato.IdEntidadFinanciera = contrato.IdTagTipoEmpleado = 
-                    contrato.IdTagSubtipoEmpleado = contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                    contrato.IdCajaCompensacionCCF = contrato.IdEntidadFinanciera = 
+                    contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                contrato.IdTercero = 0;
+                contrato.IdCargo = contrato.IdMedioDePago = contrato.IdTagTipoEmpleado = contrato.IdTagSubtipoEmpleado = 0;
 
                 contrato.AportanteDelSistemaGeneralDePensiones = contrato.EnCargoDeEmpleadorPensionado = false;
 
@@ -211,12 +213,14 @@ namespace EvvaRex.BussinessObjects.Tercero
                     = contrato.BitPensionadoPorVejez = contrato.BitPensionadoTrabajador = contrato.BitPensionadoCompartido = false;
 
                 contrato.IdentificacionAportante = contrato.IdentificacionAportante2 = contrato.DigitoVerificacionAportante = contrato.DigitoVerificacionAportante2 =
-                    contrato.IdTercero = contrato.IdCargo = contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
+                    contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
                     contrato.IdTipoTrabajador_PilaOperadores = contrato.IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector = contrato.IdSubTipoCotizante_PensionadoAsociadoAFP =
                     contrato.IdDepartamentoLabora = contrato.IdMunicipioLabora = contrato.IdSucursalDelCliente = contrato.IdEntidadPensionAntiguaCajaNacional_FPS =
                     contrato.IdEntidadPensionadoACargo = contrato.IdTipoDeIdentificacion_AportanteSEDE = contrato.IdMunicipio_Residencia_AportanteSECCIONAL = contrato.IdEntidadPagadora_Compartida =
-                    contrato.IdCajaCompensacionCCF = contrato.IdMedioDePago = contrato.IdEntidadFinanciera = contrato.IdTagTipoEmpleado =
-                    contrato.IdTagSubtipoEmpleado = contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                    contrato.IdCajaCompensacionCCF = contrato.IdEntidadFinanciera =
+                    contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                contrato.IdTercero = 0;
+                contrato.IdCargo = contrato.IdMedioDePago = contrato.IdTagTipoEmpleado = contrato.IdTagSubtipoEmpleado = 0;
 
                 contrato.AportanteDelSistemaGeneralDePensiones = contrato.EnCargoDeEmpleadorPensionado = false;
 
@@ -239,12 +243,13 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                 contrato.FechaVence = null;
                 contrato.IdentificacionAportante = contrato.IdentificacionAportante2 = contrato.DigitoVerificacionAportante = contrato.DigitoVerificacionAportante2 =
-                    contrato.IdCargo = contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
+                    contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
                     contrato.IdTipoTrabajador_PilaOperadores = contrato.IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector = contrato.IdSubTipoCotizante_PensionadoAsociadoAFP =
                     contrato.IdDepartamentoLabora = contrato.IdMunicipioLabora = contrato.IdSucursalDelCliente = contrato.IdEntidadPensionAntiguaCajaNacional_FPS =
                     contrato.IdEntidadPensionadoACargo = contrato.IdTipoDeIdentificacion_AportanteSEDE = contrato.IdMunicipio_Residencia_AportanteSECCIONAL = contrato.IdEntidadPagadora_Compartida =
-                    contrato.IdCajaCompensacionCCF = contrato.IdMedioDePago = contrato.IdEntidadFinanciera = contrato.IdTagTipoEmpleado =
-                    contrato.IdTagSubtipoEmpleado = contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                    contrato.IdCajaCompensacionCCF = contrato.IdEntidadFinanciera =
+                    contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                contrato.IdCargo = contrato.IdMedioDePago = contrato.IdTagTipoEmpleado = contrato.IdTagSubtipoEmpleado = 0;
 
                 contrato.AportanteDelSistemaGeneralDePensiones = contrato.EnCargoDeEmpleadorPensionado = false;
 
@@ -267,12 +272,13 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                 contrato.FechaVence = null;
                 contrato.IdentificacionAportante = contrato.IdentificacionAportante2 = contrato.DigitoVerificacionAportante = contrato.DigitoVerificacionAportante2 =
-                    contrato.IdCargo = contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
+                    contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
                     contrato.IdTipoTrabajador_PilaOperadores = contrato.IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector = contrato.IdSubTipoCotizante_PensionadoAsociadoAFP =
                     contrato.IdDepartamentoLabora = contrato.IdMunicipioLabora = contrato.IdSucursalDelCliente = contrato.IdEntidadPensionAntiguaCajaNacional_FPS =
                     contrato.IdEntidadPensionadoACargo = contrato.IdTipoDeIdentificacion_AportanteSEDE = contrato.IdMunicipio_Residencia_AportanteSECCIONAL = contrato.IdEntidadPagadora_Compartida =
-                    contrato.IdCajaCompensacionCCF = contrato.IdMedioDePago = contrato.IdEntidadFinanciera = contrato.IdTagTipoEmpleado =
-                    contrato.IdTagSubtipoEmpleado = contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                    contrato.IdCajaCompensacionCCF = contrato.IdEntidadFinanciera =
+                    contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                contrato.IdCargo = contrato.IdMedioDePago = contrato.IdTagTipoEmpleado = contrato.IdTagSubtipoEmpleado = 0;
 
                 contrato.AportanteDelSistemaGeneralDePensiones = contrato.EnCargoDeEmpleadorPensionado = false;
 
@@ -297,12 +303,13 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                 contrato.FechaVence = null;
                 contrato.IdentificacionAportante = contrato.IdentificacionAportante2 = contrato.DigitoVerificacionAportante = contrato.DigitoVerificacionAportante2 =
-                    contrato.IdCargo = contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
+                    contrato.IdEntidadPrestadoraSaludEPS = contrato.IdEntidadAdminsitraCesantiasAFP = contrato.IdEntidadAdministraPensionAFP =
                     contrato.IdTipoTrabajador_PilaOperadores = contrato.IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector = contrato.IdSubTipoCotizante_PensionadoAsociadoAFP =
                     contrato.IdDepartamentoLabora = contrato.IdMunicipioLabora = contrato.IdSucursalDelCliente = contrato.IdEntidadPensionAntiguaCajaNacional_FPS =
                     contrato.IdEntidadPensionadoACargo = contrato.IdTipoDeIdentificacion_AportanteSEDE = contrato.IdMunicipio_Residencia_AportanteSECCIONAL = contrato.IdEntidadPagadora_Compartida =
-                    contrato.IdCajaCompensacionCCF = contrato.IdMedioDePago = contrato.IdEntidadFinanciera = contrato.IdTagTipoEmpleado =
-                    contrato.IdTagSubtipoEmpleado = contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                    contrato.IdCajaCompensacionCCF = contrato.IdEntidadFinanciera =
+                    contrato.IdAdminsitradoraRiesgosLabARL = contrato.IdTagClaseDeRiesgo = null;
+                contrato.IdCargo = contrato.IdMedioDePago = contrato.IdTagTipoEmpleado = contrato.IdTagSubtipoEmpleado = 0;
 
                 contrato.AportanteDelSistemaGeneralDePensiones = contrato.EnCargoDeEmpleadorPensionado = false;
 

@@ -255,7 +255,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             if (id == 0)
                 return "N/A";
 
-            if (modo == ModoSexo.Humano)
+            if (modo == ModoSexo.Humanos)
             {
                 // Id 1 maps to the female word and any other non-zero id to the male word; 0 means
                 // not applicable.

@@ -34,8 +34,8 @@ namespace EvvaRex.BussinessObjects.Tercero
 			{
 				Context = context,
 				Name = "Tercero",
-				ItemExists = ItemExists,
-				SearchElementParms = SearchFuncs.GetStadardPerson(SearchFuncs.GetSearchPersonParms(context, new RolDelTercero[1])),				
+				ItemExists = ExisteYo,
+				SearchElementParms = SearchFuncs.GetStadardPerson(SearchFuncs.GetSearchPersonParms(context, new RolDelTercero[1], null, null)),				
 				FeaturedElement = null,
 				FeaturesControl = ControlDeOpcionesTercero,
 				Features = new ObservableCollection<IFeature<Merlin_Contratos>>()

@@ -94,7 +94,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             set.Add(new ValidationItem<Merlin_Contratos>(107, ClasificationData, NameReaderExtensions.GetMemberNames(c, m => new { m.PrimerNombre, m.BitCliente, m.BitProveedor, m.BitEmpleado, m.BitVendedor, m.BitPaciente, m.BitAseguradora, m.BitEnteGubernamental, m.BitOtros })));
             set.Add(new ValidationItem<Merlin_Contratos>(108, ValidarSector, NameReaderExtensions.GetMemberNames(c, m => new { m.NumIdSector })));
             set.Add(new ValidationItem<Merlin_Contratos>(109, ZonaPostal, NameReaderExtensions.GetMemberNames(c, m => new { m.PostalZone })));
-            set.Add(new ValidationItem<Merlin_Contratos>(110, ActivarInactivar, NameReaderExtensions.GetMemberNames(c, m => new { m.TerceroInactivo, m.TerceroInactivoRazonActual })));
+            set.Add(new ValidationItem<Merlin_Contratos>(110, StatusTerChanged, NameReaderExtensions.GetMemberNames(c, m => new { m.TerceroInactivo, m.TerceroInactivoRazonActual })));
             set.Add(new ValidationItem<Merlin_Contratos>(111, ValidarEtiquetas, NameReaderExtensions.GetMemberNames(c, m => new { m.BitCliente, m.BitEmpleado })));
             set.Add(new ValidationItem<Merlin_Contratos>(112, ContractData, NameReaderExtensions.GetMemberNames(c, m => new { m.BitCliente, m.BitEmpleado, m.BitEsContrato, m.BitProveedor })));
             set.Add(new ValidationItem<Merlin_Contratos>(113, ValidarInfoContacto, NameReaderExtensions.GetMemberNames(c, m => new { m.StrEmail, m.StrTelefono, m.StrTeleFonoMoviltercero })));
@@ -122,7 +122,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             ValidationSet.Add(new ValidationItem<Merlin_Contratos>(201, CustomerValidation, NameReaderExtensions.GetMemberNames(c, m => new { m.BitCliente, m.IntIdListaPrecios, m.IntIdConceptoTransaccionalVentas })));
             // The branch check keyed on StrAliasNitTercero is shared with the supplier set and
             // reported there under code 302.
-            ValidationSet.Add(new ValidationItem<Merlin_Contratos>(202, VldSucursal, NameReaderExtensions.GetMemberNames(c, m => new { m.StrAliasNitTercero })));
+            ValidationSet.Add(new ValidationItem<Merlin_Contratos>(202, ValidateTerceroAliasBeforeSaveAsync, NameReaderExtensions.GetMemberNames(c, m => new { m.StrAliasNitTercero })));
             return ValidationSet;
         }
         /// <summary>
@@ -134,7 +134,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             // This rule lists the sales transaction concept and the price list as well as the
             // supplier flag.
             ValidationSet.Add(new ValidationItem<Merlin_Contratos>(301, ProviderValidation, NameReaderExtensions.GetMemberNames(c, m => new { m.BitProveedor, m.IntIdListaPrecios, m.IntIdConceptoTransaccionalVentas })));
-            ValidationSet.Add(new ValidationItem<Merlin_Contratos>(302, VldSucursal, NameReaderExtensions.GetMemberNames(c, m => new { m.StrAliasNitTercero })));
+            ValidationSet.Add(new ValidationItem<Merlin_Contratos>(302, ValidateTerceroAliasBeforeSaveAsync, NameReaderExtensions.GetMemberNames(c, m => new { m.StrAliasNitTercero })));
             return ValidationSet;
         }
     }

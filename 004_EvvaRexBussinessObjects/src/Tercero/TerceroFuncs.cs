@@ -34,9 +34,9 @@ namespace EvvaRex.BussinessObjects.Tercero
 					await tercero.RemoveTagsByGroup(EvvaRexTagsGroups.FACETipoDocumentoIdentidadDS, dpCx);
 					await tercero.RemoveTagsByGroup(EvvaRexTagsGroups.FACEDVE, dpCx);
 
-					await tercero.AddTag(FACETipoResponsabilidad.NoResponsable);
-					await tercero.AddTag(FACERegimenFiscal.NoResponsableDeIva);
-					await tercero.AddTag(FACETiposImpuestosImpuestosPartyTaxScheme.NoAplica);
+					await tercero.AddNew(FACETipoResponsabilidad.NoResponsable, context: dpCx);
+					await tercero.AddNew(FACERegimenFiscal.NoResponsableDeIva, context: dpCx);
+					await tercero.AddNew(FACETiposImpuestosImpuestosPartyTaxScheme.NoAplica, context: dpCx);
 				}
 			}
 		}
@@ -120,7 +120,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 			return person;
 		}
 
-		public static async Task AsignarNumeroDeContrato(Merlin_Contratos person, DapperContext dpCx)
+		public static async Task AsignarNumeroDeContrato(this Merlin_Contratos person, DapperContext dpCx)
 		{
 			var externalNumber = await FacturaElectronicaTerceroExtensions.GetExternalNumber(dpCx);
 			// When no external number is available, NumContratoNumero keeps whatever value it
@@ -128,7 +128,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 			// assigned.
 			if (externalNumber != null)
 			{
-				person.NumContratoNumero = externalNumber;
+				person.NumContratoNumero = externalNumber.Value;
 				person.ObservacionGestion = $"{person.ObservacionGestion}[AsignarNumeroDeContrato]";
 			}
 		}

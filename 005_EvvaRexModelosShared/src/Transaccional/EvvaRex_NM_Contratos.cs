@@ -507,5 +507,99 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
             get => _Etiquetas; set { SetProperty(ref _Etiquetas, value); }
         }
+
+        // PILA / electronic-payroll data of the contract that TerceroFuncs.ValidarTipoContrato clears by contract type
+        private bool _AportanteDelSistemaGeneralDePensiones;
+        public bool AportanteDelSistemaGeneralDePensiones { get => _AportanteDelSistemaGeneralDePensiones; set => SetProperty(ref _AportanteDelSistemaGeneralDePensiones, value); }
+        private bool _EnCargoDeEmpleadorPensionado;
+        public bool EnCargoDeEmpleadorPensionado { get => _EnCargoDeEmpleadorPensionado; set => SetProperty(ref _EnCargoDeEmpleadorPensionado, value); }
+        private bool _BitContratoTerminadoInformePatronal;
+        public bool BitContratoTerminadoInformePatronal { get => _BitContratoTerminadoInformePatronal; set => SetProperty(ref _BitContratoTerminadoInformePatronal, value); }
+        private bool _BitFondoSolidaridadSubsistencia;
+        public bool BitFondoSolidaridadSubsistencia { get => _BitFondoSolidaridadSubsistencia; set => SetProperty(ref _BitFondoSolidaridadSubsistencia, value); }
+        private bool _BitPensionadoCompartido;
+        public bool BitPensionadoCompartido { get => _BitPensionadoCompartido; set => SetProperty(ref _BitPensionadoCompartido, value); }
+        private bool _BitPensionadoPorVejez;
+        public bool BitPensionadoPorVejez { get => _BitPensionadoPorVejez; set => SetProperty(ref _BitPensionadoPorVejez, value); }
+        private bool _BitPensionadoTrabajador;
+        public bool BitPensionadoTrabajador { get => _BitPensionadoTrabajador; set => SetProperty(ref _BitPensionadoTrabajador, value); }
+        private bool _BitVendedorComisionista;
+        public bool BitVendedorComisionista { get => _BitVendedorComisionista; set => SetProperty(ref _BitVendedorComisionista, value); }
+        private bool _Cotiza_FondoSolidaridadPensional;
+        public bool Cotiza_FondoSolidaridadPensional { get => _Cotiza_FondoSolidaridadPensional; set => SetProperty(ref _Cotiza_FondoSolidaridadPensional, value); }
+        private decimal? _IdentificacionAportante;
+        public decimal? IdentificacionAportante { get => _IdentificacionAportante; set => SetProperty(ref _IdentificacionAportante, value); }
+        private decimal? _IdentificacionAportante2;
+        public decimal? IdentificacionAportante2 { get => _IdentificacionAportante2; set => SetProperty(ref _IdentificacionAportante2, value); }
+        private decimal? _DigitoVerificacionAportante;
+        public decimal? DigitoVerificacionAportante { get => _DigitoVerificacionAportante; set => SetProperty(ref _DigitoVerificacionAportante, value); }
+        private decimal? _DigitoVerificacionAportante2;
+        public decimal? DigitoVerificacionAportante2 { get => _DigitoVerificacionAportante2; set => SetProperty(ref _DigitoVerificacionAportante2, value); }
+        private decimal? _IdTipoTrabajador_PilaOperadores;
+        public decimal? IdTipoTrabajador_PilaOperadores { get => _IdTipoTrabajador_PilaOperadores; set => SetProperty(ref _IdTipoTrabajador_PilaOperadores, value); }
+        private decimal? _IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector;
+        public decimal? IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector { get => _IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector; set => SetProperty(ref _IdTipoCotizanteJubilado_FondoPensionesEmpleadosSector, value); }
+        private decimal? _IdSubTipoCotizante_PensionadoAsociadoAFP;
+        public decimal? IdSubTipoCotizante_PensionadoAsociadoAFP { get => _IdSubTipoCotizante_PensionadoAsociadoAFP; set => SetProperty(ref _IdSubTipoCotizante_PensionadoAsociadoAFP, value); }
+        private decimal? _IdDepartamentoLabora;
+        public decimal? IdDepartamentoLabora { get => _IdDepartamentoLabora; set => SetProperty(ref _IdDepartamentoLabora, value); }
+        private decimal? _IdMunicipioLabora;
+        public decimal? IdMunicipioLabora { get => _IdMunicipioLabora; set => SetProperty(ref _IdMunicipioLabora, value); }
+        private decimal? _IdSucursalDelCliente;
+        public decimal? IdSucursalDelCliente { get => _IdSucursalDelCliente; set => SetProperty(ref _IdSucursalDelCliente, value); }
+        private decimal? _IdEntidadPensionAntiguaCajaNacional_FPS;
+        public decimal? IdEntidadPensionAntiguaCajaNacional_FPS { get => _IdEntidadPensionAntiguaCajaNacional_FPS; set => SetProperty(ref _IdEntidadPensionAntiguaCajaNacional_FPS, value); }
+        private decimal? _IdEntidadPensionadoACargo;
+        public decimal? IdEntidadPensionadoACargo { get => _IdEntidadPensionadoACargo; set => SetProperty(ref _IdEntidadPensionadoACargo, value); }
+        private decimal? _IdTipoDeIdentificacion_AportanteSEDE;
+        public decimal? IdTipoDeIdentificacion_AportanteSEDE { get => _IdTipoDeIdentificacion_AportanteSEDE; set => SetProperty(ref _IdTipoDeIdentificacion_AportanteSEDE, value); }
+        private decimal? _IdMunicipio_Residencia_AportanteSECCIONAL;
+        public decimal? IdMunicipio_Residencia_AportanteSECCIONAL { get => _IdMunicipio_Residencia_AportanteSECCIONAL; set => SetProperty(ref _IdMunicipio_Residencia_AportanteSECCIONAL, value); }
+        private decimal? _IdEntidadPagadora_Compartida;
+        public decimal? IdEntidadPagadora_Compartida { get => _IdEntidadPagadora_Compartida; set => SetProperty(ref _IdEntidadPagadora_Compartida, value); }
+        private decimal? _IdTagClaseDeRiesgo;
+        public decimal? IdTagClaseDeRiesgo { get => _IdTagClaseDeRiesgo; set => SetProperty(ref _IdTagClaseDeRiesgo, value); }
+        private decimal? _PorcentajePagoEps;
+        public decimal? PorcentajePagoEps { get => _PorcentajePagoEps; set => SetProperty(ref _PorcentajePagoEps, value); }
+        private decimal? _PorcentajePagoARL;
+        public decimal? PorcentajePagoARL { get => _PorcentajePagoARL; set => SetProperty(ref _PorcentajePagoARL, value); }
+        private decimal? _PorcentajeTrabajadorDependiente;
+        public decimal? PorcentajeTrabajadorDependiente { get => _PorcentajeTrabajadorDependiente; set => SetProperty(ref _PorcentajeTrabajadorDependiente, value); }
+        private string _NumeroCuenta;
+        public string NumeroCuenta { get => _NumeroCuenta; set => SetProperty(ref _NumeroCuenta, value); }
+        private string _NumeroSena;
+        public string NumeroSena { get => _NumeroSena; set => SetProperty(ref _NumeroSena, value); }
+        private string _AreaTrabajo;
+        public string AreaTrabajo { get => _AreaTrabajo; set => SetProperty(ref _AreaTrabajo, value); }
+        private string _IdentificacionPensionadoEmpleadorPension;
+        public string IdentificacionPensionadoEmpleadorPension { get => _IdentificacionPensionadoEmpleadorPension; set => SetProperty(ref _IdentificacionPensionadoEmpleadorPension, value); }
+        private string _PrimerNombrePensionadoEmpleadorPension;
+        public string PrimerNombrePensionadoEmpleadorPension { get => _PrimerNombrePensionadoEmpleadorPension; set => SetProperty(ref _PrimerNombrePensionadoEmpleadorPension, value); }
+        private string _SegundoNombrePensionadoEmpleadorPension;
+        public string SegundoNombrePensionadoEmpleadorPension { get => _SegundoNombrePensionadoEmpleadorPension; set => SetProperty(ref _SegundoNombrePensionadoEmpleadorPension, value); }
+        private string _PrimerApellidoPensionadoEmpleadorPension;
+        public string PrimerApellidoPensionadoEmpleadorPension { get => _PrimerApellidoPensionadoEmpleadorPension; set => SetProperty(ref _PrimerApellidoPensionadoEmpleadorPension, value); }
+        private string _SegundoApellidoPensionadoEmpleadorPension;
+        public string SegundoApellidoPensionadoEmpleadorPension { get => _SegundoApellidoPensionadoEmpleadorPension; set => SetProperty(ref _SegundoApellidoPensionadoEmpleadorPension, value); }
+        private string _TipoIdentificacionPensionadoEmpleadorPension;
+        public string TipoIdentificacionPensionadoEmpleadorPension { get => _TipoIdentificacionPensionadoEmpleadorPension; set => SetProperty(ref _TipoIdentificacionPensionadoEmpleadorPension, value); }
+        private string _TelefonoPensionadoPensionado;
+        public string TelefonoPensionadoPensionado { get => _TelefonoPensionadoPensionado; set => SetProperty(ref _TelefonoPensionadoPensionado, value); }
+        private string _DireccionPensionadoPensionado;
+        public string DireccionPensionadoPensionado { get => _DireccionPensionadoPensionado; set => SetProperty(ref _DireccionPensionadoPensionado, value); }
+        private string _MotivosTerminacionContrato;
+        public string MotivosTerminacionContrato { get => _MotivosTerminacionContrato; set => SetProperty(ref _MotivosTerminacionContrato, value); }
+        private string _LugarResidenciaPensionadoPensionado;
+        public string LugarResidenciaPensionadoPensionado { get => _LugarResidenciaPensionadoPensionado; set => SetProperty(ref _LugarResidenciaPensionadoPensionado, value); }
+        private string _EmailPensionadoPensionado;
+        public string EmailPensionadoPensionado { get => _EmailPensionadoPensionado; set => SetProperty(ref _EmailPensionadoPensionado, value); }
+        private string _NumeroContratoAnterior;
+        public string NumeroContratoAnterior { get => _NumeroContratoAnterior; set => SetProperty(ref _NumeroContratoAnterior, value); }
+        private int _DiasPreaviso;
+        public int DiasPreaviso { get => _DiasPreaviso; set => SetProperty(ref _DiasPreaviso, value); }
+        private int _NumeroMesesPreaviso;
+        public int NumeroMesesPreaviso { get => _NumeroMesesPreaviso; set => SetProperty(ref _NumeroMesesPreaviso, value); }
+        private int _RecursoDestinadoInvestigacion;
+        public int RecursoDestinadoInvestigacion { get => _RecursoDestinadoInvestigacion; set => SetProperty(ref _RecursoDestinadoInvestigacion, value); }
     }
 }

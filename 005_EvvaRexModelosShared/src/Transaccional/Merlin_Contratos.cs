@@ -2329,5 +2329,9 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
         }
 
         #endregion
+
+        // Notes that processes append to the third party's record (e.g. "[AsignarNumeroDeContrato]").
+        private string _ObservacionGestion;
+        public string ObservacionGestion { get => _ObservacionGestion; set => SetProperty(ref _ObservacionGestion, value); }
     }
 } // END NAMESPACE

@@ -237,5 +237,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
             }
         }
+
+        private Merlin_Geo_Ubicaciones_Tipos _Merlin_Geo_Ubicaciones_TipoCOP;
+
+        /// <summary>Type of the location; TerceroFuncs gives every loaded contract's location one.</summary>
+        [Ignore]
+        public virtual Merlin_Geo_Ubicaciones_Tipos Merlin_Geo_Ubicaciones_TipoCOP
+        {
+            get => _Merlin_Geo_Ubicaciones_TipoCOP;
+            set => SetProperty(ref _Merlin_Geo_Ubicaciones_TipoCOP, value);
+        }
     }
 }
