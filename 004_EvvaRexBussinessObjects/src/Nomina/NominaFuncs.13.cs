@@ -90,14 +90,14 @@ namespace EvvaRex.BussinessObjects.Nomina
                 AltoRiesgoPension = item.AltoRiesgoPension,      // Trab. alto riesgo pensional   (ítem 40)
             };
 
-            await TerceroFuncs.ValidateContratoNomina(tercero, contrato, cxApp);
+            await TerceroFuncs.ValidateContratoNomina(tercero, contrato, cxApp, VldConstants.ValidateAll);
 
             // An Id other than 0 is taken to mean that validation saved the contract; only then
             // are the dependent concepts added.
             if (contrato.Id != 0)
             {
                 // conceptos dependientes
-                await Terceros_Contratos_Conceptos_InsertarAsync(contrato, item);
+                await CrearAusentismoProgramadoDesdeImportacionAsync(contrato, item, cxApp, cxApp);
             }
         }
 
@@ -146,7 +146,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 else
                     tmpTemplate.DetalleNomina = detalle.Where(x => x.IdContrato == tmpTemplate.Contrato.Id).ToList();
 
-                PrepararPlantillaNomina(tmpTemplate);
+                LlenarTemplateNomina(tmpTemplate);
 
                 // Change handlers are attached only in interactive mode, so batch runs do not
                 // recalculate on each property change.
@@ -199,7 +199,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         {
             if (AplicaConceptoSalud(t))
             {
-                EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(ConceptosNominaSys.Salud, (DapperContext)t.Context);
+                EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.Salud, (DapperContext)t.Context);
 
                 // Part-time workers pay the employee percentage on their actual base, while other
                 // workers go through the base-or-minimum rule.
@@ -211,7 +211,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 registro.Porcentaje = registro.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleado;
                 t.ValorEPS = registro.Valor;
 
-                await GuardarRegistroAsync(registro);
+                await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
             }
         }
 
@@ -248,13 +248,13 @@ namespace EvvaRex.BussinessObjects.Nomina
                 if (!existepension.Opcional
                     || t.Contrato.EvvaRex_NM_Contratos_Conceptos.Where(x => x.IdConcepto == (int)ConceptosNominaSys.Pension).FirstOrDefault().Activo)
                 {
-                    EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(ConceptosNominaSys.Pension, (DapperContext)t.Context);
+                    EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.Pension, (DapperContext)t.Context);
 
                     registro.Valor = await AplicarPorcentajeEmpleadoConBaseOMinimo(t.Contrato, t.BaseSeguridadSocial, registro.EvvaRex_NM_ConceptosDeNomina, (DapperContext)t.Context);
                     registro.Porcentaje = registro.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleado;
                     t.ValorPension = registro.Valor;
 
-                    await GuardarRegistroAsync(registro);
+                    await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
                 }
             }
         }
@@ -269,7 +269,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // context.
             using (DapperContext dpCx = Cx.Clone((DapperContext)t.Context))
             {
-                EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(ConceptosNominaSys.Salud, (DapperContext)t.Context);
+                EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.Salud, (DapperContext)t.Context);
 
                 if (registro != null)
                     await dpCx.DeleteAsync<EvvaRex_NM_Nomina>(registro);
@@ -278,7 +278,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // pension removal below does the same.
                 t.DetalleNomina.Remove(registro);
 
-                registro = await GetDetalleNominaPorConceptoAsync(ConceptosNominaSys.Pension, (DapperContext)t.Context);
+                registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.Pension, (DapperContext)t.Context);
 
                 t.DetalleNomina.Remove(registro);
 
@@ -304,8 +304,8 @@ namespace EvvaRex.BussinessObjects.Nomina
                 {
                     // The range is picked from the monthly salary, but the percentage is then
                     // applied to the social security base.
-                    EvvaRex_NM_TablaRangosPorItem rangoFondoSP = await GetRangoFondoSolidaridadAsync(salarioMinimo, salarioBase, dpCx);
-                    EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(ConceptosNominaSys.FondoSolidaridadPensional, dpCx);
+                    EvvaRex_NM_TablaRangosPorItem rangoFondoSP = await new SalarioFondoScope { salarioMinimo = salarioMinimo, salarioBase = salarioBase, fondoScope = new FondoSPScope { dpCx = dpCx, liteScope = new LiteTemplateScope { t = t } } }.GetRangoFondoSPAsync();
+                    EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.FondoSolidaridadPensional, dpCx);
 
                     registro.Valor = AplicarPorcentaje(t.BaseSeguridadSocial, rangoFondoSP.PorcentajeEmpleado);
                     // The stored percentage is the concept's PorcentajeEmpleado, not the range
@@ -313,16 +313,16 @@ namespace EvvaRex.BussinessObjects.Nomina
                     registro.Porcentaje = registro.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleado;
                     t.ValorFondoSP = registro.Valor;
 
-                    await GuardarRegistroAsync(registro);
+                    await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
                 }
-                else if (ExisteDetalleNominaPorConcepto(ConceptosNominaSys.FondoSolidaridadPensional, dpCx))
+                else if (new LiteTemplateScope { t = t }.ExisteConcepto(ConceptosNominaSys.FondoSolidaridadPensional, dpCx))
                 {
-                    EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(ConceptosNominaSys.FondoSolidaridadPensional, dpCx);
+                    EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.FondoSolidaridadPensional, dpCx);
 
                     registro.Valor = 0;
                     t.ValorFondoSP = 0;
 
-                    await GuardarRegistroAsync(registro);
+                    await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
                 }
             }
         }
@@ -335,7 +335,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             decimal valor = Math.Round(horas * t.SalarioBasicoHora, 0);
 
             // registro de nómina
-            EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(concepto, (DapperContext)t.Context);
+            EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(concepto, (DapperContext)t.Context);
 
             registro.CantidadHoras = horas;
             registro.Valor = valor;
@@ -364,22 +364,22 @@ namespace EvvaRex.BussinessObjects.Nomina
                     break;
             }
 
-            await GuardarRegistroAsync(registro);
+            await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
         }
 
         static async Task ValorSaludAsync(NominaLiteTemplate t, ConceptosNominaSys concepto, decimal valor)
         {
-            EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(concepto, (DapperContext)t.Context);
+            EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(concepto, (DapperContext)t.Context);
             registro.Valor = valor;
 
-            await GuardarRegistroAsync(registro);
+            await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
         }
 
 
         static async Task HorasEmpleadorAsync(NominaLiteTemplate t, ConceptosNominaSys concepto, decimal horas)
         {
             // regsitro de nómina
-            EvvaRex_NM_Nomina registro = await GetDetalleNominaPorConceptoAsync(concepto, (DapperContext)t.Context);
+            EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(concepto, (DapperContext)t.Context);
 
             registro.CantidadHoras = horas;
             registro.Porcentaje = registro.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleador;
@@ -400,7 +400,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     break;
             }
 
-            await GuardarRegistroAsync(registro);
+            await new LiteTemplateScope { t = t }.CreaODesapareceConceptoAsync(registro);
         }
     }
 }

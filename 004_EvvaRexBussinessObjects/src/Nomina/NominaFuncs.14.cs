@@ -18,7 +18,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         {
             internal async Task CreaODesapareceConcepto(ConceptosNominaSys concepto, decimal horas)
             {
-                EvvaRex_NM_Nomina? registro = await GetCrearConcepto(concepto, t.Context!);
+                EvvaRex_NM_Nomina? registro = await GetCrearConcepto(concepto, (DapperContext)t.Context!);
                 registro.CantidadHoras = horas;
                 registro.Porcentaje = registro.EvvaRex_NM_ConceptosDeNomina.PorcentajeEmpleador;
                 // Employer percentage is applied as a surcharge on the base hourly pay. For
@@ -49,12 +49,12 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // Common incapacity has its own calculation. Both labor and professional
                 // incapacity share the other one.
                 var tResultCalculoIncapacidad = concepto == ConceptosNominaSys.DiasIncapComun ?
-                    await NominaFuncs.GetValorIncapacidadComun(t.Contrato, dias, t.Context!) :
-                    await NominaFuncs.GetValorIncapacidadLaboralOProfesional(t.Contrato, dias, t.Context!);
-                EvvaRex_NM_Nomina registro = await GetCrearConcepto(concepto, t.Context!);
+                    await NominaFuncs.GetValorIncapacidadComun(t.Contrato, dias, (DapperContext)t.Context!) :
+                    await NominaFuncs.GetValorIncapacidadLaboralOProfesional(t.Contrato, dias, (DapperContext)t.Context!);
+                EvvaRex_NM_Nomina registro = await GetCrearConcepto(concepto, (DapperContext)t.Context!);
                 registro.CantidadDias = dias;
                 registro.MinutosCalculados = tResultCalculoIncapacidad.Minutos;
-                registro.Valor = tResultCalculoIncapacidad.Valor;
+                registro.Valor = tResultCalculoIncapacidad.ValorNomina;
                 // Hours are derived from days. For example, 3 days × 8 hours per day = 24 hours.
                 registro.CantidadHoras = dias * t.HorasDia;
                 switch (concepto)
@@ -75,7 +75,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             internal async Task CreaODesapareceConcepto(ConceptosNominaSys concepto, decimal dias, decimal valor)
             {
-                EvvaRex_NM_Nomina? registro = await GetCrearConcepto(concepto, t.Context!);
+                EvvaRex_NM_Nomina? registro = await GetCrearConcepto(concepto, (DapperContext)t.Context!);
                 registro.CantidadDias = dias;
                 // Zero days forces a zero value, so CreaODesapareceConceptoAsync deletes the line
                 // whatever value was passed in.
@@ -114,7 +114,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             internal async Task CreaODesapareceConceptoAsync(EvvaRex_NM_Nomina registro)
             {
-                using DapperContext dpCx = QtoCx.Clone(t.Context!);
+                using DapperContext dpCx = QtoCx.Clone((DapperContext)t.Context!);
                 // A zero or negative value removes the line, both from the database and from
                 // DetalleNomina. A concept that drops to nothing therefore disappears rather than
                 // being kept at 0.
@@ -131,7 +131,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     // other Id is updated in place.
                     if (registro.Id == 0)
                         await dpCx.InsertAsync(registro);
-                    else await dpCx.UpdateAsync(registro, skipValues: null);
+                    else await dpCx.UpdateAsync(registro);
                 }
             }
 

@@ -54,7 +54,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     Fecha = registro.FechaRegistro.TruncTime().ToAnsiPlain(),
                     registro.ImportedDate,
                 })).FirstOrDefault();
-                registro.EstadoValidar.HandleError(existe != null, Errors.NOMINA_ControlDeAccesoImportarDuplicado, existe?.ImportedDate, ter.StrNitUsuario.Trim() + ":" + ter.StrNombreUsuario.Trim(), registro?.FechaRegistro);
+                registro.EstadoValidar.HandleError(existe != null, Errors.NOMINA_ControlDeAccesoImportarDuplicado, new object[] { existe?.ImportedDate, ter.StrNitUsuario.Trim() + ":" + ter.StrNombreUsuario.Trim(), registro?.FechaRegistro });
                 return registro.EstadoValidar.HasError(Errors.NOMINA_ControlDeAccesoImportarDuplicado);
             }
         }
@@ -72,7 +72,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     // and a last punch at 08:00, any punch from 07:55 to 08:05 inclusive is
                     // rejected.
                     regDuplicado = (Math.Abs((maxTimeRegistro.Value - registro.FechaRegistro).TotalMinutes) <= numMinTiempoRegistroRepetido);
-                    registro.EstadoValidar.HandleError(regDuplicado, Errors.NOMINA_NoSePuedeProcesarControlAccesoDuplicado, numMinTiempoRegistroRepetido);
+                    registro.EstadoValidar.HandleError(regDuplicado, Errors.NOMINA_NoSePuedeProcesarControlAccesoDuplicado, new object[] { numMinTiempoRegistroRepetido });
                 }
             }
             return regDuplicado;
@@ -231,7 +231,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 foreach (var cedula in cedulas.ToList())
                 {
                     progreso.ActualizarProgreso(cedula);
-                    validable.EstadoValidar.HandleError((await cedula.GetByIdentificacionAsync(dpCx)) == null, Errors.TERCERO_NoExisteIdentificacion, cedula);
+                    validable.EstadoValidar.HandleError((await TerceroFuncs.GetByIdentificacionAsync(cedula, dpCx)) == null, Errors.TERCERO_NoExisteIdentificacion, new object[] { cedula });
                 }
             }
         }

@@ -80,7 +80,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         var moduloExiste = await GetModuloAsync(grupo.Id, dpCx) ?? throw new Exception("No se pudo obtener el modulo de seguridad");
                         existe = new segu_objetos_principales
                         {
-                            ObpId = (await dpCx.SelectMax<segu_objetos_principales>(x => x.ObpId).FirstOrDefaultAsync()) + 1,
+                            ObpId = (await dpCx.SelectMax<segu_objetos_principales>(x => x.ObpId).FirstOrDefaultAsync<decimal>()) + 1,
                             //En "ObpModulo" la abreviura del modulo raíz
                             ObpModulo = "EVVAREX!",
                             //e ObpNombre el nombre del grupo
@@ -113,9 +113,9 @@ namespace EvvaRex.BussinessObjects.Seguridad
                                 var fullpath = $"{grupo.Modulo}.{flag}";
                                 // The flag's identity in segu_objetos is "Modulo.FlagName". It is
                                 // registered only when no row has that full path.
-                                var registrado = await (from x in dpCx.SelectCount<segu_objetos>().WithNoLock()
-                                                        where x.ObjFullPath == fullpath
-                                                        select x).FirstOrDefaultAsync();
+                                var registrado = await dpCx.SelectCount<segu_objetos>().WithNoLock()
+                                                        .Where(x => x.ObjFullPath == fullpath)
+                                                        .FirstOrDefaultAsync<int>();
                                 if (registrado == 0)
                                 {
                                     await RegistrarFlagProcesoAsync(flag, grupo, true, context);
@@ -142,9 +142,9 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     var fullpath = $"{grupo.Modulo}.{method}";
                     var estado = new EstadoProceso(fullpath);
                     var objPpalId = await SeguFuncs.GetIdObjetoPrincipalAsync(grupo, dpCx);
-                    var objRef = await (from o in dpCx.Select<segu_objetos>(x => x.ObjFullPath).WithNoLock()
-                                        where o.ObjFullPath == fullpath
-                                        select o.ObjFullPath).FirstOrDefaultAsync();
+                    var objRef = await dpCx.Select<segu_objetos>(x => x.ObjFullPath).WithNoLock()
+                                        .Where(o => o.ObjFullPath == fullpath)
+                                        .FirstOrDefaultAsync<string>();
                     // A new object is only inserted when the principal object id is positive and
                     // the full path is not yet stored. Any other case is reported as an
                     // inconsistency and nothing is written.
@@ -152,7 +152,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     {
                         // ObjId is the current maximum plus one. For example, a maximum of 120
                         // gives 121.
-                        var idObj = (await dpCx.SelectMax<segu_objetos>(x => x.ObjId).FirstOrDefaultAsync()) + 1;
+                        var idObj = (await dpCx.SelectMax<segu_objetos>(x => x.ObjId).FirstOrDefaultAsync<decimal>()) + 1;
 
                         segu_objetos obj = new()
                         {
@@ -199,7 +199,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     // The object is validated against the permission validation set. It is only
                     // saved when trySave is set and the object is valid after validation.
                     var vldSet = GetPermisoValidationSet();
-                    await VldFuncs.ValidateObject(objeto,fieldName: fieldName, context: context, vldSet: vldSet, doWork: async () =>
+                    await VldFuncs.ValidateObject(objeto, vldSet, context, fieldName, async () =>
                     {
                         if (trySave)
                             if (objeto.IsValid)
@@ -211,6 +211,19 @@ namespace EvvaRex.BussinessObjects.Seguridad
                             }
                     });
                 }
+            }
+
+            /// <summary>
+            /// Rules of a group's permission (segu_Objetos_grupo): changing whether it is allowed needs
+            /// the SeguridadMaster authorization.
+            /// </summary>
+            private static List<ValidationItem<segu_Objetos_grupo>> GetPermisoValidationSet()
+            {
+                var objeto = new segu_Objetos_grupo();
+                return new List<ValidationItem<segu_Objetos_grupo>>
+                {
+                    new ValidationItem<segu_Objetos_grupo>(101, ValidarPermisoEdicionObjeto, NameReaderExtensions.GetMemberNames(objeto, g => new { g.oGrAllowed }))
+                };
             }
 
             private static async Task ValidarPermisoEdicionObjeto(segu_Objetos_grupo objeto, DapperContext context)
@@ -262,7 +275,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 {
                     // The user is only removed from the group when a SeguridadMaster ticket has
                     // been granted for it.
-                    await SeguFuncs.GetAuthorizeRequestAsync(usuario, flag: SecurityFlags.SeguridadMaster, myGuid: usuario.MyGuid, idGrupo: usuario.UgrIdGrupo, logDetail: null, context: dpCx);
+                    await SeguFuncs.GetAuthorizeRequestAsync(usuario, SecurityFlags.SeguridadMaster, usuario.MyGuid, usuario.UgrIdGrupo, null, dpCx);
                     if (SeguFuncs.HasValidTicket(usuario, SecurityFlags.SeguridadMaster))
                     {
                         try

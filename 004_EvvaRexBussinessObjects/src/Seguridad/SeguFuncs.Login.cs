@@ -25,7 +25,7 @@ public static partial class SeguFuncs
                 {
                     // The authorization request must run before HasValidTicket, which reads the
                     // ticket this call leaves on the object.
-                    await SeguFuncs.GetAuthorizeRequestAsync(hasPermission, Modelos.Shared.Security.SecurityFlags.FullAccess, hasPermission.MyGuid, hasPermission.UgrIdGrupo, executionContext: dpCx);
+                    await SeguFuncs.GetAuthorizeRequestAsync(hasPermission, Modelos.Shared.Security.SecurityFlags.FullAccess, hasPermission.MyGuid, hasPermission.UgrIdGrupo, null, dpCx);
                     return HasValidTicket(hasPermission, Modelos.Shared.Security.SecurityFlags.FullAccess);
                 }
                 else

@@ -49,13 +49,22 @@ namespace EvvaRex.BussinessObjects.Seguridad
                             // Reached when the first name or the first surname is blank. If the
                             // first name itself is null or empty, this produces nothing usable,
                             // and GetAvailableNombreUsuario receives whatever is left.
-                            string nombreUsuario = primerNombre.Take(15).RemoveSpecials().Trim();
+                            string nombreUsuario = new string(primerNombre.Take(15).ToArray()).RemoveSpecials().Trim();
                             nombreUsuario = GetAvailableNombreUsuario(nombreUsuario);
                             usuario.UgrnombreUsuario = nombreUsuario.ToLower();
                         }
                     }
                 }
                 #endregion
+
+                // The first of nombre, nombre1, nombre2 ... that no user has yet.
+                string GetAvailableNombreUsuario(string nombre)
+                {
+                    var disponible = nombre;
+                    for (int i = 1; dpCx.Select<segu_usuarios_grupo>().Where(x => x.UgrnombreUsuario == disponible.ToLower()).FirstOrDefault<segu_usuarios_grupo>() != null; i++)
+                        disponible = nombre + i;
+                    return disponible;
+                }
             }
 
             #region Grupo
@@ -111,7 +120,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 var rules = validationRules();
                 // Validation runs before SaveObject because SaveObject reads IsValid, which
                 // depends on the rules just applied.
-                await grupo.FluentValidateAsync(dpCx, rules, VldConstants.ValidateAlways);
+                await VldFuncs.ValidateObject(grupo, rules, dpCx, VldConstants.ValidateAlways);
                 await SaveObject();
             }
 

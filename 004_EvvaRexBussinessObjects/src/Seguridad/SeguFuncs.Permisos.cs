@@ -101,8 +101,21 @@ select * from Segu_Usuarios_PropiedadesExtendidas
                 // being edited included, so saving an unchanged name also raises the error.
                 var query = dpCx.Select<segu_Grupos>().Where(w => w.GrpDescripcion == grupo.GrpDescripcion).WithNoLock();
                 var existingGroup = await query.FirstOrDefaultAsync();
-                grupo.HandleError(!existingGroup.IsNull(), Modelos.Shared.Base.Errors.SEGURIDAD_NombreGrupoNoValida);
+                grupo.HandleError(existingGroup != null, Modelos.Shared.Base.Errors.SEGURIDAD_NombreGrupoNoValida);
             }
+        }
+
+        /// <summary>
+        /// The rules of a group by field, as SaveAsync applies them: its name and its description.
+        /// </summary>
+        private static List<ValidationItem<segu_Grupos>> ObtenerValidacionesGrupo()
+        {
+            var grupo = new segu_Grupos();
+            return new List<ValidationItem<segu_Grupos>>
+            {
+                new ValidationItem<segu_Grupos>(1, ValidarNombreAsync, grupo.GetMemberNames(g => new { g.GrpNombre })),
+                new ValidationItem<segu_Grupos>(2, ValidarDescripcion, grupo.GetMemberNames(g => new { g.GrpDescripcion })),
+            };
         }
 
         private static void ValidarDescripcion(segu_Grupos grupo, DapperContext context)
@@ -117,8 +130,8 @@ select * from Segu_Usuarios_PropiedadesExtendidas
             {
                 // Both the Update and Create tickets are requested, and the group is valid only
                 // when both are granted.
-                await SeguFuncs.GetAuthorizeRequestAsync(grupo, Modelos.Shared.Security.SecurityFlags.Update, grupo.MyGuid, grupo.GrpId, executionContext: dpCx);
-                await SeguFuncs.GetAuthorizeRequestAsync(grupo, Modelos.Shared.Security.SecurityFlags.Create, grupo.MyGuid, grupo.GrpId, executionContext: dpCx);
+                await SeguFuncs.GetAuthorizeRequestAsync(grupo, Modelos.Shared.Security.SecurityFlags.Update, grupo.MyGuid, grupo.GrpId, null, dpCx);
+                await SeguFuncs.GetAuthorizeRequestAsync(grupo, Modelos.Shared.Security.SecurityFlags.Create, grupo.MyGuid, grupo.GrpId, null, dpCx);
                 grupo.HandleError(!
                     (SeguFuncs.HasValidTicket(grupo, Modelos.Shared.Security.SecurityFlags.Create) &&
                     SeguFuncs.HasValidTicket(grupo, Modelos.Shared.Security.SecurityFlags.Update)),

@@ -113,7 +113,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     if (logDetail.IsNullOrEmptyOrWhiteSpace())
                     {
                         var syUser = await TerceroFuncs.GetSystemUserInfo(dpCx);
-                        logDetail = syUser.GetActivitiesLog(flag);
+                        logDetail = syUser.GetActivitiesLog(flag, null);
                     }
 
                     var request = await GetAuthorizeRequestAsync(flag, model.MyGuid, keyValue, logDetail, dpCx);
@@ -161,7 +161,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 {
                     request.SetPermision((await GetPermissionAsync(flag, dpCx)).ToZJson(), context.Credentials, requesterId);
                     request.User = await TerceroFuncs.GetSystemUserInfo(dpCx);
-                    await RegistrarFlagProceso(flag, dpCx);
+                    await Permisos.VerificarRegistroAsync(flag, dpCx);
                 }
                 catch (Exception ex)
                 {
@@ -244,7 +244,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
         {
             var ticket = (await GetTicketByIdAsync(ticketId, context));
             if (ticket == null) return false;
-            ticket.TicketState = (int)TicketStates.Closed;
+            ticket.TicketState = (int)EvvaRex.Modelos.Shared.Enums.TicketState.Closed;
             await UpdateTicket(ticket, context);
             // The ticket state number is parsed as a SecurityFlags value here.
             return ticket != null &&

@@ -344,5 +344,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return _EvvaRex_NM_TablaRangosPorItem; }
             set { this.SetProperty(ref _EvvaRex_NM_TablaRangosPorItem, value); }
         }
+
+        // the concept may be saved without a destination account (NominaFuncs lists those without one)
+        private bool _CuentaContableDestinoEsOpcional;
+        public bool CuentaContableDestinoEsOpcional { get => _CuentaContableDestinoEsOpcional; set => SetProperty(ref _CuentaContableDestinoEsOpcional, value); }
     }
 }

@@ -162,5 +162,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return _Merlin_nm_CiclosDeNomina; }
             set { this.SetProperty(ref _Merlin_nm_CiclosDeNomina, value); }
         }
+
+        // Earned and deducted part of the line, by the flags of its concept (as NominaFuncs.Totalizar
+        // reads them); zero while the concept is not loaded.
+        [SQLite.Ignore]
+        public decimal ValorDevengos => EvvaRex_NM_ConceptosDeNomina?.Devengado == true ? Valor : 0;
+        [SQLite.Ignore]
+        public decimal ValorDeducciones => EvvaRex_NM_ConceptosDeNomina?.Deduccion == true ? Valor : 0;
     }
 }
