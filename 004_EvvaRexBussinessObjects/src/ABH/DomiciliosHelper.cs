@@ -76,12 +76,12 @@ namespace EvvaRex.BussinessObjects.ABH
                                     BitAbierta = false,
                                     BitFusionada = false,
                                     IntIdMesaParent = Modelos.Shared.Abh.ConstantesABH.Domicilios + Convert.ToInt32(IdTercero),
-                                    DatFechacrea = FechasHelper.SrvDate(Context),
-                                    DatFechaUltimoCambio = FechasHelper.SrvDate(Context),
+                                    DatFechacrea = FechasHelper.SrvDate(dpCx),
+                                    DatFechaUltimoCambio = FechasHelper.SrvDate(dpCx),
                                     StrusuarioCrea = LocalUserCredentials.Usuario,
                                     StrLinkImage = String.Empty,
                                     BitDomicilio = true,
-                                    TagEstado = (int)Modelos.Shared.Abh.EstadoMesa.Abierta,
+                                    TagEstado = (int)EvvaRexTags.ABH_UbicacionAbierta,
                                 };
                                 await dpCx.InsertAsync(ubicacion);
                                 transaction.Commit();

@@ -44,7 +44,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                         // The SQL is built once outside the loop; only the ***ITEM*** placeholder
                         // is swapped per item, using that item's concept id.
                         var sql2 = sql.Replace("***ITEM***", item.NumIdConcepto.ToString().Trim());
-                        var costoU = (await conn.QueryAsync<decimal?>(sql2)).FirstOrDefault();
+                        var costoU = (await conn.QueryAsync<decimal?>(sql2, new { filtro.FechaFinal })).FirstOrDefault();
                         if (costoU != null)
                         {
                             item.NumUltimoCosto = costoU.GetValueOrDefault();
@@ -72,6 +72,16 @@ namespace EvvaRex.BussinessObjects.Inventario
 
 
             }
+        }
+
+        /// <summary>
+        /// Last cost of one item up to the filter's final date (@FechaFinal), from its cost history;
+        /// ***ITEM*** stands for the item's concept id and is replaced by the caller for each item.
+        /// </summary>
+        private static string SqlCostoUltimoConceptoInventario(FiltroAnalisisInv filtro)
+        {
+            return "select top 1 NumCostoUltimo from Merlin_ConceptosFacturacion_Costos with(nolock) " +
+                   "where NumIdConcepto = ***ITEM*** and DatFechaCosto <= @FechaFinal order by DatFechaCosto desc ";
         }
 
 

@@ -82,7 +82,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Impuestos aplicables al Item",
                 ItemExists = ImpuestoLineaExists,
-                SearchElementParms = context.GetSearchItemParms(TipoDeItem.Impuestos),
+                SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.Impuestos, null, null, null),
                 FeaturedElement = null,
                 Features = new ObservableCollection<IFeature<Merlin_ConceptosFacturacion_ImpuestosxLinea>>
                 {
@@ -135,7 +135,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Grupo",
                 ItemExists=GrupoExists<BaseModel>,
-                SearchElementParms = context.GetSearchAllItemsParms(),
+                SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context, null, null, null),
                 FeaturedElement = null,
                 FeaturesControl= ControlDeOpcionesGrupo,
                 IgnorablePropertiesChanged = new List<string>(){"ImageSet","Items"},

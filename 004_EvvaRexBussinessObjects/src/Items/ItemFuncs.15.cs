@@ -348,7 +348,7 @@ WHERE(Merlin_ConceptosFacturacion.NumIdConcepto = @NumIdConcepto) ";
             await SetClasificacionBaseAsync(item, context);
 
         // A NumIdConcepto of 0 is treated as a new item, so it is never reported as missing.
-        item.EstadoValidar.HandleError(existe == null && item.NumIdConcepto != 0, Errors.ITEMS_NoExiste, item?.NumIdConcepto);
+        item.EstadoValidar.HandleError(existe == null && item.NumIdConcepto != 0, Errors.ITEMS_NoExiste, new object[] { item?.NumIdConcepto });
     }
 
     public static async Task SePuedeIncluirEnECommerce(Merlin_ConceptosFacturacion item, DapperContext context)
@@ -417,7 +417,7 @@ WHERE(Merlin_ConceptosFacturacion.NumIdConcepto = @NumIdConcepto) ";
 
             // A duplicate description counts only when it belongs to a different item, so
             // re-saving the same item does not flag itself.
-            item.EstadoValidar.HandleError(itemExist != null && itemExist.NumIdConcepto != item.NumIdConcepto, Errors.ITEMS_DescripcionExiste, itemExist?.NumIdConcepto, TipoInconsistencia.ERROR, null, true);
+            item.EstadoValidar.HandleError(itemExist != null && itemExist.NumIdConcepto != item.NumIdConcepto, Errors.ITEMS_DescripcionExiste, new object[] { itemExist?.NumIdConcepto }, TipoInconsistencia.ERROR, null, true);
 
             item.EstadoValidar.HandleError(item.StrDescripcionConcepto.IsNullOrEmptyOrWhiteSpace(), Errors.ITEMS_NecesitaDescripcion);
         }

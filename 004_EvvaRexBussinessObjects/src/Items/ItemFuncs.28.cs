@@ -148,7 +148,7 @@ namespace EvvaRex.BussinessObjects.Items {
 
                 foreach (var item in filtros) {
                     lstFiltrosActuales.Add(item);
-                    encontrados = await SearchFuncs.Buscar(SearchFuncs.GetSearchItemParms(dpCx, TipoDeItem.Bien), lstFiltrosActuales.ToArray(), null, dpCx);
+                    encontrados = await SearchFuncs.Buscar(SearchFuncs.GetSearchItemParms(dpCx, TipoDeItem.Bien, null, null, null), lstFiltrosActuales.ToArray(), null, dpCx);
                     if (encontrados.Count > 0) encontradosAnt = encontrados;
                     if (encontrados.Count() == 1) break;
                 }

@@ -322,7 +322,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Items y/o Servicios",
                 ItemExists = ItemExists,
-                SearchElementParms = context.GetSearchAllItemsParms(),
+                SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context, null, null, null),
                 FeaturedElement = null,
                 FeaturesControl = ControlDeOpcionesItem,
                 Features = new ObservableCollection<IFeature<Merlin_ConceptosFacturacion>>

@@ -53,7 +53,7 @@ namespace EvvaRex.BussinessObjects.Items
                 new ValidationItem<Merlin_ConceptosFacturacion>(118, ClasificarAporteCooperativa, basicPreciosProperties, false),
                 new ValidationItem<Merlin_ConceptosFacturacion>(119, ClasificarHospedaje, basicPreciosProperties, false),
                 new ValidationItem<Merlin_ConceptosFacturacion>(120, ClasificarCuentasParticipacion, basicPreciosProperties, false),
-                new ValidationItem<Merlin_ConceptosFacturacion>(121, Impuestos.ClasificarExentoExcluidoItemAsync,
+                new ValidationItem<Merlin_ConceptosFacturacion>(121, Impuestos.ConfigurarExentoExcluido,
                     _item.GetMemberNames(g => new { g.BitExento_Excluido, g.BitAplicanImpuestos, g.StrDescripcionConcepto }), false),
                 new ValidationItem<Merlin_ConceptosFacturacion>(122, ValidarUnidadDeMedida, 
                     _item.GetMemberNames(g => new { g.IntIdUM, g.IntIdUM_Consumo }), false),

@@ -46,7 +46,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Impuestos aplicables al Item",
                 ItemExists = ImpuestoItemExists,
-                SearchElementParms = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchItemParms(context, TipoDeItem.ImpuestosXProductos),
+                SearchElementParms = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchItemParms(context, TipoDeItem.ImpuestosXProductos, null, null, null),
                 FeaturedElement = null,
                 Features = new ObservableCollection<IFeature<Merlin_Impuestos_x_Concepto>>
                 {
@@ -107,7 +107,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Name = "Impuestos aplicables al Item",
                 ItemExists = PrecioItemExists,
                 BeforeSave = BeforeSavePrecio,
-                SearchElementParms = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchItemParms(context, TipoDeItem.ImpuestosXProductos),
+                SearchElementParms = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchItemParms(context, TipoDeItem.ImpuestosXProductos, null, null, null),
                 FeaturedElement = null,
                 PostInsertUpdateAction = EjecutarAlInsertarActualizar,
 
@@ -177,7 +177,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Retenciones aplicables al Item",
                 ItemExists = RetencionItemExists,
-                SearchElementParms = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchItemParms(context, TipoDeItem.RetencionXProducto),
+                SearchElementParms = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchItemParms(context, TipoDeItem.RetencionXProducto, null, null, null),
                 FeaturedElement = null,
                 Features = new ObservableCollection<IFeature<Merlin_ConceptosFacturacion_RetencionesXConcepto>>
                 {

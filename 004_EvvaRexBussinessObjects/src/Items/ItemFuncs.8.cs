@@ -28,7 +28,7 @@ namespace EvvaRex.BussinessObjects.Items
 				Context = context,
 				Name = "Retenciones aplicables al Item",
 				ItemExists = InfoExportacionesItemExists,
-				SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.Producto),
+				SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.Producto, null, null, null),
 				FeaturedElement = null,
 				Features = new System.Collections.ObjectModel.ObservableCollection<IFeature<Merlin_ConceptosFacturacion_InfoExportaciones>>
 				{
@@ -84,7 +84,7 @@ namespace EvvaRex.BussinessObjects.Items
 				Context = context,
 				Name = "Ficha técnica materiales",
 				ItemExists = InfoProduccionItemExists,
-				SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.ProductoSimple),
+				SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.ProductoSimple, null, null, null),
 				FeaturedElement = null,
 				Features = new System.Collections.ObjectModel.ObservableCollection<IFeature<Merlin_Produccion_FT_Materiales>>
 				{
@@ -144,7 +144,7 @@ namespace EvvaRex.BussinessObjects.Items
 				Context = context,
 				Name = "Ficha técnica materiales",
 				ItemExists = InfoPresentacionItemExists,
-				SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.ProductoSimple),
+				SearchElementParms = SearchFuncs.GetSearchItemParms(context, TipoDeItem.ProductoSimple, null, null, null),
 				FeaturedElement = null,
 				Features = new System.Collections.ObjectModel.ObservableCollection<IFeature<Merlin_Conceptos_Presentaciones>>
 				{

@@ -147,7 +147,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Clase",
                 ItemExists = ClaseExists,
-                SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context),
+                SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context, null, null, null),
                 FeaturedElement = null,
                 FeaturesControl = ControlDeOpcionesClase,
                 Features = new ObservableCollection<IFeature<Merlin_ConceptosFacturacion_Clases>>()
@@ -195,7 +195,7 @@ namespace EvvaRex.BussinessObjects.Items
                 Context = context,
                 Name = "Linea",
                 ItemExists = LineaExists,
-                SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context),
+                SearchElementParms = SearchFuncs.GetSearchAllItemsParms(context, null, null, null),
                 FeaturedElement = null,
                 FeaturesControl = ControlDeOpcionesLinea,
                 AlwaysRefreshFields = new List<string>() { "Grupos" },

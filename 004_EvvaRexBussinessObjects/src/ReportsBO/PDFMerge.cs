@@ -68,7 +68,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
         public async Task<bool> AddDocumentByIDAsync(string DocId, string SubfolderName, DapperContext context)
         {
             // The document is fetched twice; the title uses a 10-digit padded number with prefix.
-            string title = (await Funcs.GetDocFinalByDocKeyAsync(DocId, context)).GetDocNumberWithPrefix(10);
+            string title = Funcs.GetDocNumberWithPrefix(await Funcs.GetDocFinalByDocKeyAsync(DocId, context), 10);
             // Output file name is derived from DocId, so adding the same DocId twice overwrites
             // the file but lists it twice.
             string reportPath = FileHelper.FullPath(FileHelper.DocumentsFolder(SubfolderName, "Pdf"), FileHelper.RemoveSpecialFilenameChars(DocId), "pdf");

@@ -156,7 +156,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                     "Identificador Doc.",
                     "Cliente",
                     new List<IEasySearchParms> {
-                        SearchFuncs.GetSearchDocumentByModuleParms(dpCx,Modules.Inventarios)
+                        SearchFuncs.GetSearchDocumentByModuleParms(dpCx,Modules.Inventarios, null, null)
                     },
                     ParmFuncs.GetSearchKeyDefaultStringEmpty),
 
@@ -167,7 +167,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                     "Item",
                     new List<IEasySearchParms>
                     {
-                        SearchFuncs.GetSearchItemParms(dpCx,TipoDeItem.Producto)
+                        SearchFuncs.GetSearchItemParms(dpCx,TipoDeItem.Producto, null, null, null)
                     },
                     ParmFuncs.GetSearchKey),
                 ParmFuncs.CreateParm(
@@ -185,7 +185,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                     "Lista de precios. ",
                     new List<IEasySearchParms>
                     {
-                        SearchFuncs.GetSearchListaPreciosParms(dpCx)
+                        SearchFuncs.GetSearchListaPreciosParms(dpCx, null, null)
                     },
                     ParmFuncs.GetSearchKey),
 
@@ -211,7 +211,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                     "Cliente",
                     "Cliente",
                     new List<IEasySearchParms> {
-                        SearchFuncs.GetSearchPersonParms(dpCx,RolDelTercero.Vendedor)
+                        SearchFuncs.GetSearchPersonParms(dpCx,RolDelTercero.Vendedor, null, null)
                     },
                     ParmFuncs.GetSearchKey),
 
@@ -458,7 +458,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
             evvaRexReport.Parametros = new()
             {
                 ParmFuncs.CreateParm(TipoParmetro.Search, ParmsAllowed.NITUSUARIO, "Cliente", "Cliente",
-                new List<IEasySearchParms>{ SearchFuncs.GetSearchPersonParms(dpCx,roles) },
+                new List<IEasySearchParms>{ SearchFuncs.GetSearchPersonParms(dpCx,roles, null, null) },
                 ParmFuncs.GetSelected),
 
                 ParmFuncs.CreateParm(TipoParmetro.RangeDate,ParmsAllowed.RANGE_DATE_START,"Fecha Inicial: ","Fecha Inicial: ",DateTime.Now,ParmFuncs.GetSelected),

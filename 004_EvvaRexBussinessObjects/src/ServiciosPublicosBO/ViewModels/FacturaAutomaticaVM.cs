@@ -1343,7 +1343,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                                             // Each page is written to a PDF whose name has the
                                             // cycle key and the server time, and is filed under
                                             // the document's address group.
-                                            EstadoValidar.Join(await spool.SpoolToPdfFile($"FacturaCiclo{ClaveCiclo}_{SrvFuncs.NowOnServer(Context).ToANSI()}", doc.StrIdDocumento, FormatearNombreDoc(doc), doc.NombreGrupo, pdfImage));
+                                            EstadoValidar.Join(await spool.SpoolToPdfFile($"FacturaCiclo{ClaveCiclo}_{SrvFuncs.NowOnServer(Context).ToANSI()}", doc.StrIdDocumento, FormatearNombreDoc(doc), doc.NombreGrupo, pdfImage, false));
 
                                             doc.BitEstadoImpreso = true;
 
