@@ -23,7 +23,6 @@ using UblSharp;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.CommonExtensionComponents;
 using UblSharp.UnqualifiedDataTypes;
-using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica
 {
@@ -225,15 +224,15 @@ namespace EvvaRex.FacturaElectronica
                     Value = nitPt.Trim(),
                     schemeID = dvPt.Trim(),
                     schemeName = tipoIdFiscal,
-                    schemeAgencyID = Dian.SchemeId,
-                    schemeAgencyName = Dian.SchemeAgencyName
+                    schemeAgencyID = Agencias.Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName
                 },
                 SoftwareID =
                     new IdentifierType
                     {
                         Value = doc.GetSoftwareId(),
-                        schemeAgencyID = Dian.SchemeId,
-                        schemeAgencyName = Dian.SchemeAgencyName
+                        schemeAgencyID = Agencias.Dian.SchemeId,
+                        schemeAgencyName = Agencias.Dian.SchemeAgencyName
                     }
             };
 
@@ -243,8 +242,8 @@ namespace EvvaRex.FacturaElectronica
             {
                 AuthorizationProviderID = new IdentifierType
                 {
-                    schemeAgencyName = Dian.SchemeAgencyName,
-                    schemeAgencyID = Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName,
+                    schemeAgencyID = Agencias.Dian.SchemeId,
                     schemeID = doc.DocInfo.Empresa.FACE_DigitoVerificacionNitEntidadControlGuv.Trim(),
                     schemeName = doc.DocInfo.Empresa.FACE_TipoDocControlGuvernamental.Trim(),
                     Value = doc.DocInfo.Empresa.FACE_NitEntidadControlGuvernamental.Trim()

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
 using EvvaRex.FacturaElectronica.DianExtensions;
-using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica
 {
@@ -66,8 +65,8 @@ namespace EvvaRex.FacturaElectronica
                         CompanyID = new IdentifierType
                         {
                             Value = tercero.StrNitUsuario.Trim(),
-                            schemeAgencyID = Dian.SchemeId,
-                            schemeAgencyName = Dian.SchemeAgencyName,
+                            schemeAgencyID = Agencias.Dian.SchemeId,
+                            schemeAgencyName = Agencias.Dian.SchemeAgencyName,
                             schemeID = await doc.GetDigitoVerificacion(),
                             schemeName = await doc.TipoIdentificadorFiscal(tercero.IntIdTipoIdentificacion)
                         },
@@ -108,8 +107,8 @@ namespace EvvaRex.FacturaElectronica
                     CompanyID = new IdentifierType
                     {
                         schemeID = await doc.GetDigitoVerificacion(),
-                        schemeAgencyID = Dian.SchemeId,
-                        schemeAgencyName = Dian.SchemeAgencyName,
+                        schemeAgencyID = Agencias.Dian.SchemeId,
+                        schemeAgencyName = Agencias.Dian.SchemeAgencyName,
                         schemeName = await doc.TipoIdentificadorFiscal(tercero.IntIdTipoIdentificacion),
                         Value = tercero.StrNitUsuario.Trim()
                     }
@@ -161,14 +160,14 @@ namespace EvvaRex.FacturaElectronica
                     Value = nitPt.Trim(),
                     schemeID = dvPt.Trim(),
                     schemeName = tipoIdFiscal,
-                    schemeAgencyID = Dian.SchemeId,
-                    schemeAgencyName = Dian.SchemeAgencyName
+                    schemeAgencyID = Agencias.Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName
                 },
                 SoftwareID = new IdentifierType
                 {
                     Value = doc.GetSoftwareId(),
-                    schemeAgencyID = Dian.SchemeId,
-                    schemeAgencyName = Dian.SchemeAgencyName
+                    schemeAgencyID = Agencias.Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName
                 }
             };
 
@@ -180,8 +179,8 @@ namespace EvvaRex.FacturaElectronica
             {
                 AuthorizationProviderID = new IdentifierType()
                 {
-                    schemeAgencyName = Dian.SchemeAgencyName,
-                    schemeAgencyID = Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName,
+                    schemeAgencyID = Agencias.Dian.SchemeId,
                     schemeID = doc.DocInfo.Empresa.FACE_DigitoVerificacionNitEntidadControlGuv.Trim(),
                     schemeName = doc.DocInfo.Empresa.FACE_TipoDocControlGuvernamental.Trim(),
                     Value = doc.DocInfo.Empresa.FACE_NitEntidadControlGuvernamental.Trim()
@@ -228,14 +227,14 @@ namespace EvvaRex.FacturaElectronica
                     Value = nitPt.Trim(),
                     schemeID = dvPt.Trim(),
                     schemeName = tipoIdFiscal,
-                    schemeAgencyID = Dian.SchemeId,
-                    schemeAgencyName = Dian.SchemeAgencyName
+                    schemeAgencyID = Agencias.Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName
                 },
                 SoftwareID = new IdentifierType
                 {
                     Value = doc.GetSoftwareId(),
-                    schemeAgencyID = Dian.SchemeId,
-                    schemeAgencyName = Dian.SchemeAgencyName
+                    schemeAgencyID = Agencias.Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName
                 }
             };
 
@@ -247,8 +246,8 @@ namespace EvvaRex.FacturaElectronica
             {
                 AuthorizationProviderID = new IdentifierType()
                 {
-                    schemeAgencyName = Dian.SchemeAgencyName,
-                    schemeAgencyID = Dian.SchemeId,
+                    schemeAgencyName = Agencias.Dian.SchemeAgencyName,
+                    schemeAgencyID = Agencias.Dian.SchemeId,
                     schemeID = doc.DocInfo.Empresa.FACE_DigitoVerificacionNitEntidadControlGuv.Trim(),
                     schemeName = doc.DocInfo.Empresa.FACE_TipoDocControlGuvernamental.Trim(),
                     Value = doc.DocInfo.Empresa.FACE_NitEntidadControlGuvernamental.Trim()

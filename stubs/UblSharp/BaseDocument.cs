@@ -12,7 +12,31 @@ namespace UblSharp
     public interface IBaseDocument
     {
         List<UBLExtensionType> UBLExtensions { get; set; }
-        XmlSerializerNamespaces Xmlns { get; set; }
+        UblXmlNamespaces Xmlns { get; set; }
+    }
+
+    /// <summary>
+    /// The prefixes a document declares on its root. Filled with Add or a collection initializer, or taken
+    /// from an XmlSerializerNamespaces.
+    /// </summary>
+    public class UblXmlNamespaces : IEnumerable<XmlQualifiedName>
+    {
+        private readonly XmlSerializerNamespaces _namespaces;
+
+        public UblXmlNamespaces() : this(new XmlSerializerNamespaces()) { }
+
+        public UblXmlNamespaces(XmlSerializerNamespaces namespaces)
+        {
+            _namespaces = namespaces;
+        }
+
+        public void Add(string prefix, string ns) => _namespaces.Add(prefix, ns);
+
+        public static implicit operator UblXmlNamespaces(XmlSerializerNamespaces namespaces) => namespaces == null ? null : new UblXmlNamespaces(namespaces);
+        public static implicit operator XmlSerializerNamespaces(UblXmlNamespaces namespaces) => namespaces?._namespaces;
+
+        public IEnumerator<XmlQualifiedName> GetEnumerator() => ((IEnumerable<XmlQualifiedName>)_namespaces.ToArray()).GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public static class Ns
@@ -35,7 +59,7 @@ namespace UblSharp
             var serializer = new XmlSerializer(document.GetType());
             var settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true };
             using var writer = XmlWriter.Create(stream, settings);
-            serializer.Serialize(writer, document, document.Xmlns ?? new XmlSerializerNamespaces());
+            serializer.Serialize(writer, document, (XmlSerializerNamespaces)document.Xmlns ?? new XmlSerializerNamespaces());
         }
     }
 }

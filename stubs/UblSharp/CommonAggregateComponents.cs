@@ -517,9 +517,9 @@ namespace UblSharp.CommonAggregateComponents
         [XmlElement("DurationMeasure", Namespace = Ns.Cbc, Order = 4)]
         public MeasureType DurationMeasure { get; set; }
         [XmlElement("DescriptionCode", Namespace = Ns.Cbc, Order = 5)]
-        public List<CodeType> DescriptionCode { get; set; }
+        public CodeType DescriptionCode { get; set; }
         [XmlElement("Description", Namespace = Ns.Cbc, Order = 6)]
-        public List<TextType> Description { get; set; }
+        public TextType Description { get; set; }
     }
 
     public partial class ExchangeRateType

@@ -12,8 +12,12 @@ namespace UblSharp
     [XmlRoot("Invoice", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:Invoice-2")]
     public partial class InvoiceType : IBaseDocument
     {
+        /// <summary>The namespace prefixes written on the root.</summary>
+        [XmlIgnore]
+        public UblXmlNamespaces Xmlns { get; set; }
+
         [XmlNamespaceDeclarations]
-        public XmlSerializerNamespaces Xmlns { get; set; }
+        public XmlSerializerNamespaces XmlnsDeclarations { get => Xmlns; set => Xmlns = value; }
 
         [XmlArray("UBLExtensions", Namespace = Ns.Ext, Order = 0)]
         [XmlArrayItem("UBLExtension", Namespace = Ns.Ext)]
@@ -112,8 +116,12 @@ namespace UblSharp
     [XmlRoot("CreditNote", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CreditNote-2")]
     public partial class CreditNoteType : IBaseDocument
     {
+        /// <summary>The namespace prefixes written on the root.</summary>
+        [XmlIgnore]
+        public UblXmlNamespaces Xmlns { get; set; }
+
         [XmlNamespaceDeclarations]
-        public XmlSerializerNamespaces Xmlns { get; set; }
+        public XmlSerializerNamespaces XmlnsDeclarations { get => Xmlns; set => Xmlns = value; }
 
         [XmlArray("UBLExtensions", Namespace = Ns.Ext, Order = 0)]
         [XmlArrayItem("UBLExtension", Namespace = Ns.Ext)]
@@ -208,8 +216,12 @@ namespace UblSharp
     [XmlRoot("DebitNote", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:DebitNote-2")]
     public partial class DebitNoteType : IBaseDocument
     {
+        /// <summary>The namespace prefixes written on the root.</summary>
+        [XmlIgnore]
+        public UblXmlNamespaces Xmlns { get; set; }
+
         [XmlNamespaceDeclarations]
-        public XmlSerializerNamespaces Xmlns { get; set; }
+        public XmlSerializerNamespaces XmlnsDeclarations { get => Xmlns; set => Xmlns = value; }
 
         [XmlArray("UBLExtensions", Namespace = Ns.Ext, Order = 0)]
         [XmlArrayItem("UBLExtension", Namespace = Ns.Ext)]
@@ -302,8 +314,12 @@ namespace UblSharp
     [XmlRoot("AttachedDocument", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:AttachedDocument-2")]
     public partial class AttachedDocumentType : IBaseDocument
     {
+        /// <summary>The namespace prefixes written on the root.</summary>
+        [XmlIgnore]
+        public UblXmlNamespaces Xmlns { get; set; }
+
         [XmlNamespaceDeclarations]
-        public XmlSerializerNamespaces Xmlns { get; set; }
+        public XmlSerializerNamespaces XmlnsDeclarations { get => Xmlns; set => Xmlns = value; }
 
         [XmlArray("UBLExtensions", Namespace = Ns.Ext, Order = 0)]
         [XmlArrayItem("UBLExtension", Namespace = Ns.Ext)]
@@ -346,8 +362,12 @@ namespace UblSharp
     [XmlRoot("ApplicationResponse", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:ApplicationResponse-2")]
     public partial class ApplicationResponseType : IBaseDocument
     {
+        /// <summary>The namespace prefixes written on the root.</summary>
+        [XmlIgnore]
+        public UblXmlNamespaces Xmlns { get; set; }
+
         [XmlNamespaceDeclarations]
-        public XmlSerializerNamespaces Xmlns { get; set; }
+        public XmlSerializerNamespaces XmlnsDeclarations { get => Xmlns; set => Xmlns = value; }
 
         [XmlArray("UBLExtensions", Namespace = Ns.Ext, Order = 0)]
         [XmlArrayItem("UBLExtension", Namespace = Ns.Ext)]

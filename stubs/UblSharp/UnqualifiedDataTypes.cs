@@ -20,7 +20,7 @@ namespace UblSharp.UnqualifiedDataTypes
         public IdentifierType() { }
         public IdentifierType(string value) { Value = value; }
         public static implicit operator IdentifierType(string value) => value == null ? null : new IdentifierType { Value = value };
-        public static explicit operator string(IdentifierType value) => value?.Value;
+        public static implicit operator string(IdentifierType value) => value?.Value;
         public override string ToString() => Value;
     }
 

@@ -11,7 +11,6 @@ using UblSharp.UnqualifiedDataTypes;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.FacturaElectronica.DianExtensions;
-using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

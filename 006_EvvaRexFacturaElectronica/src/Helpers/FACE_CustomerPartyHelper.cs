@@ -12,7 +12,6 @@ using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.FacturaElectronica.DianExtensions;
-using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {
@@ -199,8 +198,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
                     CompanyID = new IdentifierType
                     {
                         Value = tercero.StrNitUsuario.Trim(),
-                        schemeAgencyID = Dian.SchemeId,
-                        schemeAgencyName = Dian.SchemeAgencyName,
+                        schemeAgencyID = Agencias.Dian.SchemeId,
+                        schemeAgencyName = Agencias.Dian.SchemeAgencyName,
                         schemeID = tercero.IntDigitoVerificacion.ToString().Trim(),
                         schemeName = FACE_CalcsHelper.TipoIdentificadorFiscal(Documento, tercero.IntIdTipoIdentificacion),
                     },

@@ -7,7 +7,6 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.FacturaElectronica.DianExtensions;
-using static EvvaRex.FacturaElectronica.DianExtensions.Agencias;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {
