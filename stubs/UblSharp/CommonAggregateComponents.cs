@@ -228,7 +228,9 @@ namespace UblSharp.CommonAggregateComponents
         public NameType MiddleName { get; set; }
         [XmlElement("JobTitle", Namespace = Ns.Cbc, Order = 5)]
         public TextType JobTitle { get; set; }
-        [XmlElement("ResidenceAddress", Namespace = Ns.Cac, Order = 6)]
+        [XmlElement("OrganizationDepartment", Namespace = Ns.Cbc, Order = 6)]
+        public TextType OrganizationDepartment { get; set; }
+        [XmlElement("ResidenceAddress", Namespace = Ns.Cac, Order = 7)]
         public AddressType ResidenceAddress { get; set; }
     }
 
