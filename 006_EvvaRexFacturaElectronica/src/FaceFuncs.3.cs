@@ -38,6 +38,7 @@ using UblSharp.UnqualifiedDataTypes;
 using DocumentResponseType = UblSharp.CommonAggregateComponents.DocumentResponseType;
 using PaymentTermsType = UblSharp.CommonAggregateComponents.PaymentTermsType;
 using ResponseType = UblSharp.CommonAggregateComponents.ResponseType;
+using Evento = EvvaRex.Modelos.Shared.FACE.Evento;
 #pragma warning disable CS0168, CS0219, CS0252, CS0472
 namespace EvvaRex.FacturaElectronica {
     public static partial class FaceFuncs {

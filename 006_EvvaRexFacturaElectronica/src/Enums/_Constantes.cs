@@ -2,28 +2,6 @@ using System.Collections.Generic;
 
 namespace EvvaRex.FacturaElectronica.Enums
 {
-    public static class Dian
-    {
-        public const string UblVersion = "UBL 2.1";
-        public const string CustomizationID = "1";
-        public const string ProfileID = "DIAN 2.1";
-        public const string schemeDataURI = "http://www.dian.gov.co";
-        public const string MimeCode = "text/xml";
-        public const string EncodingCode = "UTF-8";
-        public const string ValidatorId = "Unidad Especial Dirección de Impuestos y Aduanas Nacionales";
-
-        public static List<string> StatusCodesContingenciaDian { get; set; }
-
-        /// <summary>
-        /// Runs before the first use of Dian. The list is shared and settable, so replacing it or
-        /// adding to it affects every caller.
-        /// </summary>
-        static Dian()
-        {
-            StatusCodesContingenciaDian = new List<string>() { "500", "503" };
-        }
-    }
-
     public static class Xmlns
     {
         public const string feNs = "http://www.dian.gov.co/contratos/facturaelectronica/v1";
