@@ -6,6 +6,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
 
 namespace EvvaRex.FacturaElectronica.Helpers
@@ -100,6 +101,25 @@ namespace EvvaRex.FacturaElectronica.Helpers
             int guion = s.IndexOf('-');
             if (guion >= 0) s = s.Substring(0, guion);
             return new string(s.Where(char.IsDigit).ToArray());
+        }
+
+        /// <summary>
+        /// A UBL address from a location of the document (DocInfo.GeoUbicaciones, by its geographic code):
+        /// municipality code and name, department, country (ISO 3166), the street line and the postal zone.
+        /// </summary>
+        public static Task<AddressType> GetAddresType(this IFaceDoc doc, string codigoGeo, string direccion, string postalZone)
+        {
+            var geo = doc.DocInfo.GeoUbicaciones.First(x => x.StrCodigoGeo.Trim() == codigoGeo.Trim());
+            return Task.FromResult(new AddressType
+            {
+                ID = geo.StrCodigoGeo.Trim(),
+                CityName = geo.StrNombregeografico?.Trim(),
+                PostalZone = postalZone?.Trim(),
+                CountrySubentity = geo.DeptoNombre?.Trim(),
+                CountrySubentityCode = geo.DeptoCodigo?.Trim(),
+                AddressLine = new List<AddressLineType> { new AddressLineType { Line = direccion?.Trim() } },
+                Country = new CountryType { IdentificationCode = geo.PaisIso3166?.Trim(), Name = new NameType { Value = geo.PaisNombre?.Trim(), languageID = "es" } },
+            });
         }
 
         /// <summary>SHA-384 of the UTF-8 text, as lowercase hexadecimal (CUFE, CUDE, CUNE, software security code).</summary>
