@@ -228,7 +228,9 @@ namespace UblSharp.CommonAggregateComponents
         public NameType MiddleName { get; set; }
         [XmlElement("JobTitle", Namespace = Ns.Cbc, Order = 5)]
         public TextType JobTitle { get; set; }
-        [XmlElement("ResidenceAddress", Namespace = Ns.Cac, Order = 6)]
+        [XmlElement("OrganizationDepartment", Namespace = Ns.Cbc, Order = 6)]
+        public TextType OrganizationDepartment { get; set; }
+        [XmlElement("ResidenceAddress", Namespace = Ns.Cac, Order = 7)]
         public AddressType ResidenceAddress { get; set; }
     }
 
@@ -517,9 +519,9 @@ namespace UblSharp.CommonAggregateComponents
         [XmlElement("DurationMeasure", Namespace = Ns.Cbc, Order = 4)]
         public MeasureType DurationMeasure { get; set; }
         [XmlElement("DescriptionCode", Namespace = Ns.Cbc, Order = 5)]
-        public List<CodeType> DescriptionCode { get; set; }
+        public CodeType DescriptionCode { get; set; }
         [XmlElement("Description", Namespace = Ns.Cbc, Order = 6)]
-        public List<TextType> Description { get; set; }
+        public TextType Description { get; set; }
     }
 
     public partial class ExchangeRateType
