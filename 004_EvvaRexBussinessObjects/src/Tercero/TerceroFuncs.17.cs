@@ -55,7 +55,8 @@ namespace EvvaRex.BussinessObjects.Tercero
                 var conceptosActuales = await dpCx.Select<EvvaRex_NM_Contratos_Conceptos>().Where(x => x.IdContrato == contrato.Id).ToListAsync<EvvaRex_NM_Contratos_Conceptos>();
                 // Deletes every payroll item already attached to the contract. Nothing is re-added
                 // here.
-                await conceptosActuales.EliminarDagTask();
+                foreach (var concepto in conceptosActuales)
+                    await dpCx.DeleteAsync(concepto);
             }
 
         }
@@ -99,7 +100,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             {
                 using (DapperContext cx = Cx.Clone(context))
                 {
-                    TipoPersona? tpPersona = await cx.Select<Merlin_Tipos_Persona>().Where(x => x.NumIdTipoPersona == ter.NumContratoTipoPersonaNumero).Select(x => x.NumTipoPersonaGrupo).FirstOrDefaultAsync<TipoPersona?>();
+                    TipoPersona? tpPersona = await cx.Select<Merlin_Tipos_Persona>(x => x.NumTipoPersonaGrupo).Where(x => x.NumIdTipoPersona == ter.NumContratoTipoPersonaNumero).FirstOrDefaultAsync<TipoPersona?>();
                     // A missing row or a group of 0 counts as Natural, so unclassified partners
                     // are treated as natural persons.
                     tipoPersona = ((tpPersona.HasValue && tpPersona.Value != 0) ? tpPersona.GetValueOrDefault() : TipoPersona.Natural);

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 
@@ -7,6 +8,11 @@ namespace EvvaRex.BussinessObjects.Tercero
 {
     public static partial class TerceroFuncs
     {
+        /// <summary>
+        /// The person type (natural, juridical) recorded on the third party; Nan when none is.
+        /// </summary>
+        private static TipoPersona GetTipoContrato(Merlin_Contratos ter) => (TipoPersona)ter.IntTipoPersona;
+
         /// <summary>
         /// Fills the minimal related rows of a third party that CreateFrom has just written: the
         /// patient data (birth date) when the record carries a birth date and has none stored yet.

@@ -2333,5 +2333,9 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
         // Notes that processes append to the third party's record (e.g. "[AsignarNumeroDeContrato]").
         private string _ObservacionGestion;
         public string ObservacionGestion { get => _ObservacionGestion; set => SetProperty(ref _ObservacionGestion, value); }
+
+        // Person type of the third party (Merlin_Tipos_Persona.NumIdTipoPersona).
+        private decimal _NumContratoTipoPersonaNumero;
+        public decimal NumContratoTipoPersonaNumero { get => _NumContratoTipoPersonaNumero; set => SetProperty(ref _NumContratoTipoPersonaNumero, value); }
     }
 } // END NAMESPACE
