@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.Salud;
 using EvvaRex.BussinessObjects.Seguridad;
+using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tests.DataRepos;
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace EvvaRex.Tests.People
 {
-    /// <summary>The rules of 004's Salud and Seguridad over a recorded database: the jobs clone their context through Cx.Clone.</summary>
+    /// <summary>The rules of 004's Tercero, Salud and Seguridad over a recorded database: the jobs clone their context through Cx.Clone.</summary>
     public class PeopleRulesTests
     {
         static async Task Over(RecordingConnection db, System.Func<Task> job)
@@ -72,6 +73,22 @@ namespace EvvaRex.Tests.People
             Assert.Equal((int)EvvaRex.Modelos.Shared.Enums.TicketState.Authorized, update.Parms["TicketState"]);
             Assert.False(desconocido);
             Assert.DoesNotContain("update", db.Last.Sql);
+        }
+
+        [Fact]
+        public async Task The_default_third_party_is_the_one_numbered_zero_and_is_read_once()
+        {
+            var db = new RecordingConnection().Answer("NumIdContrato", 77m);
+
+            var primero = await TerceroFuncs.GetTerceroPorDefectoAsync(db.Context);
+            var segundo = await TerceroFuncs.GetTerceroPorDefectoAsync(db.Context);
+
+            Assert.Equal(77m, primero.NumIdContrato);
+            Assert.Same(primero, segundo);
+            Assert.Single(db.Log);
+            Assert.Contains("from Merlin_Contratos", db.Last.Sql);
+            Assert.Contains("(NumContratoNumero=@T0)", db.Last.Sql);
+            Assert.Equal(0m, System.Convert.ToDecimal(db.Last.Parms["T0"]));
         }
     }
 }
