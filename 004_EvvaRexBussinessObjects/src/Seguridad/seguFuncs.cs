@@ -417,6 +417,25 @@ namespace EvvaRex.BussinessObjects.Seguridad
             }
         }
 
+        /// <summary>
+        /// Sets whether the current user's group may run the operation of the flag (oGrAllowed of
+        /// its segu_Objetos_grupo row) and returns the permission as it then reads.
+        /// </summary>
+        private static async Task<Permission> SetPermissionAsync(SecurityFlags flag, bool allowed, DapperContext context)
+        {
+            using (var dpCx = Cx.Clone(context))
+            {
+                var cmd = @"update G set G.oGrAllowed = @Allowed 
+   from segu_Objetos_grupo as G 
+       inner join segu_objetos as O on O.ObjId = G.oGrIdObjeto 
+       inner join segu_usuarios_grupo as U on U.UgrIdGrupo = G.oGrIdGrupo 
+   where O.ObjNombre = @ObjNombre 
+       and U.UgrnombreUsuario = @UgrnombreUsuario ";
+                await dpCx.ExecuteAsync(cmd, new { Allowed = allowed, ObjNombre = flag.ToString(), UgrnombreUsuario = context.UserName.Trim().ToLower() });
+            }
+            return await GetPermissionAsync(flag, context);
+        }
+
         private static void VerificarRegistro(SecurityFlags flag, DapperContext context)
         {
             // The static cache is per process and unsynchronized; a flag is checked in the

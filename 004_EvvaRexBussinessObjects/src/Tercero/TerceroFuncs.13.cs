@@ -20,7 +20,7 @@ namespace EvvaRex.BussinessObjects.Tercero
     public static partial class TerceroFuncs
     {
 
-        public static async Task SwitchTagsAsync(EvvaRex_Tags parent, Merlin_Contratos sucursal, DapperContext context) {
+        public static async Task SwitchTagsAsync(Merlin_Contratos parent, Merlin_Contratos sucursal, DapperContext context) {
             
             // The branch's current tax-type, responsibility and regime tags are removed first, so
             // after copying the branch has at most the parent's tag in each group.
