@@ -254,18 +254,18 @@ where StrIdDocumento = @StrIdDocumento
 		  {
 				return new List<RubroContabilizado>
 					 {
-							new RubroContabilizado(RubrosContables.VALOR_CONTABILIZADO),
-							new RubroContabilizado(RubrosContables.BASE_IMPUESTO),
-							new RubroContabilizado(RubrosContables.BASE_IMPUESTO_ANTICIPO),
-							new RubroContabilizado(RubrosContables.BASE_RETEIVA),
-							new RubroContabilizado(RubrosContables.BASE_RETEIVA_ANTICIPO),
-							new RubroContabilizado(RubrosContables.BASE_RETEICA),
-							new RubroContabilizado(RubrosContables.BASE_RETEICA_ANTICIPO),
-							new RubroContabilizado(RubrosContables.BASE_RETENCION_A_LA_FUENTE),
-							new RubroContabilizado(RubrosContables.BASE_RETENCION_A_LA_FUENTE_ANTICIPO),
-							new RubroContabilizado(RubrosContables.CONTABILIZADO_IMPUESTO),
-							new RubroContabilizado(RubrosContables.BASE_CONTABILIZADO),
-							new RubroContabilizado(RubrosContables.BASE_ACUMULADA_VALORES_CUADRE),
+							new RubroContabilizado(RubrosContables.VALOR_CONTABILIZADO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_IMPUESTO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_IMPUESTO_ANTICIPO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_RETEIVA.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_RETEIVA_ANTICIPO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_RETEICA.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_RETEICA_ANTICIPO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_RETENCION_A_LA_FUENTE.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_RETENCION_A_LA_FUENTE_ANTICIPO.ToString()),
+							new RubroContabilizado(RubrosContables.CONTABILIZADO_IMPUESTO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_CONTABILIZADO.ToString()),
+							new RubroContabilizado(RubrosContables.BASE_ACUMULADA_VALORES_CUADRE.ToString()),
 					 };
 		  }
 
