@@ -18,6 +18,8 @@ namespace EvvaRex.Modelos.Shared.AppServices
         abhicon512png, lanretixpng,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Logo = 2,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        EvvaRex_Logo_JPEG = 3,
     }
 
     public enum Options

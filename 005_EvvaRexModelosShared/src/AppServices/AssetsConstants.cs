@@ -24,6 +24,7 @@ namespace EvvaRex.Modelos.Shared.AppServices
             Assets.Add(new AssetInfo() { Key = AssetsEnum.abhicon512png, Value = "abh-icon-512.png" });
             Assets.Add(new AssetInfo() { Key = AssetsEnum.lanretixpng, Value = "lanretix.png" });
             Assets.Add(new AssetInfo() { Key = AssetsEnum.Logo, Value = "logo.png" });
+            Assets.Add(new AssetInfo() { Key = AssetsEnum.EvvaRex_Logo_JPEG, Value = "EvvaRex_Logo.jpeg" });
         }
     }
 }

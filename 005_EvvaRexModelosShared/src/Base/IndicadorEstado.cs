@@ -7,6 +7,9 @@ namespace EvvaRex.Modelos.Shared.Base
     {
         IsNotValid,
         IsValid,
-        IsWarning
+        IsWarning,
+        Ninguno = IsNotValid,
+        Correcto = IsValid,
+        Advertencia = IsWarning,
     }
 }

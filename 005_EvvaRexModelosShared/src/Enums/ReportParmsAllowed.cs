@@ -34,5 +34,20 @@ namespace EvvaRex.Modelos.Shared.Enums
         DateIni,
         DateFin,
         DatePeriod,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Doc1 = 28,
+        Doc2 = 29,
+        Doc3 = 30,
+        Doc4 = 31,
+        Image = 32,
+        Image1 = 33,
+        paramFecha1 = 34,
+        paramFecha2 = 35,
+        paramFecha3 = 36,
+        AnioVigencia = 37,
+        ImpuestosModulos = 38,
+        Lists = 39,
+        Order = 40,
+        Tercero = 41,
     }
 }

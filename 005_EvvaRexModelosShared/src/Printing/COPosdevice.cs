@@ -30,6 +30,11 @@ namespace EvvaRex.Modelos.Shared.Printing
         Bold,
         ExtraBlack,
         // members the document engine (EngineFuncs) uses
-        Title2
+        Title2,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        Bolder = 7,
+        Semibold = 8,
+        Black = 9,
+        Dash = 10,
     }
 }
