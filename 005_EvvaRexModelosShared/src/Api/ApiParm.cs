@@ -124,5 +124,7 @@ namespace EvvaRex.Modelos.Shared.Api
         WrkNomina_PeriodoReporte = 108,
         Zoom_NombreColumnaBase = 109,
         idDatafono = 110,
+        // No file gives these values: next free numbers, above the highest in use (the README lists them).
+        BarCodeItemEnVenta = 111,
     }
 }

@@ -20,6 +20,7 @@ namespace EvvaRex.Modelos.Shared.AppServices
         Logo = 2,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         EvvaRex_Logo_JPEG = 3,
+        SolnovikLoginLogo = 4,
     }
 
     public enum Options

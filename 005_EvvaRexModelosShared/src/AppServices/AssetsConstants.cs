@@ -25,6 +25,7 @@ namespace EvvaRex.Modelos.Shared.AppServices
             Assets.Add(new AssetInfo() { Key = AssetsEnum.lanretixpng, Value = "lanretix.png" });
             Assets.Add(new AssetInfo() { Key = AssetsEnum.Logo, Value = "logo.png" });
             Assets.Add(new AssetInfo() { Key = AssetsEnum.EvvaRex_Logo_JPEG, Value = "EvvaRex_Logo.jpeg" });
+            Assets.Add(new AssetInfo() { Key = AssetsEnum.SolnovikLoginLogo, Value = "SolnovikLoginLogo.png" });
         }
     }
 }

@@ -13,5 +13,6 @@ namespace EvvaRex.Modelos.Shared.Base
         Enable = 4,
         Disable = Disabled,
         Executed = Done,
+        Enabled = Enable,
     }
 }

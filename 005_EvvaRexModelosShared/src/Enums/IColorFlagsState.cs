@@ -20,6 +20,14 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// <summary>
         /// The colors represent an error which should avoid an especial behaviour
         /// </summary>
-        ErrorState
+        ErrorState,
+        // the names 003's lot screens give the states, by their comments (neutral, informative, warning, error; default colour)
+        Light = NoState,
+        BackgroundDefault = NoState,
+        Info = NormalState,
+        Warning = WarningState,
+        Yellow = WarningState,
+        Error = ErrorState,
+        Red = ErrorState,
     }
 }

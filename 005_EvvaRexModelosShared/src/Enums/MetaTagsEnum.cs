@@ -25,6 +25,23 @@ namespace EvvaRex.Modelos.Shared.Enums
         OcupacionesSuperSolidaria = 61,
         RolTerceroSupersolidaria = 68,
         SectorEconomico = 82,
-        NivelIngresos = 84
+        NivelIngresos = 84,
+        // the names 003's SuperSolidaria screens give these lists (the properties they fill)
+        EstadoCivil = EstadoCivilSuperSolidaria,
+        SocioDemografico_EstadoCivil = EstadoCivilSuperSolidaria,
+        GeneroPaciente = GeneroSuperSolidaria,
+        Identificacion_Genero = GeneroSuperSolidaria,
+        LocalDeResidencia_EstratoSocio = Estrato,
+        TipoContrato = TipoDeContrato,
+        Trabajadores_TipoContrato = TipoDeContrato,
+        SocioDemografico_NivelEducativo = Escolaridad,
+        JornadaLaboral = JornadaLaboralSuperSolidaria,
+        Trabajadores_Genero_Jornada_Laboral = JornadaLaboralSuperSolidaria,
+        Ocupacion = OcupacionesSuperSolidaria,
+        DatosPrincipales_Ocupacion = OcupacionesSuperSolidaria,
+        RolUsuario = RolTerceroSupersolidaria,
+        Sector = SectorEconomico,
+        Generacion_Ingresos_Sector_Economico = SectorEconomico,
+        Generacion_Ingresos_Rango_Ganancias = NivelIngresos,
     }
 }
