@@ -92,7 +92,11 @@ namespace EvvaRex.BussinessObjects.Engine
     public enum RequestSource
     {
         Desktop,
-        WebService
+        WebService,
+        // Requests made on the server with no screen behind them.
+        BackEnd,
+        // Name the API entry points give a web service request.
+        Api = WebService
     }
 
 }

@@ -120,5 +120,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             set { SetProperty(ref _CantidadSeleccionableCompVariable, value); }
         }
         #endregion
+        private decimal _NumIdItem;
+        public decimal NumIdItem { get => _NumIdItem; set => SetProperty(ref _NumIdItem, value); }
+        private bool _BitActivo;
+        public bool BitActivo { get => _BitActivo; set => SetProperty(ref _BitActivo, value); }
+        private string _StrImprimible;
+        public string StrImprimible { get => _StrImprimible; set => SetProperty(ref _StrImprimible, value); }
     }
 }

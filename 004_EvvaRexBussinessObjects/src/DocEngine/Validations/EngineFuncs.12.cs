@@ -321,10 +321,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // These fill only empty values, but NumIdprecio is overwritten from the base line
                 // a few steps later in any case.
-                if (detalle.NumIdprecio is null or 0)
+                if (detalle.NumIdprecio is 0)
                     detalle.NumIdprecio = mov.NumIdprecio;
-                if (detalle.Merlin_ListaPrecios == null)
-                    detalle.Merlin_ListaPrecios = mov.Merlin_ListaPrecios;
+                if (detalle.Merlin_ListaPreciosdetalle == null)
+                    detalle.Merlin_ListaPreciosdetalle = mov.Merlin_ListaPreciosdetalle;
                 detalle.NumValorFacturacionDigitado = 0;
                 detalle.NumCantidad = AsignarCantidadNotaDevolucion(doc, detalle);
                 detalle.NumIdprecio = mov.NumIdprecio;

@@ -211,7 +211,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             detalle.NumCostoUnitaro = detalle.Merlin_ConceptosFacturacion.BitControlInventario ? costo : 0;
             doc.AddToUpdateDetailList(nameof(detalle.NumCostoUnitaro));
             detalle.EstadoValidar.HandleError(costo == 0 && detalle.Merlin_ConceptosFacturacion.BitControlInventario,
-                Errors.INVENTARIOS_NoSePudoObtenerElCostoDevolucion, tipoInconsistencia: TipoInconsistencia.Referencia);
+                Errors.INVENTARIOS_NoSePudoObtenerElCostoDevolucion, tipo: TipoInconsistencia.Referencia);
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ select M.NumIdConcepto, sum(M.NumCantidad) as NumCantidad , Tm.StrSentido, AVG(M
         {
             // A blank reference always counts as inventoriable, with no lookup.
             return idDocReferencia.IsNullOrEmptyOrWhiteSpace() ||
-                !ModulosReferenciaNoInventariables.Contains((await GetReferencedDocument(doc, idDocReferencia)).IntIdModulo);
+                !Enumerable.Contains(ModulosReferenciaNoInventariables, (await GetReferencedDocument(doc, idDocReferencia)).IntIdModulo);
         }
 
 

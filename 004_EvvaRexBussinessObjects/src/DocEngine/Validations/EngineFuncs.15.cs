@@ -120,7 +120,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 && !parentConcept.IdTagAdiciones.IsZeroOrNull()
                 && !await Funcs.IsTaggedAsync(adicionConcept, parentConcept.IdTagAdiciones.Value, document.Context),
                 Errors.DOCUMENTO_PedidoAdicion_ItemNoPermitidoComoAdicion,
-                idItemConceptoAdicion);
+                new object[] { idItemConceptoAdicion });
         }
 
         public static async Task ProcesarDetalleReserva(EngineDocument doc, IDetalleMovimiento det)
@@ -143,7 +143,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
 
 
-            foreach (Merlin_Movimientos_Pedidos_DetalleReserva detReserva in item.DetalleReserva)
+            foreach (Merlin_Movimientos_Pedidos_DetalleReserva detReserva in item.Merlin_Movimientos_Pedidos_DetalleReserva)
             {
                 if (tmpActInventario.Active)
                 {

@@ -115,7 +115,7 @@ drop table #tmpEmpaques
         // after the loop. Nothing here wraps this in a transaction or restores the lock on
         // failure.
         detalleremision.StrIdDocumentoCausacion = factura.Header.StrIdDocumento;
-        await context.UpdateAsync(detalleremision, detalleremision.GetMemberNames(g => g.StrIdDocumentoCausacion), dtAux: remision.Config.Behavior.DetBehavior.DetailAlias);
+        await context.UpdateAsync(detalleremision, detalleremision.GetMemberNames(g => g.StrIdDocumentoCausacion), alias: remision.Config.Behavior.DetBehavior.DetailAlias);
       }
       remision.Header.StrIdDocumentoFactura = factura.Header.StrIdDocumento;
       await context.UpdateAsync(remision.Header, remision.Header.GetMemberNames(g => g.StrIdDocumentoFactura));
@@ -241,12 +241,12 @@ drop table #tmpEmpaques
           // Unlike the other branch, this creates the package when the quantity is positive, not
           // when a package concept is set. The package created here is not used afterwards,
           // because ClonarEmpaque* creates its own.
-          EvvaRex_Empaques empaque = newDet.NumCantidadEmpaque > 0 ? await CrearEmpaqueAsync(documento, newDet, null, context) : null;
+          EvvaRex_Empaques empaque = newDet.NumCantidadEmpaques > 0 ? await CrearEmpaqueAsync(documento, newDet, null, context) : null;
           RemapNumIdtransaccionParentFromMap(newDet, idMap);
           if (detalleActual.GrupoEmpaque is not null && !detalleActual.GrupoEmpaque.IsZeroOrNull())
-            await ClonarEmpaqueSurtido(documento, new List<MovimientoBase> { newDet }, detalleActual.NumCantidadEmpaque, progreso, context);
+            await ClonarEmpaqueSurtido(documento, new List<MovimientoBase> { newDet }, detalleActual.NumCantidadEmpaques, progreso, context);
           else
-            await ClonarEmpaqueItemUnico(documento, newDet, detalleActual.NumCantidadEmpaque, progreso, context);
+            await ClonarEmpaqueItemUnico(documento, newDet, detalleActual.NumCantidadEmpaques, progreso, context);
         }
       }
       else
@@ -277,13 +277,13 @@ drop table #tmpEmpaques
           // present in it.
           RemapNumIdtransaccionParentFromMap(newDet, idMap);
           // En surtidos, consolidar usando el mecanismo por grupo
-          await ClonarEmpaqueSurtido(documento, new List<MovimientoBase> { newDet }, detalleActual.NumCantidadEmpaque, progreso, context);
+          await ClonarEmpaqueSurtido(documento, new List<MovimientoBase> { newDet }, detalleActual.NumCantidadEmpaques, progreso, context);
         }
       }
       else
       {
         // Ordenar detalles para que los padres se validen/guarden antes que los hijos
-        await ClonarEmpaqueSurtido(documento, orderedDetalle, orderedDetalle.Select(g => g.NumCantidadEmpaque).Max(), progreso, context);
+        await ClonarEmpaqueSurtido(documento, orderedDetalle, orderedDetalle.Select(g => g.NumCantidadEmpaques).Max(), progreso, context);
       }
     }
 

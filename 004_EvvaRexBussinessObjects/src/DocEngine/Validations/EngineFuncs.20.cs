@@ -193,7 +193,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
 			result.Config.Behavior.DetBehavior.Concept(Concepts.Eventos.BEFORE_VALIDATE).RemoveValidation(ControlItemInactivo);
 			result.Config.Behavior.DetBehavior.Concept(Concepts.Eventos.BEFORE_VALIDATE).AddValidation(
 					TerceroDetalle,
-					ReaderNames: new List<string> {
+					fields: new List<string> {
 						"NumIdTercero"
 					}
 				);

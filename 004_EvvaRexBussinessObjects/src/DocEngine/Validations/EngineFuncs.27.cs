@@ -423,6 +423,30 @@ public static partial class EngineFuncs
             else
                 await TotalizarRegistroSinImpuestos();
         }
+
+        // A returned line carries the taxes of its item, computed as for the invoice it returns.
+        async Task CalcularTotalRegistroConDevolucion()
+        {
+            var info = await GetInfoCalculoImpuesto(doc, detalle);
+            await ProcesarRegistroSinImpuestos(info);
+            foreach (var impuesto in await GetImpuestosPorItemAsync(doc, detalle))
+            {
+                if (!await SePuedeCalcular(info, impuesto)) continue;
+                info.ImpuestoActual = impuesto;
+                await ProcesarImpuesto(info);
+            }
+            await TotalizarRegistro(info);
+        }
+
+        // A line with nothing returned keeps no taxes.
+        async Task TotalizarRegistroSinImpuestos()
+        {
+            var info = await GetInfoCalculoImpuesto(doc, detalle);
+            await ProcesarRegistroSinImpuestos(info);
+            foreach (var impuesto in detalle.Impuestos.ToList())
+                detalle.RemoveImpuesto(impuesto);
+            await TotalizarRegistro(info);
+        }
     }
 
     private async static Task<InfoCalculoImpuesto> GetInfoCalculoImpuesto(EngineDocument doc, IDetalleMovimiento detalle)

@@ -296,7 +296,7 @@ public static partial class EngineFuncs
                 // List.ForEach with an async lambda does not await each item: lines start
                 // concurrently, and FinalizarProgreso below can run before they finish. The
                 // per-line IsValid checks may therefore see state from other lines.
-                doc.Detail.ForEach(async det =>
+                doc.Detail.ToList().ForEach(async det =>
                 {
                     doc.Progreso.ActualizarProgreso(det.StrIdConceptoFacturacion);
 
@@ -550,7 +550,7 @@ public static partial class EngineFuncs
         {
             doc.Header.IntIdDocumento = tipoDocumento.IntIdDocumento;
             doc.Header.NumDocumentonumero = tipoDocumento.NumConsecutivoActual;
-            doc.Header.StrIdDocumentoFinal = Funcs.DocId(doc.Header.IntIdEmpresa, tipoDocumento.StrPrefijoDocumento, tipoDocumento.NumConsecutivoActual);
+            doc.Header.StrIdDocumentoFinal = Modelos.DataRepository.DocumentsRepository.DocId(doc.Header.IntIdEmpresa, tipoDocumento.StrPrefijoDocumento, tipoDocumento.NumConsecutivoActual);
 
             doc.Header.EstadoValidar.HandleError(
                 await ExisteDocumentoConId(doc.Header.StrIdDocumentoFinal),
@@ -741,8 +741,8 @@ public static partial class EngineFuncs
         var itemDevVentas = await Cache.GetAsync<Merlin_ConceptosFacturacion>(itemNotaXAplicarDevVentas, dpCx);
         var itemDevCompras = await Cache.GetAsync<Merlin_ConceptosFacturacion>(itemNotaXAplicarDevCompras, dpCx);
 
-        doc.Header.EstadoValidar.HandleError(doc.Config.Module== Modules.FacturaVenta && idDocumentoNotasPorApliVentas == null, Errors.DOCUMENTO_NotaPorAplicarSinConfigurar, Modules.NotasPorAplVentas.ToString());
-        doc.Header.EstadoValidar.HandleError(doc.Config.Module == Modules.RecibosDeCaja && idDocumentoNotasPorApliCompras == null, Errors.DOCUMENTO_NotaPorAplicarSinConfigurar, Modules.NotasPorAplCompras.ToString());
+        doc.Header.EstadoValidar.HandleError(doc.Config.Module== Modules.FacturaVenta && idDocumentoNotasPorApliVentas == null, Errors.DOCUMENTO_NotaPorAplicarSinConfigurar, new object[] { Modules.NotasPorAplVentas.ToString() });
+        doc.Header.EstadoValidar.HandleError(doc.Config.Module == Modules.RecibosDeCaja && idDocumentoNotasPorApliCompras == null, Errors.DOCUMENTO_NotaPorAplicarSinConfigurar, new object[] { Modules.NotasPorAplCompras.ToString() });
 
         doc.Header.EstadoValidar.HandleError(doc.Config.Module == Modules.FacturaVenta && itemDevVentas == null, Errors.DOCUMENTO_ItemNotaPorAplicarDevVentasNoConfigurado);
         doc.Header.EstadoValidar.HandleError(doc.Config.Module == Modules.RecibosDeCaja && itemDevCompras == null, Errors.DOCUMENTO_ItemNotaPorAplicarDevComprasNoConfigurado);

@@ -174,7 +174,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 							EvvaRex.Modelos.Shared.Base.TipoInconsistencia.Advertencia
 						);
 
-						await doc.Header.Merlin_Contratos.ValidarEtiquetas(doc.Context, errBase: doc.Header.EstadoValidar);
+						await EvvaRex.BussinessObjects.Tercero.TerceroFuncs.ValidarEtiquetas(doc.Header.Merlin_Contratos, doc.Context);
+						doc.Header.EstadoValidar.JoinSimple(doc.Header.Merlin_Contratos.EstadoValidar);
 
 						await EvvaRex.BussinessObjects.Tercero.TerceroFuncs.ValidarUbicacionGeoFACE(doc.Header, doc.Header.Merlin_Contratos.StrCodigoGeo.Trim(), doc.Context);
 						await EvvaRex.BussinessObjects.Tercero.TerceroFuncs.ValidarTipoIdentificacionFace(doc.Header, doc.Header.Merlin_Contratos.IntIdTipoIdentificacion, doc.Context);

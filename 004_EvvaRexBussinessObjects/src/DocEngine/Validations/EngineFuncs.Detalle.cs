@@ -3,6 +3,7 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Modelos.Shared.AppDocument;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Tools.Dapper;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
@@ -112,6 +113,31 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 impuesto.NumIdTransaccion = 0;
             }
             clon.Merlin_ConceptosFacturacion ??= origen.Merlin_ConceptosFacturacion;
+        }
+
+        static readonly Modules[] ModulosDevolucion = [Modules.Devolucionventas, Modules.DevolucionEnCompras, Modules.DevolucionesPos];
+
+        /// <summary>
+        /// The document is a credit note that returns goods (sales, purchase or POS returns).
+        /// </summary>
+        static bool EsUnaNotaCreditoPorDevolucion(EngineDocument doc, IDetalleMovimiento detalle)
+            => ModulosDevolucion.Contains(doc.Config.Module);
+
+        /// <summary>
+        /// The box type picked by its code: the line takes that packaging concept (none for an
+        /// empty or unknown code).
+        /// </summary>
+        static async Task ComboChanged(EngineDocument doc, IDetalleMovimiento detalle)
+        {
+            string cod = detalle.CodigoConceptoEmpaque?.Trim();
+            Merlin_ConceptosFacturacion empaque = null;
+            if (!string.IsNullOrEmpty(cod))
+                using (var dpCx = Cx.CloneOrDefault(doc.Context))
+                    empaque = (await dpCx.QueryAsync<Merlin_ConceptosFacturacion>("SELECT * FROM Merlin_ConceptosFacturacion WITH (NOLOCK) WHERE StrIdCodigo = @cod", new { cod })).FirstOrDefault();
+            detalle.Merlin_ConceptosFacturacionEmpaque = empaque;
+            detalle.NumIdConceptoEmpaque = empaque?.NumIdConcepto;
+            doc.AddToRefreshAndUpdateDetailList(nameof(detalle.NumIdConceptoEmpaque));
+            doc.AddToRefreshDetailList(nameof(detalle.Merlin_ConceptosFacturacionEmpaque));
         }
     }
 }
