@@ -24,8 +24,12 @@ using EvvaRex.WebApi.LocalHost.Resolvers.Abh;
 using EvvaRex.WebApi.LocalHost.Resolvers.EvvaRex;
 using EvvaRex.WebApi.LocalHost.Resolvers.Parking;
 using EvvaRex.WebApi.LocalHost.Resolvers.Parking.InputTypes;
+#if !NOTYET_SALUD
 using EvvaRex.WebApi.LocalHost.Resolvers.Salud;
+#endif
+#if !NOTYET_SECURITYTICKETS
 using EvvaRex.WebApi.LocalHost.Resolvers.Security;
+#endif
 using EvvaRex.WebApi.LocalHost.Resolvers.UserPreferences;
 using EvvaRex.WebApi.LocalHost.Resolvers.UserPreferences.InputTypes;
 using EvvaRex.WebApi.LocalHost.Resolvers.UserPreferences.Types;
@@ -96,7 +100,7 @@ partial class Program
                 ValidateIssuerSigningKey = true,
                 ValidIssuer = "EvvaRex.WebApi.LocalHost",
                 ValidAudience = "EvvaRex.UI.Blazor",
-                IssuerSigningKey = new Microsoft.IdentityModel.Tokens.SymmetricSecurityKey(System.Text.Encoding.UTF8.GetBytes("REPLACE_WITH_JWT_SIGNING_KEY_OF_AT_LEAST_32_BYTES"))
+                IssuerSigningKey = new Microsoft.IdentityModel.Tokens.SymmetricSecurityKey(System.Text.Encoding.UTF8.GetBytes(hostBuilder.Configuration["Jwt:SigningKey"]))
             };
         });
 
@@ -113,7 +117,7 @@ partial class Program
             .ConfigureWebSocketClient(client => client.Uri = ApiBaseUrlResolver.GetGraphQlWebSocketUri(hostBuilder.Configuration));
 
         // Configuración de multi-tenant
-        var tenantPath = Path.Combine(hostBuilder.Environment.ContentRootPath, "tenant.json");
+        var tenantPath = System.IO.Path.Combine(hostBuilder.Environment.ContentRootPath, "tenant.json");
         // Added while services are being configured, after the files above, so tenant settings
         // override earlier sources; reloadOnChange lets tenant edits be picked up without a
         // restart.
@@ -182,10 +186,14 @@ partial class Program
             return EvvaRex.Tools.Dapper.Cx.DapperCxFromUserCreds.Invoke(creds, connStr);
         });
 
+#if !NOTYET_LOGINSERVICE
         hostBuilder.Services.AddScoped<LoginService>();
+#endif
 
         // Comanda print queue (in-process local)
+#if !NOTYET_COMANDAPRINTFUNCS
         hostBuilder.Services.AddSingleton<IComandaPrintCoordinator, ComandaPrintCoordinator>();
+#endif
         // A single instance is registered once and exposed both as the queue and as the hosted
         // service, so enqueuers and the background worker share the same queue; registering each
         // separately would create two unconnected instances.
@@ -222,7 +230,9 @@ partial class Program
         hostBuilder.Services.AddScoped<IUserPreferencesService, UserPreferencesService>();
         hostBuilder.Services.AddScoped<IInteropService, InteropService>();
         hostBuilder.Services.AddScoped<IParkingService, ParkingServiceClient>();
+#if !NOTYET_PARKINGPRINTSERVICE
         hostBuilder.Services.AddScoped<IParkingPrintService, ParkingPrintService>();
+#endif
 
         hostBuilder.Services.AddScoped<IUbicacionService, UbicacionService>();
 
@@ -251,6 +261,8 @@ partial class Program
             .AddAuthorization()
             .AddErrorFilter<EstadoValidarErrorFilter>()
             .TryAddTypeInterceptor<ModelTypeInterceptor>()
+            .AddConvention<HotChocolate.Types.Descriptors.INamingConventions, AsciiNamingConventions>()
+            .AddConvention<HotChocolate.Types.Descriptors.ITypeInspector, DistinctEnumValuesTypeInspector>()
             .AddInMemorySubscriptions()
             .BindRuntimeType<System.Collections.IDictionary, HotChocolate.Types.AnyType>()
             .BindRuntimeType<EvvaRex.Modelos.Shared.Search.IEasySearchParms, HotChocolate.Types.AnyType>()
@@ -269,17 +281,37 @@ partial class Program
             .AddType<MerlinTaskInfoInputType>()
             .AddType<ValidationTaskRunResultObjectType>()
             .AddQueryType<EvvaRexQueries>()
+#if !NOTYET_ABH
                 .AddTypeExtension<AbhQueryExtensions>()
+#endif
+#if !NOTYET_USERPREFERENCES
                 .AddTypeExtension<UserPreferencesQueryExtensions>()
+#endif
+#if !NOTYET_PARKING
                 .AddTypeExtension<ParkingQueryExtensions>()
+#endif
+#if !NOTYET_SALUD
                 .AddTypeExtension<SaludFevRipsQueryExtensions>()
+#endif
             .AddMutationType<EvvaRexMutations>()
+#if !NOTYET_ABH
                 .AddTypeExtension<AbhMutationExtensions>()
+#endif
+#if !NOTYET_USERPREFERENCES
                 .AddTypeExtension<UserPreferencesMutationExtensions>()
+#endif
+#if !NOTYET_PARKING
                 .AddTypeExtension<ParkingMutationExtensions>()
+#endif
+#if !NOTYET_SALUD
                 .AddTypeExtension<SaludFevRipsMutationExtensions>()
+#endif
+#if !NOTYET_VALIDATIONTASKS
                 .AddTypeExtension<ValidationTasksMutationExtensions>()
+#endif
+#if !NOTYET_SECURITYTICKETS
                 .AddTypeExtension<SecurityTicketsMutationExtensions>()
+#endif
             .AddSubscriptionType<EvvaRexSubscriptions>()
                 .AddTypeExtension<AbhSubscriptionExtensions>();
     }
@@ -361,8 +393,10 @@ partial class Program
     {
         // The additional assembly lets routable components defined in the UI library be found
         // alongside those in this host.
+#if !NOTYET_MAINLAYOUT
         webApp.MapRazorComponents<App>()
             .AddInteractiveServerRenderMode()
             .AddAdditionalAssemblies(typeof(EvvaRex.UI.Blazor.Dummy).Assembly);
+#endif
     }
 }

@@ -1,4 +1,5 @@
 using HotChocolate;
+using HotChocolate.Execution;
 using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.WebApi.LocalHost

@@ -3,7 +3,7 @@ using System.Reflection;
 using HotChocolate;
 using HotChocolate.Configuration;
 using HotChocolate.Types;
-using HotChocolate.Types.Descriptors.Definitions;
+using HotChocolate.Types.Descriptors.Configurations;
 
 namespace EvvaRex.WebApi.LocalHost.Resolvers
 {
@@ -17,9 +17,9 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
     {
         public override void OnBeforeRegisterDependencies(
             ITypeDiscoveryContext context,
-            DefinitionBase? definition)
+            TypeSystemConfiguration? definition)
         {
-            if (definition is ObjectTypeDefinition objectTypeDefinition)
+            if (definition is ObjectTypeConfiguration objectTypeDefinition)
             {
                 // Los hosts de resolvers necesitan sus métodos.
                 if (IsResolverHostType(objectTypeDefinition))
@@ -29,14 +29,14 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
                 StripMethodFieldsFromObjectType(objectTypeDefinition);
             }
 
-            if (definition is InterfaceTypeDefinition interfaceTypeDefinition)
+            if (definition is InterfaceTypeConfiguration interfaceTypeDefinition)
             {
                 StripMethodFields(interfaceTypeDefinition.Fields);
             }
         }
 
         private static void StripMethodFieldsFromObjectType(
-            ObjectTypeDefinition objectTypeDefinition)
+            ObjectTypeConfiguration objectTypeDefinition)
         {
             if (IsRootOperationType(objectTypeDefinition))
             {
@@ -52,7 +52,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
             StripMethodFields(objectTypeDefinition.Fields);
         }
 
-        private static bool IsResolverHostType(ObjectTypeDefinition definition)
+        private static bool IsResolverHostType(ObjectTypeConfiguration definition)
         {
             // 1) Hosts nativos del Local: EvvaRex{Queries|Mutations|Subscriptions} y Jalsalia...
             const string evvaRexHost = "EvvaRex";
@@ -79,7 +79,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
             return IsNativeResolverType(definition);
         }
 
-        private static bool IsRootOperationType(ObjectTypeDefinition definition)
+        private static bool IsRootOperationType(ObjectTypeConfiguration definition)
         {
             return definition.Name.Equals("Query")
                 || definition.Name.Equals("Mutation")
@@ -91,7 +91,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
         /// Detecta clases host de resolvers: tipos con [ExtendObjectType] o cuyo nombre
         /// termina en Queries/Mutations/Subscriptions o en QueryExtensions/MutationExtensions/SubscriptionExtensions.
         /// </summary>
-        private static bool IsNativeResolverType(ObjectTypeDefinition definition)
+        private static bool IsNativeResolverType(ObjectTypeConfiguration definition)
         {
             if (definition.RuntimeType == null)
             {
@@ -121,7 +121,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
             return false;
         }
 
-        private static void StripMethodFields(IBindableList<ObjectFieldDefinition> fields)
+        private static void StripMethodFields(IBindableList<ObjectFieldConfiguration> fields)
         {
             var memberFields = fields
                 .Where(field => field.Member is MethodInfo)
@@ -133,7 +133,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
             }
         }
 
-        private static void StripMethodFields(IBindableList<InterfaceFieldDefinition> fields)
+        private static void StripMethodFields(IBindableList<InterfaceFieldConfiguration> fields)
         {
             var memberFields = fields
                 .Where(field => field.Member is MethodInfo)

@@ -15,6 +15,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Transaccional;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.WebApi.LocalHost.Resolvers.EvvaRex;
 using EvvaRex.WebApi.LocalHost.Printing;

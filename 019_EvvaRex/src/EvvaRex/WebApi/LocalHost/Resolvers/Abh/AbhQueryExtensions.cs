@@ -11,7 +11,7 @@ using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.WebApi.LocalHost.Resolvers.EvvaRex;
 
 namespace EvvaRex.WebApi.LocalHost.Resolvers.Abh

@@ -1,7 +1,7 @@
 using HotChocolate;
 using HotChocolate.Authorization;
 using HotChocolate.Types;
-using EvvaRex.BussinessObjects.Salud.SaludFuncs;
+using static EvvaRex.BussinessObjects.Salud.SaludFuncs;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
