@@ -1,0 +1,145 @@
+using System;
+using System.IdentityModel.Tokens.Jwt;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Security.Claims;
+using System.Text;
+using System.Text.Json;
+using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.WebApi.LocalHost;
+using HotChocolate;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.IdentityModel.Tokens;
+using Xunit;
+
+namespace EvvaRex.Tests.LocalHost
+{
+    /// <summary>019's host as Program builds it (ConfigureServices, ConfigurePipeline), on Kestrel at 127.0.0.1.</summary>
+    public sealed class LocalHostFixture : IAsyncLifetime
+    {
+        public const string SigningKey = "a signing key of the test run, 32 bytes or more";
+        public WebApplication App { get; private set; }
+        public HttpClient Client { get; private set; }
+
+        public async Task InitializeAsync()
+        {
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { EnvironmentName = "Development" });
+            builder.WebHost.UseUrls("http://127.0.0.1:0");
+            builder.Configuration["ApiBaseUrl"] = "http://127.0.0.1:5080/";
+            builder.Configuration["Jwt:SigningKey"] = SigningKey;
+            Program.ConfigureServices(builder);
+            App = builder.Build();
+            Program.ConfigurePipeline(App);
+            await App.StartAsync();
+            var address = App.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+            Client = new HttpClient { BaseAddress = new Uri(address) };
+        }
+
+        public async Task DisposeAsync()
+        {
+            Client.Dispose();
+            await App.StopAsync();
+            await App.DisposeAsync();
+        }
+    }
+
+    public class LocalHostTests : IClassFixture<LocalHostFixture>
+    {
+        private readonly LocalHostFixture _host;
+        public LocalHostTests(LocalHostFixture host) => _host = host;
+
+        private Task<HttpResponseMessage> PostGraphQl(string query, string token = null)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Post, "graphql")
+            {
+                Content = new StringContent(JsonSerializer.Serialize(new { query }), Encoding.UTF8, "application/json")
+            };
+            if (token != null)
+                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            return _host.Client.SendAsync(request);
+        }
+
+        // the claims, issuer, audience and algorithm of LoginService.GenerateJwtToken
+        private static string Token(string key)
+        {
+            var credentials = new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(key)), SecurityAlgorithms.HmacSha256);
+            var token = new JwtSecurityToken("EvvaRex.WebApi.LocalHost", "EvvaRex.UI.Blazor",
+                new[] { new Claim(ClaimTypes.Name, "cajero"), new Claim("TenantId", "T1"), new Claim("SessionId", "S1") },
+                expires: DateTime.Now.AddDays(1), signingCredentials: credentials);
+            return new JwtSecurityTokenHandler().WriteToken(token);
+        }
+
+        [Fact]
+        public async Task HealthCheckAnswers()
+        {
+            var response = await PostGraphQl("{ getHealthCheck }");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("EvvaRex LocalHost API is healthy", await response.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task SchemaCarriesEveryOperationTheResolversDeclare()
+        {
+            var response = await PostGraphQl("{ __schema { queryType { fields { name } } mutationType { fields { name } } subscriptionType { fields { name } } } }");
+            using var json = JsonDocument.Parse(await response.Content.ReadAsStringAsync());
+            var schema = json.RootElement.GetProperty("data").GetProperty("__schema");
+            string[] Fields(string root) => schema.GetProperty(root).GetProperty("fields").EnumerateArray()
+                .Select(f => f.GetProperty("name").GetString()).ToArray();
+
+            var resolverTypes = typeof(DomainValidationException).Assembly.GetTypes()
+                .Where(t => t.Namespace?.StartsWith("EvvaRex.WebApi.LocalHost.Resolvers") == true && t.Name.EndsWith("Queries")
+                    || t.Name.EndsWith("Mutations") || t.Name.EndsWith("Subscriptions") || t.GetCustomAttribute<HotChocolate.Types.ExtendObjectTypeAttribute>() != null);
+            int count = 0;
+            foreach (var type in resolverTypes)
+            {
+                var root = type.GetCustomAttribute<HotChocolate.Types.ExtendObjectTypeAttribute>()?.ExtendsType?.Name ?? type.Name;
+                var fields = Fields(root.EndsWith("Queries") ? "queryType" : root.EndsWith("Mutations") ? "mutationType" : "subscriptionType");
+                foreach (var method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    var name = method.GetCustomAttribute<GraphQLNameAttribute>()?.Name
+                        ?? char.ToLowerInvariant(method.Name[0]) + method.Name.Substring(1);
+                    Assert.Contains(name.EndsWith("Async") ? name[..^5] : name, fields);
+                    count++;
+                }
+            }
+            Assert.True(count >= 6);
+        }
+
+        [Fact]
+        public async Task TokenSignedWithTheJwtSettingIsAuthenticatedAndAnotherIsNot()
+        {
+            // another key: the request stays anonymous and is answered
+            var anonymous = await PostGraphQl("{ getHealthCheck }", Token("another key of 32 bytes or more, not the host's"));
+            Assert.Equal(HttpStatusCode.OK, anonymous.StatusCode);
+
+            // the host's key: the user is authenticated, so its tenant is looked up in the licence pack; with no
+            // activation there is none and the request is refused
+            var authenticated = await PostGraphQl("{ getHealthCheck }", Token(LocalHostFixture.SigningKey));
+            Assert.NotEqual(HttpStatusCode.OK, authenticated.StatusCode);
+        }
+
+        [Fact]
+        public void ValidationExceptionBecomesErrorWithEstadoValidar()
+        {
+            var estado = new EstadoProceso();
+            var error = new EstadoValidarErrorFilter().OnError(
+                ErrorBuilder.New().SetMessage("boom").SetException(new DomainValidationException(estado)).Build());
+
+            Assert.Equal("Validation error", error.Message);
+            Assert.Equal("VALIDATION_ERROR", error.Code);
+            Assert.Same(estado, error.Extensions["estadoValidar"]);
+
+            var unauthorized = new EstadoValidarErrorFilter().OnError(
+                ErrorBuilder.New().SetMessage("boom").SetException(new UnauthorizedAccessException("no session")).Build());
+            Assert.Equal("UNAUTHORIZED", unauthorized.Code);
+            Assert.True(((EstadoProceso)unauthorized.Extensions["estadoValidar"]).TieneInconsistencias);
+        }
+    }
+}
