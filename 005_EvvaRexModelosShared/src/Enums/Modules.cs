@@ -293,6 +293,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         TERCEROS = 1000176,
         VeterinariaServicios = 1000177,
         WhatsAppBusiness = 1000178,
+        // No file gives this stamp either (caller in 004's ContabilizarRecaudo): next free number (the README lists it).
+        CarteraAnticipos = 1000179,
         // The searches' name for zero: no filter on the module.
         Todos = Nodefinido
         ,ingresos = OtrosIngresos,

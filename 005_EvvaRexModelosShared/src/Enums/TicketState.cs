@@ -14,5 +14,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         CERRADO = 6,
         // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Definido = 7,
+        Closed = CERRADO,
     }
 }
