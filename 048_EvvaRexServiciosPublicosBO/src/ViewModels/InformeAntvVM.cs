@@ -5,6 +5,7 @@ using EvvaRex.Modelos.Shared.ESP;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.ServicisoPublicosBO.Helpers;
+using ParametrosConsultaEstadoContrato = EvvaRex.BussinessObjects.DataRepository.ParametrosConsultaEstadoContrato;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
