@@ -4,7 +4,7 @@ using EvvaRex.Common.API.CustomerCare;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.Common.Proccess;
 using EvvaRex.FileManager;
-using EvvaRex.FileTools.Drivers.Contable;
+using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Modelos.Shared;

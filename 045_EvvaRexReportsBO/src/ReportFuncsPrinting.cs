@@ -3,7 +3,7 @@ using EvvaRex.Common.API;
 using EvvaRex.Common.API.CustomerCare;
 using EvvaRex.Common.Proccess;
 using EvvaRex.FileManager;
-using EvvaRex.FileTools.Drivers.Contable;
+using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Printing.Enums;
 using EvvaRex.Printing.Reports;

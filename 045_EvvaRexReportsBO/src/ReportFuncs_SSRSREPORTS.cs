@@ -36,7 +36,7 @@ namespace EvvaRex.ReportsBO
             if (path != null && !System.IO.File.Exists(path))
             {
 
-                var fileGen = new EvvaRex.FileTools.Drivers.Contable.FileGenerator();
+                var fileGen = new EvvaRex.BussinessObjects.FilesBO.Drivers.Contable.FileGenerator();
                 var excelDoc = FileManager.FileHelper.CreateExcelSheet(sheetName, path);
                 await fileGen.EntityToExcel<T>(data, excelDoc, true, null, progreso);
                 progreso?.IniciarProgreso(10, 5, Labels.GENERAL_AbriendoArchivo);

@@ -33,22 +33,22 @@ namespace EvvaRex.Administrativo.BO.Maestros
 
                 // The order of this list sets the CSV column order. Unused columns are kept so the
                 // layout stays fixed.
-                List<FileTools.Drivers.Contable.Field> fields = new List<FileTools.Drivers.Contable.Field>
+                List<BussinessObjects.FilesBO.Drivers.Contable.Field> fields = new List<BussinessObjects.FilesBO.Drivers.Contable.Field>
                 {
-                    new FileTools.Drivers.Contable.Field("FirstName"),
-                    new FileTools.Drivers.Contable.Field("LastName"),
-                    new FileTools.Drivers.Contable.Field("Company"),
-                    new FileTools.Drivers.Contable.Field("Mobile"),
-                    new FileTools.Drivers.Contable.Field("Mobile2"),
-                    new FileTools.Drivers.Contable.Field("Home"),
-                    new FileTools.Drivers.Contable.Field("Home2"),
-                    new FileTools.Drivers.Contable.Field("Business"),
-                    new FileTools.Drivers.Contable.Field("Business2"),
-                    new FileTools.Drivers.Contable.Field("Email"),
-                    new FileTools.Drivers.Contable.Field("Other"),
-                    new FileTools.Drivers.Contable.Field("BusinessFax"),
-                    new FileTools.Drivers.Contable.Field("HomeFax"),
-                    new FileTools.Drivers.Contable.Field("Pager")
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("FirstName"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("LastName"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Company"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Mobile"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Mobile2"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Home"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Home2"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Business"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Business2"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Email"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Other"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("BusinessFax"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("HomeFax"),
+                    new BussinessObjects.FilesBO.Drivers.Contable.Field("Pager")
                 };
 
                 var contactos = (await dpCx.QueryAsync<Contacto3CX>(cmd)).ToList();
@@ -56,13 +56,13 @@ namespace EvvaRex.Administrativo.BO.Maestros
                 // inside a value would start a new column.
                 ValidarContactos(contactos);
 
-                var ConfMov = new FileTools.Drivers.Contable.FieldsToExportConfiguration
+                var ConfMov = new BussinessObjects.FilesBO.Drivers.Contable.FieldsToExportConfiguration
                 {
                     QuoteAllTextFields = false,
                     QuoteHeaders = false,
                     FieldsList = fields
                 };
-                var engine = new FileTools.Drivers.Contable.FileGenerator(ConfMov);
+                var engine = new BussinessObjects.FilesBO.Drivers.Contable.FileGenerator(ConfMov);
                 var contactosS = await engine.EntityToCSV(contactos.AsQueryable());
 
                 // The return value is whatever WriteInterface reports; this method adds no check

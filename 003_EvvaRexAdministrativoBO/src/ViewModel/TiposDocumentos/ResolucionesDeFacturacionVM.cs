@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 using EvvaRex.BussinessObjects;
 using EvvaRex.Common.Interfaces;
-using EvvaRex.FileTools.Drivers.Contable;
+using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared;
