@@ -230,9 +230,7 @@ partial class Program
         hostBuilder.Services.AddScoped<IUserPreferencesService, UserPreferencesService>();
         hostBuilder.Services.AddScoped<IInteropService, InteropService>();
         hostBuilder.Services.AddScoped<IParkingService, ParkingServiceClient>();
-#if !NOTYET_PARKINGPRINTSERVICE
         hostBuilder.Services.AddScoped<IParkingPrintService, ParkingPrintService>();
-#endif
 
         hostBuilder.Services.AddScoped<IUbicacionService, UbicacionService>();
 
@@ -393,10 +391,8 @@ partial class Program
     {
         // The additional assembly lets routable components defined in the UI library be found
         // alongside those in this host.
-#if !NOTYET_MAINLAYOUT
         webApp.MapRazorComponents<App>()
             .AddInteractiveServerRenderMode()
             .AddAdditionalAssemblies(typeof(EvvaRex.UI.Blazor.Dummy).Assembly);
-#endif
     }
 }
