@@ -85,6 +85,16 @@ namespace EvvaRex.Tests.LocalHost
         }
 
         [Fact]
+        public async Task LoginPageRendersItsForm()
+        {
+            var response = await _host.Client.GetAsync("login");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            var html = await response.Content.ReadAsStringAsync();
+            Assert.Contains("<form", html);
+            Assert.Contains("blazor.server.js", html);
+        }
+
+        [Fact]
         public async Task SchemaCarriesEveryOperationTheResolversDeclare()
         {
             var response = await PostGraphQl("{ __schema { queryType { fields { name } } mutationType { fields { name } } subscriptionType { fields { name } } } }");
