@@ -10,7 +10,6 @@ using EvvaRex.Modelos.Shared.Archivos;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Excel;
-using EvvaRex.Modelos.Shared.Files;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;

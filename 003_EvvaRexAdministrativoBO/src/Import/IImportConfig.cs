@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Excel;
-using EvvaRex.Tools.Helpers;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

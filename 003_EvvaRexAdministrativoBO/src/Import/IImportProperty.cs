@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Tools.Helpers;
 using System;
 using System.ComponentModel;
 

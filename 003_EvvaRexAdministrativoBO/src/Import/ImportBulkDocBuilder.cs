@@ -1,7 +1,6 @@
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DocEngine;
 using EvvaRex.BussinessObjects.DocsInterfaces;
-using EvvaRex.BussinessObjects.Exceptions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;

@@ -4,7 +4,6 @@ using EvvaRex.BussinessObjects;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Excel;
-using EvvaRex.Modelos.Shared.Profile;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools;
 using System;

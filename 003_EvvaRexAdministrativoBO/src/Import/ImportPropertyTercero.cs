@@ -1,5 +1,4 @@
 using EvvaRex.Modelos.Shared.Excel;
-using EvvaRex.Tools.Helpers;
 
 namespace EvvaRex.Administrativo.BO.Import
 {

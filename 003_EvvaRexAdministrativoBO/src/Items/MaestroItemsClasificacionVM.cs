@@ -1,6 +1,4 @@
-using EvvaRex.Administrativo.Models;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.BussinessObjects.Utilidades;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Base.Messaging;
@@ -14,16 +12,11 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Collections.Specialized;
-using EvvaRex.Administrativo.Models.Excel;
 using System.Threading;
 using EvvaRex.BussinessObjects;
-using EvvaRex.BussinessObjects.GestionUsuarios;
-using EvvaRex.Pos.V3;
 using DocumentFormat.OpenXml.Spreadsheet;
 using System.Data.SqlTypes;
 using EvvaRex.BussinessObjects.Contabilidad;
-using EvvaRex.BussinessObjects.Proveedores;
-using EvvaRex.BussinessObjects.SRI;
 
 namespace EvvaRex.Administrativo.BO.Items
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using EvvaRex.Common.Base;
 using EvvaRex.Common.Enums;
-using EvvaRex.Common.Facturacion;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.BussinessObjects.Facturacion;

@@ -7,7 +7,6 @@ using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.Shared.Base;
 using System.Linq;
-using EvvaRex.Tools.Dapper.NetFx;
 
 namespace EvvaRex.Administrativo.BO.SuperSolidaria
 {

@@ -18,10 +18,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Modelos.Shared.Documents;
-using EvvaRex.Modelos.Shared.Model;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Modelos.Shared.Models.Documentos;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

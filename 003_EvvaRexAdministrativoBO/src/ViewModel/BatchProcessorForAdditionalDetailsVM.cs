@@ -6,7 +6,6 @@ using System.Data.Entity;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Tools.DynamicLinqDb.Extensions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Tools;
 

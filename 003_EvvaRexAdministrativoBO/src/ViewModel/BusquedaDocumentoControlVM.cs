@@ -1,17 +1,12 @@
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.MagisterFactura;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.BussinessObjects.MagisterFactura;
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.BussinessObjects;
-using EvvaRex.BussinessObjects.Common;
-using EvvaRex.BussinessObjects.Validaciones.Transaccional;
 using EvvaRex.BussinessObjects.DataRepository;
-using EvvaRex.Common.Excepciones;
 using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
 

@@ -1,14 +1,10 @@
 using EvvaRex.Common;
-using EvvaRex.Common.API.Administrativo;
-using EvvaRex.Common.API.Models;
-using EvvaRex.Common.API.Models.DTO;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.Transaccional.Helpers;
 using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.Collections.Generic;
@@ -20,7 +16,6 @@ using System.Threading.Tasks;
 using EvvaRex.Administrativo.BO.Connectors;
 using System.Windows.Forms;
 using EvvaRex.Common.Proccess;
-using EvvaRex.Common.API.Parametros;
 using System.Windows.Input;
 
 namespace EvvaRex.Administrativo.BO.ViewModel

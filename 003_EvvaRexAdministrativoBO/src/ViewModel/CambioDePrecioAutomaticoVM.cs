@@ -1,9 +1,6 @@
 using EvvaRex.BussinessObjects;
-using EvvaRex.BussinessObjects.Common;
-using EvvaRex.BussinessObjects.ExportLanguage;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.BussinessObjects.Search;
-using EvvaRex.BussinessObjects.Validators;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

@@ -1,8 +1,6 @@
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Interface;
-using EvvaRex.Modelos.Shared.Tools.Views.Grid;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;

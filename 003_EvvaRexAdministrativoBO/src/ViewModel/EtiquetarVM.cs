@@ -1,14 +1,12 @@
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System;
-using EvvaRex.Tools.WPF.Views;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Maestro.Tags;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 

@@ -1,17 +1,11 @@
 using EvvaRex;
-using EvvaRex.Administrativo.BO.Compatibilidad;
-using EvvaRex.BussinessObjects.Follow;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Base.Instance;
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Follow;
-using EvvaRex.Recursos.Lenguaje.IdiomaForms;
-using EvvaRex.Tools.WPF.Views;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

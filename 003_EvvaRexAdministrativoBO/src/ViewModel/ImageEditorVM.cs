@@ -3,7 +3,6 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.Common;
-using EvvaRex.Common.Files;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Imagenes;

@@ -18,7 +18,6 @@ using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Pos.V3;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 using System;

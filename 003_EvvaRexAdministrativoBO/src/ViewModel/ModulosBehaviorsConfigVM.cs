@@ -10,35 +10,23 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Transaccional;
 using System.Data.Common;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Modelos.Shared.DTO;
-using EvvaRex.Modelos.Transaccional.DTO;
 using System.Xml.Serialization;
 using EvvaRex.Tools;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Helpers;
-using EvvaRex.BussinessObjects.PlanCuentas;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.BussinessObjects.InventarioBO;
-using EvvaRex.Modelos.Shared.Appp;
 using System.Data;
-using EvvaRex.BussinessObjects.Reports;
 using System.Windows.Controls;
 using System.Data.Entity;
-using EvvaRex.BussinessObjects.SearchWindowSettings;
 using System.Windows;
 using Pos.Windows;
 using EvvaRex.BussinessObjects.FilesBO;
 using System.ComponentModel;
-using EvvaRex.Windows;
 using System.Runtime.CompilerServices;
-using EvvaRex.Plugins.Configuraciones;
 using EvvaRex.BussinessObjects.Search;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos;
-using EvvaRex.ProcesosPesados.LogicaDeComprobantes;
-using EvvaRex.BussinessObjects.MovimientoDocumentos.Operations;
-using EvvaRex.BussinessObjects.Mail;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

@@ -2,7 +2,6 @@ using EvvaRex.Administrativo.BO.Connectors;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.ReportHelper;
 using EvvaRex.Modelos.Transaccional;
 using Parametros = EvvaRex.Recursos.Lenguaje;
 using System;

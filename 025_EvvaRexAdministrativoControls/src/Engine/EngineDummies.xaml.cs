@@ -13,7 +13,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Recursos.Lenguaje;
 

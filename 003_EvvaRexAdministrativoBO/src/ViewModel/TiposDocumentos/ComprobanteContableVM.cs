@@ -6,7 +6,6 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;

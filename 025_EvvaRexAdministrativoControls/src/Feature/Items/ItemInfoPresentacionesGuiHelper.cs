@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 using EvvaRex.Tools.Dapper;
 using System.Collections.Specialized;
 using System.Windows.Input;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using EvvaRex.Helpers;
 

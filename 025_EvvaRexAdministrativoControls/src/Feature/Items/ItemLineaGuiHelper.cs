@@ -8,7 +8,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
