@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using EvvaRex.BussinessObjects.Tasks;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -126,7 +127,7 @@ namespace EvvaRex
 
             using (var dpCx = Cx.CloneOrDefault(null))
             {
-                await MerlinTasksHelper.PutTaskAsync(taskId, parms, dpCx);
+                await TaskFuncs.PutTaskAsync(taskId, parms, dpCx);
                 Merlin_vw_Menu isMenuTask = this.AllTasks.Where(x => x.MenuOptionNet == taskId).FirstOrDefault();
                 if (isMenuTask != null)
                 {
@@ -209,7 +210,7 @@ namespace EvvaRex
                         {
                             try
                             {
-                                await MerlinTasksHelper.PutTaskAsync(this.SelectedTask.MenuOptionNet, parms, dpCx);
+                                await TaskFuncs.PutTaskAsync(this.SelectedTask.MenuOptionNet, parms, dpCx);
                                 await Funcs.SetMenuValue(this.SelectedTask.IntIdApp, dpCx);
                                 this.SelectedTask = null;
                             }

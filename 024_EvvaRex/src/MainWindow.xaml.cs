@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using EvvaRex.BussinessObjects.Tasks;
 using System.Diagnostics;
 using System.IO;
 using System.Collections.ObjectModel;
@@ -19,7 +20,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.DataRepository.MerlinDataRepository;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Modelos.Shared.Enums;
 
 #endregion
@@ -147,7 +148,7 @@ namespace EvvaRex
         public async void ExecuteNewDocumment(object p)
         {
             EngineDocDefinition def = p as EngineDocDefinition;
-            if (def != null) await MerlinTasksHelper.PutTaskAsync("ADMINISTRATIVO_NewEngineDocument", new string[] { def.MyGuid }, 
+            if (def != null) await TaskFuncs.PutTaskAsync("ADMINISTRATIVO_NewEngineDocument", new string[] { def.MyGuid }, 
                 ((DapperContext)null).CloneOrDefault(),  DifundirAOtrasSessiones.PrimeraTodas);
         }
 

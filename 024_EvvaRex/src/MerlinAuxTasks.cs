@@ -11,7 +11,7 @@ using EvvaRex.BussinessObjects.Printing;
 using EvvaRex.Common;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.FileManager;
-using EvvaRex.FileTools.Drivers.Contable;
+using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
@@ -20,7 +20,7 @@ using EvvaRex.ReportsBO;
 using EvvaRex.ReportsHelper;
 using EvvaRex.ReportsViewer;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex
 {

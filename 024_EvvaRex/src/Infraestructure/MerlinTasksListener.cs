@@ -1,4 +1,5 @@
 using System;
+using EvvaRex.BussinessObjects.Tasks;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
@@ -16,7 +17,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Data.Entity;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 
 namespace EvvaRex.Infraestructure
@@ -139,7 +140,7 @@ namespace EvvaRex.Infraestructure
                 var userName = Credentials.usuario.ToLower();
                 using (var dpCx = Db.Database.Connection.ConnectionString.DapperContextFromEfFactory())
                 {
-                    Tasks = await MerlinTasksHelper.GetMyTasks(userName, machineName, dpCx);
+                    Tasks = await TaskFuncs.GetMyTasks(userName, machineName, dpCx);
                     Tasks.AddRange(LocalTasks?.ToList());
                     LocalTasks = new List<Merlin_Tasks>();
 
