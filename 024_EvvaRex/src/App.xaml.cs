@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using System.Windows;
 using EvvaRex.BussinessObjects;
@@ -34,7 +35,8 @@ namespace EvvaRex
             {
                 PostLoginAction = () =>
                 {
-                    MainWindow = new MainWindow();
+                    // MainWindow.xaml, loaded through its compiled page (its x:Class, EvvaRex.MainWindow).
+                    MainWindow = (Window)LoadComponent(new Uri("/EvvaRex;component/src/MainWindow.xaml", UriKind.Relative));
                     MainWindow.Show();
                     login.Close();
                     return Task.CompletedTask;
