@@ -12,6 +12,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Administrativo.BO
 {

@@ -10,6 +10,7 @@ using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using EvvaRex.Modelos.Shared.Excel;
 
 namespace EvvaRex.Administrativo.BO.Import
 {

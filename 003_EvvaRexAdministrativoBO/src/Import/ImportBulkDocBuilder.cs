@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Administrativo.BO.Import
 {

@@ -16,6 +16,7 @@ using System.Threading;
 using EvvaRex.BussinessObjects;
 using DocumentFormat.OpenXml.Spreadsheet;
 using System.Data.SqlTypes;
+using GenericMessage = EvvaRex.Modelos.Shared.Base.Messaging.GenericMessage;
 using EvvaRex.BussinessObjects.Contabilidad;
 
 namespace EvvaRex.Administrativo.BO.Items

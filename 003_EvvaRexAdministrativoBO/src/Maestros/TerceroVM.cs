@@ -17,6 +17,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using System.ServiceModel;
 using Newtonsoft.Json;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Administrativo.BO.Maestros
 {

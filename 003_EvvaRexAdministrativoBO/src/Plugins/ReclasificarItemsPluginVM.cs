@@ -28,6 +28,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using ExcelRow = EvvaRex.Modelos.Shared.Excel.ExcelRow;
 
 namespace EvvaRex.Administrativo.BO.Plugins
 {

@@ -1,5 +1,6 @@
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

@@ -19,6 +19,7 @@ using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
+using EvvaRex.Administrativo.BO.ViewModel;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

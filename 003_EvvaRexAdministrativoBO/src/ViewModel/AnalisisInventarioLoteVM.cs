@@ -8,6 +8,7 @@ using EvvaRex.Tools.Dapper;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Administrativo.BO.ViewModel;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

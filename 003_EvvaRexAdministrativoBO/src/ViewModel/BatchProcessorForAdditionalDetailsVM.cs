@@ -8,6 +8,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Common.Enums;
 using EvvaRex.Tools;
+using EvvaRex.Administrativo.BO.ViewModel;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

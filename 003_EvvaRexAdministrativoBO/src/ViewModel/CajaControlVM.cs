@@ -17,6 +17,7 @@ using EvvaRex.Administrativo.BO.Connectors;
 using System.Windows.Forms;
 using EvvaRex.Common.Proccess;
 using System.Windows.Input;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

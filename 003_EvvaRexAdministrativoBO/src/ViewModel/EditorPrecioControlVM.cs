@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.Transaccional;
 using System.Windows.Input;

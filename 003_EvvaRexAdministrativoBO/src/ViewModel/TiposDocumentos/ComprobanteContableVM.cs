@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Base;

@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Security;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
