@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using EvvaRex.Helpers;
 using EvvaRex.Administrativo.BO.ViewModel;
-using EvvaRex.Administrativo.BO.Collections;
 
 namespace EvvaRex.Administrativo.Controls
 {

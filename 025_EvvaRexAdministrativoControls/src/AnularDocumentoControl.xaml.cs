@@ -6,7 +6,6 @@ using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.Transaccional.DefaultMessenger;
 using EvvaRex.Recursos.Controles;
 using EvvaRex.Recursos.Lenguaje;
 using System;

@@ -1,7 +1,6 @@
 using EvvaRex.Administrativo.BO.Connectors;
 using EvvaRex.Administrativo.BO.ViewModel;
 using EvvaRex.Helpers;
-using EvvaRex.Helpers.ViewModelHelper;
 using EvvaRex.Recursos.Lenguaje;
 using System.Windows;
 using System.Windows.Controls;

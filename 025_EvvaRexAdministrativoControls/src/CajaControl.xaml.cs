@@ -1,5 +1,4 @@
 using EvvaRex.Administrativo.BO.Connectors;
-using EvvaRex.Administrativo.BO.Tools;
 using EvvaRex.Administrativo.BO.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

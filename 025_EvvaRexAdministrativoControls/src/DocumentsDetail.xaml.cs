@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Controles.Servicios;
-using EvvaRex.Recursos.Styles;
 using EvvaRex.Recursos.Controles;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DocsInterfaces;

@@ -6,7 +6,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Controles;
 using EvvaRex.Recursos.Controles.Controls;
-using EvvaRex.Recursos.Controles.Shared.Enum;
 using EvvaRex.Recursos.Lenguaje;
 using System.Data.Entity;
 using System.Windows;

@@ -1,7 +1,6 @@
 using EvvaRex.BussinessObjects;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.Modelos.Base;
-using EvvaRex.Modelos.Shared.Data;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using System;

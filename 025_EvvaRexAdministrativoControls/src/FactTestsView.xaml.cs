@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using EvvaRex.BussinessObjects.Administrativo.Soporte;
 using EvvaRex.Recursos.Controles.Controls;
 
 namespace EvvaRex.Administrativo.Controls;

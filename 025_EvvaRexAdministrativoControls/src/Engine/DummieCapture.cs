@@ -1,7 +1,6 @@
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Extender;
 
 namespace EvvaRex.Administrativo.Controls.Engine
 {

@@ -1,5 +1,3 @@
-using EvvaRex.Administrativo.BO.Models;
-using EvvaRex.Administrativo.BO.ViewModels;
 using EvvaRex.BussinessObjects.DocEngine;
 using System;
 using System.Windows;

@@ -1,5 +1,4 @@
 using EvvaRex.BussinessObjects.DocEngine;
-using EvvaRex.Common.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 

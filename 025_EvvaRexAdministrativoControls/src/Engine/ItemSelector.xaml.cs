@@ -1,5 +1,4 @@
 using EvvaRex.BussinessObjects.DocEngine;
-using EvvaRex.Common.Helpers;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Transaccional;
 using System.Windows;

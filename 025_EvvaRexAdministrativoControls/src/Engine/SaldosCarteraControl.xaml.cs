@@ -1,8 +1,6 @@
 using EvvaRex.BussinessObjects.DocEngine;
 using EvvaRex.Common;
-using EvvaRex.Common.Helpers;
 using EvvaRex.Helpers;
-using EvvaRex.Modelos.BussinessObjects;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Cartera;
 using EvvaRex.Modelos.Transaccional;

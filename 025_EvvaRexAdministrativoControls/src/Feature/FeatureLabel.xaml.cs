@@ -10,7 +10,6 @@ using System.Windows;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Recursos.Controles;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Recursos.Imagenes;
 using EvvaRex.BussinessObjects.Engine;
 
 namespace EvvaRex.Administrativo.Controls.Feature

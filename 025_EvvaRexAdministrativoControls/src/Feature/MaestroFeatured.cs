@@ -15,7 +15,6 @@ using DummiesAsserts = EvvaRex.Modelos.Transaccional.DummieEntity;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Administrativo.Controls.Feature.Items;
-using EvvaRex.Recursos.Imagenes;
 
 namespace EvvaRex.Administrativo.Controls.Feature
 {

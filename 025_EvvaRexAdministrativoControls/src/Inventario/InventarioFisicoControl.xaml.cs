@@ -1,16 +1,13 @@
 using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Common;
-using EvvaRex.Common.Report;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.From;
 using EvvaRex.Modelos.Shared.Inventario;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Tools;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;

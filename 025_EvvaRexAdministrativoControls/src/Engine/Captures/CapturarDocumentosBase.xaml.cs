@@ -9,10 +9,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using EvvaRex.Administrativo.BO;
 using EvvaRex.BussinessObjects;
-using EvvaRex.BussinessObjects.DocEngine.Generators;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.Modelos.Administrativo;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared;
@@ -24,8 +22,6 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Encryptation;
-using EvvaRex.Tools.Tools;
 
 namespace EvvaRex.Administrativo.Controls.Engine.Captures
 {

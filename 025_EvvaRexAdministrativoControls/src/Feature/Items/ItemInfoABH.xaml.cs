@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.Modelos.Base.Errors;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Modelos.Transaccional;

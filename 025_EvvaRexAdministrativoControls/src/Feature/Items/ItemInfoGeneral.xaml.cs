@@ -1,6 +1,5 @@
 using System.Windows;
 using EvvaRex.BussinessObjects;
-using EvvaRex.GUIComponents.Forms;
 using EvvaRex.Modelos.Transaccional;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items

@@ -1,4 +1,3 @@
-using EvvaRex.Administrativo.Controls.Helpers;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Transaccional;
 using System.Windows;

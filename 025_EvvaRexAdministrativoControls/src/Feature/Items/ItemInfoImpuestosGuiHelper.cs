@@ -6,7 +6,6 @@ using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.Transaccional.Core;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Specialized;

@@ -1,12 +1,7 @@
-using EvvaRex.Modelos.DataAccess;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Modelos.Shared.Helper;
-using EvvaRex.Modelos.Shared.ShowOperaciones;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Controles.Helper;
 using EvvaRex.Recursos.Controles.Shared;
-using EvvaRex.Recursos.Lenguaje.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -12,7 +12,6 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Recursos.Lenguaje.Properties;
 using EvvaRex.Tools.Dapper;
 
 

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using EvvaRex.Administrativo.BO;
-using EvvaRex.Common.CacheManager;
-using EvvaRex.GUIComponents.Forms;
 using EvvaRex.Modelos.Transaccional;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items

@@ -2,7 +2,6 @@ using EvvaRex.Administrativo.BO;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Modelos.Base;
-using EvvaRex.Modelos.Shared.Attributes;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;

@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using System;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Tools.Dapper.Extender;
 using EvvaRex.Recursos.Lenguaje;
 using System.IO;
 using EvvaRex.Helpers;
