@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using EvvaRex.Administrativo;
-using EvvaRex.Commands;
 using EvvaRex.Common;
 using EvvaRex.Common.API;
 using EvvaRex.Modelos.Transaccional;

@@ -10,7 +10,6 @@ using EvvaRex.Tools;
 using System.Windows;
 using System.Linq;
 using System.Collections.Generic;
-using EvvaRex.Modelos.Transaccional.Producto_Terminado;
 using System.Reflection;
 using EvvaRex.Helpers;
 using System.Threading;
