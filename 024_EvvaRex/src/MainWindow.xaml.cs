@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using EvvaRex.BussinessObjects.Tasks;
 using System.Diagnostics;
 using System.IO;
 using System.Collections.ObjectModel;
@@ -8,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using EvvaRex.Controles.Controles;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.Modelos.Base;
@@ -16,10 +16,9 @@ using EvvaRex.Administrativo.Controls;
 using EvvaRex.Helpers;
 using EvvaRex.Infraestructure;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Modelos.DataRepository.MerlinDataRepository;
 using EvvaRex.Tools;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Modelos.Shared.Enums;
 
 #endregion
@@ -147,7 +146,7 @@ namespace EvvaRex
         public async void ExecuteNewDocumment(object p)
         {
             EngineDocDefinition def = p as EngineDocDefinition;
-            if (def != null) await MerlinTasksHelper.PutTaskAsync("ADMINISTRATIVO_NewEngineDocument", new string[] { def.MyGuid }, 
+            if (def != null) await TaskFuncs.PutTaskAsync("ADMINISTRATIVO_NewEngineDocument", new string[] { def.MyGuid }, 
                 ((DapperContext)null).CloneOrDefault(),  DifundirAOtrasSessiones.PrimeraTodas);
         }
 

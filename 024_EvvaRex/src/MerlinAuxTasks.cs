@@ -20,7 +20,7 @@ using EvvaRex.ReportsBO;
 using EvvaRex.ReportsHelper;
 using EvvaRex.ReportsViewer;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex
 {

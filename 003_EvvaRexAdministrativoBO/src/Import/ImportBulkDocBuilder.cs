@@ -1,7 +1,6 @@
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DocEngine;
 using EvvaRex.BussinessObjects.DocsInterfaces;
-using EvvaRex.BussinessObjects.Exceptions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
@@ -11,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Administrativo.BO.Import
 {

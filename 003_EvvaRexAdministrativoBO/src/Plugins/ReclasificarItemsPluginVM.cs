@@ -6,8 +6,6 @@ using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.BussinessObjects.Items;
-using EvvaRex.BussinessObjects.Maestros.UMs;
-using EvvaRex.BussinessObjects.Plugins;
 using EvvaRex.BussinessObjects.Search;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
@@ -16,8 +14,6 @@ using EvvaRex.Modelos.Shared.Excel;
 using EvvaRex.Modelos.Shared.Plugins;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
-using EvvaRex.Modelos.Shared.Transaccional.Extensions;
-using EvvaRex.Modelos.Transaccional.Extensions;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 using OfficeOpenXml;
@@ -32,6 +28,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using ExcelRow = EvvaRex.Modelos.Shared.Excel.ExcelRow;
 
 namespace EvvaRex.Administrativo.BO.Plugins
 {

@@ -18,10 +18,8 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
-using EvvaRex.Modelos.Shared.Documents;
-using EvvaRex.Modelos.Shared.Model;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Modelos.Shared.Models.Documentos;
+using EvvaRex.Administrativo.BO.ViewModel;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

@@ -6,9 +6,9 @@ using System.Data.Entity;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.BussinessObjects.Engine;
-using EvvaRex.BussinessObjects.Tools.DynamicLinqDb.Extensions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Tools;
+using EvvaRex.Administrativo.BO.ViewModel;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

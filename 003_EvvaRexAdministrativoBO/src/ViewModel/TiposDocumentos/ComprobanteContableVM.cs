@@ -1,3 +1,4 @@
+using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Shared.Base;
@@ -6,7 +7,6 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Attributes;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Cx;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
