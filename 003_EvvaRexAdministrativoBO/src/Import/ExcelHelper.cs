@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
+using EvvaRex.Modelos.Shared.Excel;
 
 namespace EvvaRex.Administrativo.BO.Import
 {

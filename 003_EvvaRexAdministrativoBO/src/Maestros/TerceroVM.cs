@@ -18,6 +18,7 @@ using System.Windows.Input;
 using System.ServiceModel;
 using Newtonsoft.Json;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Api;
 
 namespace EvvaRex.Administrativo.BO.Maestros
 {

@@ -18,6 +18,7 @@ using System.Windows.Forms;
 using EvvaRex.Common.Proccess;
 using System.Windows.Input;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {

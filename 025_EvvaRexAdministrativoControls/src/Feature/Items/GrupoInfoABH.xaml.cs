@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Administrativo.Controls.Feature.Items;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {

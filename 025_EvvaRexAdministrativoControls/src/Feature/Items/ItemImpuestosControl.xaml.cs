@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using EvvaRex.Administrativo.BO;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Administrativo.Controls.Feature.Items;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {

@@ -1,6 +1,7 @@
 using System.Windows;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Administrativo.Controls.Feature.Items;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {

@@ -14,6 +14,7 @@ using System.Data.Entity;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using EvvaRex.Modelos.Shared;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {

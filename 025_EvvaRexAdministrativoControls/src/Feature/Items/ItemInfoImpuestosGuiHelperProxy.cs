@@ -1,3 +1,4 @@
+using EvvaRex.Administrativo.Controls.Feature.Items;
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {
     /// <summary>

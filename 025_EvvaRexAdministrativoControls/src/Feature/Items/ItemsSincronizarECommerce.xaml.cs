@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using EvvaRex.Administrativo.Controls.Feature.Items;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {
