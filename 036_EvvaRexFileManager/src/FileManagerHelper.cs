@@ -10,6 +10,8 @@ using EvvaRex.Modelos.Archivos;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Archivos;
+using EvvaRex.BussinessObjects.FilesBO;
 
 namespace EvvaRex.FileManager
 {      

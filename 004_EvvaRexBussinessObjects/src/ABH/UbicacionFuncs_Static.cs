@@ -288,7 +288,7 @@ namespace EvvaRex.BussinessObjects.ABH
                     if (registro.EvvaRex_Hotel_RegistroHuesped_Detalle == null)
                         registro.EvvaRex_Hotel_RegistroHuesped_Detalle = new ObservableCollection<EvvaRex_Hotel_RegistroHuesped_Detalle>();
                     registro.EvvaRex_Hotel_RegistroHuesped_Detalle = new ObservableCollection<EvvaRex_Hotel_RegistroHuesped_Detalle>
-                        (await dpCx.GetAllAsync(new EvvaRex_Hotel_RegistroHuesped_Detalle { IdRegistroHuesped = registro.IdRegistroHuesped }));
+                        (await dpCx.GetAllAsync(new EvvaRex_Hotel_RegistroHuesped_Detalle { IdRegsitroHuesped = registro.IdRegistroHuesped }));
                     // When the room id is not a real table or room, it is swapped for the room
                     // found through the personal-consumption query before any lookups use it.
                     if (!await dpCx.ExistsAsync<Merlin_BR_Mesas>(registro.IntIdHabitacion))
@@ -304,7 +304,7 @@ namespace EvvaRex.BussinessObjects.ABH
                         registro.IdRegistroHuesped = (await dpCx.GetAllAsync(new EvvaRex_Hotel_RegistroHuesped
                                                         { CheckInFecha = registro.CheckInFecha, IntIdHabitacion = registro.IntIdHabitacion }))?.FirstOrDefault()?.IdRegistroHuesped ?? 0;
                     registro.EvvaRex_Hotel_RegistroHuesped_Detalle = new ObservableCollection<EvvaRex_Hotel_RegistroHuesped_Detalle>
-                                                        (await dpCx.GetAllAsync(new EvvaRex_Hotel_RegistroHuesped_Detalle { IdRegistroHuesped = registro.IdRegistroHuesped}));
+                                                        (await dpCx.GetAllAsync(new EvvaRex_Hotel_RegistroHuesped_Detalle { IdRegsitroHuesped = registro.IdRegistroHuesped}));
                     infoItemParaRecargo = await GetItemParaRecargo(registro);
                     // With no check-out date given, server time is used, so the elapsed time does
                     // not depend on the client clock.

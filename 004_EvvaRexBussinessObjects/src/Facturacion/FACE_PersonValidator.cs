@@ -38,7 +38,7 @@ namespace EvvaRex.BussinessObjects.Facturacion
 
             MerlinTaskInfo info = new MerlinTaskInfo("Etiquetar a:", TaskInfoType.Advertencia)
             {
-                TaskId = Mtto.CatalogoTipoMtto.ADMINISTRATIVO_Etiquetar.ToString(),
+                TaskId = "ADMINISTRATIVO_Etiquetar",
                 Parameters = new List<string>() { person.TagIdEntidad.ToString(), person.TagTipoEntidad.ToString(), 9.ToString().Trim() }
             };
 
@@ -46,7 +46,7 @@ namespace EvvaRex.BussinessObjects.Facturacion
             var actEconomicas = await person.GetTagCodesByGroup(EvvaRexTagsGroups.EvvaRex_Terceros_Actividades_Economicas,Context);
             // Only a missing economic activity is flagged, as a warning; several activities are
             // accepted.
-            estado.AddInconsistencia(actEconomicas.Count() == 0, "", Errors.FACE_FaltanActividadesEconomicas.Descripcion, TipoInconsistencia.Otra, GrupoInconsistencias.Advertencia, infoMerlinTasks: new[] { info });
+            estado.AddInconsistencia(actEconomicas.Count() == 0, "", Errors.FACE_FaltanActividadesEconomicas.Descripcion, TipoInconsistencia.Otra, GrupoInconsistencias.Advertencia, taskInfo: new[] { info });
             return estado;
 
         }
@@ -64,7 +64,7 @@ namespace EvvaRex.BussinessObjects.Facturacion
             Merlin_Terceros_Tipos_De_Identificacion identificacion = new Merlin_Terceros_Tipos_De_Identificacion() { IntIdTipoIdentificacion = tipoId };
             MerlinTaskInfo info = new MerlinTaskInfo("Etiquetar a:", TaskInfoType.Advertencia)
             {
-                TaskId = Mtto.CatalogoTipoMtto.ADMINISTRATIVO_Etiquetar.ToString(),
+                TaskId = "ADMINISTRATIVO_Etiquetar",
                 Parameters = new List<string>() { tipoId.ToString("G0").Trim(), 9.ToString(), ((int)EvvaRexTagsGroups.EvvaRex_Terceros_Tipos_De_Identificacion).ToString() }
             };
             var tipoIdent = await identificacion.GetTagCodesByGroup(EvvaRexTagsGroups.EvvaRex_Terceros_Tipos_De_Identificacion, Context);
@@ -114,7 +114,7 @@ namespace EvvaRex.BussinessObjects.Facturacion
 
                 MerlinTaskInfo info = new MerlinTaskInfo("Etiquetar a:", TaskInfoType.Advertencia)
                 {
-                    TaskId = Mtto.CatalogoTipoMtto.ADMINISTRATIVO_Etiquetar.ToString(),
+                    TaskId = "ADMINISTRATIVO_Etiquetar",
                     Parameters = new List<string>() { codigoPais, 5.ToString(), ((int)EvvaRexTagsGroups.EvvaRex_Terceros_Ubicaciones_Geograficas).ToString() }
                 };
 

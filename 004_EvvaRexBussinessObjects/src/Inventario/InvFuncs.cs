@@ -71,7 +71,7 @@ namespace EvvaRex.BussinessObjects.Inventario
         public static async Task<SaldoInventarioItem?> GetSaldoInventarioItemAsync(decimal item, int idBodega, DapperContext context)
         {
             // Yields null when the item has no balance row in that warehouse.
-            return (await GetSaldoInventarioItemAsync(new List<decimal>() { item }, idBodega, context)).FirstOrDefault();
+            return (await GetSaldoInventarioItemAsync(new List<decimal>() { item }, (int?)idBodega, context)).FirstOrDefault();
         }
         public static async Task<List<SaldoInventarioItem>> GetSaldoInventarioItemAsync(List<decimal> items, int? idBodega, DapperContext context)
         {

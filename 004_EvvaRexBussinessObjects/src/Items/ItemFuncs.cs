@@ -57,7 +57,7 @@ SELECT IsNull (RTRIM(CONVERT(varchar(256), NumCantidad)), 'N/A') as strNumCantid
                                                                                             new {
                                                                                                     NumIdConcepto =
                                                                                                         idItem
-                                                                                                })).ForEach(
+                                                                                                })).ToList().ForEach(
                                                                                                                    row=>tooltip.Add(new ToolTipLine("¨I", row.strNumCantidad,
                                                                                                                                                     row.CodigoUMInventarios, " en ",
                                                                                                                                                     row.StrNombreBodega))
@@ -94,7 +94,7 @@ WHERE NumIdConcepto = @NumidConcepto AND BitListaSistema = 0 ORDER BY v.IntIdLis
                 (await dpCx.QueryAsync<string>(cmd,
                                                new {
                                                        NumIdConcepto=idItem
-                                                   })).ForEach(txt => {
+                                                   })).ToList().ForEach(txt => {
                     // A NULL symbol, value or list name makes the whole concatenation NULL, so
                     // such rows are skipped here and no empty line is added.
                     if (!string.IsNullOrEmpty(txt))
@@ -171,7 +171,7 @@ select r.DatFecha, r.IntGeneracion, r.BitEsElRecursivo, r.NumIdConceptoPadre, r.
     from [dbo].[Merlin_MovimientosInventario_Costos] r WHERE r.NumIdConceptoPadre = @idConcepto ORDER BY r.DatFecha 
 ";
 
-                (await dpCx.QueryAsync<ReporteCostos>(cmd, new{idConcepto=idItem})).ForEach(row => {
+                (await dpCx.QueryAsync<ReporteCostos>(cmd, new{idConcepto=idItem})).ToList().ForEach(row => {
                     // Movements are ordered by DatFecha ascending, so the oldest one comes first.
                     // The pre-tax cost is the debited cost minus the added tax: for example 119 -
                     // 19 = 100.
