@@ -41,7 +41,7 @@ namespace EvvaRex.BussinessObjects.ABH
             using (DapperContext dpCx = context.Clone())
             {
                 string tipo = (await Cache.GetAsync<Merlin_BR_Ubicaciones>(idUbicacion, dpCx)).StrTipoubicacion;
-                // Types "D" and "P" are groups and return every location whose IntIdAgrupador is
+                // Types "D" and "P" are groups and return every location whose IntIdUbicacion is
                 // this id. Any other type returns a one-item list with the location itself.
                 switch (tipo)
                 {
@@ -55,8 +55,7 @@ namespace EvvaRex.BussinessObjects.ABH
 
                 async Task<List<Merlin_BR_Mesas>> GetUbicacionesAgrupadas()
                 {
-                    Merlin_BR_MesasSearchParams parameters = new Merlin_BR_MesasSearchParams() { IntIdAgrupador = idUbicacion };
-                    return await GetUbicacionesAsync(dpCx, parameters);
+                    return await GetUbicacionesAsync(idUbicacion, dpCx);
                 }
 
                 async Task<List<Merlin_BR_Mesas>> GetUbicacionUnica()
