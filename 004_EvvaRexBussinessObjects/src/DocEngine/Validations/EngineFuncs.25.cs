@@ -47,7 +47,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     Credentials = UserCredentials.Serialized,
                     ForzarConservarDummies = true,
                     Behavior = GetBehaviorDefault(),
-                    CustomizationID = (int)DocumentCustomizationPedidoVenta.PedidoStandard,
+                    CustomizationID = (int)DocCustomizations.Pedidosdeventaestandar,
                     CommandCreatorFuncs =
                     [
                         new CommandSetElement(ComandoConfirmarDocumento), new CommandSetElement(ComandoCancelarDocumento),
@@ -133,7 +133,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                              IdTercero = decimal.Zero,
                                              Credentials = UserCredentials.Serialized,
                                              ForzarConservarDummies = true,
-                                             CustomizationID = (int)DocumentCustomizationPedidoVenta.PedidoRentaActivos,
+                                             CustomizationID = (int)DocCustomizations.Pedidosdealquiler,
                                              Behavior = new Behaviors.BehaviorBase
                                                         {
                                                             DetBehavior = new ValidateDetBehaviorBase
@@ -229,7 +229,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     Credentials = UserCredentials.Serialized,
                     ForzarConservarDummies = true,
                     Behavior = GetBehaviorDefault(),
-                    CustomizationID = (int)DocumentCustomizationPedidoVenta.PedidoRentaActivos,
+                    CustomizationID = (int)DocCustomizations.Pedidosdealquiler,
                     CommandCreatorFuncs =
                     [
                         new CommandSetElement(ComandoConfirmarDocumento), new CommandSetElement(ComandoCancelarDocumento),

@@ -270,9 +270,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             using (var dpCx = context.Clone())
             {
-                return await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>(s => s.DatFechaDocumento)
+                return (await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>(s => s.DatFechaDocumento)
                     .WithNoLock()
-                    .Where(x => x.StrIdDocumento == idDoc).FirstOrDefaultAsync();
+                    .Where(x => x.StrIdDocumento == idDoc).FirstOrDefaultAsync())?.DatFechaDocumento ?? default;
             }
         }
 

@@ -4,6 +4,7 @@ using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Seguridad;
 using EvvaRex.Common;
+using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Cartera;
 using EvvaRex.Modelos.Shared.Enums;
@@ -81,7 +82,7 @@ select @Confirmada
             // nothing is saved.
             if (!document.Header.EstadoValidar.TieneInconsistencias)
             {
-                document.Header.StrObservacionDocumento = $"Remisión generada al confirmar la planilla {recogida.StrIdDocumento}, del {doc.DatFechaDocumento.Value.ToBritish().Trim()}";
+                document.Header.StrObservacionDocumento = $"Remisión generada al confirmar la planilla {recogida.StrIdDocumento}, del {doc.DatFechaDocumento.ToBritish().Trim()}";
                 var detalle = await AddItem(document, recogida.NumIdConcepto, recogida.QRecibida);
                 await ModificarValorUnitario(document, detalle, recogida.NumValorFacturacion.Value);
                 detalle.IntIdBodega = doc.IntIdbodegaAcopio;
@@ -96,7 +97,7 @@ select @Confirmada
                                 // Substring(3, 5) requires the sheet id to have at least 8
                                 // characters, otherwise it throws. Removing zeros turns the padded
                                 // segment into a short prefix, e.g. "00A01" becomes "A1".
-                                detalle.StrObservacionConcepto = $"{detalle.Merlin_ConceptosFacturacion.StrDescripcionConcepto}. {doc.StrIdDocumento.Substring(3, 5).Replace("0", "")}-{doc.NumDocumentonumero}, {doc.DatFechaDocumento.Value.ToBritish().Trim()}.";
+                                detalle.StrObservacionConcepto = $"{detalle.Merlin_ConceptosFacturacion.StrDescripcionConcepto}. {doc.StrIdDocumento.Substring(3, 5).Replace("0", "")}-{doc.NumDocumentonumero}, {doc.DatFechaDocumento.ToBritish().Trim()}.";
                                 // The receipt save and the pickup update share one transaction.
                                 // Any failure rolls both back and is reported on the document
                                 // instead of being thrown.

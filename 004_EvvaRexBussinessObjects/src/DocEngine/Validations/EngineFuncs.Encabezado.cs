@@ -1,4 +1,6 @@
 using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Tools.Dapper;
 
@@ -54,6 +56,46 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             doc.Header.IntIdListaPrecios = lista;
             doc.AddToRefreshAndUpdateHeaderList(nameof(doc.Header.IntIdListaPrecios));
+        }
+
+        /// <summary>
+        /// A footer discount given as a rate is applied when discounts may be given: the value is
+        /// cleared and every line is priced again with the rate.
+        /// </summary>
+        static async Task CalcularDescuentoPorcentaje(EngineDocument document)
+        {
+            using (var dpCx = Cx.Clone(document.Context))
+                if (await PuedoAplicarDescuentosAsync(dpCx, document))
+                    await LimpiarDescuentoPiePaginaEnValor(document);
+        }
+
+        /// <summary>
+        /// A footer discount given as a value is checked like a rate and refused: it is not
+        /// implemented.
+        /// </summary>
+        static async Task CalcularDescuentoValor(EngineDocument document)
+        {
+            using (var dpCx = Cx.Clone(document.Context))
+                await Porcentaje(dpCx, document);
+        }
+
+        /// <summary>
+        /// The footer discount is recalculated only when every line has its price.
+        /// </summary>
+        static Task<bool> RevisarPrecioItems(EngineDocument document)
+            => Task.FromResult(!(document.Detail ?? new AsyncObservableCollection<MovimientoBase>()).Any(d => d.EstadoValidar.HasError(Errors.PRECIOS_ItemSinPrecio)));
+
+        /// <summary>
+        /// The discounts and promotions in force: those whose company parameter, named after them,
+        /// is on.
+        /// </summary>
+        static async Task GetDyPActivos(EngineDocument doc)
+        {
+            var activos = new List<DescuentosYPromociones>();
+            foreach (var promo in Enum.GetValues<DescuentosYPromociones>())
+                if (promo != default && await CacheInfo.Cache.GetParmAsync<bool>(promo.ToString(), doc.Context, false))
+                    activos.Add(promo);
+            DyPActivos = activos;
         }
     }
 }

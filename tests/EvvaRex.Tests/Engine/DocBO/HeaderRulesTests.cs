@@ -22,6 +22,8 @@ namespace EvvaRex.Tests.Engine.DocBO
             public MovimientoBase DetFieldsDefinition => null;
             public Merlin_MovimientoDocumentosFacturacion_Enc EncFieldsDefinition => null;
             public bool ActualizandoGui { get; set; }
+            public bool ManejaCostos => false;
+            public List<string> GetControlledFields() => new();
             public Task<EstadoProceso> JustValidateDet(EngineDocument doc, IDetalleMovimiento detalle, List<ValidateSetElementDet> vldSet, string field) => Task.FromResult(detalle.EstadoValidar);
             public Task<EstadoProceso> ValidateDet(EngineDocument document, IDetalleMovimiento detalle, string field) => Task.FromResult(detalle.EstadoValidar);
             public Task ValidateDetCaja(EngineDocument document, Merlin_Movimientos_Caja detalle, string field) => Task.CompletedTask;
