@@ -1,7 +1,7 @@
 namespace EvvaRex.BussinessObjects.Printing
 {
-    // The JSON forms in which a schema form stores the value of a gallery, an option group and a check box
-    // list; PdfBuilder reads them to print the value.
+    // The JSON forms in which a schema form stores the value of a gallery and an option group; PdfBuilder reads
+    // them to print the value (a check box list holds 044's CheckBoxHolder).
 
     /// <summary>One file of a gallery value: its base64 image data.</summary>
     public class FileGalleryHolder
@@ -12,13 +12,6 @@ namespace EvvaRex.BussinessObjects.Printing
 
     /// <summary>One option of an option group value.</summary>
     public class OptionHolder
-    {
-        public string Title { get; set; }
-        public bool IsChecked { get; set; }
-    }
-
-    /// <summary>One box of a check box list value.</summary>
-    public class CheckBoxHolder
     {
         public string Title { get; set; }
         public bool IsChecked { get; set; }

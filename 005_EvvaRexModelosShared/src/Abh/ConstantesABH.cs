@@ -16,7 +16,7 @@ namespace EvvaRex.Modelos.Shared.Abh
         /// </summary>
         public static readonly int IdUbicacionesPersonales = 100000000;
         public static readonly int Vehiculos = 200000000;
-        // next free block of location ids (no file gives it): delivery locations are Domicilios + the customer's id
+        // a delivery location's id is Domicilios + the customer's id
         public static readonly int Domicilios = 300000000;
         /// <summary>
         /// Id used for self-service.

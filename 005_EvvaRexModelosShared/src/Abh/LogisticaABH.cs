@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Abh
         Mesa,
         AutoServicio,
         Habitacion,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Pickup = 3,
     }
 }

@@ -82,13 +82,10 @@ namespace EvvaRex.Modelos.Shared.Api
         StrNIT,
         /// <summary>The document id the FactE service reads (PrepareDocPosEnvioDian, EnviarDocumentoSync).</summary>
         StringValueOne,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Context = 72,
         IdBigInt = 73,
         idENC = 74,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Plantilla = 75,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AditionalFieldName = 76,
         BuscarTexto = 77,
         CellCurrentValue = 78,
@@ -124,7 +121,6 @@ namespace EvvaRex.Modelos.Shared.Api
         WrkNomina_PeriodoReporte = 108,
         Zoom_NombreColumnaBase = 109,
         idDatafono = 110,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         BarCodeItemEnVenta = 111,
     }
 }

@@ -16,7 +16,6 @@ namespace EvvaRex.Modelos.Shared.Api
         TrasladoPosElectronicoCxC = 4,
 
         Remision = 5,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         VentaComanda = 6,
         ElectronicaComanda = 7,
         EnviarPlazaComanda = 8,

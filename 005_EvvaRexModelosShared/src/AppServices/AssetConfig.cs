@@ -6,7 +6,6 @@ namespace EvvaRex.Modelos.Shared.AppServices
     public enum AssetType
     {
         Image, Video, Audio, Javascript, Stylesheet,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Icon = 5,
     }
 
@@ -16,9 +15,7 @@ namespace EvvaRex.Modelos.Shared.AppServices
     public enum AssetsEnum
     {
         abhicon512png, lanretixpng,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Logo = 2,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         EvvaRex_Logo_JPEG = 3,
         SolnovikLoginLogo = 4,
     }

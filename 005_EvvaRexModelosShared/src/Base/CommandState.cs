@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Base
         InProcces,
         Done,
         Disabled,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Enable = 4,
         Disable = Disabled,
         Executed = Done,

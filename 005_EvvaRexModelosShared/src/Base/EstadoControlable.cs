@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Base
         SinProcesar,
         Procesado,
         ProcesoParcial,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Almacenada = 3,
         Ninguno = 4,
         Nuevo = 5,

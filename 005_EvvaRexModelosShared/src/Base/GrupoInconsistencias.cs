@@ -211,7 +211,6 @@ namespace EvvaRex.Modelos.Shared.Base
         Informacion,
         Cabecera,
         CodigoG,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Advertencia = 63,
         Documentos = 64,
         ERROR_PLUGIN_NO_VALIDO = 65,
@@ -220,7 +219,6 @@ namespace EvvaRex.Modelos.Shared.Base
         Servicios = 68,
         INVENTARIO = Inventarios,
         Inventario = Inventarios,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ANTV = 69,
         Aplicacion = 70,
         Busqueda = 71,
@@ -246,7 +244,6 @@ namespace EvvaRex.Modelos.Shared.Base
         ValidacionDataEntrada = 91,
         Ninguna = Ninguno,
         ValidacionDetalle = Validaciones_Detalle,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Default = 92,
         DetalleMovimiento = 93,
         NoAplica = Ninguno,

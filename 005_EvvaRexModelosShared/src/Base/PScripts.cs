@@ -39,7 +39,6 @@ namespace EvvaRex.Modelos.Shared.Base
         ProyeccionFinanciera,
         ProyeccionFinancieraInteres,
         RegistroDeRemisiones,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ExpectativaPago = 6,
         ExpectativaPagoConInteres = 7,
         InteresMoraGlobal = 8,
@@ -47,7 +46,6 @@ namespace EvvaRex.Modelos.Shared.Base
         NotSet = Ninguno,
         Remision = RegistroDeRemisiones,
         Financiacion = ProyeccionFinanciera,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CobroFinanciacion = 10,
         CobroFinanciacionIntereses = 11,
         Financieros = 12,
@@ -251,12 +249,9 @@ namespace EvvaRex.Modelos.Shared.Base
         public const string ShiftF12Label = "Shift+F12";
     }
     public enum TaskInfoType { Merlin, Message, RunMethod, RunAsyncMethod, LinkWithConfirmation, Sistema, MerlinTask = Merlin, Method = RunMethod, AsyncMethod = RunAsyncMethod,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Advertencia = 6,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Excel = 7,
         MenuOption = 8,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Formulario = 9,
     }
     public enum TipoInconsistencia
@@ -307,7 +302,6 @@ namespace EvvaRex.Modelos.Shared.Base
         Exception = Excepcion,
         ALERTA = Alerta,
         MENOR = Leve,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CapturaManejada = 27,
         DatosIncorrectos = 28,
         Otra = 29,
@@ -318,7 +312,6 @@ namespace EvvaRex.Modelos.Shared.Base
         UnaModal = 34,
         Validación = 35,
         Notice = Info,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Adextual = 36,
         Aprobado = 37,
         Bloqueante = 38,
@@ -348,7 +341,6 @@ namespace EvvaRex.Modelos.Shared.Base
         INFORMATIVA = Info,
         NOTIFICACION_INFORMATIVA = Info,
         Ninguna = Ninguno,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Cancelar = 61,
         Mensaje = 62,
         SomeCaution = 63,

@@ -57,7 +57,6 @@ namespace EvvaRex.Modelos.Shared.CentroDeNotificaciones
         WorkerRevisarEnvioNominaElectronica,
         /// <summary>Creating or updating a login failed (SeguFuncs.Login); keyed by the user name.</summary>
         loginerrorCreatingUser,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         EnvioElectronico = 56,
         FACE_DocumentResult = 57,
         FacturaElectronica = 58,

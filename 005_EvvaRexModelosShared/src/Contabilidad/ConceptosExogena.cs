@@ -25,7 +25,6 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
         RecaudoMayorQueValorAplicado,
         DocumentoNoExiste,
         DocumentoHuerfano,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ABONES_DIFERIDOS = 13,
         DOCUMENTO_EN_OTRA_DB = 14,
         MULTIPLES_IMPUESTOS_PARA_UN_TOTAL = 15,
@@ -61,7 +60,6 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
         NoAplica,
         AjusteAlpeso,
         AjusteEnCambio,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         SaldoAFavor = 3,
     }
     public enum RubrosContables
@@ -78,7 +76,6 @@ namespace EvvaRex.Modelos.Shared.Contabilidad
         Anulado,
         Materiales,
         AjusteAlPeso,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         BASE_ACUMULADA_VALORES_CUADRE = 12,
         BASE_CONTABILIZADO = 13,
         BASE_IMPUESTO = 14,

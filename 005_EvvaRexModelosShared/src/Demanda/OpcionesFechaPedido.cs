@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Demanda
         Pedido, //valida fecha sea la misma de la operacion
         Despacho,
         Recogida,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Entrega = 4,
         None = Ninguno,
     }

@@ -32,7 +32,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         LiqAlquilerParcialRemision = 24,
         LiqAlquilerParcialFactura = 25,
         ConLiquidacionesParciales = 26,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AplicarDemandaPorOC = 27,
         CancelarPedido = 28,
         Causar = 29,

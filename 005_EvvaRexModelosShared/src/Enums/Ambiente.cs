@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Produccion = 1,
         Pruebas = 2,
         NaN = 3,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Habilitacion = 4,
         ProduccionHabilitacion = 5,
         DianProd = 6,

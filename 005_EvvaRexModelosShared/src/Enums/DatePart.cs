@@ -26,10 +26,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         WithTimeSeconds,
         DateOnly = JustDate,
         DateTime = DateAndHour,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Complete = 7,
         Both = DateAndHour,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         HourMinuteSecond = 8,
         Time = 9,
     }

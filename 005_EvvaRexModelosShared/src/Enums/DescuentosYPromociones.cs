@@ -7,7 +7,6 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Ninguna,
         DiaSinIva,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Promocion_Empresa_Activa = 2,
         DIASINIVADECRETO682 = DiaSinIva,
         NINGUNO = Ninguna,

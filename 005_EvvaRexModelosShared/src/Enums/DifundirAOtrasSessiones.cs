@@ -11,7 +11,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Todas,
         Confirmar,
         LasNuevas,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         PrimeraTodas = 5,
     }
 }

@@ -103,7 +103,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         TesoreriaOtrosEgresos = 43,
         [Enum(Description = "Parqueadero")]
         Parqueadero = 44,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Default = 45,
         No = 46,
         ANTICIPO_CXC = TesoreriaAnticiposCxC,

@@ -22,7 +22,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         PedidoNumOrdenActividad,
         Facturacion = Facturar,
         DocumentoBase = CapturarDocumentosBase,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         DocumentosSinFacturar = 14,
     }
 }

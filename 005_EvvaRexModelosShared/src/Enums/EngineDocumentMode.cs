@@ -20,11 +20,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         // The same two modes as the engine definitions (EngineFuncs 9, 20-25) name them
         NO_Dummie = Final,
         NoDummy = Final,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ENGINEDOC_PROCESSOR = 10,
         ProcesoProgramado = 11,
         Silencioso = 12,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Programatico = 13,
         DocumentoReal = Final,
     }

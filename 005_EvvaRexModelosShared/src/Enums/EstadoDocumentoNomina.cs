@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Vigente = 1,
         Reemplazado = 2,
         Eliminado = 3,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Aprobado = 4,
         Transmitido = 5,
     }

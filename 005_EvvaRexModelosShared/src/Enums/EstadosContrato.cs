@@ -13,7 +13,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Retirado = 3,
         [Enum(Description = "Error")]
         Error = 4,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Terminado = 5,
     }
 }

@@ -1642,7 +1642,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Basico = 1000013,
         LaEsperanza = 1000014,
         Bucaramanga = 1000015,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         GenParm = 1000016,
         FaceElemento_1000017 = 1000017,
         NoCausa_1000018 = 1000018,

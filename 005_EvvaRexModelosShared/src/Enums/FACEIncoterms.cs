@@ -8,7 +8,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         public static class FACEIncoterms
         {
             /// <summary>
-            /// The tag that marks the group's elements; no file gives its id, so it takes the next free one.
+            /// The tag that marks the group's elements.
             /// </summary>
             public static EvvaRexTags FaceElemento = EvvaRexTags.FaceElemento_1000017;
         }

@@ -30,9 +30,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Document,
         Image = Imagenes,
         ReportsSSRS = ReportesRdl,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Attachment = 17,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Grama = 18,
         ImageRead = 19,
         Local = 20,

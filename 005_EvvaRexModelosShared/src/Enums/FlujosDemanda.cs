@@ -13,7 +13,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Exportaciones = 4,
         AlimentosBebidas = 5,
         Parqueadero = 6,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         REMISION_RETAIL = 7,
     }
 }

@@ -30,7 +30,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         RentaActivosherramientayEquipo_LiqParcialxFecha = 19,
         Parqueadero_Ocupado = 20,
         Parqueadero_Disponible = 21,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ConLiquidacionesParciales = 22,
     }
 }

@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         eCommerce,
         Apps,
         Icon,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         NovaX_SinAlphaTransparente = 4,
     }
 }

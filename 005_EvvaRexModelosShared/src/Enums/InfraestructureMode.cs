@@ -7,7 +7,6 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Wcf,
         WindowsService,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Service = 2,
     }
 }

@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         DePagoUnico,
         Ciclico = DePagoCiclico,
         _PagoUnico = DePagoUnico,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         All = 2,
         PagoMensual = DePagoCiclico,
         PagoUnico = DePagoUnico,

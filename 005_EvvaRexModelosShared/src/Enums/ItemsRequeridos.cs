@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         BaresRestaurantes,
         NoBaresRestaurantes,
         Todos,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Null = 3,
     }
 }

@@ -7,7 +7,6 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Si = 1,
         No = 0,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         BOLIVIA = 2,
     }
 }

@@ -22,10 +22,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         AddDetail = AddRecord,
         FullLog = JustLogRecord,
         BeforeAulate = Cancel,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         FinishTransmission = 10,
         Sys_AnularDocs = 11,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         DocumentoEliminado = 12,
         PedidoEliminado = 13,
     }

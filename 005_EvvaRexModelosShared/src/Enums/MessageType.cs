@@ -60,7 +60,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         OperationCompleted,
         ActualizaPanelCxC,
         CloseTabByGuid,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CiclodeNomina = 132,
         EditClass = 133,
         Etiquetas = 134,
@@ -74,10 +73,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         ReporteInconsistencias = 142,
         SelectedTreeViewItemChanged = 143,
         ShowPrintPreview = 144,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ItemChanged = 145,
         ItemCodeChanged = 146,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ActualizarReporteNomina = 147,
         ArmonizaRutasInvoke = 148,
         BegInvoke = 149,
@@ -97,7 +94,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         TabNavigation = 163,
         Tesoreria = 164,
         TicketSupervisionado = 165,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ShowProgressPanel = 166,
     }
 }

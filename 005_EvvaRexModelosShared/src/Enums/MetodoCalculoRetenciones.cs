@@ -23,7 +23,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         CalculoReteIvaRegimenSimplificado = 4,
         CalculoRetencionPorItem = 5,
         CalculoRetencionFNG = 6,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ReteIvaRegimenComun = 7,
         RetefteIvaIcaRegimenSimplificado = 8,
         TasaMayorXProductoDocumento = 9,

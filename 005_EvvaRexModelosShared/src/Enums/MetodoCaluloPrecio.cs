@@ -10,7 +10,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// Takes 2 implicitly, following the explicit 1.
         /// </summary>
         CostoDiv1MenosPorcentje,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CostoUtilidad = 3,
     }
 }

@@ -6,7 +6,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// NoDefinido takes zero, so an unset field reads as undefined.
         /// </summary>
         NoDefinido, Predistribuido, Estandar,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Empaque = 3,
         EmpaqueEstandar = 4,
         Propio = 5,

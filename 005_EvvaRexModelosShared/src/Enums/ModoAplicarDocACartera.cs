@@ -12,9 +12,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         DocumentoFuenteCausacion,
         Abono,
         ModificarCausacion,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ModoSigno = 4,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Factura = 5,
     }
 }

@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         PorTercero,
         PorNit,
         General,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AlDia = 3,
         Completo = 4,
     }

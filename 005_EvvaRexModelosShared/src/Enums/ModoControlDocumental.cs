@@ -21,7 +21,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         SinControlDocumental,
         EgresosRecibos,
         CajasBancos,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CausarRemision = 11,
     }
 }

@@ -9,9 +9,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Porcentaje,
         Valor,
         SinDescuentos = Ninguno,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         RebajaDirecta = 3,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         SoloImpuestosVentas = 4,
         Uvt = 5,
         SinDescuento = SinDescuentos,

@@ -14,7 +14,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ListaItems = ListaDeItems,
         PorFecha = RangoDeFechas,
         SoloPreciosActualizados = PreciosNuevos,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ListaEntera = 7,
         ModifSoloEsteGrupo = 8,
         ModifSoloEsteItem = 9,

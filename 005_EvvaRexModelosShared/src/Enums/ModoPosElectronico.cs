@@ -37,11 +37,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// number does not depend on the members above it.
         /// </summary>
         FacturaElectronicaResolucion042_2020_5_Uvt_Descontinuado = 3,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Clasico = 4,
         Equivalente = DocumentoEquivalentePOSresolucion165_2023,
         Electronico = FacturaElectronicaRecomendada,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Obligatorio = 5,
     }
 }

@@ -106,13 +106,11 @@ namespace EvvaRex.Modelos.Shared.Enums
         Edicion = Interactivo,
         ModoManual = Manual,
         Batch = Lotes,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Alta = 60,
         Mixto = 61,
         Parametrizacion = 62,
         Programado = 63,
         SoloDocumento = 64,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CASO_GENERACION = 65,
         DocumentoGuardado = 66,
         Forzado = 67,

@@ -103,7 +103,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         SolicitarValidacionDetRemota,
         SolicitarCargaDocMayor,
         NotificarInfoDoc,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Abrir = 87,
         AbrirPPS = 88,
         ActualizarReportes = 89,
@@ -130,7 +129,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ResolucionesDeFacturacionWizardCerrarVentana = 110,
         ShowDocumentViewerByDocId = 111,
         ValidarChange = 112,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CancelToolTip = 113,
         EditarItemAdministrativo = 114,
         ShowDocExplorer = 115,

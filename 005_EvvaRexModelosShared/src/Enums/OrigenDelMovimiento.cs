@@ -40,7 +40,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Digitacion = ComprasVentas,
         ArchivoCargado = Novedades,
         ResultaDePedidos = Pedidos,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Almacen = 5,
         Contributivo = 6,
         DocsVenta = 7,
@@ -50,7 +49,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         NoContributivo = 11,
         Stock = 12,
         Ventas = 13,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         SeleccionLibre = 14,
         No_Definido = SinEstablecer,
         NovedadNomina = Novedades,

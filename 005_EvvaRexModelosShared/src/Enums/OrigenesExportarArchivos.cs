@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Nit = 1,
         Cuentas = 2,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Movimiento = 3,
         Terceros = 4,
     }

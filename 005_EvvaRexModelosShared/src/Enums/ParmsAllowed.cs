@@ -66,7 +66,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         StrIdDocumentoParam3 = 57,
         StrIdDocumentoParam4 = 58,
         StrIdDocumento_Param = 59,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CodigoCicloNomina = 60,
         DocId = 61,
         FECHA_FINAL = 62,
@@ -78,7 +77,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         MODO_IMPRESION = 68,
         ServicioEjecutado = 69,
         ToEmail = 70,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Logo2Path = 71,
         LogoPath = 72,
     }

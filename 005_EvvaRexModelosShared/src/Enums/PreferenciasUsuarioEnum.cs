@@ -37,7 +37,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ParmProccesPlanillaOcultarItemsEnCero = InvFisicoOcultarItemsCero,
         ParmMostrarTeoricoDetalle = InvFisicoMostrarTeorico,
         ParametroImprimirInvFisico = InvFisicoFormatoCaptura,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ItemGrupo = 23,
         ItemGrupo2 = 24,
         ItemGrupo3 = 25,
@@ -46,7 +45,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         PdvMedioPagoDefaultModuloFactura = 28,
         PreferenciaMediosPago = 29,
         RPT = 30,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AdicionesVolverADetalle = 31,
         CondicionesVolverADetalle = 32,
         ProductosVolverADetalle = 33,

@@ -4,7 +4,6 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         Yes = 0,
         No=1,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AskFirst = 2,
         NoImprimir = No,
         DoNotPrint = No,

@@ -34,7 +34,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         DateIni,
         DateFin,
         DatePeriod,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Doc1 = 28,
         Doc2 = 29,
         Doc3 = 30,

@@ -48,7 +48,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ADMIN_DOCUMENTOS_ELECTRONICOS_GENERADOS,
         VTA_RESUMEN_IMPUESTOS_RETENCIONES,
         DDA_RENTAACTIVO_INFORME_OCUPACION,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CodigoBarras = 42,
         DE_Etiqueta_GuiaTransporte = 43,
         DE_Rpt_HorarioDeCargueEnPlanta = 44,

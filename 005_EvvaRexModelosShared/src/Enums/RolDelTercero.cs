@@ -24,12 +24,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         Coordinador=16,
         Auditor=17,
         Doctote=18,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Acreedor = 19,
         Empresa = 20,
         RolParticular = 21,
         Tercero = 22,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Ambas = 23,
         C = 24,
         AsNONE = RolNoDefinido,

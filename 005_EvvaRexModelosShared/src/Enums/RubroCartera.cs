@@ -7,10 +7,8 @@ namespace EvvaRex.Modelos.Shared.Enums
     /// </summary>
     public enum RubroCartera
     {
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         RCDual = 1,
         RCOrientadoProveedor = 2,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CuentasPorPagar = 3,
         CuentasPorPagarAPlazos = 4,
         GastosInteresLetras = 5,

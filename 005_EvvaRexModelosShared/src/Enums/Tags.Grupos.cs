@@ -3,7 +3,7 @@ namespace EvvaRex.Modelos.Shared.Enums
     public static partial class Tags
     {
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACETiposdeimpuestos_11; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACETiposdeimpuestos_11.
         /// </summary>
         public static class FACETiposdeimpuestos
         {
@@ -25,7 +25,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACETipoResponsabilidad_18; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACETipoResponsabilidad_18.
         /// </summary>
         public static class FACETipoResponsabilidad
         {
@@ -37,7 +37,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACERegimenFiscal_37; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACERegimenFiscal_37.
         /// </summary>
         public static class FACERegimenFiscal
         {
@@ -46,7 +46,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACETipoOperacionFactura_33; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACETipoOperacionFactura_33.
         /// </summary>
         public static class FACETipoOperacionFactura
         {
@@ -54,7 +54,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACE_TipoOperacionNotaCredito_38; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACE_TipoOperacionNotaCredito_38.
         /// </summary>
         public static class FACE_TipoOperacionNotaCredito
         {
@@ -62,7 +62,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACEConceptonotascredito_13; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACEConceptonotascredito_13.
         /// </summary>
         public static class FACEConceptonotascredito
         {
@@ -70,7 +70,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACE_TipoOperacionNotaDebito_39; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACE_TipoOperacionNotaDebito_39.
         /// </summary>
         public static class FACE_TipoOperacionNotaDebito
         {
@@ -78,7 +78,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group FACE_EsquemaImpuestosPartyTaxScheme; no file gives their ids, so they take the next free ones.
+        /// Tags of the group FACE_EsquemaImpuestosPartyTaxScheme.
         /// </summary>
         public static class FACE_EsquemaImpuestosPartyTaxScheme
         {
@@ -86,7 +86,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.TipodeContratoNomina_52; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.TipodeContratoNomina_52.
         /// </summary>
         public static class TipodeContratoNomina
         {
@@ -98,7 +98,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACEConceptonotadebito_14; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACEConceptonotadebito_14.
         /// </summary>
         public static class FACEConceptonotadebito
         {
@@ -106,7 +106,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.NominaDevengados_50; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.NominaDevengados_50.
         /// </summary>
         public static class NominaDevengados
         {
@@ -152,7 +152,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.TipodeIncapacidad_57; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.TipodeIncapacidad_57.
         /// </summary>
         public static class TipodeIncapacidad
         {
@@ -162,7 +162,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.NominaDeducciones_51; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.NominaDeducciones_51.
         /// </summary>
         public static class NominaDeducciones
         {
@@ -176,7 +176,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACETiposdocumentosdeidentidad_12; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACETiposdocumentosdeidentidad_12.
         /// </summary>
         public static class FACETiposdocumentosdeidentidad
         {
@@ -184,7 +184,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACETipoOperacionDocequivalentePOS_68; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACETipoOperacionDocequivalentePOS_68.
         /// </summary>
         public static class FACETipoOperacionDocequivalentePOS
         {
@@ -192,7 +192,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         }
 
         /// <summary>
-        /// Tags of the group EvvaRexTagsGroups.FACEFormaGeneracionyTransmisionDocSoporte_63; no file gives their ids, so they take the next free ones.
+        /// Tags of the group EvvaRexTagsGroups.FACEFormaGeneracionyTransmisionDocSoporte_63.
         /// </summary>
         public static class FACEFormaGeneracionyTransmisionDocSoporte
         {

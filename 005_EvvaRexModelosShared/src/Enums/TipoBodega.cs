@@ -11,9 +11,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         TodosLosTipos=4,
         /// <summary>No filter by warehouse type.</summary>
         Ninguno = 0,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Productos = 5,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Cliente = 6,
         Inventario = 7,
         SoloBodega = 8,

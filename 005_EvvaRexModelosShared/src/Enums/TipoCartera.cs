@@ -26,7 +26,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         AnticiposVentas = CxCAnticipo,
         AnticipoAProveedores = CxPAnticipo,
         AnticiposCompras = CxPAnticipo,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         NotaDbCr = 10,
         AnticiposPorCobrar = CxCAnticipo,
         AnticiposPorPagar = CxPAnticipo,

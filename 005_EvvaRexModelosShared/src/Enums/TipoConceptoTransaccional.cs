@@ -33,7 +33,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Inventarios,
         Reparacion,
         ConveVntaContado,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AnticiposAplicados = 14,
         AnticiposConsumoInv = 15,
         AnticiposRecibidos = 16,

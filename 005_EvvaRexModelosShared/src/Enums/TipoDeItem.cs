@@ -37,7 +37,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         OtrosIngresosAnticiposIngreso, OtrosIngresosAnticiposEgreso,
         Inventariables = ControlaInventario,
         Producto = ProductoServicio,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AYUDA = 49,
         AlquilerRenting = 50,
         Articulo = 51,
@@ -59,7 +58,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         ANTICIPOSCXC = AnticipoVentas,
         ANTICIPOSCXP = AnticipoCompras,
         Impuestos = Impuesto,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Flejes = 67,
         General = 68,
         IVABienes = 69,

@@ -8,9 +8,7 @@ namespace EvvaRex.Modelos.Shared.Enums
     {
         DESCUENTOS = 3,
         Deducciones = DESCUENTOS,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         PagoPorAnticipado = 4,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AjusteEnCambio = 5,
         Items = 6,
     }

@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// Placed at 99, apart from the adjustment kinds 1 and 2.
         /// </summary>
         Reenviar=99,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AjusteNomina = 100,
         MODIFICA = 101,
         Sustituir = 102,

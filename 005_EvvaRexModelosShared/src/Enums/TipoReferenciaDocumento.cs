@@ -16,7 +16,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         FacturaParqueadero=5,
         FacturaAdicionalParqueadero=6,
         FacturaCortesiaParqueadero=7,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Anticipo = 8,
         DocRelacionadoLiquidarCompleta = 9,
         DocRelacionadoLiquidarParcial = 10,

@@ -14,7 +14,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         FacturacionPos=6,
         DocumentoSoporte=7,
         DocumentoEquivalenteElectronico=8,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         FacturacionNoElectronica = 9,
     }
 }

@@ -12,7 +12,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         RetencionporTimbre = 5,
         ReteIvaregimenSimplificado = 6,
         RetencionFNG=7,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         RETENCION_IVA_TEORICA = 8,
         RETEFUENTE = Retencionenlafuente,
         IVA = ReteIva,

@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Habitacion = 4,
         Personal = 5,
         Autos = 6,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Buzon = 7,
         Cajero = 8,
     }

@@ -12,7 +12,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Impuestosambientales = 5,
         ImpuestosSaludablesBebidasAzucaradas = 6,
         ImpuestosSaludablesAlimentosUltraprocesados = 7,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Consumo = 8,
         ConsumoFacturaDetalle = 9,
         Descuento = 10,

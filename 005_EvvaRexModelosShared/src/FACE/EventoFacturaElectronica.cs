@@ -42,7 +42,6 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// Indica la aceptación del documento de manera tácita por parte del cliente.
         /// </summary>
         AceptacionTacita = 34,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         EventoApro_AcusRecib_DocSopPOS = 1000,
         AcuseRecibo = AcuseDeRecibo,
         RecepcionBienes = Recepcion,

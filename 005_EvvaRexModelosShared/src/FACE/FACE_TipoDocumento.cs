@@ -53,7 +53,6 @@ namespace EvvaRex.Modelos.Shared.FACE
         SS_NUM = 903,
         // the name gives its value
         NotaIndividualDeAjusteAlDocumentosoportedenominainddividual_102 = 102,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AnulacionDocumentoSoporteCompra = 904,
         ApplicationResponse_FacturaElectronica = 905,
         ApplicationResponse_NotaCredito = 906,

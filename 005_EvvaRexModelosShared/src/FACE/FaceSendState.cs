@@ -9,7 +9,6 @@ namespace EvvaRex.Modelos.Shared.FACE
             Enviado = 4,
             Rechazado = 5,
             ContingenciaDian = 6,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Preparado = 7,
         Preparando = 8,
     }

@@ -31,7 +31,6 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// DocSoporte POS certificado
         /// </summary>
         SS_POS = 15,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Attached = 16,
         AttachedDocument = 17,
         DocumentoDeSoporte = 18,

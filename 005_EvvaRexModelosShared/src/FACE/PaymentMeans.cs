@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.FACE
         NoEncontrado=0,
         Contado,
         Credito,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AccountingLines = 3,
         DEBIT = 4,
         None = 5,

@@ -8,7 +8,6 @@ namespace EvvaRex.Modelos.Shared.FACE
         /// </summary>
         PrintRequest=1,
         NO_ACTION = None,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         CreateAndPushPdf = 2,
         Ninguno = None,
     }

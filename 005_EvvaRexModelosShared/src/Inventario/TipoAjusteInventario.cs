@@ -10,7 +10,6 @@ namespace EvvaRex.Modelos.Shared.Inventario
         DiferenciasCantidad = Cantidad,
         SoloCosto = Costo,
         Variacion = CostoCantidad,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AsientoEnDosPasos = 4,
         AsientoEnUnPaso = 5,
         DosAsientosEnUnPaso_UnValor_Invertido = 6,

@@ -100,7 +100,6 @@ namespace EvvaRex.Modelos.Shared.Nomina
         DiasIncapProfesional = IncapacidadProfesional,
         DiasLicenciaRemunerada = LicenciaRemunerada,
         DiasLicenciaMaternindadPaternidad = LicenciaMaternidadPaternidad,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         BasicoNoFactorSalarial = 39,
         HorasDiaBasicoDia = 40,
         InasistenciaPorMaternidadPaternidadAdoptante = 41,

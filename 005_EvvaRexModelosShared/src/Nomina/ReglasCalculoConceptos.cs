@@ -29,7 +29,6 @@ namespace EvvaRex.Modelos.Shared.Nomina
         AplicarPorcentajeEmpleadorSiSalarioMayor10Minimos=16,
         CalculoCesantias = 17,
         CalculoInteresesCesantias=18,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Lote_AlimentacionEnEspecieOtros = 19,
         Lote_AlimentacionEnEspecieQNS = 20,
         Lote_AuxiliotransporteMinSal = 21,

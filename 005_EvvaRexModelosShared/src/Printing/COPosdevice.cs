@@ -31,7 +31,6 @@ namespace EvvaRex.Modelos.Shared.Printing
         ExtraBlack,
         // members the document engine (EngineFuncs) uses
         Title2,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Bolder = 7,
         Semibold = 8,
         Black = 9,

@@ -14,7 +14,6 @@ namespace EvvaRex.Modelos.Shared.Printing
         LocalSystem = MerlinWorkstationTask,
         NetworkPrint = NetworkOrchestrator,
         None = SkipPrint,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Caller = 4,
     }
 }

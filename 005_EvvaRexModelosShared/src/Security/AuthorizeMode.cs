@@ -14,14 +14,12 @@ namespace EvvaRex.Modelos.Shared.Security
         Assisted,
         // members the document engine (EngineFuncs) uses
         RaiseException,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         AsUser = 3,
         Normal = 4,
         Or = 5,
         Simple = 6,
         Standard = 7,
         NoThrow = Silent,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Block = 8,
         NotifyError = 9,
     }

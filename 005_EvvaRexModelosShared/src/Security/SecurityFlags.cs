@@ -24,7 +24,6 @@ namespace EvvaRex.Modelos.Shared.Security
         Seguridad,
         Facturacion,
         Empresa,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Administracion = 19,
         Admintivo = 20,
         AnularDocument = 21,
@@ -191,7 +190,6 @@ namespace EvvaRex.Modelos.Shared.Security
         PuedeGenerarAutorizacionDescuento = 86,
         PuedeGenerarAutorizacionObsequio = 87,
         TrasladarPOS_CXC = 88,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ModificarCuentaCorrienteFechaInicial = 89,
         ModificarGastosCobranza = 90,
         ModificarInteresCobrado = 91,

@@ -7,7 +7,6 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     {
         SoloAgregarNuevas,
         ForzarConicidenciaTotal,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         ClonarTodasPredeterminadas = 2,
         AgregarNuevas = SoloAgregarNuevas,
         ForzarCoincidencia = ForzarConicidenciaTotal,

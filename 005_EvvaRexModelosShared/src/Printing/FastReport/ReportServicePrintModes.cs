@@ -10,7 +10,6 @@ namespace EvvaRex.Modelos.Shared.Printing.FastReport
         Preview,
         Queue,
         PrintDocumentDirect,
-        // No file gives these values: next free numbers, above the highest in use (the README lists them).
         Dinamico = 5,
         Print = 6,
         PrintWithoutConfiguration = 7,
