@@ -1729,5 +1729,15 @@ namespace EvvaRex.Modelos.Shared.Enums
         Nit_1000100 = 1000100,
         Estandar_1000101 = 1000101,
         PorOperacion_1000102 = 1000102,
+        EpsEntidadPromotoraDeSalud_1000103 = 1000103,
+        ArlAdministradoraDeRiesgosLaborales_1000104 = 1000104,
+        AfpAdministradoraDeFondoDePensionYCesantias_1000105 = 1000105,
+        CcfCajaDeCompensacionFamiliar_1000106 = 1000106,
+        EntidadFinanciera_1000107 = 1000107,
+        PropietarioStreaming_1000108 = 1000108,
+        PropietarioDispensario_1000109 = 1000109,
+        PropietarioSector_1000110 = 1000110,
+        EmpleadoLab_1000111 = 1000111,
+        AdminitrativoNomina_1000112 = 1000112,
     }
 }

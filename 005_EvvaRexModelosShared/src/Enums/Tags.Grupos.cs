@@ -198,5 +198,17 @@ namespace EvvaRex.Modelos.Shared.Enums
         {
             public static EvvaRexTags PorOperacion = EvvaRexTags.PorOperacion_1000102;
         }
+
+        /// <summary>
+        /// Roles of the entities a payroll import names (health, risks, pensions, family fund, bank).
+        /// </summary>
+        public static class RoldeNomina
+        {
+            public static EvvaRexTags EpsEntidadPromotoraDeSalud = EvvaRexTags.EpsEntidadPromotoraDeSalud_1000103;
+            public static EvvaRexTags ArlAdministradoraDeRiesgosLaborales = EvvaRexTags.ArlAdministradoraDeRiesgosLaborales_1000104;
+            public static EvvaRexTags AfpAdministradoraDeFondoDePensionYCesantias = EvvaRexTags.AfpAdministradoraDeFondoDePensionYCesantias_1000105;
+            public static EvvaRexTags CcfCajaDeCompensacionFamiliar = EvvaRexTags.CcfCajaDeCompensacionFamiliar_1000106;
+            public static EvvaRexTags EntidadFinanciera = EvvaRexTags.EntidadFinanciera_1000107;
+        }
     }
 }

@@ -11,5 +11,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         PagoPorAnticipado = 4,
         AjusteEnCambio = 5,
         Items = 6,
+        Servicio = 7,
     }
 }

@@ -6,5 +6,7 @@ namespace EvvaRex.Recursos.Controles.Shared
 	/// </summary>
 	public enum EstadoCita
 	{
+		FacturadaDian = 1,
+		Confirmada = 2,
 	}
 }
