@@ -169,7 +169,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 {
                     // The address is marked preferred only when its Activa equals the owner's
                     // Activo flag, so an inactive address on an inactive owner is marked as well.
-                    if (otraDireccion.Activa == ter.Activo)
+                    if (otraDireccion.Activa == !ter.TerceroInactivo)
                         otraDireccion.InOtraDireccionPreferida = true;
                     else
                         otraDireccion.InOtraDireccionPreferida = false;

@@ -6,6 +6,7 @@ using SQLite;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
@@ -2337,5 +2338,23 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
         // Person type of the third party (Merlin_Tipos_Persona.NumIdTipoPersona).
         private decimal _NumContratoTipoPersonaNumero;
         public decimal NumContratoTipoPersonaNumero { get => _NumContratoTipoPersonaNumero; set => SetProperty(ref _NumContratoTipoPersonaNumero, value); }
+
+        // Price-list tag of the contract (the lot text copied to StrTagged/StrNumLote of the lines) and what it applies.
+        private string _StrTagged;
+        [SQLite.Ignore] public string StrTagged { get => _StrTagged; set => SetProperty(ref _StrTagged, value); }
+        private bool _AplicaPrecios;
+        [SQLite.Ignore] public bool AplicaPrecios { get => _AplicaPrecios; set => SetProperty(ref _AplicaPrecios, value); }
+        private bool _AplicaCondiciones;
+        [SQLite.Ignore] public bool AplicaCondiciones { get => _AplicaCondiciones; set => SetProperty(ref _AplicaCondiciones, value); }
+        // Benchmark (reference price-list tag) that documents of this third party take.
+        private string _Benchmark;
+        [SQLite.Ignore] public string Benchmark { get => _Benchmark; set => SetProperty(ref _Benchmark, value); }
+        private Merlin_Terceros_EstadoCivil _EstadoCivil;
+        [SQLite.Ignore] public Merlin_Terceros_EstadoCivil EstadoCivil { get => _EstadoCivil; set => SetProperty(ref _EstadoCivil, value); }
+
+        // Contracts of this third party, when loaded.
+        private List<Merlin_Contratos> _Contratos;
+        [SQLite.Ignore] public List<Merlin_Contratos> Contratos { get => _Contratos; set => SetProperty(ref _Contratos, value); }
+        public IEnumerable<Merlin_Contratos> GetContratos(Func<Merlin_Contratos, bool> filtro) => Contratos?.Where(filtro);
     }
 } // END NAMESPACE

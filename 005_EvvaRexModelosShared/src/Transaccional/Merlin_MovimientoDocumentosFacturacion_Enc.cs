@@ -6,6 +6,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using SQLite;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 
@@ -2394,6 +2395,133 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                 new EvvaRex_GrupoTag() { IdGrupoTag = 39, CanUserAddNew = false, NombreGrupoTag = "FACE_TipoOperacion Nota Debito", CantidadEsperada = 1, Multiplicidad = "=", },
                 new EvvaRex_GrupoTag() { IdGrupoTag = 40, CanUserAddNew = false, NombreGrupoTag = "Terminos de Pago", CantidadEsperada = 0, Multiplicidad = "+", },
             };
+        #endregion
+
+        #region Added members
+
+        /// <summary>
+        /// Whether the document applies the AT treatment; null when not stated.
+        /// </summary>
+        [Ignore]
+        public bool? Aplica_AT { get => _Aplica_AT; set => SetProperty(ref _Aplica_AT, value); }
+        bool? _Aplica_AT;
+
+        /// <summary>
+        /// Reference price-list tag taken from the third party (Merlin_Contratos.Benchmark).
+        /// </summary>
+        [Ignore]
+        public string Benchmark { get => _Benchmark; set => SetProperty(ref _Benchmark, value); }
+        string _Benchmark;
+
+        [Ignore]
+        public decimal PrecioBenchmark { get => _PrecioBenchmark; set => SetProperty(ref _PrecioBenchmark, value); }
+        decimal _PrecioBenchmark;
+
+        /// <summary>
+        /// Status text of the third party shown on the header.
+        /// </summary>
+        [Ignore]
+        public string StrEstadoTercero { get => _StrEstadoTercero; set => SetProperty(ref _StrEstadoTercero, value); }
+        string _StrEstadoTercero;
+
+        /// <summary>
+        /// The treasury document is applied (crossed against its documents).
+        /// </summary>
+        public bool BitAplica { get => _BitAplica; set => SetProperty(ref _BitAplica, value); }
+        bool _BitAplica;
+
+        public bool BitDiferidoRegistrado { get => _BitDiferidoRegistrado; set => SetProperty(ref _BitDiferidoRegistrado, value); }
+        bool _BitDiferidoRegistrado;
+
+        public bool BitReversion { get => _BitReversion; set => SetProperty(ref _BitReversion, value); }
+        bool _BitReversion;
+
+        /// <summary>
+        /// Code of the print/accounting format of the document (for example "19C", "19M", "17M", "20M").
+        /// </summary>
+        public string CodFormatoDocumento { get => _CodFormatoDocumento; set => SetProperty(ref _CodFormatoDocumento, value); }
+        string _CodFormatoDocumento;
+
+        /// <summary>
+        /// Supplier's own document number of an imported purchase.
+        /// </summary>
+        public string ExternalDocSupplier { get => _ExternalDocSupplier; set => SetProperty(ref _ExternalDocSupplier, value); }
+        string _ExternalDocSupplier;
+
+        public DateTime? FechaEmision { get => _FechaEmision; set => SetProperty(ref _FechaEmision, value); }
+        DateTime? _FechaEmision;
+
+        public DateTime? FechaPublicacion { get => _FechaPublicacion; set => SetProperty(ref _FechaPublicacion, value); }
+        DateTime? _FechaPublicacion;
+
+        /// <summary>
+        /// Cost center (Merlin_ParametrosEmpresa_CentrosDeCosto) of the document.
+        /// </summary>
+        public int? IntIdCentroCosto { get => _IntIdCentroCosto; set => SetProperty(ref _IntIdCentroCosto, value); }
+        int? _IntIdCentroCosto;
+
+        public int? IntIdFormaPago { get => _IntIdFormaPago; set => SetProperty(ref _IntIdFormaPago, value); }
+        int? _IntIdFormaPago;
+
+        /// <summary>
+        /// Selects the tax sources collected for the document (1, 2 or 3).
+        /// </summary>
+        public int MovementCondition { get => _MovementCondition; set => SetProperty(ref _MovementCondition, value); }
+        int _MovementCondition;
+
+        public decimal NumHoraGenerada { get => _NumHoraGenerada; set => SetProperty(ref _NumHoraGenerada, value); }
+        decimal _NumHoraGenerada;
+
+        public decimal NumIdDocumentoNIIF { get => _NumIdDocumentoNIIF; set => SetProperty(ref _NumIdDocumentoNIIF, value); }
+        decimal _NumIdDocumentoNIIF;
+
+        public decimal? NumTransaccionPadreId { get => _NumTransaccionPadreId; set => SetProperty(ref _NumTransaccionPadreId, value); }
+        decimal? _NumTransaccionPadreId;
+
+        /// <summary>
+        /// Amount paid with the payment methods.
+        /// </summary>
+        public decimal NumValorPago { get => _NumValorPago; set => SetProperty(ref _NumValorPago, value); }
+        decimal _NumValorPago;
+
+        /// <summary>
+        /// Amount still to be paid.
+        /// </summary>
+        public decimal NumValorPendiente { get => _NumValorPendiente; set => SetProperty(ref _NumValorPendiente, value); }
+        decimal _NumValorPendiente;
+
+        /// <summary>
+        /// Change given back when the payment exceeds the total.
+        /// </summary>
+        public decimal NumValorCambio { get => _NumValorCambio; set => SetProperty(ref _NumValorCambio, value); }
+        decimal _NumValorCambio;
+
+        public string PackageIdentifier { get => _PackageIdentifier; set => SetProperty(ref _PackageIdentifier, value); }
+        string _PackageIdentifier;
+
+        public string StrEstado { get => _StrEstado; set => SetProperty(ref _StrEstado, value); }
+        string _StrEstado;
+
+        /// <summary>
+        /// Amount of the document that remains payable.
+        /// </summary>
+        public decimal GetValorPorPagarDocumento() => NumValorPendiente;
+
+        /// <summary>
+        /// Raises change notification for the fields queued with AddToRefreshList and empties the
+        /// queue.
+        /// </summary>
+        public void RefreshFields()
+        {
+            foreach (var field in FieldsToRefresh.ToList())
+                OnPropertyChanged(field);
+            FieldsToRefresh.Clear();
+        }
+
+        /// <summary>
+        /// Raises change notification for every property of the header.
+        /// </summary>
+        public void RefreshHeader() => OnPropertyChanged(string.Empty);
         #endregion
     }
 }

@@ -1,4 +1,7 @@
 using EvvaRex.Modelos.Shared.Base;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
 {
@@ -233,6 +236,76 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
             get => _Merlin_vehiculos_MaestroVehiculos;
             set => SetProperty(ref _Merlin_vehiculos_MaestroVehiculos, value);
+        }
+
+        /// <summary>
+        /// "S" while the guide is active.
+        /// </summary>
+        private string _StrActivo;
+        public string StrActivo
+        {
+            get => _StrActivo;
+            set => SetProperty(ref _StrActivo, value);
+        }
+
+        private decimal? _NumIdTecnologiaTransp;
+        public decimal? NumIdTecnologiaTransp
+        {
+            get => _NumIdTecnologiaTransp;
+            set => SetProperty(ref _NumIdTecnologiaTransp, value);
+        }
+
+        private decimal? _NumIdTecnologiaEntregaDomicilio;
+        public decimal? NumIdTecnologiaEntregaDomicilio
+        {
+            get => _NumIdTecnologiaEntregaDomicilio;
+            set => SetProperty(ref _NumIdTecnologiaEntregaDomicilio, value);
+        }
+
+        private DateTime _DatFechaGenera;
+        public DateTime DatFechaGenera
+        {
+            get => _DatFechaGenera;
+            set => SetProperty(ref _DatFechaGenera, value);
+        }
+
+        private decimal _NumHoraGenerada;
+        public decimal NumHoraGenerada
+        {
+            get => _NumHoraGenerada;
+            set => SetProperty(ref _NumHoraGenerada, value);
+        }
+
+        private decimal? _NumIdEstadoActual;
+        public decimal? NumIdEstadoActual
+        {
+            get => _NumIdEstadoActual;
+            set => SetProperty(ref _NumIdEstadoActual, value);
+        }
+
+        /// <summary>
+        /// Carrier, vehicle and route fields that a new guide takes over from an existing one
+        /// ("PropiedadesParaAuto"); keys and document ids are left alone.
+        /// </summary>
+        static readonly Dictionary<string, string[]> GruposDePropiedades = new()
+        {
+            ["PropiedadesParaAuto"] = new[] { nameof(NumIdTerceroTpteTerrestre), nameof(IntIdContactoConductor), nameof(IntIdContactoAyudante),
+                nameof(NumIdTerceroAgencia), nameof(NumIdTerceroTpteAereo), nameof(NumIdTerceroVehiculoTerrestre), nameof(NumIdConceptoEmpaque),
+                nameof(NumIdTerceroSIA), nameof(IntIdVehiculo), nameof(NumIdTerceroPuertoSalida), nameof(StrRuta), nameof(StrPuertoEntrada),
+                nameof(NumIdTecnologiaTransp), nameof(NumIdTecnologiaEntregaDomicilio) }
+        };
+
+        /// <summary>
+        /// Copies the properties of the named group to another guide.
+        /// </summary>
+        public Task CopyPropTo(Merlin_Movimientos_GuiaTpte destino, string grupo)
+        {
+            foreach (var nombre in GruposDePropiedades[grupo])
+            {
+                var prop = typeof(Merlin_Movimientos_GuiaTpte).GetProperty(nombre);
+                prop.SetValue(destino, prop.GetValue(this));
+            }
+            return Task.CompletedTask;
         }
     }
 }

@@ -184,5 +184,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return this._Merlin_UnidadesDeMedidaConsumoEstandar; }
             set { SetProperty(ref this._Merlin_UnidadesDeMedidaConsumoEstandar, value); }
         }
+
+        /// <summary>
+        /// True when the material is itself produced from its own technical sheet (a sub-assembly).
+        /// </summary>
+        private bool _BitDeSubensamble;
+        public bool BitDeSubensamble
+        {
+            get { return this._BitDeSubensamble; }
+            set { SetProperty(ref this._BitDeSubensamble, value); }
+        }
     }
 }

@@ -86,5 +86,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private ObservableCollection<Merlin_Movimientos_Caja> _Merlin_Movimientos_Caja;
         private ObservableCollection<EvvaRex_Sedes> _EvvaRex_Sedes;
         private ObservableCollection<Merlin_Movimientos_Caja_CteX_Enc> _Merlin_Movimientos_Caja_CteX_Enc;
+
+        /// <summary>
+        /// Date and time of the last cut (corte X) of this cash register.
+        /// </summary>
+        private DateTime _DatFechaUltimoCorte;
+        public DateTime DatFechaUltimoCorte
+        {
+            get => _DatFechaUltimoCorte;
+            set => SetProperty(ref _DatFechaUltimoCorte, value);
+        }
     }
 }

@@ -269,5 +269,84 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get => _NombreItem;
             set => SetProperty(ref _NombreItem, value);
         }
+
+        private decimal _IntNumCodigo;
+        public decimal IntNumCodigo
+        {
+            get => _IntNumCodigo;
+            set => SetProperty(ref _IntNumCodigo, value);
+        }
+
+        private decimal _SecuenciaComponenteFt;
+        public decimal SecuenciaComponenteFt
+        {
+            get => _SecuenciaComponenteFt;
+            set => SetProperty(ref _SecuenciaComponenteFt, value);
+        }
+
+        private int? _IntIdFichaTecnicaProduccion;
+        public int? IntIdFichaTecnicaProduccion
+        {
+            get => _IntIdFichaTecnicaProduccion;
+            set => SetProperty(ref _IntIdFichaTecnicaProduccion, value);
+        }
+
+        /// <summary>
+        /// Component type; "SUM" marks a supplied component whose cost is added to the produced item.
+        /// </summary>
+        private string _TipoComponente;
+        public string TipoComponente
+        {
+            get => _TipoComponente;
+            set => SetProperty(ref _TipoComponente, value);
+        }
+
+        private bool? _TrataSeriesInventario;
+        public bool? TrataSeriesInventario
+        {
+            get => _TrataSeriesInventario;
+            set => SetProperty(ref _TrataSeriesInventario, value);
+        }
+
+        private bool? _BitSeriesConsecutivas;
+        public bool? BitSeriesConsecutivas
+        {
+            get => _BitSeriesConsecutivas;
+            set => SetProperty(ref _BitSeriesConsecutivas, value);
+        }
+
+        /// <summary>
+        /// Null until the explosion decides; true when the component is produced from variable components.
+        /// </summary>
+        private bool? _BitProduccionComponentesVariables;
+        public bool? BitProduccionComponentesVariables
+        {
+            get => _BitProduccionComponentesVariables;
+            set => SetProperty(ref _BitProduccionComponentesVariables, value);
+        }
+
+        private int? _IntIdPlanMezcla;
+        public int? IntIdPlanMezcla
+        {
+            get => _IntIdPlanMezcla;
+            set => SetProperty(ref _IntIdPlanMezcla, value);
+        }
+
+        private int? _IntIdBodega;
+        public int? IntIdBodega
+        {
+            get => _IntIdBodega;
+            set => SetProperty(ref _IntIdBodega, value);
+        }
+
+        /// <summary>
+        /// Quantity per unit of the parent, worked out from NumCantidad during the explosion.
+        /// </summary>
+        private decimal _NumCantidadIngreso;
+        public decimal NumCantidadIngreso
+        {
+            get => _NumCantidadIngreso;
+            set => SetProperty(ref _NumCantidadIngreso, value);
+        }
     }
 }

@@ -298,7 +298,7 @@ public static partial class EngineFuncs
             // The later report groups depend on the customer's municipality code prefix of at
             // least one remission. The "75" and "UA" checks both add the same container label
             // report.
-            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrIdMunicipio.StartsWith("75")))
+            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrCodigoGeo.StartsWith("75")))
             {
                 await holder.AddLabelsReport(doc.Header.NumIdContrato, doc.Header.StrIdDocumento, context); // Rotulos Contenedor
             }
@@ -306,7 +306,7 @@ public static partial class EngineFuncs
 
         async Task AgregarBingEmpaque()
         {
-            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrIdMunicipio.StartsWith("UA")))
+            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrCodigoGeo.StartsWith("UA")))
             {
                 await holder.AddLabelsReport(doc.Header.NumIdContrato, doc.Header.StrIdDocumento, context);
             }
@@ -316,7 +316,7 @@ public static partial class EngineFuncs
         {
             // The bulk list, the container list and the phytosanitary control all share the "76"
             // prefix condition, so they are always added together.
-            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrIdMunicipio.StartsWith("76")))
+            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrCodigoGeo.StartsWith("76")))
             {
                 ReportHolder holderListaRemisiones = await GetReporteListaRemisionesAsync("info_lista_remisiones_go_bulk", doc, context); // Lista Remisiones Bulto
                 holder.Reports.AddRange(holderListaRemisiones.Reports);
@@ -325,7 +325,7 @@ public static partial class EngineFuncs
 
         async Task AgregarListaRemisionesEmpaque()
         {
-            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrIdMunicipio.StartsWith("76")))
+            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrCodigoGeo.StartsWith("76")))
             {
                 ReportHolder holderListaRemisiones = await GetReporteListaRemisionesAsync("info_lista_remisiones_go_contenedor", doc, context); // Lista Remisiones empaque
                 holder.Reports.AddRange(holderListaRemisiones.Reports);
@@ -334,7 +334,7 @@ public static partial class EngineFuncs
 
         async Task AgregarControlFitosanitario()
         {
-            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrIdMunicipio.StartsWith("76")))
+            if (doc.DetailGuiaEmpaque.Any(x => x.Merlin_MovimientoDocumentosFacturacion_Remision.Merlin_Contratos.StrCodigoGeo.StartsWith("76")))
             {
                 ReportHolder holderControlFito = await GetReporteControlFitosanitarioAsync(doc, context);  // Control Fitosanitario
                 holder.Reports.AddRange(holderControlFito.Reports);

@@ -262,10 +262,10 @@ public static partial class EngineFuncs
             {
                 // The header id is set first, so the derived fields below come from the new
                 // customer's record.
-                doc.Header.IntIdTercero = idTercero;
+                doc.Header.NumIdContrato = idTercero;
 
                 // Actualizar campos derivados del tercero inmediatamente
-                if (doc.IsValid && doc.Header.Merlin_Terceros != null)
+                if (doc.IsValid && doc.Header.Merlin_Contratos != null)
                 {
                     var fieldsAControlar = doc.Config.Behavior.GetControlledFields();
                     var refreshFields = new List<string>();
@@ -275,12 +275,12 @@ public static partial class EngineFuncs
                     {
                         // Falls back to the name of the Activo state when the customer has no
                         // civil-status description.
-                        doc.Header.StrEstadoTercero = doc.Header.Merlin_Terceros.EstadoCivil?.StrDescripcion ?? nameof(EstadosTerceros.Activo);
+                        doc.Header.StrEstadoTercero = doc.Header.Merlin_Contratos.EstadoCivil?.StrDescripcionEstadoCivil ?? nameof(EstadosTerceros.Activo);
                         refreshFields.Add(nameof(doc.Header.StrEstadoTercero));
                     }
                     if (fieldsAControlar.Contains("Benchmark"))
                     {
-                        doc.Header.Benchmark = doc.Header.Merlin_Terceros.Benchmark;
+                        doc.Header.Benchmark = doc.Header.Merlin_Contratos.Benchmark;
                         refreshFields.Add(nameof(doc.Header.Benchmark));
                     }
 
@@ -313,7 +313,7 @@ public static partial class EngineFuncs
                     // Reference checks run only when there was a previous contract and it differs
                     // from the tagged one; with no tagged contract the comparison uses
                     // decimal.MaxValue, so any non-zero previous id qualifies.
-                    if (!idSoTAnterior.IsEqualTo(decimal.Zero) && idSoTAnterior.IsDifferentTo(sotTagged?.PkContrato ?? decimal.MaxValue))
+                    if (!idSoTAnterior.IsEqualTo(decimal.Zero) && idSoTAnterior.IsDifferentTo(sotTagged?.NumIdContrato ?? decimal.MaxValue))
                     {
                         var query = @"SELECT TRANX_REF
                                     FROM Merlin_MovimientoDocumentosFacturacion_Det  
@@ -325,7 +325,7 @@ public static partial class EngineFuncs
                         {
                             doc.Progreso.MostrarMensajeBarraProgreso($"Ajustando referencias del documento referenciado {strReferenciaDoc}");
 
-                            det.Merlin_MovimientoDocumentosFacturacion_Enc = await dpCx.GetWithPkAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(rType: RepoNamesCommon.Merlin_TiposTransaccionales.SoldeEntradaInventario, pkPropName: nameof(Merlin_MovimientoDocumentosFacturacion_Enc.NumId1), pkvalue: idSoTAnterior);
+                            det.Merlin_MovimientoDocumentosFacturacion_Enc = await dpCx.GetWithPkAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(rType: RepoNamesCommon.Merlin_TiposTransaccionales.SoldeEntradaInventario, pkPropName: nameof(Merlin_MovimientoDocumentosFacturacion_Enc.Id), pkvalue: idSoTAnterior);
 
                             // First throws if the previous document has no line whose transaction
                             // id matches NumPrueba2.
@@ -362,8 +362,8 @@ public static partial class EngineFuncs
 
                 // The contract is read from the new customer's contracts when their key differs
                 // from the header customer, otherwise from the document.
-                sotTagged = nuevoTercero.PkNit.IsNotEqualTo(doc.Header.IntIdTercero) ?
-                                nuevoTercero.GetContratos(tc => tc.PkContrato.IsEqualTo(idSoTTagged))?.FirstOrDefault()
+                sotTagged = nuevoTercero.NumIdContrato.IsNotEqualTo(doc.Header.NumIdContrato) ?
+                                nuevoTercero.GetContratos(tc => tc.NumIdContrato.IsEqualTo(idSoTTagged))?.FirstOrDefault()
                                 : (doc.GetContrato(idSoTTagged));
 
                 // When the header benchmark price equals this administration setting, list
@@ -400,7 +400,7 @@ public static partial class EngineFuncs
                         }
 
 
-                        doc.Header.IntIdTercero = idTercero;
+                        doc.Header.NumIdContrato = idTercero;
 
                         doc.Config.SetModoProc(newModoProc);
                         var idsDet = doc.Detail.Where(det => det.NumIdTransaccion != decimal.Zero).Select(det => det.NumIdTransaccion).ToArray();
@@ -410,8 +410,8 @@ public static partial class EngineFuncs
                                                 WHERE NUMTRANSACCION IN @ids;"
                                                     , new
                                                     {
-                                                        NumPrueba1 = sotTagged.PkContrato,
-                                                        NumIdBenchmark = sotTagged.IdListaPrecios,
+                                                        NumPrueba1 = sotTagged.NumIdContrato,
+                                                        NumIdBenchmark = sotTagged.IntIdListaPrecios,
                                                         StrTagged = sotTagged.StrTagged,
                                                         StrNumLote = sotTagged.StrTagged,
                                                         ids = idsDet
@@ -432,7 +432,7 @@ public static partial class EngineFuncs
                 // non-zero and differs from the found contract. Otherwise, if valid, the tag
                 // fields on all saved lines are reset to zero or empty.
                 if ((doc.IsValid || !doc.EstadoValidar.HasError(Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2.GetCode()))
-                && idSoTTagged.IsNotEqualTo(decimal.Zero) && idSoTTagged.IsDifferentTo(sotTagged?.PkContrato ?? decimal.Zero))
+                && idSoTTagged.IsNotEqualTo(decimal.Zero) && idSoTTagged.IsDifferentTo(sotTagged?.NumIdContrato ?? decimal.Zero))
                 {
                     var query = @"SELECT TRANX_REF
                                     FROM Merlin_MovimientoDocumentosFacturacion_Det  

@@ -280,9 +280,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // without end.
                 if (explosionPath.Contains(newIdItem))
                 {
-                    var cmdRepedido = new Merlin_Item();
-                    cmdRepedido = doc.Context.SelectObject<Merlin_Item>().Where(x => x.IntIdITEM == newIdItem).FirstOrDefault();
-                    detalle.EstadoValidar.AddInconsistencia(Errors.BOMPRODUCCIONCICLADA, $"BOMPRODUCCIONCICLADA {cmdRepedido.StrCodigoItem}");
+                    var cmdRepedido = new Merlin_ConceptosFacturacion();
+                    cmdRepedido = doc.Context.SelectObject<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == newIdItem).FirstOrDefault();
+                    detalle.EstadoValidar.AddInconsistencia(Errors.BOMPRODUCCIONCICLADA, $"BOMPRODUCCIONCICLADA {cmdRepedido.StrIdCodigo}");
                     bomExplosionAborted = true;
                     return;
                 }
@@ -292,7 +292,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 }
 
                 Merlin_vw_Produccion_FT_Materiales_Producir compPadre = null;
-                Merlin_vw_Produccion_FT_Materiales_Producir item = doc.FichaTecnicaProduccionCompleta.FirstOrDefault(x => x.IntIdITEM == newIdItem);
+                Merlin_vw_Produccion_FT_Materiales_Producir item = doc.FichaTecnicaProduccionCompleta.FirstOrDefault(x => x.NumIdConcepto == newIdItem);
 
                 if (newNumCodigoPadre is null)
                 {
@@ -301,7 +301,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 else
                 {
                     numCodigoPadre = (decimal)newNumCodigoPadre;
-                    compPadre = doc.FichaTecnicaProduccionCompleta.FirstOrDefault(x => x.IntIdITEM == item.IdItemPadre);
+                    compPadre = doc.FichaTecnicaProduccionCompleta.FirstOrDefault(x => x.NumIdConcepto == item.NumIdConceptoPadre);
                 }
 
                 entraMovimientoInv = doc.Header.Merlin_Modulos.IntEntraMovimientoInv;
@@ -327,7 +327,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     listaMateriales = await doc.Context.Select<Merlin_vw_Produccion_FT_Materiales_Producir>()
                        .Where(x => x.IntIdFichaTecnicaProduccion == intIdFichaTecnica).ToListAsync();
 
-                    componentepadre = listaMateriales.Find(x => x.IntIdITEM == newIdItem);
+                    componentepadre = listaMateriales.Find(x => x.NumIdConcepto == newIdItem);
 
                     // When the item produces variable components, its own row is taken out of the
                     // material list, so it is not consumed or exploded as a component of itself.
@@ -361,7 +361,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             if (material.TipoComponente == "SUM")
                             {
                                 costoTotalItemproducido +=
-                                    await GetCostByItemStore((decimal)(int)material.IntIdITEM, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega, doc.Context)
+                                    await GetCostByItemStore((decimal)(int)material.NumIdConcepto, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega, doc.Context)
                                     * cantidadItemPorProducir;
 
                                 ((IValidable)detalle).HandleError(costoTotalItemproducido == 0, Errors.INVENTARIOS_CostoNoPuedeSerCero);
@@ -373,7 +373,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             if (material.BitProduccionComponentesVariables == true)
                             {
 
-                                await ComponentesVariablesComponent.ComponenteVariableProducto(doc.Detail.FirstOrDefault(), nivelActual, doc.Header.IntIdModulo, material.IntIdPlanMezcla, material.IntIdITEM, material.IntIdBodega, material.SecuenciaComponenteFt, material.IntNumCodigo, doc.Context);
+                                await ComponentesVariablesComponent.ComponenteVariableProducto(doc.Detail.FirstOrDefault(), nivelActual, doc.Header.IntIdModulo, material.IntIdPlanMezcla, material.NumIdConcepto, material.IntIdBodega, material.SecuenciaComponenteFt, material.IntNumCodigo, doc.Context);
                                 foreach (var itemProd in doc.Detail.FirstOrDefault().Merlin_Movimientos_Produccion.Where(x => x.BitComponenteVariable == true))
                                 {
                                     await ProducirAsync(itemProd.IntIdITEM, itemProd.NumCantidad, numCodigoPadre, true);
@@ -392,13 +392,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                         // component's own sequence.
                                         SecuenciaComponentDelPadre = SecuenciaComponenteFT + material.SecuenciaComponenteFt;
 
-                                        List<Merlin_Serie> series = await GetSeries(material.IntIdITEM, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega,
+                                        List<Merlin_Serie> series = await GetSeries(material.NumIdConcepto, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega,
                                             doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdTipoMovimientoInv, doc.Context, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntAno);
 
                                         listaMovProd.Add(new Merlin_Movimientos_Produccion
                                         {
                                             IntNumCodigo = numCodigoPadre,
-                                            IntIdITEM = (decimal)material.IntIdITEM,
+                                            IntIdITEM = (decimal)material.NumIdConcepto,
                                             NumCantidad = (decimal)cantidadItemPorProducir,
 
                                             TipoMovimiento = (int)doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdMovimientoInv,
@@ -441,7 +441,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             listaMovProd.Add(new Merlin_Movimientos_Produccion
                             {
                                 IntNumCodigo = newNumCodigoPadre,
-                                IntIdITEM = (decimal)item.IntIdITEM,
+                                IntIdITEM = (decimal)item.NumIdConcepto,
                                 NumCantidad = (decimal)newCantIdaProducir,
 
                                 TipoMovimiento = (int)doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdMovimientoInv,
@@ -450,7 +450,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                                 IntNumCODIGO_PADRE = (decimal)numCodigoPadre,
                                 SecuenciaComponenteFT = (decimal)item.SecuenciaComponenteFt,
-                                IntIdItemPadre = compPadre is not null ? (decimal)compPadre.IntIdITEM : null,
+                                IntIdItemPadre = compPadre is not null ? (decimal)compPadre.NumIdConcepto : null,
                                 NumCantidadAProducir = newCantIdaProducir,
 
                                 BitSeriesConsecutivas = (bool)item.BitSeriesConsecutivas,
@@ -491,11 +491,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                 var cantRel = (decimal)(newCantIdaProducir * nivelActual);
                                 // Components with zero or negative quantity are not exploded, and
                                 // neither is the listed item id.
-                                if (material.NumCantidad > 0 && material.IntIdITEM != 255173)
+                                if (material.NumCantidad > 0 && material.NumIdConcepto != 255173)
                                 {
                                     // The child's code extends the parent's code by the sequence
                                     // divided by 100. For example, 7 with sequence 3 gives 7.03.
-                                    await ProducirAsync((decimal)material.IntIdITEM, (decimal)cantRel, numCodigoPadre + ((decimal)item.SecuenciaComponenteFt / 100), false, nivelActual);
+                                    await ProducirAsync((decimal)material.NumIdConcepto, (decimal)cantRel, numCodigoPadre + ((decimal)item.SecuenciaComponenteFt / 100), false, nivelActual);
                                 }
                             }
 

@@ -263,7 +263,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     doc.Header.Join(doc.Detail.EstadoValidar);
                     doc.DetailX.Join(doc.Detail.EstadoValidar);
 
-                    doc.Header.FechaDocumento     = informeCompra.FechaDocumento;
+                    doc.Header.DatFechaDocumento     = informeCompra.FechaDocumento;
                     doc.Header.FechaPublicacion   = informeCompra.FechaEmision;
                     
                     // The emission date comes from the invoice only in Validacion mode; in every
@@ -276,7 +276,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     doc.Header.ExternalDocSupplier     = informeCompra.Documento;
                     doc.Header.Importado               = true;
                     doc.Header.CompraACredito          = informeCompra.PaymentMeans == PaymentMeans.DEBIT;
-                    doc.Header.IdAlmacenDestino        = informeCompra.IdBodega;
+                    doc.Header.IntIdBodega             = informeCompra.IdBodega;
 
                     // A zero InfoMenu falls back to module id 3651.
                     doc.EstadoValidar.PrimaryModuleId = (int)informeCompra.InfoMenu == 0 ? 3651 : (int)informeCompra.InfoMenu;

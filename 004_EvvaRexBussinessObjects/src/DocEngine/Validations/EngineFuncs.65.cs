@@ -448,7 +448,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     tieneDetalle = doc.Detail.Any();
                     await referenciarCompraProveedor();
                     await agregarDetalle();
-                    decimal idPasarela = await doc.Header.GetIdFromTagByGroup(EvvaRexTagsGroups.PasarelasOperacionesFEC, context);
+                    decimal idPasarela = (await doc.Header.GetTagByGroup(EvvaRexTagsGroups.PasarelasOperacionesFEC, context))?.IdTag ?? 0;
                     // For the Tripack gateway on credit, the due date is reset to the document
                     // date plus 14 days, so a document dated the 1st falls due on the 15th. This
                     // overrides the due date taken from the report.

@@ -60,7 +60,7 @@ public static partial class EngineFuncs
         {
             // Only a reference detail that has no guide yet is filled, which keeps an assigned
             // guide from being overwritten.
-            if (detalleReferencia != null && string.IsNullOrEmpty(detalleReferencia.StrIdGuia) && detalleGuia != null)
+            if (detalleReferencia != null && string.IsNullOrEmpty(detalleReferencia.StrIdDocumentoGuiaTpte) && detalleGuia != null)
             {
                 await detalleGuia.CopyPropTo(doc.DetalleBaseGuiaTpte, "PropiedadesParaAuto");
                 await FillDetalleReferencia(detalleGuia);//para Guardar causal en la Guía
@@ -69,7 +69,7 @@ public static partial class EngineFuncs
 
         async Task CrearDetalleGuia()
         {
-            if (detalleReferencia != null && string.IsNullOrEmpty(detalleReferencia.StrIdGuia))
+            if (detalleReferencia != null && string.IsNullOrEmpty(detalleReferencia.StrIdDocumentoGuiaTpte))
             {
                 await CrearDetalleGuiaAPartirDePedido(doc, encPedido, detalleReferencia);
             }

@@ -135,7 +135,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static async Task<EstadoProceso> DeleteItemPedidoByIdTransaccion(EngineDocument doc, decimal idTransaccion, DapperContext context)
         {
             var estado = new EstadoProceso();
-            var comandaDelDetalle = (await GetComponentesVariablesComandaByDocAsync(doc.Header.IdDocumento, context))
+            var comandaDelDetalle = (await GetComponentesVariablesComandaByDocAsync(doc.Header.StrIdDocumento, context))
                             .Where(x => x.NumIdTransaccion == idTransaccion)
                             .FirstOrDefault();
 
