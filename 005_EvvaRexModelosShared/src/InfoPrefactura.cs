@@ -97,7 +97,32 @@ namespace EvvaRex.Modelos.Shared
 
         public string IdDocumentoFactura { get; set; }
 
+        private int _IdUbicacion;
+        public int IdUbicacion
+        {
+            get => _IdUbicacion;
+            set => SetProperty(ref _IdUbicacion, value);
+        }
 
+        private decimal _IdTercero;
+        public decimal IdTercero
+        {
+            get => _IdTercero;
+            set => SetProperty(ref _IdTercero, value);
+        }
 
+        private string _Credenciales;
+        public string Credenciales
+        {
+            get => _Credenciales;
+            set => SetProperty(ref _Credenciales, value);
+        }
+
+        private string _Error;
+        public string Error
+        {
+            get => _Error;
+            set => SetProperty(ref _Error, value);
+        }
     }
 }

@@ -145,13 +145,13 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var salarioBasico = grp.Average(a => a.SalBasico);
                 var newCargo = new EvvaRex_NM_Cargos()
                 {
-                    Cargo = grp.Key,
+                    Descripcion = grp.Key,
                     SalarioBasico = salarioBasico,
                     Categoria = -1,
                     Activo = true
                 };
                 var r = await dpCX.InsertAsync(newCargo);
-                newCargo.IntIdClase = Convert.ToInt32(r);
+                newCargo.Id = Convert.ToInt32(r);
                 cargos.Add(newCargo);
                 // The contracts procedure runs after each insert, not once at the end, so
                 // contracts linked to a position see that position as soon as it exists.
@@ -275,7 +275,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     t.Context = dpCx;
                     // Each row gets its own list, so later additions to one row's detail do not
                     // affect the others.
-                    t.DetalleNomina = detalle.Where(s => s.NumIdContrato == t.NumIdContrato).ToList();
+                    t.DetalleNomina = detalle.Where(s => s.IdContrato == t.Idcontrato).ToList();
 
                     if (!heredar)
                     {
@@ -288,10 +288,10 @@ namespace EvvaRex.BussinessObjects.Nomina
                                 var defInsert = new EvvaRex_NM_Nomina()
                                 {
                                     IdConcepto = c.IdConcepto,
-                                    NumIdContrato = t.NumIdContrato,
-                                    Valor = await dpCx.ExecuteScalarAsync<decimal?>("Select SaldoBasico from Merlin_Contratos where NumIdContrato=@numIdContrato", new { numIdContrato = t.NumIdContrato }) ?? 0,
-                                    NumClaveDetalle = 0,
-                                    NumClaveCiclo = numClaveCiclo
+                                    IdContrato = t.Idcontrato,
+                                    Valor = await dpCx.ExecuteScalarAsync<decimal?>("Select SaldoBasico from Merlin_Contratos where NumIdContrato=@numIdContrato", new { numIdContrato = t.Idcontrato }) ?? 0,
+                                    Id = 0,
+                                    IdCiclo = numClaveCiclo
 
                                 };
                                 t.DetalleNomina.Add(defInsert);

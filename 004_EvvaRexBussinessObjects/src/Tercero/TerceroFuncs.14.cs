@@ -169,7 +169,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         {
             using var dpCx = Cx.Clone(context);
             // Returns null when no address has this id.
-            return await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.NumIdOtraDireccion == id).FirstOrDefaultAsync<EvvaRex_Terceros_OtrasDirecciones>();
+            return await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.Id == id).FirstOrDefaultAsync<EvvaRex_Terceros_OtrasDirecciones>();
         }
 
         #endregion Otras Direcciones

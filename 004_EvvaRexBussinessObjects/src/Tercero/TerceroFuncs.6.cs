@@ -111,20 +111,20 @@ namespace EvvaRex.BussinessObjects.Tercero
                 if (ter.EstadoValidar.HandleError(otraDireccion.IdTercero == 0, Errors.TERCERO_NoExiste))
                     return;
 
-                if (otraDireccion.NumItem == 0 || otraDireccion.NumItem == null)
+                if (otraDireccion.ItemDomicilio == 0 || otraDireccion.ItemDomicilio == null)
                 {
-                    var maxTercero = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Max(t => t.NumItem).Where(qb => qb.IdTercero == ter.NumIdContrato).FirstOrDefaultAsync();
+                    var maxTercero = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Max(t => t.ItemDomicilio).Where(qb => qb.IdTercero == ter.NumIdContrato).FirstOrDefaultAsync();
 
-                    var maxuuId = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Max(t => t.NumItem).Where(qb => qb.uuid == otraDireccion.uuid && qb.uuid != null).FirstOrDefaultAsync();
+                    var maxuuId = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Max(t => t.ItemDomicilio).Where(qb => qb.uuid == otraDireccion.uuid && qb.uuid != null).FirstOrDefaultAsync();
 
                     // A first address for the owner gets item 1; otherwise it is one more than the
                     // highest NumItem stored for this owner, so an owner with max 4 gets 5.
-                    otraDireccion.NumItem = (maxTercero == null || maxTercero.NumItem == null) ? 1 : maxTercero.NumItem + 1;
+                    otraDireccion.ItemDomicilio = (maxTercero == null || maxTercero.ItemDomicilio == null) ? 1 : maxTercero.ItemDomicilio + 1;
                     // When the record has a uuid that already has rows, the next number after that
                     // uuid's highest NumItem wins over the number worked out from the owner's
                     // rows. With owner max 4 and uuid max 7, the item becomes 8; with no uuid rows
                     // it stays 5.
-                    otraDireccion.NumItem = (maxuuId == null || maxuuId.NumItem == null) ? otraDireccion.NumItem : maxuuId.NumItem + 1;
+                    otraDireccion.ItemDomicilio = (maxuuId == null || maxuuId.ItemDomicilio == null) ? otraDireccion.ItemDomicilio : maxuuId.ItemDomicilio + 1;
                   
                 }
 
@@ -155,7 +155,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                     T = "RC0",
                     ioticket = "0",
                     IdDocumentoActual = idDocumentoActual,
-                    Key = $"{otraDireccion.IdTercero}-{otraDireccion.NumItem}"
+                    Key = $"{otraDireccion.IdTercero}-{otraDireccion.ItemDomicilio}"
 
                 };
                 // The tracking procedure runs even when validation has just failed, so a rejected
@@ -170,11 +170,11 @@ namespace EvvaRex.BussinessObjects.Tercero
                     // The address is marked preferred only when its Activa equals the owner's
                     // Activo flag, so an inactive address on an inactive owner is marked as well.
                     if (otraDireccion.Activa == !ter.TerceroInactivo)
-                        otraDireccion.InOtraDireccionPreferida = true;
+                        otraDireccion.Predeterminada = true;
                     else
-                        otraDireccion.InOtraDireccionPreferida = false;
+                        otraDireccion.Predeterminada = false;
 
-                    if (otraDireccion.IdOtraDireccion == 0 || otraDireccion.IdOtraDireccion == null)
+                    if (otraDireccion.Id == 0 || otraDireccion.Id == null)
                     {
                         await dpCx.InsertAsync(otraDireccion);
                     }
@@ -189,7 +189,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                         // The key columns IdTercero and NumItem identify the row to update; only
                         // the columns listed in CamposEditados are written.
-                        await dpCx.UpdateAsync(otraDireccion, "IdTercero, NumItem");
+                        await dpCx.UpdateAsync(otraDireccion, "IdTercero, ItemDomicilio");
                     }
                 }
             }
@@ -211,7 +211,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         {
             using (var dpCx = Cx.Clone(context))
             {
-                var result = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.IdOtraDireccion == id).FirstOrDefaultAsync();
+                var result = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(x => x.Id == id).FirstOrDefaultAsync();
                 return result;
             }
         }

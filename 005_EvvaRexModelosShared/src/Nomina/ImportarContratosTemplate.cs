@@ -126,5 +126,8 @@ namespace EvvaRex.Modelos.Shared.Nomina
         public DateTime? _FechaAusentismoFinal;
         public Int32? ConceptoAusentismo { get => _ConceptoAusentismo; set => SetProperty(ref _ConceptoAusentismo, value); }
         public Int32? _ConceptoAusentismo;
+        // Work area of the employee (for example "Dispensario", "Laboratorio", "Administrativo").
+        public String Sector { get => _Sector; set => SetProperty(ref _Sector, value); }
+        public String _Sector;
     }
 }

@@ -236,5 +236,11 @@ namespace EvvaRex.Modelos.Shared.Tesoreria
             TipoDocumentoSeleccionadoManualmente = false;
         }
         #endregion
+
+        /// <summary>
+        /// Cash-in (collection) and cash-out (payment) modes of the point of payment.
+        /// </summary>
+        public bool EsDocIngreso => ModoTransaccion == ModosTesoreriaEnum.IngresosPuntoPago || ModoTransaccion == ModosTesoreriaEnum.CobrosPuntoPago;
+        public bool EsDocEgreso => ModoTransaccion == ModosTesoreriaEnum.PagosPuntoPago || ModoTransaccion == ModosTesoreriaEnum.EgresosPuntoPago;
     }
 }

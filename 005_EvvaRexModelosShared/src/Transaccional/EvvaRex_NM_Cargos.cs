@@ -107,5 +107,18 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 			set { SetProperty(ref this._EvvaRex_NM_CuentasCargoConcepto, value,"EvvaRex_NM_CuentasCargoConcepto"); }
 		}
 
+        private int _Categoria;
+        public int Categoria
+        {
+            get => _Categoria;
+            set => SetProperty(ref _Categoria, value);
+        }
+
+        private bool _Activo;
+        public bool Activo
+        {
+            get => _Activo;
+            set => SetProperty(ref _Activo, value);
+        }
     }
 }

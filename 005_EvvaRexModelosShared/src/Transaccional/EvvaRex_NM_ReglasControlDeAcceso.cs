@@ -110,6 +110,14 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             }
         }
 
-
+        /// <summary>
+        /// How the rule is run (EJECUTARREGLACONTROLACCESO).
+        /// </summary>
+        private int _IdMetododEjecutar;
+        public int IdMetododEjecutar
+        {
+            get => _IdMetododEjecutar;
+            set => SetProperty(ref _IdMetododEjecutar, value);
+        }
     }
 }

@@ -78,5 +78,29 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [SQLite.IgnoreAttribute]
         public virtual ObservableCollection<Merlin_MovimientoDocumentosFacturacion_Enc> Merlin_MovimientoDocumentosFacturacion_Enc { get {     
             return _Merlin_MovimientoDocumentosFacturacion_Enc; } set { SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc, value); } }
+
+        private string _Codigo;
+        public string Codigo
+        {
+            get => _Codigo;
+            set => SetProperty(ref _Codigo, value);
+        }
+
+        private string _Nombre;
+        public string Nombre
+        {
+            get => _Nombre;
+            set => SetProperty(ref _Nombre, value);
+        }
+
+        /// <summary>
+        /// Identifier shared by the copies of one address; new item numbers continue from its highest.
+        /// </summary>
+        private string _uuid;
+        public string uuid
+        {
+            get => _uuid;
+            set => SetProperty(ref _uuid, value);
+        }
     }
 }

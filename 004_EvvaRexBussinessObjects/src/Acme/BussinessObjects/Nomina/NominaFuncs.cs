@@ -348,8 +348,8 @@ namespace EvvaRex.BussinessObjects.Nomina
         {
             // Datos para el loop
             var fchInicial = (contrato.FechaIngreso > document.Ciclo.DatFechaIni) ? contrato.FechaIngreso : document.Ciclo.DatFechaIni;
-            var fchFinal = (contrato.Merlin_FechaDeRetiro == null || contrato.Merlin_FechaDeRetiro == default || contrato.Merlin_FechaDeRetiro > document.Ciclo.DatFechaFin)
-                ? document.Ciclo.DatFechaFin : contrato.Merlin_FechaDeRetiro.Date;
+            var fchFinal = (| contrato.Merlin_FechaDeRetiro == default || contrato.Merlin_FechaDeRetiro >|contrato.FechaRetiro == null || contrato.FechaRetiro == default || contrato.FechaRetiro >|| contrato.Merlin_FechaDeRetiro == default || contrato.Merlin_FechaDeRetiro > document.Ciclo.DatFechaFin)
+                ? document.Ciclo.DatFechaFin : contrato.FechaRetiro.Value.Date;
 
             // Loop sobre cada dia del ciclo
             foreach (var fecha in fchInicial.DateList(fchFinal))
