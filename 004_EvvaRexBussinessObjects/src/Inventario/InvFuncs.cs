@@ -383,7 +383,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                 filtro.NombreMarca,
                 filtro.Bodega?.IntIdBodega,
                 filtro.FiltroItems.Item?.NumIdConcepto,
-                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdConcepto,
+                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdGrupoProducto,
                 NumIdLinea = filtro.FiltroItems.Linea?.NumIdConcepto,
                 NumIdClase = filtro.FiltroItems.Clase?.NumIdConcepto,
                 filtro.FiltroItems.Impuesto?.NumIdImpuestoVenta,

@@ -371,7 +371,7 @@ namespace EvvaRex.BussinessObjects.Items
                 // Same as for lines: a null group collection becomes empty before searching by
                 // exact code.
                 linea.Merlin_ConceptosFacturacion_Grupos = linea.Merlin_ConceptosFacturacion_Grupos ?? new ObservableCollection<Merlin_ConceptosFacturacion_Grupos>();
-                var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrCodigo == info.Grupo).FirstOrDefault();
+                var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrCodigoGrupo == info.Grupo).FirstOrDefault();
                 if (grupo == null)
                     grupo = await CreateNewGrupo(linea, info, context);
                 return grupo;

@@ -246,7 +246,7 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
 
                 if (precio.NumIdPrecio == 0)
                 {
-                    await precio.InsertInto();
+                    await dpCx.InsertAsync(precio);
                 }
                 else
                 {

@@ -315,9 +315,9 @@ namespace EvvaRex.BussinessObjects.Items
                         calculadora.NuevoPrecio = precio.NumValorFacturacion;
                         calculadora.CalculateUtilidadPercentage();
                     }
-                    if (e.PropertyName == nameof(Merlin_ListaPreciosdetalle.NumTasaUtilidad) && !actualizandoPrecio)
+                    if (e.PropertyName == nameof(Merlin_ListaPreciosdetalle.NumPorcentajeUtilidad) && !actualizandoPrecio)
                     {
-                        calculadora.PorcentajeUtilidadActual = precio.NumTasaUtilidad;
+                        calculadora.PorcentajeUtilidadActual = precio.NumPorcentajeUtilidad;
                         calculadora.CalcularNuevoPrecio();
                         // The flag stops the NumValorFacturacion assignment below from running the
                         // price handler again, which would recompute the margin in the middle of

@@ -291,9 +291,9 @@ namespace EvvaRex.BussinessObjects.Items
             if (string.IsNullOrWhiteSpace(row?.Impuesto))
                 return;
 
-            var idImp = await dpCx.Select<Merlin_Impuestos>()
+            var idImp = await dpCx.Select<Merlin_ConceptosFacturacion>()
                 .WithNoLock()
-                .Where(row.Impuesto.Trim(), nameof(Merlin_Impuestos.StrDescripcion), FilterType.Equal)
+                .Where(row.Impuesto.Trim(), nameof(Merlin_ConceptosFacturacion.StrDescripcionConcepto), FilterType.Equal)
                 .FirstOrDefaultAsync();
 
             // A tax description that matches no tax leaves the existing links untouched instead of
@@ -313,7 +313,7 @@ namespace EvvaRex.BussinessObjects.Items
             {
                 NumIdConcepto = item.NumIdConcepto,
                 NumIdLineaProducto = item.NumIdLineaProducto,
-                NumIdmpuesto = idImp.NumIdmpuesto
+                NumIdConcepto_Impuesto = idImp.NumIdConcepto
             };
 
             await dpCx.InsertAsync(imp);

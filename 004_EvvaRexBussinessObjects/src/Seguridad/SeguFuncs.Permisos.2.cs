@@ -67,7 +67,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
             {
 
                 if (usuario.Segu_Usuarios_PropiedadesExtendidas.Merlin_Contratos == null)
-                    usuario.AddWarning(Errors.SEGURIDAD_AsociarTerceroConUsuario);
+                    usuario.HandleError(true, Errors.SEGURIDAD_AsociarTerceroConUsuario, null, TipoInconsistencia.Advertencia);
             }
 
             private static async Task ValidarTerceroYaAsociado(segu_usuarios_grupo usuario, DapperContext context)
@@ -140,7 +140,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         foreach (var item in grp.segu_Objetos_grupo)
                             item.PropertyChanged += validarPermisoSegUsu;
                 }
-                usuario.Name = "GenericUser";
+                usuario.UgrnombreUsuario = "GenericUser";
                 var InfoGroups = await dpCx.SelectAsync<segu_Grupos>(x => x.WithIdentity<segu_Grupos>());
                 usuario.segu_Grupos = InfoGroups.FirstOrDefault(x => x.AllFlags.Count == 0);
                 if (usuario.segu_Grupos == null)

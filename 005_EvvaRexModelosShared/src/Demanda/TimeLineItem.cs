@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 
@@ -42,5 +43,13 @@ namespace EvvaRex.Modelos.Shared.Demanda {
             set => SetProperty(ref _ResourceColor, value);
         }
 
+        List<TimeRecord> _TimeSegments;
+        /// <summary>
+        /// Segments drawn on this row.
+        /// </summary>
+        public List<TimeRecord> TimeSegments {
+            get => _TimeSegments;
+            set => SetProperty(ref _TimeSegments, value);
+        }
     }
 }

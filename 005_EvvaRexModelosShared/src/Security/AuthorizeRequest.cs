@@ -110,5 +110,14 @@ namespace EvvaRex.Modelos.Shared.Security
             RequesterObjectId = requesterId;
         }
 
+        /// <summary>
+        /// Records the supervisor's decision in the stored permission; IsAllowed reads it back.
+        /// </summary>
+        public void SetAuthorize(bool authorized)
+        {
+            var permiso = Permission.IsNullOrEmptyOrWhiteSpace() ? new Permission() : Permission.FromZJson<Permission>(false);
+            permiso.Allowed = authorized;
+            Permission = permiso.ToZJson();
+        }
     }
 }

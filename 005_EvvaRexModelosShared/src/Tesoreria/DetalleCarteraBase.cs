@@ -61,5 +61,10 @@ namespace EvvaRex.Modelos.Shared.Tesoreria
         /// Totals of the crossed document, worked out once and kept for the deduction bases.
         /// </summary>
         public EngineTotals TotalesDocBase { get; set; }
+
+        /// <summary>
+        /// Item (concept) of NumIdConcepto, when loaded.
+        /// </summary>
+        public Transaccional.Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion { get; set; }
     }
 }

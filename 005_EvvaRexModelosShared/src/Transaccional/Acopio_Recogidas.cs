@@ -132,5 +132,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		private Merlin_MovimientoDocumentosFacturacion_Enc _Merlin_MovimientoDocumentosFacturacion_Enc2;
 		[Ignore]
 		public virtual Merlin_MovimientoDocumentosFacturacion_Enc Merlin_MovimientoDocumentosFacturacion_Enc2 { get { return _Merlin_MovimientoDocumentosFacturacion_Enc2; } set { SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc2, value, nameof(Merlin_MovimientoDocumentosFacturacion_Enc2)); } }
+		/// <summary>
+		/// Header of the remission (StrIdDocumentoRemision) that this pickup was delivered with.
+		/// </summary>
+		private Merlin_MovimientoDocumentosFacturacion_Enc _Merlin_MovimientoDocumentosFacturacion_Enc_Remision;
+		[Ignore]
+		public virtual Merlin_MovimientoDocumentosFacturacion_Enc Merlin_MovimientoDocumentosFacturacion_Enc_Remision { get { return _Merlin_MovimientoDocumentosFacturacion_Enc_Remision; } set { SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc_Remision, value, nameof(Merlin_MovimientoDocumentosFacturacion_Enc_Remision)); } }
 	}
 }

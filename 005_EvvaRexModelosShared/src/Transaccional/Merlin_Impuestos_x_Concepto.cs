@@ -114,6 +114,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
         }
 
+        /// <summary>
+        /// Row id; null for a link not stored yet.
+        /// </summary>
+        private decimal? _NumId;
+        public decimal? NumId
+        {
+            get => _NumId;
+            set => SetProperty(ref _NumId, value);
+        }
     }
 
 }

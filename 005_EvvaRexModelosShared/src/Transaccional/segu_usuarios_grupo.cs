@@ -50,5 +50,21 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [SQLite.Ignore]
         public virtual Segu_Usuarios_PropiedadesExtendidas Segu_Usuarios_PropiedadesExtendidas { get => _Segu_Usuarios_PropiedadesExtendidas; set => SetProperty(ref _Segu_Usuarios_PropiedadesExtendidas, value); }
 
+        /// <summary>
+        /// True when the user was given the last (most restrictive) group by default.
+        /// </summary>
+        private bool _UgrEsUltimoGrupo;
+        public bool UgrEsUltimoGrupo
+        {
+            get => _UgrEsUltimoGrupo;
+            set => SetProperty(ref _UgrEsUltimoGrupo, value);
+        }
+
+        private string _tipoUsuario;
+        public string tipoUsuario
+        {
+            get => _tipoUsuario;
+            set => SetProperty(ref _tipoUsuario, value);
+        }
     }
 }

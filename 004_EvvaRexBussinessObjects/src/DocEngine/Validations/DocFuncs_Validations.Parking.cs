@@ -526,7 +526,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     OPosFuncs.AddRow(rows, new PrintingRow(
                         barcodeScanValue,
                         OPosAlignments.Center,
-                        PrintFunction: PrintFunction.Barcode128
+                        function: PrintFunction.Barcode128
                     ));
 
                     // Two blank rows feed paper past the barcode so it clears the tear bar.

@@ -431,7 +431,7 @@ public static partial class EngineFuncs
                 // References are revalidated against the first line only when the tagged id was
                 // non-zero and differs from the found contract. Otherwise, if valid, the tag
                 // fields on all saved lines are reset to zero or empty.
-                if ((doc.IsValid || !doc.EstadoValidar.HasError(Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2.GetCode()))
+                if ((doc.IsValid || !doc.EstadoValidar.HasError(Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2))
                 && idSoTTagged.IsNotEqualTo(decimal.Zero) && idSoTTagged.IsDifferentTo(sotTagged?.NumIdContrato ?? decimal.Zero))
                 {
                     var query = @"SELECT TRANX_REF
@@ -459,7 +459,7 @@ public static partial class EngineFuncs
                 }
                 else
                 {
-                    if (doc.IsValid && !doc.EstadoValidar.HasError(Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2.GetCode()))
+                    if (doc.IsValid && !doc.EstadoValidar.HasError(Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2))
                     {
                         await dpCx.ExecuteAsync(@"UPDATE Merlin_MovimientoDocumentosFacturacion_Det
                                             SET NumPrueba1 = @NumPrueba1, NumIdBenchmark = @NumIdBenchmark, StrTagged = @StrTagged, StrNumLote = @StrNumLote

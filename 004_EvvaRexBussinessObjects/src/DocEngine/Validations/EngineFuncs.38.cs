@@ -236,9 +236,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             // Blocks that make the asset unavailable are drawn in red, one segment per row, from
             // delivery to pickup.
-            var inventario = noDisponibles.Select(x => new TimeLineItem
+            var inventario = noDisponibles.Select(x => new TimeLineItem("red")
             {
-                Inventario = info.InventarioInfo.Name,
+                Name = info.InventarioInfo.Name,
                 TimeSegments = new List<TimeRecord?>
                 {
                     new TimeRecord
@@ -248,7 +248,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         EndDate = x.DatFehaRecogida!.Value,
                     }
                 },
-                Color = "red"
+                ResourceColor = "red"
             });
 
             //consultar lo que esta dentro de la fecha o traslapado
@@ -258,14 +258,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 // An asset that already has a row is skipped, so each asset shows up in only one
                 // row.
-                if (inventario.Any(x => x.Inventario == intervalo.StrDocIdentificacionactivo))
+                if (inventario.Any(x => x.Name == intervalo.StrDocIdentificacionactivo))
                     continue;
 
                 // Each other occupied asset becomes a blue row whose segment spans the requested
                 // window and is labelled with the client name.
-                inventario = inventario.Union(new[] { new TimeLineItem
+                inventario = inventario.Union(new[] { new TimeLineItem("blue")
                 {
-                    Inventario = intervalo.StrDocIdentificacionactivo,
+                    Name = intervalo.StrDocIdentificacionactivo,
                     StartDate = intervalo.DatFechaIni!.Value,
                     EndDate = intervalo.DatFechaFin!.Value,
                     TimeSegments = new List<TimeRecord?>
@@ -277,7 +277,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             Descripcion = intervalo.StrNombretercero
                         }
                     },
-                    Color = "blue"
+                    ResourceColor = "blue"
                 }});
             }
 

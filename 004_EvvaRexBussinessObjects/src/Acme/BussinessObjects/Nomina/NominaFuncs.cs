@@ -348,7 +348,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         {
             // Datos para el loop
             var fchInicial = (contrato.FechaIngreso > document.Ciclo.DatFechaIni) ? contrato.FechaIngreso : document.Ciclo.DatFechaIni;
-            var fchFinal = (| contrato.Merlin_FechaDeRetiro == default || contrato.Merlin_FechaDeRetiro >|contrato.FechaRetiro == null || contrato.FechaRetiro == default || contrato.FechaRetiro >|| contrato.Merlin_FechaDeRetiro == default || contrato.Merlin_FechaDeRetiro > document.Ciclo.DatFechaFin)
+            var fchFinal = (contrato.FechaRetiro == null || contrato.FechaRetiro == default || contrato.FechaRetiro > document.Ciclo.DatFechaFin)
                 ? document.Ciclo.DatFechaFin : contrato.FechaRetiro.Value.Date;
 
             // Loop sobre cada dia del ciclo
