@@ -505,6 +505,17 @@ namespace EvvaRex.BussinessObjects.Engine
             }
         }
 
+        private List<Merlin_vw_Produccion_FT_Materiales_Producir> _FichaTecnicaProduccionCompleta;
+        /// <summary>
+        /// Every material of the technical sheets being produced (all levels), which the bill of
+        /// materials explosion looks items up in.
+        /// </summary>
+        public List<Merlin_vw_Produccion_FT_Materiales_Producir> FichaTecnicaProduccionCompleta
+        {
+            get => _FichaTecnicaProduccionCompleta;
+            set => SetProperty(ref _FichaTecnicaProduccionCompleta, value);
+        }
+
         private ModoGenerarOP _ModoGenerarOrdenProduccion;
         /// <summary>
         /// Modo OP a generar (TENER EN CUENTA QUE SI ES POR PEDIDO SOLO SE GENERA UNA ORDEN).

@@ -754,7 +754,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
 
                 // A short pause follows post-processing before printing.
                 await Task.Delay(100);
-                await fact.PrintDocument();
+                await EngineFuncs.PrintDocument(fact);
             }
         }
 
@@ -799,7 +799,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
                 
                 await EngineFuncs.SendFaceDocument(fact);
 
-                await fact.PrintDocument();
+                await EngineFuncs.PrintDocument(fact);
             }
         }
 
@@ -817,7 +817,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
             {
                 await DocEngine.Validations.EngineFuncs.PostProcesoPedido(pedido, fact, context);
                 
-                await fact.SendFaceDocument();
+                await EngineFuncs.SendFaceDocument(fact);
             }
         }
 

@@ -188,7 +188,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             await EngineFuncs.AddItemInventario(objetoAjuste.Documento,
                                     i.NumIdConcepto,
                                     i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
-                                    i.CantidadDiferencia,
+                                    i.CantidadAjuste,
                                     objetoAjuste.Header.IntIdBodega.Value,
                                     i.GetIdRegistro());
         }

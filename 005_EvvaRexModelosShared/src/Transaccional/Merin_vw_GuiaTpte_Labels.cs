@@ -86,5 +86,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public string OrdenCliente { get => _OrdenCliente; set => SetProperty(ref _OrdenCliente, value); }
         public decimal? CustBoxId { get => _CustBoxId; set => SetProperty(ref _CustBoxId, value); }
         public string UnidadMedida { get => _UnidadMedida; set => SetProperty(ref _UnidadMedida, value); }
+
+        /// <summary>
+        /// Document the label is assigned to; null while unassigned.
+        /// </summary>
+        private string _StrIdDocumento;
+        public string StrIdDocumento
+        {
+            get => _StrIdDocumento;
+            set => SetProperty(ref _StrIdDocumento, value);
+        }
     }
 }

@@ -76,5 +76,55 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return this._Merlin_NM_Turnos; }
             set { SetProperty(ref this._Merlin_NM_Turnos, value); }
         }
+
+        private DateTime _DtfHoraInicial;
+        /// <summary>
+        /// Start and end of the shift on this day of the template; not mapped by SQLite-net.
+        /// </summary>
+        [SQLite.IgnoreAttribute]
+        public DateTime DtfHoraInicial
+        {
+            get { return this._DtfHoraInicial; }
+            set { SetProperty(ref this._DtfHoraInicial, value); }
+        }
+
+        private DateTime _DtfHoraFinal;
+        [SQLite.IgnoreAttribute]
+        public DateTime DtfHoraFinal
+        {
+            get { return this._DtfHoraFinal; }
+            set { SetProperty(ref this._DtfHoraFinal, value); }
+        }
+
+        private int _SubIntDia;
+        /// <summary>
+        /// Day of the cycle this row continues from (0 when it starts its own day).
+        /// </summary>
+        [SQLite.IgnoreAttribute]
+        public int SubIntDia
+        {
+            get { return this._SubIntDia; }
+            set { SetProperty(ref this._SubIntDia, value); }
+        }
+
+        private decimal _NumReloj;
+        /// <summary>
+        /// Time clock the third party punches on.
+        /// </summary>
+        [SQLite.IgnoreAttribute]
+        public decimal NumReloj
+        {
+            get { return this._NumReloj; }
+            set { SetProperty(ref this._NumReloj, value); }
+        }
+
+        /// <summary>
+        /// Moves the start and the end of the shift by the given number of days.
+        /// </summary>
+        public void AddDays(int dias)
+        {
+            DtfHoraInicial = DtfHoraInicial.AddDays(dias);
+            DtfHoraFinal = DtfHoraFinal.AddDays(dias);
+        }
     }
 }

@@ -445,15 +445,15 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // Rows whose Id is at least the cycle length are templates, not real days. Id 7
                 // pushes the end time two days later and Id 6 one day later, so a 7-day cycle gets
                 // longer spans for those rows.
-                if (t.Id >= diasCiclo)
+                if (t.IntIdTerceroTurno >= diasCiclo)
                 {
                     // Un día libre tiene la duración l-z correspondiente
-                    t.DtfHoraFinal = t.Id switch { 
+                    t.DtfHoraFinal = t.IntIdTerceroTurno switch { 
                         7 => t.DtfHoraFinal.AddDays(2),
                         6 => t.DtfHoraFinal.AddDays(1),
                         _ => t.DtfHoraFinal
                     } ;
-                } else if ( t.Id> 1 && t.SubIntDia == (t.Id - 1) ) // uno es padre del otro
+                } else if ( t.IntIdTerceroTurno> 1 && t.SubIntDia == (t.IntIdTerceroTurno - 1) ) // uno es padre del otro
                 {
                     t.SubIntDia = 0; // Solo es afectado cuando vuelve a aparecer sus pisos (no computa vacaciones, ya que serían tolerancias)
                 }
@@ -466,7 +466,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // rows exist only for days 3 and 4 in a 7-day cycle, days 1, 2, 5, 6 and 7 all go into
             // one interval that starts at 1.
             for (uint dia = 1; dia <= diasCiclo; dia++)
-                if (turnos.All(x => x.Id != dia))
+                if (turnos.All(x => x.IntIdTerceroTurno != dia))
                     if (!intervalos.Any())
                         intervalos.Add(new IntervalDayBreak(dia, dia));
                     else
@@ -481,7 +481,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             var turnoPrimero = turnos.FirstOrDefault();
             // The comparison uses the list order as returned, before the sort at the end. So
             // "first" means the first row fetched, not the lowest Id.
-            if (turnoPrimero != null && turnoPrimero.Id >= diasCiclo)
+            if (turnoPrimero != null && turnoPrimero.IntIdTerceroTurno >= diasCiclo)
             {
                 var turnoReal = await GetTurnoDefectoTerceroAsync(idTercero, dpCx);
                 if (turnoReal != null)
@@ -489,12 +489,12 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
 
             // Una fila sin ningún día (id 0) no tiene base para los intervalos siguientes; el turno por defecto de ETT la reemplaza
-            if (!turnos.All(t => t.Id >= 1))
+            if (!turnos.All(t => t.IntIdTerceroTurno >= 1))
             {
                 var ett = await GetTurnoDefectoTerceroAsync(idTercero, dpCx);
                 if (ett != null)
                     for (var i = 0; i < turnos.Count; i++)
-                        if (turnos[i].Id == 0)
+                        if (turnos[i].IntIdTerceroTurno == 0)
                             turnos[i] = ett;
             }
 
@@ -514,14 +514,14 @@ namespace EvvaRex.BussinessObjects.Nomina
                     // breakList holds the rows for the first day of the interval. In the usual
                     // case that day is the missing day itself, so the list can be empty when it is
                     // passed to ReplicateBreak.
-                    var breakList = turnos.Where(t => t.Id == o.Antes).ToList();
+                    var breakList = turnos.Where(t => t.IntIdTerceroTurno == o.Antes).ToList();
 
                     // Si hace falta turno inferior se genera el turno a partir del siguiente turno.
-                    if (o.Antes > 1 && turnos.FirstOrDefault(t => t.Id == o.Antes - 1) == null)
+                    if (o.Antes > 1 && turnos.FirstOrDefault(t => t.IntIdTerceroTurno == o.Antes - 1) == null)
                         ReplicateBreak(false, dpCx, turnos, breakList, o.Despues - o.Antes + 1, o.Antes, intervalos, diasCiclo);
 
                     // Si hace falta turno superior se genera el turno a partir del turno anterior
-                    if (o.Despues < diasCiclo && turnos.FirstOrDefault(t => t.Id == o.Despues + 1) == null)
+                    if (o.Despues < diasCiclo && turnos.FirstOrDefault(t => t.IntIdTerceroTurno == o.Despues + 1) == null)
                         ReplicateBreak(true, dpCx, turnos, breakList, o.Despues - o.Antes + 1, o.Antes, intervalos, diasCiclo);
                 }
             }
@@ -535,17 +535,17 @@ namespace EvvaRex.BussinessObjects.Nomina
                         // Day 1 wraps around to the last cycle day. Only rows that existed before
                         // this loop, or were added earlier in it, can be copied. SingleOrDefault
                         // throws if two rows share the same Id.
-                        var replicando = turnos.SingleOrDefault(t => t.Id == ((i - 1) < 1 ? diasCiclo : (i - 1)));
+                        var replicando = turnos.SingleOrDefault(t => t.IntIdTerceroTurno == ((i - 1) < 1 ? diasCiclo : (i - 1)));
                         if (replicando != null)
                         {
                             var replica = new Merlin_Terceros_TurnosxTercero
                             {
-                                IdTercero = replicando.IdTercero,
+                                NumIdTercero = replicando.NumIdTercero,
                                 DtfHoraInicial = new DateTime(year: replicando.DtfHoraInicial.Year, month: replicando.DtfHoraInicial.Month, day: replicando.DtfHoraInicial.Day, hour: 7, minute: 0, second: 0),
                                 DtfHoraFinal = new DateTime(year: replicando.DtfHoraInicial.Year, month: replicando.DtfHoraInicial.Month, day: replicando.DtfHoraInicial.Day, hour: 15, minute: 0, second: 0),
                                 SubIntDia = 0,
-                                Id = i,
-                                NumReloj = turnos.GetNumReloj(replicando.IdTercero, dpCx)
+                                IntIdTerceroTurno = i,
+                                NumReloj = turnos.GetNumReloj(replicando.NumIdTercero, dpCx)
                             };
                             // Keeps the one-day shift that AddDays(-1) applies to the copy; the
                             // copy's times come from the copied shift's date.
@@ -557,7 +557,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             }
 
             //Ordenar turnos por la propiedad Id.
-            turnos.Sort((x, y) => x.Id.CompareTo(y.Id));
+            turnos.Sort((x, y) => x.IntIdTerceroTurno.CompareTo(y.IntIdTerceroTurno));
 
             return turnos;
         }
