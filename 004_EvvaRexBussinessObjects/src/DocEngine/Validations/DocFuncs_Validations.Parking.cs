@@ -104,7 +104,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 await Funcs.EnsureWorkStationConfigAsync(dpCx);
 
                 Merlin_MovimientoDocumentosFacturacion_Enc doc = null;
-                Merlin_MovimientosCaja_Enc movimientoCaja = null;
+                Merlin_Movimientos_Caja movimientoCaja = null;
 
                 var estacionParms = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(dpCx.MachineName, dpCx);
                 var modoPosElectronico = (ModoPosElectronico)(await Cache.GetParmAsync<int>("PosModoElectronico", dpCx));

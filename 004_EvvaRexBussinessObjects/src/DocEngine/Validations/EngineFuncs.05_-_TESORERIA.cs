@@ -46,7 +46,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 async Task<bool> CorteXTieneDocumentosAbiertos() //corteX
                 {
-                    int conteoCorteX = await dpCx.GetByIdAsync<Merlin_Parametros, int>("CntTSa");
+                    int conteoCorteX = await Cache.GetParmAsync<int>("CntTSa", dpCx);
                     // A zero or negative "CntTSa" parameter falls back to 24 hours, so the
                     // open-document window is measured from the register's last cut plus that many
                     // hours; for example, a last cut at 08:00 with the parameter at 0 checks

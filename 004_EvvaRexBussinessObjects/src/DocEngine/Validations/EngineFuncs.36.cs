@@ -392,7 +392,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                         // component's own sequence.
                                         SecuenciaComponentDelPadre = SecuenciaComponenteFT + material.SecuenciaComponenteFt;
 
-                                        List<Merlin_Serie> series = await GetSeries(material.NumIdConcepto, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega,
+                                        List<Merlin_Movimientos_Seriales> series = await GetSeries(material.NumIdConcepto, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega,
                                             doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdTipoMovimientoInv, doc.Context, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntAno);
 
                                         listaMovProd.Add(new Merlin_Movimientos_Produccion

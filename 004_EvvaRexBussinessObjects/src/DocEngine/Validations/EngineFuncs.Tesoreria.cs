@@ -435,9 +435,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		{
 			// When both advance modules are configured, the sales advance rule wins.
 			if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposVentas))
-				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Haber : Constantes.Debito;
+				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposCompras))
-				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Haber;
+				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
@@ -445,9 +445,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		public static void NaturalezaDelMovimientoTesoreria(EngineDocument doc, IDetalleMovimiento det)
 		{
 			if (doc.Config.Module == Modules.IngresosPosposteo)
-				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Haber : Constantes.Debito;
+				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.Module == Modules.EgresosPosposteo)
-				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Haber;
+				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
