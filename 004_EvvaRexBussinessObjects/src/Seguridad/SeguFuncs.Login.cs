@@ -3,6 +3,7 @@ using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System.Linq;
+using EvvaRex.BussinessObjects.Notifications;
 
 namespace EvvaRex.BussinessObjects.Seguridad;
 #nullable enable

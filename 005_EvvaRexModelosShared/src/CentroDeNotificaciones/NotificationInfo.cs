@@ -100,14 +100,5 @@ namespace EvvaRex.Modelos.Shared.CentroDeNotificaciones
         {
             ExecutionInfo?.ForEach(x => x.Notification = this);
         }
-
-        /// <summary>
-        /// Sets the description and returns the same notification, so calls can be chained.
-        /// </summary>
-        public NotificationInfo ChangeDescriptionTo(string description)
-        {
-            Description = description;
-            return this;
-        }
     }
 }
