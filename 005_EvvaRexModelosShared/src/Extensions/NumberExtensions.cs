@@ -82,6 +82,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
         public static bool IsNull(this decimal? number) => number == null;
         public static bool IsZeroOrNull(this int? number) => number == null || number == 0;
         public static bool IsZeroOrNull(this short? number) => number == null || number == 0;
+        public static bool IsZeroOrNull(this long? number) => number == null || number == 0;
 
         /// <summary>
         /// Writes the digits of numero after those of prefijo: 3 and 1234 give 31234.

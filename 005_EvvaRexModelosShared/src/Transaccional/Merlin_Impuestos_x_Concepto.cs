@@ -117,8 +117,8 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// <summary>
         /// Row id; null for a link not stored yet.
         /// </summary>
-        private decimal? _NumId;
-        public decimal? NumId
+        private long? _NumId;
+        public long? NumId
         {
             get => _NumId;
             set => SetProperty(ref _NumId, value);
