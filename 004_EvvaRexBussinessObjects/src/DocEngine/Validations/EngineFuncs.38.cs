@@ -117,10 +117,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 if (!itemAlquiler.Bit_AF_Alquiler) return 1;
 
-                return await CalcularCantidadAlquiler(
+                return await CalculoTablaPeridosAlquiler(
+                                    vld,
+                                    itemAlquiler,
                                     fechaInicial,
                                     fechaFinal,
-                                    itemAlquiler.NumIdConcepto,
                                     dpCx
                                    );
             }
@@ -248,7 +249,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         EndDate = x.DatFehaRecogida!.Value,
                     }
                 },
-                ResourceColor = "red"
             });
 
             //consultar lo que esta dentro de la fecha o traslapado
@@ -277,15 +277,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             Descripcion = intervalo.StrNombretercero
                         }
                     },
-                    ResourceColor = "blue"
                 }});
             }
 
             // Rows without an asset label fall back to the item's description so that every row
             // has a name.
             info.Events = new AsyncObservableCollection<TimeLineItem>(inventario.Select(x => {
-                if(string.IsNullOrEmpty(x.Inventario))
-                    x.Inventario = info.InventarioInfo.Name;
+                if(string.IsNullOrEmpty(x.Name))
+                    x.Name = info.InventarioInfo.Name;
                 return x;
             }));
 
