@@ -384,8 +384,8 @@ namespace EvvaRex.BussinessObjects.Inventario
                 filtro.Bodega?.IntIdBodega,
                 filtro.FiltroItems.Item?.NumIdConcepto,
                 NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdGrupoProducto,
-                NumIdLinea = filtro.FiltroItems.Linea?.NumIdConcepto,
-                NumIdClase = filtro.FiltroItems.Clase?.NumIdConcepto,
+                NumIdLinea = filtro.FiltroItems.Linea?.NumIdLineaProducto,
+                NumIdClase = filtro.FiltroItems.Clase?.NumIdClaseProducto,
                 filtro.FiltroItems.Impuesto?.NumIdImpuestoVenta,
             };
             var res = 

@@ -104,7 +104,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 await Funcs.EnsureWorkStationConfigAsync(dpCx);
 
                 Merlin_MovimientoDocumentosFacturacion_Enc doc = null;
-                Merlin_Movimientos_Caja movimientoCaja = null;
+                Merlin_MovimientosCaja_Enc movimientoCaja = null;
 
                 var estacionParms = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(dpCx.MachineName, dpCx);
                 var modoPosElectronico = (ModoPosElectronico)(await Cache.GetParmAsync<int>("PosModoElectronico", dpCx));
@@ -202,7 +202,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     dpCx.Commit();
                     committed = true;
 
-                    result.StrIdDocumentoFactura = doc.StrIdDocumento;
+                    result.StrIdDocumentoFactura = doc.Header.StrIdDocumento;
                     result.BitSesionCerrada = true;
                 }
 
