@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 
@@ -130,5 +131,18 @@ namespace EvvaRex.BussinessObjects.Engine
         {
             return new StackTrace(ex, true).GetFrame(0)?.GetFileLineNumber() ?? 0;
         }
+
+        /// <summary>
+        /// Starts timing the named step in the document's execution statistics; DocStats is set
+        /// only while the CapturarEstadisticasEjecucion parameter is on, otherwise nothing happens.
+        /// </summary>
+        public void CodeInit(string clase, string metodo) => DocStats?.StartSub($"{clase}.{metodo}");
+
+        /// <summary>
+        /// The third party or contract with the given id among those the header carries, or null.
+        /// </summary>
+        public Merlin_Contratos GetContrato(decimal idContrato) =>
+            new[] { Header?.Merlin_Contratos, Header?.Merlin_Contratos1, Header?.Merlin_Contratos2, Header?.Merlin_Contratos3, Header?.Merlin_Contratos4, Header?.Merlin_Contratos31 }
+                .FirstOrDefault(c => c != null && c.NumIdContrato == idContrato);
     }
 }
