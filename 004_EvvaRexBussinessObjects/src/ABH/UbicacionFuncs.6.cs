@@ -228,7 +228,7 @@ namespace EvvaRex.BussinessObjects.ABH
         private async static Task<Merlin_ConceptosFacturacion> GetItemHabitacionHospedajePropietariosAsync(DapperContext dpCx)
         {
             decimal idItem = await CacheInfo.Cache.GetParmAsync<decimal>(ClsPMG.ItemHospedajePropietarios, dpCx);
-            return await new DapperContext().Select<Merlin_ConceptosFacturacion>().Where(x => x.IdItem == idItem).FirstOrDefaultAsync();
+            return await new DapperContext().Select<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == idItem).FirstOrDefaultAsync();
         }
 
         #endregion ASIGNACION HABITACION
@@ -353,12 +353,12 @@ namespace EvvaRex.BussinessObjects.ABH
             return (await dpCx.SelectAsync<GetValorDesayunoCortesia_Result>("dbo.PR_ABH_INFO_DESAYUNOS_CORTESIA", new
             {
                 fromDay = fromDay,
-                configTypesForMealCalculation = configTypesForMealCalculation.toSeparatedString(),
+                configTypesForMealCalculation = configTypesForMealCalculation.NumberListToString(),
                 configActiveDays = configActiveDays,
                 dayOfWeek = dayOfWeek,
                 configFixedPrice = configFixedPrice,
                 customerListOfPrices = customerListOfPrices
-            }, CommandType.StoredProcedure)).FirstOrDefault().Price;
+            })).FirstOrDefault().Price;
         }
 
         public async static Task CobrarExistenciaNeveraAsync(int idHabitacion, decimal porcentajeImpuesto, DateTime checkOutFecha, string detalleExistencias, DapperContext dpCx)
@@ -369,7 +369,7 @@ namespace EvvaRex.BussinessObjects.ABH
                 porcentajeImpuesto = porcentajeImpuesto,
                 checkOutFecha = checkOutFecha,
                 detalleExistencias = detalleExistencias,
-            }, CommandType.StoredProcedure);
+            }, commandType: CommandType.StoredProcedure);
         }
 
         public async static Task<bool> IsHabitacionAbiertaAsync(int idUbicacion, DapperContext dpCx)

@@ -308,7 +308,7 @@ namespace EvvaRex.BussinessObjects.ABH
                     infoItemParaRecargo = await GetItemParaRecargo(registro);
                     // With no check-out date given, server time is used, so the elapsed time does
                     // not depend on the client clock.
-                    registro.DatefCheckOut = fechaCheckOut ?? await SrvFuncs.NowOnServerAsync(dpCx);
+                    registro.CheckOutFecha = fechaCheckOut ?? await SrvFuncs.NowOnServerAsync(dpCx);
                     double tiempoRecargo = await CalcularTiempoExcedido(
                                 registro, infoItemParaRecargo.NumLimiteCortesiaConsultaSalida, dpCx);
                     // Units are set only for positive excess time; otherwise the item keeps its

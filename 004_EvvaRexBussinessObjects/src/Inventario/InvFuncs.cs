@@ -373,8 +373,8 @@ namespace EvvaRex.BussinessObjects.Inventario
             // feed the conditions FillWhereBySearchFilterInv appends.
             var cmdParams = new
             {
-                FechaInicioSaldo = filtro.FechaCorte,
-                DatFechaInicio = filtro.FechaCorte,
+                FechaInicioSaldo = filtro.FechaFinal,
+                DatFechaInicio = filtro.FechaFinal,
                 filtro.NombreItems,
                 filtro.NombreOrigen,
                 filtro.NombreDescripcion,
@@ -383,9 +383,9 @@ namespace EvvaRex.BussinessObjects.Inventario
                 filtro.NombreMarca,
                 filtro.Bodega?.IntIdBodega,
                 filtro.FiltroItems.Item?.NumIdConcepto,
-                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdConcepto,
-                NumIdLinea = filtro.FiltroItems.Linea?.NumIdConcepto,
-                NumIdClase = filtro.FiltroItems.Clase?.NumIdConcepto,
+                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdGrupoProducto,
+                NumIdLinea = filtro.FiltroItems.Linea?.NumIdLineaProducto,
+                NumIdClase = filtro.FiltroItems.Clase?.NumIdClaseProducto,
                 filtro.FiltroItems.Impuesto?.NumIdImpuestoVenta,
             };
             var res = 

@@ -288,7 +288,7 @@ namespace EvvaRex.BussinessObjects.Items
             Merlin_ConceptosFacturacion item = grupo.Merlin_ConceptosFacturacion
                                                     .Where(c => (c.StrReferenciaExterna04 == infoBase.ImportKey && !string.IsNullOrEmpty(infoBase.ImportKey))
                                                             || (c.StrCodigoSistemaPersonalizado == infoBase.CodigoUnico && !string.IsNullOrEmpty(infoBase.CodigoUnico))
-                                                            || (c.StrCodigoBarras == infoBase.CodigoBarras && !string.IsNullOrEmpty(infoBase.CodigoBarras))
+                                                            || (c.StrCodBarras == infoBase.CodigoBarras && !string.IsNullOrEmpty(infoBase.CodigoBarras))
                                                             || (c.StrCodigoInternoGeneral == infoBase.Referencia && !string.IsNullOrEmpty(infoBase.Referencia)))
                                                     .FirstOrDefault();
             // A matched item is returned as is. Its sheet values are not applied to it.
@@ -339,7 +339,7 @@ namespace EvvaRex.BussinessObjects.Items
             {                               
                 // Classes are matched only against those created or loaded during this import, by
                 // exact code.
-                var clase = Clases.Where(x => x.StrCodigo == info.Clase).FirstOrDefault();
+                var clase = Clases.Where(x => x.StrCodigoClase == info.Clase).FirstOrDefault();
                 if(clase == null)
                     clase = await CreateNewClase(info, context);
                 
@@ -355,7 +355,7 @@ namespace EvvaRex.BussinessObjects.Items
                 // A null collection is replaced with an empty one so the lookup, and the new line
                 // added by creation, have somewhere to go.
                 clase.Merlin_ConceptosFacturacion_Lineas = clase.Merlin_ConceptosFacturacion_Lineas ?? new ObservableCollection<Merlin_ConceptosFacturacion_Lineas>();
-                var linea = clase.Merlin_ConceptosFacturacion_Lineas.Where(x => x.StrCodigo == info.Linea).FirstOrDefault();
+                var linea = clase.Merlin_ConceptosFacturacion_Lineas.Where(x => x.StrCodigoLinea == info.Linea).FirstOrDefault();
                 if (linea == null)
                     linea = await CreateNewLinea(clase, info, context);
                
@@ -371,7 +371,7 @@ namespace EvvaRex.BussinessObjects.Items
                 // Same as for lines: a null group collection becomes empty before searching by
                 // exact code.
                 linea.Merlin_ConceptosFacturacion_Grupos = linea.Merlin_ConceptosFacturacion_Grupos ?? new ObservableCollection<Merlin_ConceptosFacturacion_Grupos>();
-                var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrCodigo == info.Grupo).FirstOrDefault();
+                var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrCodigoGrupo == info.Grupo).FirstOrDefault();
                 if (grupo == null)
                     grupo = await CreateNewGrupo(linea, info, context);
                 return grupo;

@@ -418,7 +418,7 @@ namespace EvvaRex.BussinessObjects.Items
             using (var dpCx = CloneOrDefault(context))
             {
                 return await dpCx.Select<Merlin_ConceptosFacturacion_Ean13>()
-                               .Where(idItem, nameof(Merlin_ConceptosFacturacion_Ean13.NumIdConcepto)).ToListAsync();
+                               .Where(idItem, nameof(Merlin_ConceptosFacturacion_Ean13.NumidConcepto)).ToListAsync();
             }
         }
 

@@ -179,7 +179,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     }
                 }
             }
-            if (validable.EstadoValidar.HasInconsistencias)
+            if (validable.EstadoValidar.TieneInconsistencias)
                 return null!;
             return listaGruposDeRegistros;
         }

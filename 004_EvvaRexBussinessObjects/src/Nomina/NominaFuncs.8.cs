@@ -279,7 +279,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
                     if (!heredar)
                     {
-                        var cptostipocontrato = conceptos.Where(s => s.IntIdTipoDeo == t.TipoDeContrato).ToList();
+                        var cptostipocontrato = conceptos.Where(s => s.IdTipoContrato == t.TipoDeContrato).ToList();
                         foreach (var c in cptostipocontrato)
                         {
                             if (t.DetalleNomina.All(s => s.IdConcepto != c.IdConcepto))

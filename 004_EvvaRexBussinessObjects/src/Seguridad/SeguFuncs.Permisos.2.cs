@@ -135,7 +135,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         m.Objetos.Add(objG);
                         allFlagsInGroup.Add(objG.Flag);
                         return objG;
-                    }, new { IdGrupo = grp.UgrIdGrupo.Value });
+                    }, new { IdGrupo = grp.GrpId });
                     if (validable && grp?.segu_Objetos_grupo != null)
                         foreach (var item in grp.segu_Objetos_grupo)
                             item.PropertyChanged += validarPermisoSegUsu;

@@ -444,6 +444,36 @@ namespace EvvaRex.Modelos.Shared.Base
             }
         }
 
+        /// <summary>
+        /// True when an entry is an error (Error, ErrorCritico, Critica or Excepcion).
+        /// </summary>
+        public bool TieneErrores => ListaInconsistencias.Any(x => x.Tipo == TipoInconsistencia.Error || x.Tipo == TipoInconsistencia.ErrorCritico || x.Tipo == TipoInconsistencia.Critica || x.Tipo == TipoInconsistencia.Excepcion);
+
+        /// <summary>
+        /// The entries counted as inconsistencies (every type except Advertencia and Info).
+        /// </summary>
+        public List<InfoEstado> ListErrors() => ListaInconsistencias.Where(x => x.Tipo != TipoInconsistencia.Advertencia && x.Tipo != TipoInconsistencia.Info).ToList();
+
+        /// <summary>
+        /// Runs the action only while the group gi holds no inconsistency; an exception of the
+        /// action is recorded in gi as an Error, the entry the screens show (showMessage). True when
+        /// the action ran without failing.
+        /// </summary>
+        public async System.Threading.Tasks.Task<bool> ValidateAndActionOnErrorAsync(Func<System.Threading.Tasks.Task> action, bool showMessage = false, GrupoInconsistencias gi = GrupoInconsistencias.Todas)
+        {
+            if (Get(gi).TieneInconsistencias) return false;
+            try
+            {
+                await action();
+                return true;
+            }
+            catch (Exception e)
+            {
+                AddInconsistencia(nameof(ValidateAndActionOnErrorAsync), e.Message, e, TipoInconsistencia.Error, gi);
+                return false;
+            }
+        }
+
         public bool TieneAdvertencias
         {
             get

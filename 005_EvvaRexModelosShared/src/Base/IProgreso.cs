@@ -34,6 +34,12 @@ namespace EvvaRex.Modelos.Shared.Base
 
         decimal ActualizarProgreso(string description);
 
+        void MostrarMensajeBarraProgreso(string mensaje);
+
+        void DesactivarMensajeBarraProgreso();
+
+        void DesactivarFormProgreso();
+
         /// <summary>
         /// System.ComponentModel is not imported here, so ProgressChangedEventArgs resolves from
         /// this namespace or an enclosing one.

@@ -365,5 +365,49 @@ namespace EvvaRex.Modelos.Shared.Base
             else
                 Ocupado = true;
         }
+
+        /// <summary>
+        /// Shows a message on the progress bar without moving it.
+        /// </summary>
+        public void MostrarMensajeBarraProgreso(string mensaje)
+        {
+            Descripcion = mensaje ?? "";
+            OnProgressChanged(Porcentaje, nameof(Descripcion));
+        }
+
+        public void DesactivarMensajeBarraProgreso() => MostrarMensajeBarraProgreso("");
+
+        /// <summary>
+        /// Takes the progress display away: the task is no longer busy.
+        /// </summary>
+        public void DesactivarFormProgreso() => Ocupado = false;
+
+        /// <summary>
+        /// Sets both counters at once: procesadas of total.
+        /// </summary>
+        public void CalcularProgreso(decimal procesadas, decimal total)
+        {
+            NumeroTareasAProcesar = total;
+            NumeroTareasProcesadas = procesadas;
+            CalcularPorcentaje();
+            OnProgressChanged(Porcentaje, nameof(NumeroTareasProcesadas));
+        }
+
+        public void IncreaseValue(decimal tareas) => IncrementarTotal(tareas);
+
+        public void ClearStatus() => DesactivarMensajeBarraProgreso();
+
+        /// <summary>
+        /// With Steps above zero, UpdateProgressCounter moves the bar only every Steps items.
+        /// </summary>
+        public int Steps { get; set; }
+
+        public void UpdateProgressCounter(decimal procesadas)
+        {
+            if (Steps > 0 && procesadas % Steps != 0) return;
+            NumeroTareasProcesadas = procesadas;
+            CalcularPorcentaje();
+            OnProgressChanged(Porcentaje, nameof(NumeroTareasProcesadas));
+        }
     }
 }

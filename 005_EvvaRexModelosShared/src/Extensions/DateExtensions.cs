@@ -242,6 +242,13 @@ namespace EvvaRex.Modelos.Shared.Extensions
             return new DateTime(fecha.Year, fecha.Month, fecha.Day, hora.Hour, hora.Minute, hora.Second, hora.Millisecond);
         }
         /// <summary>
+        /// The day of fecha at the time of day hora.
+        /// </summary>
+        public static DateTime AsignarHora(this DateTime fecha, TimeSpan hora)
+        {
+            return fecha.Date + hora;
+        }
+        /// <summary>
         /// Asigna una fecha a una fecha con hora dada
         /// </summary>
         /// <param name="hora">Fecha a la que se le asignará una fecha dada</param>
@@ -260,6 +267,14 @@ namespace EvvaRex.Modelos.Shared.Extensions
         public static DateTime AsignarFecha(this DateTime hora, DateTime fecha)
         {
             return new DateTime(fecha.Year, fecha.Month, fecha.Day, hora.Hour, hora.Minute, hora.Second, hora.Millisecond);
+        }
+
+        /// <summary>
+        /// The time of hora on the day of fecha; null when there is no time.
+        /// </summary>
+        public static DateTime? ToDate(this DateTime? hora, DateTime fecha)
+        {
+            return hora?.AsignarFecha(fecha);
         }
 
         /// <summary>
@@ -346,6 +361,14 @@ namespace EvvaRex.Modelos.Shared.Extensions
             // Signed and rounded to whole minutes; Math.Round uses banker's rounding, so 2.5
             // minutes becomes 2.
             return Convert.ToInt32(Math.Round((end - date).TotalMinutes, 0));
+        }
+
+        /// <summary>
+        /// Signed minutes from date to end, with the fraction of a minute kept.
+        /// </summary>
+        public static decimal MinutesBetweenDatesAsDecimal(this DateTime date, DateTime end)
+        {
+            return Convert.ToDecimal((end - date).TotalMinutes);
         }
 
         /// <summary>

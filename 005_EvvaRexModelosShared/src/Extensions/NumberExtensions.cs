@@ -108,5 +108,17 @@ namespace EvvaRex.Modelos.Shared.Extensions
         {
             return num.ToString("0.00", CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// Joins the digits of both numbers into one: 3 and 125 give 3125.
+        /// </summary>
+        public static decimal Combine(this int first, decimal second)
+        {
+            return decimal.Parse(first.ToString(CultureInfo.InvariantCulture) + Math.Truncate(second).ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        }
+
+        public static bool IsEqualTo(this decimal num, decimal other) => num == other;
+        public static bool IsNotEqualTo(this decimal num, decimal other) => num != other;
+        public static bool IsDifferentTo(this decimal num, decimal other) => num != other;
     }
 }

@@ -217,5 +217,10 @@ namespace EvvaRex.Modelos.Shared.Extensions
                 pieces.Add(text.Substring(i, Math.Min(length, text.Length - i)));
             return pieces;
         }
+
+        /// <summary>
+        /// Pads the text on the left to the given width; longer text stays whole.
+        /// </summary>
+        public static string AlignRight(this string text, int length) => (text ?? string.Empty).PadLeft(length);
     }
 }

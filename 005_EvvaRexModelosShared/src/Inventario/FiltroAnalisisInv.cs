@@ -72,5 +72,19 @@ namespace EvvaRex.Modelos.Shared.Inventario
         public Modo ModoConsulta { get => _ModoConsulta; set => SetProperty(ref _ModoConsulta, value); }
         public AsyncObservableCollection<IntEnumList> ModosDisponibles { get => _ModosDisponibles; set => SetProperty(ref _ModosDisponibles, value); }
         public IntEnumList ModoSeleccionado { get => _ModoSeleccionado; set => SetProperty(ref _ModoSeleccionado, value); }
+        private bool _HistoricoFisico;
+        public bool HistoricoFisico { get => _HistoricoFisico; set => SetProperty(ref _HistoricoFisico, value); }
+        private string _NombreItems;
+        public string NombreItems { get => _NombreItems; set => SetProperty(ref _NombreItems, value); }
+        private string _NombreOrigen;
+        public string NombreOrigen { get => _NombreOrigen; set => SetProperty(ref _NombreOrigen, value); }
+        private string _NombreDescripcion;
+        public string NombreDescripcion { get => _NombreDescripcion; set => SetProperty(ref _NombreDescripcion, value); }
+        private string _NombreComprador;
+        public string NombreComprador { get => _NombreComprador; set => SetProperty(ref _NombreComprador, value); }
+        private string _NombreResponsable;
+        public string NombreResponsable { get => _NombreResponsable; set => SetProperty(ref _NombreResponsable, value); }
+        private string _NombreMarca;
+        public string NombreMarca { get => _NombreMarca; set => SetProperty(ref _NombreMarca, value); }
     }
 }

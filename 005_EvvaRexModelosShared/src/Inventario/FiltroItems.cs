@@ -90,5 +90,15 @@ namespace EvvaRex.Modelos.Shared.Inventario
             set { SetProperty(ref _Clase, value); }
         }
 
+
+        /// <summary>
+        /// SQL conditions on the inventory views (columns NumIdClaseProducto, NumIdLineaProducto,
+        /// NumIdGrupoProducto, NumIdConcepto), each with its leading "and"; empty when the level takes
+        /// all or has nothing chosen.
+        /// </summary>
+        public string GetScriptFiltroClaseProducto() => TodasLasClases || Clase == null ? string.Empty : $" and NumIdClaseProducto = {Clase.NumIdClaseProducto:0}";
+        public string GetScriptFiltroLineaProducto() => TodasLasLineas || Linea == null ? string.Empty : $" and NumIdLineaProducto = {Linea.NumIdLineaProducto:0}";
+        public string GetScriptFiltroGrupoProducto() => TodosLosGrupos || Grupo == null ? string.Empty : $" and NumIdGrupoProducto = {Grupo.NumIdGrupoProducto:0}";
+        public string GetScriptFiltroItem() => TodosLosItems || Item == null ? string.Empty : $" and NumIdConcepto = {Item.NumIdConcepto:0}";
     }
 }

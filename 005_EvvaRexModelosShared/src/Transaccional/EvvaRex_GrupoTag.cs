@@ -159,5 +159,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 			set { SetProperty(ref this._EvvaRex_Tags, value,"EvvaRex_Tags"); }
 		}
 
+		private int _NumModuloAsociado;
+		public int NumModuloAsociado { get => _NumModuloAsociado; set => SetProperty(ref _NumModuloAsociado, value); }
+		private int _IntestadoTag;
+		public int IntestadoTag { get => _IntestadoTag; set => SetProperty(ref _IntestadoTag, value); }
+		private int _NumGrupoControl;
+		public int NumGrupoControl { get => _NumGrupoControl; set => SetProperty(ref _NumGrupoControl, value); }
     }
 }

@@ -80,5 +80,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             set => SetProperty(ref _EvvaRex_Hotel_RegistroHuesped_Detalle, value);
 
         }
+        private decimal? _NumIdTerceroFacturaEmpresa;
+        public decimal? NumIdTerceroFacturaEmpresa { get => _NumIdTerceroFacturaEmpresa; set => SetProperty(ref _NumIdTerceroFacturaEmpresa, value); }
+        private bool? _BitCuentaMaestra;
+        public bool? BitCuentaMaestra { get => _BitCuentaMaestra; set => SetProperty(ref _BitCuentaMaestra, value); }
+        private string _StrIdDocumentoCheckIn;
+        public string StrIdDocumentoCheckIn { get => _StrIdDocumentoCheckIn; set => SetProperty(ref _StrIdDocumentoCheckIn, value); }
     }
 }

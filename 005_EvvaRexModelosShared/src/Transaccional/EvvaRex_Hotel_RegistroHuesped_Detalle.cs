@@ -58,5 +58,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 			set { SetProperty(ref this._EvvaRex_Hotel_RegistroHuesped, value,"EvvaRex_Hotel_RegistroHuesped"); }
 		}
 
+		private string _StrIdDocumento;
+		public string StrIdDocumento { get => _StrIdDocumento; set => SetProperty(ref _StrIdDocumento, value); }
+		private int _IntIdUbicacion;
+		public int IntIdUbicacion { get => _IntIdUbicacion; set => SetProperty(ref _IntIdUbicacion, value); }
 	}
 }

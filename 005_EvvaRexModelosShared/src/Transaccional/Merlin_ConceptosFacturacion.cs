@@ -2595,5 +2595,65 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         #endregion Etiquetas
+        private bool _BitAplicabaseCierre;
+        public bool BitAplicabaseCierre { get => _BitAplicabaseCierre; set => SetProperty(ref _BitAplicabaseCierre, value); }
+        private bool _BitCalculaConBaseEnImpuestosPrevios;
+        public bool BitCalculaConBaseEnImpuestosPrevios { get => _BitCalculaConBaseEnImpuestosPrevios; set => SetProperty(ref _BitCalculaConBaseEnImpuestosPrevios, value); }
+        private bool _BitEsCombo;
+        public bool BitEsCombo { get => _BitEsCombo; set => SetProperty(ref _BitEsCombo, value); }
+        private bool _BitManejaFIFO;
+        public bool BitManejaFIFO { get => _BitManejaFIFO; set => SetProperty(ref _BitManejaFIFO, value); }
+        private bool _BitProduccionComponentesVariables;
+        public bool BitProduccionComponentesVariables { get => _BitProduccionComponentesVariables; set => SetProperty(ref _BitProduccionComponentesVariables, value); }
+        private decimal? _NumIdDimension1;
+        public decimal? NumIdDimension1 { get => _NumIdDimension1; set => SetProperty(ref _NumIdDimension1, value); }
+        private decimal? _NumIdDimension2;
+        public decimal? NumIdDimension2 { get => _NumIdDimension2; set => SetProperty(ref _NumIdDimension2, value); }
+        private decimal? _NumIdDimension3;
+        public decimal? NumIdDimension3 { get => _NumIdDimension3; set => SetProperty(ref _NumIdDimension3, value); }
+        private decimal? _NumIdDimension4;
+        public decimal? NumIdDimension4 { get => _NumIdDimension4; set => SetProperty(ref _NumIdDimension4, value); }
+        private decimal? _NumIdDimension5;
+        public decimal? NumIdDimension5 { get => _NumIdDimension5; set => SetProperty(ref _NumIdDimension5, value); }
+        private decimal? _NumIdImpuesto;
+        public decimal? NumIdImpuesto { get => _NumIdImpuesto; set => SetProperty(ref _NumIdImpuesto, value); }
+        private decimal? _NumPadre;
+        public decimal? NumPadre { get => _NumPadre; set => SetProperty(ref _NumPadre, value); }
+        private decimal _NumLimiteCortesiaConsultaSalida;
+        public decimal NumLimiteCortesiaConsultaSalida { get => _NumLimiteCortesiaConsultaSalida; set => SetProperty(ref _NumLimiteCortesiaConsultaSalida, value); }
+        private string _StrCodigoSistemaPersonalizado;
+        public string StrCodigoSistemaPersonalizado { get => _StrCodigoSistemaPersonalizado; set => SetProperty(ref _StrCodigoSistemaPersonalizado, value); }
+        private string _StrCodigoInternoGeneral;
+        public string StrCodigoInternoGeneral { get => _StrCodigoInternoGeneral; set => SetProperty(ref _StrCodigoInternoGeneral, value); }
+        private string _StrReferenciaExterna04;
+        public string StrReferenciaExterna04 { get => _StrReferenciaExterna04; set => SetProperty(ref _StrReferenciaExterna04, value); }
+
+        /// <summary>
+        /// Read from queries that join the item with its hierarchy or with its rentals; not stored.
+        /// </summary>
+        [SQLite.Ignore]
+        public decimal NumIdLineaProducto { get => _NumIdLineaProducto; set => SetProperty(ref _NumIdLineaProducto, value); }
+        private decimal _NumIdLineaProducto;
+        [SQLite.Ignore]
+        public decimal NumIdclaseProducto { get => _NumIdclaseProducto; set => SetProperty(ref _NumIdclaseProducto, value); }
+        private decimal _NumIdclaseProducto;
+        [SQLite.Ignore]
+        public string StrDescripcionClase { get => _StrDescripcionClase; set => SetProperty(ref _StrDescripcionClase, value); }
+        private string _StrDescripcionClase;
+        [SQLite.Ignore]
+        public string StrDescripcionGrupo { get => _StrDescripcionGrupo; set => SetProperty(ref _StrDescripcionGrupo, value); }
+        private string _StrDescripcionGrupo;
+        [SQLite.Ignore]
+        public string StrDocIdentificacionactivo { get => _StrDocIdentificacionactivo; set => SetProperty(ref _StrDocIdentificacionactivo, value); }
+        private string _StrDocIdentificacionactivo;
+        [SQLite.Ignore]
+        public string StrNombretercero { get => _StrNombretercero; set => SetProperty(ref _StrNombretercero, value); }
+        private string _StrNombretercero;
+        [SQLite.Ignore]
+        public DateTime? DatFechaIni { get => _DatFechaIni; set => SetProperty(ref _DatFechaIni, value); }
+        private DateTime? _DatFechaIni;
+        [SQLite.Ignore]
+        public DateTime? DatFechaFin { get => _DatFechaFin; set => SetProperty(ref _DatFechaFin, value); }
+        private DateTime? _DatFechaFin;
     }
 }

@@ -386,6 +386,26 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                 SetProperty<ObservableCollection<Merlin_Movimientos_Seriales>>(ref this._Merlin_Movimientos_Seriales, value, "Merlin_Movimientos_Seriales");
             }
         }
+        private bool _BooValidaPrecioVentaVsPrecioCompra;
+        public bool BooValidaPrecioVentaVsPrecioCompra { get => _BooValidaPrecioVentaVsPrecioCompra; set => SetProperty(ref _BooValidaPrecioVentaVsPrecioCompra, value); }
+        private bool _BooImpactaDiferido;
+        public bool BooImpactaDiferido { get => _BooImpactaDiferido; set => SetProperty(ref _BooImpactaDiferido, value); }
+
+        /// <summary>
+        /// 1 for an incoming movement (StrSentido "I"), -1 for an outgoing one.
+        /// </summary>
+        [SQLite.Ignore]
+        public int NumSigno => StrSentido == "I" ? 1 : -1;
+        /// <summary>
+        /// Warehouse and year the movement type is used with where a setting (as the production
+        /// parameters) names both; not stored.
+        /// </summary>
+        [SQLite.Ignore]
+        public int IntIdBodega { get => _IntIdBodega; set => SetProperty(ref _IntIdBodega, value); }
+        private int _IntIdBodega;
+        [SQLite.Ignore]
+        public int IntAno { get => _IntAno; set => SetProperty(ref _IntAno, value); }
+        private int _IntAno;
     }
 
 }

@@ -107,6 +107,65 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [Ignore]
         public virtual Merlin_UnidadesDeMedida Merlin_UnidadesDeMedidaConsumoEstandar { get => _Merlin_UnidadesDeMedidaConsumoEstandar; set => SetProperty(ref _Merlin_UnidadesDeMedidaConsumoEstandar, value); }
 
+
+        /// <summary>
+        /// The production tree as the engine explodes it (item, parent, level, sheet and quantities);
+        /// held in memory, not stored.
+        /// </summary>
+        [SQLite.Ignore]
+        public decimal? IntNumCodigo { get => _IntNumCodigo; set => SetProperty(ref _IntNumCodigo, value); }
+        private decimal? _IntNumCodigo;
+        [SQLite.Ignore]
+        public decimal IntIdITEM { get => _IntIdITEM; set => SetProperty(ref _IntIdITEM, value); }
+        private decimal _IntIdITEM;
+        [SQLite.Ignore]
+        public int TipoMovimiento { get => _TipoMovimiento; set => SetProperty(ref _TipoMovimiento, value); }
+        private int _TipoMovimiento;
+        [SQLite.Ignore]
+        public int Bodega { get => _Bodega; set => SetProperty(ref _Bodega, value); }
+        private int _Bodega;
+        [SQLite.Ignore]
+        public int IntIdFichaTecnicaProduccion { get => _IntIdFichaTecnicaProduccion; set => SetProperty(ref _IntIdFichaTecnicaProduccion, value); }
+        private int _IntIdFichaTecnicaProduccion;
+        [SQLite.Ignore]
+        public decimal IntNumCODIGO_PADRE { get => _IntNumCODIGO_PADRE; set => SetProperty(ref _IntNumCODIGO_PADRE, value); }
+        private decimal _IntNumCODIGO_PADRE;
+        [SQLite.Ignore]
+        public decimal SecuenciaComponenteFT { get => _SecuenciaComponenteFT; set => SetProperty(ref _SecuenciaComponenteFT, value); }
+        private decimal _SecuenciaComponenteFT;
+        [SQLite.Ignore]
+        public decimal? IntIdItemPadre { get => _IntIdItemPadre; set => SetProperty(ref _IntIdItemPadre, value); }
+        private decimal? _IntIdItemPadre;
+        [SQLite.Ignore]
+        public decimal NumCantidadAProducir { get => _NumCantidadAProducir; set => SetProperty(ref _NumCantidadAProducir, value); }
+        private decimal _NumCantidadAProducir;
+        [SQLite.Ignore]
+        public bool BitSeriesConsecutivas { get => _BitSeriesConsecutivas; set => SetProperty(ref _BitSeriesConsecutivas, value); }
+        private bool _BitSeriesConsecutivas;
+        [SQLite.Ignore]
+        public bool TrataSeriesInventario { get => _TrataSeriesInventario; set => SetProperty(ref _TrataSeriesInventario, value); }
+        private bool _TrataSeriesInventario;
+        [SQLite.Ignore]
+        public bool? BitProduccionComponentesVariables { get => _BitProduccionComponentesVariables; set => SetProperty(ref _BitProduccionComponentesVariables, value); }
+        private bool? _BitProduccionComponentesVariables;
+        [SQLite.Ignore]
+        public bool? BitComponenteVariable { get => _BitComponenteVariable; set => SetProperty(ref _BitComponenteVariable, value); }
+        private bool? _BitComponenteVariable;
+        [SQLite.Ignore]
+        public int NivelArbol { get => _NivelArbol; set => SetProperty(ref _NivelArbol, value); }
+        private int _NivelArbol;
+        [SQLite.Ignore]
+        public int NumContador { get => _NumContador; set => SetProperty(ref _NumContador, value); }
+        private int _NumContador;
+        [SQLite.Ignore]
+        public decimal NumCantidadFTPadre { get => _NumCantidadFTPadre; set => SetProperty(ref _NumCantidadFTPadre, value); }
+        private decimal _NumCantidadFTPadre;
+        [SQLite.Ignore]
+        public decimal PrecioUnitario { get => _PrecioUnitario; set => SetProperty(ref _PrecioUnitario, value); }
+        private decimal _PrecioUnitario;
+        [SQLite.Ignore]
+        public Merlin_vw_Produccion_FT_Materiales_Producir Merlin_vw_Produccion_FT_Materiales { get => _Merlin_vw_Produccion_FT_Materiales; set => SetProperty(ref _Merlin_vw_Produccion_FT_Materiales, value); }
+        private Merlin_vw_Produccion_FT_Materiales_Producir _Merlin_vw_Produccion_FT_Materiales;
     }
 
 }

@@ -453,5 +453,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                 SetProperty(ref _Merlin_NM_Turnos, value);
             }
         }
+        private DateTime _DatFechaEvento;
+        public DateTime DatFechaEvento { get => _DatFechaEvento; set => SetProperty(ref _DatFechaEvento, value); }
+        private int _DiasPosterioresAlEvento;
+        public int DiasPosterioresAlEvento { get => _DiasPosterioresAlEvento; set => SetProperty(ref _DiasPosterioresAlEvento, value); }
+        private string _StrHoraEntrada;
+        public string StrHoraEntrada { get => _StrHoraEntrada; set => SetProperty(ref _StrHoraEntrada, value); }
+        private string _StrHoraSalida;
+        public string StrHoraSalida { get => _StrHoraSalida; set => SetProperty(ref _StrHoraSalida, value); }
+        private decimal? _IdMarcacion;
+        public decimal? IdMarcacion { get => _IdMarcacion; set => SetProperty(ref _IdMarcacion, value); }
     }
 }

@@ -71,5 +71,27 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             set => SetProperty(ref _segu_usuarios_grupo, value);
         }
 
+        private bool _UsrAplicaRestriccionIp;
+        public bool UsrAplicaRestriccionIp { get => _UsrAplicaRestriccionIp; set => SetProperty(ref _UsrAplicaRestriccionIp, value); }
+        private string _UsrRestriccionesIp;
+        public string UsrRestriccionesIp { get => _UsrRestriccionesIp; set => SetProperty(ref _UsrRestriccionesIp, value); }
+        private string _IpTelefono;
+        public string IpTelefono { get => _IpTelefono; set => SetProperty(ref _IpTelefono, value); }
+        private int _TimeOutInicial;
+        public int TimeOutInicial { get => _TimeOutInicial; set => SetProperty(ref _TimeOutInicial, value); }
+        private int _TimeOutFacturacion;
+        public int TimeOutFacturacion { get => _TimeOutFacturacion; set => SetProperty(ref _TimeOutFacturacion, value); }
+        private string _StrUsuarioCreacion;
+        public string StrUsuarioCreacion { get => _StrUsuarioCreacion; set => SetProperty(ref _StrUsuarioCreacion, value); }
+        private string _StrCodigoAccesoComplejo;
+        public string StrCodigoAccesoComplejo { get => _StrCodigoAccesoComplejo; set => SetProperty(ref _StrCodigoAccesoComplejo, value); }
+        private byte[] _StrFotoUsuario;
+        public byte[] StrFotoUsuario { get => _StrFotoUsuario; set => SetProperty(ref _StrFotoUsuario, value); }
+        /// <summary>
+        /// The photo as the viewer shows it, made from StrFotoUsuario; not stored.
+        /// </summary>
+        [SQLite.Ignore]
+        public string StrFotoUsuarioVisor { get => _StrFotoUsuarioVisor; set => SetProperty(ref _StrFotoUsuarioVisor, value); }
+        private string _StrFotoUsuarioVisor;
     }
 }

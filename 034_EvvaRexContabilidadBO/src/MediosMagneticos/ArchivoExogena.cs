@@ -41,5 +41,12 @@ namespace EvvaRex.ContabilidadBO.MediosMagneticos
         public decimal Impoconsumo { get; set; }
         public decimal Retenciones { get; set; }
         public decimal DevolucionesRebajasDescuentos { get; set; }
+        public decimal ReteIca { get; set; }
+        public decimal ReteFuente { get; set; }
+        public decimal ReteIva { get; set; }
+        public decimal ReteEstampillas { get; set; }
+        public decimal ReteTimbre { get; set; }
+        public decimal ReteIvaRegSimplificado { get; set; }
+        public decimal ReteFNG { get; set; }
     }
 }

@@ -202,7 +202,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     dpCx.Commit();
                     committed = true;
 
-                    result.StrIdDocumentoFactura = doc.Header.StrIdDocumento;
+                    result.StrIdDocumentoFactura = doc.StrIdDocumento;
                     result.BitSesionCerrada = true;
                 }
 

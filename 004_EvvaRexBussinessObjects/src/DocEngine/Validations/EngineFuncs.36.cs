@@ -393,7 +393,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                         SecuenciaComponentDelPadre = SecuenciaComponenteFT + material.SecuenciaComponenteFt;
 
                                         List<Merlin_Serie> series = await GetSeries(material.IntIdITEM, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega,
-                                            doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdTipoMovimientoInv, doc.Context, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntAno);
+                                            doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdMovimientoInv, doc.Context, doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntAno);
 
                                         listaMovProd.Add(new Merlin_Movimientos_Produccion
                                         {

@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     new TimeRecord
                     {
-                        Descripcion = x.NomTercero,
+                        Descripcion = x.StrNombreUsuario,
                         StartDate = x.DatFechaEntrega!.Value,
                         EndDate = x.DatFehaRecogida!.Value,
                     }

@@ -107,9 +107,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (doc.Header.Merlin_Modulos.BitAplicaVentas)
                     ListaRetencionesCandidatas = doc.Detail
                                        .Where(x => x.Merlin_ConceptosFacturacion != null
-                                       && x.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto.Any(i => i.Merlin_ConceptosFacturacion1.Merlin_ConceptosFacturacion_Tipos_Impuesto.BitEsIva))
+                                       && x.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto.Any(i => i.Merlin_ConceptosFacturacion1.Merlin_ConceptosFacturacionTipoImpuesto.BitEsIva))
                                        .SelectMany(i => i.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto)
-                                       .Where(x => x.Merlin_ConceptosFacturacion1.Merlin_ConceptosFacturacion_Tipos_Impuesto.BitEsIva)
+                                       .Where(x => x.Merlin_ConceptosFacturacion1.Merlin_ConceptosFacturacionTipoImpuesto.BitEsIva)
                                        .Select(s => new Merlin_ConceptosFacturacion { NumIdConcepto = s.NumIdConcepto_Impuesto, BitAplicabaseCierre = s.Merlin_ConceptosFacturacion1.BitAplicabaseCierre })
                                        .Distinct().ToList();
 

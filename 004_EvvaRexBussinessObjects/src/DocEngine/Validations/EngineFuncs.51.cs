@@ -605,7 +605,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                 estado.JoinSimple(det.EstadoValidar);
 
 
-            if (estado.ConInconsistencias == false)
+            if (estado.TieneInconsistencias == false)
                 foreach (var codigoDocumento in docs)
                 {
                     string sql = @"select * from Merlin_MovimientoDocumentosFacturacion_Enc

@@ -322,12 +322,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Existing reservations are read from the whole document's detail, not just this line.
             var detalleActual = doc.Detail.GetAll<Merlin_Movimientos_Pedidos_DetalleReserva>();
             // The technical sheet rows are loaded for this line's transaction.
-            var datosFicha = await doc.Context.dpCx.GetListAsync<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>(
-                   new
-                   {
-                       transaccion = det.NumIdTransaccion
-                   }
-                );
+            var datosFicha = await doc.Context.Select<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>().Where(x => x.NumIdTransaccion == det.NumIdTransaccion).ToListAsync();
 
             void FichaTecnicaEval()
             {

@@ -408,15 +408,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 			if (tesoreria.ModoTransaccion == ModosTesoreriaEnum.TransaccionesDeTesoreria)
 			{
-				if (tesoreria.ValorNetoAplicado > 0) tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.IngresoCartera;
-				else if (tesoreria.ValorNetoAplicado < 0) tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.EgresoCartera;
+				if (tesoreria.ValorNetoAplicado > 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
+				else if (tesoreria.ValorNetoAplicado < 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
 			}
 			else
 			{
 				if (tesoreria.EsDocIngreso)
-					tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.IngresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
 				else if (tesoreria.EsDocEgreso)
-					tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.EgresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
 			}
 		}
 
