@@ -161,13 +161,13 @@ namespace EvvaRex.BussinessObjects.Inventario
                     inv.Progreso.ActualizarProgreso(i.StrDescripcionConcepto);
                     switch (i.Tipo)
                     {
-                        case TipoAjusteInventario.AsientoEnUnPaso:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnUnPaso:
                             await AsientoEnUnPaso(inv, i, context); break;
-                        case TipoAjusteInventario.AsientoEnDosPasos:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnDosPasos:
                             await AsientoEnDosPasos(inv, i, context); break;
                         // This type shares the two-step handler, which tells it apart from
                         // AsientoEnDosPasos by checking i.Tipo again.
-                        case TipoAjusteInventario.DosAsientosEnUnPaso_UnValor_Invertido:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.DosAsientosEnUnPaso_UnValor_Invertido:
                             await AsientoEnDosPasos(inv, i, context); break;
                     }
                 }
@@ -196,7 +196,7 @@ namespace EvvaRex.BussinessObjects.Inventario
         {
             // The plain two-step type always posts both the opening and the closing entry,
             // whatever the signs of the theoretical and physical quantities.
-            if (i.Tipo == TipoAjusteInventario.AsientoEnDosPasos)
+            if (i.Tipo == Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnDosPasos)
             {
                 await AbrirDocumentoDosPasos(objAjuste, i, context);
                 await AgregarAsientoParaCerrarDosPasos(objAjuste, i, context);

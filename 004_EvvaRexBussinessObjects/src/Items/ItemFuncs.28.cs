@@ -44,8 +44,8 @@ namespace EvvaRex.BussinessObjects.Items {
             // FoundKey arrives holding the barcode. It is saved here before being overwritten, and
             // each search then sets FoundKey to the key it tried.
             var codigoEan = parms.FoundKey;
-            parms.FoundKey = parms.CodigoInternoProveedor;
-            var codigoInternoProveedor = parms.CodigoInternoProveedor;
+            parms.FoundKey = parms.CodigoInterno;
+            var codigoInternoProveedor = parms.CodigoInterno;
             var descripcionItem = parms.Descripcion;
 
             async Task<SearchResults> SearchByEanCode() {
@@ -123,7 +123,7 @@ namespace EvvaRex.BussinessObjects.Items {
                 var hubieron = aEvaluar.PorcentajeAproximacion > new decimal(0.6);
                 var warning = hubieron ? Errors.COMPRAS_NoSeEncontroItemEquivalenteExacto : Errors.COMPRAS_NoSeEncontroItemEquivalente;
                 var tipo = aEvaluar.PorcentajeAproximacion > new decimal(0.6) ? TipoInconsistencia.Warning : TipoInconsistencia.Info;
-                parms.vld.HandleError(aEvaluar.PorcentajeAproximacion != decimal.One, warning, aEvaluar.DisplayField, tipo);
+                parms.vld.HandleError(aEvaluar.PorcentajeAproximacion != decimal.One, warning, new object[] { aEvaluar.DisplayField }, tipo);
                 return hubieron;
             }
 

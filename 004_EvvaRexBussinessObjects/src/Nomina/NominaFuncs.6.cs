@@ -227,7 +227,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 if (_registroEntradaSalida.Count == 2)
                 {
                     var registroSalida = _registroEntradaSalida.First() == registroEntrada ? _registroEntradaSalida[1] : _registroEntradaSalida[0];
-                    registroSalida.TratadoComoTiempoExtra = true;
+                    registroSalida.TratarComoTiempoExtra = true;
                 }
 
                 // Gross minutes between entry and exit. Both times sit on the event date shifted

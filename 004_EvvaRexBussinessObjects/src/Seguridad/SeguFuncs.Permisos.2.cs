@@ -182,7 +182,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         IpTelefono = string.Empty,
                         TimeOutInicial = 120,
                         TimeOutFacturacion = 120,
-                        StrUsuarioCreacion = context.GlUsuario.UgrNombreUsuario,
+                        StrUsuarioCreacion = context.Credentials?.Usuario,
                         StrUsuario = null,
                     };
                     usuario.Segu_Usuarios_PropiedadesExtendidas.PropertyChanged += (sender, eventArgs) =>
@@ -193,7 +193,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         }
                         if (eventArgs.PropertyName == nameof(Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuario))
                         {
-                            usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuarioVisor = usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuario?.ToBase64Image();
+                            usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuarioVisor = usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuario is byte[] foto ? Convert.ToBase64String(foto) : null;
                         }
                     };
 

@@ -22,6 +22,14 @@ namespace EvvaRex.Modelos.Shared.Base
             PropertyChanged += ProgresoTarea_PropertyChanged;
         }
 
+        /// <summary>
+        /// A task already started: tareasAProcesar steps, shown as "titulo: descripcion".
+        /// </summary>
+        public ProgresoTarea(string titulo, string descripcion, decimal tareasAProcesar) : this()
+        {
+            IniciarProgreso(tareasAProcesar, 0, $"{titulo}: {descripcion}");
+        }
+
         public bool AutoHandleBussy { get; set; } = true;
         private void ProgresoTarea_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {

@@ -965,7 +965,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
         /// <param name="fechaNacimiento">Fecha de Nacimiento</param>
         /// <param name="FechaActual">Fecha sobre la cual se realizará el cálculo</param>
         /// <returns>Objeto Edad</returns>
-        public static Edad CalcularEdad(DateTime fechaNacimiento, DateTime FechaActual)
+        public static Edad CalcularEdad(this DateTime fechaNacimiento, DateTime FechaActual)
         {
             Edad objEdad = new Edad();
 

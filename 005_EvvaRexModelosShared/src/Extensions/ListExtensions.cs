@@ -198,5 +198,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
             }
             return returnMe;
         }
+
+        public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source) => new ObservableCollection<T>(source);
     }
 }

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -218,9 +219,37 @@ namespace EvvaRex.Modelos.Shared.Extensions
             return pieces;
         }
 
+
+        public static string ToJson<T>(this T value) => JsonConvert.SerializeObject(value);
+
+        public static T FromJson<T>(this string json) => JsonConvert.DeserializeObject<T>(json);
+
         /// <summary>
-        /// Pads the text on the left to the given width; longer text stays whole.
+        /// How alike two texts are, from 0 to 1: one less the edit distance (Levenshtein) over
+        /// the longer length, ignoring case, accents and surrounding spaces. Equal texts give 1.
         /// </summary>
-        public static string AlignRight(this string text, int length) => (text ?? string.Empty).PadLeft(length);
+        public static decimal PorcentajeSimilitud(this string text, string other)
+        {
+            var a = (text ?? string.Empty).Trim().RemoveDiacritics().ToUpperInvariant();
+            var b = (other ?? string.Empty).Trim().RemoveDiacritics().ToUpperInvariant();
+            if (a == b) return decimal.One;
+            var previous = new int[b.Length + 1];
+            var current = new int[b.Length + 1];
+            for (int j = 0; j <= b.Length; j++) previous[j] = j;
+            for (int i = 1; i <= a.Length; i++)
+            {
+                current[0] = i;
+                for (int j = 1; j <= b.Length; j++)
+                    current[j] = Math.Min(Math.Min(current[j - 1] + 1, previous[j] + 1), previous[j - 1] + (a[i - 1] == b[j - 1] ? 0 : 1));
+                (previous, current) = (current, previous);
+            }
+            return decimal.One - (decimal)previous[b.Length] / Math.Max(a.Length, b.Length);
+        }
+
+        /// <summary>
+        /// Cuts the text to the 450 characters (900 bytes of nvarchar) that a SQL Server index key
+        /// holds.
+        /// </summary>
+        public static string TrimToSqlIndexSize(this string text) => text != null && text.Length > 450 ? text.Substring(0, 450) : text;
     }
 }

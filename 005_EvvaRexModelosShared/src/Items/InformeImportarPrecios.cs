@@ -42,6 +42,12 @@ namespace EvvaRex.Modelos.Shared.Items
         public bool Actualizar { get => _Actualizar; set => SetProperty(ref _Actualizar, value); }
         public PrecioSistema InfoPrecio { get => _InfoPrecio; set => SetProperty(ref _InfoPrecio, value); }
         public string ScriptActualizarPrecio { get => _ScriptActualizarPrecio; set => SetProperty(ref _ScriptActualizarPrecio, value); }
+        /// <summary>
+        /// True when the item already has a price in the list, so the import changes it rather than
+        /// creating one.
+        /// </summary>
+        private bool _EsExistente;
+        public bool EsExistente { get => _EsExistente; set => SetProperty(ref _EsExistente, value); }
     }
 
 }

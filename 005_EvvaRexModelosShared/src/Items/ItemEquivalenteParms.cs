@@ -22,5 +22,10 @@ namespace EvvaRex.Modelos.Shared.Items
         /// Internal units equal to one supplier unit.
         /// </summary>
         public decimal CantidadInterna { get; set; }
+
+        /// <summary>
+        /// Warnings of the match (no exact or no equivalent item found), for the line that asked.
+        /// </summary>
+        public EvvaRex.Modelos.Shared.Base.EstadoProceso vld { get; set; } = new EvvaRex.Modelos.Shared.Base.EstadoProceso();
     }
 }

@@ -69,5 +69,8 @@ namespace EvvaRex.Modelos.Shared.Nomina
         /// y de <see cref="Merlin_Nm_TurnosTrabajados.HoraSalida"/> en minutos de ese único registro.
         /// </summary>
         public decimal MinutosTrabajadosRegistro { get; set; }
+        public bool Festivo { get; set; }
+        public bool Nocturno { get; set; }
+        public bool DiaNoLaboral { get; set; }
     }
 }

@@ -82,5 +82,9 @@ namespace EvvaRex.Modelos.Shared.Plugins
         /// </summary>
         public List<ReclasificarImpuesto> ReclasificarImpuestos { get; set; }
 
+        private int _IntPolitica;
+        public int IntPolitica { get => _IntPolitica; set => SetProperty(ref _IntPolitica, value); }
+        private string _PoliticaReclasificacionStr;
+        public string PoliticaReclasificacionStr { get => _PoliticaReclasificacionStr; set => SetProperty(ref _PoliticaReclasificacionStr, value); }
     }
 }

@@ -935,6 +935,21 @@ namespace EvvaRex.Modelos.Shared.Printing
     /// Splits the text at PaperWidthChars, then centers each piece in lenTo chars. An odd leftover
     /// space goes on the right. For example, "abc" in 10 chars gives 3 spaces + "abc" + 4 spaces.
     /// </summary>
+    /// <summary>
+    /// Pads the text on the left to lenTo characters; longer text stays whole.
+    /// </summary>
+    public static string AlignRight(this string text, int lenTo) => (text ?? string.Empty).PadLeft(lenTo);
+
+    /// <summary>
+    /// Centers one line in the paper width as CenterText does; longer text stays whole.
+    /// </summary>
+    public static string AlignCentre(this string text)
+    {
+      var line = (text ?? string.Empty).Trim();
+      var diferencia = PaperWidthChars - line.Length;
+      return diferencia > 0 ? new string(' ', diferencia / 2) + line + new string(' ', diferencia - diferencia / 2) : line;
+    }
+
     public static List<string> CenterText(string text, int lenTo)
     {
       var result = text.Trim().Split(PaperWidthChars);

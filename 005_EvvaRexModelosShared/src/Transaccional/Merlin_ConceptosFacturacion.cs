@@ -2655,5 +2655,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [SQLite.Ignore]
         public DateTime? DatFechaFin { get => _DatFechaFin; set => SetProperty(ref _DatFechaFin, value); }
         private DateTime? _DatFechaFin;
+        private int? _IntContenedor3;
+        public int? IntContenedor3 { get => _IntContenedor3; set => SetProperty(ref _IntContenedor3, value); }
     }
 }

@@ -218,5 +218,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         private ObservableCollection<Merlin_ParametrosEmpresa> _Merlin_ParametrosEmpresa1;
+        private bool _BitTransaccionCaja;
+        public bool BitTransaccionCaja { get => _BitTransaccionCaja; set => SetProperty(ref _BitTransaccionCaja, value); }
+        private bool _BitTransaccionCruza;
+        public bool BitTransaccionCruza { get => _BitTransaccionCruza; set => SetProperty(ref _BitTransaccionCruza, value); }
     }
 }

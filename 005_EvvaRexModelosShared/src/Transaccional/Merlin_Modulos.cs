@@ -1439,6 +1439,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         #endregion
+        private int _IntEntraMovimientoInv;
+        public int IntEntraMovimientoInv { get => _IntEntraMovimientoInv; set => SetProperty(ref _IntEntraMovimientoInv, value); }
+        private int _IntIdTipoModuloReferencia;
+        public int IntIdTipoModuloReferencia { get => _IntIdTipoModuloReferencia; set => SetProperty(ref _IntIdTipoModuloReferencia, value); }
     }
 
 

@@ -250,6 +250,14 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [IgnoreAttribute]
         public virtual EvvaRex_DemandaFlujoDealle EvvaRex_DemandaFlujoDealle { set { SetProperty(ref _EvvaRex_DemandaFlujoDealle, value); } get { return _EvvaRex_DemandaFlujoDealle; } }
         private EvvaRex_DemandaFlujoDealle _EvvaRex_DemandaFlujoDealle;
+        private DateTime? _FechaDesdeAlquiler;
+        public DateTime? FechaDesdeAlquiler { get => _FechaDesdeAlquiler; set => SetProperty(ref _FechaDesdeAlquiler, value); }
+        private DateTime? _FechaHastaAlquiler;
+        public DateTime? FechaHastaAlquiler { get => _FechaHastaAlquiler; set => SetProperty(ref _FechaHastaAlquiler, value); }
+        private int? _IntIdTecnologiaEntregaDomicilio;
+        public int? IntIdTecnologiaEntregaDomicilio { get => _IntIdTecnologiaEntregaDomicilio; set => SetProperty(ref _IntIdTecnologiaEntregaDomicilio, value); }
+        private string _StrNumeroPin_x_Puerto;
+        public string StrNumeroPin_x_Puerto { get => _StrNumeroPin_x_Puerto; set => SetProperty(ref _StrNumeroPin_x_Puerto, value); }
     }
 
 }

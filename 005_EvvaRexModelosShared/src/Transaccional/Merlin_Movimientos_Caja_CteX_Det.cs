@@ -79,5 +79,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get => _Merlin_Movimientos_Caja_CteX_Enc;
             set => SetProperty(ref _Merlin_Movimientos_Caja_CteX_Enc, value);
         }
+        private decimal _NumValorPesos;
+        public decimal NumValorPesos { get => _NumValorPesos; set => SetProperty(ref _NumValorPesos, value); }
+        private decimal _NumValorDolares;
+        public decimal NumValorDolares { get => _NumValorDolares; set => SetProperty(ref _NumValorDolares, value); }
     }
 }

@@ -176,6 +176,29 @@ namespace EvvaRex.Pos.Print
         }
 
         /// <summary>
+        /// A LAN printer at ipV4:lanPort, as a printing station names it.
+        /// </summary>
+        public static OposPrinter CreateLanOposPrinter(string ipV4, int lanPort, bool printLegacyImages = true, bool dontPrintLogo = false)
+            => new OposPrinter { ConectionMode = OposPrinterConnetionMode.Lan, IPV4 = ipV4, LanPort = lanPort, OposPrintLegacyImages = printLegacyImages, DontPrintLogo = dontPrintLogo };
+
+        /// <summary>
+        /// Printing info for the given printer, like NewLanPrinter and NewPrinter give it for the
+        /// settings' printer.
+        /// </summary>
+        public static PosPrintingInfo GetPrinter(OposPrinter printer, int copies, bool openDrawer = false, bool usePin2ToOpenDrawer = true)
+        {
+            PosPrintingInfo printingInfo = new PosPrintingInfo
+            {
+                OposPrinter = printer,
+                CashDrawer = new OposCashDrawer(),
+                OpenDrawer = openDrawer,
+                Copies = copies,
+            };
+            printingInfo.CashDrawer.OpenUsingPin2 = usePin2ToOpenDrawer;
+            return printingInfo;
+        }
+
+        /// <summary>
         /// Every mode other than Com falls through to the LAN branch; the logo flag always comes
         /// from Settings.
         /// </summary>

@@ -492,7 +492,7 @@ order by enc.DatFechaCrea desc
                         // example, -1,500.00 pesos and 0 dollars print as 1,500.00 and -1,500.00.
                         corteXPrintData.Add(new PrintingRow
                         {
-                            PrintText = $"{item.Merlin_MediosPago.StrDescripcion.Resize(12)}   {item.IntCantidad.ToString("G0", CultureInfo.CurrentCulture).AlignRight(5)}   {Math.Abs(item.NumValorPesos).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}" +
+                            PrintText = $"{EvvaRex.Modelos.Shared.Printing.OPosFuncs.TrimToSizeAndPadRight(item.Merlin_MediosPago.StrDescripcionMedioPago, 12)}   {item.IntCantidad.ToString("G0", CultureInfo.CurrentCulture).AlignRight(5)}   {Math.Abs(item.NumValorPesos).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}" +
                                         $"        {(item.NumValorPesos + item.NumValorDolares).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}"
                         });
                     }

@@ -244,7 +244,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     new TimeRecord
                     {
                         Descripcion = x.StrNombreUsuario,
-                        StartDate = x.DatFechaEntrega!.Value,
+                        StartDate = x.DatFechaEntrega,
                         EndDate = x.DatFehaRecogida!.Value,
                     }
                 },

@@ -122,7 +122,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         await engineDocument.Context.UpdateAsync(
                             movimiento,
                             movimiento.GetMemberNames(g => new { g.NumIdContrato }),
-                            detailAlias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
+                            alias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
                         );
                     }
 

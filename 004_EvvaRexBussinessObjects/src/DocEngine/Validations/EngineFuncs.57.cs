@@ -52,7 +52,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // This marks the order line as caused by this document, writing only
                 // StrIdDocumentoCausacion.
-                await doc.Context.UpdateAsync(detalleBase, detalleBase.GetMemberNames(p => p.StrIdDocumentoCausacion), aliasJoin: typeof(Merlin_Movimientos_Pedidos));
+                await doc.Context.UpdateAsync(detalleBase, detalleBase.GetMemberNames(p => p.StrIdDocumentoCausacion), alias: typeof(Merlin_Movimientos_Pedidos));
                 await GuardarDetalle(doc, newDet, doc.Context);
                 // The old id is recorded only after the clone is saved, so later rows map to the
                 // id the clone has at this point.
