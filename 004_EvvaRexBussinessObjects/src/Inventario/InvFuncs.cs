@@ -373,8 +373,8 @@ namespace EvvaRex.BussinessObjects.Inventario
             // feed the conditions FillWhereBySearchFilterInv appends.
             var cmdParams = new
             {
-                FechaInicioSaldo = filtro.FechaCorte,
-                DatFechaInicio = filtro.FechaCorte,
+                FechaInicioSaldo = filtro.FechaFinal,
+                DatFechaInicio = filtro.FechaFinal,
                 filtro.NombreItems,
                 filtro.NombreOrigen,
                 filtro.NombreDescripcion,

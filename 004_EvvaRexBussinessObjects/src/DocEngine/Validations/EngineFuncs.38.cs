@@ -244,8 +244,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     new TimeRecord
                     {
-                        Descripcion = x.NomTercero,
-                        StartDate = x.DatFechaEntrega!.Value,
+                        Descripcion = x.StrNombreUsuario,
+                        StartDate = x.DatFechaEntrega,
                         EndDate = x.DatFehaRecogida!.Value,
                     }
                 },
