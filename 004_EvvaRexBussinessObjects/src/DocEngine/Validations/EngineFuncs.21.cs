@@ -317,7 +317,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 g.ForzarImpuestosIncluidosCompras
             }));
 
-            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(ValidarStrDocReferenciaComprasAsync, fields.GetMemberNames(g => new
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).AddValidation(NoDuplicarDocRefenciaCompras, fields.GetMemberNames(g => new
             {
                 g.StrDocReferenciaCompras
             }));
@@ -356,7 +356,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Payroll documents open in draft mode, while the base setups use ModoDummie 0.
             instance.Config.ModoDummie = EngineDocumentMode.Borrador;
 
-            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).RemoveValidation(ValidarStrDocReferenciaComprasAsync);
+            instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).RemoveValidation(NoDuplicarDocRefenciaCompras);
 
             instance.Config.Behavior.EncBehavior.Concept(IConceptTypes.GenericDocConcept).RemoveValidation(AsignarIndicadorImpuestosIncluidos);
 

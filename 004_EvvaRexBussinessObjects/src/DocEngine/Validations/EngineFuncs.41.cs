@@ -286,7 +286,7 @@ where DatFechaRecaudo is null
                     var move = cargs.ChangedObject as MovimientoBase;
                     if(move != null)
                     {
-                        Totalizar(tesoreria);
+                        Totalizar(tesoreria, null);
                     }              
                 }
             };
@@ -384,7 +384,7 @@ where DatFechaRecaudo is null
             
             // The payment-method reference is limited to 200 characters so that long lists of
             // advance payments fit.
-            mov.StrIdMedioPago = mov.StrIdMedioPago.Take(200); // acorta anticipos
+            mov.StrIdMedioPago = string.Concat(mov.StrIdMedioPago.Take(200)); // acorta anticipos
 
             // These checks record errors on the movement's own validation state and do not throw.
             // A zero register, zero payment method, zero concept or empty credit/debit nature is

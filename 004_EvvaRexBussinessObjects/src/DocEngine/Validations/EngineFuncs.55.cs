@@ -66,7 +66,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 ValidarResultado();
                 // An id of 0 means neither a tagged party nor a station party was found.
-                engineDocument.Header.HandleError(idSoTTagged == 0, Errors.TERCERO_NoExiste, $"Estación / condiciones: {idSoTTagged}");
+                engineDocument.Header.HandleError(idSoTTagged == 0, Errors.TERCERO_NoExiste, new object[] { $"Estación / condiciones: {idSoTTagged}" });
 
                 // This also returns false for inconsistencies raised before this method ran,
                 // because it checks the header's overall state.

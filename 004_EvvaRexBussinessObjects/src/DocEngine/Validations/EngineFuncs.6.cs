@@ -18,7 +18,7 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using static EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs;
 using static EvvaRex.BussinessObjects.Funcs;
 using InfoPrefactura = EvvaRex.Modelos.Shared.InfoPrefactura;
-using DatosUbicacionParaFacturar = EvvaRex.Modelos.Shared.DatosUbicacionParaFacturar;
+using DatosUbicacionParaFacturar = EvvaRex.Modelos.Shared.Abh.DatosUbicacionParaFacturar;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {

@@ -386,7 +386,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 async Task<bool> guardarProgramaticamente()
                 {
                     string idDoc = await SaveProgramaticDocument(doc, false);
-                    await idDoc.AbrirDocumento(GetDocDefinitionFacturaCompra().MyGuid, doc.Context);
+                    await Funcs.AbrirDocumento(idDoc, GetDocDefinitionFacturaCompra().MyGuid, doc.Context);
                     progreso.FinalizarProgreso();
                     // The document is opened before this check, so a null id is passed to
                     // AbrirDocumento as well.

@@ -172,7 +172,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 					StartDate = evento.DatFechaEntrega,
 					EndDate = newEndDate,
 					Description = $"{evento.NumCantidad:F0}",
-					ToolTipInfo = $"Documento: {evento.StrIdDocumentoFinal.GetDocNumberWithPrefix()}\n" +
+					ToolTipInfo = $"Documento: {Funcs.GetDocNumberWithPrefix(evento.StrIdDocumentoFinal)}\n" +
 					   $"Item: {evento.StrDescripcionConcepto}\n" +
 					   $"{"Activo fijo"}: {evento.NumCantidad:F0} x {evento.StrDescripcionConceptoActivo}\n" +
 					   $"Cliente: {evento.StrNitUsuario.Trim()}-{evento.StrNombreUsuario}\n" +
