@@ -236,7 +236,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             // Blocks that make the asset unavailable are drawn in red, one segment per row, from
             // delivery to pickup.
-            var inventario = noDisponibles.Select(x => new TimeLineItem
+            var inventario = noDisponibles.Select(x => new TimeLineItem("red")
             {
                 Inventario = info.InventarioInfo.Name,
                 TimeSegments = new List<TimeRecord?>
@@ -248,7 +248,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         EndDate = x.DatFehaRecogida!.Value,
                     }
                 },
-                Color = "red"
             });
 
             //consultar lo que esta dentro de la fecha o traslapado
@@ -263,7 +262,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // Each other occupied asset becomes a blue row whose segment spans the requested
                 // window and is labelled with the client name.
-                inventario = inventario.Union(new[] { new TimeLineItem
+                inventario = inventario.Union(new[] { new TimeLineItem("blue")
                 {
                     Inventario = intervalo.StrDocIdentificacionactivo,
                     StartDate = intervalo.DatFechaIni!.Value,
@@ -277,7 +276,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             Descripcion = intervalo.StrNombretercero
                         }
                     },
-                    Color = "blue"
                 }});
             }
 
