@@ -268,14 +268,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     var infoResolucion = res?.StrCodigoAutorizacion ?? res?.StrResolucion ?? String.Empty;
 
                     // A resolution without an authorization code counts as incomplete.
-                    doc.Header.HandleError(res != null && res.StrCodigoAutorizacion.IsNullOrEmptyOrWhiteSpace(), Errors.DOCUMENTOS_ResolucionincompletaFaltaCodigoAutorizacion, infoResolucion);
+                    doc.Header.HandleError(res != null && res.StrCodigoAutorizacion.IsNullOrEmptyOrWhiteSpace(), Errors.DOCUMENTOS_ResolucionincompletaFaltaCodigoAutorizacion, new object[] { infoResolucion });
                     // The resolution is obsolete once the document type's current consecutive
                     // passes the resolution's last number. Example: current 5001 with final 5000
                     // raises the error.
-                    doc.Header.EstadoValidar.HandleError((res != null && (tipoDocumento.NumConsecutivoActual > res.NumConsecutivoFinalResolucion)), Errors.DOCUMENTOS_ResolucionObsoletaPorConsecutivo, infoResolucion);
+                    doc.Header.EstadoValidar.HandleError((res != null && (tipoDocumento.NumConsecutivoActual > res.NumConsecutivoFinalResolucion)), Errors.DOCUMENTOS_ResolucionObsoletaPorConsecutivo, new object[] { infoResolucion });
                     // Document dates after the resolution's expiry are rejected. The message also
                     // shows the resolution date.
-                    doc.Header.EstadoValidar.HandleError((res != null && (doc.Header.DatFechaDocumento > res.DatFechaCaducidad)), Errors.DOCUMENTO_ResolucionObsoletaPorFecha, infoResolucion, res?.DatFechaResolucion.ToString("dd/MM/yyyy"));
+                    doc.Header.EstadoValidar.HandleError((res != null && (doc.Header.DatFechaDocumento > res.DatFechaCaducidad)), Errors.DOCUMENTO_ResolucionObsoletaPorFecha, new object[] { infoResolucion, res?.DatFechaResolucion.ToString("dd/MM/yyyy") });
                 }
             }
 

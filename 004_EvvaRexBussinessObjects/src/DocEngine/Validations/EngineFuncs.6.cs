@@ -186,7 +186,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (!docReserva.EstadoValidar.TieneInconsistencias)
                 {
                     // Validar que sea una reserva de ubicación encontrada en configuración
-                    var itemReserva = await validar_ReservaEsItemReserva();
+                    var itemReserva = await GetItemReservaAsync(docModel, dpCx);
 
                     var reservaConfirmado = false;
                     // Si aun no esta confirmado generar factura anticipada y recaudarla hasta que quede igual al valor del anticipo                
@@ -198,7 +198,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             var idUbicacionPersonal =
                                 await UbicacionFuncs.GetIdUbicacionPersonal(docModel.PersonId, TipoUbicacion.Cajero, dpCx);
 
-                            var docAnticipo = await GenerarAnticipoReserva(itemReserva);
+                            var docAnticipo = await CreateDocReservaAsync(docReserva, itemReserva, dpCx, docModel);
                             // The transaction starts after the cashier location and the advance
                             // document are prepared, so failures before this point have nothing to
                             // roll back.
@@ -269,7 +269,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     dpCx.BeginTransaction();
                     try
                     {
-                        await AgregarAFactura();
+                        await AgregarDocumentosAFactura(docFactura, new List<string> { docComanda.Header.StrIdDocumento }, new ProgresoTarea(), dpCx);
                         if (!docFactura.Header.EstadoValidar.TieneInconsistencias)
                         {
                             docFactura.Header.IntIdMesa = docModel.IdUbicacion;
@@ -334,7 +334,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var doc = await CreateDocument(docDef.Config, dpCx);
 
             await doc.PreferencesChanges();
-            await ImportarComandas(doc, comandas, new ProgresoTarea());
+            await AgregarDocumentosAFactura(doc, comandas, new ProgresoTarea(), dpCx);
 
             if (!doc.Header.EstadoValidar.TieneInconsistencias)
             {
