@@ -553,9 +553,9 @@ public static partial class EngineFuncs
             doc.Header.StrIdDocumentoFinal = Modelos.DataRepository.DocumentsRepository.DocId(doc.Header.IntIdEmpresa, tipoDocumento.StrPrefijoDocumento, tipoDocumento.NumConsecutivoActual);
 
             doc.Header.EstadoValidar.HandleError(
-                await ExisteDocumentoConId(doc.Header.StrIdDocumentoFinal),
+                await ExisteDocumentoConId(doc.Header.StrIdDocumentoFinal, context),
                 Errors.DOCUMENTOS_NoSePudoGenerarYaExiste,
-                doc.Header.StrIdDocumentoFinal
+                new object[] { doc.Header.StrIdDocumentoFinal }
                 );
 
             // A duplicate id leaves the counter unwritten, so the same number will be tried again
