@@ -117,10 +117,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 if (!itemAlquiler.Bit_AF_Alquiler) return 1;
 
-                return await CalcularCantidadAlquiler(
+                return await CalculoTablaPeridosAlquiler(
+                                    vld,
+                                    itemAlquiler,
                                     fechaInicial,
                                     fechaFinal,
-                                    itemAlquiler.NumIdConcepto,
                                     dpCx
                                    );
             }

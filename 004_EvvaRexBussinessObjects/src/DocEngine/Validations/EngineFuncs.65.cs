@@ -432,7 +432,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // The document is disposed when this block ends, including on the early return
                 // after a failed save.
-                using (doc = await DocEngineFactory.CreateDocument(context, GetDocDefinitionFacturaCompra()))
+                using (doc = await CreateDocument(GetDocDefinitionFacturaCompra().Config, context))
                 {
                     await doc.Header.StipulateConceptoPago();
                     // The progress total is the line count after gift lines were merged.
