@@ -254,7 +254,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     await doc.Config.Behavior.ValidateEnc(doc.Header, doc);
                     await doc.Config.Behavior.ValidateEnc(doc.Header, doc, nameof(doc.Header.IntIdConceptoTransaccional));
 
-                    doc.Header.RefreshFields();
+                    doc.RefreshFields();
 
                     async Task contado()
                     {
