@@ -254,7 +254,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     await doc.Config.Behavior.ValidateEnc(doc.Header, doc);
                     await doc.Config.Behavior.ValidateEnc(doc.Header, doc, nameof(doc.Header.IntIdConceptoTransaccional));
 
-                    doc.Header.RefreshFields();
+                    doc.RefreshFields();
 
                     async Task contado()
                     {
@@ -386,7 +386,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 async Task<bool> guardarProgramaticamente()
                 {
                     string idDoc = await SaveProgramaticDocument(doc, false);
-                    await idDoc.AbrirDocumento(GetDocDefinitionFacturaCompra().MyGuid, doc.Context);
+                    await Funcs.AbrirDocumento(idDoc, GetDocDefinitionFacturaCompra().MyGuid, doc.Context);
                     progreso.FinalizarProgreso();
                     // The document is opened before this check, so a null id is passed to
                     // AbrirDocumento as well.
@@ -432,7 +432,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // The document is disposed when this block ends, including on the early return
                 // after a failed save.
-                using (doc = await DocEngineFactory.CreateDocument(context, GetDocDefinitionFacturaCompra()))
+                using (doc = await CreateDocument(GetDocDefinitionFacturaCompra().Config, context))
                 {
                     await doc.Header.StipulateConceptoPago();
                     // The progress total is the line count after gift lines were merged.
