@@ -642,7 +642,7 @@ order by enc.DatFechaCrea desc
                             || doc.Header.NumIdDocumentoNIIF != decimal.Zero
                             ))
                     {
-                        await EvvaRex.BussinessObjects.Service.Inventario.ItemFuncs
+                        await ItemFuncs
                             .CalcularCostoPonderadoAsync(det, doc.Context);
                     }
                     else
@@ -674,7 +674,7 @@ order by enc.DatFechaCrea desc
                         det.NumCostoPromedio == decimal.Zero
                         && det.Merlin_ConceptosFacturacion.BitManejaFIFO)
                     {
-                        det.EstadoValidar.AddInconsistencia(Errors.INVENTARIOS_CostoNoPuedeSerCero);
+                        det.EstadoValidar.HandleError(true, Errors.INVENTARIOS_CostoNoPuedeSerCero);
                     }
 
                     return true;
@@ -710,7 +710,7 @@ order by enc.DatFechaCrea desc
                              && doc.Header.CodFormatoDocumento != "19M"
                              && doc.Header.CodFormatoDocumento != "17M"
                              && doc.Header.CodFormatoDocumento != "20M")//me saco el 19M para que no genere en la fc de venta segun lo planteado en mantis
-                await EvaluarDocumentosDeReferencia(doc, Idet);
+                await ArrimarReferenciaEquivalente(doc, Idet);
         }
 
         /// <summary>
@@ -745,7 +745,7 @@ order by enc.DatFechaCrea desc
 
             // A missing active price for the item in the list is recorded as an error with the
             // list id, and the line is left unchanged.
-            detalle.HandleError(tmpLista == null, Errors.PRECIOS_ItemSinPrecioEnLista, idLista);
+            detalle.HandleError(tmpLista == null, Errors.PRECIOS_ItemSinPrecioEnLista, new object[] { idLista });
 
             if (tmpLista != null)
             {

@@ -58,7 +58,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         GetIdPrecioByItemAsync(detalle.NumIdConcepto,
                             (doc.Header.Merlin_Modulos.BitAplicaCompras ||
                                 detalle.Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() ||
-                                detalle.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)EnumItemsGeneral.Servicio) ?
+                                detalle.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.Servicio) ?
                                 0 : doc.Header.IntIdListaPrecios.Value, doc.Context);
                 // Keeps the existing price id when no price is found, and records the
                 // missing-price error.
@@ -97,7 +97,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (doc.DetailFlags.CapturarCantidadXEmpaque)
                     if (detalle.Merlin_ConceptosFacturacion.Merlin_FactConceptosXImpuesto
                             .Any(s => s.Merlin_Impuestos?.IntTipoimpuesto ==
-                                        (int)EnumTipoImpuesto.Ica))
+                                        (int)TipoRetencion.ICA))
                     {
                         detalle.StrValornocontable =
                             detalle.NumCantidadDigitada.GetValueOrDefault(0).ToString();
@@ -110,7 +110,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     if (detalle.Merlin_ConceptosFacturacion.Merlin_FactConceptosXImpuesto
                             .Any(s => s.Merlin_Impuestos?.IntTipoimpuesto ==
-                                        (int)EnumTipoImpuesto.Ica))
+                                        (int)TipoRetencion.ICA))
                     {
                         detalle.StrValornocontable =
                             detalle.NumCantidadDigitada.GetValueOrDefault(0).ToString();
@@ -130,7 +130,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (doc.DetailFlags.CapturarCantidadXEmpaque)
                     if (detalle.Merlin_ConceptosFacturacion.Merlin_FactConceptosXImpuesto
                             .Any(s => s.Merlin_Impuestos?.IntTipoimpuesto ==
-                                        (int)EnumTipoImpuesto.Ica))
+                                        (int)TipoRetencion.ICA))
                     {
                         detalle.StrValornocontable =
                             detalle.NumCantidadDigitada.GetValueOrDefault(0).ToString();

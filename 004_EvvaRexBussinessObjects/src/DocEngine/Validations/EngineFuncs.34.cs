@@ -363,7 +363,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         if (doc.Config.Module == Modules.POS)
                             await EnviarDian(doc);
 
-                        await GetPrintInfo(info, doc);
+                        await GetPrintInfo(info, doc, null);
                     }
                     else
                         dpCx.Rollback();

@@ -43,6 +43,31 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             return informe;
         }
 
+        /// <summary>
+        /// Reads a supplier's electronic invoice from a file (a .zip holding the XML, or the XML
+        /// itself, plain or wrapped in an AttachedDocument with the DIAN response) into a report,
+        /// then runs the import checks on it. With an expected NIT, a file of another supplier is
+        /// marked. loadInvoice lets an invoice without DIAN response through.
+        /// </summary>
+        public static async Task<InformeRecepcionFactECompra> GetCompraFromZipAsync(BaseModel vld, string path, string nitEsperado, ProgresoTarea progreso, DapperContext context, bool loadInvoice = false)
+        {
+            using (DapperContext dpCx = Cx.Clone(context))
+            {
+                var lectura = new dmm
+                {
+                    invoice = new System.Xml.XmlDocument(),
+                    dianResponse = new System.Xml.XmlDocument(),
+                    informeCompra = new InformeRecepcionFactECompra(),
+                    contexto = new dml { dpCx = dpCx, parametros = new dmk { path = path, progreso = progreso, loadInvoice = loadInvoice } }
+                };
+                lectura.LoadXmlDocumentsFromZip();
+                await lectura.ProcessCompraDocumentAsync();
+                lectura.informeCompra.HandleError(!nitEsperado.IsNullOrEmptyOrWhiteSpace() && lectura.informeCompra.NitProveedor?.Trim() != nitEsperado.Trim(),
+                    Errors.COMPRAS_NitProveedorNoEsElEsperado);
+                return lectura.informeCompra;
+            }
+        }
+
         #region Validaciones previas a importar
 
         private static List<ValidationItem<InformeRecepcionFactECompra>> ValidacionesRecepcionCompra
@@ -302,6 +327,25 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         #region Correo Dirección DIAN
+        /// <summary>
+        /// The mail sender of the company's mail client mode (parameter ModoClienteCorreo): SMTP,
+        /// Google or Microsoft (OAuth through Graph, or SMTP); with no mode set, plain SMTP. The
+        /// sender starts with an empty message.
+        /// </summary>
+        static async Task<BaseEmailSender> GetEmailSenderAsync(DapperContext context)
+        {
+            var modo = (ModoClienteCorreoEnum)await CacheInfo.Cache.GetParmAsync<int>("ModoClienteCorreo", context);
+            BaseEmailSender sender = modo switch
+            {
+                ModoClienteCorreoEnum.GoogleOauth => new Notifications.GoogleMail.GoogleMailSender(),
+                ModoClienteCorreoEnum.MicrosoftOauth => new Notifications.MS.MsGraphMailSender(string.Empty, string.Empty, string.Empty),
+                ModoClienteCorreoEnum.MicrosoftSmtp => new Notifications.MicrosoftMail.MsSmtpMailSender(string.Empty, string.Empty, string.Empty),
+                _ => new Notifications.SmtpMail.SmtpMailSender(string.Empty, string.Empty, string.Empty)
+            };
+            sender.Context = context;
+            return sender;
+        }
+
         public static async Task<List<InformeRecepcionFactECompra>> GetComprasParaImportarFromMailAsync(this BaseModel vld, string subjectPrefix, ProgresoTarea progreso, DapperContext context)
         {
             var compras = new List<InformeRecepcionFactECompra>();
@@ -318,7 +362,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             try
             {
-                var emailSender = await NotificationFuncs.GetEmailSenderAsync( context );
+                var emailSender = await GetEmailSenderAsync( context );
                 // Providers that cannot read mail give back a single error entry rather than
                 // throwing.
                 if (!emailSender.SupportsReading)

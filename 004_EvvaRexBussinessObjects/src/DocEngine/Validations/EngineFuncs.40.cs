@@ -318,7 +318,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // Balances are computed before filtering so that documents whose debits and
                 // credits cancel out are dropped and never reach the per-type totals.
-                CalculateTotalBalances(ref cartera);
+                CalcularBalanceCartera(cartera);
                 cartera = cartera.Where(x => x.TotalBalance != 0).ToList();
 
                 // consolida anticipos ventas

@@ -158,6 +158,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
+        /// <summary>
+        /// The existing reservation of a concept takes the line's current quantity; the other
+        /// reservations in the list keep theirs.
+        /// </summary>
+        private static void ActualizarCantidadReserva(Merlin_Movimientos_Pedidos_DetalleReserva reserva, decimal cantidad, List<Merlin_Movimientos_Pedidos_DetalleReserva> detalleActual)
+        {
+            reserva.Cantidad = cantidad;
+        }
+
         private static async Task GuardarDocumentoFacturaComoPedido(this EngineDocument documento, EngineDocument factura, IProgreso progreso, DapperContext dpCx)
         {
             // OrderByDescending on a bool puts combo lines (true) before plain lines (false).
@@ -325,11 +334,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var empaque = await CrearEmpaqueAsync(documento, detalle.First(), default, context);
             var newMov = new List<MovimientoBase>();
 
-            // Each line is cast to Merlin_Movimientos. Any other MovimientoBase type throws an
-            // InvalidCastException.
-            foreach (Merlin_Movimientos detalleBase in orderedDetalle)
+            foreach (MovimientoBase detalleBase in orderedDetalle)
             {
-                var newDet = (Merlin_Movimientos)ClonarDetalle(documento, detalleBase);
+                var newDet = ClonarDetalle(documento, detalleBase);
                 detalleBase.StrIdDocumentoCausacion = documento.Header.StrIdDocumento;
                 newDet.NumCantidadDigitada = detalleBase.NumCantidadPorEmpaque;
                 newDet.NumCantidad = detalleBase.NumCantidadPorEmpaque;

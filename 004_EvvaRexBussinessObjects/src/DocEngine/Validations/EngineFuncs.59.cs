@@ -151,8 +151,8 @@ order by DatFechaDocumento desc
         }
 
         /// <summary>
-        /// Changes on the base line spread the shared data to every line; changes on any other line
-        /// go to the general detail handler. The base line is matched by MyGuid, not by reference.
+        /// Changes on the base line spread the shared data to every line; a change on any other line
+        /// saves that line. The base line is matched by MyGuid, not by reference.
         /// </summary>
         static async void OnDetailGuiaEmpaquePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e, EngineDocument doc, Merlin_MovimientoDocumentos_Pedidos_Enc encPedido)
         {
@@ -161,7 +161,7 @@ order by DatFechaDocumento desc
                 if (det.MyGuid == doc.DetalleBaseGuiaTpte.MyGuid)
                     await ValidarCambiosDetalleBaseGuia(e.PropertyName, doc, encPedido);
                 else
-                    await OnDetailPropertyChanged(e.PropertyName);
+                    await GuardarDetalleGuia(doc, det);
             }
         }
 

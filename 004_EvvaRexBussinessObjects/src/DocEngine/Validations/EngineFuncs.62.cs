@@ -61,7 +61,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // the barcode hit.
             if (encontradoXCodBar == null || detail.CodigoBarras.IsNullOrEmptyOrWhiteSpace())
             {
-                var srchFunc = SearchFuncs.GetSearchItemParms(dpCx, TipoDeItem.Producto);
+                var srchFunc = SearchFuncs.GetSearchItemParms(dpCx, TipoDeItem.Producto, null, null, null);
                 SearchResults? encontrado = await ItemFuncs.BusqByExactNameAsync(detail, detail.NombreItemFinal, srchFunc, dpCx);
                 encontradoXNombre = encontrado != null ? await ItemFuncs.GetItemAsync((decimal)encontrado.Key, dpCx) : null;
                 ignorarBusquerdaPorNombre = false;
@@ -227,7 +227,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 tagName = tagName.Trim();
 
-                int idTag = await dpCx.Select<EvvaRex_Tags>(s => s.IdTag).Where(x => x.IdGrupoTag == idGrupo && x.NombreTag == tagName).FirstOrDefaultAsync<int>();
+                int idTag = await dpCx.Select<Modelos.Shared.Transaccional.EvvaRex_Tags>(s => s.IdTag).Where(x => x.IdGrupoTag == idGrupo && x.NombreTag == tagName).FirstOrDefaultAsync<int>();
 
                 return idTag;
             }

@@ -56,6 +56,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
+        /// <summary>
+        /// Average unit cost of the item in the warehouse (Merlin_INV_MaestroInventarios); 0 when the
+        /// item has no stock record there.
+        /// </summary>
+        internal static async Task<decimal> GetCostByItemStore(decimal idItem, int idBodega, DapperContext context)
+            => (await DataRepository.InventariosRepository.GetInventoryByItemStore(idItem, idBodega, context))?.NumCostoPromedioUnitario ?? 0;
+
         private sealed class ExplosionProduccion
         {
             public bool bomExplosionAborted;
@@ -254,7 +261,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             internal async Task<List<Merlin_vw_Produccion_FT_Materiales_Producir>> ObtenerMaterialesAsync(decimal idItem)
             {
-                List<Merlin_vw_Produccion_FT_Materiales_Producir> listaMateriales = await GetFichaTecnicaCompletaByIdITemAsync(idItem, dpCx);
+                List<Merlin_vw_Produccion_FT_Materiales_Producir> listaMateriales = await GetMaterialesProducir(idItem, dpCx);
                 await AgregarComponentesVariablesAsync();
                 return listaMateriales;
 
@@ -277,7 +284,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                 foreach (var opcion in opciones)
                                 {
                                     var itemAModificar = new Merlin_vw_Produccion_FT_Materiales_Producir();
-                                    CopiarPropiedades(itemFicha, itemAModificar);
+                                    CopiarMaterialProducir(itemFicha, itemAModificar);
                                     itemAModificar.NumIdConcepto = opcion.NumIdConcepto;
                                     itemAModificar.NumCantidad = itemFicha.NumCantidad;
                                     itemAModificar.NumCantidadCompVableSeleccionado = opcion.NumCantidad;
@@ -324,11 +331,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     return;
                 ValidacionesRecepcionCompra = new List<ValidationItem<InformeRecepcionFactECompra>>
                 {
-                    new ValidationItem<InformeRecepcionFactECompra>(1, ValidacionRecepcionCompra1, null, false),
-                    new ValidationItem<InformeRecepcionFactECompra>(2, ValidacionRecepcionCompra2, null, false),
-                    new ValidationItem<InformeRecepcionFactECompra>(3, ValidacionRecepcionCompra3, null, false),
+                    new ValidationItem<InformeRecepcionFactECompra>(1, ValidarNitCompradorAsync, null, false),
+                    new ValidationItem<InformeRecepcionFactECompra>(2, ValidarProveedorAsync, null, false),
+                    new ValidationItem<InformeRecepcionFactECompra>(3, ValidarUUIDNoImportadoAsync, null, false),
                     new ValidationItem<InformeRecepcionFactECompra>(4, ValidarDetalleRecepcionAsync, null, false),
-                    new ValidationItem<InformeRecepcionFactECompra>(5, ValidacionRecepcionCompra5, null, false)
+                    new ValidationItem<InformeRecepcionFactECompra>(5, ValidarFechaEmisionAsync, null, false)
                 };
             }
 
@@ -360,6 +367,19 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             public InformeRecepcionFactECompra tmpCompra;
             public RecepcionCompraValidacion validacion;
 
+            /// <summary>
+            /// First step of every line: the supplier's equivalent item (and its pack size) is
+            /// looked up and put on the line; a line without one keeps concept 0, which
+            /// ValidarItemEquivalente then reports.
+            /// </summary>
+            internal static async Task ValidacionDetalle1(InformeRecepcionFactECompra info, InformeRecepcionFacECompraDetalle det, DapperContext context)
+            {
+                det.InfoEquivalente.IdProveedor = info.IdTerceroEvvaRex;
+                await ItemFuncs.SetItemEquivalenteProveedor(det, det.InfoEquivalente, context);
+                det.NumIdConcepto = det.InfoEquivalente.NumIdConcepto;
+                det.CantidadInterna = det.InfoEquivalente.CantidadInterna;
+            }
+
             internal void InicializarValidaciones()
             {
                 if (ValidacionesRecepcionCompraDetalle != null)
@@ -370,9 +390,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 ValidacionesRecepcionCompraDetalle = new List<ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>>
                 {
                     new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(1, ValidacionDetalle1, null),
-                    new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(2, ValidacionRecepcionCompraDetalle2, muestra.GetMemberNames(g => new { g.NumIdConcepto, g.ItemAsignadoManualmente })),
-                    new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(3, ValidacionRecepcionCompraDetalle3, muestra.GetMemberNames(g => new { g.NumIdConcepto, g.ItemAsignadoManualmente })),
-                    new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(4, ValidacionRecepcionCompraDetalle4, muestra.GetMemberNames(g => new { g.NumIdConcepto, g.ItemAsignadoManualmente, g.CantidadInterna }))
+                    new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(2, ValidarItemEquivalente, muestra.GetMemberNames(g => new { g.NumIdConcepto, g.ItemAsignadoManualmente })),
+                    new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(3, AsignarConceptosImpuestosAsync, muestra.GetMemberNames(g => new { g.NumIdConcepto, g.ItemAsignadoManualmente })),
+                    new ValidationItem<InformeRecepcionFactECompra, InformeRecepcionFacECompraDetalle>(4, ValidarCantidadInternaAsync, muestra.GetMemberNames(g => new { g.NumIdConcepto, g.ItemAsignadoManualmente, g.CantidadInterna }))
                 };
             }
         }

@@ -524,6 +524,51 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
+        /// <summary>
+        /// Lines of the order (all of them when idTransaccion is 0) with the CEN of each item's
+        /// group; an item without group or centre gets CEN 0.
+        /// </summary>
+        public static async Task<PedidoEnriquecido[]> GetDetallePedidoAsync(string idDocumento, decimal idTransaccion, DapperContext context)
+        {
+            const string cmd = @"
+select ped.StrIdDocumento, ped.NumIdConcepto, ped.NumIdTransaccion, ped.IntIdTiempo, ped.StrObservacionConcepto,
+       ped.NumCantidad, ped.BitGenerarOPAlvender, ped.Version, ped.IdProduccion, coalesce(grp.IntIdCEN, 0) as IntIdCEN
+    from Merlin_Movimientos_Pedidos as ped with(nolock)
+        left outer join Merlin_ConceptosFacturacion as itm with(nolock) on ped.NumIdConcepto = itm.NumIdConcepto
+        left outer join Merlin_ConceptosFacturacion_Grupos as grp with(nolock) on grp.NumIdGrupoProducto = itm.NumIdgrupoProducto
+    where ped.StrIdDocumento = @StrIdDocumento and (@NumIdTransaccion = 0 or ped.NumIdTransaccion = @NumIdTransaccion)
+";
+            using (var dpCx = context.Clone())
+                return (await dpCx.QueryAsync<PedidoEnriquecido>(cmd, new { StrIdDocumento = idDocumento, NumIdTransaccion = idTransaccion })).ToArray();
+        }
+
+        /// <summary>
+        /// Deleted or modified lines of the order, read like GetDetallePedidoAsync; they carry no
+        /// production id.
+        /// </summary>
+        public static async Task<PedidoEnriquecido[]> GetDetallePedidoEliminadosAsync(string idDocumento, decimal idTransaccion, DapperContext context)
+        {
+            const string cmd = @"
+select ped.StrIdDocumento, ped.NumIdConcepto, ped.NumIdTransaccion, ped.IntIdTiempo, ped.StrObservacionConcepto,
+       ped.NumCantidad, ped.BitGenerarOPAlvender, ped.Version, coalesce(grp.IntIdCEN, 0) as IntIdCEN
+    from Merlin_Movimientos_Pedidos_EliminadosModificados as ped with(nolock)
+        left outer join Merlin_ConceptosFacturacion as itm with(nolock) on ped.NumIdConcepto = itm.NumIdConcepto
+        left outer join Merlin_ConceptosFacturacion_Grupos as grp with(nolock) on grp.NumIdGrupoProducto = itm.NumIdgrupoProducto
+    where ped.StrIdDocumento = @StrIdDocumento and (@NumIdTransaccion = 0 or ped.NumIdTransaccion = @NumIdTransaccion)
+";
+            using (var dpCx = context.Clone())
+                return (await dpCx.QueryAsync<PedidoEnriquecido>(cmd, new { StrIdDocumento = idDocumento, NumIdTransaccion = idTransaccion })).ToArray();
+        }
+
+        /// <summary>
+        /// Every commercial condition of the order, with the CEN it is prepared in.
+        /// </summary>
+        public static async Task<List<Merlin_BR_vw_Condiciones_x_Pedido>> GetCondicionesPedidoAsync(string idDocumento, DapperContext context)
+        {
+            using (var dpCx = context.Clone())
+                return await dpCx.Select<Merlin_BR_vw_Condiciones_x_Pedido>().Where(x => x.StrIdDocumento == idDocumento).ToListAsync();
+        }
+
         [Obsolete("ConstruirComanda is deprecated")]
         public static async Task<List<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados>> GetDetallePedidoEliminadosByIdDocAsync(string idDoc, decimal idTransaccion, DapperContext context)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
@@ -12,6 +13,7 @@ using EvvaRex.Tools.Dapper;
 
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 
 using EvvaRex.BussinessObjects.Engine;
@@ -55,6 +57,41 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     det.EstadoValidar.AddInconsistencia("", "", ex, TipoInconsistencia.Iconsistencia_Suave, GrupoInconsistencias.Ninguno);
                 }
             }
+        }
+
+        /// <summary>
+        /// A produced item reserves the materials of its recipe: each one the recipe quantity times
+        /// the line's quantity (2 per unit on a line of 3 reserves 6). A material already reserved
+        /// for the line gets the new quantity; the others are added with the event date.
+        /// </summary>
+        static void ProcesarConsumoPorReceta(EngineDocument doc, IDetalleMovimiento det, List<Merlin_Movimientos_Pedidos_DetalleReserva> detalleActual, List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion> datosFicha)
+        {
+            foreach (var material in datosFicha)
+            {
+                decimal cantidad = material.NumCantidad * det.NumCantidad;
+                var reserva = detalleActual.FirstOrDefault(x => x.NumIdConcepto == material.NumIdConcepto);
+                if (reserva != null)
+                {
+                    ActualizarCantidadReserva(reserva, cantidad, detalleActual);
+                    continue;
+                }
+                det.Merlin_Movimientos_Pedidos_DetalleReserva.Add(new Merlin_Movimientos_Pedidos_DetalleReserva()
+                {
+                    NumIdTransaccion = det.NumIdTransaccion,
+                    NumIdConcepto = material.NumIdConcepto,
+                    Fecha = (doc.HeaderAuxPedidos.DatFechaInicioEvento ?? DateTime.Now).TruncTime(),
+                    Cantidad = cantidad,
+                    Merlin_ConceptosFacturacion = new Merlin_ConceptosFacturacion() { StrDescripcionConcepto = material.StrDescripcionConcepto }
+                });
+            }
+        }
+
+        /// <summary>
+        /// An item without recipe reserves itself for the line's quantity.
+        /// </summary>
+        static void ProcesarConsumoSinReceta(EngineDocument doc, IDetalleMovimiento det, List<Merlin_Movimientos_Pedidos_DetalleReserva> detalleActual, List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion> datosFicha)
+        {
+            AgregarDetalleReserva(det, doc, detalleActual);
         }
 
         public static async Task ModificarOGuardarAgregarPropinaSugleridaEn(decimal valorPropina, decimal idItemPropina, EngineDocument doc, DapperContext dpCx)

@@ -18,6 +18,7 @@ using EvvaRex.Modelos.Shared.Printing;
 
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.BussinessObjects.ABH;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Tools.Dapper;
@@ -219,7 +220,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 //Calcula el consumo del detalle en el documento
                 decimal consumoItem = doc.Detail.Where(x => x.NumIdConcepto == det.NumIdConcepto).Sum(s => s.NumCantidadDigitada) ?? 0;
 
-                var bodega = await GetBodega(doc);
+                var bodega = await Inventario.InvFuncs.GetBodegaByIdAsync(doc.Header.IntIdBodega.GetValueOrDefault(), dpCx);
 
                 //Verifica si la bodega permite saldos negativos
                 if (bodega.BitNoPermitirNegativos && det.Merlin_ConceptosFacturacion.BitControlInventario)
@@ -275,7 +276,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             // Detail data is assigned and validated before the reference and billed value are set,
             // so those two values are applied last.
-            await AssignDetailDataAndValidate(doc, item);
+            await AssignDetailDataAndValidate(doc, movimientoBase, item);
 
             //Agregar la referencia de pedido, si viene
 
@@ -308,7 +309,17 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             return movimientoBase;
         }
 
-        
+        /// <summary>
+        /// Sets on the new line each field that the request lists in FieldsToUpdate, with the
+        /// request's value; the engine validates each one as if it were typed.
+        /// </summary>
+        static async Task AssignDetailDataAndValidate(EngineDocument doc, MovimientoBase movimientoBase, ItemModel item)
+        {
+            var valores = (item.DetalleBase.FieldsToUpdate ?? new List<string>())
+                .Select(campo => new KeyValuePair<string, object>(campo, Funcs.GetValueByPropertyName(item.DetalleBase, campo)))
+                .ToList();
+            await SetDetailValues(doc, movimientoBase, valores);
+        }
 
 
         #region DETALLE DE PRODUCCION
@@ -540,6 +551,17 @@ select
         /// <param name="idUbicacionEsperada"></param>
         /// <param name="context"></param>
         /// <returns></returns>
+        /// <summary>
+        /// Loads the order as stored; an order tied to another location than the expected one is
+        /// marked with ABH_UbicacionIncorrecta, which makes the model invalid.
+        /// </summary>
+        static async Task<DocModel> CargarPedidoABHAsync(string docId, int idUbicacionEsperada, DapperContext context)
+        {
+            DocModel docModel = await GetDocModelByIdAsync(docId, context);
+            docModel.HandleError(docModel.DocInfo != null && docModel.IdUbicacion != idUbicacionEsperada, Errors.ABH_UbicacionIncorrecta);
+            return docModel;
+        }
+
         public static async Task<DocModel> GetPedidoABHAsync(string docId, int idUbicacionEsperada, DapperContext context)
         {
             using (var dpCx = Cx.Clone(context))

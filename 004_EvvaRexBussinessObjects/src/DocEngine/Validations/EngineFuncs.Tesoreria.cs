@@ -51,6 +51,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		}
 
 		/// <summary>
+		/// Caption of a portfolio group in treasury.
+		/// </summary>
+		private static string ObtenerDescripcionTipoCartera(TipoCartera tipoCartera)
+		{
+			return tipoCartera switch
+			{
+				TipoCartera.AnticiposVentas => "Anticipos Ventas",
+				TipoCartera.AnticiposCompras => "Anticipos Compras",
+				TipoCartera.Cobrar => "Cuentas por cobrar",
+				TipoCartera.Pagar => "Cuentas por pagar",
+				_ => string.Empty
+			};
+		}
+
+		/// <summary>
+		/// Only receivables and payables have due dates, and only they take deductions and
+		/// discounts when paid; advances show neither.
+		/// </summary>
+		private static bool mostrarFechaVencimiento(TipoCartera tipoCartera) => tipoCartera == TipoCartera.Cobrar || tipoCartera == TipoCartera.Pagar;
+
+		private static bool mostrarDeduccionesDescuentos(TipoCartera tipoCartera) => tipoCartera == TipoCartera.Cobrar || tipoCartera == TipoCartera.Pagar;
+
+		/// <summary>
 		/// Aplica un valor a los documentos de tesoreria (Otros Ingresos, Egresos, Pago Ventas, Pago Compras)
 		/// </summary>
 		/// <param name="tesoreriaObj">Variable de control de Tesoreria</param>
@@ -236,6 +259,30 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		}
 
 		/// <summary>
+		/// Deletes from the database the stored lines of the document that settle this cross
+		/// document, with their taxes; retention lines and concepts with IntTipoEspecialItem 3 stay,
+		/// as EliminarAsientoPrevio keeps them in memory.
+		/// </summary>
+		private static async Task EliminarDetalleTesoreriaFromDoc(EngineDocument document, string idDocumentoCruce)
+		{
+			string tabla = GetNombreTablaMovimientos(document);
+			string cmd = @"
+select m.NumIdTransaccion into #tmpTesoreria
+    from " + tabla + @" as m
+        inner join Merlin_ConceptosFacturacion as i on m.NumIdConcepto = i.NumIdConcepto
+    where m.StrIdDocumento = @StrIdDocumento and m.StrIdDocumentoCruce = @StrIdDocumentoCruce
+        and coalesce(i.BitEsretencion, 0) = 0 and coalesce(i.IntTipoEspecialItem, 0) <> 3
+
+delete from " + tabla + @"_Impuestos where NumIdTransaccion in (select NumIdTransaccion from #tmpTesoreria)
+delete from " + tabla + @" where NumIdTransaccion in (select NumIdTransaccion from #tmpTesoreria)
+
+drop table #tmpTesoreria
+";
+			using (var dpCx = Tools.Dapper.Cx.CloneOrDefault(document.Context))
+				await dpCx.ExecuteAsync(cmd, new { StrIdDocumento = document.Header.StrIdDocumento, StrIdDocumentoCruce = idDocumentoCruce });
+		}
+
+		/// <summary>
 		/// Generador del asiento cada vez que seleccionen un documento del grupo Cartera para cobrarlo o pagarlo
 		/// </summary>
 		/// <param name="detalle">información basica del documento a procesar</param>
@@ -250,7 +297,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// added to TmpMov so that EliminarAsientoPrevio can find it later.
 			foreach (var det in detalle.DetalleItems.Where(x => x.ValorAplicado > 0).ToList())
 			{
-				MovimientoBase mov = await AddItemTesoreria(document, det.NumIdConcepto, idDbCr, det.ValorAplicado, det.StrIdDocumentoCruce, quitarCeparsDoc: false);
+				MovimientoBase mov = await AddItemTesoreria(document, det.NumIdConcepto, idDbCr, det.ValorAplicado, det.StrIdDocumentoCruce, esAjusteAlPeso: false);
 
 				List<MovimientoBase> lista = tesoreriaObject.TmpMov;
 				lock (lista)
@@ -489,7 +536,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				{
 					EngineDocument doc = await LoadDocument(idDoc, default(ModoProcesamiento), dpCx);
 					List<decimal> itemsImpoConsumo = await Merlin_ConceptosRetencion.GetConceptosImpoconsumoComercializador(dpCx);
-					List<Merlin_Movimientos_Impuestos> imps = doc.Detail.SelectMany(x => x.Impuestos).ToList();
+					List<IImpuestos> imps = doc.Detail.SelectMany(x => x.Impuestos).ToList();
 					// Only taxes whose concept is in the reseller consumption tax list are
 					// recomputed from the entries.
 					foreach (var imp in imps)
