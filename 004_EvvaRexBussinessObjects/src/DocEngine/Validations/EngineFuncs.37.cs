@@ -185,6 +185,18 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             return true;
         }
         
+        /// <summary>
+        /// Starts the DIAN acceptance events (resolution 085) of a supplier's electronic invoice
+        /// bought on credit: the web service reviews the purchase's status and sends the events it
+        /// is due. An invoice without UUID has no events; errors stay on the header.
+        /// </summary>
+        static async Task IniciarConfirmacionDocResolucion085(EngineDocument doc)
+        {
+            if (doc.Header.FaceUUID.IsNullOrEmptyOrWhiteSpace())
+                return;
+            await ApiFuncs.RevisarEstadoCompra(doc.Header, doc.Header.StrIdDocumento);
+        }
+
         public static async Task<bool> ImportarCompraAsync(EngineDocument doc, InformeRecepcionFactECompra informeCompra, ProgresoTarea progreso, DapperContext context)
         {
             doc.Config.AddToLog = true;
