@@ -40,9 +40,9 @@ namespace EvvaRex.BussinessObjects.Items
             using (var dpCx = Cx.Clone(context))
             {
                 const string cmd = @"select max(cod) from (
-    select StrCodBarras as cod from Merlin_ConceptosFacturacion with(nolock) where StrCodBarras like '2%' and len(StrCodBarras) = 13 and isnumeric(StrCodBarras) = 1
+    select StrCodBarras as cod from Merlin_ConceptosFacturacion with(nolock) where StrCodBarras like '2%' and len(StrCodBarras) = 13 and StrCodBarras not like '%[^0-9]%'
     union all
-    select StrCodBarras from Merlin_ConceptosFacturacion_Ean13 with(nolock) where StrCodBarras like '2%' and len(StrCodBarras) = 13 and isnumeric(StrCodBarras) = 1
+    select StrCodBarras from Merlin_ConceptosFacturacion_Ean13 with(nolock) where StrCodBarras like '2%' and len(StrCodBarras) = 13 and StrCodBarras not like '%[^0-9]%'
 ) as t";
                 string ultimo = (await dpCx.QueryAsync<string>(cmd)).FirstOrDefault();
                 long secuencia = ultimo == null ? 0 : long.Parse(ultimo.Substring(1, 11));
