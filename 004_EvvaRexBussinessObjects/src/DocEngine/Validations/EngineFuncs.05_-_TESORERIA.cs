@@ -1,4 +1,4 @@
-#region NameSpaces necesarios
+﻿#region NameSpaces necesarios
 
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
@@ -26,6 +26,15 @@ using System.Threading.Tasks;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
+    /// <summary>
+    /// The common parts of a printed ticket that a builder may add rows to.
+    /// </summary>
+    public enum TicketCommonList
+    {
+        Header,
+        Footer,
+    }
+
     #region Clase Principal EngineFuncs
 
     public static partial class EngineFuncs
@@ -466,6 +475,21 @@ order by enc.DatFechaCrea desc
 
                 #region Métodos Auxiliares
 
+                // Rows of the ticket's common header go before the cut's rows; footer rows wait in
+                // pie and are added after them.
+                List<PrintingRow> pie = new List<PrintingRow>();
+
+                Task ModifyTicketListAsync(TicketCommonList lista, Action<PrintingRow> modificar)
+                {
+                    PrintingRow row = new PrintingRow();
+                    modificar(row);
+                    if (lista == TicketCommonList.Header)
+                        corteXPrintData.Insert(0, row);
+                    else
+                        pie.Add(row);
+                    return Task.CompletedTask;
+                }
+
                 async Task Licencia()
                 {
                     await ModifyTicketListAsync(TicketCommonList.Footer,
@@ -504,6 +528,8 @@ order by enc.DatFechaCrea desc
                 await Licencia();
 
                 Detalle();
+
+                corteXPrintData.AddRange(pie);
             }
 
             return corteXPrintData;

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
+
+namespace EvvaRex.BussinessObjects.DocEngine.Validations
+{
+    public static partial class EngineFuncs
+    {
+        /// <summary>
+        /// Checks of the inventory entry/exit document (and of the documents built from it) beyond
+        /// the default ones: each line's cost is worked out and a zero cost is controlled again
+        /// when the item, the quantities or the movement type change.
+        /// </summary>
+        private static void InsertarValidacionesEspeciales(EngineDocDefinition docDef)
+        {
+            docDef.Config.Behavior.DetBehavior.Concept(IConceptTypes.Reg).AddValidation(
+                new System.Func<EngineDocument, IDetalleMovimiento, Task>((doc, det) => ProcesarCosto(doc, det, bulkMode: false)),
+                docDef.Config.Behavior.DetFieldsDefinition.GetMemberNames(
+                    x => new { x.NumIdConcepto, x.NumCantidadDigitada, x.NumCantidad, x.IntIdMovimientoInv, x.NumValorFacturacionDigitado }));
+        }
+
+        /// <summary>
+        /// Fills, once, the module lists that the special checks read and that no definition sets:
+        /// the modules whose withholding returns take a fixed side (those GetNaturaleza knows),
+        /// the modules a purchase spreadsheet may be imported into (those
+        /// GetModulosImportCompraExcelAsync offers) and the documents being applied in
+        /// receivables (none yet).
+        /// </summary>
+        private static void RegistrarValidacionesEspeciales()
+        {
+            ModulosAfectadosDevRetenciones ??= new List<Modules>
+            {
+                Modules.ModificacionDocumentoVenta, Modules.ModificacionDocumentoCompra, Modules.ModificacionDocumentoAlquiler,
+                Modules.AnulacionDocumentoVenta, Modules.AnulacionDocumentoCompra,
+                Modules.NotasCredito, Modules.NotasDebito, Modules.ModificacionNotaDebito
+            };
+            ModulosValidos ??= new List<Modules> { Modules.InventarioES, Modules.ComprasComprobanteEntrada, Modules.RemisionCompras };
+            DocumentosEnProcesoDeCartera ??= new List<string>();
+        }
+    }
+}
