@@ -28,6 +28,19 @@ namespace EvvaRex.BussinessObjects.DocEngine
         public Action CallBack { get; set; }
         public bool TotalizarFletes { get; set; }
         /// <summary>
+        /// The movement tables ("Mov", "Ped", "Nov") of the modules of the documents found.
+        /// </summary>
+        public List<string> Origenes => (Documentos ?? new List<ResumenDocumento>()).Select(d => d.Modulo?.DocMgr_TablaMovimiento?.Trim())
+            .Where(t => !string.IsNullOrEmpty(t)).Distinct().ToList();
+        /// <summary>
+        /// The filter of the documents found, on the header alias enc: the date range (whole days)
+        /// and, when given, the third party and the document type, as the parameters @fechaInicial,
+        /// @fechaFinal, @idTercero and @idModulo.
+        /// </summary>
+        public string WhereClause => "enc.DatFechaDocumento >= cast(@fechaInicial as date) and enc.DatFechaDocumento < dateadd(day, 1, cast(@fechaFinal as date))"
+            + (IdTercero != 0 ? " and enc.NumIdContrato = @idTercero" : string.Empty)
+            + (IdTipoDocumento != 0 ? " and enc.IntIdDocumento = @idModulo" : string.Empty);
+        /// <summary>
         /// Only Totalizado and GranTotal go through SetProperty; the other properties are plain
         /// auto-properties.
         /// </summary>

@@ -21,16 +21,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// <summary>
         /// Totaliza documentos según su tipo de movimiento aplicando filtros y manejo de stock
         /// </summary>
-        /// <param name="docs">Lista de documentos a totalizar</param>
-        public static async Task TotalizarDocumentos(List<ResumenDocumento> docs)
+        /// <param name="parms">Parámetros del control documental, con la lista de documentos a totalizar</param>
+        public static async Task TotalizarDocumentos(ControlDocumentalParms parms)
         {
             var detalle = new List<Modelos.Shared.Items.InfoTotalizarDetallado>();
             var baseImpuestos = new List<Modelos.Shared.Items.InfoTotalizarBaseImpuesto>();
             var otrosMovs = new List<Modelos.Shared.Items.InfoTotalizarOtrosMovimientos>();
             var detalleCaja = new List<Modelos.Shared.Items.InfoTotalizarCaja>();
             var naturalezaCaja = new List<Modelos.Shared.Items.InfoTotalizarNaturalezaCaja>();
-            // Every document takes its parameters from the first one. An empty list throws here.
-            var parms = docs.First().ControlDocumentalParms;
+            var docs = parms.Documentos;
             var origenes = parms.Origenes;
             var whereClause = parms.WhereClause;
             //QUERYS PARA DETALLES DNC, PMT, PSD
@@ -73,7 +72,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
             
             // This one connection is used by every query below.
-            var dpCx = new DapperContext(new SqlConnection(RootClient.CredencialesRemoto.GetCadenaConexion(RootClient.SolucionseleccionadaDTO)));
+            using var dpCx = parms.Context.Clone();
             Func<Task> fDetalle = async () =>
             {
                 foreach (var origen in origenes)

@@ -15,7 +15,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// <summary>
         /// Totals the documents the document control search left in parms.Documentos.
         /// </summary>
-        public static Task TotalizarDocumentosControlDocumentalAsync(ControlDocumentalParms parms) => TotalizarDocumentos(parms.Documentos);
+        public static Task TotalizarDocumentosControlDocumentalAsync(ControlDocumentalParms parms) => TotalizarDocumentos(parms);
 
         /// <summary>
         /// Confirms the document (and prints it, as ConfirmarDocumento does by default); no button
