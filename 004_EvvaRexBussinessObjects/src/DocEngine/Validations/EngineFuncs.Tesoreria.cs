@@ -182,7 +182,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// same list.
 			lock (doc.Detail)
 			{
-				doc.Detail.AddRange(tesoreriaObject.TmpMov);
+				doc.Detail.AddRange((List<MovimientoBase>)tesoreriaObject.TmpMov);
 			}
 
 			await TotalizarDocumentoInteractivo(doc);
@@ -232,7 +232,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		{
 			await EliminarDetalleTesoreriaFromDoc(document, detalle.StrIdDocumentoCruce);
 
-			List<MovimientoBase> lista = tesoreriaObject.TmpMov;
+			List<MovimientoBase> lista = (List<MovimientoBase>)tesoreriaObject.TmpMov;
 
 			// Retention lines and concepts with IntTipoEspecialItem 3 stay in the temporary list,
 			// so deductions already booked survive re-application of the payment. ToList copies
@@ -299,7 +299,7 @@ drop table #tmpTesoreria
 			{
 				MovimientoBase mov = await AddItemTesoreria(document, det.NumIdConcepto, idDbCr, det.ValorAplicado, det.StrIdDocumentoCruce, esAjusteAlPeso: false);
 
-				List<MovimientoBase> lista = tesoreriaObject.TmpMov;
+				List<MovimientoBase> lista = (List<MovimientoBase>)tesoreriaObject.TmpMov;
 				lock (lista)
 				{
 					lista.Add(mov);
