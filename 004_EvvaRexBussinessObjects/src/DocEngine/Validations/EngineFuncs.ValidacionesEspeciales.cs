@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
@@ -20,6 +22,20 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 new System.Func<EngineDocument, IDetalleMovimiento, Task>((doc, det) => ProcesarCosto(doc, det, bulkMode: false)),
                 docDef.Config.Behavior.DetFieldsDefinition.GetMemberNames(
                     x => new { x.NumIdConcepto, x.NumCantidadDigitada, x.NumCantidad, x.IntIdMovimientoInv, x.NumValorFacturacionDigitado }));
+        }
+
+        /// <summary>
+        /// The checks of the line's concept that watch the field (all of them with no field), run
+        /// as ValidateDet runs them but without saving the line.
+        /// </summary>
+        public static Task<EstadoProceso> JustValidateDet(this IEngineBehavior behavior, EngineDocument doc, IDetalleMovimiento detalle, string field)
+        {
+            IEngineDetailConcept concept = behavior.DetBehavior?.IConcepts?.OrderBy(c => c.AccessOrder).FirstOrDefault(c => c.Match(detalle));
+            if (concept == null)
+                return Task.FromResult(detalle.EstadoValidar);
+            List<ValidateSetElementDet> pasos = concept.ValidationSet
+                .Where(v => field == null || v.Fields.Contains(field) || v.Fields.Contains(VldConstants.ValidateAll)).ToList();
+            return behavior.JustValidateDet(doc, detalle, pasos, field);
         }
 
         /// <summary>
