@@ -298,9 +298,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
 
-        static string JsonName { get; set; }
+        // The file, in the purchases' Excel folder, that keeps the spreadsheet purchases waiting to
+        // be imported.
+        static string JsonName { get; set; } = "ComprasExcelPorImportar.json";
 
-        static List<Modules> ModulosValidos { get; set; }
+        // The modules a purchase spreadsheet may be imported into: those
+        // GetModulosImportCompraExcelAsync offers.
+        static List<Modules> ModulosValidos { get; set; } = new List<Modules> { Modules.InventarioES, Modules.ComprasComprobanteEntrada, Modules.RemisionCompras };
 
         /// <summary>
         /// Returns the three modules offered for spreadsheet purchase imports, read from the cache

@@ -40,10 +40,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         /// <summary>
         /// Fills, once, the module lists that the special checks read and that no definition sets:
-        /// the modules whose withholding returns take a fixed side (those GetNaturaleza knows),
-        /// the modules a purchase spreadsheet may be imported into (those
-        /// GetModulosImportCompraExcelAsync offers) and the documents being applied in
-        /// receivables (none yet).
+        /// the modules whose withholding returns take a fixed side (those GetNaturaleza knows) and
+        /// the documents being applied in receivables (none yet).
         /// </summary>
         private static void RegistrarValidacionesEspeciales()
         {
@@ -53,7 +51,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 Modules.AnulacionDocumentoVenta, Modules.AnulacionDocumentoCompra,
                 Modules.NotasCredito, Modules.NotasDebito, Modules.ModificacionNotaDebito
             };
-            ModulosValidos ??= new List<Modules> { Modules.InventarioES, Modules.ComprasComprobanteEntrada, Modules.RemisionCompras };
             DocumentosEnProcesoDeCartera ??= new List<string>();
         }
     }
