@@ -340,7 +340,7 @@ drop table #tmpTesoreria
 			grupo.ValorTotalAplicado = grupo.Detalle.Sum(s => s.ValorAplicado);
 		}
 
-		public static void Totalizar(TesoreriaObject tesoreriaObj, GrupoSaldos grupo)
+		public static void Totalizar(TesoreriaObject tesoreriaObj, GrupoSaldos grupo = null)
 		{
 			// Outside treasury transactions, the figures come from the document total rather than
 			// from the portfolio groups.
