@@ -312,7 +312,7 @@ WHERE  (M.IntIdModulo = 1) AND (M.StrIdDocumento IN
         /// Preferencia: enviar a impresión una vez la DIAN responda satisfactoriamente.
         /// </summary>
         /// <returns>AskFirst->Preguntar antes de imprimir el documento, DoNotPrint->No enviar a imprimir el documento.</returns>
-        public static async Task<PrintAfterSend> SendFaceDocument(EngineDocument doc)
+        public static async Task<PrintAfterSend> SendFaceDocument(this EngineDocument doc)
         {
             string idDoc = doc.Header.StrIdDocumento;
             Modules module = (Modules)doc.Header.IntIdModulo;
