@@ -254,9 +254,9 @@ drop table #tmpIdsProd ";
                 return;
             // With direct passing the full document value goes to the cash line, and the mismatch
             // check is skipped.
-            if (PaseDocDirecto(ref doc))
+            if (PaseDocDirecto(doc))
             {
-                AsignarValorCajaCompleto(ref doc);
+                AsignarValorCajaCompleto(doc);
                 return;
             }
 
@@ -379,8 +379,8 @@ drop table #tmpIdsProd ";
         {
 
             detalle.Auxiliar = detalle.Auxiliar ?? new DetalleMovimientoCajaAuxiliar();
-            detalle.Auxiliar.BusqCaja = detalle.Auxiliar.BusqCaja ?? SearchFuncs.GetSearchCajaBancoParms(doc.Context);
-            detalle.Auxiliar.BusqMedioPago = detalle.Auxiliar.BusqMedioPago ?? SearchFuncs.GetSearchMediosPagoParms(doc.Context, isDebitoAuto: true);
+            detalle.Auxiliar.BusqCaja = detalle.Auxiliar.BusqCaja ?? SearchFuncs.GetSearchCajaBancoParms(doc.Context, null, null);
+            detalle.Auxiliar.BusqMedioPago = detalle.Auxiliar.BusqMedioPago ?? SearchFuncs.GetSearchMediosPagoParms(doc.Context, null, null);
         }
         /// <summary>
         /// When the document requires no cash, the line is silently dropped.

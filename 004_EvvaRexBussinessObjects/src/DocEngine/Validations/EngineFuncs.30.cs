@@ -129,7 +129,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // when an id was given.
                 if (detail.IdClase == 0)
                 {
-                    var encontrado = await Items.ItemFuncs.BusqByExactNameAsync(detail, detail.Clase, Search.SearchFuncs.GetSearchClaseItemParms(dpCx), dpCx);
+                    var encontrado = await Items.ItemFuncs.BusqByExactNameAsync(detail, detail.Clase, Search.SearchFuncs.GetSearchClaseItemParms(dpCx, null, null, null, null), dpCx);
                     detail.HandleError(encontrado == null, Errors.COMPRAS_ClaseNoEncontrada, null, TipoInconsistencia.Warning);
                     if (encontrado != null)
                         detail.IdClase = (decimal)encontrado.Key;
@@ -147,7 +147,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // failed, no line lookup is done.
                 if (detail.IdClase != 0 && detail.IdLinea == 0)
                 {
-                    var searchParm = Search.SearchFuncs.GetSearchLineaItemParms(dpCx);
+                    var searchParm = Search.SearchFuncs.GetSearchLineaItemParms(dpCx, null, null, null, null);
                     // The id is a decimal and is written straight into the filter text to limit
                     // results to lines of that class.
                     searchParm.WhereAdicional = $" NumIdClaseProducto = {detail.IdClase} ";
@@ -168,7 +168,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // depends on its class.
                 if (detail.IdLinea != 0 && detail.IdGrupo == 0)
                 {
-                    var searchParms = Search.SearchFuncs.GetSearchGrupoItemParms(dpCx);
+                    var searchParms = Search.SearchFuncs.GetSearchGrupoItemParms(dpCx, null, null, null, null);
                     searchParms.WhereAdicional = $" NumIdLineaProducto = {detail.IdLinea} ";
                     var encontrado = await Items.ItemFuncs.BusqByExactNameAsync(detail, detail.Grupo, searchParms, dpCx);
                     detail.HandleError(encontrado == null, Errors.COMPRAS_GrupoNoEncontrado, null, TipoInconsistencia.Warning);
@@ -192,7 +192,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 }
                 else
                 {
-                    var ignorarBusquerdaPorNombre = await Cache.GetParmAsync<bool>("ComprasImportExcelIgnorarNombreSiCoincideCodBarras", dpCx, defval: false);
+                    var ignorarBusquerdaPorNombre = await Cache.GetParmAsync<bool>("ComprasImportExcelIgnorarNombreSiCoincideCodBarras", dpCx);
 
                     // Both lookups always run, even when only one will be used. The checks below
                     // compare the two results, so each has to be known first.
@@ -399,9 +399,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         public static async Task EvaluarNombreItem(ImportComprasExcelDetail detail, DapperContext context)
         {
-            var incluirCodigoBarras = await Cache.GetParmAsync<bool>("ComprasImportExcelIncluirCodBarrasEnNombreCompuesto", context, defval: false);
+            var incluirCodigoBarras = await Cache.GetParmAsync<bool>("ComprasImportExcelIncluirCodBarrasEnNombreCompuesto", context);
 
-            var usarNombreCompuesto = await Cache.GetParmAsync<bool>("ComprasImportExcelUsarNombreCompuesto", context, defval: false);
+            var usarNombreCompuesto = await Cache.GetParmAsync<bool>("ComprasImportExcelUsarNombreCompuesto", context);
             if (usarNombreCompuesto)
             {
                 // This applies only when composite naming is enabled. A blank item name is
@@ -454,7 +454,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         private static async Task VldImportPrecioVenta(ImportComprasExcelDetail detail, DapperContext context)
         {
-            var permitir = await Cache.GetParmAsync<bool>("PermitirPrecioCeroAlImportarCompraExcel", context, defval: false);
+            var permitir = await Cache.GetParmAsync<bool>("PermitirPrecioCeroAlImportarCompraExcel", context);
 
             // When the parameter allows zero prices, both the zero-price check and the
             // sale-not-above-cost check are skipped. The negative-price check always applies.

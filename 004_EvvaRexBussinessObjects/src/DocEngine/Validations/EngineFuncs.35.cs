@@ -82,7 +82,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             // The server clock is used, not the local machine's, so the
                             // collection, document and due dates all share one value and the due
                             // date equals the issue date.
-                            var fecha = await NowOnServerAsync(dpCx);
+                            var fecha = await dpCx.NowOnServerAsync();
                             doc.Header.DatFechaRecaudo = fecha;
                             doc.Header.DatFechaDocumento = fecha;
                             doc.Header.DatFechaVencimiento = fecha;
@@ -406,7 +406,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     var doc = await Cache.GetDocFromCache(model.DocInfo.StrIdDocumento, dpCx);
                     if (doc.IsValid)
                     {
-                        DateTime fecha = await NowOnServerAsync(dpCx);
+                        DateTime fecha = await dpCx.NowOnServerAsync();
                         doc.Header.DatFechaDocumento = fecha;
                         doc.Header.DatFechaVencimiento = fecha;                        
                         // DatFechaRecaudo is in the updated column list but is not assigned here,

@@ -61,7 +61,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                .Where(x =>
                    x.Merlin_ConceptosFacturacion != null
             && x.Merlin_ConceptosFacturacion.BitEsretencion == true
-            && x.Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Retenciones_Tipos?.IntMetodoCalculo == (int?)RetencionMetodos.baseMayor)
+            && x.Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Retenciones_Tipos?.IntMetodoCalculo == (int?)MetodoCalculoRetenciones.CalculoReteFuenteMayorTasa)
                .ToList();
 
                 // It loops over a separate list because EliminarDetalleFromDoc changes doc.Detail.
@@ -94,7 +94,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // Both values are loaded once and kept on the document. Later calls reuse the
                 // cached withholding types.
                 doc.InfoRetenciones = doc.InfoRetenciones ?? new RetencionesInfo();
-                doc.InfoRetenciones.TiposDeRetencionAplicables = doc.InfoRetenciones.TiposDeRetencionAplicables ?? await Tercero.TerceroFuncs.GetTiposRetencionAsync(doc.Header.Merlin_Contratos.NumIdContrato, doc.Context);
+                doc.InfoRetenciones.TiposDeRetencionAplicables = doc.InfoRetenciones.TiposDeRetencionAplicables ?? await Tercero.TerceroFuncs.GetListaTiposdeRetencionbyTerceroAsync(doc.Header.Merlin_Contratos.NumIdContrato, doc.Context);
 
                 List<Merlin_ConceptosFacturacion> ReteAplicables = new List<Merlin_ConceptosFacturacion>();
                 List<Merlin_ConceptosFacturacion> todasLasRete = await Items.ItemFuncs.GetRetencionesByItemsAsync(doc.Detail.Where(x => x.Merlin_ConceptosFacturacion != null).Select(s => s.Merlin_ConceptosFacturacion.NumIdConcepto).Distinct().ToList(), dpCx);

@@ -106,7 +106,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // finished state.
             doc.CanBeModified = await PuedoModificarElDocumento(doc, true);
 
-            await EvvaRex.BussinessObjects.Demanda.DemandaFuncs.EjecutarAccionAsync(Acciones.AplicarDemandaPorOC, doc.HeaderAuxPedidos, context: doc.Context);
+            await EvvaRex.BussinessObjects.Demanda.DemandaFuncs.EjecutarAccionAsync(Acciones.AplicarDemandaPorOC, doc.HeaderAuxPedidos, null, doc.Context);
             await AddTags(doc, doc.Context);
         }
 
@@ -134,7 +134,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 var validStates = new List<TicketState>() { TicketState.ACTIVO, TicketState.CERRADO };
                 var ticket = await EvvaRex.BussinessObjects.Seguridad.SeguFuncs.GetTicketStatusByKeyValueAsync(SecurityFlags.Doc_DescuentosPies, document.Header.StrIdDocumento, dpCx);
-                decimal tasaMaxEmpresa = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<decimal>(strIdAplicacion: "NumTasaMaximaDesctoComercial", context: dpCx);
+                decimal tasaMaxEmpresa = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<decimal>(nombreParm: "NumTasaMaximaDesctoComercial", context: dpCx);
                 bool intentandoAplicarDescuento = ObtenerPorcentajeDescuentoPiePagina(document) > 0;                
                 decimal tasaTercero = document.Config.ParametrosDyP?.TasaTercero ?? 0;                
                 // Any footer percentage above the customer rate needs an authorisation ticket.
@@ -147,9 +147,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 document.Header.HandleError(requiereAutorizacion && ticket != null && (ticket.RequestedTask() != SecurityFlags.Doc_DescuentosPies || !validStates.Contains(ticket.GetState())),
                     Errors.GENERAL_DescuentoSinAutorizacion);                
 
-                document.Header.HandleError(intentandoAplicarDescuento && !await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<bool>(strIdAplicacion: "BitPermiteDesctoComercial", context: dpCx), Errors.GENERAL_EmpresaNoPermiteDescuentoComercial);
+                document.Header.HandleError(intentandoAplicarDescuento && !await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<bool>(nombreParm: "BitPermiteDesctoComercial", context: dpCx), Errors.GENERAL_EmpresaNoPermiteDescuentoComercial);
 
-                document.Header.HandleError(intentandoAplicarDescuento && ObtenerPorcentajeDescuentoPiePagina(document) > tasaMaxEmpresa, Errors.GENERAL_TasaDescuentoMayorQuePermitidaEmpresa, document.Header.PorcentajeDescuentoPiePagina, tasaMaxEmpresa);
+                document.Header.HandleError(intentandoAplicarDescuento && ObtenerPorcentajeDescuentoPiePagina(document) > tasaMaxEmpresa, Errors.GENERAL_TasaDescuentoMayorQuePermitidaEmpresa, new object[] { document.Header.PorcentajeDescuentoPiePagina, tasaMaxEmpresa });
                 // The customer-rate limit applies only when a customer rate is set. The company
                 // maximum applies to every attempted discount.
                 document.Header.HandleError(intentandoAplicarDescuento && tasaTercero > 0 && ObtenerPorcentajeDescuentoPiePagina(document) > tasaTercero, Errors.GENERAL_TasaDescuentoMayorQuePermitidaTercero);                
@@ -201,7 +201,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // on the row is kept.
                 if ((tasaLista > 0 || document.Header.PorcentajeDescuentoPiePagina > 0) && det.NumPorcentajeDescuento.GetValueOrDefault() == 0)
                 {
-                    decimal tasaMaxEmpresa = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<decimal>(strIdAplicacion: "NumTasaMaximaDesctoComercial", context: dpCx);
+                    decimal tasaMaxEmpresa = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<decimal>(nombreParm: "NumTasaMaximaDesctoComercial", context: dpCx);
                     // The larger of the list rate and the footer percentage is used, capped at the
                     // company maximum. For example, list 8, footer 5 and max 6 give 6.
                     var descuento = Math.Max(tasaLista, document.Header.PorcentajeDescuentoPiePagina) is var tasaDescuento && tasaDescuento == 0 ? 0 : (tasaDescuento > tasaMaxEmpresa ? tasaMaxEmpresa : tasaDescuento);

@@ -413,7 +413,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                 // int.Parse throw.
                 string paymentMeans = GetNodeText(closure.root, "cac:PaymentMeans/cbc:ID", false) ?? "0";
                 informeCompra.PaymentMeans = (PaymentMeans)int.Parse(paymentMeans);
-                aexa(ref closure);
+                ValidaMediosPago(informeCompra, closure.root, contexto.dpCx);
             }
 
             internal void LeerTotales(ref FacturaXmlContext closure)

@@ -209,7 +209,7 @@ select @Confirmada
                 var DocsAfectados = await DocumentosAfectadosAnular(idDocumento, context);
                 using (var dpCx = context.CloneOrDefault())
                 {
-                    var docsQueCruzan = await HOLA();
+                    var docsQueCruzan = await DocumentosAfectadosAnular(idDocumento, dpCx);
                     dpCx.BeginTransaction();
                     try
                     {

@@ -139,5 +139,18 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             doc.AddToRefreshAndUpdateDetailList(nameof(detalle.NumIdConceptoEmpaque));
             doc.AddToRefreshDetailList(nameof(detalle.Merlin_ConceptosFacturacionEmpaque));
         }
+
+        /// <summary>
+        /// Deletes the line from the database and from the document (EngineDocument.DeleteDetalleById);
+        /// false when there is no line or the delete failed, whose reason goes to the document.
+        /// </summary>
+        public static async Task<bool> EliminarDetalleFromDoc(EngineDocument doc, MovimientoBase detalle)
+        {
+            if (detalle == null)
+                return false;
+            EstadoProceso estado = await doc.DeleteDetalleById(detalle.NumIdTransaccion);
+            doc.EstadoValidar.JoinSimple(estado);
+            return !estado.TieneInconsistencias;
+        }
     }
 }
