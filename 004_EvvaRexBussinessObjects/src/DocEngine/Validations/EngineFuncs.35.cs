@@ -251,8 +251,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var apiModel = new ApiGenericModel(dpCx.GetCredentials());
             apiModel.Add(ApiParm.IdDocumento, doc.Header.StrIdDocumento);
             apiModel.Add(ApiParm.Plantilla, (string)null);
-            await SaveChangesAsync(AddApiCommand(ChangeDescriptionTo(
-                                    RemoveAddedOptions(
+            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddApiCommand(LocalNotificationFuncs.ChangeDescriptionTo(
+                                    LocalNotificationFuncs.RemoveAddedOptions(
                                         LocalNotificationFuncs.Get(Notification.InvoicingDocumentReady, doc.Header.StrIdDocumento, dpCx)
                                     ), "Solicitando envío de documento electrónico."), NCOperations.SendElectronicDocument, apiModel), null);
         }
@@ -475,11 +475,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 case IdScript.Detalle: return await CtrlPetitionsForPosCache("ViewPagePOS", async () => await GetDetalleViewForPosAsync(context));
                 // Only the detail view needs the database and an await; the other views are
                 // synchronous and share the same cache call by key.
-                case IdScript.Encabezado: return CtrlPetitionsForPosCache("ViewCabezalPOS", () => GetCabezalViewForPos());
-                case IdScript.Impuestos: return CtrlPetitionsForPosCache("ViewImpuestoPOS", () => GetImpuestosViewForPos());
-                case IdScript.MovimientoCaja: return CtrlPetitionsForPosCache("ViewMovimientoPOSCaja", () => GetMovimientoCajaViewForPos());
-                case IdScript.Subtotales: return CtrlPetitionsForPosCache("ViewResumenValoresDetallePOS", () => GetSubtotalesViewForPos());
-                case IdScript.NumeroDeCopias: return CtrlPetitionsForPosCache("DefViewNumeroDeCopias", () => GetNumeroDeCopiasViewForPos());
+                case IdScript.Encabezado: return CtrlPetitionsForPosCache("ViewCabezalPOS", () => QueryEncabezadoDocumento());
+                case IdScript.Impuestos: return CtrlPetitionsForPosCache("ViewImpuestoPOS", () => QueryImpuestosDocumento());
+                case IdScript.MovimientoCaja: return CtrlPetitionsForPosCache("ViewMovimientoPOSCaja", () => QueryMediosPagoDocumento());
+                case IdScript.Subtotales: return CtrlPetitionsForPosCache("ViewResumenValoresDetallePOS", () => QuerySubTotalesDocumento());
+                case IdScript.NumeroDeCopias: return CtrlPetitionsForPosCache("DefViewNumeroDeCopias", () => QueryCopiasFactura());
                 case IdScript.MaterialesProduccion: return CtrlPetitionsForPosCache("DefViewMaterialesProduccion", () => GetMaterialesProduccionViewForPos());
                 case IdScript.Mensajes: return CtrlPetitionsForPosCache("DefViewMensajes", () => GetMensajesViewForPos());
                 // The delivery-note detail uses the production-materials view, cached under its

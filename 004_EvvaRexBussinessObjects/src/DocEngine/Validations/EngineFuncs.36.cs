@@ -353,7 +353,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             {
                                 if (doc.HasError(Errors.INVENTARIOS_CostoNoPuedeSerCero))
                                 {
-                                    detalle.EstadoValidar.AddInconsistencia(Errors.INVENTARIOS_CostoNoPuedeSerCero.Descripcion, Errors.INVENTARIOS_CostoNoPuedeSerCero);
+                                    detalle.EstadoValidar.AddInconsistencia(Errors.INVENTARIOS_CostoNoPuedeSerCero.Descripcion, Errors.INVENTARIOS_CostoNoPuedeSerCero.Descripcion);
                                 }
                             }
 
