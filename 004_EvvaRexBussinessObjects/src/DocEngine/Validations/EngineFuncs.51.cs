@@ -659,7 +659,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                                         where StrIdDocumento = @StrIdDocumento";
                     // The referenced document's order movement ids are read. Null ids are skipped,
                     // and missing movements are ignored.
-                    long?[] detalles = await doc.Context.QueryAsync<long?>(sql, new { StrIdDocumento = doc.Header.StrDocReferenciaCompras });
+                    long?[] detalles = (await doc.Context.QueryAsync<long?>(sql, new { StrIdDocumento = doc.Header.StrDocReferenciaCompras })).ToArray();
 
                     foreach (var det in detalles)
                         if (det != null)

@@ -1,8 +1,10 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Tesoreria;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -129,6 +131,49 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             await MarcarManejoCajEnDocAsync(doc);
             if (!doc.RequiereCaja && doc.MovimientoCaja.Any())
                 doc.MovimientoCaja.Clear();
+        }
+
+        /// <summary>
+        /// A credit document that crosses cash balances handles cash as a cash sale does: it is
+        /// marked as needing cash and gets its cash line when it has none.
+        /// </summary>
+        public static async Task CrearRegistroCajaCredito(EngineDocument doc)
+        {
+            doc.RequiereCaja = true;
+            doc.AddToRefreshAndUpdateHeaderList(nameof(doc.RequiereCaja));
+            if (doc.MovimientoCaja.Count == 0)
+                await CrearRegistroCaja(doc);
+        }
+
+        /// <summary>
+        /// Writes the payment rows of the document (a row that reuses a stored id is updated, the
+        /// others inserted) and makes them its cash lines; with forceSave the header is written too.
+        /// </summary>
+        static async Task SaveCajaDocAndRowsAsync(EngineDocument doc, bool forceSave, List<Merlin_Movimientos_Caja> movimientos)
+        {
+            foreach (Merlin_Movimientos_Caja mov in movimientos)
+            {
+                if (mov.NumIdTransaccion > 0)
+                    await doc.Context.UpdateAsync(mov);
+                else
+                    await doc.Context.InsertAsync(mov);
+            }
+            doc.MovimientoCaja.Clear();
+            foreach (Merlin_Movimientos_Caja mov in movimientos)
+                doc.MovimientoCaja.Add(mov);
+            if (forceSave)
+                await doc.Context.UpdateAsync(doc.Header);
+        }
+
+        /// <summary>
+        /// Crosses the whole open balance of a receivable or advance line in the treasury
+        /// document; a line the group does not hold (null) leaves nothing to cross.
+        /// </summary>
+        static async Task CruzarDetalleCarteraAsync(TesoreriaObject tes, DetalleCarteraBase detalle, GrupoSaldos grupo)
+        {
+            if (detalle == null)
+                return;
+            await AplicarValorTesoreriaProgramatico(tes, grupo, detalle, detalle.TotalBalance);
         }
     }
 }
