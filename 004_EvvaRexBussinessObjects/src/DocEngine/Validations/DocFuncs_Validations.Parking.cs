@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.Pos.Print;
 using EvvaRex.Tools.Dapper;
 using Dapper;
 using EvvaRex.BussinessObjects.DataRepository;
@@ -103,8 +104,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 await Funcs.EnsureWorkStationConfigAsync(dpCx);
 
-                Merlin_MovimientoDocumentosFacturacion_Enc doc = null;
-                Merlin_MovimientosCaja_Enc movimientoCaja = null;
+                Engine.EngineDocument doc = null;
+                System.Collections.ObjectModel.ObservableCollection<Merlin_MediosPago> movimientoCaja = null;
 
                 var estacionParms = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(dpCx.MachineName, dpCx);
                 var modoPosElectronico = (ModoPosElectronico)(await Cache.GetParmAsync<int>("PosModoElectronico", dpCx));
@@ -381,7 +382,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // After an invoice, the grace has already been used up in the shifted entry time.
                 var aplicarGraciaEntrada = esPreviewMaui || !posPago.TieneFacturaParqueadero;
 
-                return await CalcularCargoParqueaderoAsync(
+                return await BuildParkingCargoAsync(
                     session.Pedido,
                     session.Extension,
                     salida,
@@ -526,7 +527,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     OPosFuncs.AddRow(rows, new PrintingRow(
                         barcodeScanValue,
                         OPosAlignments.Center,
-                        PrintFunction: PrintFunction.Barcode128
+                        function: PrintFunction.Barcode128
                     ));
 
                     // Two blank rows feed paper past the barcode so it clears the tear bar.
