@@ -1,5 +1,8 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;
 using System.Linq;
@@ -53,6 +56,28 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 return (await dpCx.QueryAsync<decimal?>(
                     "select NumCostoPromedioUnitario from Merlin_INV_MaestroInventarios with(nolock) where NumIdConcepto = @idItem and IntIdBodega = @idBodega",
                     new { idItem, idBodega })).FirstOrDefault() ?? 0;
+        }
+
+        /// <summary>
+        /// One tag slot of an imported purchase line (the tag group the user chose for it, 0 when
+        /// none): the name is required as a warning that holds the save, the item takes it
+        /// (asignar), and a name the group does not hold yet is reported as a tag to be created.
+        /// </summary>
+        private static async Task VldEtiqueta(Merlin_ConceptosFacturacion item, ImportComprasExcelDetail detail, PreferenciasUsuarioEnum slot,
+            int idGrupoTag, string nombreTag, Action asignar)
+        {
+            if (idGrupoTag == 0)
+                return;
+            detail.HandleError(nombreTag.IsNullOrEmptyOrWhiteSpace(), Errors.COMPRAS_ImportarDeExcelRequiereEtiqueta,
+                new object[] { slot.ToString() }, TipoInconsistencia.AdvertenciaRetenerSalvo);
+            if (nombreTag.IsNullOrEmptyOrWhiteSpace())
+                return;
+            asignar();
+            using (DapperContext dpCx = Cx.Default())
+            {
+                var tag = await idGrupoTag.TagExistsInGroupByNameAsync(nombreTag, dpCx);
+                detail.HandleError(tag == null, Errors.COMPRAS_SeCrearaEtiqueta, new object[] { slot.ToString(), nombreTag.Trim() }, TipoInconsistencia.Advertencia);
+            }
         }
     }
 }
