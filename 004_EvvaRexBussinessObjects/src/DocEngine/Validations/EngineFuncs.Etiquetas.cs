@@ -1,6 +1,7 @@
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Tools.Dapper;
 using System.Threading.Tasks;
 
@@ -22,6 +23,18 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if (!await doc.Header.IsTaggedAsync(tag, context))
                     await doc.Header.AddNew((int)tag, context);
             }
+        }
+
+        /// <summary>
+        /// A saved sales invoice that has no DIAN operation type (group FACETipoOperacionFactura)
+        /// takes the standard one; a type already chosen is kept.
+        /// </summary>
+        public static async Task AsignarTipoOperacionInvoice(EngineDocument doc)
+        {
+            if (doc.Header.StrIdDocumento.IsNullOrEmptyOrWhiteSpace())
+                return;
+            if (!await doc.Header.IsGroupTagged(EvvaRexTagsGroups.FACETipoOperacionFactura_33, doc.Context))
+                await doc.Header.SetTag(EvvaRexTagsGroups.FACETipoOperacionFactura_33, Tags.FACETipoOperacionFactura.Estandar, doc.Context);
         }
     }
 }
