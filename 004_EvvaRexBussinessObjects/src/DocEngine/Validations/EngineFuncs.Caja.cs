@@ -70,7 +70,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             if (detalle == null || detalle.IntIdCaja != 0)
                 return;
-            Merlin_cajas caja = await GetCajaAsociadaAsync(document.Context);
+            Merlin_cajas caja = await GetCajaByMachineNameAsync(document.Context.MachineName, document.Context);
             if (caja == null)
                 return;
             detalle.IntIdCaja = caja.IntIdCaja;
