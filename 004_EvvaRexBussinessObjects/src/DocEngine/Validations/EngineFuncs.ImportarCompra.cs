@@ -1,4 +1,7 @@
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
@@ -78,6 +81,17 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 var tag = await idGrupoTag.TagExistsInGroupByNameAsync(nombreTag, dpCx);
                 detail.HandleError(tag == null, Errors.COMPRAS_SeCrearaEtiqueta, new object[] { slot.ToString(), nombreTag.Trim() }, TipoInconsistencia.Advertencia);
             }
+        }
+
+        /// <summary>
+        /// Starts the buyer's side of the DIAN events (resolution 085) for an imported purchase:
+        /// the "purchase on credit received" notification offers acknowledge, receipt, acceptance
+        /// and rejection for the document.
+        /// </summary>
+        public static Task IniciarConfirmacionDocResolucion085(EngineDocument doc)
+        {
+            Notification.RecibirCompraCredito.Create(doc.Header.StrIdDocumento, doc.Context);
+            return Task.CompletedTask;
         }
     }
 }
