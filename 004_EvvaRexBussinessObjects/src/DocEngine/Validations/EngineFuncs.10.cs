@@ -196,6 +196,7 @@ drop table #tmpIdsProd ";
                 await AnularEliminarLotesMovimiento(doc);
                 await AnularEliminarMovLoteScrap(doc);
                 await AnularEliminarMovLoteScrapEnc(doc);
+                await EliminarDocumento(modulo, parms, doc, context);
             }
             catch (Exception ex)
             {

@@ -359,6 +359,7 @@ select @Confirmada
         {
             if (!esDummie)
             {
+                await AnularDocumento(doc, context, observaciones, idArchivo);
                 await ActualizarEstadoCruceInformeEstadoCuenta(doc, context);
                 await ActualizarEstadoPlanillaAcopio(doc, context);
             }
