@@ -108,16 +108,22 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
-        /// A line without a payment method takes the document's, else the one the user last chose
-        /// (PreferenciaMediosPago, which MedioDePagoValido stores).
+        /// A line without a payment method takes, in this order, the document's, the contract's or
+        /// the point of sale's default (ConfirmarCabezaCajaX), the one the user last chose
+        /// (PreferenciaMediosPago, which MedioDePagoValido stores), and on a point-of-sale document
+        /// the first active POS payment method (LlenarMedioPagoPorOrdenPos). Each step acts only
+        /// while it is still 0.
         /// </summary>
         static async Task AsignarMedioPagoPorDefectoAsync(EngineDocument doc, Merlin_Movimientos_Caja detalle)
         {
             if (detalle.IntIdmedioPago != 0)
                 return;
-            detalle.IntIdmedioPago = doc.IdMedioPago != 0
-                ? doc.IdMedioPago
-                : await Funcs.GetPreferenceValue(PreferenciasUsuarioEnum.PreferenciaMediosPago, 0, doc.Context);
+            detalle.IntIdmedioPago = doc.IdMedioPago;
+            await ConfirmarCabezaCajaX(detalle, doc, doc.Context);
+            if (detalle.IntIdmedioPago == 0)
+                detalle.IntIdmedioPago = await Funcs.GetPreferenceValue(PreferenciasUsuarioEnum.PreferenciaMediosPago, 0, doc.Context);
+            if (doc.EsPOS)
+                await LlenarMedioPagoPorOrdenPos(detalle, doc.Context);
         }
 
         /// <summary>
