@@ -161,13 +161,13 @@ namespace EvvaRex.BussinessObjects.Inventario
                     inv.Progreso.ActualizarProgreso(i.StrDescripcionConcepto);
                     switch (i.Tipo)
                     {
-                        case TipoAjusteInventario.AsientoEnUnPaso:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnUnPaso:
                             await AsientoEnUnPaso(inv, i, context); break;
-                        case TipoAjusteInventario.AsientoEnDosPasos:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnDosPasos:
                             await AsientoEnDosPasos(inv, i, context); break;
                         // This type shares the two-step handler, which tells it apart from
                         // AsientoEnDosPasos by checking i.Tipo again.
-                        case TipoAjusteInventario.DosAsientosEnUnPaso_UnValor_Invertido:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.DosAsientosEnUnPaso_UnValor_Invertido:
                             await AsientoEnDosPasos(inv, i, context); break;
                     }
                 }
@@ -188,7 +188,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             await EngineFuncs.AddItemInventario(objetoAjuste.Documento,
                                     i.NumIdConcepto,
                                     i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
-                                    i.CantidadDiferencia,
+                                    i.CantidadAjuste,
                                     objetoAjuste.Header.IntIdBodega.Value,
                                     i.GetIdRegistro());
         }
@@ -196,7 +196,7 @@ namespace EvvaRex.BussinessObjects.Inventario
         {
             // The plain two-step type always posts both the opening and the closing entry,
             // whatever the signs of the theoretical and physical quantities.
-            if (i.Tipo == TipoAjusteInventario.AsientoEnDosPasos)
+            if (i.Tipo == Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnDosPasos)
             {
                 await AbrirDocumentoDosPasos(objAjuste, i, context);
                 await AgregarAsientoParaCerrarDosPasos(objAjuste, i, context);
@@ -383,9 +383,9 @@ namespace EvvaRex.BussinessObjects.Inventario
                 filtro.NombreMarca,
                 filtro.Bodega?.IntIdBodega,
                 filtro.FiltroItems.Item?.NumIdConcepto,
-                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdConcepto,
-                NumIdLinea = filtro.FiltroItems.Linea?.NumIdConcepto,
-                NumIdClase = filtro.FiltroItems.Clase?.NumIdConcepto,
+                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdGrupoProducto,
+                NumIdLinea = filtro.FiltroItems.Linea?.NumIdLineaProducto,
+                NumIdClase = filtro.FiltroItems.Clase?.NumIdClaseProducto,
                 filtro.FiltroItems.Impuesto?.NumIdImpuestoVenta,
             };
             var res = 
