@@ -33,8 +33,8 @@ namespace EvvaRex.BussinessObjects.Nomina
             // already in hours.
             var horasDia = (decimal)(nomina.FechaSalida - nomina.FechaIngreso).TotalHours;
 
-            var conceptos = document.nomina.ConceptosPorContratoLey.Where(x => x.IdTipoContrato == nomina.Contrato.IdTipoContrato);
-            var conceptosAplicables = document.nomina.ConceptosNomina.Where(x => conceptos.Select(x => x.IdConceptosDeNomina).Contains(x.Id)).ToList();
+            var conceptos = document.ConceptosPorTipoDeContrato.Where(x => x.IdTipoContrato == nomina.Contrato.IdTipoContrato);
+            var conceptosAplicables = document.ConceptosDeNomina.Where(x => conceptos.Select(x => x.IdConcepto).Contains(x.Id)).ToList();
             var matrizTiempoTrabajadoTotalFecha = matrizTiempoTrabajado.Where(x => x.DatFecha.Date >= document.Ciclo.DatFechaIni.Date && x.DatFecha.Date <= document.Ciclo.DatFechaFin.Date);
             // Nothing is assigned when no minutes fall inside the cycle dates. The per-type sums
             // below still read the full matrix, including days outside the cycle.
@@ -75,7 +75,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                     // Each surcharge or overtime bucket must have exactly one concept matching its
                     // flags. First throws when the contract type has none, even if only a few
                     // minutes fall in that bucket.
-                    var adic = GetNominaDeConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaHorasExtras && x.AplicableEnHorarioDiurno && x.AplicableEnFestivo));
+                    var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaHorasExtras && x.AplicableEnHorarioDiurno && x.AplicableEnFestivo));
                     adic.MinutosCalculados += ordDominical;
                     CalcularEmpleado(document, nomina, matrizTiempoTrabajadoTotalFecha, horasDia, adic);
                 }
@@ -86,7 +86,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var recFestivoDiurno = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.FestivoDiurno).Sum(x => x.Minutos);
                 if (recFestivoDiurno > 0)
                 {
-                    var adic = GetNominaDeConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioDiurno && x.AplicableEnFestivo));
+                    var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioDiurno && x.AplicableEnFestivo));
                     adic.MinutosCalculados += recFestivoDiurno;
                     CalcularEmpleado(document, nomina, matrizTiempoTrabajadoTotalFecha, horasDia, adic);
                 }
@@ -98,7 +98,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var extraDominicalNocturna = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.DominicalFestivoNocturna).Sum(x => x.Minutos);
                 if (extraDominicalNocturna > 0)
                 {
-                    var adic = GetNominaDeConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaHorasExtras && x.AplicableEnHorarioNocturno && x.AplicableEnFestivo));
+                    var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaHorasExtras && x.AplicableEnHorarioNocturno && x.AplicableEnFestivo));
                     adic.MinutosCalculados += extraDominicalNocturna;
                     CalcularEmpleado(document, nomina, matrizTiempoTrabajadoTotalFecha, horasDia, adic);
                 }
@@ -110,7 +110,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var recNocturnoOrdinario = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.Nocturna).Sum(x => x.Minutos);
                 if (recNocturnoOrdinario > 0)
                 {
-                    var adic = GetNominaDeConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioNocturno && !x.AplicableEnFestivo));
+                    var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioNocturno && !x.AplicableEnFestivo));
                     adic.MinutosCalculados += recNocturnoOrdinario;
                     CalcularEmpleado(document, nomina, matrizTiempoTrabajadoTotalFecha, horasDia, adic);
                 }
@@ -122,7 +122,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var recargoDominicalNocturno = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.FestivoNocturno).Sum(x => x.Minutos);
                 if (recargoDominicalNocturno > 0)
                 {
-                    var adic = GetNominaDeConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioNocturno && x.AplicableEnFestivo));
+                    var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioNocturno && x.AplicableEnFestivo));
                     adic.MinutosCalculados += recargoDominicalNocturno;
                     CalcularEmpleado(document, nomina, matrizTiempoTrabajadoTotalFecha, horasDia, adic);
                 }
@@ -186,7 +186,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             #region CONCEPTOS POR NOVEDADES
 
-            var novedades = await GetNovedadesByCicloAsync(document.Ciclo.NumClaveCiclo, false, dpCx);
+            var novedades = await GetNovedadesByCicloAsync(document.Ciclo.NumClaveCiclo, false, new EvvaRex.Tools.Dapper.DapperContext(dpCx));
             foreach (var novedad in novedades)
             {
                 // If the event carries no loaded concept, the concept is fetched by id. A missing

@@ -254,9 +254,9 @@ order by StrNitUsuario, e.DatFechaDocumento
         public static async Task<bool> IdentificarSiRegistroEsSalida(RegistroControlDeAcceso registro, DapperContext context)
         {
             if (registro.TurnoTrabajado.Merlin_NM_Turnos == null)
-                return await IdentificarSiRegistroEsSalidaSegunTurnoDiaActual(registro, context);
+                return await IdentificarSiRegistroEsSalida_DeteccionAnterior(registro, context);
             else
-                return await IdentificarSiRegistroEsSalidaSegunHorario(registro, context);
+                return await IdentificarSiRegistroEsSalida_NuevaDeteccion(registro, context);
         }
 
         #region Asignar dia del turno
@@ -437,10 +437,10 @@ select @IdTurnotrabajando = MAX(NumIdTurnoTrabajado)
             // returned either way.
             try
             {
-                await LoadFromExcel1(registros, pathToExcelFile, validable, progreso);
-                await PopulateInformation(registros, validable, progreso, context);
+                await LeerArchivoControlAcceso(pathToExcelFile, progreso, registros);
+                await ValidarRegistrosControlAcceso(validable, progreso, registros, context);
                 await ValidarEstructuraDeImportacion(registros, validable, progreso, context);
-                await GoToInsertRows(registros, validable, importDate, progreso, context);
+                await ProcesarRegistrosControlAcceso(validable, progreso, registros, context, importDate);
                 progreso.FinalizarProgreso();
             }
             catch (Exception ex)

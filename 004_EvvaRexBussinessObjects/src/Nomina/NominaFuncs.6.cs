@@ -146,6 +146,15 @@ namespace EvvaRex.BussinessObjects.Nomina
             await CalcularDevengadosPorRiesgos(document, nomina, dpCx);
             await AplicarConceptosPeriodicos(document, nomina, dpCx);
             await CompletarLiquidacionAsync();
+
+            // the worker's totals: earnings, deductions and the net to pay
+            Task CompletarLiquidacionAsync()
+            {
+                nomina.TotalDevengado = nomina.Detallado.Where(x => x.EvvaRex_NM_ConceptosDeNomina.Devengado).Sum(s => s.Valor);
+                nomina.TotalDeducciones = nomina.Detallado.Where(x => x.EvvaRex_NM_ConceptosDeNomina.Deduccion).Sum(s => s.Valor);
+                nomina.TotalAPagar = nomina.TotalDevengado - nomina.TotalDeducciones;
+                return Task.CompletedTask;
+            }
         }
         /// <summary>
         /// An optional concept resolves to the contract's own concept only when that entry is

@@ -74,6 +74,13 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             };
 
+            // the row's person: the one with its identification, else created from the row
+            async Task<Merlin_Contratos> SetDefinicionCuenta(ImportarContratosTemplate item) =>
+                await TerceroFuncs.GetByIdentificacionAsync(item.NumeroIdentificacion, dpCx) ?? await CrearTerceroDesdeImportacionAsync(item, context, dpCx);
+
+            // the row's contract, with its position, payment method and entities
+            Task ImportarFormapagoContratoAsync(Merlin_Contratos tercero, ImportarContratosTemplate item) =>
+                Terceros_Contratos_CreateFromAsync(tercero, item, cargos, mediosPago, dpCx);
             }
             
         }
@@ -305,6 +312,9 @@ namespace EvvaRex.BussinessObjects.Nomina
 
 
                 return templates;
+
+                // the cycle's detail lines with their concepts
+                Task<List<EvvaRex_NM_Nomina>> GetTodoElDetalle() => GetDetalleNominaCicloAsync(numClaveCiclo, dpCx);
             }
         }
         /// <summary>
@@ -495,6 +505,14 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Totals are recomputed after every concept update, whether one concept or all of them
             // ran, so the displayed totals follow the latest detail lines.
             Totalizar(t);
+
+            // the concepts of the row, valued as the template scope and the NominaFuncs.13 helpers do
+            Task CalcularConcepto(ConceptosNominaSys concepto, decimal cantidad) => HorasParcialesAsync(t, concepto, cantidad, horasDia);
+            Task CalcularConceptoPorHoras(ConceptosNominaSys concepto, decimal horas) => HorasEmpleadorAsync(t, concepto, horas);
+            Task CalcularConceptoPorHorasExtra(ConceptosNominaSys concepto, decimal horas) => new LiteTemplateScope { t = t }.CreaODesapareceConcepto(concepto, horas);
+            Task CalcularConceptoPorDias(ConceptosNominaSys concepto, decimal dias) => new LiteTemplateScope { t = t }.CreaODesapareceConceptoIncapacidad(concepto, dias);
+            Task CalcularConceptoPorDiasYValor(ConceptosNominaSys concepto, decimal dias, decimal valor) => new LiteTemplateScope { t = t }.CreaODesapareceConcepto(concepto, dias, valor);
+            Task CalcularConceptoPorValor(ConceptosNominaSys concepto, decimal valor) => ValorSaludAsync(t, concepto, valor);
 
         }
 

@@ -162,6 +162,20 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     // the name decides whether to insert or update.
                     return await dpCx.Select<segu_usuarios_grupo>().Where(s => s.UgrnombreUsuario == usuario.UgrnombreUsuario).FirstOrDefaultAsync() != null;
                 }
+
+                // The user's extended properties (pee) are saved first, under the user's name; the
+                // user is saved only once they are.
+                async Task<bool> pee()
+                {
+                    var propiedades = usuario.Segu_Usuarios_PropiedadesExtendidas;
+                    if (propiedades == null) return true;
+                    propiedades.StrUsuario = usuario.UgrnombreUsuario;
+                    if (await dpCx.Select<Segu_Usuarios_PropiedadesExtendidas>().Where(s => s.StrUsuario == propiedades.StrUsuario).FirstOrDefaultAsync() != null)
+                        await dpCx.UpdateAsync(propiedades);
+                    else
+                        await dpCx.InsertAsync(propiedades);
+                    return true;
+                }
             }
 
             public static async Task<segu_usuarios_grupo> SetPermisosUsuarioGrupoAsync(segu_usuarios_grupo usuario, bool validable, bool trySave, DapperContext dpCx)

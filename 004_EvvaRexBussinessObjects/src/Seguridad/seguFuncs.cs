@@ -84,8 +84,8 @@ namespace EvvaRex.BussinessObjects.Seguridad
         public static async Task<bool> AuthorizeAsync(
             this IValidable vld,
             SecurityFlags flag,
-            AuthorizeMode mode,
-            DapperContext context)
+            AuthorizeMode mode = AuthorizeMode.Silent,
+            DapperContext context = null)
         {
             using (var dpCx = Cx.Clone(context))
             {

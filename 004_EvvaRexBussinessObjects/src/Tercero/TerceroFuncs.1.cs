@@ -497,7 +497,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             return infoCed;
         }
 
-        public static async Task<Merlin_Contratos> CreateFrom(EvvaRex_Person person
+        public static async Task<Merlin_Contratos> CreateFrom(this EvvaRex_Person person
             , DapperContext context, List<string> updateFields = null)
         {
             var tmpContrato = TransMapper.Mapper.Map<Merlin_Contratos>(person);

@@ -91,14 +91,14 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // The contact's context is cloned for this one check and disposed on every path:
                 // when the property has no ranking attribute, after the query finishes, or when
                 // setup throws.
-                dpCx = prov.Context.CloneOrDefault();
+                dpCx = ((DapperContext)prov.Context).CloneOrDefault();
                 // The check runs on a separately started task so the property setter returns at
                 // once; its result arrives later through AddError or RemoveError and a refresh of
                 // "HasError".
                 var result = new Task(() =>
                 {
                     var memberName = e.PropertyName;
-                    var mapper = dynamic.GetPropertyMapper(prov, memberName);
+                    var mapper = DynamicMapper.GetPropertyMapper(prov, memberName);
                     // Only properties marked with MS_SP_ValidarTerceroRankingDQRC trigger a query;
                     // the attribute's Name is called with the contact id, 0 and the new value.
                     var attribute = mapper.Attributes.FirstOrDefault(x => x.GetType() == typeof(MS_SP_ValidarTerceroRankingDQRC));
@@ -161,7 +161,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         static Merlin_Terceros_OtrosContactos NewContacto(DapperContext context, decimal? tercero) =>
             new()
             {
-                NumIdTercero = tercero,
+                NumIdTercero = tercero ?? 0,
                 DatFechaCrea = DateTime.Now,
                 StrusuarioCrea = context.UserName,
                 StrFax = string.Empty

@@ -36,7 +36,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 
 					await tercero.AddNew(FACETipoResponsabilidad.NoResponsable, context: dpCx);
 					await tercero.AddNew(FACERegimenFiscal.NoResponsableDeIva, context: dpCx);
-					await tercero.AddNew(FACETiposImpuestosImpuestosPartyTaxScheme.NoAplica, context: dpCx);
+					await tercero.AddNew(FACE_EsquemaImpuestosPartyTaxScheme.NoAplica, context: dpCx);
 				}
 			}
 		}
@@ -133,7 +133,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 			}
 		}
 
-		public static async Task<EvvaRex_Person> ValidatePerson(EvvaRex_Person person, DapperContext context)
+		public static async Task<EvvaRex_Person> ValidatePerson(this EvvaRex_Person person, DapperContext context)
 		{
 			var contrato = TransMapper.Mapper.Map<Merlin_Contratos>(person);
 			// An existing match is returned carrying a warning in place of the incoming data. The
