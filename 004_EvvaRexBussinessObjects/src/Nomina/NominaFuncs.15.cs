@@ -220,7 +220,7 @@ public static partial class NominaFuncs
         // list is changed and nothing is saved here.
         var conceptos = await GetConceptosAsync(dpCx);
 
-        var result = await GetAccountChargeFromPositionAsync(idCargo, dpCx);
+        var result = await CargarCuentasCargoConcepto(dpCx, idCargo);
 
         foreach (var concepto in conceptos)
         {

@@ -191,6 +191,9 @@ namespace EvvaRex.BussinessObjects.Nomina
                         // then still reaches the unlock below.
                         novedad.EstadoValidar.AddInconsistencia("", "", ex);
                     }
+
+                    // the entry is saved (inserted or updated) only when the rules left no inconsistency
+                    Task tma() => new NovedadScope { novedad = novedad, context = dpCx }.GuardarAsync();
                 }
                 // Notifications are restored before the refresh, so the refresh can propagate.
                 novedad.UnLockINPC_Propagation();

@@ -1,3 +1,4 @@
+using EvvaRex.BussinessObjects.Notifications;
 using Dapper;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
@@ -120,8 +121,8 @@ end
                     await Notifications.LocalNotificationFuncs.Get(Modelos.Shared.CentroDeNotificaciones.Notification.loginerrorCreatingUser, "ErrorCreatingUser" + userName, dpCx)
                        .ChangeDescriptionTo("Error executing Segu_CreateOrUpdateUser")
                        .AddInconsistences(ex)
-                       .MarkToDelete()
-                       .AddManualCloseCommand(10000)
+                       .MarkToDelete(10000)
+                       .AddManualCloseCommand()
                        .SaveChangesAsync();
                     createdUser = false;
                 }
@@ -152,8 +153,8 @@ end
                 await Notifications.LocalNotificationFuncs.Get(Modelos.Shared.CentroDeNotificaciones.Notification.loginerrorCreatingUser, "ErrorCreatingUser" + userName, dpCx)
                    .ChangeDescriptionTo("Error executing Segu_CreateOrUpdateUser")
                    .AddInconsistences(ex)
-                   .MarkToDelete()
-                   .AddManualCloseCommand(10000)
+                   .MarkToDelete(10000)
+                   .AddManualCloseCommand()
                    .SaveChangesAsync();
                 userCreated = false;
             }
@@ -200,8 +201,8 @@ END
                 await Notifications.LocalNotificationFuncs.Get(Modelos.Shared.CentroDeNotificaciones.Notification.loginerrorCreatingUser, "ErrorCreando" + userName, dpCx)
                    .ChangeDescriptionTo("Error al crear el usuario en archivos")
                    .AddInconsistences(ex)
-                   .MarkToDelete()
-                   .AddManualCloseCommand(10000)
+                   .MarkToDelete(10000)
+                   .AddManualCloseCommand()
                    .SaveChangesAsync();
             }
             return archivosCreated;
