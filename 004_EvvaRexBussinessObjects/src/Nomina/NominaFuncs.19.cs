@@ -191,7 +191,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             {
                 // If the event carries no loaded concept, the concept is fetched by id. A missing
                 // concept fails on the next line.
-                var concepto = novedad.EvvaRex_NM_ConceptosDeNomina ?? await GetConceptoNominaByIdAsync(novedad.IdConcepto, dpCx);
+                var concepto = novedad.EvvaRex_NM_ConceptosDeNomina ?? await GetConceptoNominaByIdAsync(novedad.IdConcepto, new EvvaRex.Tools.Dapper.DapperContext(dpCx));
 
                 // GetReglaParaCalculo returns null for unmapped rules, so an event whose rule is
                 // not in the switch throws here.

@@ -133,5 +133,43 @@ namespace EvvaRex.BussinessObjects.Nomina
         private static decimal? GetGrupoRegistros(List<Merlin_Nm_TurnosTrabajados> turnos, Merlin_Nm_TurnosTrabajados turno) =>
             turno.IntIdGrupoDeRegistros ?? turnos.Where(x => x.NumIdContrato == turno.NumIdContrato && x.IntIdGrupoDeRegistros != null)
                 .Select(x => x.IntIdGrupoDeRegistros).FirstOrDefault();
+
+        /// <summary>How shifts are assigned to a worker: the company's assignment method and the days of its payroll cycle.</summary>
+        public class ConfiguracionTurnosTercero
+        {
+            public int IntMetodoAsignacionTurno { get; set; }
+            public int IntNumeroDiasCiclo { get; set; }
+        }
+
+        /// <summary>
+        /// The time-payroll settings that apply to a worker (the company parameters IntIdMetodoAsignacionTurnos and
+        /// NumDiasCicloNomina); null when the worker does not exist.
+        /// </summary>
+        public static async Task<ConfiguracionTurnosTercero> GetPermisoTerceroConfigAsync(decimal idTercero, DapperContext context)
+        {
+            using var dpCx = Cx.Clone(context);
+            if (await TerceroFuncs.GetByIdAsync<Merlin_Contratos>(idTercero, dpCx) == null) return null;
+            return new ConfiguracionTurnosTercero
+            {
+                IntMetodoAsignacionTurno = await CacheInfo.Cache.GetParmAsync<int>("IntIdMetodoAsignacionTurnos", dpCx),
+                IntNumeroDiasCiclo = await CacheInfo.Cache.GetParmAsync<int>("NumDiasCicloNomina", dpCx),
+            };
+        }
+
+        /// <summary>A run of cycle days (first and last) that have no shift of their own.</summary>
+        private class IntervalDayBreak
+        {
+            public uint Antes { get; private set; }
+            public uint Despues { get; private set; }
+
+            public IntervalDayBreak(uint antes, uint despues)
+            {
+                Antes = antes;
+                Despues = despues;
+            }
+
+            /// <summary>The run reaches the given day.</summary>
+            public void Incrementar(uint dia) => Despues = dia;
+        }
     }
 }
