@@ -1,9 +1,9 @@
-using EvvaRex.BussinessObjects.Notifications;
 using Dapper;
 using EvvaRex.Common.Extensions;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System.Linq;
+using EvvaRex.BussinessObjects.Notifications;
 
 namespace EvvaRex.BussinessObjects.Seguridad;
 #nullable enable

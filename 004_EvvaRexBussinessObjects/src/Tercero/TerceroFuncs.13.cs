@@ -91,7 +91,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // The contact's context is cloned for this one check and disposed on every path:
                 // when the property has no ranking attribute, after the query finishes, or when
                 // setup throws.
-                dpCx = ((DapperContext)prov.Context).CloneOrDefault();
+                dpCx = prov.Context.CloneOrDefault();
                 // The check runs on a separately started task so the property setter returns at
                 // once; its result arrives later through AddError or RemoveError and a refresh of
                 // "HasError".

@@ -347,15 +347,15 @@ namespace EvvaRex.BussinessObjects.Nomina
         private async static Task GenerarTiempoLaboradoContratoAsync(NominaDocument document, EvvaRex_NM_Contratos contrato, List<EvvaRex_NM_Novedades> novedades, DapperContext context)
         {
             // Datos para el loop
-            var turnosContrato = new TurnosContratoScope { contrato = contrato, document = document, context = context };
-            var fchInicial = turnosContrato.GetFechaInicial();
-            var fchFinal = turnosContrato.GetFechaFinal();
+            var fchInicial = (contrato.FechaIngreso > document.Ciclo.DatFechaIni) ? contrato.FechaIngreso : document.Ciclo.DatFechaIni;
+            var fchFinal = (contrato.Merlin_FechaDeRetiro == null || contrato.Merlin_FechaDeRetiro == default || contrato.Merlin_FechaDeRetiro > document.Ciclo.DatFechaFin)
+                ? document.Ciclo.DatFechaFin : contrato.Merlin_FechaDeRetiro.Date;
 
             // Loop sobre cada dia del ciclo
             foreach (var fecha in fchInicial.DateList(fchFinal))
             {
                 // Turnos para 'este día'
-                var item = await turnosContrato.CrearTurnoTrabajadoAsync(new DateTime(fecha.Year, fecha.Month, fecha.Day));
+                var item = await new TurnosContratoScope { contrato = contrato, document = document, context = context }.CrearTurnoTrabajadoAsync(new DateTime(fecha.Year, fecha.Month, fecha.Day));
                 // A null item stops the remaining days of this contract, not only the current day.
                 if (item == null)
                     break;
