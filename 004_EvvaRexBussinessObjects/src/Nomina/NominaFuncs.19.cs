@@ -35,7 +35,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             var conceptos = document.ConceptosPorTipoDeContrato.Where(x => x.IdTipoContrato == nomina.Contrato.IdTipoContrato);
             var conceptosAplicables = document.ConceptosDeNomina.Where(x => conceptos.Select(x => x.IdConcepto).Contains(x.Id)).ToList();
-            var matrizTiempoTrabajadoTotalFecha = matrizTiempoTrabajado.Where(x => x.DatFecha.Date >= document.Ciclo.DatFechaIni.Date && x.DatFecha.Date <= document.Ciclo.DatFechaFin.Date);
+            var matrizTiempoTrabajadoTotalFecha = matrizTiempoTrabajado.Where(x => x.HoraInicial.Date >= document.Ciclo.DatFechaIni.Date && x.HoraInicial.Date <= document.Ciclo.DatFechaFin.Date);
             // Nothing is assigned when no minutes fall inside the cycle dates. The per-type sums
             // below still read the full matrix, including days outside the cycle.
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
