@@ -174,7 +174,7 @@ namespace EvvaRex.BussinessObjects.Salud
                 var puertos = servicio.Ports.FirstOrDefault()?.Split(':');
                 if (puertos == null) return null;
                 bool https = puertos.Last().StartsWith("443") || servicio.Environment.Any(e => e.Contains("Certificates__Default"));
-                return new ServicioHttp(int.Parse(puertos[puertos.Length - 2]), https);
+                return new ServicioHttp(int.Parse(puertos[Math.Max(0, puertos.Length - 2)]), https);
             }
 
             /// <summary>Pulls the service's image unless it is already on this machine.</summary>
@@ -247,7 +247,7 @@ namespace EvvaRex.BussinessObjects.Salud
                             {
                                 Binds = servicio.Volumes,
                                 NetworkMode = _network,
-                                PortBindings = puertos.ToDictionary(p => ConPuerto(p.Last()), p => (IList<PortBinding>)new List<PortBinding> { new PortBinding { HostPort = p[p.Length - 2] } }),
+                                PortBindings = puertos.ToDictionary(p => ConPuerto(p.Last()), p => (IList<PortBinding>)new List<PortBinding> { new PortBinding { HostPort = p[Math.Max(0, p.Length - 2)] } }),
                                 RestartPolicy = new RestartPolicy { Name = RestartPolicyKind.UnlessStopped },
                             },
                         })).ID;

@@ -108,8 +108,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 otraDireccion.IdTercero = ter.NumIdContrato;
 
                 // With no owner, nothing else is checked and nothing is written.
-                if (ter.EstadoValidar.HandleError(otraDireccion.IdTercero == 0, Errors.TERCERO_NoExiste))
-                    return;
+                if (otraDireccion.IdTercero == 0) { ter.EstadoValidar.HandleError(true, Errors.TERCERO_NoExiste); return; }
 
                 if (otraDireccion.NumItem == 0 || otraDireccion.NumItem == null)
                 {
