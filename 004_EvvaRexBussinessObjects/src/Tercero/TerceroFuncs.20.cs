@@ -15,6 +15,13 @@ namespace EvvaRex.BussinessObjects.Tercero
             if (porDefecto == null || porDefecto.NumIdContrato == tercero.NumIdContrato) return;
             await porDefecto.ClonarTags(tercero, AccionClonarEtiquetas.AgregarNuevas, context);
         }
+
+        /// <summary>
+        /// Every withholding type stored for a third party, as supplier and as customer, with its
+        /// withholding type loaded.
+        /// </summary>
+        public static async Task<List<Merlin_Terceros_Tipos_de_Retencion>> GetTiposRetencionAsync(decimal idTercero, DapperContext context) =>
+            (await GetTiposRetenciones(idTercero, true, context)).Concat(await GetTiposRetenciones(idTercero, false, context)).ToList();
     }
 
     /// <summary>
