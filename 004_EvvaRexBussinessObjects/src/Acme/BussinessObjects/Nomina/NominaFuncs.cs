@@ -284,7 +284,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             var ciclo = await GetCicloNomimaPorClaveAsync(novedad.NumClaveCiclo, dpCx);
             // A finished cycle blocks the delete. If the key finds no cycle, ciclo is null and
             // this line throws.
-            novedad.EstadoValidar.HandleError(ciclo.BitTerminado, Errors.NOMINA_CicloAcumulado, novedad.NumClaveCiclo);
+            novedad.EstadoValidar.HandleError(ciclo.BitTerminado, Errors.NOMINA_CicloAcumulado, new object[] { novedad.NumClaveCiclo });
             if (!novedad.EstadoValidar.HasError(Errors.NOMINA_CicloAcumulado))
                 await dpCx.DeleteAsync(novedad);
         }
@@ -355,7 +355,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             foreach (var fecha in fchInicial.DateList(fchFinal))
             {
                 // Turnos para 'este día'
-                var item = await Nomina.NomTimeDistribuTiempo.DistribuirTiempoPorDiasAbiertos(new DateTime(fecha.Year, fecha.Month, fecha.Day), contrato, context, document);
+                var item = await new TurnosContratoScope { contrato = contrato, document = document, context = context }.CrearTurnoTrabajadoAsync(new DateTime(fecha.Year, fecha.Month, fecha.Day));
                 // A null item stops the remaining days of this contract, not only the current day.
                 if (item == null)
                     break;
