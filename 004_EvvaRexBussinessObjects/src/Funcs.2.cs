@@ -154,7 +154,7 @@ namespace EvvaRex.BussinessObjects
         /// the requested width. For example, "00000123" padded to 6 gives the prefix plus "000123",
         /// while a width of 2 gives the prefix plus "123".
         /// </summary>
-        public static string GetDocNumberWithPrefix(string idDoc, int padWithZerosTo = 0)
+        public static string GetDocNumberWithPrefix(this string idDoc, int padWithZerosTo = 0)
         {
             // If those 17 characters are all zeros, the number becomes an empty string.
             string res = idDoc.Substring(8, 17).TrimStart('0');

@@ -652,7 +652,7 @@ namespace EvvaRex.BussinessObjects
             res.HandleError(tipoRes == null, Errors.DOCUMENTO_TipoDeResolucionRequerido);
 
             res.HandleError(
-                tipoRes != null && (tipoRes.Id == (int)TipoResolucion.Facturacion || tipoRes.Id == (int)TipoResolucion.PosElectronico)
+                tipoRes != null && (tipoRes.Id == (int)TipoResolucionFacturacion.FacturacionElectronica || tipoRes.Id == (int)TipoResolucionFacturacion.DocumentoEquivalenteElectronico)
                 && res.ClaveTecnica.IsNullOrEmptyOrWhiteSpace(),
                 Errors.FACE_LlaveTecnicaResolucionNecesaria);
 

@@ -369,12 +369,12 @@ namespace EvvaRex.BussinessObjects.ABH
                 porcentajeImpuesto = porcentajeImpuesto,
                 checkOutFecha = checkOutFecha,
                 detalleExistencias = detalleExistencias,
-            }, CommandType.StoredProcedure);
+            }, commandType: CommandType.StoredProcedure);
         }
 
         public async static Task<bool> IsHabitacionAbiertaAsync(int idUbicacion, DapperContext dpCx)
         {
-            return await dpCx.Select<Merlin_BR_Mesas>().Where(x => x.IntIdUbicacion == idUbicacion).AnyAsync();
+            return await dpCx.Select<Merlin_BR_Mesas>().Where(x => x.IntIdUbicacion == idUbicacion).FirstOrDefaultAsync() != null;
         }
 
         /// <summary>

@@ -49,5 +49,21 @@ namespace EvvaRex.BussinessObjects.Cartera
                 EstadoValidar.AddInconsistencia("", "CarteraBO.ProcesarDocumentoAsync()", ex);
             }
         }
+
+        /// <summary>
+        /// Applies the whole document in cartera; in the conversion pass (CompatibilidadCartera) a
+        /// document applied without problems then keeps compatibilidadFinal as its mark (0: nothing
+        /// left to convert), so the conversion does not take it again.
+        /// </summary>
+        public async Task ProcesarDocumentoAsync(string idDocumento, int compatibilidadFinal, ActualizarCompatibilidadCartera actualizar)
+        {
+            await ProcesarDocumentoAsync(idDocumento);
+            if (actualizar == ActualizarCompatibilidadCartera.CompatibilidadCartera && !EstadoValidar.TieneInconsistencias)
+            {
+                using (var dpCx = Cx.DapperContextFromEfFactory(Db.Database.Connection.ConnectionString))
+                    await dpCx.ExecuteAsync("update Merlin_MovimientoDocumentosFacturacion_Enc set CompatibilidadCartera = @compatibilidadFinal where StrIdDocumento = @idDocumento",
+                        new { compatibilidadFinal, idDocumento });
+            }
+        }
     }
 }

@@ -9,6 +9,7 @@ using DapperExtensions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
+using ItemFacturacion = EvvaRex.BussinessObjects.DataRepository.ItemFacturacion;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
@@ -62,7 +63,7 @@ namespace EvvaRex.BussinessObjects.Cartera
                 var permitido = await ParametrosEmpresa.GetParamAsync<bool>("BitPos_PermitirTraslados_a_CxC", Context);
                 if (!permitido)
                     EstadoValidar.AddInconsistencia("", Errores.CARTERA_TrasladoPosNoPermitido);
-                EstadoDelCorteX = await Modelos.DataRepository.TesoreriaRepository.GetEstadoCorteXByDocAsync(IdDocumento, Context);
+                EstadoDelCorteX = await DocEngine.Validations.EngineFuncs.GetEstadoCorteXByDocAsync(IdDocumento, Cx.DapperContextFromIdBConnection(dpCx));
                 // A closed cash cut blocks the transfer; the message joins the receivables error
                 // and the treasury error with a comma.
                 if (EstadoDelCorteX.BitEstado)

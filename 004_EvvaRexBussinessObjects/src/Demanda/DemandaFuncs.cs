@@ -683,7 +683,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
                     // rounded to whole units with Math.Round's default mode (round half to even).
                     // Example: total 1,250,000 at 30 gives 375,000, and 1,005 at 50 gives 502.5,
                     // which rounds to 502.
-                    var totals = await EngineFuncs.Totalizar(pedido.StrIdDocumento, context);
+                    var totals = await EngineFuncs.GetTotalConsolidadoDocumentos(new List<string> { pedido.StrIdDocumento }, progreso, context);
                     var pocentaje = await CacheInfo.Cache.GetParmAsync<decimal>("PorcentajeAnticipoAlquiler", context);
                     var def = EngineFuncs.GetDocDefinition(Modules.DocumentosDePreventa, DocCustomizations.Default);
                     // The preventa document runs in programmed mode for the order's customer. It
@@ -706,9 +706,9 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
 
                         await DocEngine.Validations.EngineFuncs.ModificarValorUnitario(tmpfact, itm, Math.Round(totals.ValorTotal * (pocentaje / 100), 0));
 
-                        await DocEngine.Validations.EngineFuncs.AgregarInfoCaja(tmpfact);
+                        await DocEngine.Validations.EngineFuncs.AsegurarMovimientoCaja(tmpfact);
 
-                        var strIdDocFinal = await DocEngine.Validations.EngineFuncs.SaveProgramaticDocument(tmpfact);
+                        var strIdDocFinal = await DocEngine.Validations.EngineFuncs.SaveProgramaticDocument(tmpfact, false);
 
                         // The reference to the order is recorded only when the saved document is
                         // valid, so a failed attempt does not block a later retry. Otherwise the
@@ -754,7 +754,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
 
                 // A short pause follows post-processing before printing.
                 await Task.Delay(100);
-                await fact.PrintDocument();
+                await EngineFuncs.PrintDocument(fact);
             }
         }
 
@@ -799,7 +799,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
                 
                 await EngineFuncs.SendFaceDocument(fact);
 
-                await fact.PrintDocument();
+                await EngineFuncs.PrintDocument(fact);
             }
         }
 
@@ -817,7 +817,7 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
             {
                 await DocEngine.Validations.EngineFuncs.PostProcesoPedido(pedido, fact, context);
                 
-                await fact.SendFaceDocument();
+                await EngineFuncs.SendFaceDocument(fact);
             }
         }
 

@@ -788,7 +788,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             PregutarAceptaImportarConteo = false;
             if (respuestasValidas.Contains(respuesta) && bool.Parse(respuesta))
             {
-                var path = Funcs.GetExcelFile(null,Context, true);
+                var path = ExcelExtensions.GetExcelFile();
                 if (path != null && File.Exists(path))
                 {
                     var  inv = await Conteos.ImportarDesdeArchivoAsync(path,Context, InventarioActivo.Progreso);

@@ -139,7 +139,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 				// checks with rule 1. If the item is missing, infoInstantanea is null and the
 				// NumCostoUnitario read throws.
 				Merlin_Inv_InventarioFisico_Instantanea infoInstantanea = inv.Instantanea.Where(x => x.NumIdConcepto == det.NumIdConcepto).FirstOrDefault();
-				decimal costoOtroConteo = await GetCostoMenorCantidadTotalSiEsPosibleAsync();
+				decimal costoOtroConteo = await GetCostoMenorCantidadTotalSiEsPosibleAsync(inv, det, context);
 				// Cost is taken in this order: the cost already used for the item in another
 				// count, then the snapshot unit cost, then the item's last cost. Each step is used
 				// only when the one before it is zero.
@@ -160,13 +160,13 @@ namespace EvvaRex.BussinessObjects.Inventario
 			if (inv.Header.PermitirMultiplesRegistrosPorConteo)
 				return null;
 			else
-				return await GetDetalleConteoByIdItemAsync(idItem);
+				return await GetDetalleConteoByIdItemAsync(inv, idItem);
 		}
 
 		public static async Task<EngineInventarioFisico> PrepararNuevoInventarioFisico(DapperContext context)
 		{
 			EngineInventarioFisico fisico = new EngineInventarioFisico { Context = context };
-			fisico.Header = await PrepararNuevoHeaderFisico();
+			fisico.Header = await PrepararNuevoHeaderFisico(context);
 			// Snapshot and detail start empty. Rule 1 of the detail set rejects every item until
 			// the snapshot is filled.
 			fisico.Instantanea = new AsyncObservableCollection<Merlin_Inv_InventarioFisico_Instantanea>();

@@ -161,13 +161,13 @@ namespace EvvaRex.BussinessObjects.Inventario
                     inv.Progreso.ActualizarProgreso(i.StrDescripcionConcepto);
                     switch (i.Tipo)
                     {
-                        case TipoAjusteInventario.AsientoEnUnPaso:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnUnPaso:
                             await AsientoEnUnPaso(inv, i, context); break;
-                        case TipoAjusteInventario.AsientoEnDosPasos:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnDosPasos:
                             await AsientoEnDosPasos(inv, i, context); break;
                         // This type shares the two-step handler, which tells it apart from
                         // AsientoEnDosPasos by checking i.Tipo again.
-                        case TipoAjusteInventario.DosAsientosEnUnPaso_UnValor_Invertido:
+                        case Modelos.Shared.Inventario.TipoAjusteInventario.DosAsientosEnUnPaso_UnValor_Invertido:
                             await AsientoEnDosPasos(inv, i, context); break;
                     }
                 }
@@ -196,7 +196,7 @@ namespace EvvaRex.BussinessObjects.Inventario
         {
             // The plain two-step type always posts both the opening and the closing entry,
             // whatever the signs of the theoretical and physical quantities.
-            if (i.Tipo == TipoAjusteInventario.AsientoEnDosPasos)
+            if (i.Tipo == Modelos.Shared.Inventario.TipoAjusteInventario.AsientoEnDosPasos)
             {
                 await AbrirDocumentoDosPasos(objAjuste, i, context);
                 await AgregarAsientoParaCerrarDosPasos(objAjuste, i, context);
@@ -258,12 +258,12 @@ namespace EvvaRex.BussinessObjects.Inventario
         }
         public static async Task VerificarConfiguracionAjuste(EngineInventarioFisico objAjuste, DapperContext context)
         {
-            var modulo = await Cache.GetAsync<Merlin_Modulos>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context, useCache: true);
+            var modulo = await Cache.GetAsync<Merlin_Modulos>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context);
             // Both the entry and the exit movement types must be set on the module; zero counts as
             // unset.
             objAjuste.EstadoValidar.HandleError(modulo.IntIdMovimientoInv.IsZeroOrNull(), Errors.INVENTARIOS_TipoMovimientoAjusteEntradaNoValido);
             objAjuste.EstadoValidar.HandleError(modulo.IntIdMovimientoInv_02.IsZeroOrNull(), Errors.INVENTARIOS_TipoMovimientoAjusteSalidaNoValido);
-            var parmsModulo = await Cache.GetAsync<Merlin_ParametrosEmpresa_x_Modulo>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context, useCache: true);
+            var parmsModulo = await Cache.GetAsync<Merlin_ParametrosEmpresa_x_Modulo>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context);
             // A missing parameter row and an unset document id raise the same error.
             objAjuste.EstadoValidar.HandleError(parmsModulo == null || parmsModulo.IntIdDocumento.IsZeroOrNull(), Errors.INVENTARIOS_TipoDocumentoAjusteSinAsignar);
         }

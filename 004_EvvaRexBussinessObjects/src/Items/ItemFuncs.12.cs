@@ -136,7 +136,7 @@ WHERE   (C.PrecioActualizado = 0) ";
 
             // The warning is recorded silently whenever the typed rate was replaced, including
             // when it was zero.
-            precio.EstadoValidar.HandleError(tasa != tasaDigitada, Errors.PRECIOS_NoSePudoAplicarLaTasaDigitada, new object[] { tasaDigitada, tasaEmpresa }, TipoInconsistencia.Warning, showMsg: false);
+            precio.EstadoValidar.HandleError(tasa != tasaDigitada, Errors.PRECIOS_NoSePudoAplicarLaTasaDigitada, new object[] { tasaDigitada, tasaEmpresa }, TipoInconsistencia.Warning);
             precio.NumPorcentajeUtilidad = tasa;
             return tasa;
         }
@@ -246,11 +246,11 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
 
                 if (precio.NumIdPrecio == 0)
                 {
-                    await precio.InsertInto();
+                    await dpCx.InsertAsync(precio);
                 }
                 else
                 {
-                    await precio.Update();
+                    await dpCx.UpdateAsync(precio);
                 }
 
                 if (notificar) NotificarCambioPrecioAsync(precio,context);

@@ -71,7 +71,7 @@ namespace EvvaRex.BussinessObjects.Items
 
             // The price is saved before the permission check, so the new value is written even
             // when the check below fails and the report is marked as not updated.
-            await GuardarPrecioAsync(precio, contexto);
+            await GuardarPrecioAsync(precio, contexto, true);
 
             // With the permission the note records the old and new price in currency format;
             // without it the validation state is copied to the report and Actualizar is set to

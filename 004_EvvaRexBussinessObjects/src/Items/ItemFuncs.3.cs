@@ -47,18 +47,18 @@ namespace EvvaRex.BussinessObjects.Items
         respuesta.Tags = await TagFuncs.GetTagsByGroupAsync<EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.GruposProducto, dpCx);
         // Tags hold both product group tags and dish feature tags in one list.
         respuesta.Tags.AddRange(await TagFuncs.GetTagsByGroupAsync<EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.CaracteristicasPlato, dpCx));
-        respuesta.Condiciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<Merlin_vw_BR_Condiciones>(dpCx: dpCx);
+        respuesta.Condiciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<Merlin_vw_BR_Condiciones>(0, dpCx);
         // Each flag is checked for the current user. The three parameters default to false when
         // they are not set.
         respuesta.Permisos = new ABHPermisosEspeciales
         {
-          PuedeModificarPedidosConfirmados = await respuesta.AuthorizeAsync(SecurityFlags.FlagPermitirModificarPedidoConfirmado, dpCx: dpCx),
-          PuedeForzarLiberarBloqueo = await respuesta.AuthorizeAsync(SecurityFlags.FlagForzarLiberarMesa, dpCx: dpCx),
-          PuedeDarDescuentos = await respuesta.AuthorizeAsync(SecurityFlags.FlagDarDescuentos, dpCx: dpCx),
-          PuedeDarObsequios = await respuesta.AuthorizeAsync(SecurityFlags.FlagEntregaObsequio, dpCx: dpCx),
+          PuedeModificarPedidosConfirmados = await respuesta.AuthorizeAsync(SecurityFlags.FlagPermitirModificarPedidoConfirmado, AuthorizeMode.Silent, dpCx),
+          PuedeForzarLiberarBloqueo = await respuesta.AuthorizeAsync(SecurityFlags.FlagForzarLiberarMesa, AuthorizeMode.Silent, dpCx),
+          PuedeDarDescuentos = await respuesta.AuthorizeAsync(SecurityFlags.FlagDarDescuentos, AuthorizeMode.Silent, dpCx),
+          PuedeDarObsequios = await respuesta.AuthorizeAsync(SecurityFlags.FlagEntregaObsequio, AuthorizeMode.Silent, dpCx),
           FacturarAlCheckIn = await Cache.GetParmAsync<bool>("FacturarAlCheckIn", dpCx, false),
-          TrasladarPosCxC = await respuesta.AuthorizeAsync(SecurityFlags.FlagPosCXC, dpCx: dpCx),
-          PuedeCambiarListaAlojamiento = await respuesta.AuthorizeAsync(SecurityFlags.FlagModificarListaHospedajeBalance, dpCx: dpCx),
+          TrasladarPosCxC = await respuesta.AuthorizeAsync(SecurityFlags.FlagPosCXC, AuthorizeMode.Silent, dpCx),
+          PuedeCambiarListaAlojamiento = await respuesta.AuthorizeAsync(SecurityFlags.FlagModificarListaHospedajeBalance, AuthorizeMode.Silent, dpCx),
           RequerirTerceroAntesDeFacturarPos = await Cache.GetParmAsync<bool>("RequerirTerceroAntesDeFacturarPos", dpCx, false),
           LimitarBusquedaItemsACarta = await Cache.GetParmAsync<bool>("LimitarBusquedaItemsACarta", dpCx, false)
         };
@@ -79,7 +79,7 @@ namespace EvvaRex.BussinessObjects.Items
         }
         respuesta.Items = catalogItems;
         respuesta.Tiempos = await ABH.GrupoUbicacionFuncs.GetTiemposServirAsync<Merlin_BR_Tiempos>(dpCx);
-        respuesta.Ubicaciones = await GrupoUbicacionFuncs.GetGruposUbicacionesByTypeAsync<Merlin_BR_Ubicaciones>("A,C,D,H,M,P", dpCx: dpCx);
+        respuesta.Ubicaciones = await GrupoUbicacionFuncs.GetGruposUbicacionesByTypeAsync<Merlin_BR_Ubicaciones>("A,C,D,H,M,P", dpCx);
         respuesta.MediosPago = await DocEngine.Validations.EngineFuncs.GetMediosPagoPosAsync(dpCx);
         respuesta.InfoEmpresa = await PosFuncs.GetPosPrintingInfoAsync(0, dpCx);
         // Printing parameters come from the company info just loaded, so this must follow that
@@ -88,7 +88,7 @@ namespace EvvaRex.BussinessObjects.Items
         respuesta.EstadisticasCondiciones = await GetEstadisticasCondicionesAsync(dpCx);
         // Sales statistics depend on the lines, groups and permissions already filled in above.
         respuesta.EstadisticasVentas = await GetEstadisticasVentasQuickListAsync(dpCx, respuesta.Lineas, respuesta.Grupos, respuesta.Permisos?.LimitarBusquedaItemsACarta ?? false);
-        respuesta.TodasLasCondiciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<Merlin_BR_Condiciones_Item>(dpCx: dpCx);
+        respuesta.TodasLasCondiciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<Merlin_BR_Condiciones_Item>(0, dpCx);
         return respuesta;
 
       }
@@ -97,7 +97,7 @@ namespace EvvaRex.BussinessObjects.Items
     public static async Task ConfiguracionRentaActivos(Merlin_ConceptosFacturacion item, DapperContext context)
     {
       // The license object is read without validation. Its State gates rental items.
-      DnaObject licencia = await Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.strcompanysecurity, context, performValidation: false);
+      DnaObject licencia = await Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.strcompanysecurity, context);
       // All rental checks apply only when the item is flagged for rental. A missing rental unit is
       // only a warning.
       item.HandleError(item.Bit_AF_Alquiler && !licencia.State, Errors.RENTAACTIVOS_SinLicencia);
@@ -107,7 +107,7 @@ namespace EvvaRex.BussinessObjects.Items
       {
         // A rental item also needs the general base rental period unit parameter to be set and
         // nonzero.
-        var umAlquilrGeneral = await Cache.GetParmAsync<int?>("IntIdUmPeriodoAlquilerBase", dpCx: dpCx);
+        var umAlquilrGeneral = await Cache.GetParmAsync<int?>("IntIdUmPeriodoAlquilerBase", dpCx);
         item.HandleError(item.Bit_AF_Alquiler && umAlquilrGeneral.IsZeroOrNull(), Errors.RENTAACTIVOS_UMBaseAlquilerNoExiste);
 
       }

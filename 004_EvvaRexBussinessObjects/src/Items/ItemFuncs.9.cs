@@ -176,7 +176,7 @@ namespace EvvaRex.BussinessObjects.Items
                 PageControl = "EvvaRex.Administrativo.Controls.Feature.Items.ItemClase",
                 ValidationSet = new List<ValidationItem<Merlin_ConceptosFacturacion_Clases>>
                 {
-                    new(101, ValidarCodigoClase, _clase.GetMemberNames(g => new { g.StrCodigoClase }), critico: false),
+                    new(101, ValidarCodigoClase, _clase.GetMemberNames(g => new { g.StrCodigoClase })),
                     new(102, SinControlEnClase, _clase.GetMemberNames(g => new { g.BitSinControl })),
                     new(103, ControlInventarioEnClase, _clase.GetMemberNames(g => new { g.BitControlInventario })),
                     new(104, ControlRecursosEnClase, _clase.GetMemberNames(g => new { g.BitControlrecursos })),

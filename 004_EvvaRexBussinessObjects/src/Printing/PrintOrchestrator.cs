@@ -72,7 +72,7 @@ namespace EvvaRex.BussinessObjects.Printing
 
             PrinterEndpoint endpoint;
             if (!PrinterEndpointParser.TryParse(item.Cen.StrImpresoraCEN, out endpoint)) return;
-            if (endpoint.Transport != PrinterTransport.NetworkRaw)
+            if (endpoint.Transport != PrintTransportKind.NetworkRaw)
             {
                 result.Estado.AddInconsistencia(cenLabel, "Solo se admite impresión de red (NetworkRaw) en esta fase.");
                 AddOutcome(result, cenId, cenNombre, false, "Solo se admite impresión de red (NetworkRaw) en esta fase.");
@@ -80,10 +80,10 @@ namespace EvvaRex.BussinessObjects.Printing
             }
 
             // One copy is printed and the cash drawer is kept closed.
-            OposPrinter printer = EscPos.CreateLanOposPrinter(endpoint.IPv4, endpoint.Port, endpoint.OposPrintLegacyImages, endpoint.DontPrintLogo);
             var outPosPrintingInfo = EscPos.Copies(
                 EscPos.DontOpenDrawer(
-                    EscPos.GetPrinter(printer, 1, false, true)), 1);
+                    EscPos.NewLanPrinter(endpoint.IPv4, endpoint.Port, false, true, endpoint.OposPrintLegacyImages)), 1);
+            outPosPrintingInfo.OposPrinter.DontPrintLogo = endpoint.DontPrintLogo;
 
             await EscPos.PrintDocument(outPosPrintingInfo, item.Rows, infoEmpresa);
             // Printer errors are merged into the overall state and also stored per station.

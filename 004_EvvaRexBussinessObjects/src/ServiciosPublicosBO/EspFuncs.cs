@@ -1253,7 +1253,7 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
             setVld.Add(new ValidationItem<Merlin_Contratos>(Vld.TipoContrato, ValidarTipoContrato
                 , new Merlin_Contratos().GetMemberNames(g => new { g.IntTipoAsociado })));
             // The seller rule has no trigger fields listed with it.
-            setVld.Add(new ValidationItem<Merlin_Contratos>(Vld.Vendedor, ValidarVendedor));
+            setVld.Add(new ValidationItem<Merlin_Contratos>(Vld.Vendedor, ValidarVendedor, null));
 
             return setVld;
         }
@@ -1267,11 +1267,11 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
                 // The logged-in user must map to a person. That person must be flagged as a
                 // seller.
                 ter.HandleError
-                    (!(terceroAsociado.HasValue), Errors.ABH_LoginSinTerceroAsociado, dpCx.UserName);
+                    (!(terceroAsociado.HasValue), Errors.ABH_LoginSinTerceroAsociado, new object[] { dpCx.UserName });
 
                 var tercero = terceroAsociado.HasValue ? await TerceroFuncs.GetByIdAsync(terceroAsociado.Value, dpCx) : null;
                 ter.HandleError
-                    ((tercero != null && terceroAsociado.HasValue && !tercero.BitVendedor), Errors.TERCEROS_ElTerceroNoEsVendedor, tercero?.StrNombreUsuario);
+                    ((tercero != null && terceroAsociado.HasValue && !tercero.BitVendedor), Errors.TERCEROS_ElTerceroNoEsVendedor, new object[] { tercero?.StrNombreUsuario });
             }
         }
 

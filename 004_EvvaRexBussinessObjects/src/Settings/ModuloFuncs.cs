@@ -335,7 +335,7 @@ where mod.IntIdModulo = @IntIdModulo
         {
             using (var dpCx = Cx.Clone(context))
             {
-                await SeguFuncs.GetAuthorizeRequestAsync(parm, SecurityFlags.Write, parm.MyGuid, parm.IntIdModulo, context: dpCx);
+                await SeguFuncs.GetAuthorizeRequestAsync(parm, SecurityFlags.Write, parm.MyGuid, parm.IntIdModulo, null, dpCx);
 
                 parm.HandleError(!SeguFuncs.HasValidTicket(parm, SecurityFlags.Write), Errors.MODULOS_SinPermisoConfigEmpresaModulo);
             }
@@ -386,7 +386,7 @@ where mod.IntIdModulo = @IntIdModulo
             {
                 // A default format is required. A missing file is checked only when a name is
                 // given, so one empty value never raises both errors.
-                modulo.HandleError(modulo.StrDocumentoPorDefecto.IsNullOrEmptyOrWhiteSpace(), Errors.GENERAL_NoHayFormatoParaImprimirONoExiste, paramsInconsistencia: TipoInconsistencia.Required);
+                modulo.HandleError(modulo.StrDocumentoPorDefecto.IsNullOrEmptyOrWhiteSpace(), Errors.GENERAL_NoHayFormatoParaImprimirONoExiste, tipo: TipoInconsistencia.Required);
 
                 modulo.HandleError(!modulo.StrDocumentoPorDefecto.IsNullOrEmptyOrWhiteSpace() && await ArchivoFuncs.GetInfoArchivoAsync(modulo.StrDocumentoPorDefecto, dpCx) == null, Errors.REPORTES_FormatoPorDefectoNoExiste);
             }
@@ -407,7 +407,7 @@ where mod.IntIdModulo = @IntIdModulo
             {
                 // Changing a module needs the Configurate flag, while the company settings need
                 // only Write.
-                await SeguFuncs.GetAuthorizeRequestAsync(modulo, SecurityFlags.Configurate, modulo.MyGuid, modulo.IntIdModulo, context: dpCx);
+                await SeguFuncs.GetAuthorizeRequestAsync(modulo, SecurityFlags.Configurate, modulo.MyGuid, modulo.IntIdModulo, null, dpCx);
 
                 modulo.HandleError(!SeguFuncs.HasValidTicket(modulo, SecurityFlags.Configurate), Errors.MODULOS_SinPermisoConfigModulo);
             }

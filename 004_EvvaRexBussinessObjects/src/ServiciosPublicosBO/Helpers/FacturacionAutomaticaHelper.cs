@@ -7,7 +7,7 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
-using EvvaRex.Modelos.Shared.Helpers;
+using ListHelper = EvvaRex.Modelos.Shared.Helpers.ListHelper;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;
@@ -1154,7 +1154,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                             // The type's counter is advanced in memory. ActualizarConsecutivos
                             // saves the final value on confirmation.
                             tmpDoc.NumConsecutivoActual++;
-                            string idDoc = Funcs.DocId(doc.IntIdEmpresa, tmpDoc.StrPrefijoDocumento, tmpDoc.NumConsecutivoActual);
+                            string idDoc = Modelos.DataRepository.DocumentsRepository.DocId(doc.IntIdEmpresa, tmpDoc.StrPrefijoDocumento, tmpDoc.NumConsecutivoActual);
                             doc.StrIdDocumento = idDoc;
                             doc.NumDocumentonumero = tmpDoc.NumConsecutivoActual;
                             doc.Merlin_Movimientos = new ObservableCollection<Merlin_Movimientos>(movXContrato);
@@ -1751,7 +1751,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                         // document type.
                         doc.NumConsecutivoActual += 1;
                         evento.NumDocumentonumero = doc.NumConsecutivoActual;
-                        evento.StrIdDocumento = Funcs.DocId(doc.IntIdEmpresa, doc.StrPrefijoDocumento, evento.NumDocumentonumero);
+                        evento.StrIdDocumento = Modelos.DataRepository.DocumentsRepository.DocId(doc.IntIdEmpresa, doc.StrPrefijoDocumento, evento.NumDocumentonumero);
                     });
                 });
             }

@@ -1075,7 +1075,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                         // in memory, the same way invoices do.
                         ++doc.NumConsecutivoActual;
                         evento.NumDocumentonumero = doc.NumConsecutivoActual;
-                        evento.StrIdDocumento = EvvaRex.BussinessObjects.Funcs.DocId(doc.IntIdEmpresa, doc.StrPrefijoDocumento,
+                        evento.StrIdDocumento = Modelos.DataRepository.DocumentsRepository.DocId(doc.IntIdEmpresa, doc.StrPrefijoDocumento,
                             evento.NumDocumentonumero);
                     });
 
@@ -1165,7 +1165,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                             // Consecutives grow only in memory here. ActualizarConsecutivos
                             // persists them when the cycle is confirmed.
                             ++tmpDoc.NumConsecutivoActual;
-                            var idDoc = EvvaRex.BussinessObjects.Funcs.DocId(doc.IntIdEmpresa, tmpDoc.StrPrefijoDocumento,
+                            var idDoc = Modelos.DataRepository.DocumentsRepository.DocId(doc.IntIdEmpresa, tmpDoc.StrPrefijoDocumento,
                                 tmpDoc.NumConsecutivoActual);
                             doc.StrIdDocumento = idDoc;
                             doc.NumDocumentonumero = tmpDoc.NumConsecutivoActual;
