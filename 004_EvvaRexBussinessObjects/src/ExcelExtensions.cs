@@ -294,7 +294,7 @@ namespace EvvaRex.BussinessObjects
         /// <param name="sheetIndex">Index of the worksheet to check (default 0).</param>
         /// <param name="headerRow">Row number where headers are located (default 1).</param>
         /// <returns>An EstadoProceso indicating success or having inconsistencies for missing columns.</returns>
-        public static EstadoProceso ValidateRequiredColumns(string filePath, List<string> requiredColumns, int sheetIndex = 0, int headerRow = 1)
+        public static EstadoProceso ValidateRequiredColumns(this string filePath, List<string> requiredColumns, int sheetIndex = 0, int headerRow = 1)
         {
             var result = new EstadoProceso();
 

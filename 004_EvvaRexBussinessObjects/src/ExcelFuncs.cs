@@ -96,7 +96,7 @@ namespace EvvaRex.BussinessObjects
         }
 
         /// <summary>default(T) for a missing cell or a value that does not convert.</summary>
-        public static T GetValue<T>(ExcelCell cell)
+        public static T GetValue<T>(this ExcelCell cell)
         {
             if (cell?.Value == null) return default;
             try

@@ -62,8 +62,8 @@ WHERE   (C.PrecioActualizado = 0) ";
                 List<Merlin_ListaPreciosdetalle> precios = new List<Merlin_ListaPreciosdetalle>();
                 var queries = new List<string>
                 {
-                   PreciosSql.GetItemQuery(),
-                   PreciosSql.GetPreciosPersonalizadosQuery()
+                   GetQueryPreciosItem(calculoManual),
+                   GetQueryPreciosNuevos()
                 };
 
                 foreach (var cmd in queries)
@@ -312,7 +312,7 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
 
                 foreach (Merlin_ListaPreciosdetalle precio in costo.Precios)
                 {
-                    InfoCambioPrecio infoPrecio = new InfoCambioPrecio(costo);
+                    InfoCambioPrecio infoPrecio = CrearInfoCambioPrecio(costo);
                     infoPrecio.PrecioActual = precio.NumValorFacturacion;
                     infoPrecio.PrecioSugerido = precio.PrecioSugerido;
                     infoPrecio.PorcentajeUtilidad = precio.NumPorcentajeUtilidad;

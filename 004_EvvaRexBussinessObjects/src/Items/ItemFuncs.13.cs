@@ -130,7 +130,7 @@ namespace EvvaRex.BussinessObjects.Items
                 {
                     // When a column check fails, the result is one row holding the column errors,
                     // and no data rows are read.
-                    var validacionColumnas = ValidarColumnasExcelConsignacion(excelPath);
+                    var validacionColumnas = ValidarColumnasImportarPrecios(excelPath);
                     if (validacionColumnas.TieneInconsistencias)
                     {
                         var error = new InformeImportarPrecios();
@@ -234,7 +234,7 @@ namespace EvvaRex.BussinessObjects.Items
                     foreach (var informe in preciosParaActualizar)
                     {
                         progreso.ActualizarProgreso(informe.DescripcionItem);
-                        await ActualizarPrecio(informe, dpCx);
+                        await _AutorizarCambioPrecio(informe, dpCx);
                         // The first row that fails rolls back every row saved before it, so the
                         // import is applied as a whole or not at all.
                         if (informe.EstadoValidar.TieneInconsistencias)

@@ -51,7 +51,7 @@ select
         // get an operation.
         var tipo1All = existentes.Where(x => x.IntIdTipoImpuesto.GetValueOrDefault() == 1).ToList();
         var impuestoTipo1 = tipo1All.FirstOrDefault();
-        var impuestoExcel = excelVacio ? null : await GetImpuestoPorNombreORefAsync(dpCx, raw);
+        var impuestoExcel = excelVacio ? null : await BuscarImpuestoAsync(dpCx, raw);
 
         // Si existen múltiples impuestos tipo IVA (1), se eliminan excepto el que coincide con Excel (si se envió impuesto)
         if (tipo1All.Count > 1)
