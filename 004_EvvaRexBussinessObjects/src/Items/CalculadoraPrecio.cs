@@ -101,5 +101,31 @@ namespace EvvaRex.BussinessObjects.Items
 
             }
         }
+
+        /// <summary>Price being edited for one list.</summary>
+        public decimal NuevoPrecio { get; set; }
+
+        /// <summary>Profit rate (percent, on the sale price) of NuevoPrecio over the latest cost.</summary>
+        public decimal PorcentajeUtilidadActual { get; set; }
+
+        decimal CostoActual => Item?.UltimoCosto?.NumCostoUltimo ?? 0;
+
+        /// <summary>
+        /// Rate from the price, as CalcularPrecioSugeridoAsync takes it: cost 80 and price 100
+        /// give 20; a zero price gives 0.
+        /// </summary>
+        public void CalculateUtilidadPercentage()
+        {
+            PorcentajeUtilidadActual = NuevoPrecio == 0 ? 0 : Math.Round(ItemFuncs.CalcularMargenSobrePrecio(CostoActual, NuevoPrecio) * 100, 2);
+        }
+
+        /// <summary>
+        /// Price from the rate: cost / (1 - rate/100), so cost 80 at 20 gives 100; at 99 and
+        /// above the price is 0, as in CalcularPrecioSugeridoAsync.
+        /// </summary>
+        public void CalcularNuevoPrecio()
+        {
+            NuevoPrecio = PorcentajeUtilidadActual < 99 ? CostoActual / (1 - PorcentajeUtilidadActual / 100) : 0;
+        }
     }
 }

@@ -289,6 +289,19 @@ namespace EvvaRex.BussinessObjects.Items
                     }
                 }
                 return calculadora;
+                // An item without a cost record starts from its standard cost.
+                Task<Merlin_ConceptosFacturacion_Costos> CrearNuevoUltimoCostoAsync()
+                {
+                    return Task.FromResult(new Merlin_ConceptosFacturacion_Costos { NumIdConcepto = item.NumIdConcepto, NumCostoUltimo = item.NumValorCostoEstandar });
+                }
+                // The item's prices for the manual calculation, each with its list's profit rate.
+                async Task<List<Merlin_ListaPreciosdetalle>> ReadPreciosYTasaUtilidadAsync()
+                {
+                    var precios = await GetPreciosActualesByItemAsync(item.NumIdConcepto, dpCx, true);
+                    foreach (var precio in precios)
+                        await SetTasaUtilidadAsync(precio, dpCx);
+                    return precios;
+                }
                 // These local handlers close over calculadora, item and actualizandoPrecio. They
                 // are attached only when makeItValidable is true.
                 void Item_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
