@@ -36,7 +36,7 @@ namespace EvvaRex.BussinessObjects.Items
                 vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.Item && idItem == 0, Errors.ITEMS_SeRequiereUnItem);
                 // This rule queries the database every time it runs, even when the mode is
                 // different, because the await is evaluated before the mode test is applied.
-                vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.SoloPreciosActualizados && (await GetPreciosActualizadosParaEtiquetasEstanteriaAsync(idListaPrecios)).Count == 0, Errors.PRECIOS_NoHayPreciosNuevos);
+                vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.SoloPreciosActualizados && (await GetPreciosActualizadosParaEtiquetasEstanteriaAsync(idListaPrecios, dpCx)).Count == 0, Errors.PRECIOS_NoHayPreciosNuevos);
                 vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.Grupo && grupo == 0, Errors.ITEMS_DebesIndicarElGrupo);
                 vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.PorFecha && fechaIni > fechaFin, Errors.GENERAL_FechaInicialMayorQueFechaFinal);
                 // Accepts comma-separated digits such as "12,7,301". Empty entries such as "12,,7"
@@ -354,6 +354,26 @@ namespace EvvaRex.BussinessObjects.Items
                 await GuardarNuevoCosto();
                 await ConfirmarCambioDePrecioAsync(calculadora.Item.UltimoCosto, context);
                 await GuardarNuevoCostoActualItem();
+
+                // The item's cost row takes the edited cost, dated now, with the cost it replaces
+                // and its prices pending until ConfirmarCambioDePrecioAsync marks them.
+                async Task GuardarNuevoCosto()
+                {
+                    var costo = calculadora.Item.UltimoCosto;
+                    costo.NumIdConcepto = calculadora.Item.NumIdConcepto;
+                    costo.NumCostoAnteriorUltimo = calculadora.CostoAnterior;
+                    costo.DatFechaCosto = await DataRepository.SrvFuncs.NowOnServerAsync(dpCx);
+                    costo.PrecioActualizado = false;
+                    if (await dpCx.ExistsAsync<Merlin_ConceptosFacturacion_Costos>(costo.NumIdConcepto))
+                        await dpCx.UpdateAsync(costo);
+                    else
+                        await dpCx.InsertAsync(costo);
+                }
+                // The item keeps the edited cost as its standard cost.
+                async Task GuardarNuevoCostoActualItem()
+                {
+                    await dpCx.UpdateAsync(calculadora.Item, calculadora.Item.GetMemberNames(g => g.NumValorCostoEstandar));
+                }
             }
 
         }

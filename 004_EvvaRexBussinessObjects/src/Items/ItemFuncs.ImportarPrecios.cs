@@ -1,4 +1,7 @@
+using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
+using EvvaRex.Modelos.Shared.Transaccional;
+using System.Linq;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Items;
@@ -20,6 +23,55 @@ namespace EvvaRex.BussinessObjects.Items
         public static bool CancelarImport { get; set; }
         public static int ItemsActualizados { get; set; }
         public static string ModeloImportPrecios { get; set; }
+
+        /// <summary>
+        /// Active prices of the list for the items whose shelf label is still to be printed
+        /// (Merlin_ConceptosFacturacion_Costos.EtiquetaPreciosPorImprimir, cleared by
+        /// MarcarPreciosEstanteriaComoImpresosAsync).
+        /// </summary>
+        public static async Task<List<Merlin_ListaPreciosdetalle>> GetPreciosActualizadosParaEtiquetasEstanteriaAsync(int idLista, DapperContext context)
+        {
+            using (var dpCx = context.Clone())
+            {
+                var cmd = @"select P.* from Merlin_ListaPreciosdetalle as P
+    inner join merlin_ListaPreciosDetalle_Activa as Lpa on P.NumIdPrecio = Lpa.NumIdPrecio
+    inner join Merlin_ConceptosFacturacion_Costos as C on C.NumIdConcepto = P.NumIdConcepto
+    where Lpa.IntIdLista = @idLista and C.EtiquetaPreciosPorImprimir = 1";
+                return (await dpCx.QueryAsync<Merlin_ListaPreciosdetalle>(cmd, new { idLista })).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The price calculator works on the item's standard cost: when it (or the latest cost)
+        /// changes, the latest cost is brought to it and every list's suggested price is
+        /// recomputed (AjustarCostoEstandarAsync).
+        /// </summary>
+        static async void CalcularTarifaImpuestoItem(CalculadoraPrecio calculadora)
+        {
+            await calculadora.AjustarCostoEstandarAsync(calculadora.Item.NumValorCostoEstandar);
+        }
+
+        /// <summary>
+        /// With "PreciosComoPrecioNuevo" an edited price is kept as a new row, active from now,
+        /// and the earlier row stays as history.
+        /// </summary>
+        static async Task Precio(DapperContext context, Merlin_ListaPreciosdetalle precio)
+        {
+            var ahora = await context.NowOnServerAsync();
+            precio.NumIdPrecio = 0;
+            precio.DatFechaActivacion = ahora;
+            precio.DatFechacrea = ahora;
+            precio.StrUsuariocrea = context.UserName;
+        }
+
+        /// <summary>
+        /// Otherwise the price row is rewritten in place, stamped with who changed it and when.
+        /// </summary>
+        static async Task PrecioAnterior(DapperContext context, Merlin_ListaPreciosdetalle precio)
+        {
+            precio.DatFechaModifica = await context.NowOnServerAsync();
+            precio.StrusuarioModifica = context.UserName;
+        }
 
         /// <summary>
         /// The row's item, found by its barcode or, without one, by its id.
