@@ -39,6 +39,18 @@ namespace EvvaRex.BussinessObjects
         }
 
         /// <summary>
+        /// Stores entity.Images as the entity's ImageSet: purpose, name, size and stored file of
+        /// each image; the Base64 copies are not kept in the set.
+        /// </summary>
+        public static async Task SaveImageInfo(ICaptureImages entity, DapperContext context)
+        {
+            entity.ImageSet = JsonConvert.SerializeObject((entity.Images ?? new ObservableCollection<ImageInfo>())
+                .Select(i => new { i.Proposito, i.Name, i.FileId, i.Width, i.Height }));
+            using (var dpCx = Cx.Clone(context))
+                await dpCx.UpdateAsync(entity, new System.Collections.Generic.List<string> { nameof(ICaptureImages.ImageSet) }, alias: entity.GetType());
+        }
+
+        /// <summary>
         /// Stored picture of the given purpose as Base64, or null when the entity has none.
         /// </summary>
         public static async Task<string> GetItemAppImageBase64(ICaptureImages entity, ImagenesEstandar proposito, DapperContext context)

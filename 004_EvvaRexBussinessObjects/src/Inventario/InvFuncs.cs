@@ -175,7 +175,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                 // selected line is posted, so a failure partway leaves both unset.
                 inv.Header.BitEstadoAjustado = true;
                 inv.Documento.Header.StrEstado = "F";
-                await EngineFuncs.UpdateDocument(inv.Documento, context, RegisterToHistory: true);
+                await EngineFuncs.SaveProgramaticDocument(inv.Documento, false);
             }
             else
             {
@@ -383,9 +383,9 @@ namespace EvvaRex.BussinessObjects.Inventario
                 filtro.NombreMarca,
                 filtro.Bodega?.IntIdBodega,
                 filtro.FiltroItems.Item?.NumIdConcepto,
-                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdConcepto,
-                NumIdLinea = filtro.FiltroItems.Linea?.NumIdConcepto,
-                NumIdClase = filtro.FiltroItems.Clase?.NumIdConcepto,
+                NumIdGrupo = filtro.FiltroItems.Grupo?.NumIdGrupoProducto,
+                NumIdLinea = filtro.FiltroItems.Linea?.NumIdLineaProducto,
+                NumIdClase = filtro.FiltroItems.Clase?.NumIdClaseProducto,
                 filtro.FiltroItems.Impuesto?.NumIdImpuestoVenta,
             };
             var res = 

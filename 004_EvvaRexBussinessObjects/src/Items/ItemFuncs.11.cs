@@ -296,7 +296,7 @@ namespace EvvaRex.BussinessObjects.Items
                 return item;
 
 
-            return await CreateNewItem(grupo, infoBase, context);
+            return await ItemImport(grupo, infoBase, context);
         }
 
         private static async Task GetUnidadesDeMedida(DapperContext context)
@@ -339,9 +339,9 @@ namespace EvvaRex.BussinessObjects.Items
             {                               
                 // Classes are matched only against those created or loaded during this import, by
                 // exact code.
-                var clase = Clases.Where(x => x.StrCodigo == info.Clase).FirstOrDefault();
+                var clase = Clases.Where(x => x.StrDescripcion == info.Clase).FirstOrDefault();
                 if(clase == null)
-                    clase = await CreateNewClase(info, context);
+                    clase = await ItemClassImport(info, context);
                 
                 return clase;
             }
@@ -355,9 +355,9 @@ namespace EvvaRex.BussinessObjects.Items
                 // A null collection is replaced with an empty one so the lookup, and the new line
                 // added by creation, have somewhere to go.
                 clase.Merlin_ConceptosFacturacion_Lineas = clase.Merlin_ConceptosFacturacion_Lineas ?? new ObservableCollection<Merlin_ConceptosFacturacion_Lineas>();
-                var linea = clase.Merlin_ConceptosFacturacion_Lineas.Where(x => x.StrCodigo == info.Linea).FirstOrDefault();
+                var linea = clase.Merlin_ConceptosFacturacion_Lineas.Where(x => x.StrDescripcion == info.Linea).FirstOrDefault();
                 if (linea == null)
-                    linea = await CreateNewLinea(clase, info, context);
+                    linea = await GetOrCreateLineaProducto(info, context, clase);
                
                 return linea;
             }
@@ -371,9 +371,9 @@ namespace EvvaRex.BussinessObjects.Items
                 // Same as for lines: a null group collection becomes empty before searching by
                 // exact code.
                 linea.Merlin_ConceptosFacturacion_Grupos = linea.Merlin_ConceptosFacturacion_Grupos ?? new ObservableCollection<Merlin_ConceptosFacturacion_Grupos>();
-                var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrCodigo == info.Grupo).FirstOrDefault();
+                var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrDescripcion == info.Grupo).FirstOrDefault();
                 if (grupo == null)
-                    grupo = await CreateNewGrupo(linea, info, context);
+                    grupo = await GetOrCreateGrupoProducto(info, context, linea);
                 return grupo;
             }
        }
