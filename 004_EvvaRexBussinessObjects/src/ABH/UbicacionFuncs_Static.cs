@@ -269,7 +269,7 @@ namespace EvvaRex.BussinessObjects.ABH
                 RecargoHospedaje itemRecargo = await Cache.GetParmAsync<bool>("BitCobroRecargosCheckOut", dpCx) == true ?
                     await CalcularRecargo(ubicacion.EvvaRex_Hotel_RegistroHuesped, OperacionesHotel.CheckOut, dpCx) :
                     new RecargoHospedaje() { Cantidad = 0 };
-                return await DoCheckOutByUbicacion(ubicacion, movCaja, itemRecargo, pendientesFacturar, dpCx);
+                return await LiberarHabitacion(ubicacion, pendientesFacturar, itemRecargo, movCaja, idUbicacion, dpCx);
             }
         }
         public static async Task<RecargoHospedaje> CalcularRecargo(EvvaRex_Hotel_RegistroHuesped registro, OperacionesHotel operacion,
@@ -305,17 +305,17 @@ namespace EvvaRex.BussinessObjects.ABH
                                                         { CheckInFecha = registro.CheckInFecha, IntIdHabitacion = registro.IntIdHabitacion }))?.FirstOrDefault()?.IdRegistroHuesped ?? 0;
                     registro.EvvaRex_Hotel_RegistroHuesped_Detalle = new ObservableCollection<EvvaRex_Hotel_RegistroHuesped_Detalle>
                                                         (await dpCx.GetAllAsync(new EvvaRex_Hotel_RegistroHuesped_Detalle { IdRegsitroHuesped = registro.IdRegistroHuesped}));
-                    infoItemParaRecargo = await GetItemParaRecargo(registro);
+                    infoItemParaRecargo = await GetItemParaRecargo(registro, dpCx);
                     // With no check-out date given, server time is used, so the elapsed time does
                     // not depend on the client clock.
-                    registro.DatefCheckOut = fechaCheckOut ?? await SrvFuncs.NowOnServerAsync(dpCx);
+                    registro.CheckOutFecha = fechaCheckOut ?? await SrvFuncs.NowOnServerAsync(dpCx);
                     double tiempoRecargo = await CalcularTiempoExcedido(
                                 registro, infoItemParaRecargo.NumLimiteCortesiaConsultaSalida, dpCx);
                     // Units are set only for positive excess time; otherwise the item keeps its
                     // quantity of 0.
                     if (tiempoRecargo > 0)
                     {
-                        itemHospedaje.Unidades = GetTiemposporItemRecargo(tiempoRecargo, infoItemParaRecargo);
+                        itemHospedaje.Cantidad = GetTiemposporItemRecargo(tiempoRecargo, infoItemParaRecargo);
                         await ObtenerItemHospedaje(infoItemParaRecargo, itemHospedaje, dpCx);
                     }
                 }
@@ -450,7 +450,7 @@ namespace EvvaRex.BussinessObjects.ABH
         public static async Task<Merlin_BR_Mesas> GetIdUbicacionPersonal(decimal idTercero, TipoUbicacion tipo, DapperContext context)
         {
             string tipoTexto = tipo == TipoUbicacion.Buzon ? "D" : "P";
-            var grupo = await GetTipoPersonalConsumo(dpCx => {}, tipoTexto, context);
+            var grupo = await GetUbicacionParam(tipo, context, tipoTexto, ConstantesABH.IdUbicacionesPersonales + Convert.ToInt32(idTercero), idTercero);
 
             // The personal location id is the base constant plus the third party id. For example,
             // a base of 100000 and third party 25 give location 100025.
