@@ -374,7 +374,7 @@ namespace EvvaRex.BussinessObjects.ABH
 
         public async static Task<bool> IsHabitacionAbiertaAsync(int idUbicacion, DapperContext dpCx)
         {
-            return await dpCx.Select<Merlin_BR_Mesas>().Where(x => x.IntIdUbicacion == idUbicacion).AnyAsync();
+            return await dpCx.Select<Merlin_BR_Mesas>().Where(x => x.IntIdUbicacion == idUbicacion).FirstOrDefaultAsync() != null;
         }
 
         /// <summary>

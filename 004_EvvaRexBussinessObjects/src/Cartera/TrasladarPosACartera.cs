@@ -9,6 +9,7 @@ using DapperExtensions;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
+using ItemFacturacion = EvvaRex.BussinessObjects.DataRepository.ItemFacturacion;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;

@@ -296,7 +296,7 @@ namespace EvvaRex.BussinessObjects.Items
                 return item;
 
 
-            return await CreateNewItem(grupo, infoBase, context);
+            return await ItemImport(grupo, infoBase, context);
         }
 
         private static async Task GetUnidadesDeMedida(DapperContext context)
@@ -341,7 +341,7 @@ namespace EvvaRex.BussinessObjects.Items
                 // exact code.
                 var clase = Clases.Where(x => x.StrCodigoClase == info.Clase).FirstOrDefault();
                 if(clase == null)
-                    clase = await CreateNewClase(info, context);
+                    clase = await ItemClassImport(info, context);
                 
                 return clase;
             }
@@ -357,7 +357,7 @@ namespace EvvaRex.BussinessObjects.Items
                 clase.Merlin_ConceptosFacturacion_Lineas = clase.Merlin_ConceptosFacturacion_Lineas ?? new ObservableCollection<Merlin_ConceptosFacturacion_Lineas>();
                 var linea = clase.Merlin_ConceptosFacturacion_Lineas.Where(x => x.StrCodigoLinea == info.Linea).FirstOrDefault();
                 if (linea == null)
-                    linea = await CreateNewLinea(clase, info, context);
+                    linea = await GetOrCreateLineaProducto(info, context, clase);
                
                 return linea;
             }
@@ -373,7 +373,7 @@ namespace EvvaRex.BussinessObjects.Items
                 linea.Merlin_ConceptosFacturacion_Grupos = linea.Merlin_ConceptosFacturacion_Grupos ?? new ObservableCollection<Merlin_ConceptosFacturacion_Grupos>();
                 var grupo = linea.Merlin_ConceptosFacturacion_Grupos.Where(x => x.StrCodigoGrupo == info.Grupo).FirstOrDefault();
                 if (grupo == null)
-                    grupo = await CreateNewGrupo(linea, info, context);
+                    grupo = await GetOrCreateGrupoProducto(info, context, linea);
                 return grupo;
             }
        }
