@@ -84,12 +84,6 @@ namespace EvvaRex.Modelos.Shared.Extensions
         public static bool IsZeroOrNull(this short? number) => number == null || number == 0;
         public static bool IsZeroOrNull(this long? number) => number == null || number == 0;
 
-        /// <summary>
-        /// Writes the digits of numero after those of prefijo: 3 and 1234 give 31234.
-        /// </summary>
-        public static decimal Combine(int prefijo, decimal numero) =>
-            decimal.Parse(prefijo.ToString(CultureInfo.InvariantCulture) + decimal.Truncate(numero).ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
-
         public static string TransformToSqlStringNumber(this decimal? number, int decimalPlaces = 3) { return TransformToSqlStringNumber(number.Value, decimalPlaces); }
         public static string TransformToSqlStringNumber(this decimal number, int decimalPlaces = 3)
         {
