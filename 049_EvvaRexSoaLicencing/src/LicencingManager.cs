@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using EvvaRex.Apps.Modelos.Base;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Soa.Models.Server;
 using System;
 using System.Data.Entity;
@@ -10,6 +10,9 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Recursos.Lenguaje;
 using System.Text;
 using EvvaRex.Tools;
+using EvvaRex_SoaCustomer = EvvaRex.Soa.Models.Server.EvvaRex_SoaCustomer;
+using EvvaRex_SoaEndPoints = EvvaRex.Soa.Models.Server.EvvaRex_SoaEndPoints;
+using ConfiguracionApp = EvvaRex.Modelos.Shared.Base.PConfiguracionApp;
 
 namespace EvvaRex.Soa.Licencing
 {

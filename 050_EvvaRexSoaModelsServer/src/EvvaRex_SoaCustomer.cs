@@ -1,6 +1,6 @@
 namespace EvvaRex.Soa.Models.Server
 {
-    using EvvaRex.Apps.Modelos.Base;
+    using EvvaRex.Modelos.Shared.Base;
     using System.Collections.Generic;
     
     /// <summary>

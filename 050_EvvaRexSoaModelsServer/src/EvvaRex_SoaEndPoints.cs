@@ -1,4 +1,4 @@
-using EvvaRex.Apps.Modelos.Base;
+using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.Soa.Models.Server
 {

@@ -1,6 +1,6 @@
 namespace EvvaRex.Soa.Models.Server
 {
-    using EvvaRex.Apps.Modelos.Base;
+    using EvvaRex.Modelos.Shared.Base;
     /// <summary>
     /// Clase base para los resultados de operaciones realizadas en el servidor.
     /// </summary>

@@ -20,7 +20,7 @@ namespace EvvaRex.Modelos.Shared.Enums
             var grupos = Enum.GetNames(typeof(EvvaRexTagsGroups))
                 .Select(n => (Nombre: n, Corte: n.LastIndexOf('_')))
                 .Where(x => x.Corte > 0 && x.Nombre.Substring(x.Corte + 1).All(char.IsDigit))
-                .ToDictionary(x => x.Nombre.Substring(0, x.Corte), x => (int)Enum.Parse<EvvaRexTagsGroups>(x.Nombre));
+                .ToDictionary(x => x.Nombre.Substring(0, x.Corte), x => (int)Enum.Parse(typeof(EvvaRexTagsGroups), x.Nombre));
             int ubicaciones = (int)EvvaRexTagsGroups.UbicacionesMesasHabitacionesDocmicilios_5;
             Tags = typeof(Tags).GetNestedTypes()
                 .Where(t => grupos.ContainsKey(t.Name))

@@ -94,7 +94,10 @@ namespace EvvaRex.Modelos.Shared.Extensions
 
         public static bool IsBase64(this string text)
         {
-            return text != null && Convert.TryFromBase64String(text, new byte[text.Length], out _);
+            // Convert.FromBase64String, as .NET Framework (net48) has no TryFromBase64String
+            if (text == null) return false;
+            try { Convert.FromBase64String(text); return true; }
+            catch (FormatException) { return false; }
         }
 
         /// <summary>
