@@ -1,4 +1,3 @@
-using System.Runtime.Remoting.Contexts;
 using System.ServiceModel;
 using System.Threading.Tasks;
 
