@@ -310,6 +310,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                        new
                                        {
                                            ItemId = parms.ItemActivoFijo.NumIdConcepto,
+                                           IdItem = parms.ItemActivoFijo.NumIdConcepto,
                                            StartDate = parms.StartDate,
                                            EndDate = parms.EndDate
                                        })).ToList();
@@ -318,6 +319,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         public static async Task<List<Merlin_ConceptosFacturacion>> GetActivosConOcupacion(OcupacionRentaActivosParms parms, DapperContext context)
         {
+            string qryFin() => SqlOrdenItemsReservacion();
 
             var cmd = $@"
                 {qry()}
@@ -332,11 +334,53 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 StartDate = parms.StartDate,
                 EndDate = parms.EndDate,
                 IdTercero = parms.IdTercero,
+                p_DatFechaEntregaIni = parms.StartDate,
+                p_DatFechaRecogida = parms.EndDate,
+                NumIdContrato = parms.IdTercero,
             })).ToList();
+        }
+
+        /// <summary>Rental items of the reservations (the SELECT of the reservations query).</summary>
+        private static string qry() => SqlItemsReservacion();
+
+        /// <summary>Fills #DocumentosSeleccionados with the rental orders that overlap the window.</summary>
+        private static string qry(ref OcupacionRentaActivosParms parms)
+        {
+            var a = new DisponibilidadScope { parms = parms };
+            return SqlDocumentosSeleccionados(ref a);
+        }
+
+        /// <summary>Fills #Consolidado with the quantity still out per order and item (one asset when filtered).</summary>
+        private static string qry(ref OcupacionRentaActivosParms parms, bool incluirFiltroItem)
+        {
+            var a = new DisponibilidadScope { parms = parms, incluirFiltroItem = incluirFiltroItem };
+            return SqlConsolidado(ref a);
+        }
+
+        /// <summary>Overlap and third-party filter of the reservations query.</summary>
+        private static string qryBase(ref OcupacionRentaActivosParms parms)
+        {
+            var a = new FiltroReservaScope { parms = parms };
+            return SqlFiltroReservacion(ref a);
         }
 
         private static string GetQueryBaseOcupacion(OcupacionRentaActivosParms parms, bool incluirFiltroItem)
         {
+            // Occupancy rows: the quantity still out on each selected rental order and item, with
+            // its dates, third party and asset.
+            string qryFin() => @"select con.StrIdDocumento, enc.StrIdDocumentoFinal, ped.DatFechaEntrega, ped.DatFehaRecogida, 
+    con.NumIdConcepto, itm.StrDescripcionConcepto, itm.NumIdConceptoActivo, act.StrDescripcionConcepto as StrDescripcionConceptoActivo, 
+    enc.NumIdContrato, ter.StrNitUsuario, ter.StrNombreUsuario, ter.StrDireccion, ter.StrTelefono, ter.StrTeleFonoMoviltercero, 
+    enc.StrObservacionDocumento, con.NumCantidad 
+from #Consolidado as con 
+    inner join Merlin_MovimientoDocumentos_Pedidos_Enc as ped on ped.StrIdDocumento = con.StrIdDocumento 
+    inner join Merlin_MovimientoDocumentosFacturacion_Enc as enc on enc.StrIdDocumento = con.StrIdDocumento 
+    left outer join Merlin_Contratos as ter on ter.NumIdContrato = enc.NumIdContrato 
+    left outer join Merlin_ConceptosFacturacion as itm on itm.NumIdConcepto = con.NumIdConcepto 
+    left outer join Merlin_ConceptosFacturacion as act on act.NumIdConcepto = itm.NumIdConceptoActivo 
+where con.NumCantidad > 0 
+order by ped.DatFechaEntrega 
+";
             // The occupancy query is built by joining the opening part, the item-filtered body and
             // the closing part, one per line, in that order.
             return qry(ref parms) + "\n" + qry(ref parms, incluirFiltroItem) + "\n" + qryFin();

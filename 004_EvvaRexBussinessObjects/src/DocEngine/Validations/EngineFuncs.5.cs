@@ -53,7 +53,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 
                 // Finds the adjustment line already on the document, so repeated validation
                 // updates it instead of adding a second one.
-                var item = doc.Detail == null ? null : doc.Detail?.FirstOrDefault(x => x.IntIdItemProducto == idItemAjuste.Value);
+                var item = doc.Detail == null ? null : doc.Detail?.FirstOrDefault(x => x.NumIdConcepto == idItemAjuste.Value);
 
                 // Nothing is added when no adjustment item is configured or the module rejected
                 // the adjustment above.
@@ -73,7 +73,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     {
                         // An existing line is recalculated from its quantity rather than added
                         // again.
-                        await DetFuncs.UpdateItemAsync(doc, item.IntIdTransaccionDet, UpType.Quantity);
+                        await DetFuncs.UpdateItemAsync(doc, item.NumIdTransaccion, UpType.Quantity);
                     }
 
                 }

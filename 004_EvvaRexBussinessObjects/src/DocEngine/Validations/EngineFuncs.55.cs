@@ -122,7 +122,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         await engineDocument.Context.UpdateAsync(
                             movimiento,
                             movimiento.GetMemberNames(g => new { g.NumIdContrato }),
-                            detailAlias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
+                            alias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
                         );
                     }
 
@@ -322,7 +322,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Existing reservations are read from the whole document's detail, not just this line.
             var detalleActual = doc.Detail.GetAll<Merlin_Movimientos_Pedidos_DetalleReserva>();
             // The technical sheet rows are loaded for this line's transaction.
-            var datosFicha = await doc.Context.dpCx.GetListAsync<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>(
+            var datosFicha = await doc.Context.GetListAsync<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>(
                    new
                    {
                        transaccion = det.NumIdTransaccion

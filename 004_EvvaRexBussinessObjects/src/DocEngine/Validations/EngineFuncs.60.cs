@@ -1,4 +1,5 @@
 using Dapper;
+using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Modelos.Shared.Base;
@@ -494,6 +495,32 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     break;
             }
 
+        }
+
+        /// <summary>
+        /// Stored name of the tag group, read through the cache on the default context.
+        /// </summary>
+        private static string GetNombreGrupo(int idGrupoTag)
+        {
+            using (var dpCx = Cx.Default())
+                return Cache.Get<EvvaRex_GrupoTag>(idGrupoTag, dpCx)?.NombreGrupoTag;
+        }
+
+        /// <summary>
+        /// Column header of the tag group in the purchases sheet: the group's display name.
+        /// </summary>
+        private static string GetTagHeader(int idGrupoTag)
+        {
+            using (var dpCx = Cx.Default())
+                return Cache.Get<EvvaRex_GrupoTag>(idGrupoTag, dpCx)?.NombreGrupo;
+        }
+
+        /// <summary>
+        /// The name the item is searched and created with: the sheet's name without outer spaces.
+        /// </summary>
+        private static void BuildDetailContent(ImportComprasExcelDetail det)
+        {
+            det.NombreItemFinal = det.NombreItem?.Trim();
         }
     }
 }

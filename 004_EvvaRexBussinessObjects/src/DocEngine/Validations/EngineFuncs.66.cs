@@ -145,6 +145,35 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		}
 
 
+		/// <summary>
+		/// Rental periods by the period type of the item's rental unit (EvvaRex_TipoPeriodoAlquiler):
+		/// whole periods of MinutosTotales, plus one for a started period unless the pickup falls
+		/// within MinutosGraciaRecogida after the last whole period ends (with
+		/// TiempoGraciaEnDiaCalendarioSiguiente, after the start of the next calendar day). The
+		/// minimum is 1. Missing configuration or dates leave an error on vld and give 0.
+		/// </summary>
+		private static async Task<decimal> CalculoPeriodosAlquilerPorTipoAsync(IValidable vld, Merlin_ConceptosFacturacion itemAlquiler, DateTime? fechaInicial, DateTime? fechaFinal, DapperContext dpCx)
+		{
+			int idUm = itemAlquiler.IntIdUM_Alquiler ?? await Cache.GetParmAsync<int>("IntIdUmPeriodoAlquilerBase", dpCx);
+			var um = await Cache.GetAsync<Merlin_UnidadesDeMedida>(idUm, dpCx);
+			itemAlquiler.Merlin_UnidadesDeMedidaAlquiler = um;
+			vld.HandleError(um == null, Errors.RENTAACTIVOS_UMBaseAlquilerNoExiste);
+			var tipo = um == null ? null : await Cache.GetAsync<EvvaRex_TipoPeriodoAlquiler>(idUm, dpCx);
+			vld.EstadoValidar.HandleError(um != null && tipo == null, Errors.RENTAACTIVOS_UnidadDeMedidaSinConfigurar, new object[] { um?.StrDescripcion });
+			vld.HandleError(tipo == null || tipo.MinutosTotales <= 0 || !fechaInicial.HasValue || !fechaFinal.HasValue, Errors.RENTAACTIVOS_InconsistenciasPrevias);
+			if (vld.HasError(Errors.RENTAACTIVOS_InconsistenciasPrevias)) return 0;
+
+			decimal minutos = (decimal)(fechaFinal.Value - fechaInicial.Value).TotalMinutes;
+			decimal periodos = Math.Floor(minutos / tipo.MinutosTotales);
+			if (minutos > periodos * tipo.MinutosTotales)
+			{
+				DateTime finPeriodos = fechaInicial.Value.AddMinutes((double)(periodos * tipo.MinutosTotales));
+				DateTime limiteGracia = (tipo.TiempoGraciaEnDiaCalendarioSiguiente ? finPeriodos.Date.AddDays(1) : finPeriodos).AddMinutes((double)tipo.MinutosGraciaRecogida);
+				if (fechaFinal.Value > limiteGracia) periodos++;
+			}
+			return Math.Max(periodos, 1);
+		}
+
 		public static async Task GetOcupacionByItemAsync(TimeLineInfo info, decimal idItem, DapperContext context, OcupacionRentaActivosParms parms, DateTime startDate, DateTime endDate)
 		{
 

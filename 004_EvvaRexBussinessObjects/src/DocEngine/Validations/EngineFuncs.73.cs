@@ -1,10 +1,12 @@
 namespace EvvaRex.BussinessObjects.DocEngine.Validations;
 
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.ABH;
+using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared;
@@ -13,6 +15,7 @@ using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Pos;
 using EvvaRex.Modelos.Shared.Transaccional;
 using InfoPrefactura = EvvaRex.Modelos.Shared.Abh.InfoPrefactura;
@@ -202,5 +205,22 @@ public static partial class EngineFuncs
         }
 
         return resCheck;
+    }
+
+    /// <summary>
+    /// Documents the POS can close the payment with: the POS invoice when the station (or its site
+    /// or module) has a POS document type, the electronic invoice when the model or the station
+    /// names an electronic one.
+    /// </summary>
+    public static async Task<List<DocumentosPos>> GetDocumentosPosPermitidosPago(DocModel modelo, DapperContext context)
+    {
+        using var dpCx = Cx.Clone(context);
+        var estacion = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(context.MachineName, dpCx);
+        var permitidos = new List<DocumentosPos>();
+        if (!NumberExtensions.IsZeroOrNull(await GetIdDocumentoEstacionAsync(context, dpCx, Modules.POS, estacion?.IdSede)))
+            permitidos.Add(DocumentosPos.FacturaPos);
+        if (!NumberExtensions.IsZeroOrNull(modelo.IdTipoDocPosElectronico ?? await GetIdDocumentoEstacionAsync(context, dpCx, Modules.FacturacionElectronica, estacion?.IdSede)))
+            permitidos.Add(DocumentosPos.FacturaElectronica);
+        return permitidos;
     }
 }

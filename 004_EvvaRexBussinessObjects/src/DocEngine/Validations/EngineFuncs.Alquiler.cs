@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Demanda;
 using EvvaRex.Modelos.Shared.Enums;
@@ -98,6 +99,44 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             info.HandleError(info.CantidadLiquidar + info.CantidadLiquidadaAnterior > info.CantidadAlquilada,
                 Errors.RENTAACTIVOS_CantidadALiquidarExcedeCantidadLiquidada);
+        }
+
+        /// <summary>
+        /// The settlement lines show the rental item and its asset by name: an item the order's lines
+        /// brought without its description, and an asset not loaded yet, are read by id.
+        /// </summary>
+        static async Task TraerNombresItemsLiquidacion(string idPedido, InfoLiquidarAlquilerHeader info)
+        {
+            using var dpCx = Cx.Default();
+            foreach (var item in info.Detalle.Where(x => x.ItemAlquiler != null))
+            {
+                if (string.IsNullOrWhiteSpace(item.ItemAlquiler.StrDescripcionConcepto))
+                    item.ItemAlquiler = await ItemFuncs.GetItemAsync(item.ItemAlquiler.NumIdConcepto, dpCx);
+                if (item.ItemActivoFijo == null && item.ItemAlquiler.NumIdConceptoActivo.HasValue)
+                    item.ItemActivoFijo = await ItemFuncs.GetItemAsync(item.ItemAlquiler.NumIdConceptoActivo.Value, dpCx);
+            }
+        }
+
+        /// <summary>
+        /// Damages reported now plus those reported before cannot pass what was rented.
+        /// </summary>
+        static Task VldLiquidarAlquilerAsync(EngineDocument document, InfoLiquidarAlquiler info)
+        {
+            info.HandleError(info.CantidadAverias + info.CantidadAveriasAnterior > info.CantidadAlquilada,
+                Errors.RENTAACTIVOS_CantidadAveriasExcedeCantidadLiquidada);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// The whole order cannot be settled beyond what it rented: the line's error is also raised on the
+        /// header when any line of the settlement goes past its rented quantity.
+        /// </summary>
+        static Task ValidarPermitirLiquidarMasQueAlquiladoAsync(EngineDocument document, InfoLiquidarAlquiler info)
+        {
+            document.Header.EstadoValidar.HandleError(
+                document.InfoLiquidarAlquiler?.Detalle?.Any(x => x.CantidadLiquidar + x.CantidadLiquidadaAnterior > x.CantidadAlquilada) == true,
+                Errors.RENTAACTIVOS_CantidadALiquidarExcedeCantidadLiquidada);
+            return Task.CompletedTask;
         }
     }
 }

@@ -25,6 +25,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
+        /// Rentals: the rental document is settled later by its liquidation invoice, so what is paid now stays as
+        /// cash movements of the rental document itself (an advance of the customer).
+        /// </summary>
+        static Task Alquileres(EngineDocument doc, ObservableCollection<Merlin_MediosPago> movCaja, DapperContext context,
+            List<string> anticipos, bool modoAnticipo)
+            => GenerarMovimientoDeCaja(doc, movCaja, context, true);
+
+        /// <summary>
         /// Credit collection: what is paid at once is applied to the document's receivable (with any advances)
         /// through a treasury crossing document.
         /// </summary>
