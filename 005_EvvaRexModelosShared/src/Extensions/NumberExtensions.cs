@@ -82,6 +82,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
         public static bool IsNull(this decimal? number) => number == null;
         public static bool IsZeroOrNull(this int? number) => number == null || number == 0;
         public static bool IsZeroOrNull(this short? number) => number == null || number == 0;
+        public static bool IsZeroOrNull(this long? number) => number == null || number == 0;
 
         public static string TransformToSqlStringNumber(this decimal? number, int decimalPlaces = 3) { return TransformToSqlStringNumber(number.Value, decimalPlaces); }
         public static string TransformToSqlStringNumber(this decimal number, int decimalPlaces = 3)
@@ -108,5 +109,17 @@ namespace EvvaRex.Modelos.Shared.Extensions
         {
             return num.ToString("0.00", CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// Joins the digits of both numbers into one: 3 and 125 give 3125.
+        /// </summary>
+        public static decimal Combine(this int first, decimal second)
+        {
+            return decimal.Parse(first.ToString(CultureInfo.InvariantCulture) + Math.Truncate(second).ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        }
+
+        public static bool IsEqualTo(this decimal num, decimal other) => num == other;
+        public static bool IsNotEqualTo(this decimal num, decimal other) => num != other;
+        public static bool IsDifferentTo(this decimal num, decimal other) => num != other;
     }
 }

@@ -239,13 +239,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // delivery to pickup.
             var inventario = noDisponibles.Select(x => new TimeLineItem("red")
             {
-                Inventario = info.InventarioInfo.Name,
+                Name = info.InventarioInfo.Name,
                 TimeSegments = new List<TimeRecord?>
                 {
                     new TimeRecord
                     {
-                        Descripcion = x.NomTercero,
-                        StartDate = x.DatFechaEntrega!.Value,
+                        Descripcion = x.StrNombreUsuario,
+                        StartDate = x.DatFechaEntrega,
                         EndDate = x.DatFehaRecogida!.Value,
                     }
                 },
@@ -258,14 +258,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 // An asset that already has a row is skipped, so each asset shows up in only one
                 // row.
-                if (inventario.Any(x => x.Inventario == intervalo.StrDocIdentificacionactivo))
+                if (inventario.Any(x => x.Name == intervalo.StrDocIdentificacionactivo))
                     continue;
 
                 // Each other occupied asset becomes a blue row whose segment spans the requested
                 // window and is labelled with the client name.
                 inventario = inventario.Union(new[] { new TimeLineItem("blue")
                 {
-                    Inventario = intervalo.StrDocIdentificacionactivo,
+                    Name = intervalo.StrDocIdentificacionactivo,
                     StartDate = intervalo.DatFechaIni!.Value,
                     EndDate = intervalo.DatFechaFin!.Value,
                     TimeSegments = new List<TimeRecord?>
@@ -283,8 +283,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Rows without an asset label fall back to the item's description so that every row
             // has a name.
             info.Events = new AsyncObservableCollection<TimeLineItem>(inventario.Select(x => {
-                if(string.IsNullOrEmpty(x.Inventario))
-                    x.Inventario = info.InventarioInfo.Name;
+                if(string.IsNullOrEmpty(x.Name))
+                    x.Name = info.InventarioInfo.Name;
                 return x;
             }));
 
