@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.BussinessObjects.ReportsBO;
 using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Printing.FastReport;
@@ -26,11 +27,16 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             => LoadDocument(idDoc, ModoProcesamiento.Editar, context);
 
         /// <summary>
-        /// DIAN operation type of the invoice (tag group FACE_TipoOperacionFactura): code "09" (AIU) when the
-        /// document shows AIU, else "10" (standard). A code with no tag leaves the document untagged.
+        /// DIAN operation type of a saved invoice (tag group FACE_TipoOperacionFactura): code "09" (AIU) when the
+        /// document shows AIU; otherwise "10" (standard) when no type is chosen yet, a chosen one being kept.
+        /// A code with no tag leaves the document untagged.
         /// </summary>
         public static async Task AsignarTipoOperacionInvoice(EngineDocument doc)
         {
+            if (doc.Header.StrIdDocumento.IsNullOrEmptyOrWhiteSpace())
+                return;
+            if (!doc.MostrarAIU && await doc.Header.IsGroupTagged(EvvaRexTagsGroups.FACETipoOperacionFactura_33, doc.Context))
+                return;
             var tag = await EvvaRexTagsGroups.FACE_TipoOperacionFactura.GetTagByCodeAsync(doc.MostrarAIU ? "09" : "10", doc.Context);
             if (tag != null)
                 await doc.Header.SetTag(EvvaRexTagsGroups.FACE_TipoOperacionFactura, (EvvaRexTags)tag.IdTag, doc.Context);
