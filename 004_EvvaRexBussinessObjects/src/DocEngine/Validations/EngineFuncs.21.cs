@@ -1,4 +1,5 @@
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
@@ -272,6 +273,22 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
 
+
+        /// <summary>
+        /// "Revisar cambio de precio": on a saved purchase, when the company suggests price changes on
+        /// purchases (BitSugerirCambioPrecioCompras), asks for the review of the price changes that the
+        /// new costs left pending.
+        /// </summary>
+        public static async Task<DelegateCommandBase> RevisarCambioDePrecioCommand(EngineDocument doc)
+        {
+            if (await DocEsDummieAsync(doc) || !await CacheInfo.Cache.GetParmAsync<bool>("BitSugerirCambioPrecioCompras", doc.Context))
+                return null;
+            var cmd = new DelegateCommandBase(async p => await ApiFuncs.RevisarCambioPreciosPendientes((IValidable)doc.Header), p => true);
+            cmd.Caption = "Revisar Cambio de Precio";
+            cmd.ImageSource = "/EvvaRex.Recursos.Imagenes;component/Resources/Tag-03.png";
+            cmd.Index = 9;
+            return cmd;
+        }
 
         public static EngineDocDefinition GetDocDefinitionFacturaCompra()
         {

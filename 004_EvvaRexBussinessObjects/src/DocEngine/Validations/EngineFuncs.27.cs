@@ -228,6 +228,36 @@ public static partial class EngineFuncs
         await doc.EnableAllEventsAsync();
     }
 
+    /// <summary>
+    /// Each line of the guide must name the remission it carries, and that remission must exist; a
+    /// line's error is shown on the header too.
+    /// </summary>
+    static async Task ValidarModeloGuiaDetalleAsync(EngineDocument doc)
+    {
+        foreach (Merlin_Movimientos_GuiaTpte item in doc.DetailGuiaEmpaque)
+        {
+            item.EstadoValidar.RemoveError(Errors.LOGISTICA_DetalleGuiaNoEsValido);
+            bool sinRemision = item.StrIdDocumentoRemision.IsNullOrEmptyOrWhiteSpace()
+                || (item.Merlin_MovimientoDocumentosFacturacion_Remision ??= await GetDocHeaderByIdAsync(item.StrIdDocumentoRemision, doc.Context)) == null;
+            item.EstadoValidar.HandleError(sinRemision, Errors.LOGISTICA_DetalleGuiaNoEsValido, [nameof(item.StrIdDocumentoRemision)]);
+            doc.Header.EstadoValidar.JoinSimple(item);
+        }
+    }
+
+    /// <summary>
+    /// The export declaration is made in the foreign currency: each line's value in the transaction
+    /// currency is its local value over the document's exchange rate (documents in local currency,
+    /// rate 1 or less, are left as they are).
+    /// </summary>
+    static void AjustarValoresDeclaracionExportacion(EngineDocument doc)
+    {
+        if (doc.Header.NumValorTrm <= decimal.One)
+            return;
+        foreach (var det in doc.Detail)
+            det.NumValorMonedaTrans = det.NumValor / doc.Header.NumValorTrm;
+        doc.AddToRefreshAndUpdateDetailList(nameof(IDetalleMovimiento.NumValorMonedaTrans));
+    }
+
     public static async Task ConfirmarGuiaAsync(EngineDocument doc)
     {
         using (DapperContext dpCx = doc.Context.Clone())
@@ -474,6 +504,18 @@ public static partial class EngineFuncs
         infoCalculo.ImpuestoIncluidoEnElPrecio = ImpuestoIncluidoEnElPrecio(doc, infoCalculo, doc.TipoImpuestoPorcentaje, infoCalculo.Detalle.NumPorcentajeImpoconsumo ?? 0, doc.TipoImpoconsumo);
         return infoCalculo;
     }
+
+    /// <summary>
+    /// Whether the line's price carries its taxes: purchases follow the supplier's invoice
+    /// (BitProveedorFacturaImpuestosIncluidos), sales the line's price-list entry
+    /// (BitImpuestosIncluidos). The kinds of the percentage and consumption taxes and the consumption
+    /// rate of the line are those the price covers; a price holds all of them or none.
+    /// </summary>
+    private static bool ImpuestoIncluidoEnElPrecio<TPorcentaje, TImpoconsumo>(EngineDocument doc, InfoCalculoImpuesto info,
+        TPorcentaje tipoImpuestoPorcentaje, decimal porcentajeImpoconsumo, TImpoconsumo tipoImpoconsumo)
+        => info.Modo == ModoCalculoImpuesto.Compras
+            ? doc.Header.BitProveedorFacturaImpuestosIncluidos
+            : info.Detalle.Merlin_ListaPreciosdetalle?.BitImpuestosIncluidos == true;
 
     private async static Task ProcesarImpuesto(InfoCalculoImpuesto infoCalculo)
     {

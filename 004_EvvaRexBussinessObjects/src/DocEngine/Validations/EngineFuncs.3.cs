@@ -572,6 +572,20 @@ public static partial class EngineFuncs
 
         if (!oldINPC_LockState)
             UnLockInpc(doc);
+
+        // The new number must lie within the type's range (a maximum of 0 sets none) and, for a type
+        // under a DIAN resolution, within the resolution's last number.
+        Task DefinirCondicionesDeCurrentId()
+        {
+            var actual = tipoDocumento.NumConsecutivoActual;
+            doc.Header.EstadoValidar.HandleError(actual < tipoDocumento.NumConsecutivoInicial
+                || (tipoDocumento.NumConsecutivoMaximo > decimal.Zero && actual > tipoDocumento.NumConsecutivoMaximo),
+                Errors.DOCUMENTO_ConsecutivoActualErroneo);
+            doc.Header.EstadoValidar.HandleError(tipoDocumento.BitRequiereResolucion
+                && tipoDocumento.NumConsecutivoFinalresolucion.HasValue && actual > tipoDocumento.NumConsecutivoFinalresolucion.Value,
+                Errors.DOCUMENTOS_ResolucionObsoletaPorConsecutivo, new object[] { tipoDocumento.StrResolucion });
+            return Task.CompletedTask;
+        }
     }
 
     public static async Task ConfirmarDocumento(EngineDocument doc, bool dontPrint = false)

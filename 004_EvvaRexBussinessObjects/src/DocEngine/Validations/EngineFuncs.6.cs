@@ -109,6 +109,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
+        /// <summary>
+        /// A restaurant/lodging invoice (the ABH invoice definition) of the given document type. With a
+        /// model, its third party, table and logistics decide it (CreateDocEngine); with none, the
+        /// definition's defaults stand. aplicarPreferencias applies the user's preferences at once;
+        /// callers that change the document first apply them themselves.
+        /// </summary>
+        private async static Task<EngineDocument> CreateDocument(int idTipoDocumento, LogisticaABH logistica, DapperContext context, DocModel model, bool aplicarPreferencias)
+        {
+            EngineDocument doc;
+            if (model != null)
+                doc = await CreateDocEngine(idTipoDocumento, 0, new InfoUbicacion(), logistica, context, model);
+            else
+            {
+                var def = GetDocDefinitionFacturaABH();
+                def.Config.Credentials = context.GetCredentials();
+                def.Config.IdTipoDocumento = idTipoDocumento;
+                doc = await CreateDocument(def.Config, context);
+            }
+            if (aplicarPreferencias)
+                await doc.PreferencesChanges();
+            return doc;
+        }
+
         private async static Task<EngineDocument> GetBaseFacturaAHB(DocModel model, LogisticaABH logistica, DapperContext context)
         {   
             // Create factura

@@ -456,14 +456,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 await context.UpdateAsync(data);
                 
             }
-            var tags = await context.Select<EvvaRex_GrupoTag>().Where(x => x.NumModuloAsociado == (int)Modules.COMPRAS && x.IntestadoTag > 0 && x.NumGrupoControl == 4).AsListAsync();
+            var tags = await context.Select<EvvaRex_GrupoTag>().Where(x => x.NumModuloAsociado == (int)Modules.COMPRAS && x.IntestadoTag > 0 && x.NumGrupoControl == 4).ToListAsync();
             
             
 
             int count = 0;
             foreach (var tag in tags)
             {
-                var validacionTags=await context.Select<EvvaRex_ItemsControlTag>().Where(x=>x.NumGrupoTag==tag.IdGrupoTag).AsListAsync();
+                var validacionTags=await context.Select<EvvaRex_ItemsControlTag>().Where(x=>x.NumGrupoTag==tag.IdGrupoTag).ToListAsync();
                 var val= validacionTags.Where(x=>!string.IsNullOrWhiteSpace(x.NumValorTag)).ToList();
                 if (val.Count>0)
                     count++;
