@@ -517,6 +517,15 @@ public static partial class EngineFuncs
             ? doc.Header.BitProveedorFacturaImpuestosIncluidos
             : info.Detalle.Merlin_ListaPreciosdetalle?.BitImpuestosIncluidos == true;
 
+    private partial class InfoCalculoImpuesto
+    {
+        /// <summary>The line's value on its billable quantity (gifts left out).</summary>
+        public decimal ValorFacturable => ValorBaseOriginal;
+
+        /// <summary>The value of the gifted units at the line's typed price; null when the line has no price.</summary>
+        public decimal? ValorObsequio => Detalle.NumValorFacturacionDigitado * Detalle.NumCantidadObsequio * (Detalle.NumCantidadPeriodosAlquiler ?? decimal.One);
+    }
+
     private async static Task ProcesarImpuesto(InfoCalculoImpuesto infoCalculo)
     {
         // Percentage, consumption and withholding taxes share one routine, as do both fixed-value

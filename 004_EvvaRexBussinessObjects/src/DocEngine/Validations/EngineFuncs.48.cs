@@ -59,7 +59,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// Per-line working state for one tax calculation, carrying the original and adjusted
         /// bases, discount, quantities and mode for a single tax applied to a single detail line.
         /// </summary>
-        private class InfoCalculoImpuesto
+        private partial class InfoCalculoImpuesto
         {
             public EngineDocument Document { get; set; }
             public IDetalleMovimiento Detalle { get; set; }
