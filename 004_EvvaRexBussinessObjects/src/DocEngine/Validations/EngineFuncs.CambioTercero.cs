@@ -23,7 +23,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             => !doc.Header.StrIdDocumento.IsNullOrEmptyOrWhiteSpace()
                && context.Cx.ExecuteScalar<int>(
                    "select count(1) from Merlin_MovimientoDocumentosFacturacion_Enc where StrIdDocumento = @id and (@idFormaPago is null or IntIdFormaPago = @idFormaPago)",
-                   new { id = doc.Header.StrIdDocumento, idFormaPago }) > 0;
+                   new { id = doc.Header.StrIdDocumento, idFormaPago }, context.Transaction) > 0;
 
         /// <summary>
         /// Unit value of the line once the conditions set its typed price and discount: the typed
