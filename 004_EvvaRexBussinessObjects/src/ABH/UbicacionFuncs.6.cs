@@ -228,7 +228,7 @@ namespace EvvaRex.BussinessObjects.ABH
         private async static Task<Merlin_ConceptosFacturacion> GetItemHabitacionHospedajePropietariosAsync(DapperContext dpCx)
         {
             decimal idItem = await CacheInfo.Cache.GetParmAsync<decimal>(ClsPMG.ItemHospedajePropietarios, dpCx);
-            return await new DapperContext().Select<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == idItem).FirstOrDefaultAsync();
+            return await dpCx.Select<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == idItem).FirstOrDefaultAsync();
         }
 
         #endregion ASIGNACION HABITACION

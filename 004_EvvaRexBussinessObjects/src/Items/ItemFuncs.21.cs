@@ -366,7 +366,7 @@ select
                 // The merge is queued only when there is something to delete. It receives the
                 // collection name and the ids to remove.
                 if (idsAEliminar != null)
-                    item.AddToRefreshAndUpdateList(nameof(ps.MergeList_BaseModel), new object[] { nameof(item.Merlin_Impuestos_x_Concepto), idsAEliminar });
+                    item.AddToRefreshAndUpdateList("MergeList_BaseModel", new object[] { nameof(item.Merlin_Impuestos_x_Concepto), idsAEliminar });
                 item.AddToUpdateList("BitAplicanImpuestos");
                 item.AddToUpdateList("BitExento_Excluido");
             }

@@ -200,11 +200,11 @@ namespace EvvaRex.BussinessObjects.Items
                     {
                         impc.NumIdConcepto = item.NumIdConcepto;
 
-                        await dpCx.InsertOrUpdateAsync(impc);
+                        await dpCx.SaveAsync(impc);
                     }
 
                     foreach (var costo in item.Merlin_ConceptosFacturacion_Costos)
-                        await dpCx.InsertOrUpdateAsync(costo);
+                        await dpCx.SaveAsync(costo);
 
                 }, context
             );

@@ -74,6 +74,43 @@ namespace EvvaRex.BussinessObjects.Items
         }
 
         /// <summary>
+        /// Import through the API (ImportarPreciosJsonAsync): whether the item already has a price
+        /// in the row's list, which then is the one to change.
+        /// </summary>
+        static async Task ValidarPrecioExisteJsonAsync(InformeImportarPrecios informe, DapperContext context)
+        {
+            informe.InfoPrecio = await GetIdPrecioByItemAsync(informe.NumIdConcepto, informe.Idlista, context);
+            informe.EsExistente = informe.InfoPrecio != null;
+        }
+
+        /// <summary>
+        /// An item without a price in the list gets one, taxes included, active from now.
+        /// </summary>
+        static async Task GenerarPrecioNuevoJsonAsync(InformeImportarPrecios informe, DapperContext context)
+        {
+            var precio = await CreatePrecioAsync(informe.Idlista, informe.NumIdConcepto, informe.NuevoPrecio, true, context);
+            informe.InfoPrecio = new PrecioSistema { IntIdLista = precio.IntIdlista, NumIdPrecio = precio.NumIdPrecio, NumValorFacturacion = precio.NumValorFacturacion };
+        }
+
+        /// <summary>
+        /// An existing price is changed as in the Excel import, under the price-change permission.
+        /// </summary>
+        static Task AplicarCambiosPreciosJsonAsync(InformeImportarPrecios informe, DapperContext context)
+        {
+            return _AutorizarCambioPrecio(informe, context);
+        }
+
+        /// <summary>
+        /// The new price must be above zero; below the item's latest cost it is only a warning.
+        /// </summary>
+        static async Task ValidarPrecioIsInvalidoeAsync(InformeImportarPrecios informe, DapperContext context)
+        {
+            informe.HandleError(informe.NuevoPrecio <= 0, Errors.PRECIOS_ItemSinPrecio, new object[] { informe.DescripcionItem, informe.Idlista });
+            var costo = await GetUltimoCostoByItemIdAsync(informe.NumIdConcepto, context);
+            informe.HandleError(informe.NuevoPrecio > 0 && informe.NuevoPrecio < (costo?.NumCostoUltimo ?? 0), Errors.PRECIOS_PrecioDeVentaMenorQueCosto, null, TipoInconsistencia.Advertencia);
+        }
+
+        /// <summary>
         /// The row's item, found by its barcode or, without one, by its id.
         /// </summary>
         static async Task ValidarCodigoBarras(InformeImportarPrecios informe, DapperContext context)
