@@ -316,5 +316,16 @@ namespace EvvaRex.BussinessObjects.Inventario
         #endregion
 
 
+        /// <summary>
+        /// The count's own rule, run after its header or line rules: an adjusted count accepts no
+        /// more changes.
+        /// </summary>
+        public System.Threading.Tasks.Task RunValidations(string campo = null)
+        {
+            bool ajustado = Header?.BitEstadoAjustado ?? false;
+            EstadoValidar.HandleError(ajustado, Errors.INVENTARIOS_FisicoAjustado);
+            CanBeModified = !ajustado;
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
     }
 }

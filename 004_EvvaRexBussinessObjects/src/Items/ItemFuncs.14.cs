@@ -98,7 +98,7 @@ namespace EvvaRex.BussinessObjects.Items
 
                         if (campo == nameof(ReclasificarItemsPlugin.Impuesto))
                         {
-                            await RevisarImpuesto(row, item);
+                            await ReclasificarImpuestosItemAsync(dpCx, res, row, item);
                             continue;
                         }
 
