@@ -41,7 +41,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 		{
 			// "1 = 1" keeps the WHERE clause valid when every part filter is empty, because each
 			// part adds its own leading connector.
-			string s = $" 1 = 1 {filtro.GetScriptFiltroClaseProducto()} {filtro.GetScriptFiltroLineaProducto()} {filtro.GetScriptFiltroGrupoProducto()} {filtro.GetScriptFiltroItem()} ".Trim();
+			string s = $" 1 = 1 {FiltroClase(filtro)} {FiltroLinea(filtro)} {FiltroGrupo(filtro)} {FiltroItem(filtro)} ".Trim();
 			return s;
 		}
 		

@@ -294,7 +294,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             // An invalid filter returns an empty list instead of querying.
             if (!filtro.IsValid) return new List<Merlin_vw_Inv_HistoricoInventario_Mov>();
             List<Merlin_vw_Inv_HistoricoInventario_Mov> detalle = new List<Merlin_vw_Inv_HistoricoInventario_Mov>();
-            string cmd = $"select * from Merlin_vw_Inv_HistoricoInventario_Mov {GetWhereTodoslosMovimientos(filtro)}";
+            string cmd = $"select * from Merlin_vw_Inv_HistoricoInventario_Mov where {FiltroConsolidadoPeriodo(filtro)}";
             detalle = (await dpCx.QueryAsync<Merlin_vw_Inv_HistoricoInventario_Mov>(cmd, null)).ToList();
             return detalle;
         }
