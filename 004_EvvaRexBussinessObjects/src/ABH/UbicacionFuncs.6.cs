@@ -353,12 +353,12 @@ namespace EvvaRex.BussinessObjects.ABH
             return (await dpCx.SelectAsync<GetValorDesayunoCortesia_Result>("dbo.PR_ABH_INFO_DESAYUNOS_CORTESIA", new
             {
                 fromDay = fromDay,
-                configTypesForMealCalculation = configTypesForMealCalculation.toSeparatedString(),
+                configTypesForMealCalculation = configTypesForMealCalculation.NumberListToString(),
                 configActiveDays = configActiveDays,
                 dayOfWeek = dayOfWeek,
                 configFixedPrice = configFixedPrice,
                 customerListOfPrices = customerListOfPrices
-            }, CommandType.StoredProcedure)).FirstOrDefault().Price;
+            })).FirstOrDefault().Price;
         }
 
         public async static Task CobrarExistenciaNeveraAsync(int idHabitacion, decimal porcentajeImpuesto, DateTime checkOutFecha, string detalleExistencias, DapperContext dpCx)

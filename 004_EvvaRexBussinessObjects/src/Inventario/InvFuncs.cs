@@ -188,7 +188,7 @@ namespace EvvaRex.BussinessObjects.Inventario
             await EngineFuncs.AddItemInventario(objetoAjuste.Documento,
                                     i.NumIdConcepto,
                                     i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
-                                    i.CantidadDiferencia,
+                                    i.CantidadAjuste,
                                     objetoAjuste.Header.IntIdBodega.Value,
                                     i.GetIdRegistro());
         }
@@ -373,8 +373,8 @@ namespace EvvaRex.BussinessObjects.Inventario
             // feed the conditions FillWhereBySearchFilterInv appends.
             var cmdParams = new
             {
-                FechaInicioSaldo = filtro.FechaCorte,
-                DatFechaInicio = filtro.FechaCorte,
+                FechaInicioSaldo = filtro.FechaFinal,
+                DatFechaInicio = filtro.FechaFinal,
                 filtro.NombreItems,
                 filtro.NombreOrigen,
                 filtro.NombreDescripcion,

@@ -74,6 +74,13 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             };
 
+            // the row's person: the one with its identification, else created from the row
+            async Task<Merlin_Contratos> SetDefinicionCuenta(ImportarContratosTemplate item) =>
+                await TerceroFuncs.GetByIdentificacionAsync(item.NumeroIdentificacion, dpCx) ?? await CrearTerceroDesdeImportacionAsync(item, context, dpCx);
+
+            // the row's contract, with its position, payment method and entities
+            Task ImportarFormapagoContratoAsync(Merlin_Contratos tercero, ImportarContratosTemplate item) =>
+                Terceros_Contratos_CreateFromAsync(tercero, item, cargos, mediosPago, dpCx);
             }
             
         }
@@ -145,13 +152,13 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var salarioBasico = grp.Average(a => a.SalBasico);
                 var newCargo = new EvvaRex_NM_Cargos()
                 {
-                    Cargo = grp.Key,
+                    Descripcion = grp.Key,
                     SalarioBasico = salarioBasico,
                     Categoria = -1,
                     Activo = true
                 };
                 var r = await dpCX.InsertAsync(newCargo);
-                newCargo.IntIdClase = Convert.ToInt32(r);
+                newCargo.Id = Convert.ToInt32(r);
                 cargos.Add(newCargo);
                 // The contracts procedure runs after each insert, not once at the end, so
                 // contracts linked to a position see that position as soon as it exists.
@@ -275,11 +282,11 @@ namespace EvvaRex.BussinessObjects.Nomina
                     t.Context = dpCx;
                     // Each row gets its own list, so later additions to one row's detail do not
                     // affect the others.
-                    t.DetalleNomina = detalle.Where(s => s.NumIdContrato == t.NumIdContrato).ToList();
+                    t.DetalleNomina = detalle.Where(s => s.IdContrato == t.Idcontrato).ToList();
 
                     if (!heredar)
                     {
-                        var cptostipocontrato = conceptos.Where(s => s.IntIdTipoDeo == t.TipoDeContrato).ToList();
+                        var cptostipocontrato = conceptos.Where(s => s.IdTipoContrato == t.TipoDeContrato).ToList();
                         foreach (var c in cptostipocontrato)
                         {
                             if (t.DetalleNomina.All(s => s.IdConcepto != c.IdConcepto))
@@ -288,10 +295,10 @@ namespace EvvaRex.BussinessObjects.Nomina
                                 var defInsert = new EvvaRex_NM_Nomina()
                                 {
                                     IdConcepto = c.IdConcepto,
-                                    NumIdContrato = t.NumIdContrato,
-                                    Valor = await dpCx.ExecuteScalarAsync<decimal?>("Select SaldoBasico from Merlin_Contratos where NumIdContrato=@numIdContrato", new { numIdContrato = t.NumIdContrato }) ?? 0,
-                                    NumClaveDetalle = 0,
-                                    NumClaveCiclo = numClaveCiclo
+                                    IdContrato = t.Idcontrato,
+                                    Valor = await dpCx.ExecuteScalarAsync<decimal?>("Select SaldoBasico from Merlin_Contratos where NumIdContrato=@numIdContrato", new { numIdContrato = t.Idcontrato }) ?? 0,
+                                    Id = 0,
+                                    IdCiclo = numClaveCiclo
 
                                 };
                                 t.DetalleNomina.Add(defInsert);
@@ -305,6 +312,9 @@ namespace EvvaRex.BussinessObjects.Nomina
 
 
                 return templates;
+
+                // the cycle's detail lines with their concepts
+                Task<List<EvvaRex_NM_Nomina>> GetTodoElDetalle() => GetDetalleNominaCicloAsync(numClaveCiclo, dpCx);
             }
         }
         /// <summary>
@@ -495,6 +505,14 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Totals are recomputed after every concept update, whether one concept or all of them
             // ran, so the displayed totals follow the latest detail lines.
             Totalizar(t);
+
+            // the concepts of the row, valued as the template scope and the NominaFuncs.13 helpers do
+            Task CalcularConcepto(ConceptosNominaSys concepto, decimal cantidad) => HorasParcialesAsync(t, concepto, cantidad, horasDia);
+            Task CalcularConceptoPorHoras(ConceptosNominaSys concepto, decimal horas) => HorasEmpleadorAsync(t, concepto, horas);
+            Task CalcularConceptoPorHorasExtra(ConceptosNominaSys concepto, decimal horas) => new LiteTemplateScope { t = t }.CreaODesapareceConcepto(concepto, horas);
+            Task CalcularConceptoPorDias(ConceptosNominaSys concepto, decimal dias) => new LiteTemplateScope { t = t }.CreaODesapareceConceptoIncapacidad(concepto, dias);
+            Task CalcularConceptoPorDiasYValor(ConceptosNominaSys concepto, decimal dias, decimal valor) => new LiteTemplateScope { t = t }.CreaODesapareceConcepto(concepto, dias, valor);
+            Task CalcularConceptoPorValor(ConceptosNominaSys concepto, decimal valor) => ValorSaludAsync(t, concepto, valor);
 
         }
 

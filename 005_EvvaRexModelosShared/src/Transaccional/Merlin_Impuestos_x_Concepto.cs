@@ -114,6 +114,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
         }
 
+        /// <summary>
+        /// Row id; null for a link not stored yet.
+        /// </summary>
+        private long? _NumId;
+        public long? NumId
+        {
+            get => _NumId;
+            set => SetProperty(ref _NumId, value);
+        }
     }
 
 }
