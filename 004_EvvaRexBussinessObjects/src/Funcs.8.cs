@@ -43,23 +43,15 @@ namespace EvvaRex.BussinessObjects
             };
             var fileName = FileHelper.RemoveSpecialFilenameChars(string.IsNullOrWhiteSpace(sourceName) ? sheetName : sourceName.Trim());
             var path = Path.Combine(folder, fileName + ".xlsx");
-            await SendToExcel(path, data, progreso, config);
-            return path;
-        }
-
-        /// <summary>
-        /// Writes the list to the given .xlsx path (an existing file is replaced), then opens the
-        /// file and/or its folder as the configuration asks (by default the file opens).
-        /// </summary>
-        public static async Task SendToExcel<T>(string excelPath, List<T> data, ProgresoTarea progreso, FieldsToExportConfiguration config)
-        {
+            // An existing file is replaced; then the file and/or its folder open as the
+            // configuration asks (by default the file opens).
             config = config ?? new FieldsToExportConfiguration();
-            var fileGen = new FileGenerator();
-            await fileGen.EntityToExcel(data, excelPath, config.ExcludeNotMapped, progreso: progreso, config: config);
+            await new FileGenerator().EntityToExcel(data, path, config.ExcludeNotMapped, progreso: progreso, config: config);
             if (config.OpenFolder)
-                FileHelper.OpenFileFolder(excelPath);
+                FileHelper.OpenFileFolder(path);
             if (config.OpenFile)
-                FileHelper.OpenFile(excelPath);
+                FileHelper.OpenFile(path);
+            return path;
         }
     }
 }
