@@ -364,8 +364,8 @@ namespace EvvaRex.BussinessObjects.Items
                         // line.
                         links.Sort((a, b) =>
                         {
-                            var ia = a.NumIdmpuesto;
-                            var ib = b.NumIdmpuesto;
+                            var ia = a.NumIdConcepto_Impuesto;
+                            var ib = b.NumIdConcepto_Impuesto;
                             var imp = BaseImpuesto.GetById<Merlin_Impuestos>(ia, dpCx);
                             var imp2 = BaseImpuesto.GetById<Merlin_Impuestos>(ib, dpCx);
 
@@ -384,7 +384,7 @@ namespace EvvaRex.BussinessObjects.Items
                                 return c;
                             return ia.CompareTo(ib);
                         });
-                        idWinner = links[0].NumIdmpuesto;
+                        idWinner = links[0].NumIdConcepto_Impuesto;
                     }
                 }
 
