@@ -282,7 +282,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     var cmdRepedido = new Merlin_ConceptosFacturacion();
                     cmdRepedido = doc.Context.SelectObject<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == newIdItem).FirstOrDefault();
-                    detalle.EstadoValidar.AddInconsistencia(Errors.BOMPRODUCCIONCICLADA, $"BOMPRODUCCIONCICLADA {cmdRepedido.StrIdCodigo}");
+                    detalle.EstadoValidar.AddInconsistencia(Errors.BOMPRODUCCIONCICLADA.Descripcion, $"BOMPRODUCCIONCICLADA {cmdRepedido.StrIdCodigo}");
                     bomExplosionAborted = true;
                     return;
                 }

@@ -344,7 +344,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     await context.ExecuteAsync(cmd, parms);
                 }
 
-                if (modulo.BitAfectaCuentasPorPagar || modulo.BitAfectaCuentasPorPagar)
+                if (modulo.BitAfectaCuentasxCobrar || modulo.BitAfectaCuentasPorPagar)
                 {
                     cmd = @" delete from merlin_movimientosCxC 
                                 where StrIdDocumento = @StrIdDocumento 
@@ -616,7 +616,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                             from Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag
                             where StrIdDocumentoSource = @StrIdDocumento";
 
-                    Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag[] pagos = await doc.Context.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag>(sql, new { StrIdDocumento = codigoDocumento.StrIdDocumentoCruce });
+                    Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag[] pagos = (await doc.Context.QueryAsync<Merlin_MovimientoDocumentosFacturacion_Enc_CnlAddTempPag>(sql, new { StrIdDocumento = codigoDocumento.StrIdDocumentoCruce })).ToArray();
                     // The total restarts for each crossed document. For example, projections of
                     // 300 and 250 give 550. Against a payable value of -500, whose absolute value
                     // is 500, this raises the error. Against -600 it does not.
