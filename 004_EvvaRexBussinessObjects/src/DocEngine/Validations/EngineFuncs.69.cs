@@ -74,6 +74,15 @@ public static partial class EngineFuncs
                 await CrearDetalleGuiaAPartirDePedido(doc, encPedido, detalleReferencia);
             }
         }
+
+        // The reference line takes this guide and the remission the order caused, so saving the
+        // guide stores the cause on it.
+        Task FillDetalleReferencia(Merlin_Movimientos_GuiaTpte guia)
+        {
+            detalleReferencia.StrIdDocumentoGuiaTpte = doc.Header.StrIdDocumento;
+            detalleReferencia.StrIdDocumentoRemision = guia.StrIdDocumentoRemision;
+            return Task.CompletedTask;
+        }
     }
 
     /// <summary>

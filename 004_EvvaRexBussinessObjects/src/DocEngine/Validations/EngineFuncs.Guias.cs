@@ -34,5 +34,24 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         where p.StrIdDocumento in @codigosPedidos",
                     new { codigosPedidos })).FirstOrDefault();
         }
+
+        /// <summary>
+        /// The guide's reference line becomes its base line for the remission the order caused,
+        /// with the agency and air waybills of the order (as ValidarCambiosDetalleGuia takes
+        /// them); saving the guide inserts it. With no order found nothing changes.
+        /// </summary>
+        static Task CrearDetalleGuiaAPartirDePedido(EngineDocument doc, Merlin_MovimientoDocumentos_Pedidos_Enc encPedido, Merlin_Movimientos_GuiaTpte detalleReferencia)
+        {
+            if (encPedido != null)
+            {
+                detalleReferencia.StrIdDocumentoGuiaTpte = doc.Header.StrIdDocumento;
+                detalleReferencia.StrIdDocumentoRemision = encPedido.StrIdDocumentoRemision;
+                detalleReferencia.NumIdTerceroAgencia = encPedido.NumIdTerceroAgencia;
+                detalleReferencia.StrGuiaMasterAerea = encPedido.StrGuiaMasterAerea;
+                detalleReferencia.StrGuiaHijaAerea = encPedido.StrGuiaHijaAerea;
+                doc.DetalleBaseGuiaTpte = detalleReferencia;
+            }
+            return Task.CompletedTask;
+        }
     }
 }
