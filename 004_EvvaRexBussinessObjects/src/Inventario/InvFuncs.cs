@@ -175,7 +175,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                 // selected line is posted, so a failure partway leaves both unset.
                 inv.Header.BitEstadoAjustado = true;
                 inv.Documento.Header.StrEstado = "F";
-                await EngineFuncs.UpdateDocument(inv.Documento, context, RegisterToHistory: true);
+                await EngineFuncs.SaveProgramaticDocument(inv.Documento, false);
             }
             else
             {
@@ -258,12 +258,12 @@ namespace EvvaRex.BussinessObjects.Inventario
         }
         public static async Task VerificarConfiguracionAjuste(EngineInventarioFisico objAjuste, DapperContext context)
         {
-            var modulo = await Cache.GetAsync<Merlin_Modulos>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context, useCache: true);
+            var modulo = await Cache.GetAsync<Merlin_Modulos>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context);
             // Both the entry and the exit movement types must be set on the module; zero counts as
             // unset.
             objAjuste.EstadoValidar.HandleError(modulo.IntIdMovimientoInv.IsZeroOrNull(), Errors.INVENTARIOS_TipoMovimientoAjusteEntradaNoValido);
             objAjuste.EstadoValidar.HandleError(modulo.IntIdMovimientoInv_02.IsZeroOrNull(), Errors.INVENTARIOS_TipoMovimientoAjusteSalidaNoValido);
-            var parmsModulo = await Cache.GetAsync<Merlin_ParametrosEmpresa_x_Modulo>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context, useCache: true);
+            var parmsModulo = await Cache.GetAsync<Merlin_ParametrosEmpresa_x_Modulo>((int)Enums.Modules.Merlin_Inventario_Ajuste_Fisico, context);
             // A missing parameter row and an unset document id raise the same error.
             objAjuste.EstadoValidar.HandleError(parmsModulo == null || parmsModulo.IntIdDocumento.IsZeroOrNull(), Errors.INVENTARIOS_TipoDocumentoAjusteSinAsignar);
         }
@@ -373,8 +373,8 @@ namespace EvvaRex.BussinessObjects.Inventario
             // feed the conditions FillWhereBySearchFilterInv appends.
             var cmdParams = new
             {
-                FechaInicioSaldo = filtro.FechaCorte,
-                DatFechaInicio = filtro.FechaCorte,
+                FechaInicioSaldo = filtro.FechaFinal,
+                DatFechaInicio = filtro.FechaFinal,
                 filtro.NombreItems,
                 filtro.NombreOrigen,
                 filtro.NombreDescripcion,

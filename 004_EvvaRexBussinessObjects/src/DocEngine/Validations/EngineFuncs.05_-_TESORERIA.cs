@@ -1,4 +1,4 @@
-#region NameSpaces necesarios
+﻿#region NameSpaces necesarios
 
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
@@ -26,6 +26,15 @@ using System.Threading.Tasks;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
+    /// <summary>
+    /// The common parts of a printed ticket that a builder may add rows to.
+    /// </summary>
+    public enum TicketCommonList
+    {
+        Header,
+        Footer,
+    }
+
     #region Clase Principal EngineFuncs
 
     public static partial class EngineFuncs
@@ -466,6 +475,21 @@ order by enc.DatFechaCrea desc
 
                 #region Métodos Auxiliares
 
+                // Rows of the ticket's common header go before the cut's rows; footer rows wait in
+                // pie and are added after them.
+                List<PrintingRow> pie = new List<PrintingRow>();
+
+                Task ModifyTicketListAsync(TicketCommonList lista, Action<PrintingRow> modificar)
+                {
+                    PrintingRow row = new PrintingRow();
+                    modificar(row);
+                    if (lista == TicketCommonList.Header)
+                        corteXPrintData.Insert(0, row);
+                    else
+                        pie.Add(row);
+                    return Task.CompletedTask;
+                }
+
                 async Task Licencia()
                 {
                     await ModifyTicketListAsync(TicketCommonList.Footer,
@@ -492,7 +516,7 @@ order by enc.DatFechaCrea desc
                         // example, -1,500.00 pesos and 0 dollars print as 1,500.00 and -1,500.00.
                         corteXPrintData.Add(new PrintingRow
                         {
-                            Text = $"{item.Merlin_MediosPago.StrDescripcion.Resize(12)}   {item.IntCantidad.ToString("G0", CultureInfo.CurrentCulture).AlignRight(5)}   {Math.Abs(item.NumValorPesos).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}" +
+                            Text = $"{EvvaRex.Modelos.Shared.Printing.OPosFuncs.TrimToSizeAndPadRight(item.Merlin_MediosPago.StrDescripcionMedioPago, 12)}   {item.IntCantidad.ToString("G0", CultureInfo.CurrentCulture).AlignRight(5)}   {Math.Abs(item.NumValorPesos).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}" +
                                         $"        {(item.NumValorPesos + item.NumValorDolares).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}"
                         });
                     }
@@ -504,6 +528,8 @@ order by enc.DatFechaCrea desc
                 await Licencia();
 
                 Detalle();
+
+                corteXPrintData.AddRange(pie);
             }
 
             return corteXPrintData;
@@ -642,7 +668,7 @@ order by enc.DatFechaCrea desc
                             || doc.Header.NumIdDocumentoNIIF != decimal.Zero
                             ))
                     {
-                        await EvvaRex.BussinessObjects.Service.Inventario.ItemFuncs
+                        await ItemFuncs
                             .CalcularCostoPonderadoAsync(det, doc.Context);
                     }
                     else
@@ -674,7 +700,7 @@ order by enc.DatFechaCrea desc
                         det.NumCostoPromedio == decimal.Zero
                         && det.Merlin_ConceptosFacturacion.BitManejaFIFO)
                     {
-                        det.EstadoValidar.AddInconsistencia(Errors.INVENTARIOS_CostoNoPuedeSerCero);
+                        det.EstadoValidar.HandleError(true, Errors.INVENTARIOS_CostoNoPuedeSerCero);
                     }
 
                     return true;
@@ -710,7 +736,7 @@ order by enc.DatFechaCrea desc
                              && doc.Header.CodFormatoDocumento != "19M"
                              && doc.Header.CodFormatoDocumento != "17M"
                              && doc.Header.CodFormatoDocumento != "20M")//me saco el 19M para que no genere en la fc de venta segun lo planteado en mantis
-                await EvaluarDocumentosDeReferencia(doc, Idet);
+                await ArrimarReferenciaEquivalente(doc, Idet);
         }
 
         /// <summary>
@@ -745,7 +771,7 @@ order by enc.DatFechaCrea desc
 
             // A missing active price for the item in the list is recorded as an error with the
             // list id, and the line is left unchanged.
-            detalle.HandleError(tmpLista == null, Errors.PRECIOS_ItemSinPrecioEnLista, idLista);
+            detalle.HandleError(tmpLista == null, Errors.PRECIOS_ItemSinPrecioEnLista, new object[] { idLista });
 
             if (tmpLista != null)
             {

@@ -66,7 +66,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 ValidarResultado();
                 // An id of 0 means neither a tagged party nor a station party was found.
-                engineDocument.Header.HandleError(idSoTTagged == 0, Errors.TERCERO_NoExiste, $"Estación / condiciones: {idSoTTagged}");
+                engineDocument.Header.HandleError(idSoTTagged == 0, Errors.TERCERO_NoExiste, new object[] { $"Estación / condiciones: {idSoTTagged}" });
 
                 // This also returns false for inconsistencies raised before this method ran,
                 // because it checks the header's overall state.
@@ -122,7 +122,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         await engineDocument.Context.UpdateAsync(
                             movimiento,
                             movimiento.GetMemberNames(g => new { g.NumIdContrato }),
-                            detailAlias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
+                            alias: engineDocument.Config.Behavior.DetBehavior.DetailAlias
                         );
                     }
 
@@ -268,14 +268,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     var infoResolucion = res?.StrCodigoAutorizacion ?? res?.StrResolucion ?? String.Empty;
 
                     // A resolution without an authorization code counts as incomplete.
-                    doc.Header.HandleError(res != null && res.StrCodigoAutorizacion.IsNullOrEmptyOrWhiteSpace(), Errors.DOCUMENTOS_ResolucionincompletaFaltaCodigoAutorizacion, infoResolucion);
+                    doc.Header.HandleError(res != null && res.StrCodigoAutorizacion.IsNullOrEmptyOrWhiteSpace(), Errors.DOCUMENTOS_ResolucionincompletaFaltaCodigoAutorizacion, new object[] { infoResolucion });
                     // The resolution is obsolete once the document type's current consecutive
                     // passes the resolution's last number. Example: current 5001 with final 5000
                     // raises the error.
-                    doc.Header.EstadoValidar.HandleError((res != null && (tipoDocumento.NumConsecutivoActual > res.NumConsecutivoFinalResolucion)), Errors.DOCUMENTOS_ResolucionObsoletaPorConsecutivo, infoResolucion);
+                    doc.Header.EstadoValidar.HandleError((res != null && (tipoDocumento.NumConsecutivoActual > res.NumConsecutivoFinalResolucion)), Errors.DOCUMENTOS_ResolucionObsoletaPorConsecutivo, new object[] { infoResolucion });
                     // Document dates after the resolution's expiry are rejected. The message also
                     // shows the resolution date.
-                    doc.Header.EstadoValidar.HandleError((res != null && (doc.Header.DatFechaDocumento > res.DatFechaCaducidad)), Errors.DOCUMENTO_ResolucionObsoletaPorFecha, infoResolucion, res?.DatFechaResolucion.ToString("dd/MM/yyyy"));
+                    doc.Header.EstadoValidar.HandleError((res != null && (doc.Header.DatFechaDocumento > res.DatFechaCaducidad)), Errors.DOCUMENTO_ResolucionObsoletaPorFecha, new object[] { infoResolucion, res?.DatFechaResolucion.ToString("dd/MM/yyyy") });
                 }
             }
 
@@ -322,12 +322,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Existing reservations are read from the whole document's detail, not just this line.
             var detalleActual = doc.Detail.GetAll<Merlin_Movimientos_Pedidos_DetalleReserva>();
             // The technical sheet rows are loaded for this line's transaction.
-            var datosFicha = await doc.Context.dpCx.GetListAsync<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>(
-                   new
-                   {
-                       transaccion = det.NumIdTransaccion
-                   }
-                );
+            var datosFicha = await doc.Context.Select<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>().Where(x => x.NumIdTransaccion == det.NumIdTransaccion).ToListAsync();
 
             void FichaTecnicaEval()
             {
