@@ -14,7 +14,7 @@ namespace EvvaRex.BussinessObjects.Cartera
     /// document in cartera through CarteraFuncs over a Dapper context on the same connection, and keeps
     /// the problems found in EstadoValidar.
     /// </summary>
-    public partial class CarteraBO
+    public class CarteraBO
     {
         public CarteraBO(EvvaRexEntities db)
         {
