@@ -326,6 +326,11 @@ INNER JOIN TransFlags AS tf
 			return datos;
 
 			// Implementaciones locales.
+			// Lines and deletions of the latest version (the version each was printed under, as
+			// EngineFuncs.7 filters the order lines).
+			bool EsLineaPedidoActiva(Merlin_Movimientos_Pedidos linea) => linea.VersionImpresion == datos.VersionOperativa;
+			bool EsLineaPedidoEliminadoModificado(Merlin_Movimientos_Pedidos_EliminadosModificados linea) => linea.VersionImpresion == datos.VersionOperativa;
+
 			async Task<List<Merlin_Movimientos_Pedidos>> LineasCompletasPedidos()
 			{
 				// The obs indices refer to the segments cut at each '_SplitPoint_' column of

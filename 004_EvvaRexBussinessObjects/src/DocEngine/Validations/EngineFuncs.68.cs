@@ -202,6 +202,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				// rethrown. The in-memory detail keeps the added amounts even after the rollback.
 				dpCx2.Rollback();
 			}
+
+			// The cached copy of the document no longer matches its line values and taxes.
+			Task UpdateCacheAsync()
+			{
+				CacheInfo.Cache.RemoveDocFromCache(doc.Header.StrIdDocumento, context);
+				return Task.CompletedTask;
+			}
 		}
 
 

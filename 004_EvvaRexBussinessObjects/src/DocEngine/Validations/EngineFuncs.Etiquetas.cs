@@ -24,17 +24,5 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     await doc.Header.AddNew((int)tag, context);
             }
         }
-
-        /// <summary>
-        /// A saved sales invoice that has no DIAN operation type (group FACETipoOperacionFactura)
-        /// takes the standard one; a type already chosen is kept.
-        /// </summary>
-        public static async Task AsignarTipoOperacionInvoice(EngineDocument doc)
-        {
-            if (doc.Header.StrIdDocumento.IsNullOrEmptyOrWhiteSpace())
-                return;
-            if (!await doc.Header.IsGroupTagged(EvvaRexTagsGroups.FACETipoOperacionFactura_33, doc.Context))
-                await doc.Header.SetTag(EvvaRexTagsGroups.FACETipoOperacionFactura_33, Tags.FACETipoOperacionFactura.Estandar, doc.Context);
-        }
     }
 }
