@@ -203,7 +203,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     dpCx.Commit();
                     committed = true;
 
-                    result.StrIdDocumentoFactura = doc.StrIdDocumento;
+                    result.StrIdDocumentoFactura = doc.Header.StrIdDocumento;
                     result.BitSesionCerrada = true;
                 }
 
