@@ -120,6 +120,12 @@ namespace EvvaRex.Modelos.Shared.Inventario
             get { return _Tipo; }
             set { SetProperty(ref _Tipo, value); }
         }
+        private TipoCostoAjuste _TipoCosto;
+        public TipoCostoAjuste TipoCosto
+        {
+            get { return _TipoCosto; }
+            set { SetProperty(ref _TipoCosto, value); }
+        }
 
 
         /// <summary>
