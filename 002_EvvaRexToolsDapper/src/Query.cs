@@ -97,5 +97,22 @@ namespace EvvaRex.Tools.Dapper
         public Dictionary<string, Object> GetParms() {
             return Parameters;
         }
+
+        /// <summary>
+        /// The same query (text and parameters) reading its rows as TResult.
+        /// </summary>
+        public Query<TResult> To<TResult>()
+        {
+            var q = new Query<TResult>(Context)
+            {
+                PriorQueryPart = PriorQueryPart,
+                SelectPart = SelectPart,
+                WherePart = WherePart,
+                OrderByPart = OrderByPart,
+                GroupByPart = GroupByPart
+            };
+            q.SetParameter(Parameters);
+            return q;
+        }
     }
 }

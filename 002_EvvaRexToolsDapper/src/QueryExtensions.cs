@@ -344,6 +344,33 @@ namespace EvvaRex.Tools.Dapper
             return q;
         }
 
+        /// <summary>
+        /// Adds a condition joined with OR: the field compared with the value.
+        /// </summary>
+        public static Query Or(this Query q, string value, string fieldName, FilterType filterType = FilterType.Equal)
+            => q.Where(value, fieldName, filterType, Dapper.Where.or);
+
+        /// <summary>
+        /// Adds a condition joined with OR in the written form field, SQL operator, value
+        /// ("UPCCode", "=", code); the value goes as a parameter.
+        /// </summary>
+        public static Query Or(this Query q, string fieldName, string sqlOperator, string value)
+        {
+            var fName = GetFieldName(fieldName);
+            q.SetWhere($" {fName.Prefixed} {sqlOperator} @{fName.Value} ", Dapper.Where.or);
+            q.SetParameter(fName.Value, value);
+            return q;
+        }
+
+        /// <summary>
+        /// The first column of the first row the query reads, or the default of T without rows.
+        /// </summary>
+        public static Task<T> SelectScalarAsync<T>(this Query q, int? commandTimeOut = default)
+        {
+            ExecParms parms = q.BuildQuery();
+            return q.Context.ExecuteScalarAsync<T>(parms.Command, parms.CommandParameters, commandTimeOut);
+        }
+
         public static Query Between(this Query q, object start, object end, string fieldName)
         {
             var fName = GetFieldName(fieldName);

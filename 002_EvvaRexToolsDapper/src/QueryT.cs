@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace EvvaRex.Tools.Dapper
@@ -37,14 +38,62 @@ namespace EvvaRex.Tools.Dapper
         public Query<T> OrderBy(string s) => Then(QueryExtensions.OrderBy(this, s));
         public Query<T> OrderBy(params Expression<Func<T, object>>[] expressions) => Then(QueryExtensions.OrderBy(this, expressions));
         public Query<T> OrderByDesc(params Expression<Func<T, object>>[] expressions) => Then(QueryExtensions.OrderByDesc(this, expressions));
+        public Query<T> OrderByDescending(params Expression<Func<T, object>>[] expressions) => OrderByDesc(expressions);
 
-        public Task<T> FirstOrDefaultAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.FirstOrDefaultAsync<T>(this, commandTimeOut, commandType);
-        public T FirstOrDefault(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.FirstOrDefault<T>(this, commandTimeOut, commandType);
-        public Task<List<T>> QueryAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.QueryAsync<T>(this, commandTimeOut, commandType);
-        public Task<List<T>> ToListAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToListAsync<T>(this, commandTimeOut, commandType);
-        public List<T> ToList(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToList<T>(this, commandTimeOut, commandType);
-        public Task<ObservableCollection<T>> ToObservableAsync(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToObservableAsync<T>(this, commandTimeOut, commandType);
-        public ObservableCollection<T> ToObservable(int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.ToObservable<T>(this, commandTimeOut, commandType);
+        /// <summary>
+        /// Reads only the first count rows (SELECT TOP count), in the order given.
+        /// </summary>
+        public Query<T> Take(int count)
+        {
+            SelectPart = Regex.Replace(SelectPart, @"^\s*select\s+(top\s+\d+\s+)?", $"select top {count} ", RegexOptions.IgnoreCase);
+            return this;
+        }
+
+        /// <summary>
+        /// Reads only the columns of the given members in place of the select's column list (a TOP
+        /// stays), so that FirstOrDefaultAsync&lt;TValue&gt; gives the value of the first row.
+        /// </summary>
+        public Query<T> Select(params Expression<Func<T, object>>[] expressions)
+        {
+            var columns = string.Join(", ", NameReaderExtensions.ListarMiembrosForSql(expressions));
+            SelectPart = Regex.Replace(SelectPart, @"^(\s*select\s+(top\s+\d+\s+)?).*?(\s+from\s)", m => m.Groups[1].Value + columns + m.Groups[3].Value,
+                RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            return this;
+        }
+
+        public async Task<T> FirstOrDefaultAsync(int? commandTimeOut = default, CommandType? commandType = default) => Each(await QueryExtensions.FirstOrDefaultAsync<T>(this, commandTimeOut, commandType));
+        public T FirstOrDefault(int? commandTimeOut = default, CommandType? commandType = default) => Each(QueryExtensions.FirstOrDefault<T>(this, commandTimeOut, commandType));
+        public async Task<List<T>> QueryAsync(int? commandTimeOut = default, CommandType? commandType = default) => Each(await QueryExtensions.QueryAsync<T>(this, commandTimeOut, commandType));
+        public async Task<List<T>> ToListAsync(int? commandTimeOut = default, CommandType? commandType = default) => Each(await QueryExtensions.ToListAsync<T>(this, commandTimeOut, commandType));
+        public List<T> ToList(int? commandTimeOut = default, CommandType? commandType = default) => Each(QueryExtensions.ToList<T>(this, commandTimeOut, commandType));
+        public async Task<ObservableCollection<T>> ToObservableAsync(int? commandTimeOut = default, CommandType? commandType = default) => Each(await QueryExtensions.ToObservableAsync<T>(this, commandTimeOut, commandType));
+        public ObservableCollection<T> ToObservable(int? commandTimeOut = default, CommandType? commandType = default) => Each(QueryExtensions.ToObservable<T>(this, commandTimeOut, commandType));
+
+        private Action<T> _OnResult;
+
+        /// <summary>
+        /// Runs the action on every row the query reads, before the rows are handed back.
+        /// </summary>
+        public Query<T> OnResult(Action<T> action)
+        {
+            _OnResult += action;
+            return this;
+        }
+
+        private TRows Each<TRows>(TRows rows) where TRows : IEnumerable<T>
+        {
+            if (_OnResult != null && rows != null)
+                foreach (var row in rows)
+                    _OnResult(row);
+            return rows;
+        }
+
+        private T Each(T row)
+        {
+            if (_OnResult != null && row != null)
+                _OnResult(row);
+            return row;
+        }
     }
 
     public static class TypedQueryExtensions

@@ -134,5 +134,40 @@ namespace EvvaRex.BussinessObjects.Engine
         /// Defaults to false, so the operation type is fixed unless enabled.
         /// </summary>
         public bool UsuarioPuedeCambiarTipoOperacion { get => _UsuarioPuedeCambiarTipoOperacion; set => SetProperty(ref _UsuarioPuedeCambiarTipoOperacion, value); }
+
+        /// <summary>
+        /// True when the module of the document moves inventory (Merlin_Modulos.BitAfectaInventario).
+        /// </summary>
+        public bool ModuleAfectaInventario => Modulo?.BitAfectaInventario ?? false;
+
+        /// <summary>
+        /// True when the document's behavior keeps the costs of its lines.
+        /// </summary>
+        public bool ModuleAfectaCostos => Behavior?.ManejaCostos ?? false;
+
+        /// <summary>
+        /// Whether the order's reserve lines update the inventory when the order is being put
+        /// together; off unless the document turns it on.
+        /// </summary>
+        public PedidoActInventario ActInventario { get; set; } = new PedidoActInventario();
+
+        /// <summary>
+        /// Changes the processing mode; with recalcular, listeners of the configuration are told
+        /// so that they work the document out again in the new mode.
+        /// </summary>
+        public void SetModoProc(ModoProcesamiento modo, bool recalcular = true)
+        {
+            ModoProcesamiento = modo;
+            if (recalcular)
+                OnPropertyChanged(nameof(ModoProcesamiento));
+        }
+    }
+
+    /// <summary>
+    /// Inventory update of an order: Active when its reserve lines are saved to inventory.
+    /// </summary>
+    public class PedidoActInventario
+    {
+        public bool Active { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
@@ -16,7 +17,7 @@ namespace EvvaRex.BussinessObjects.Engine
     /// Operations the business layer runs on a document: turning its events off and on, rebuilding
     /// its commands, the checks before saving and confirming, and deleting a line.
     /// </summary>
-    public partial class EngineDocument
+    public partial class EngineDocument : IDisposable
     {
         private int _eventsDisabledDepth;
 
@@ -144,5 +145,105 @@ namespace EvvaRex.BussinessObjects.Engine
         public Merlin_Contratos GetContrato(decimal idContrato) =>
             new[] { Header?.Merlin_Contratos, Header?.Merlin_Contratos1, Header?.Merlin_Contratos2, Header?.Merlin_Contratos3, Header?.Merlin_Contratos4, Header?.Merlin_Contratos31 }
                 .FirstOrDefault(c => c != null && c.NumIdContrato == idContrato);
+            /// <summary>
+        /// True while the document is being validated by its validate command (not by a change
+        /// of a field).
+        /// </summary>
+        public bool ValidateCmd { get; set; }
+
+        /// <summary>
+        /// The command button being run on the document, or null when no button started the
+        /// current work.
+        /// </summary>
+        public DelegateCommandBase ButtonCmd { get; set; }
+
+        /// <summary>
+        /// What the user may do with this document.
+        /// </summary>
+        public EngineDocumentSecurity Security { get; set; } = new EngineDocumentSecurity();
+
+        /// <summary>
+        /// Starts the transaction the document's work runs in through the given starter (that of
+        /// the context the document shares) and returns it.
+        /// </summary>
+        public IDbTransaction BeginTransaction(Func<IDbTransaction> begin) => begin();
+
+        /// <summary>
+        /// The configuration of the document's module (Merlin_Modulos): the one the
+        /// configuration carries, else the one read by the module id.
+        /// </summary>
+        public async Task<Merlin_Modulos> GetConfigAsync(DapperContext context)
+        {
+            if (Config.Modulo != null && Config.Modulo.IntIdModulo == (int)Config.Module)
+                return Config.Modulo;
+            using (var dpCx = Cx.Clone(context))
+                return await dpCx.Select<Merlin_Modulos>().Where(x => x.IntIdModulo == (int)Config.Module).FirstOrDefaultAsync();
+        }
+
+        /// <summary>
+        /// The type of the document: the one its header carries, else the one read by the id
+        /// of the header or, without one, of the configuration.
+        /// </summary>
+        public async Task<Merlin_TiposDocumentos> GetTypeDocAsync(DapperContext context)
+        {
+            int idTipoDocumento = Header?.IntIdDocumento > 0 ? Header.IntIdDocumento : Config.IdTipoDocumento;
+            if (Header?.Merlin_TiposDocumentos != null && Header.Merlin_TiposDocumentos.IntIdDocumento == idTipoDocumento)
+                return Header.Merlin_TiposDocumentos;
+            using (var dpCx = Cx.Clone(context))
+                return await dpCx.Select<Merlin_TiposDocumentos>().Where(x => x.IntIdDocumento == idTipoDocumento).FirstOrDefaultAsync();
+        }
+
+        /// <summary>
+        /// Drops the pending lists of detail fields to refresh and to write, as when the lines
+        /// are written whole.
+        /// </summary>
+        public void ClearDetailVariables()
+        {
+            FieldsToRefreshDetail.Clear();
+            FieldsToUpdateDetail.Clear();
+        }
+
+        /// <summary>
+        /// Values the steps of the document hand on to later steps, by name.
+        /// </summary>
+        public Dictionary<EngineAtomGlobVars, object> Variables { get; } = new Dictionary<EngineAtomGlobVars, object>();
+
+        /// <summary>
+        /// Keeps a value for the later steps of this document, replacing the one kept before.
+        /// </summary>
+        public void SetVariable(EngineAtomGlobVars variable, object value) => Variables[variable] = value;
+
+        /// <summary>
+        /// Ends the document's work: pending debounced changes are dropped and the document stops
+        /// listening to its header, order header and totals. The context is the caller's and stays open.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (var debouncer in new[] { HeaderDebouncer, HeaderAuxPedidosDebouncer, WithholdingDebouncer })
+                debouncer?.Cancel();
+            if (Header != null)
+                Header.PropertyChanged -= Header_PropertyChanged;
+            if (HeaderAuxPedidos != null)
+                HeaderAuxPedidos.PropertyChanged -= HeaderAuxPedidos_PropertyChanged;
+            if (Totals != null)
+                Totals.PropertyChanged -= Totals_PropertyChanged;
+        }
+    }
+
+    /// <summary>
+    /// What the user may do with a document. BitFlujo: the user carries the document along its
+    /// flow, so its validate command also works out the costs of its lines.
+    /// </summary>
+    public class EngineDocumentSecurity
+    {
+        public bool BitFlujo { get; set; }
+    }
+
+    /// <summary>
+    /// Names of the values kept in EngineDocument.Variables.
+    /// </summary>
+    public enum EngineAtomGlobVars
+    {
+        MovimientosCaja_Actuales
     }
 }

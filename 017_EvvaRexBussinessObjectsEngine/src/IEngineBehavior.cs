@@ -69,6 +69,19 @@ namespace EvvaRex.BussinessObjects.Engine
         List<IEngineHeaderConcept> IConcepts { get; set; }
         IEngineHeaderConcept Concept(IConceptTypes conceptType);
         bool ContainsValidation(string methodName);
+        /// <summary>
+        /// The point of the order flow at which the header's document stands.
+        /// </summary>
+        EFactDocumentPoint IntIdEFacturapunto { get; set; }
+    }
+
+    /// <summary>
+    /// Points of the order flow a document header can stand at; Ninguno for documents outside it.
+    /// </summary>
+    public enum EFactDocumentPoint
+    {
+        Ninguno,
+        PedidoEnArmada
     }
 
     public interface IEngineHeaderConcept

@@ -379,7 +379,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                             NumId = detalle.NumId,
                             NumIdConcepto = detalle.NumIdConcepto,
                             NumIdMovimiento = 0,
-                            IntIdMovimientoInv = doc.Config.Merlin_FacturasConf_Enc.IntIdMovimientoInv
+                            IntIdMovimientoInv = doc.Header.Merlin_Modulos.IntIdMovimientoInv
                         };
 
                         detalle.Merlin_Movimientos_Seriales.Add(newObject);

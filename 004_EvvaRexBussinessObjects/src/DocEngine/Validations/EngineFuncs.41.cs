@@ -301,7 +301,7 @@ where DatFechaRecaudo is null
         {
             var movCajaFinal = new List<Merlin_Movimientos_Caja>();
 
-            var actuales = await doc.Header.GetMovimentosCaja(context);
+            var actuales = await GetMovimientosCajaActualesAsync(doc, context);
             if (actuales != null)
             {
                 try

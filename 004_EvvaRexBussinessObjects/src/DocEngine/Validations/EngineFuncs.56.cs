@@ -37,7 +37,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     doc.Context = factura.Context;
                     doc.BeginTransaction(() => dpCx.BeginTransaction());
                     var config = await doc.GetConfigAsync(doc.Context);
-                    bool actualizarCuentasporCobrar = config != null && config.BitActualizarCuentasPorCobrar;
+                    bool actualizarCuentasporCobrar = config != null && config.BitAfectaCuentasxCobrar;
                     var tipodoc = await doc.GetTypeDocAsync(doc.Context);
 
                     switch (doc.Config.Module)

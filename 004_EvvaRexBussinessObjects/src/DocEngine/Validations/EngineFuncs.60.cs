@@ -66,48 +66,49 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // wins. The branch, warehouse, payment method, series, till and price list
                     // lookups below use the same rule. A value that is already set is never looked
                     // up again. A blank name with no id is recorded as an error.
-                    compra.Header.IdProveedor = await context.Select<Merlin_TercerosEmpresas>()
-                        .Where(x => x.StrDocIdentificacion == compra.Header.NitProveedor)
-                        .OrderByDescending(x => x.NumCodigo)
-                        .Take(1).Select(x => x.NumCodigo).FirstOrDefaultAsync<int?>();
+                    compra.Header.IdProveedor = await context.Select<Merlin_Contratos>()
+                        .Where(x => x.StrNitUsuario == compra.Header.NitProveedor)
+                        .OrderByDescending(x => x.NumIdContrato)
+                        .Take(1).Select(x => x.NumIdContrato).FirstOrDefaultAsync<decimal?>();
                     if (!compra.Header.IdProveedor.HasValue)
-                        compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.IdProveedor), "Debe especificar un Proveedor Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                        compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.IdProveedor), "Debe especificar un Proveedor Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
             else if (!compra.Header.IdProveedor.HasValue)
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.IdProveedor), "Debe especificar un Proveedor Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.IdProveedor), "Debe especificar un Proveedor Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
 
             if (!compra.Header.IntIdSucursal.HasValue && !string.IsNullOrWhiteSpace(compra.Header.CodigoSucursal))
             {
 
-                compra.Header.IntIdSucursal = await context.Select<Merlin_Sucursal>()
-                    .Where(x => x.IntCodigoSucursal == compra.Header.CodigoSucursal)
-                    .OrderByDescending(x => x.IntIdSucursal)
-                    .Take(1).Select(x => x.IntIdSucursal).FirstOrDefaultAsync<int?>();
+                int.TryParse(compra.Header.CodigoSucursal, out int codigoSucursal);
+                compra.Header.IntIdSucursal = await context.Select<EvvaRex_Sedes>()
+                    .Where(x => x.Id == codigoSucursal)
+                    .OrderByDescending(x => x.Id)
+                    .Take(1).Select(x => x.Id).FirstOrDefaultAsync<int?>();
                 if (!compra.Header.IntIdSucursal.HasValue)
-                    compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.IntIdSucursal), "Debe especificar un Sucueral Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                    compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.IntIdSucursal), "Debe especificar un Sucueral Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
             }
             else if (!compra.Header.IntIdSucursal.HasValue)
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.IntIdSucursal), "Debe especificar un Sucueral Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.IntIdSucursal), "Debe especificar un Sucueral Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
 
             if (!compra.Header.IdBodega.HasValue && !string.IsNullOrWhiteSpace(compra.Header.CodigoBodega))
             {
-                compra.Header.IdBodega = await context.Select<Merlin_Bodega>()
+                compra.Header.IdBodega = await context.Select<Merlin_INV_Bodegas>()
                    .Where(x => x.StrCodigoBodega == compra.Header.CodigoBodega)
-                   .OrderByDescending(x => x.NumIdBodega)
-                   .Take(1).Select(x => x.NumIdBodega).FirstOrDefaultAsync<int?>();
+                   .OrderByDescending(x => x.IntIdBodega)
+                   .Take(1).Select(x => x.IntIdBodega).FirstOrDefaultAsync<int?>();
                 if (!compra.Header.IdBodega.HasValue)
-                    compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.IdBodega), "Debe especificar una Bodega Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                    compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.IdBodega), "Debe especificar una Bodega Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
             }
             else if (!compra.Header.IdBodega.HasValue)
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.IdBodega), "Debe especificar una Bodega Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.IdBodega), "Debe especificar una Bodega Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
             if (!compra.Header.CodigoMedioDePago.HasValue && !string.IsNullOrWhiteSpace(compra.Header.NombreMedioDePago))
@@ -117,12 +118,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                    .OrderByDescending(x => x.Codigo)
                    .Take(1).Select(x => x.Codigo).FirstOrDefaultAsync<int?>();
                 if (!compra.Header.CodigoMedioDePago.HasValue)
-                    compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreMedioDePago), "Debe especificar un Medio de Pago Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                    compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreMedioDePago), "Debe especificar un Medio de Pago Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
             }
 
             else if (!compra.Header.CodigoMedioDePago.HasValue)
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreMedioDePago), "Debe especificar un Medio de Pago Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreMedioDePago), "Debe especificar un Medio de Pago Valido", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
 
@@ -133,11 +134,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                    .OrderByDescending(x => x.NumIdSerieNumerica)
                    .Take(1).Select(x => x.NumIdSerieNumerica).FirstOrDefaultAsync<int?>();
                 if (!compra.Header.CodigoSerie.HasValue)
-                    compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreSerie), "Debe especificar una Serie Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                    compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreSerie), "Debe especificar una Serie Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
             }
             else if (!compra.Header.CodigoSerie.HasValue)
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreSerie), "Debe especificar una Serie Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreSerie), "Debe especificar una Serie Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
             // The till is an int checked by range, not by HasValue. Any id below 1 counts as
@@ -150,11 +151,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                    .OrderByDescending(x => x.Codigo)
                    .Take(1).Select(x => x.Codigo).FirstOrDefaultAsync<int?>();
                 if (!(compra.Header.IdCaja >= 1))
-                    compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreCaja), "Debe especificar una Caja Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                    compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreCaja), "Debe especificar una Caja Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
             }
             else if (!(compra.Header.IdCaja >= 1))
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreCaja), "Debe especificar una Caja Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreCaja), "Debe especificar una Caja Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
 
@@ -167,11 +168,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                    .OrderByDescending(x => x.Codigo)
                    .Take(1).Select(x => x.Codigo).FirstOrDefaultAsync<int?>();
                 if (!compra.Header.ListaPrecios.HasValue)
-                    compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreListaPrecios), "Debe especificar una Lista de Precios Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                    compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreListaPrecios), "Debe especificar una Lista de Precios Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
             }
             else if (!compra.Header.ListaPrecios.HasValue)
             {
-                compra.Header.EstadoValidar.AddInconsistencia(nameof(Merlin_ExportImportFiles.NombreListaPrecios), "Debe especificar una Lista de Precios Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
+                compra.Header.EstadoValidar.AddInconsistencia(nameof(ImportComprasExcelHeader.NombreListaPrecios), "Debe especificar una Lista de Precios Valida", default, TipoInconsistencia.Error, GrupoInconsistencias.general);
 
             }
 

@@ -20,6 +20,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         public System.Collections.Generic.List<IEngineHeaderConcept> IConcepts { get; set; }
+        public EFactDocumentPoint IntIdEFacturapunto { get; set; }
 
         /// <summary>
         /// First concept of the given type, or null; IConcepts must not be null.
