@@ -38,6 +38,8 @@ namespace EvvaRex.Tools.Dapper
         public Query<T> OrderBy(string s) => Then(QueryExtensions.OrderBy(this, s));
         public Query<T> OrderBy(params Expression<Func<T, object>>[] expressions) => Then(QueryExtensions.OrderBy(this, expressions));
         public Query<T> OrderByDesc(params Expression<Func<T, object>>[] expressions) => Then(QueryExtensions.OrderByDesc(this, expressions));
+        public Query<T> Or(string value, string fieldName, FilterType filterType = FilterType.Equal) => Then(QueryExtensions.Or(this, value, fieldName, filterType));
+        public Query<T> Or(string fieldName, string sqlOperator, string value) => Then(QueryExtensions.Or(this, fieldName, sqlOperator, value));
         public Query<T> OrderByDescending(params Expression<Func<T, object>>[] expressions) => OrderByDesc(expressions);
 
         /// <summary>

@@ -200,6 +200,11 @@ namespace EvvaRex .Modelos.Shared.Nomina
         /// Context is a plain auto-property, so changing it raises no notification.
         /// </summary>
         public object Context { get; set; }
+        int _TipoDeContrato;
+        /// <summary>
+        /// Type of the employee's contract, which says the concepts the contract must carry.
+        /// </summary>
+        public int TipoDeContrato { get => _TipoDeContrato; set => SetProperty(ref _TipoDeContrato, value); }
     }
     /// <summary>
     /// Employee master data. These are plain auto-properties, so unlike NominaLiteTemplate, setting

@@ -228,6 +228,53 @@ namespace EvvaRex.BussinessObjects.Engine
             if (Totals != null)
                 Totals.PropertyChanged -= Totals_PropertyChanged;
         }
+        /// <summary>
+        /// Writes at once the changes of a record the document's lines depend on (as a kitchen
+        /// order kept when its line is deleted); a failed write is reported in the returned state.
+        /// </summary>
+        public async Task<EstadoProceso> RecordarUpdateAsync<T>(T registro)
+        {
+            var estado = new EstadoProceso(registro);
+            try
+            {
+                using (DapperContext dpCx = Cx.Clone(Context))
+                    await dpCx.UpdateAsync(registro);
+            }
+            catch (Exception e)
+            {
+                estado.AddInconsistencia("", $"EngineDocument.RecordarUpdateAsync({typeof(T).Name})", e);
+            }
+            return estado;
+        }
+
+        /// <summary>
+        /// The last unit value at which the item of the selected line was bought (Compras) or
+        /// sold (Ventas): the value of its line in the latest document of a module that applies
+        /// purchases or sales; 0 without a selected line or without such a document.
+        /// </summary>
+        public async Task<decimal> GetUltimoCostoCompraVenta(TipoHistoricoProducto tipo)
+        {
+            if (DetailSelectedItem == null)
+                return decimal.Zero;
+            string flag = tipo == TipoHistoricoProducto.Compras ? "BitAplicaCompras" : "BitAplicaVentas";
+            using (DapperContext dpCx = Cx.Clone(Context))
+                return await dpCx.ExecuteScalarAsync<decimal?>($@"select top 1 m.NumValor
+                        from Merlin_Movimientos as m
+                            inner join Merlin_MovimientoDocumentosFacturacion_Enc as e on e.StrIdDocumento = m.StrIdDocumento
+                            inner join Merlin_Modulos as mo on mo.IntIdModulo = e.IntIdModulo
+                        where m.NumIdConcepto = @idConcepto and mo.{flag} = 1 and e.StrIdDocumento <> @idDocumento
+                        order by e.DatFechaDocumento desc, m.NumIdTransaccion desc",
+                        new { idConcepto = DetailSelectedItem.NumIdConcepto, idDocumento = Header?.StrIdDocumento ?? "" }) ?? decimal.Zero;
+        }
+    }
+
+    /// <summary>
+    /// Which history of an item is read: its purchases or its sales.
+    /// </summary>
+    public enum TipoHistoricoProducto
+    {
+        Compras,
+        Ventas
     }
 
     /// <summary>

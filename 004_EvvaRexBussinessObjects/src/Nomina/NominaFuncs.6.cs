@@ -110,10 +110,10 @@ namespace EvvaRex.BussinessObjects.Nomina
                 };
                 // Only days not yet posted (BitContabilizado false) whose last revision falls
                 // inside the cycle are taken.
-                nomina.DiasNoLaborados = await dpCx.Select<Merlin_Nm_NoLaborados>()
+                nomina.DiasNoLaborados = (await dpCx.Select<Merlin_Nm_NoLaborados>()
                     ?.Where(x => x.NumIdContrato == ter)
                     ?.Where(x => x.DatFecUltRevision >= nominaDoc.Ciclo.DatFechaIni && x.DatFecUltRevision <= nominaDoc.Ciclo.DatFechaFin)
-                    ?.Where(x => !x.BitContabilizado)?.To<Merlin_Nm_NoLaborados>().ToListAsync();
+                    ?.Where(x => !x.BitContabilizado)?.To<Merlin_Nm_NoLaborados>().ToListAsync()).Count;
 
                 // The entry is added to the document before it is liquidated, so it is already
                 // listed even if liquidation throws.

@@ -24,5 +24,9 @@ namespace EvvaRex.Modelos.Shared.Nomina
         public decimal Minutos { get; set; }
         public TipoHorario Tipo { get; set; }
         public bool TiempoExtra { get; set; }
+        /// <summary>
+        /// Day the worked time starts on.
+        /// </summary>
+        public DateTime DatFecha => HoraInicial.Date;
     }
 }

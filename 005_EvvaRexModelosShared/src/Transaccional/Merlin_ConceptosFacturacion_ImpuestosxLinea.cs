@@ -113,5 +113,17 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             #endregion
         }
         #endregion
+
+        private decimal _NumIdConcepto;
+
+        /// <summary>
+        /// The item whose tax was set on its line; not a column of the table.
+        /// </summary>
+        [IgnoreAttribute]
+        public decimal NumIdConcepto
+        {
+            get => _NumIdConcepto;
+            set => SetProperty(ref _NumIdConcepto, value);
+        }
     }
 }

@@ -395,7 +395,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 EngineDocument doc = await Cache.GetDocFromCache(model.DocInfo.StrIdDocumento, dpCx);
 
                 // Se prepara la validación del documento en su configuración actual
-                await doc.ValidacionDocumentoEquivalente(model);
+                await TrasladarPosCxC(doc, model, dpCx, dpCx);
 
                 // Se continua si no hay errores
                 if (!model.HasError(Errors.FACE_PosElectronicoResolucionDocEquivRequerida))
