@@ -366,8 +366,8 @@ namespace EvvaRex.BussinessObjects.Items
                         {
                             var ia = a.NumIdmpuesto;
                             var ib = b.NumIdmpuesto;
-                            var imp = BaseImpuesto.GetById<Merlin_Impuestos>(ia, dpCx);
-                            var imp2 = BaseImpuesto.GetById<Merlin_Impuestos>(ib, dpCx);
+                            var imp = BaseImpuesto.GetById<Merlin_ConceptosFacturacion>(ia, dpCx);
+                            var imp2 = BaseImpuesto.GetById<Merlin_ConceptosFacturacion>(ib, dpCx);
 
                             var da = ItemsFuncs.DistanciaImpuestoMotorEndpointEscope(
                                 imp,
