@@ -47,6 +47,19 @@ namespace EvvaRex.Tests.Dapper
             Assert.DoesNotContain("@IntIdBodega", built.Command);
             Assert.Equal("B1", Parms(built)["StrCodigoBodega"]);
         }
+
+        [Fact]
+        public void Take_and_Select_read_one_column_of_the_first_rows_in_the_order_given_and_Or_widens_the_filter()
+        {
+            var built = new DapperContext().Select<Merlin_INV_Bodegas>()
+                .Where("B1", "StrCodigoBodega").Or("Norte", "StrNombreBodega")
+                .OrderByDescending(x => x.IntIdBodega).Take(1).Select(x => x.IntIdBodega).BuildQuery();
+
+            Assert.StartsWith("select top 1 IntIdBodega \n  from Merlin_INV_Bodegas", built.Command);
+            Assert.Contains("WHERE ( StrCodigoBodega = @StrCodigoBodega )     \nor ( StrNombreBodega = @StrNombreBodega )", built.Command);
+            Assert.Contains("ORDER BY IntIdBodega DESC", built.Command);
+            Assert.Equal(new object[] { "B1", "Norte" }, Parms(built).Values.ToArray());
+        }
     }
 
     public class EntityStatementTests
@@ -91,6 +104,15 @@ namespace EvvaRex.Tests.Dapper
             var medio = new Merlin_MediosPago { StrDescripcionMedioPago = "Efectivo" };
 
             Assert.Throws<InvalidOperationException>(() => medio.Update(new List<string> { nameof(Merlin_MediosPago.StrDescripcionMedioPago) }, cx));
+        }
+
+        [Fact]
+        public async Task Rows_read_pass_through_OnResult_before_they_are_handed_back()
+        {
+            using var context = new DapperContext(Bodegas());
+            var bodegas = await context.Select<Merlin_INV_Bodegas>().OnResult(b => b.StrNombreBodega += "*").ToListAsync();
+
+            Assert.Equal(new[] { "Norte*", "Sur*" }, bodegas.Select(b => b.StrNombreBodega).OrderBy(n => n));
         }
 
         [Fact]
