@@ -10,6 +10,8 @@ using System.Threading.Tasks;
 
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
+    using MetodoCalculoRetenciones = EvvaRex.Modelos.Shared.Enums.MetodoCalculoRetenciones;
+
     public static partial class EngineFuncs
     {
         public static async Task AjustarEstadoLiquidacionParcialTiempo(Engine.EngineDocument doc)
