@@ -266,6 +266,20 @@ namespace EvvaRex.BussinessObjects.Engine
                         order by e.DatFechaDocumento desc, m.NumIdTransaccion desc",
                         new { idConcepto = DetailSelectedItem.NumIdConcepto, idDocumento = Header?.StrIdDocumento ?? "" }) ?? decimal.Zero;
         }
+        /// <summary>
+        /// The liquor consumption tax value the line's item carries in its own taxes
+        /// (Merlin_Impuestos_x_Concepto, for a tax concept of type ImpoconsumoLicores); 0 when the
+        /// item carries none, so the tax's own rate applies.
+        /// </summary>
+        public async Task<decimal> GetTasaImpoconsumoInventarioAsync(IDetalleMovimiento detalle)
+        {
+            using (DapperContext dpCx = Cx.Clone(Context))
+                return await dpCx.ExecuteScalarAsync<decimal?>(@"select top 1 x.NumValorImpuesto
+                        from Merlin_Impuestos_x_Concepto as x
+                            inner join Merlin_ConceptosFacturacion as imp on imp.NumIdConcepto = x.NumIdConcepto_Impuesto
+                        where x.NumIdConcepto = @idConcepto and imp.IntIdTipoImpuesto = @tipo",
+                        new { idConcepto = detalle.NumIdConcepto, tipo = (int)TiposDeImpuestos.ImpoconsumoLicores }) ?? decimal.Zero;
+        }
     }
 
     /// <summary>
