@@ -145,7 +145,8 @@ namespace EvvaRex.BussinessObjects.Engine
         public Merlin_Contratos GetContrato(decimal idContrato) =>
             new[] { Header?.Merlin_Contratos, Header?.Merlin_Contratos1, Header?.Merlin_Contratos2, Header?.Merlin_Contratos3, Header?.Merlin_Contratos4, Header?.Merlin_Contratos31 }
                 .FirstOrDefault(c => c != null && c.NumIdContrato == idContrato);
-            /// <summary>
+
+        /// <summary>
         /// True while the document is being validated by its validate command (not by a change
         /// of a field).
         /// </summary>
@@ -228,6 +229,7 @@ namespace EvvaRex.BussinessObjects.Engine
             if (Totals != null)
                 Totals.PropertyChanged -= Totals_PropertyChanged;
         }
+
         /// <summary>
         /// Writes at once the changes of a record the document's lines depend on (as a kitchen
         /// order kept when its line is deleted); a failed write is reported in the returned state.
@@ -266,6 +268,7 @@ namespace EvvaRex.BussinessObjects.Engine
                         order by e.DatFechaDocumento desc, m.NumIdTransaccion desc",
                         new { idConcepto = DetailSelectedItem.NumIdConcepto, idDocumento = Header?.StrIdDocumento ?? "" }) ?? decimal.Zero;
         }
+
         /// <summary>
         /// The liquor consumption tax value the line's item carries in its own taxes
         /// (Merlin_Impuestos_x_Concepto, for a tax concept of type ImpoconsumoLicores); 0 when the
