@@ -281,11 +281,11 @@ namespace EvvaRex.BussinessObjects.Items
                 // The description is tried first, then the EAN, then the supplier's internal code,
                 // stopping at the first exact match. The result in res is not used below, and the
                 // equivalence is saved whatever the search finds.
-                var res = await vld.BusqByExactNameAsync(descripcionItem, vld.GetEasySearchParms(dpCx), dpCx);
+                var res = await vld.BusqByExactNameAsync(descripcionItem, SearchFuncs.GetSearchAllItemsParms(dpCx, null, null, null), dpCx);
                 if (res == null)
                 {
-                    var resEan = string.IsNullOrEmpty(codigoEan) ? null : await vld.BusqByExactNameAsync(codigoEan, vld.GetEasySearchParms(dpCx), dpCx);
-                    if (resEan == null && !string.IsNullOrEmpty(codigoInternoProveedor)) resEan = await vld.BusqByExactNameAsync(codigoInternoProveedor, vld.GetEasySearchParms(dpCx), dpCx);
+                    var resEan = string.IsNullOrEmpty(codigoEan) ? null : await vld.BusqByExactNameAsync(codigoEan, SearchFuncs.GetSearchAllItemsParms(dpCx, null, null, null), dpCx);
+                    if (resEan == null && !string.IsNullOrEmpty(codigoInternoProveedor)) resEan = await vld.BusqByExactNameAsync(codigoInternoProveedor, SearchFuncs.GetSearchAllItemsParms(dpCx, null, null, null), dpCx);
                     res = resEan;
                 }
                 //Actualiza tabla de equivalencias

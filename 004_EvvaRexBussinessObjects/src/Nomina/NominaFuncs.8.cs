@@ -114,9 +114,9 @@ namespace EvvaRex.BussinessObjects.Nomina
                     IntIdListaPrecios = (await ItemFuncs.GetListaSistema(context)).IntIdLista
                 };
                 // ValidatePerson runs before the person is created on the cloned connection.
-                await per.ValidatePerson(context);
+                await Tercero.TerceroFuncs.ValidatePerson(per, context);
                 using var dpCx = Cx.Clone(context);
-                var ter = await per.CreateFrom(dpCx, per.GetFieldsToUpdate());
+                var ter = await Tercero.TerceroFuncs.CreateFrom(per, dpCx, per.GetFieldsToUpdate());
                 // Tags are added only when missing, so importing the same file twice does not tag
                 // a person twice.
                 if ((await ter.IsTaggedAsync(tercero.IdTag, dpCx)) == false)

@@ -401,7 +401,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     {
                         var tipoDoc = await doc.Header.GetTagByGroup(EvvaRexTagsGroups.TiposFEC, context);
                         if (!EsFacturaSujetaResolucion085(tipoDoc)) return;
-                        await doc.Header.RevisarEstadoCompra(doc.Header.StrIdDocumento);
+                        await ApiFuncs.RevisarEstadoCompra(doc.Header, doc.Header.StrIdDocumento);
                     }
                 }
 
