@@ -138,6 +138,11 @@ namespace EvvaRex.Tools.Dapper
         public Task<bool> UpdateColsAsync<T>(T entity, Expression<Func<T, object>> fields) => UpdateAsync(entity, fields);
 
         public Task<bool> DeleteEntityAsync<T>(T entity) => DeleteAsync(entity);
+
+        /// <summary>
+        /// The entity as a new row of this context: its SaveAsync inserts it and gives its identity.
+        /// </summary>
+        public SavedObject<T> So<T>(T entity) => new(this, entity);
         #endregion
 
         #region Steps
@@ -176,5 +181,22 @@ namespace EvvaRex.Tools.Dapper
         {
             if (string.IsNullOrWhiteSpace(value)) throw new ArgumentException("El valor es requerido.", nameof(value));
         }
+    }
+
+    /// <summary>
+    /// An entity to insert through a context (DapperContext.So).
+    /// </summary>
+    public class SavedObject<T>
+    {
+        readonly DapperContext context;
+        public T Entity { get; }
+
+        public SavedObject(DapperContext context, T entity)
+        {
+            this.context = context;
+            Entity = entity;
+        }
+
+        public async Task<decimal> SaveAsync() => await context.InsertAsync(Entity);
     }
 }

@@ -153,11 +153,11 @@ namespace EvvaRex.BussinessObjects.Seguridad
                     if (!HasValidTicket(tareaGrupoActual.Result, SecurityFlags.CONSULTAR))
                         usuario.segu_Grupos = new segu_Grupos
                         {
-                            UgrIdGrupo = null,
+                            GrpId = 0,
                             UgrTipo = "V",
-                            UgrDescrip = UITexts.SEGURIDAD_GrupoNvoDesc,
-                            UgrFechaCreacion = Funcs.Now,
-                            UgrFecha = Funcs.Now
+                            GrpDescripcion = UITexts.SEGURIDAD_GrupoNvoDesc,
+                            GrpFechaCrea = Funcs.Now,
+                            GrpFechaModifica = Funcs.Now
                         };
                     else
                     {

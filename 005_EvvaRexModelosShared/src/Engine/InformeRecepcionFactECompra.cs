@@ -158,5 +158,15 @@ namespace EvvaRex.Modelos.Shared.Engine
             get => _IdCentroDeCostos;
             set => SetProperty(ref _IdCentroDeCostos, value);
         }
+
+        /// <summary>
+        /// Warehouse that the imported purchase enters: the document header's and every line's.
+        /// </summary>
+        private int? _IdBodega;
+        public int? IdBodega
+        {
+            get => _IdBodega;
+            set => SetProperty(ref _IdBodega, value);
+        }
     }
 }

@@ -331,5 +331,53 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		void UnLockINPC_Propagation();
 
 		void OnPropertyChanged(string field);
+
+		/// <summary>
+		/// Nature the line takes by default in advance documents (credit in sales advances, debit in
+		/// purchase advances) and in income (credit) and expense (debit) documents.
+		/// </summary>
+		TipoCreditoDebito AnticiposDefaultNatCr { get; set; }
+
+		TipoCreditoDebito AnticiposDefaultNatDb { get; set; }
+
+		TipoCreditoDebito IngresosDefaultNatCr { get; set; }
+
+		TipoCreditoDebito EgresosDefaultNatDb { get; set; }
+
+		/// <summary>
+		/// Last purchase cost and weighted average cost of the line's item, worked out when the line
+		/// enters inventory (ItemFuncs.CalcularCostoPonderadoAsync).
+		/// </summary>
+		decimal NumCostoUltimaCompra { get; set; }
+
+		decimal NumCostoPromedio { get; set; }
+
+		decimal NumId { get; set; }
+
+		decimal NumIdTransaccionSistema { get; set; }
+
+		/// <summary>
+		/// Consumption tax (impoconsumo) rate of the line; null when none is set.
+		/// </summary>
+		decimal? NumPorcentajeImpoconsumo { get; set; }
+
+		/// <summary>
+		/// Column that keeps the tagged contract id of the price list applied to the line.
+		/// </summary>
+		decimal NumPrueba1 { get; set; }
+
+		/// <summary>
+		/// Non-accounting value of the line: the typed quantity as text under packaging capture and
+		/// for rental items.
+		/// </summary>
+		string StrValornocontable { get; set; }
+
+		/// <summary>
+		/// Applies a change of the line's values unless the line is read-only.
+		/// </summary>
+		void TrySetValor(Action aplicar)
+		{
+			if (!IsReadOnly) aplicar();
+		}
 	}
 }

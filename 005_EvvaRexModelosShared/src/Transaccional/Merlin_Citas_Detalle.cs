@@ -122,5 +122,19 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private EvvaRex_Salud_FormaRealizacionActoQuirurgico _EvvaRex_Salud_FormaRealizacionActoQuirurgico;
         private EvvaRex_Salud_TipoPersonaQueAtiende _EvvaRex_Salud_TipoPersonaQueAtiende;
         private Merlin_Citas_Encabezado _Merlin_Citas_Encabezado;
+
+        /// <summary>
+        /// Columns of the RIPS appointment read when the consultation file is built (SaludFuncs.6):
+        /// appointment number, date and start time, office, service and specialist codes, purpose
+        /// of the consultation and external cause.
+        /// </summary>
+        public decimal? N_CITA { get; set; }
+        public DateTime? D_CITA { get; set; }
+        public DateTime? H_INI { get; set; }
+        public string StrConsultorio { get; set; }
+        public string StrServicio { get; set; }
+        public string StrEspecialista { get; set; }
+        public string StrFinConsulta { get; set; }
+        public string StrCausaExterna { get; set; }
     }
 }

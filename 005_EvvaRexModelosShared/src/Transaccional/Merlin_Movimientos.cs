@@ -1011,5 +1011,17 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         #endregion
+
+        public TipoCreditoDebito AnticiposDefaultNatCr { get; set; } = TipoCreditoDebito.Credito;
+        public TipoCreditoDebito AnticiposDefaultNatDb { get; set; } = TipoCreditoDebito.Debito;
+        public TipoCreditoDebito IngresosDefaultNatCr { get; set; } = TipoCreditoDebito.Credito;
+        public TipoCreditoDebito EgresosDefaultNatDb { get; set; } = TipoCreditoDebito.Debito;
+        public decimal NumCostoUltimaCompra { get; set; }
+        public decimal NumCostoPromedio { get; set; }
+        public decimal NumId { get; set; }
+        public decimal NumIdTransaccionSistema { get; set; }
+        public decimal? NumPorcentajeImpoconsumo { get; set; }
+        public decimal NumPrueba1 { get; set; }
+        public string StrValornocontable { get; set; }
     }
 }

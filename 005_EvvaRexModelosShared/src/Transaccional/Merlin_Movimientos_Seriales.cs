@@ -41,6 +41,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [Ignore]
         public virtual Merlin_MovimientoDocumentosFacturacion_Enc Merlin_MovimientoDocumentosFacturacion_Enc { get => _Merlin_MovimientoDocumentosFacturacion_Enc; set => SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc, value); }
 
+
+        /// <summary>
+        /// Ids copied from the document line the serial belongs to (system transaction, line id and
+        /// item) and of the inventory movement that took the serial, 0 while it has none.
+        /// </summary>
+        public decimal NumIdTransaccionSistema { get; set; }
+        public decimal NumId { get; set; }
+        public decimal NumIdConcepto { get; set; }
+        public decimal NumIdMovimiento { get; set; }
     }
 
 }

@@ -76,5 +76,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [SQLite.Ignore]
         public virtual ObservableCollection<segu_usuarios_grupo> segu_usuarios_grupo { get => _segu_usuarios_grupo; set => SetProperty(ref _segu_usuarios_grupo, value); }
 
+
+        /// <summary>
+        /// Type of the group; "V" marks the group built in memory for a user who may not read the
+        /// groups (SeguFuncs.Permisos).
+        /// </summary>
+        [SQLite.Ignore]
+        public string UgrTipo { get; set; }
     }
 }

@@ -468,7 +468,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // only happens while still at the first level.
                     if (nivelActual == 1)
                     {
-                        detalle.PrecioUnitario = costoUnitarioItemProducido;
+                        detalle.NumValorFacturacion = costoUnitarioItemProducido;
                     }
 
                     for (int index = 0; index < listaMovProd?.Count; index++)

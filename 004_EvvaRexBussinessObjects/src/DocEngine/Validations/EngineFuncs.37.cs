@@ -235,7 +235,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // goes on, so every missing item gets reported in one pass.
                     if ( itemId <= 0 )
                     {
-                        informeCompra.EstadoValidar.AddError(Errors.COMPRAS_ItemNoEncontrado, true, item.SerieStr1, item.NombreConceptoComprado).AddErrorData(informeCompra);
+                        informeCompra.EstadoValidar.HandleError(true, Errors.COMPRAS_ItemNoEncontrado, new object[] { item.CodigoProducto, item.Nombre });
                     }
                     else
                     {
@@ -245,15 +245,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         doc.EstadoValidar?.StartCollectionScope();
                         doc.EstadoValidar2?.StartCollectionScope();
                         doc.EstadoValidar3?.StartCollectionScope();
-                        await doc.EstadoValidar.AddItemAsync( doc.Detail.Add( itemId ), context );
+                        await AddItem( doc, itemId, item.Cantidad, importado: true );
 
-                        doc.Detail.Last().ValorUnitarioConCantidad = item.ValorUnitarioCalculado*item.Cantidad;
-                        doc.Detail.Last().Cantidad                 = item.Cantidad;
-                        doc.Detail.Last().IdBodega                 = item.IdBodega;
+                        doc.Detail.Last().NumValor = item.PrecioUnitario*item.Cantidad;
+                        doc.Detail.Last().NumCantidad = item.Cantidad;
+                        doc.Detail.Last().IntIdBodega = informeCompra.IdBodega;
                         // The unit cost is rounded to six decimals before being multiplied by the
                         // quantity, so the line total follows the rounded unit cost rather than
                         // the raw one.
-                        doc.Detail.Last().CostoTotal               = Math.Round(item.CostoUnitarioCalculado, decimalesCosto)*item.Cantidad;
+                        doc.Detail.Last().NumCostoTotal = Math.Round(item.PrecioUnitario, decimalesCosto)*item.Cantidad;
 
                         // Tax percentages, totals and tax ids are copied from the invoice header
                         // onto every line, not split between lines.

@@ -482,9 +482,9 @@ drop table #tmpTesoreria
 		{
 			// When both advance modules are configured, the sales advance rule wins.
 			if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposVentas))
-				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
+				det.StrIdCr_Db = det.AnticiposDefaultNatCr == Modelos.Shared.Enums.TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposCompras))
-				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
+				det.StrIdCr_Db = det.AnticiposDefaultNatDb == Modelos.Shared.Enums.TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
@@ -492,9 +492,9 @@ drop table #tmpTesoreria
 		public static void NaturalezaDelMovimientoTesoreria(EngineDocument doc, IDetalleMovimiento det)
 		{
 			if (doc.Config.Module == Modules.IngresosPosposteo)
-				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
+				det.StrIdCr_Db = det.IngresosDefaultNatCr == Modelos.Shared.Enums.TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.Module == Modules.EgresosPosposteo)
-				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
+				det.StrIdCr_Db = det.EgresosDefaultNatDb == Modelos.Shared.Enums.TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}

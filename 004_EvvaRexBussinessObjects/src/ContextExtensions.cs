@@ -1,0 +1,51 @@
+using EvvaRex.BussinessObjects.CacheInfo;
+using EvvaRex.BussinessObjects.Notifications;
+using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
+using EvvaRex.Tools.Dapper;
+using System;
+
+namespace EvvaRex.BussinessObjects
+{
+    /// <summary>
+    /// What the business layer reads and raises through a DapperContext: company parameters (read
+    /// as Cache.GetParm reads them) and the notifications for every profile of the notification
+    /// centre.
+    /// </summary>
+    public static class ContextExtensions
+    {
+        /// <summary>
+        /// The company parameter of that name (an enum member or a string gives the name); the
+        /// default value when it cannot be read.
+        /// </summary>
+        public static T GetParm<T>(this DapperContext context, object nombreParm, T defaultValue)
+        {
+            try { return Cache.GetParm<T>(nombreParm.ToString(), context); }
+            catch (Exception) { return defaultValue; }
+        }
+
+        public static GlobalNotifications GlobalLocalNotifications(this DapperContext context) => new(context);
+    }
+
+    /// <summary>
+    /// Generic messages of the notification centre, for every profile, raised with one context. Each
+    /// message is loaded or created (and stored) as its task; the caller saves the changes.
+    /// </summary>
+    public class GlobalNotifications
+    {
+        readonly DapperContext context;
+
+        public GlobalNotifications(DapperContext context) => this.context = context;
+
+        NotificationInfo Message(string message) => Notification.GenericMessage.Get(message, context);
+
+        public NotificationInfo Information(string message) => Message(message).ChangeToEnded();
+
+        public NotificationInfo Warning(string message) => Message(message).AddCautionStamp();
+
+        public NotificationInfo Error(string message, Exception ex = null)
+        {
+            var info = Message(message).ChangeToError();
+            return ex == null ? info : info.AddInconsistences(ex);
+        }
+    }
+}
