@@ -1,8 +1,12 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
+using EvvaRex.Modelos.Shared.Logging;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -24,6 +28,29 @@ namespace EvvaRex.BussinessObjects
         }
 
         public static GlobalNotifications GlobalLocalNotifications(this DapperContext context) => new(context);
+
+        /// <summary>
+        /// Clock number of the employee: the one a shift of the list already holds, else the one
+        /// stored on the employee's shifts.
+        /// </summary>
+        public static decimal GetNumReloj(this List<Merlin_Terceros_TurnosxTercero> turnos, decimal idTercero, DapperContext context)
+        {
+            var reloj = turnos?.FirstOrDefault(t => t.NumIdTercero == idTercero && t.NumReloj != 0)?.NumReloj;
+            return reloj ?? context.Query<decimal>(
+                "select top 1 NumReloj from Merlin_Terceros_TurnosxTercero where NumIdTercero = @idTercero and NumReloj <> 0",
+                new { idTercero }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Logs an exception caught in a process (where it happened, what was being done) and
+        /// throws it again when rethrow is set.
+        /// </summary>
+        public static void Manage(this Exception ex, bool rethrow, string origen, string descripcion, DapperContext context)
+        {
+            Logger.Error($"{origen} {descripcion} ({context?.DatabaseName})".Trim());
+            Logger.Error(ex);
+            if (rethrow) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex).Throw();
+        }
     }
 
     /// <summary>

@@ -240,7 +240,7 @@ namespace EvvaRex.BussinessObjects.Items
                             
                             // Price rows are inserted for both new and existing items, so an
                             // existing item picked up by the import still gets its prices.
-                            await item.Merlin_ConceptosFacturacion_Precios.ForEachAsync(async pre => { await dpCx.InsertAsync(pre); });                           
+                            await item.Merlin_ListaPreciosdetalle.ForEachAsync(async pre => { await dpCx.InsertAsync(pre); });                           
                             
 
                             dpCx.Commit();

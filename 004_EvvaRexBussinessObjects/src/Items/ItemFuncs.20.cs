@@ -324,14 +324,14 @@ WHERE (C.NumIdConcepto = @NumIdConcepto )
                     {
                         // Stops the whole loop, not just the current row, at the first row with no
                         // item or when cancel is requested.
-                        if (p.ZItem == null || CancelarImport)
+                        if (p.Item == null || CancelarImport)
                         {
                             break;
                         }
-                        p.ZItem.ModificarPropiedadGlobal = true;
-                        if (p.ZItem.BitEsImpuesto)
+                        p.Item.ModificarPropiedadGlobal = true;
+                        if (p.Item.BitEsImpuesto)
                         {
-                            var item = p.ZItem;
+                            var item = p.Item;
                             // This always finds the first tax, since it matches on Impuestos[0]'s
                             // own id. An empty Impuestos list throws here.
                             var impuesto = item.Impuestos.FirstOrDefault(x => x.NumIdConcepto == item.Impuestos[0].NumIdConcepto);
@@ -345,8 +345,8 @@ WHERE (C.NumIdConcepto = @NumIdConcepto )
                         }
                         else
                         {
-                            p.ZItem.AddOrUpdate(q => q.NumPrecioCompra, p.NuevoPrecio);
-                            await dpCx.UpdateAsync(p.ZItem);
+                            p.Item.AddOrUpdate(q => q.NumPrecioCompra, p.NuevoPrecio);
+                            await dpCx.UpdateAsync(p.Item);
                         }
                         // The shared counter ItemsActualizados is incremented here and is not
                         // reset inside this method.
@@ -459,7 +459,7 @@ delete from Merlin_ConceptosFacturacion where NumIdConcepto = @Idimpuesto
                             m.PropertyChanged += (sender, _) =>
                             {
                                 var modulo = (Merlin_Modulos)sender;
-                                modulo.UpdateAndValidateLocally(modulo.GetPropertyName(() => modulo.BitAplica));
+                                modulo.UpdateAndValidateLocally(modulo.GetPropertyName(() => modulo.IsSelected));
                                 impuesto.PreparadoParaEditarImpuesto = false;
                             };
                         }
@@ -468,7 +468,7 @@ delete from Merlin_ConceptosFacturacion where NumIdConcepto = @Idimpuesto
                             tag.PropertyChanged += (sender, _) =>
                             {
                                 var etiqueta = (EvvaRex_Tags)sender;
-                                etiqueta.UpdateAndValidateLocally(etiqueta.GetPropertyName(() => etiqueta.BitAplica));
+                                etiqueta.UpdateAndValidateLocally(etiqueta.GetPropertyName(() => etiqueta.IsSelected));
                                 impuesto.PreparadoParaEditarImpuesto = false;
                             };
 

@@ -413,6 +413,30 @@ namespace EvvaRex.Modelos.Shared.Base
             AddToUpdateList(fieldName);
         }
 
+        /// <summary>
+        /// A change made on this object alone, with no database round trip: the field goes to the
+        /// fields to write and to refresh, and the change is raised for the field's validation.
+        /// </summary>
+        public void UpdateAndValidateLocally(String fieldName)
+        {
+            AddToRefreshAndUpdateList(fieldName);
+            if (!LockPropertyChanged)
+            {
+                LockChanges();
+                try { OnPropertyChanged(fieldName); }
+                finally { UnLockChanges(); }
+            }
+        }
+
+        /// <summary>
+        /// Name of the property that the expression reads, as in GetPropertyName(() => x.BitAplica).
+        /// </summary>
+        public String GetPropertyName<TProperty>(System.Linq.Expressions.Expression<Func<TProperty>> property)
+        {
+            var body = property.Body is System.Linq.Expressions.UnaryExpression unary ? unary.Operand : property.Body;
+            return ((System.Linq.Expressions.MemberExpression)body).Member.Name;
+        }
+
         private bool _IsSelected;
 
         /// <summary>

@@ -281,6 +281,11 @@ namespace EvvaRex.Modelos.Shared.Base
             return (forEach != null);
         }
 
+        /// <summary>
+        /// True when any error is recorded, whatever its code.
+        /// </summary>
+        public bool HasError() => TieneErrores;
+
         public bool HasErrorsExcept(Error error)
         {
             var exception = (from x in this.ListaInconsistencias where x.ErrorCode != error.ErrorCode && (x.Tipo == TipoInconsistencia.ErrorCritico || x.Tipo == TipoInconsistencia.Inconsistencia) select x).FirstOrDefault();

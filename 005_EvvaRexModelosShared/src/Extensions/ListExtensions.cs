@@ -200,5 +200,19 @@ namespace EvvaRex.Modelos.Shared.Extensions
         }
 
         public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source) => new ObservableCollection<T>(source);
+
+        /// <summary>
+        /// A detached copy of the items: the copy does not follow later changes of the source.
+        /// </summary>
+        public static List<T> ToDList<T>(this IEnumerable<T> source) => new List<T>(source);
+
+        /// <summary>
+        /// Runs the asynchronous action on each item in turn, each one after the previous has ended.
+        /// </summary>
+        public static async System.Threading.Tasks.Task ForEachAsync<T>(this IEnumerable<T> source, Func<T, System.Threading.Tasks.Task> action)
+        {
+            foreach (var item in source.ToList())
+                await action(item);
+        }
     }
 }

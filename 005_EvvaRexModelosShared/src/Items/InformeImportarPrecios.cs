@@ -48,6 +48,11 @@ namespace EvvaRex.Modelos.Shared.Items
         /// </summary>
         private bool _EsExistente;
         public bool EsExistente { get => _EsExistente; set => SetProperty(ref _EsExistente, value); }
+        /// <summary>
+        /// Progress text of the row while the import applies the prices.
+        /// </summary>
+        private string _EstadoDeProcesamiento;
+        public string EstadoDeProcesamiento { get => _EstadoDeProcesamiento; set => SetProperty(ref _EstadoDeProcesamiento, value); }
     }
 
 }

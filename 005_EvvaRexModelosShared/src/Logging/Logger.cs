@@ -84,6 +84,17 @@ namespace EvvaRex.Modelos.Shared.Logging
             Instance?.Information(message.GetValidStringMessage());
         }
 
+        /// <summary>
+        /// The same elapsed-time step as TiempoTranscurrido, written to the given logger.
+        /// </summary>
+        public static void TiempoTranscurrido(this ILogger logger, string message)
+        {
+            var elapsed = DateTime.Now - (LastTime ?? DateTime.Now);
+            LastTime = DateTime.Now;
+            logger?.Information($"Elapsed time: {(long)elapsed.TotalMilliseconds} ms");
+            logger?.Information(message.GetValidStringMessage());
+        }
+
         public static void Information<T>(string message, T data)
         {
             Instance?.Information(message.GetValidStringMessage());

@@ -2657,5 +2657,24 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private DateTime? _DatFechaFin;
         private int? _IntContenedor3;
         public int? IntContenedor3 { get => _IntContenedor3; set => SetProperty(ref _IntContenedor3, value); }
+
+        /// <summary>
+        /// Names of the item's group tags 1 to 5, as an import gives them.
+        /// </summary>
+        [SQLite.Ignore]
+        public string StrNomGrupo1 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo2 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo3 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo4 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo5 { get; set; }
+
+        /// <summary>
+        /// The item as messages name it: id, code and description.
+        /// </summary>
+        public string GetInfo() => $"{NumIdConcepto} {StrIdCodigo?.Trim()} {StrDescripcionConcepto?.Trim()}".Trim();
     }
 }

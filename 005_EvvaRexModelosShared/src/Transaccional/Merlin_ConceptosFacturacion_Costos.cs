@@ -122,5 +122,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		public Merlin_ConceptosFacturacion_Costos()
 		{
 		}
+
+        /// <summary>
+        /// Text of the pending price change that the authorization request logs: item, cost before
+        /// and after, and the document that brought the last cost.
+        /// </summary>
+        public string Log_DetalleOperacionPendiente()
+            => $"Item {NumIdConcepto}: costo {NumCostoAnteriorUltimo} a {NumCostoUltimo}, documento {StrIdDocumentoUltimoCosto?.Trim()}";
 	}
 }

@@ -166,6 +166,13 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [SQLite.Ignore]
         public Merlin_vw_Produccion_FT_Materiales_Producir Merlin_vw_Produccion_FT_Materiales { get => _Merlin_vw_Produccion_FT_Materiales; set => SetProperty(ref _Merlin_vw_Produccion_FT_Materiales, value); }
         private Merlin_vw_Produccion_FT_Materiales_Producir _Merlin_vw_Produccion_FT_Materiales;
+
+        /// <summary>
+        /// Serials in stock of the material that the production movement consumes.
+        /// </summary>
+        [Ignore]
+        public System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Seriales> Merlin_Serie { get => _Merlin_Serie; set => SetProperty(ref _Merlin_Serie, value); }
+        private System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Seriales> _Merlin_Serie;
     }
 
 }

@@ -455,6 +455,59 @@ namespace EvvaRex.Pos.Print
         }
 
         /// <summary>
+        /// The ESC/POS bytes of a receipt for a printer the caller reaches itself (a browser or a
+        /// device): the company logo when it has one, the rows in order, each barcode row as a
+        /// CODE128 barcode with its text below (and as a QR code too when dualBarcodeCodes is
+        /// set), and the cut when withPaperCut is set.
+        /// </summary>
+        public static byte[] BuildEscPosBytes(List<PrintingRow> rows, InfoEmpresa info, bool withPaperCut = true, bool dualBarcodeCodes = false)
+        {
+            var lines = new List<byte[]>();
+            var epson = new ESCPOS_NET.Emitters.EPSON();
+            if (info?.LogoBytes != null)
+            {
+                lines.Add(epson.CenterAlign());
+                lines.Add(epson.PrintImage(info.LogoBytes, true));
+            }
+            foreach (var row in rows)
+            {
+                switch (row.Function)
+                {
+                    case PrintFunction.QrCode:
+                        if (row.OPosText != null)
+                            lines.Add(epson.PrintQRCode(row.OPosText, TwoDimensionCodeType.QRCODE_MODEL2, Size2DCode.NORMAL, CorrectionLevel2DCode.PERCENT_7));
+                        break;
+                    case PrintFunction.Barcode:
+                    case PrintFunction.Barcode128:
+                        var code = (row.Text ?? row.OPosText)?.Trim();
+                        if (string.IsNullOrEmpty(code)) break;
+                        lines.Add(Code128(code));
+                        if (dualBarcodeCodes)
+                            lines.Add(epson.PrintQRCode(code, TwoDimensionCodeType.QRCODE_MODEL2, Size2DCode.NORMAL, CorrectionLevel2DCode.PERCENT_7));
+                        break;
+                    default:
+                        lines.Add(epson.CodePage(CodePage.WPC1252));
+                        lines.Add(epson.PrintLine(row.OPosText ?? "--"));
+                        break;
+                }
+            }
+            if (withPaperCut) lines.Add(epson.PartialCutAfterFeed(5));
+            return ByteSplicer.Combine(lines.ToArray());
+        }
+
+        /// <summary>
+        /// CODE128 (code set B) barcode, 80 dots high, with its text printed below: GS h, GS H and
+        /// GS k of the ESC/POS command set.
+        /// </summary>
+        static byte[] Code128(string code)
+        {
+            var data = System.Text.Encoding.ASCII.GetBytes("{B" + code);
+            var bytes = new List<byte> { 0x1D, (byte)'h', 80, 0x1D, (byte)'H', 2, 0x1D, (byte)'k', 73, (byte)data.Length };
+            bytes.AddRange(data);
+            return bytes.ToArray();
+        }
+
+        /// <summary>
         /// Logo first, then rows in order, then the cut; the result is reused for every copy.
         /// </summary>
         private static async Task<byte[]> GetBytes(PosPrintingInfo printingInfo, List<PrintingRow> rows, InfoEmpresa info)

@@ -95,9 +95,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // Under packaging capture the non-accounting value holds the typed quantity as
                 // text, with zero when it is empty.
                 if (doc.DetailFlags.CapturarCantidadXEmpaque)
-                    if (detalle.Merlin_ConceptosFacturacion.Merlin_FactConceptosXImpuesto
-                            .Any(s => s.Merlin_Impuestos?.IntTipoimpuesto ==
-                                        (int)TipoRetencion.ICA))
+                    if (detalle.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto
+                            .Any(s => s.Merlin_ConceptosFacturacion1?.IntIdTipoRetencion ==
+                                        (int)TipoRetencion.ReteIca))
                     {
                         detalle.StrValornocontable =
                             detalle.NumCantidadDigitada.GetValueOrDefault(0).ToString();
@@ -108,9 +108,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // Rental items also store the typed quantity in the non-accounting value.
                 if (detalle.Merlin_ConceptosFacturacion?.Bit_AF_Alquiler ?? false)
                 {
-                    if (detalle.Merlin_ConceptosFacturacion.Merlin_FactConceptosXImpuesto
-                            .Any(s => s.Merlin_Impuestos?.IntTipoimpuesto ==
-                                        (int)TipoRetencion.ICA))
+                    if (detalle.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto
+                            .Any(s => s.Merlin_ConceptosFacturacion1?.IntIdTipoRetencion ==
+                                        (int)TipoRetencion.ReteIca))
                     {
                         detalle.StrValornocontable =
                             detalle.NumCantidadDigitada.GetValueOrDefault(0).ToString();
@@ -128,9 +128,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (detalle.Merlin_ConceptosFacturacion?.BitEsretencion != true)
             {
                 if (doc.DetailFlags.CapturarCantidadXEmpaque)
-                    if (detalle.Merlin_ConceptosFacturacion.Merlin_FactConceptosXImpuesto
-                            .Any(s => s.Merlin_Impuestos?.IntTipoimpuesto ==
-                                        (int)TipoRetencion.ICA))
+                    if (detalle.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto
+                            .Any(s => s.Merlin_ConceptosFacturacion1?.IntIdTipoRetencion ==
+                                        (int)TipoRetencion.ReteIca))
                     {
                         detalle.StrValornocontable =
                             detalle.NumCantidadDigitada.GetValueOrDefault(0).ToString();

@@ -9,6 +9,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Cartera;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Helpers;
 using EvvaRex.Modelos.Shared.Logging;
 using EvvaRex.Modelos.Shared.Printing;

@@ -116,7 +116,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 else
                     ListaRetencionesCandidatas = doc.Detail
                    .Where(x => x.Merlin_ConceptosFacturacion != null)
-                   .SelectMany(x => x.Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_x_Concepto)
+                   .SelectMany(x => x.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto)
                    .Select(x => x.Merlin_ConceptosFacturacion1)
                    .Where(t => todasLasRete.Select(s => s.IntIdTipoRetencion).Contains(t.IntIdTipoRetencion)).Distinct().ToList();
 

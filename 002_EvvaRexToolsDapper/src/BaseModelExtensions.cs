@@ -1,0 +1,33 @@
+using EvvaRex.Modelos.Shared.Base;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace EvvaRex.Tools.Dapper
+{
+    /// <summary>
+    /// Saving of models that keep the names of their changed fields (BaseModel.FieldsToUpdate).
+    /// </summary>
+    public static class BaseModelExtensions
+    {
+        /// <summary>
+        /// Writes the changed fields of the row found by its key when there are any; cleanList
+        /// empties the list of changed fields once they are written. True when a row changed.
+        /// </summary>
+        public static async Task<bool> SaveIfIsDirty<T>(this T model, bool cleanList, DapperContext context) where T : BaseModel
+        {
+            if (model.FieldsToUpdate.Count == 0) return false;
+            var saved = await context.UpdateAsync(model, model.FieldsToUpdate.ToList());
+            if (saved && cleanList) model.FieldsToUpdate.Clear();
+            return saved;
+        }
+
+        /// <summary>
+        /// Runs the rules on the model at once; each failing rule is recorded on the model's
+        /// validation state.
+        /// </summary>
+        public static void Validate<T>(this EstadoProceso estado, T model, DapperContext context, Func<List<ValidationItem<T>>> reglas) where T : BaseModel
+            => model.ValidateObject(reglas(), context).GetAwaiter().GetResult();
+    }
+}
