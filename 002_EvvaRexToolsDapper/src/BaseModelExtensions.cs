@@ -2,15 +2,28 @@ using EvvaRex.Modelos.Shared.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
 using System.Threading.Tasks;
 
 namespace EvvaRex.Tools.Dapper
 {
     /// <summary>
-    /// Saving of models that keep the names of their changed fields (BaseModel.FieldsToUpdate).
+    /// Changes and saving of models that keep the names of their changed fields
+    /// (BaseModel.FieldsToUpdate).
     /// </summary>
     public static class BaseModelExtensions
     {
+        /// <summary>
+        /// Sets the property that the expression names and adds it to the fields to update.
+        /// </summary>
+        public static void AddOrUpdate<T, TProperty>(this T model, Expression<Func<T, TProperty>> property, TProperty value) where T : BaseModel
+        {
+            var member = (PropertyInfo)((MemberExpression)property.Body).Member;
+            member.SetValue(model, value);
+            model.AddToUpdateList(member.Name);
+        }
+
         /// <summary>
         /// Writes the changed fields of the row found by its key when there are any; cleanList
         /// empties the list of changed fields once they are written. True when a row changed.

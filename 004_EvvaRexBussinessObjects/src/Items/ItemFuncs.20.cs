@@ -332,9 +332,9 @@ WHERE (C.NumIdConcepto = @NumIdConcepto )
                         if (p.Item.BitEsImpuesto)
                         {
                             var item = p.Item;
-                            // This always finds the first tax, since it matches on Impuestos[0]'s
-                            // own id. An empty Impuestos list throws here.
-                            var impuesto = item.Impuestos.FirstOrDefault(x => x.NumIdConcepto == item.Impuestos[0].NumIdConcepto);
+                            // This always finds the first tax, since it matches on Merlin_Impuestos_x_Concepto[0]'s
+                            // own id. An empty tax list throws here.
+                            var impuesto = item.Merlin_Impuestos_x_Concepto.FirstOrDefault(x => x.NumIdConcepto == item.Merlin_Impuestos_x_Concepto[0].NumIdConcepto);
                             if (impuesto != null)
                             {
                                 // For a tax item, the imported value becomes the tax rate instead

@@ -2676,5 +2676,18 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// The item as messages name it: id, code and description.
         /// </summary>
         public string GetInfo() => $"{NumIdConcepto} {StrIdCodigo?.Trim()} {StrDescripcionConcepto?.Trim()}".Trim();
+
+        /// <summary>
+        /// Purchase price of the item, as a price import sets it.
+        /// </summary>
+        public decimal NumPrecioCompra { get => _NumPrecioCompra; set => SetProperty(ref _NumPrecioCompra, value); }
+        private decimal _NumPrecioCompra;
+
+        /// <summary>
+        /// Set when a change of the item applies to the item as a whole (a price import) rather
+        /// than to one price list.
+        /// </summary>
+        [SQLite.Ignore]
+        public bool ModificarPropiedadGlobal { get; set; }
     }
 }

@@ -1022,6 +1022,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public decimal NumIdTransaccionSistema { get; set; }
         public decimal? NumPorcentajeImpoconsumo { get; set; }
         public decimal NumPrueba1 { get; set; }
+        public decimal NumPrueba2 { get; set; }
         public string StrValornocontable { get; set; }
     }
 }

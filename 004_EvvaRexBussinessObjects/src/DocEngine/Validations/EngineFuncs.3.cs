@@ -298,7 +298,7 @@ public static partial class EngineFuncs
                 // per-line IsValid checks may therefore see state from other lines.
                 doc.Detail.ToList().ForEach(async det =>
                 {
-                    doc.Progreso.ActualizarProgreso(det.StrIdConceptoFacturacion);
+                    doc.Progreso.ActualizarProgreso(det.Merlin_ConceptosFacturacion?.StrIdCodigo);
 
                     await det.CalcularYAsignarValorCondiciones(dpCx, doc, idTercero);
 
@@ -446,7 +446,7 @@ public static partial class EngineFuncs
 
                         var lastMov = doc.Detail.First();
 
-                        var docReferenciado = await EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs.GetReferencedDocument(doc, lastMov.StrReferenciaDocumento);
+                        var docReferenciado = await EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs.GetReferencedDocument(doc, lastMov.StrIdDocumentoreferencia);
 
                         await TipoDocRef_DocRefencia_x_Vta_x_Cantidad_InclusionError(doc, lastMov, docReferenciado);
 
@@ -488,7 +488,7 @@ public static partial class EngineFuncs
                 {
                     doc.Detail.ToList().ForEach(det =>
                     {
-                        doc.Progreso.ActualizarProgreso(det.StrIdConceptoFacturacion);
+                        doc.Progreso.ActualizarProgreso(det.Merlin_ConceptosFacturacion?.StrIdCodigo);
 
                         doc.Progreso.DesactivarMensajeBarraProgreso();
                         doc.Progreso.DesactivarFormProgreso();

@@ -53,7 +53,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 
                 // Finds the adjustment line already on the document, so repeated validation
                 // updates it instead of adding a second one.
-                var item = doc.Detail == null ? null : doc.Detail?.FirstOrDefault(x => x.IntIdItemProducto == idItemAjuste.Value);
+                var item = doc.Detail == null ? null : doc.Detail?.FirstOrDefault(x => x.NumIdConcepto == idItemAjuste.Value);
 
                 // Nothing is added when no adjustment item is configured or the module rejected
                 // the adjustment above.
@@ -73,7 +73,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     {
                         // An existing line is recalculated from its quantity rather than added
                         // again.
-                        await DetFuncs.UpdateItemAsync(doc, item.IntIdTransaccionDet, UpType.Quantity);
+                        await DetFuncs.UpdateItemAsync(doc, item.NumIdTransaccion, UpType.Quantity);
                     }
 
                 }
@@ -386,8 +386,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         // Converts the foreign unit price with the rate: ME 8000 at TRM 4000 gives
                         // ML 2. This runs only for rates above 1, so local-currency documents
                         // (rate 1) are skipped.
-                        item.NumValorUnitarioItemML = item.NumValorUnitarioItemME / doc.Header.NumValorTrm;
-                        await dpCx.UpdateAsync(item, item.GetMemberNames(g => g.NumValorUnitarioItemML));
+                        item.NumValorFacturacion = item.NumValorMonedaTrans / doc.Header.NumValorTrm;
+                        await dpCx.UpdateAsync(item, item.GetMemberNames(g => g.NumValorFacturacion));
                     }
 
                     UnLockInpc(doc);
