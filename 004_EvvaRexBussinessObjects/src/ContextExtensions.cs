@@ -1,4 +1,5 @@
 using EvvaRex.BussinessObjects.CacheInfo;
+using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 using EvvaRex.Modelos.Shared.Logging;
@@ -7,6 +8,7 @@ using EvvaRex.Tools.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace EvvaRex.BussinessObjects
 {
@@ -39,6 +41,35 @@ namespace EvvaRex.BussinessObjects
             return reloj ?? context.Query<decimal>(
                 "select top 1 NumReloj from Merlin_Terceros_TurnosxTercero where NumIdTercero = @idTercero and NumReloj <> 0",
                 new { idTercero }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Adds to the physical count's snapshot the stock that these items hold in the count's
+        /// warehouse (every lot summed; 0 for an item without stock): each row is stored with the
+        /// context's transaction and the progress moves on.
+        /// </summary>
+        public static async Task Include(this DapperContext context, EngineInventarioFisico inv, List<decimal> items)
+        {
+            var saldos = (await context.QueryAsync<Modelos.Shared.Transaccional.Merlin_INV_MaestroInventarios>(
+                "select * from Merlin_INV_MaestroInventarios where IntIdBodega = @IntIdBodega and NumIdConcepto in @items",
+                new { inv.Header.IntIdBodega, items })).ToList();
+            foreach (var idItem in items)
+            {
+                var saldo = saldos.Where(s => s.NumIdConcepto == idItem).ToList();
+                var cantidad = saldo.Sum(s => s.NumCantidad);
+                var total = saldo.Sum(s => s.NumCostoPromedioTotal);
+                var fila = new Merlin_Inv_InventarioFisico_Instantanea
+                {
+                    NumIdInventarioFisico = inv.Header.NumIdInventarioFisico,
+                    NumIdConcepto = idItem,
+                    NumCantidad = cantidad,
+                    NumCostoUnitario = cantidad == 0 ? saldo.FirstOrDefault()?.NumCostoPromedioUnitario ?? 0 : total / cantidad,
+                    NumCostoTotal = total
+                };
+                await context.InsertAsync(fila);
+                inv.Instantanea.Add(fila);
+                inv.Progreso.ActualizarProgreso();
+            }
         }
 
         /// <summary>
