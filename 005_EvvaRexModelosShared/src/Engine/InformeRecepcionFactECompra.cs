@@ -168,5 +168,31 @@ namespace EvvaRex.Modelos.Shared.Engine
             get => _IdBodega;
             set => SetProperty(ref _IdBodega, value);
         }
+
+        /// <summary>
+        /// Values of the supplier's invoice that the import puts on the document: date, tax rates
+        /// and totals, the taxes' concept ids, discount, employee credit, and the AIU (administration,
+        /// contingencies and profit) base, payable quantity and value from which the unit cost is
+        /// worked out (CostoUnitarioCalculado). InfoMenu is the module the import was started from.
+        /// </summary>
+        public DateTime FechaDocumento { get; set; }
+        public decimal PorcIVA { get; set; }
+        public decimal PorcRetefte { get; set; }
+        public decimal PorcRetefteICA { get; set; }
+        public decimal? IdImpuestoICA { get; set; }
+        public decimal? IdImpuestoDescuento { get; set; }
+        public decimal? IdImpuesto4 { get; set; }
+        public decimal TotalIVA { get; set; }
+        public decimal TotalRetefte { get; set; }
+        public decimal TotalReconsumo { get; set; }
+        public decimal TotalReIVA { get; set; }
+        public decimal TotalReICA { get; set; }
+        public decimal Descuento { get; set; }
+        public decimal Credito { get; set; }
+        public decimal BaseParaAIU { get; set; }
+        public decimal CantidadPagable { get; set; }
+        public decimal ValorAIU { get; set; }
+        public decimal CostoUnitarioCalculado { get; set; }
+        public int InfoMenu { get; set; }
     }
 }

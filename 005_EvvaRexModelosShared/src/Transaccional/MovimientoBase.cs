@@ -41,5 +41,48 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             prop.SetValue(this, impuestos);
             TableType = prop.PropertyType.GetGenericArguments().FirstOrDefault();
         }
+
+        /// <summary>
+        /// Taxes of an imported purchase invoice carried on the line (EngineFuncs.ImportarCompraAsync):
+        /// withholding rates, the taxes' concept ids and the invoice's totals, discount and employee
+        /// credit.
+        /// </summary>
+        public decimal PorcReteICAVentas { get; set; }
+        public decimal PorcRete { get; set; }
+        public decimal? IdImpuestoICA { get; set; }
+        public decimal? IdImpuestoDescuento { get; set; }
+        public decimal? IdImpuesto3 { get; set; }
+        public decimal? IdImpuesto4 { get; set; }
+        public decimal TotalIVA { get; set; }
+        public decimal TotalRete { get; set; }
+        public decimal TotalReConsumo { get; set; }
+        public decimal TotalReIVA { get; set; }
+        public decimal TotalReICAVentas { get; set; }
+        public decimal Descuento { get; set; }
+        public decimal ValorCreditoEmpleado { get; set; }
+
+        /// <summary>
+        /// Bases of those taxes, set by myAsociarPorcentajesValorNetoXItem.
+        /// </summary>
+        public decimal BaseParaIVA { get; set; }
+        public decimal BaseParaRetencionVentas { get; set; }
+        public decimal BaseParaRetencionICA { get; set; }
+        public decimal BaseParaReConsumo { get; set; }
+        public decimal BaseParaReIVA { get; set; }
+
+        /// <summary>
+        /// Gives each tax of the line that has a rate or a total its base: the line's net value
+        /// (value less discount), and for the VAT withholding the VAT itself. A tax without rate
+        /// or total keeps a base of zero.
+        /// </summary>
+        public void myAsociarPorcentajesValorNetoXItem()
+        {
+            var neto = NumValor - Descuento;
+            BaseParaIVA = NumPorcentajeImpuesto.GetValueOrDefault() != 0 ? neto : 0;
+            BaseParaRetencionVentas = PorcRete != 0 ? neto : 0;
+            BaseParaRetencionICA = PorcReteICAVentas != 0 ? neto : 0;
+            BaseParaReConsumo = TotalReConsumo != 0 ? neto : 0;
+            BaseParaReIVA = TotalReIVA != 0 ? TotalIVA : 0;
+        }
     }
 }

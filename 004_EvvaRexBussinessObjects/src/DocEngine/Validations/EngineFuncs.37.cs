@@ -240,8 +240,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     else
                     {
                         // Opens collection scopes on all three validators so the messages raised
-                        // while the line is added and filled are gathered and then flushed
-                        // together by GetAndClearCollectionItems below.
+                        // while the line is added and filled are gathered; the line's messages are
+                        // joined to the document's below.
                         doc.EstadoValidar?.StartCollectionScope();
                         doc.EstadoValidar2?.StartCollectionScope();
                         doc.EstadoValidar3?.StartCollectionScope();
@@ -257,7 +257,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                         // Tax percentages, totals and tax ids are copied from the invoice header
                         // onto every line, not split between lines.
-                        doc.Detail.Last().PorcIVA            = informeCompra.PorcIVA;
+                        doc.Detail.Last().NumPorcentajeImpuesto = informeCompra.PorcIVA;
                         doc.Detail.Last().PorcReteICAVentas  = informeCompra.PorcRetefteICA;
                         doc.Detail.Last().PorcRete           = informeCompra.PorcRetefte;
                         doc.Detail.Last().IdImpuestoICA      = informeCompra.IdImpuestoICA;
@@ -284,7 +284,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         doc.Detail.Last().BaseParaReConsumo=0;
                         doc.Detail.Last().BaseParaReIVA=0;
                         doc.Detail.Last().myAsociarPorcentajesValorNetoXItem();
-                        await doc.EstadoValidar.Join(doc.Detail.Last().EstadoValidar3, doc.Detail.Last()).GetAndClearCollectionItems(context);
+                        doc.EstadoValidar.Join(doc.Detail.Last().EstadoValidar);
                     }
 
                     progreso.ActualizarProgreso();
