@@ -30,6 +30,19 @@ namespace EvvaRex.Tools.Dapper
             DontRunWhenNullField = dontRunWhenNullField;
         }
 
+        /// <summary>
+        /// A rule that the record meets or else gets the error; each check moves the progress on.
+        /// </summary>
+        public ValidationItem(Func<T, bool> rule, ProgresoTarea progreso, Error error)
+            : this(0, (record, context) =>
+            {
+                progreso.ActualizarProgreso();
+                record.HandleError(!rule(record), error);
+            }, null)
+        {
+            MethodName = rule.Method.Name;
+        }
+
         public Action<T, DapperContext> Action { get; set; }
         public Func<T, DapperContext, Task> Func { get; set; }
         public int Order { get; set; }

@@ -441,6 +441,11 @@ namespace EvvaRex.Modelos.Shared.Base
             }
         }
 
+        /// <summary>
+        /// Module (menu) id that the process, and so its messages, belongs to.
+        /// </summary>
+        public int PrimaryModuleId { get; set; }
+
         public int CantidadInconsistencias
         {
             get

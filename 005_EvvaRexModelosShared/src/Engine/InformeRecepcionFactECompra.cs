@@ -194,5 +194,17 @@ namespace EvvaRex.Modelos.Shared.Engine
         public decimal ValorAIU { get; set; }
         public decimal CostoUnitarioCalculado { get; set; }
         public int InfoMenu { get; set; }
+
+        /// <summary>
+        /// Persons the import found for the supplier and, under resolution 085, for the final
+        /// customer; the electronic document type of the file (invoice, application response ...);
+        /// whether a correction may import it (null until decided) and whether the company's
+        /// contract is not the final customer.
+        /// </summary>
+        public decimal IdPersonaProveedor { get; set; }
+        public decimal IdPersonaResolucion085ClienteFinal { get; set; }
+        public int Fedocumento { get; set; }
+        public bool? PuedeImportarAlCorregir { get; set; }
+        public bool COMPRA_TerceroEvvaRexNoEsClienteFinal { get; set; }
     }
 }

@@ -294,10 +294,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // Header values are set and true is returned only when no line added errors;
                 // otherwise the method falls through to false with the errors left on the
                 // document.
-                if ( doc.EstadoValidar.Count() == 0 )
+                if ( doc.EstadoValidar.CantidadInconsistencias == 0 )
                 {
                     await doc.Header.Join(doc.EstadoValidar).GetOValidateInconsistencies( EstadoProceso.float_EnProcesoDeValidacion | EstadoProceso.Validacion, true );
-                    doc.Header.Join(doc.Detail.EstadoValidar);
+                    doc.Header.EstadoValidar.Join(doc.Detail);
                     doc.DetailX.Join(doc.Detail.EstadoValidar);
 
                     doc.Header.DatFechaDocumento     = informeCompra.FechaDocumento;
