@@ -35,6 +35,16 @@ namespace EvvaRex.Modelos.Shared.Base
 
         }
 
+        private PropertyChangedFunctions _PropertyChangedFunctions;
+
+        /// <summary>
+        /// Functions run when a property of this object changes, created on first use.
+        /// </summary>
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public PropertyChangedFunctions PropertyChangedFunctions => _PropertyChangedFunctions ??= new PropertyChangedFunctions(this);
+
         /// <summary>
         /// Devuelve el estado de validación del objeto.
         /// </summary>

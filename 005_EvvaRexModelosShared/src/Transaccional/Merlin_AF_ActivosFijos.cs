@@ -350,5 +350,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                 return ListaGrupos;
             }
         }
+
+        /// <summary>
+        /// Highest share of the asset's value that may be depreciated, in percent.
+        /// </summary>
+        public decimal NumPorcDepreciacionPermisible { get => _NumPorcDepreciacionPermisible; set => SetProperty(ref _NumPorcDepreciacionPermisible, value); }
+        private decimal _NumPorcDepreciacionPermisible;
     }
 }
