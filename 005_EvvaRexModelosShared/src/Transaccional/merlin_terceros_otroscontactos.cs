@@ -259,5 +259,22 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         
+
+        /// <summary>
+        /// Keeps the modification data of a contact edited on screen: from now on each change of one of
+        /// its columns stamps the modification date and marks the field and the date to be written.
+        /// </summary>
+        public void ModInfoChanged()
+        {
+            PropertyChanged += (sender, e) =>
+            {
+                // Only the contact's own columns count; its navigation and the stamp itself do not.
+                if (GetType().GetProperty(e.PropertyName)?.DeclaringType != typeof(Merlin_Terceros_OtrosContactos)
+                    || e.PropertyName is nameof(DatFechaModifica) or nameof(StrUsuarioModifica) or nameof(Merlin_Contratos)) return;
+                AddToUpdateList(e.PropertyName);
+                DatFechaModifica = DateTime.Now;
+                AddToUpdateList(nameof(DatFechaModifica));
+            };
+        }
     }
 }
