@@ -35,6 +35,16 @@ namespace EvvaRex.Modelos.Shared.Base
 
         }
 
+        private PropertyChangedFunctions _PropertyChangedFunctions;
+
+        /// <summary>
+        /// Functions run when a property of this object changes, created on first use.
+        /// </summary>
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public PropertyChangedFunctions PropertyChangedFunctions => _PropertyChangedFunctions ??= new PropertyChangedFunctions(this);
+
         /// <summary>
         /// Devuelve el estado de validación del objeto.
         /// </summary>
@@ -411,6 +421,30 @@ namespace EvvaRex.Modelos.Shared.Base
         {
             AddToRefreshList(fieldName);
             AddToUpdateList(fieldName);
+        }
+
+        /// <summary>
+        /// A change made on this object alone, with no database round trip: the field goes to the
+        /// fields to write and to refresh, and the change is raised for the field's validation.
+        /// </summary>
+        public void UpdateAndValidateLocally(String fieldName)
+        {
+            AddToRefreshAndUpdateList(fieldName);
+            if (!LockPropertyChanged)
+            {
+                LockChanges();
+                try { OnPropertyChanged(fieldName); }
+                finally { UnLockChanges(); }
+            }
+        }
+
+        /// <summary>
+        /// Name of the property that the expression reads, as in GetPropertyName(() => x.BitAplica).
+        /// </summary>
+        public String GetPropertyName<TProperty>(System.Linq.Expressions.Expression<Func<TProperty>> property)
+        {
+            var body = property.Body is System.Linq.Expressions.UnaryExpression unary ? unary.Operand : property.Body;
+            return ((System.Linq.Expressions.MemberExpression)body).Member.Name;
         }
 
         private bool _IsSelected;

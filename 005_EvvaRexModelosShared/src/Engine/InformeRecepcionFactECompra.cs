@@ -158,5 +158,53 @@ namespace EvvaRex.Modelos.Shared.Engine
             get => _IdCentroDeCostos;
             set => SetProperty(ref _IdCentroDeCostos, value);
         }
+
+        /// <summary>
+        /// Warehouse that the imported purchase enters: the document header's and every line's.
+        /// </summary>
+        private int? _IdBodega;
+        public int? IdBodega
+        {
+            get => _IdBodega;
+            set => SetProperty(ref _IdBodega, value);
+        }
+
+        /// <summary>
+        /// Values of the supplier's invoice that the import puts on the document: date, tax rates
+        /// and totals, the taxes' concept ids, discount, employee credit, and the AIU (administration,
+        /// contingencies and profit) base, payable quantity and value from which the unit cost is
+        /// worked out (CostoUnitarioCalculado). InfoMenu is the module the import was started from.
+        /// </summary>
+        public DateTime FechaDocumento { get; set; }
+        public decimal PorcIVA { get; set; }
+        public decimal PorcRetefte { get; set; }
+        public decimal PorcRetefteICA { get; set; }
+        public decimal? IdImpuestoICA { get; set; }
+        public decimal? IdImpuestoDescuento { get; set; }
+        public decimal? IdImpuesto4 { get; set; }
+        public decimal TotalIVA { get; set; }
+        public decimal TotalRetefte { get; set; }
+        public decimal TotalReconsumo { get; set; }
+        public decimal TotalReIVA { get; set; }
+        public decimal TotalReICA { get; set; }
+        public decimal Descuento { get; set; }
+        public decimal Credito { get; set; }
+        public decimal BaseParaAIU { get; set; }
+        public decimal CantidadPagable { get; set; }
+        public decimal ValorAIU { get; set; }
+        public decimal CostoUnitarioCalculado { get; set; }
+        public int InfoMenu { get; set; }
+
+        /// <summary>
+        /// Persons the import found for the supplier and, under resolution 085, for the final
+        /// customer; the electronic document type of the file (invoice, application response ...);
+        /// whether a correction may import it (null until decided) and whether the company's
+        /// contract is not the final customer.
+        /// </summary>
+        public decimal IdPersonaProveedor { get; set; }
+        public decimal IdPersonaResolucion085ClienteFinal { get; set; }
+        public int Fedocumento { get; set; }
+        public bool? PuedeImportarAlCorregir { get; set; }
+        public bool COMPRA_TerceroEvvaRexNoEsClienteFinal { get; set; }
     }
 }

@@ -2657,5 +2657,37 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private DateTime? _DatFechaFin;
         private int? _IntContenedor3;
         public int? IntContenedor3 { get => _IntContenedor3; set => SetProperty(ref _IntContenedor3, value); }
+
+        /// <summary>
+        /// Names of the item's group tags 1 to 5, as an import gives them.
+        /// </summary>
+        [SQLite.Ignore]
+        public string StrNomGrupo1 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo2 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo3 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo4 { get; set; }
+        [SQLite.Ignore]
+        public string StrNomGrupo5 { get; set; }
+
+        /// <summary>
+        /// The item as messages name it: id, code and description.
+        /// </summary>
+        public string GetInfo() => $"{NumIdConcepto} {StrIdCodigo?.Trim()} {StrDescripcionConcepto?.Trim()}".Trim();
+
+        /// <summary>
+        /// Purchase price of the item, as a price import sets it.
+        /// </summary>
+        public decimal NumPrecioCompra { get => _NumPrecioCompra; set => SetProperty(ref _NumPrecioCompra, value); }
+        private decimal _NumPrecioCompra;
+
+        /// <summary>
+        /// Set when a change of the item applies to the item as a whole (a price import) rather
+        /// than to one price list.
+        /// </summary>
+        [SQLite.Ignore]
+        public bool ModificarPropiedadGlobal { get; set; }
     }
 }

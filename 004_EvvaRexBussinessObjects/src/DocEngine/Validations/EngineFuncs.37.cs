@@ -235,29 +235,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // goes on, so every missing item gets reported in one pass.
                     if ( itemId <= 0 )
                     {
-                        informeCompra.EstadoValidar.AddError(Errors.COMPRAS_ItemNoEncontrado, true, item.SerieStr1, item.NombreConceptoComprado).AddErrorData(informeCompra);
+                        informeCompra.EstadoValidar.HandleError(true, Errors.COMPRAS_ItemNoEncontrado, new object[] { item.CodigoProducto, item.Nombre });
                     }
                     else
                     {
                         // Opens collection scopes on all three validators so the messages raised
-                        // while the line is added and filled are gathered and then flushed
-                        // together by GetAndClearCollectionItems below.
+                        // while the line is added and filled are gathered; the line's messages are
+                        // joined to the document's below.
                         doc.EstadoValidar?.StartCollectionScope();
                         doc.EstadoValidar2?.StartCollectionScope();
                         doc.EstadoValidar3?.StartCollectionScope();
-                        await doc.EstadoValidar.AddItemAsync( doc.Detail.Add( itemId ), context );
+                        await AddItem( doc, itemId, item.Cantidad, importado: true );
 
-                        doc.Detail.Last().ValorUnitarioConCantidad = item.ValorUnitarioCalculado*item.Cantidad;
-                        doc.Detail.Last().Cantidad                 = item.Cantidad;
-                        doc.Detail.Last().IdBodega                 = item.IdBodega;
+                        doc.Detail.Last().NumValor = item.PrecioUnitario*item.Cantidad;
+                        doc.Detail.Last().NumCantidad = item.Cantidad;
+                        doc.Detail.Last().IntIdBodega = informeCompra.IdBodega;
                         // The unit cost is rounded to six decimals before being multiplied by the
                         // quantity, so the line total follows the rounded unit cost rather than
                         // the raw one.
-                        doc.Detail.Last().CostoTotal               = Math.Round(item.CostoUnitarioCalculado, decimalesCosto)*item.Cantidad;
+                        doc.Detail.Last().NumCostoTotal = Math.Round(item.PrecioUnitario, decimalesCosto)*item.Cantidad;
 
                         // Tax percentages, totals and tax ids are copied from the invoice header
                         // onto every line, not split between lines.
-                        doc.Detail.Last().PorcIVA            = informeCompra.PorcIVA;
+                        doc.Detail.Last().NumPorcentajeImpuesto = informeCompra.PorcIVA;
                         doc.Detail.Last().PorcReteICAVentas  = informeCompra.PorcRetefteICA;
                         doc.Detail.Last().PorcRete           = informeCompra.PorcRetefte;
                         doc.Detail.Last().IdImpuestoICA      = informeCompra.IdImpuestoICA;
@@ -284,7 +284,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         doc.Detail.Last().BaseParaReConsumo=0;
                         doc.Detail.Last().BaseParaReIVA=0;
                         doc.Detail.Last().myAsociarPorcentajesValorNetoXItem();
-                        await doc.EstadoValidar.Join(doc.Detail.Last().EstadoValidar3, doc.Detail.Last()).GetAndClearCollectionItems(context);
+                        doc.EstadoValidar.Join(doc.Detail.Last().EstadoValidar);
                     }
 
                     progreso.ActualizarProgreso();
@@ -294,10 +294,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // Header values are set and true is returned only when no line added errors;
                 // otherwise the method falls through to false with the errors left on the
                 // document.
-                if ( doc.EstadoValidar.Count() == 0 )
+                if ( doc.EstadoValidar.CantidadInconsistencias == 0 )
                 {
                     await doc.Header.Join(doc.EstadoValidar).GetOValidateInconsistencies( EstadoProceso.float_EnProcesoDeValidacion | EstadoProceso.Validacion, true );
-                    doc.Header.Join(doc.Detail.EstadoValidar);
+                    doc.Header.EstadoValidar.Join(doc.Detail);
                     doc.DetailX.Join(doc.Detail.EstadoValidar);
 
                     doc.Header.DatFechaDocumento     = informeCompra.FechaDocumento;
