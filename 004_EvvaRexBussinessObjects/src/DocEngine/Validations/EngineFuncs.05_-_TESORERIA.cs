@@ -119,7 +119,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 async Task<decimal> CreateCorteX()
                 {
-                    decimal _aux = await dpCx.So(cte).SaveAsync();
+                    decimal _aux = await dpCx.InsertAsync(cte);
                     return _aux;
                 }
 
