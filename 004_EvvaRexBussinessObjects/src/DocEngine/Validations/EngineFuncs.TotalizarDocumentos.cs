@@ -55,7 +55,7 @@ select m.StrIdDocumento, m.NumIdConcepto, m.NumValor, m.NumCantidad, m.NumValorD
     case when m.StrIdCr_Db = 'D' then m.NumValor else 0 end as Debito,
     case when m.StrIdCr_Db = 'C' then m.NumValor else 0 end as Credito,
     coalesce((select sum(i.NumValorImpuesto) from " + tablaImp + " as i" + SinBloqueo(nolock) + @" where i.NumIdTransaccion = m.NumIdTransaccion), 0) as NumValorImpuesto,
-    c.IntTipoEspecialItem, coalesce(c.BitEsretencion, 0) as BitEsretencion, c.BitEsFlete
+    c.IntTipoEspecialItem, cast(coalesce(c.BitEsretencion, 0) as bit) as BitEsretencion, c.BitEsFlete
 from " + tablaMov + " as m" + SinBloqueo(nolock) + JoinDocumentos("m", nolock) + @"
     inner join Merlin_ConceptosFacturacion as c" + SinBloqueo(nolock) + @" on c.NumIdConcepto = m.NumIdConcepto
 where " + whereClause;
