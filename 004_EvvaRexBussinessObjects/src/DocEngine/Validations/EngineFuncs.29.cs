@@ -432,7 +432,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             string folder = await GetComprasExcelFolder(context);
             string path = Path.Combine(folder, nombre);
 
-            string dllPath = Path.Combine(CacheInfo.Cache.GetParmAsync<string>(Modelos.Shared.Base.Parametros.PathDllDiseño, context).Result, "Compra_" + compra.Header.ImportId + ".xlsx");
+            string dllPath = Path.Combine(CacheInfo.Cache.GetParmAsync<string>("PathDllDiseño", context).Result, "Compra_" + compra.Header.ImportId + ".xlsx");
 
             if (File.Exists(dllPath))
                 File.Copy(dllPath, path, true);
