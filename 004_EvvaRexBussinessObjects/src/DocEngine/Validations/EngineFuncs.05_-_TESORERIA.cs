@@ -499,7 +499,7 @@ order by enc.DatFechaCrea desc
                                                 // GetCorteXByIdAsync, so it must be set on the
                                                 // returned header for this footer to work.
                                                 string licencia = enc.Merlin_SessionesLogin.StrDocumentoEmpresa;
-                                                item.PrintText = $"Licencia {licencia}.".AlignCentre();
+                                                item.Text = $"Licencia {licencia}.".AlignCentre();
                                             });
                 }
 
