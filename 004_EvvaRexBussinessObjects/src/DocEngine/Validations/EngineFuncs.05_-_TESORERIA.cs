@@ -483,6 +483,8 @@ order by enc.DatFechaCrea desc
                 {
                     PrintingRow row = new PrintingRow();
                     modificar(row);
+                    // As the text constructor does, the printer text starts equal to the text.
+                    row.OPosText ??= row.Text;
                     if (lista == TicketCommonList.Header)
                         corteXPrintData.Insert(0, row);
                     else
