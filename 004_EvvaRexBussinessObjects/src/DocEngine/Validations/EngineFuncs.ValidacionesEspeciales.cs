@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
@@ -13,15 +14,30 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     {
         /// <summary>
         /// Checks of the inventory entry/exit document (and of the documents built from it) beyond
-        /// the default ones: each line's cost is worked out and a zero cost is controlled again
-        /// when the item, the quantities or the movement type change.
+        /// the default ones: the cost of an entry line, checked again when the item, the quantities,
+        /// the movement type or the typed value change.
         /// </summary>
         private static void InsertarValidacionesEspeciales(EngineDocDefinition docDef)
         {
             docDef.Config.Behavior.DetBehavior.Concept(IConceptTypes.Reg).AddValidation(
-                new System.Func<EngineDocument, IDetalleMovimiento, Task>((doc, det) => ProcesarCosto(doc, det, bulkMode: false)),
+                new System.Func<EngineDocument, IDetalleMovimiento, Task>(ValidarCostoEntradaInventario),
                 docDef.Config.Behavior.DetFieldsDefinition.GetMemberNames(
                     x => new { x.NumIdConcepto, x.NumCantidadDigitada, x.NumCantidad, x.IntIdMovimientoInv, x.NumValorFacturacionDigitado }));
+        }
+
+        /// <summary>
+        /// A line whose movement type enters stock outside sales (GetOmitirEstc) takes its cost
+        /// from its own value rather than the calculated one: unit and total cost in pesos are set
+        /// and a zero cost is an error unless the PermitirCostoCero parameter allows it.
+        /// </summary>
+        private static async Task ValidarCostoEntradaInventario(EngineDocument doc, IDetalleMovimiento det)
+        {
+            Merlin_INV_TipoMovimiento tipoMov = det.IntIdMovimientoInv == null
+                ? null
+                : await Cache.GetAsync<Merlin_INV_TipoMovimiento>(det.IntIdMovimientoInv, doc.Context);
+            if (await GetOmitirEstc(doc, tipoMov))
+                await ValidCostoItemIfNotBulkAsync(doc, det, bulkMode: false,
+                    permitirCostoCero: await Cache.GetParmAsync<bool>("PermitirCostoCero", doc.Context));
         }
 
         /// <summary>
