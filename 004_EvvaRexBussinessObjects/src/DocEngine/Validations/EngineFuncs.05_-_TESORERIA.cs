@@ -475,20 +475,21 @@ order by enc.DatFechaCrea desc
 
                 #region Métodos Auxiliares
 
-                // Rows of the ticket's common header go before the cut's rows; footer rows wait in
-                // pie and are added after them.
+                // The ticket's common rows, as the cut X builders give them: the header (company,
+                // cut, user and register) goes before the cut's lines and the footer after them.
+                List<PrintingRow> encabezado = new List<PrintingRow>();
+                await GetCorteXHeader(encabezado, enc, dpCx);
                 List<PrintingRow> pie = new List<PrintingRow>();
+                GetCorteXFooter(pie, enc);
 
+                // Adds a row, filled by the caller, at the end of one of the common parts.
                 Task ModifyTicketListAsync(TicketCommonList lista, Action<PrintingRow> modificar)
                 {
                     PrintingRow row = new PrintingRow();
                     modificar(row);
                     // As the text constructor does, the printer text starts equal to the text.
                     row.OPosText ??= row.Text;
-                    if (lista == TicketCommonList.Header)
-                        corteXPrintData.Insert(0, row);
-                    else
-                        pie.Add(row);
+                    OPosFuncs.AddRow(lista == TicketCommonList.Header ? encabezado : pie, row);
                     return Task.CompletedTask;
                 }
 
@@ -531,6 +532,7 @@ order by enc.DatFechaCrea desc
 
                 Detalle();
 
+                corteXPrintData.InsertRange(0, encabezado);
                 corteXPrintData.AddRange(pie);
             }
 
