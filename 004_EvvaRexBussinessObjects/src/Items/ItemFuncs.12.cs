@@ -62,8 +62,8 @@ WHERE   (C.PrecioActualizado = 0) ";
                 List<Merlin_ListaPreciosdetalle> precios = new List<Merlin_ListaPreciosdetalle>();
                 var queries = new List<string>
                 {
-                   PreciosSql.GetItemQuery(),
-                   PreciosSql.GetPreciosPersonalizadosQuery()
+                   GetQueryPreciosItem(calculoManual),
+                   GetQueryPreciosNuevos()
                 };
 
                 foreach (var cmd in queries)
@@ -136,7 +136,7 @@ WHERE   (C.PrecioActualizado = 0) ";
 
             // The warning is recorded silently whenever the typed rate was replaced, including
             // when it was zero.
-            precio.EstadoValidar.HandleError(tasa != tasaDigitada, Errors.PRECIOS_NoSePudoAplicarLaTasaDigitada, new object[] { tasaDigitada, tasaEmpresa }, TipoInconsistencia.Warning, showMsg: false);
+            precio.EstadoValidar.HandleError(tasa != tasaDigitada, Errors.PRECIOS_NoSePudoAplicarLaTasaDigitada, new object[] { tasaDigitada, tasaEmpresa }, TipoInconsistencia.Warning);
             precio.NumPorcentajeUtilidad = tasa;
             return tasa;
         }
@@ -246,11 +246,11 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
 
                 if (precio.NumIdPrecio == 0)
                 {
-                    await precio.InsertInto();
+                    await dpCx.InsertAsync(precio);
                 }
                 else
                 {
-                    await precio.Update();
+                    await dpCx.UpdateAsync(precio);
                 }
 
                 if (notificar) NotificarCambioPrecioAsync(precio,context);
@@ -312,7 +312,7 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
 
                 foreach (Merlin_ListaPreciosdetalle precio in costo.Precios)
                 {
-                    InfoCambioPrecio infoPrecio = new InfoCambioPrecio(costo);
+                    InfoCambioPrecio infoPrecio = CrearInfoCambioPrecio(costo);
                     infoPrecio.PrecioActual = precio.NumValorFacturacion;
                     infoPrecio.PrecioSugerido = precio.PrecioSugerido;
                     infoPrecio.PorcentajeUtilidad = precio.NumPorcentajeUtilidad;

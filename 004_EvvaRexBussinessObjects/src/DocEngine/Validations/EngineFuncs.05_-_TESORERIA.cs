@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 async Task<bool> CorteXTieneDocumentosAbiertos() //corteX
                 {
-                    int conteoCorteX = await dpCx.GetByIdAsync<Merlin_Parametros, int>("CntTSa");
+                    int conteoCorteX = await Cache.GetParmAsync<int>("CntTSa", dpCx);
                     // A zero or negative "CntTSa" parameter falls back to 24 hours, so the
                     // open-document window is measured from the register's last cut plus that many
                     // hours; for example, a last cut at 08:00 with the parameter at 0 checks
@@ -519,7 +519,7 @@ order by enc.DatFechaCrea desc
                         // example, -1,500.00 pesos and 0 dollars print as 1,500.00 and -1,500.00.
                         corteXPrintData.Add(new PrintingRow
                         {
-                            PrintText = $"{item.Merlin_MediosPago.StrDescripcion.Resize(12)}   {item.IntCantidad.ToString("G0", CultureInfo.CurrentCulture).AlignRight(5)}   {Math.Abs(item.NumValorPesos).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}" +
+                            Text = $"{EvvaRex.Modelos.Shared.Printing.OPosFuncs.TrimToSizeAndPadRight(item.Merlin_MediosPago.StrDescripcionMedioPago, 12)}   {item.IntCantidad.ToString("G0", CultureInfo.CurrentCulture).AlignRight(5)}   {Math.Abs(item.NumValorPesos).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}" +
                                         $"        {(item.NumValorPesos + item.NumValorDolares).ToString("N2", CultureInfo.CurrentCulture).AlignRight(20)}"
                         });
                     }

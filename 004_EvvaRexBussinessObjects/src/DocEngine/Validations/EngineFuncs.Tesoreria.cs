@@ -455,15 +455,15 @@ drop table #tmpTesoreria
 
 			if (tesoreria.ModoTransaccion == ModosTesoreriaEnum.TransaccionesDeTesoreria)
 			{
-				if (tesoreria.ValorNetoAplicado > 0) tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.IngresoCartera;
-				else if (tesoreria.ValorNetoAplicado < 0) tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.EgresoCartera;
+				if (tesoreria.ValorNetoAplicado > 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
+				else if (tesoreria.ValorNetoAplicado < 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
 			}
 			else
 			{
 				if (tesoreria.EsDocIngreso)
-					tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.IngresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
 				else if (tesoreria.EsDocEgreso)
-					tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.EgresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
 			}
 		}
 
@@ -482,9 +482,9 @@ drop table #tmpTesoreria
 		{
 			// When both advance modules are configured, the sales advance rule wins.
 			if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposVentas))
-				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Haber : Constantes.Debito;
+				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposCompras))
-				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Haber;
+				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
@@ -492,9 +492,9 @@ drop table #tmpTesoreria
 		public static void NaturalezaDelMovimientoTesoreria(EngineDocument doc, IDetalleMovimiento det)
 		{
 			if (doc.Config.Module == Modules.IngresosPosposteo)
-				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Haber : Constantes.Debito;
+				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.Module == Modules.EgresosPosposteo)
-				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Haber;
+				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
