@@ -368,42 +368,5 @@ WHERE  (M.IntIdModulo = 1) AND (M.StrIdDocumento IN
             }
             return retVal;
         }
-
-        /// <summary>
-        /// A document goes to the DIAN when it was issued under an electronic authorization (or is
-        /// a note of such a document) and the send queue does not hold it as sent yet.
-        /// </summary>
-        public static async Task<bool> SePuedeEnviarAsync(string idDoc, Modules module, DapperContext context)
-        {
-            if (!await EsDocElectronicoAsync(idDoc, context) && !await EsNotaVentaFace(idDoc, context))
-                return false;
-            return !await DocumentoFaceEnviado(idDoc, context);
-        }
-
-        /// <summary>
-        /// Puts the document in the electronic send queue (EvvaRex_FACE_SendQueue), scheduled now and
-        /// with no step done; a document already queued is left as it is. Errors are returned in
-        /// the result, not thrown.
-        /// </summary>
-        public static async Task<EstadoProceso> Push(string idDocumento, string queryName = null, DapperContext context = null)
-        {
-            var estado = new EstadoProceso();
-            const string cmd = @"
-if not exists (select 1 from EvvaRex_FACE_SendQueue where StrIdDocumento = @StrIdDocumento)
-    insert into EvvaRex_FACE_SendQueue (StrIdDocumento, FechaProgramado, EstadoEnvio, Status, Generado, Enviado, Aprobado, EnContingencia, Verificado, CorreoEnviado)
-        values (@StrIdDocumento, getdate(), 0, 0, 0, 0, 0, 0, 0, 0)";
-            using (var dpCx = Cx.CloneOrDefault(context))
-            {
-                try
-                {
-                    await dpCx.ExecuteAsync(cmd, new { StrIdDocumento = idDocumento });
-                }
-                catch (Exception ex)
-                {
-                    estado.AddInconsistencia("", "EngineFuncs.Push()", ex);
-                }
-            }
-            return estado;
-        }
     }
 }

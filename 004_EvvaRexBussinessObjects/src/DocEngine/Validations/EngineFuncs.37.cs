@@ -43,31 +43,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             return informe;
         }
 
-        /// <summary>
-        /// Reads a supplier's electronic invoice from a file (a .zip holding the XML, or the XML
-        /// itself, plain or wrapped in an AttachedDocument with the DIAN response) into a report,
-        /// then runs the import checks on it. With an expected NIT, a file of another supplier is
-        /// marked. loadInvoice lets an invoice without DIAN response through.
-        /// </summary>
-        public static async Task<InformeRecepcionFactECompra> GetCompraFromZipAsync(BaseModel vld, string path, string nitEsperado, ProgresoTarea progreso, DapperContext context, bool loadInvoice = false)
-        {
-            using (DapperContext dpCx = Cx.Clone(context))
-            {
-                var lectura = new dmm
-                {
-                    invoice = new System.Xml.XmlDocument(),
-                    dianResponse = new System.Xml.XmlDocument(),
-                    informeCompra = new InformeRecepcionFactECompra(),
-                    contexto = new dml { dpCx = dpCx, parametros = new dmk { path = path, progreso = progreso, loadInvoice = loadInvoice } }
-                };
-                lectura.LoadXmlDocumentsFromZip();
-                await lectura.ProcessCompraDocumentAsync();
-                lectura.informeCompra.HandleError(!nitEsperado.IsNullOrEmptyOrWhiteSpace() && lectura.informeCompra.NitProveedor?.Trim() != nitEsperado.Trim(),
-                    Errors.COMPRAS_NitProveedorNoEsElEsperado);
-                return lectura.informeCompra;
-            }
-        }
-
         #region Validaciones previas a importar
 
         private static List<ValidationItem<InformeRecepcionFactECompra>> ValidacionesRecepcionCompra
@@ -185,17 +160,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             return true;
         }
         
-        /// <summary>
-        /// Starts the DIAN acceptance events (resolution 085) of a supplier's electronic invoice
-        /// bought on credit: the web service reviews the purchase's status and sends the events it
-        /// is due. An invoice without UUID has no events; errors stay on the header.
-        /// </summary>
-        static async Task IniciarConfirmacionDocResolucion085(EngineDocument doc)
-        {
-            if (doc.Header.FaceUUID.IsNullOrEmptyOrWhiteSpace())
-                return;
-            await ApiFuncs.RevisarEstadoCompra(doc.Header, doc.Header.StrIdDocumento);
-        }
 
         public static async Task<bool> ImportarCompraAsync(EngineDocument doc, InformeRecepcionFactECompra informeCompra, ProgresoTarea progreso, DapperContext context)
         {
