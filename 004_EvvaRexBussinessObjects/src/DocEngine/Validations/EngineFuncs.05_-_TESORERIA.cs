@@ -119,7 +119,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 async Task<decimal> CreateCorteX()
                 {
-                    decimal _aux = await dpCx.So(cte).SaveAsync();
+                    decimal _aux = await dpCx.InsertAsync(cte);
                     return _aux;
                 }
 
@@ -475,18 +475,21 @@ order by enc.DatFechaCrea desc
 
                 #region Métodos Auxiliares
 
-                // Rows of the ticket's common header go before the cut's rows; footer rows wait in
-                // pie and are added after them.
+                // The ticket's common rows, as the cut X builders give them: the header (company,
+                // cut, user and register) goes before the cut's lines and the footer after them.
+                List<PrintingRow> encabezado = new List<PrintingRow>();
+                await GetCorteXHeader(encabezado, enc, dpCx);
                 List<PrintingRow> pie = new List<PrintingRow>();
+                GetCorteXFooter(pie, enc);
 
+                // Adds a row, filled by the caller, at the end of one of the common parts.
                 Task ModifyTicketListAsync(TicketCommonList lista, Action<PrintingRow> modificar)
                 {
                     PrintingRow row = new PrintingRow();
                     modificar(row);
-                    if (lista == TicketCommonList.Header)
-                        corteXPrintData.Insert(0, row);
-                    else
-                        pie.Add(row);
+                    // As the text constructor does, the printer text starts equal to the text.
+                    row.OPosText ??= row.Text;
+                    OPosFuncs.AddRow(lista == TicketCommonList.Header ? encabezado : pie, row);
                     return Task.CompletedTask;
                 }
 
@@ -499,7 +502,7 @@ order by enc.DatFechaCrea desc
                                                 // GetCorteXByIdAsync, so it must be set on the
                                                 // returned header for this footer to work.
                                                 string licencia = enc.Merlin_SessionesLogin.StrDocumentoEmpresa;
-                                                item.PrintText = $"Licencia {licencia}.".AlignCentre();
+                                                item.Text = $"Licencia {licencia}.".AlignCentre();
                                             });
                 }
 
@@ -529,6 +532,7 @@ order by enc.DatFechaCrea desc
 
                 Detalle();
 
+                corteXPrintData.InsertRange(0, encabezado);
                 corteXPrintData.AddRange(pie);
             }
 
