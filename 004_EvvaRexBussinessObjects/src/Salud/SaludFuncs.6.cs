@@ -5,6 +5,7 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using InfoCitaParaFacturar = EvvaRex.Modelos.DataRepository.InfoCitaParaFacturar;
 
 namespace EvvaRex.BussinessObjects.Salud
 {
@@ -95,39 +96,41 @@ namespace EvvaRex.BussinessObjects.Salud
 
                 var diagnosticos = await dpCx.DapperMaestro.RecordsetAsync<dynamic>(
                     Queries.Rips.ListadoDiagnosticos,
-                    new MerlinFilter().Add(new Filter("numId", cita?.N_CITA ?? detalle?.N_CITA)).Add(new Filter("strTipoConsulta", "Diagnostico")));
+                    new MerlinFilter().Add(new Filter("numId", cita?.NumIdCita ?? detalle?.NumIdEncCita)).Add(new Filter("strTipoConsulta", "Diagnostico")));
 
                 var consulta = new Consulta();
                 // Gives the form "yyyy-MM-dd HH:mm", e.g. "2024-03-05 14:30".
-                consulta.FechaInicioAtencion = $"{(cita?.D_CITA ?? detalle?.D_CITA):yyyy-MM-dd} {(cita?.H_INI ?? detalle?.H_INI):HH:mm}";
+                consulta.FechalnicioAtencion = DateTime.ParseExact($"{(cita?.D_CITA ?? detalle?.D_CITA):yyyy-MM-dd} {(cita?.H_INI ?? detalle?.H_INI):HH:mm}", "yyyy-MM-dd HH:mm", System.Globalization.CultureInfo.InvariantCulture);
                 consulta.NumAutorizacion = "";
-                consulta.CodigoConsulta = await dpCx.DapperTransaccional.QueryFirstOrDefaultAsync<string>(
+                consulta.CodConsulta = await dpCx.DapperTransaccional.QueryFirstOrDefaultAsync<string>(
                     SQL.Tables.EvvaRex_Tags(new MerlinFilter().Add(new Filter("strTag", "CUPS")).Add(new Filter("strReferencia", cita?.StrConsultorio ?? detalle?.StrConsultorio)), columns: "TOP 1 strCodigo"));
-                consulta.FinalidadConsulta = cita?.StrFinConsulta ?? detalle?.StrFinConsulta;
-                consulta.CausaExterna = cita?.StrCausaExterna ?? detalle?.StrCausaExterna;
+                consulta.FinalidadTecnologiaSalud = cita?.StrFinConsulta ?? detalle?.StrFinConsulta;
+                consulta.CausaMotivoAtencion = cita?.StrCausaExterna ?? detalle?.StrCausaExterna;
                 // Picks the first diagnosis whose trimmed type is "Pr" or "Principal"; line 99
                 // falls back to the first row of any type when none matches.
-                consulta.DiagnosticoPrincipal = diagnosticos.FirstOrDefault(d =>
+                consulta.CodDiagnosticoPrincipal = diagnosticos.FirstOrDefault(d =>
                     d.tipo.Trim() == "Pr"
                     || d.tipo.Trim() == "Principal")?.codigo;
-                consulta.DiagnosticoPrincipal ??= diagnosticos.FirstOrDefault()?.codigo;
+                consulta.CodDiagnosticoPrincipal ??= diagnosticos.FirstOrDefault()?.codigo;
 
                 // If no diagnosis rows came back, DiagnosticoPrincipal is null and the Trim() call
                 // here throws, so an appointment needs at least one diagnosis. Matching is by
                 // trimmed code, so duplicates of the principal are dropped too. Example: codes
                 // "A01","B02" with "A01" principal gives "B02".
-                var diagsRelacionados = string.Join(",", diagnosticos.Where(d => d.codigo.Trim() != consulta.DiagnosticoPrincipal.Trim()).Select(d => d.codigo.Trim()));
-                // An empty join becomes null, so "no related diagnoses" is written as null, not as
-                // an empty string.
-                consulta.DiagnosticoRelacionado = ((string.IsNullOrEmpty(diagsRelacionados)) ? null : diagsRelacionados);
+                var diagsRelacionados = string.Join(",", diagnosticos.Where(d => d.codigo.Trim() != consulta.CodDiagnosticoPrincipal.Trim()).Select(d => d.codigo.Trim()));
+                // The related diagnoses fill the three slots in order; a slot without one stays null.
+                var relacionados = diagsRelacionados.Split(',', StringSplitOptions.RemoveEmptyEntries);
+                consulta.CodDiagnosticoRelacionado1 = relacionados.ElementAtOrDefault(0);
+                consulta.CodDiagnosticoRelacionado2 = relacionados.ElementAtOrDefault(1);
+                consulta.CodDiagnosticoRelacionado3 = relacionados.ElementAtOrDefault(2);
 
                 // "1" when the appointment's diagnosis text is present, otherwise "2". When there
                 // is no header, the detail's external-cause field is what gets tested.
-                consulta.TipoDiagnostico = string.IsNullOrWhiteSpace((cita?.StrDiagnostico ?? detalle?.StrCausaExterna ?? "").Trim()) ? "2" : "1";
+                consulta.TipoDiagnosticoPrincipal = string.IsNullOrWhiteSpace((cita?.StrDiagnostico ?? detalle?.StrCausaExterna ?? "").Trim()) ? "2" : "1";
                 // The invoice number comes only from configuration, not from the appointment; the
                 // consecutive is given separately.
                 consulta.NumeroFactura = $"{ConfigurationsXml.Principal.PrincipalRegimen.DescripcionSede}-{ConfigurationsXml.Principal.PrincipalRegimen.CodigoDavidBarrera}";
-                consulta.ConsecutivoFactura = $"{consecutivo}";
+                consulta.Consecutivo = consecutivo;
 
                 return consulta;
             }

@@ -89,7 +89,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                     NumIdContrato = ter.NumIdContrato,
                     Fecha = DateTime.Now,
                     IdAccion = ter.TerceroInactivo ? (int)MultipleActiveStatusActions.Inactivar : (int)MultipleActiveStatusActions.Activar,
-                    IdUsuario = Sesion.Usr.IdUsuario,
+                    IdUsuario = await dpCx.Select<Segu_Usuarios_PropiedadesExtendidas>(s => s.NumIdUsuario).Where(x => x.StrUsuario == dpCx.UserName).FirstOrDefaultAsync<decimal>(),
                     Observaciones = ter.TerceroInactivoRazonActual
                 });
             }

@@ -242,6 +242,16 @@ namespace EvvaRex.BussinessObjects.Tercero
         }
 
         /// <summary>
+        /// The contact's phones are kept without the spaces around them, as the third party's email is.
+        /// </summary>
+        private static Task ValidarTelefonosAsync(Merlin_Terceros_OtrosContactos contacto, DapperContext context)
+        {
+            if (contacto.StrTelefonoFijo != contacto.StrTelefonoFijo?.Trim()) contacto.StrTelefonoFijo = contacto.StrTelefonoFijo.Trim();
+            if (contacto.StrTelefonoMovil != contacto.StrTelefonoMovil?.Trim()) contacto.StrTelefonoMovil = contacto.StrTelefonoMovil.Trim();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
         /// createIfNotExists is not used; the method returns null when no row exists.
         /// </summary>
         public static async Task<Merlin_Terceros_DatosPaciente> GetDatosPacienteByIdAsync(decimal idTercero, DapperContext context, bool createIfNotExists = true) =>
