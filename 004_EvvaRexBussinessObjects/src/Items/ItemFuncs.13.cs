@@ -36,7 +36,7 @@ namespace EvvaRex.BussinessObjects.Items
                 vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.Item && idItem == 0, Errors.ITEMS_SeRequiereUnItem);
                 // This rule queries the database every time it runs, even when the mode is
                 // different, because the await is evaluated before the mode test is applied.
-                vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.SoloPreciosActualizados && (await GetPreciosActualizadosParaEtiquetasEstanteriaAsync(idListaPrecios)).Count == 0, Errors.PRECIOS_NoHayPreciosNuevos);
+                vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.SoloPreciosActualizados && (await GetPreciosActualizadosParaEtiquetasEstanteriaAsync(idListaPrecios, dpCx)).Count == 0, Errors.PRECIOS_NoHayPreciosNuevos);
                 vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.Grupo && grupo == 0, Errors.ITEMS_DebesIndicarElGrupo);
                 vld.EstadoValidar.HandleError(modo == ModoImpresionEtiquetaEstanteria.PorFecha && fechaIni > fechaFin, Errors.GENERAL_FechaInicialMayorQueFechaFinal);
                 // Accepts comma-separated digits such as "12,7,301". Empty entries such as "12,,7"
@@ -130,7 +130,7 @@ namespace EvvaRex.BussinessObjects.Items
                 {
                     // When a column check fails, the result is one row holding the column errors,
                     // and no data rows are read.
-                    var validacionColumnas = ValidarColumnasExcelConsignacion(excelPath);
+                    var validacionColumnas = ValidarColumnasImportarPrecios(excelPath);
                     if (validacionColumnas.TieneInconsistencias)
                     {
                         var error = new InformeImportarPrecios();
@@ -234,7 +234,7 @@ namespace EvvaRex.BussinessObjects.Items
                     foreach (var informe in preciosParaActualizar)
                     {
                         progreso.ActualizarProgreso(informe.DescripcionItem);
-                        await ActualizarPrecio(informe, dpCx);
+                        await _AutorizarCambioPrecio(informe, dpCx);
                         // The first row that fails rolls back every row saved before it, so the
                         // import is applied as a whole or not at all.
                         if (informe.EstadoValidar.TieneInconsistencias)
@@ -289,6 +289,19 @@ namespace EvvaRex.BussinessObjects.Items
                     }
                 }
                 return calculadora;
+                // An item without a cost record starts from its standard cost.
+                Task<Merlin_ConceptosFacturacion_Costos> CrearNuevoUltimoCostoAsync()
+                {
+                    return Task.FromResult(new Merlin_ConceptosFacturacion_Costos { NumIdConcepto = item.NumIdConcepto, NumCostoUltimo = item.NumValorCostoEstandar });
+                }
+                // The item's prices for the manual calculation, each with its list's profit rate.
+                async Task<List<Merlin_ListaPreciosdetalle>> ReadPreciosYTasaUtilidadAsync()
+                {
+                    var precios = await GetPreciosActualesByItemAsync(item.NumIdConcepto, dpCx, true);
+                    foreach (var precio in precios)
+                        await SetTasaUtilidadAsync(precio, dpCx);
+                    return precios;
+                }
                 // These local handlers close over calculadora, item and actualizandoPrecio. They
                 // are attached only when makeItValidable is true.
                 void Item_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -315,9 +328,9 @@ namespace EvvaRex.BussinessObjects.Items
                         calculadora.NuevoPrecio = precio.NumValorFacturacion;
                         calculadora.CalculateUtilidadPercentage();
                     }
-                    if (e.PropertyName == nameof(Merlin_ListaPreciosdetalle.NumTasaUtilidad) && !actualizandoPrecio)
+                    if (e.PropertyName == nameof(Merlin_ListaPreciosdetalle.NumPorcentajeUtilidad) && !actualizandoPrecio)
                     {
-                        calculadora.PorcentajeUtilidadActual = precio.NumTasaUtilidad;
+                        calculadora.PorcentajeUtilidadActual = precio.NumPorcentajeUtilidad;
                         calculadora.CalcularNuevoPrecio();
                         // The flag stops the NumValorFacturacion assignment below from running the
                         // price handler again, which would recompute the margin in the middle of
@@ -341,6 +354,26 @@ namespace EvvaRex.BussinessObjects.Items
                 await GuardarNuevoCosto();
                 await ConfirmarCambioDePrecioAsync(calculadora.Item.UltimoCosto, context);
                 await GuardarNuevoCostoActualItem();
+
+                // The item's cost row takes the edited cost, dated now, with the cost it replaces
+                // and its prices pending until ConfirmarCambioDePrecioAsync marks them.
+                async Task GuardarNuevoCosto()
+                {
+                    var costo = calculadora.Item.UltimoCosto;
+                    costo.NumIdConcepto = calculadora.Item.NumIdConcepto;
+                    costo.NumCostoAnteriorUltimo = calculadora.CostoAnterior;
+                    costo.DatFechaCosto = await DataRepository.SrvFuncs.NowOnServerAsync(dpCx);
+                    costo.PrecioActualizado = false;
+                    if (await dpCx.ExistsAsync<Merlin_ConceptosFacturacion_Costos>(costo.NumIdConcepto))
+                        await dpCx.UpdateAsync(costo);
+                    else
+                        await dpCx.InsertAsync(costo);
+                }
+                // The item keeps the edited cost as its standard cost.
+                async Task GuardarNuevoCostoActualItem()
+                {
+                    await dpCx.UpdateAsync(calculadora.Item, calculadora.Item.GetMemberNames(g => g.NumValorCostoEstandar));
+                }
             }
 
         }

@@ -67,7 +67,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
             {
 
                 if (usuario.Segu_Usuarios_PropiedadesExtendidas.Merlin_Contratos == null)
-                    usuario.AddWarning(Errors.SEGURIDAD_AsociarTerceroConUsuario);
+                    usuario.HandleError(true, Errors.SEGURIDAD_AsociarTerceroConUsuario, null, TipoInconsistencia.Advertencia);
             }
 
             private static async Task ValidarTerceroYaAsociado(segu_usuarios_grupo usuario, DapperContext context)
@@ -135,12 +135,12 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         m.Objetos.Add(objG);
                         allFlagsInGroup.Add(objG.Flag);
                         return objG;
-                    }, new { IdGrupo = grp.UgrIdGrupo.Value });
+                    }, new { IdGrupo = grp.GrpId });
                     if (validable && grp?.segu_Objetos_grupo != null)
                         foreach (var item in grp.segu_Objetos_grupo)
                             item.PropertyChanged += validarPermisoSegUsu;
                 }
-                usuario.Name = "GenericUser";
+                usuario.UgrnombreUsuario = "GenericUser";
                 var InfoGroups = await dpCx.SelectAsync<segu_Grupos>(x => x.WithIdentity<segu_Grupos>());
                 usuario.segu_Grupos = InfoGroups.FirstOrDefault(x => x.AllFlags.Count == 0);
                 if (usuario.segu_Grupos == null)
@@ -182,7 +182,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         IpTelefono = string.Empty,
                         TimeOutInicial = 120,
                         TimeOutFacturacion = 120,
-                        StrUsuarioCreacion = context.GlUsuario.UgrNombreUsuario,
+                        StrUsuarioCreacion = context.Credentials?.Usuario,
                         StrUsuario = null,
                     };
                     usuario.Segu_Usuarios_PropiedadesExtendidas.PropertyChanged += (sender, eventArgs) =>
@@ -193,7 +193,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         }
                         if (eventArgs.PropertyName == nameof(Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuario))
                         {
-                            usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuarioVisor = usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuario?.ToBase64Image();
+                            usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuarioVisor = usuario.Segu_Usuarios_PropiedadesExtendidas.StrFotoUsuario is byte[] foto ? Convert.ToBase64String(foto) : null;
                         }
                     };
 

@@ -605,7 +605,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                 estado.JoinSimple(det.EstadoValidar);
 
 
-            if (estado.ConInconsistencias == false)
+            if (estado.TieneInconsistencias == false)
                 foreach (var codigoDocumento in docs)
                 {
                     string sql = @"select * from Merlin_MovimientoDocumentosFacturacion_Enc
@@ -659,7 +659,7 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                                         where StrIdDocumento = @StrIdDocumento";
                     // The referenced document's order movement ids are read. Null ids are skipped,
                     // and missing movements are ignored.
-                    long?[] detalles = await doc.Context.QueryAsync<long?>(sql, new { StrIdDocumento = doc.Header.StrDocReferenciaCompras });
+                    long?[] detalles = (await doc.Context.QueryAsync<long?>(sql, new { StrIdDocumento = doc.Header.StrDocReferenciaCompras })).ToArray();
 
                     foreach (var det in detalles)
                         if (det != null)

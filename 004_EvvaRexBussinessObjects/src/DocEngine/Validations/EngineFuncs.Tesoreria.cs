@@ -51,6 +51,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		}
 
 		/// <summary>
+		/// Caption of a portfolio group in treasury.
+		/// </summary>
+		private static string ObtenerDescripcionTipoCartera(TipoCartera tipoCartera)
+		{
+			return tipoCartera switch
+			{
+				TipoCartera.AnticiposVentas => "Anticipos Ventas",
+				TipoCartera.AnticiposCompras => "Anticipos Compras",
+				TipoCartera.Cobrar => "Cuentas por cobrar",
+				TipoCartera.Pagar => "Cuentas por pagar",
+				_ => string.Empty
+			};
+		}
+
+		/// <summary>
+		/// Only receivables and payables have due dates, and only they take deductions and
+		/// discounts when paid; advances show neither.
+		/// </summary>
+		private static bool mostrarFechaVencimiento(TipoCartera tipoCartera) => tipoCartera == TipoCartera.Cobrar || tipoCartera == TipoCartera.Pagar;
+
+		private static bool mostrarDeduccionesDescuentos(TipoCartera tipoCartera) => tipoCartera == TipoCartera.Cobrar || tipoCartera == TipoCartera.Pagar;
+
+		/// <summary>
 		/// Aplica un valor a los documentos de tesoreria (Otros Ingresos, Egresos, Pago Ventas, Pago Compras)
 		/// </summary>
 		/// <param name="tesoreriaObj">Variable de control de Tesoreria</param>
@@ -159,7 +182,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// same list.
 			lock (doc.Detail)
 			{
-				doc.Detail.AddRange(tesoreriaObject.TmpMov);
+				doc.Detail.AddRange((List<MovimientoBase>)tesoreriaObject.TmpMov);
 			}
 
 			await TotalizarDocumentoInteractivo(doc);
@@ -209,7 +232,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		{
 			await EliminarDetalleTesoreriaFromDoc(document, detalle.StrIdDocumentoCruce);
 
-			List<MovimientoBase> lista = tesoreriaObject.TmpMov;
+			List<MovimientoBase> lista = (List<MovimientoBase>)tesoreriaObject.TmpMov;
 
 			// Retention lines and concepts with IntTipoEspecialItem 3 stay in the temporary list,
 			// so deductions already booked survive re-application of the payment. ToList copies
@@ -236,6 +259,30 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		}
 
 		/// <summary>
+		/// Deletes from the database the stored lines of the document that settle this cross
+		/// document, with their taxes; retention lines and concepts with IntTipoEspecialItem 3 stay,
+		/// as EliminarAsientoPrevio keeps them in memory.
+		/// </summary>
+		private static async Task EliminarDetalleTesoreriaFromDoc(EngineDocument document, string idDocumentoCruce)
+		{
+			string tabla = GetNombreTablaMovimientos(document);
+			string cmd = @"
+select m.NumIdTransaccion into #tmpTesoreria
+    from " + tabla + @" as m
+        inner join Merlin_ConceptosFacturacion as i on m.NumIdConcepto = i.NumIdConcepto
+    where m.StrIdDocumento = @StrIdDocumento and m.StrIdDocumentoCruce = @StrIdDocumentoCruce
+        and coalesce(i.BitEsretencion, 0) = 0 and coalesce(i.IntTipoEspecialItem, 0) <> 3
+
+delete from " + tabla + @"_Impuestos where NumIdTransaccion in (select NumIdTransaccion from #tmpTesoreria)
+delete from " + tabla + @" where NumIdTransaccion in (select NumIdTransaccion from #tmpTesoreria)
+
+drop table #tmpTesoreria
+";
+			using (var dpCx = Tools.Dapper.Cx.CloneOrDefault(document.Context))
+				await dpCx.ExecuteAsync(cmd, new { StrIdDocumento = document.Header.StrIdDocumento, StrIdDocumentoCruce = idDocumentoCruce });
+		}
+
+		/// <summary>
 		/// Generador del asiento cada vez que seleccionen un documento del grupo Cartera para cobrarlo o pagarlo
 		/// </summary>
 		/// <param name="detalle">información basica del documento a procesar</param>
@@ -250,9 +297,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// added to TmpMov so that EliminarAsientoPrevio can find it later.
 			foreach (var det in detalle.DetalleItems.Where(x => x.ValorAplicado > 0).ToList())
 			{
-				MovimientoBase mov = await AddItemTesoreria(document, det.NumIdConcepto, idDbCr, det.ValorAplicado, det.StrIdDocumentoCruce, quitarCeparsDoc: false);
+				MovimientoBase mov = await AddItemTesoreria(document, det.NumIdConcepto, idDbCr, det.ValorAplicado, det.StrIdDocumentoCruce, esAjusteAlPeso: false);
 
-				List<MovimientoBase> lista = tesoreriaObject.TmpMov;
+				List<MovimientoBase> lista = (List<MovimientoBase>)tesoreriaObject.TmpMov;
 				lock (lista)
 				{
 					lista.Add(mov);
@@ -293,7 +340,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			grupo.ValorTotalAplicado = grupo.Detalle.Sum(s => s.ValorAplicado);
 		}
 
-		public static void Totalizar(TesoreriaObject tesoreriaObj, GrupoSaldos grupo)
+		public static void Totalizar(TesoreriaObject tesoreriaObj, GrupoSaldos grupo = null)
 		{
 			// Outside treasury transactions, the figures come from the document total rather than
 			// from the portfolio groups.
@@ -408,15 +455,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 			if (tesoreria.ModoTransaccion == ModosTesoreriaEnum.TransaccionesDeTesoreria)
 			{
-				if (tesoreria.ValorNetoAplicado > 0) tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.IngresoCartera;
-				else if (tesoreria.ValorNetoAplicado < 0) tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.EgresoCartera;
+				if (tesoreria.ValorNetoAplicado > 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
+				else if (tesoreria.ValorNetoAplicado < 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
 			}
 			else
 			{
 				if (tesoreria.EsDocIngreso)
-					tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.IngresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
 				else if (tesoreria.EsDocEgreso)
-					tesoreria.Documento.Header.StrIdDocumento = tesoreria.Documento.Header.TipoDocumento.EgresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
 			}
 		}
 
@@ -435,9 +482,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		{
 			// When both advance modules are configured, the sales advance rule wins.
 			if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposVentas))
-				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Haber : Constantes.Debito;
+				det.StrIdCr_Db = det.AnticiposDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.DocsOtrosModulosQuePuedeProcesar.Contains(Modules.AnticiposCompras))
-				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Haber;
+				det.StrIdCr_Db = det.AnticiposDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
@@ -445,9 +492,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		public static void NaturalezaDelMovimientoTesoreria(EngineDocument doc, IDetalleMovimiento det)
 		{
 			if (doc.Config.Module == Modules.IngresosPosposteo)
-				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Haber : Constantes.Debito;
+				det.StrIdCr_Db = det.IngresosDefaultNatCr == TipoCreditoDebito.Credito ? Constantes.Credito : Constantes.Debito;
 			else if (doc.Config.Module == Modules.EgresosPosposteo)
-				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Haber;
+				det.StrIdCr_Db = det.EgresosDefaultNatDb == TipoCreditoDebito.Debito ? Constantes.Debito : Constantes.Credito;
 
 			doc.AddToUpdateDetailList("StrIdCr_Db");
 		}
@@ -489,7 +536,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				{
 					EngineDocument doc = await LoadDocument(idDoc, default(ModoProcesamiento), dpCx);
 					List<decimal> itemsImpoConsumo = await Merlin_ConceptosRetencion.GetConceptosImpoconsumoComercializador(dpCx);
-					List<Merlin_Movimientos_Impuestos> imps = doc.Detail.SelectMany(x => x.Impuestos).ToList();
+					List<IImpuestos> imps = doc.Detail.SelectMany(x => x.Impuestos).ToList();
 					// Only taxes whose concept is in the reseller consumption tax list are
 					// recomputed from the entries.
 					foreach (var imp in imps)

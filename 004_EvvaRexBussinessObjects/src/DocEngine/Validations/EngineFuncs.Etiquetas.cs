@@ -1,0 +1,40 @@
+using EvvaRex.BussinessObjects.DataRepository.Tags;
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Tools.Dapper;
+using System.Threading.Tasks;
+
+namespace EvvaRex.BussinessObjects.DocEngine.Validations
+{
+    public static partial class EngineFuncs
+    {
+        /// <summary>
+        /// Stores on the saved header the tags that the document definition gives it
+        /// (Config.Tags, such as the DIAN operation type); a tag the header already has is not
+        /// added again.
+        /// </summary>
+        public static async Task AddTags(EngineDocument doc, DapperContext context)
+        {
+            if (doc.Config.Tags == null)
+                return;
+            foreach (EvvaRexTags tag in doc.Config.Tags)
+            {
+                if (!await doc.Header.IsTaggedAsync(tag, context))
+                    await doc.Header.AddNew((int)tag, context);
+            }
+        }
+
+        /// <summary>
+        /// A saved sales invoice that has no DIAN operation type (group FACETipoOperacionFactura)
+        /// takes the standard one; a type already chosen is kept.
+        /// </summary>
+        public static async Task AsignarTipoOperacionInvoice(EngineDocument doc)
+        {
+            if (doc.Header.StrIdDocumento.IsNullOrEmptyOrWhiteSpace())
+                return;
+            if (!await doc.Header.IsGroupTagged(EvvaRexTagsGroups.FACETipoOperacionFactura_33, doc.Context))
+                await doc.Header.SetTag(EvvaRexTagsGroups.FACETipoOperacionFactura_33, Tags.FACETipoOperacionFactura.Estandar, doc.Context);
+        }
+    }
+}
