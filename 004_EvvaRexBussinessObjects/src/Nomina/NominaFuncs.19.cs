@@ -14,7 +14,7 @@ namespace EvvaRex.BussinessObjects.Nomina
     {
         private static async Task SetInfoTurno(InfoRegistroParaClasificar info, int idTurno, SqlConnection dpCx)
         {
-            var repo = new TurnosRepositorio();
+            var repo = new TurnosRepositorio(dpCx);
             var dtz = await repo.GetTurnoById(idTurno);
             if (dtz is not null)
             {

@@ -90,17 +90,17 @@ namespace EvvaRex.BussinessObjects.Nomina
             var tercerosRol = new List<TerceroRol>();
 //            Sector Gestion Videos
 
-            tercerosRol.AddRange(registros.Where(s => s.Sector == "Gestion Videos").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion+tr.TipoIdentificacion+tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (int)CuentasTag.PropietarioStreaming }));
+            tercerosRol.AddRange(registros.Where(s => s.Sector == "Gestion Videos").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion+tr.TipoIdentificacion+tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (EvvaRexTags)CuentasTag.PropietarioStreaming }));
             
             //Sector dispensario
-            tercerosRol.AddRange(registros.Where(s => s.Sector=="Dispensario").Select(tr=>new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector,Nombre = tr.PrimerNombre +" " + tr.PrimerApellido,IdTag = (int)CuentasTag.PropietarioDispensario}));
+            tercerosRol.AddRange(registros.Where(s => s.Sector=="Dispensario").Select(tr=>new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector,Nombre = tr.PrimerNombre +" " + tr.PrimerApellido,IdTag = (EvvaRexTags)CuentasTag.PropietarioDispensario}));
             //Sector Investigacion
-            tercerosRol.AddRange(registros.Where(s => s.Sector == "Investigacion").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (int)CuentasTag.PropietarioSector }));
+            tercerosRol.AddRange(registros.Where(s => s.Sector == "Investigacion").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (EvvaRexTags)CuentasTag.PropietarioSector }));
             
             //Sector Laboratorio
-            tercerosRol.AddRange(registros.Where(s => s.Sector == "Laboratorio").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (int)CuentasTag.EmpleadoLab}));
+            tercerosRol.AddRange(registros.Where(s => s.Sector == "Laboratorio").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (EvvaRexTags)CuentasTag.EmpleadoLab}));
             //            Administrativo
-            tercerosRol.AddRange(registros.Where(s => s.Sector == "Administrativo").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (int)CuentasTag.AdminitrativoNomina }));
+            tercerosRol.AddRange(registros.Where(s => s.Sector == "Administrativo").Select(tr => new TerceroRol() { Nit = tr.NumeroIdentificacion + tr.TipoIdentificacion + tr.Sector, Nombre = tr.PrimerNombre + " " + tr.PrimerApellido, IdTag = (EvvaRexTags)CuentasTag.AdminitrativoNomina }));
 
             foreach (var tercero in tercerosRol)
             {

@@ -544,7 +544,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                                 DtfHoraInicial = new DateTime(year: replicando.DtfHoraInicial.Year, month: replicando.DtfHoraInicial.Month, day: replicando.DtfHoraInicial.Day, hour: 7, minute: 0, second: 0),
                                 DtfHoraFinal = new DateTime(year: replicando.DtfHoraInicial.Year, month: replicando.DtfHoraInicial.Month, day: replicando.DtfHoraInicial.Day, hour: 15, minute: 0, second: 0),
                                 SubIntDia = 0,
-                                IntIdTerceroTurno = i,
+                                IntIdTerceroTurno = (int)i,
                                 NumReloj = turnos.GetNumReloj(replicando.NumIdTercero, dpCx)
                             };
                             // Keeps the one-day shift that AddDays(-1) applies to the copy; the
