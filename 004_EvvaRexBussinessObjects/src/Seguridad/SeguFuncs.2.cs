@@ -272,10 +272,10 @@ public static partial class SeguFuncs
             try
             {
                 // A false return from login creation ends here with no notification.
-                if (!VendorParams.CreateLogin(dpCx, userName, password)) return false;
+                if (!await CreateOrUpdateUserAsync(userName, password, dpCx)) return false;
                 // A failure to create the file structure only warns; the method still reports
                 // success.
-                if (dpCx.GetParm(Parametros.DocMan_CrearCarpeta, true) && !arch.CreateArchivero(userName, context))
+                if ((await GetParm("DocMan_CrearCarpeta", dpCx) as bool? ?? true) && !await TryToCreateFilesAsync(userName, password, dpCx, true))
                 {
                     await Cx.Clone(context)
                         .GlobalLocalNotifications().Warning("Usuario creado ero no se han creado la estructura de archivos")

@@ -147,17 +147,17 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 {
                     // SELECT TODOS LOS GRUPOS
                     var tareaGrupos = dpCx.SelectAsync<segu_Grupos>(x => x.WithIdentity<segu_Grupos>());
-                    var tareaGrupoActual = GetGrupoAsync(SeguFuncs.GrupoActual.UgrIdGrupo, dpCx);
+                    var tareaGrupoActual = GetGrupoAsync((await GetGrupoActualAsync(dpCx))?.UgrIdGrupo ?? 0, dpCx);
                     await Task.WhenAll(tareaGrupos, tareaGrupoActual);
 
                     if (!HasValidTicket(tareaGrupoActual.Result, SecurityFlags.CONSULTAR))
                         usuario.segu_Grupos = new segu_Grupos
                         {
-                            UgrIdGrupo = null,
+                            GrpId = 0,
                             UgrTipo = "V",
-                            UgrDescrip = UITexts.SEGURIDAD_GrupoNvoDesc,
-                            UgrFechaCreacion = Funcs.Now,
-                            UgrFecha = Funcs.Now
+                            GrpDescripcion = UITexts.SEGURIDAD_GrupoNvoDesc,
+                            GrpFechaCrea = Funcs.Now,
+                            GrpFechaModifica = Funcs.Now
                         };
                     else
                     {
