@@ -114,7 +114,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                     // sent as an N'...' literal with each single quote doubled.
                     var sqlValue = value == null ? "NULL" : "N'" + Convert.ToString(value)!.Replace("'", "''") + "'";
                     var idTerceroMatch = prov.IntIdContacto;
-                    var q = dpCx!.Query<object>($"{((MS_SP_ValidarTerceroRankingDQRC)attribute).Name}({idTerceroMatch}, 0, {sqlValue})", CommandType.Text).FirstOrDefaultAsync();
+                    var q = dpCx!.QueryFirstOrDefaultAsync<object>($"{((MS_SP_ValidarTerceroRankingDQRC)attribute).Name}({idTerceroMatch}, 0, {sqlValue})", commandType: CommandType.Text);
                     q.ContinueWith((x) =>
                     {
                         // The first column of the first row is cast straight to bool; true records
@@ -123,12 +123,12 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                         if (r)
                         {
-                            prov.EstadoValidar.AddError(new ErrorList(Errors.TERCERO_RankingDQRC));
+                            prov.EstadoValidar.HandleError(true, Errors.TERCERO_RankingDQRC);
                             prov.AddToRefreshList("HasError");
                         }
                         else
                         {
-                            prov.EstadoValidar.RemoveError(new ErrorList(Errors.TERCERO_RankingDQRC));
+                            prov.EstadoValidar.RemoveError(Errors.TERCERO_RankingDQRC);
                             prov.AddToRefreshList("HasError");
                         }
 

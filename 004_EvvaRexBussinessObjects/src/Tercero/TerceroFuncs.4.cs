@@ -309,7 +309,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                                 if (ter.NumIdContrato != sucursal.NumIdContrato)
                                 {
                                     //AGREGA LOS CONTROLES DE DIAN DEL PADRE HACIA LAS SUCURSALES U OTROS CONTRATOS
-                                    await sucursal.ActualizarControlesDianYRutasDelMenú(dpCx);
+                                    await SwitchTagsAsync(ter, sucursal, dpCx);
                                     // Tax controls, menu routes and rate status go only to records
                                     // whose contract id differs from the parent's.
                                     await sucursal.RefrescarTarifaRepStatus(dpCx);
