@@ -21,7 +21,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             var turnos = new List<Merlin_Terceros_TurnosxTercero>();
             foreach (var dia in plantilla.OrderBy(p => p.IntIdPlantillaTurno))
             {
-                var turno = dia.IntIdTurno == null ? null : await dpCx.Select<Merlin_NM_Turnos>().Where(x => x.IntIdTurno == dia.IntIdTurno).FirstOrDefaultAsync();
+                var turno = dia.IntIdTurno == null ? null : await CacheInfo.Cache.GetAsync<Merlin_NM_Turnos>(dia.IntIdTurno, dpCx);
                 turnos.Add(new Merlin_Terceros_TurnosxTercero
                 {
                     IntIdTerceroTurno = dia.IntIdPlantillaTurno,
