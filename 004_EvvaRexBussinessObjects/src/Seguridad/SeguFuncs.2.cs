@@ -271,7 +271,7 @@ public static partial class SeguFuncs
 
             try
             {
-                // A false return from login creation ends here with no notification.
+                // A false return from login creation ends here; its own notification tells the error.
                 if (!await CreateOrUpdateUserAsync(userName, password, dpCx)) return false;
                 // A failure to create the file structure only warns; the method still reports
                 // success.
