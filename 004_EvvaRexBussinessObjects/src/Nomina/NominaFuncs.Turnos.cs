@@ -74,11 +74,5 @@ namespace EvvaRex.BussinessObjects.Nomina
             replica.AddDays(dia - origen.IntIdTerceroTurno);
             turnos.Add(replica);
         }
-
-        /// <summary>
-        /// The time clock the third party punches on, as its shift rows carry it (0 when none does).
-        /// </summary>
-        public static decimal GetNumReloj(this List<Merlin_Terceros_TurnosxTercero> turnos, decimal idTercero, DapperContext context)
-            => turnos.FirstOrDefault(t => t.NumIdTercero == idTercero && t.NumReloj != 0)?.NumReloj ?? 0;
     }
 }
