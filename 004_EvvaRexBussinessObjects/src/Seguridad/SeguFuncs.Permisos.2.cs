@@ -147,7 +147,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 {
                     // SELECT TODOS LOS GRUPOS
                     var tareaGrupos = dpCx.SelectAsync<segu_Grupos>(x => x.WithIdentity<segu_Grupos>());
-                    var tareaGrupoActual = GetGrupoAsync(SeguFuncs.GrupoActual.UgrIdGrupo, dpCx);
+                    var tareaGrupoActual = GetGrupoAsync((await GetGrupoActualAsync(dpCx))?.UgrIdGrupo ?? 0, dpCx);
                     await Task.WhenAll(tareaGrupos, tareaGrupoActual);
 
                     if (!HasValidTicket(tareaGrupoActual.Result, SecurityFlags.CONSULTAR))
