@@ -115,7 +115,7 @@ namespace EvvaRex.BussinessObjects.ABH
             // StrIdDocumentoPedido is then passed to the check-in document.
             var ubic = await GetUbicacionInfo(registro.IntIdHabitacion, context, true);
             InfoUbicacion infoUbic;
-            DocumentoTransaccion doc = null;
+            EvvaRex.BussinessObjects.Engine.EngineDocument doc = null;
             using (var dpCx = context.CloneOrDefault())
             {
                 dpCx.BeginTransaction();				

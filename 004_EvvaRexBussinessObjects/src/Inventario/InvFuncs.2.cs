@@ -26,7 +26,7 @@ namespace EvvaRex.BussinessObjects.Inventario
 	{
 		public static string GetFiltro(FiltroAnalisisInv filtroParms)
 		{
-			if (filtroParms.ModoConsulta == FiltroAnalisisInv.Modo.Instantanea)
+			if (filtroParms.ModoConsulta == FiltroAnalisisInv.Modo.SaldoActual)
 				return GetScriptItemsDesdeInventario(filtroParms);
 			else
 				return GetScriptItemsDesdeClasificacions(filtroParms);
