@@ -33,8 +33,8 @@ namespace EvvaRex.BussinessObjects.Nomina
             // already in hours.
             var horasDia = (decimal)(nomina.FechaSalida - nomina.FechaIngreso).TotalHours;
 
-            var conceptos = document.nomina.ConceptosPorContratoLey.Where(x => x.IdTipoContrato == nomina.Contrato.IdTipoContrato);
-            var conceptosAplicables = document.nomina.ConceptosNomina.Where(x => conceptos.Select(x => x.IdConceptosDeNomina).Contains(x.Id)).ToList();
+            var conceptos = document.ConceptosPorTipoDeContrato.Where(x => x.IdTipoContrato == nomina.Contrato.IdTipoContrato);
+            var conceptosAplicables = document.ConceptosDeNomina.Where(x => conceptos.Select(x => x.IdConcepto).Contains(x.Id)).ToList();
             var matrizTiempoTrabajadoTotalFecha = matrizTiempoTrabajado.Where(x => x.DatFecha.Date >= document.Ciclo.DatFechaIni.Date && x.DatFecha.Date <= document.Ciclo.DatFechaFin.Date);
             // Nothing is assigned when no minutes fall inside the cycle dates. The per-type sums
             // below still read the full matrix, including days outside the cycle.

@@ -91,6 +91,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             nominaDoc.TiposDeContrato = await GetTiposDeContrato(dpCx);
             nominaDoc.NivelesDeRiesgoLaboral = await GetNivelesRiesgoLaboral(dpCx);
             nominaDoc.Cargos = await GetCargosAsync(false, dpCx);
+            nominaDoc.LineaBaseDeTiempo = GetLineaBaseDeTiempo(nominaDoc, nominaDoc.Ciclo.DatFechaIni, nominaDoc.Ciclo.DatFechaFin);
 
             nominaDoc.RegistrosControlDeAcceso = nominaDoc.RegistrosControlDeAcceso ?? new(await GetRegistrosDeControlDeAccesoByDateAsync(nominaDoc.Ciclo.NumClaveCiclo, dpCx, progreso));
             nominaDoc.DetalleLiquidado = nominaDoc.DetalleLiquidado ?? new();

@@ -110,6 +110,12 @@ namespace EvvaRex.Modelos.Shared.Nomina
         /// Listado de cargos.
         /// </summary>
         public List<EvvaRex_NM_Cargos> Cargos { get => _Cargos; set => SetProperty(ref _Cargos, value); }
+
+        private List<FranjaDeTiempo> _LineaBaseDeTiempo;
+        /// <summary>
+        /// Time bands of the cycle's days (night, day, night per date) the worked time is split by.
+        /// </summary>
+        public List<FranjaDeTiempo> LineaBaseDeTiempo { get => _LineaBaseDeTiempo; set => SetProperty(ref _LineaBaseDeTiempo, value); }
         #endregion
     }
 }
