@@ -159,7 +159,51 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             await IniciarConfirmacionDocResolucion085( doc );
             return true;
         }
-        
+
+        /// <summary>
+        /// Starts the buyer's side of the DIAN events (resolution 085) for an imported purchase:
+        /// the "purchase on credit received" notification offers acknowledge, receipt, acceptance
+        /// and rejection for the document.
+        /// </summary>
+        public static Task IniciarConfirmacionDocResolucion085(EngineDocument doc)
+        {
+            Modelos.Shared.CentroDeNotificaciones.Notification.RecibirCompraCredito.Create(doc.Header.StrIdDocumento, doc.Context);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Reads an electronic purchase invoice from a .zip (its first .xml) or an .xml file: header,
+        /// lines, totals and the tax authority's answer, and checks it for import. The report keeps
+        /// the file it came from and the supplier NIT expected (null when any). A failure the
+        /// reading does not catch is recorded on the report, and on vld.
+        /// </summary>
+        public static async Task<InformeRecepcionFactECompra> GetCompraFromZipAsync(BaseModel vld, string path, string nitEsperado,
+            ProgresoTarea progreso, DapperContext context, bool loadInvoice = false)
+        {
+            var lectura = new dmm
+            {
+                invoice = new System.Xml.XmlDocument(),
+                dianResponse = new System.Xml.XmlDocument(),
+                informeCompra = new InformeRecepcionFactECompra { NitProveedorEsperado = nitEsperado, RutaArchivoImportado = path },
+                contexto = new dml
+                {
+                    dpCx = context,
+                    parametros = new dmk { path = path, progreso = progreso, loadInvoice = loadInvoice }
+                }
+            };
+            try
+            {
+                lectura.LoadXmlDocumentsFromZip();
+                await lectura.ProcessCompraDocumentAsync();
+            }
+            catch (Exception ex)
+            {
+                lectura.informeCompra.EstadoValidar.AddInconsistencia("", "EngineFuncs.GetCompraFromZipAsync()", ex);
+                vld?.EstadoValidar.AddInconsistencia("", "EngineFuncs.GetCompraFromZipAsync()", ex);
+            }
+            return lectura.informeCompra;
+        }
+
 
         public static async Task<bool> ImportarCompraAsync(EngineDocument doc, InformeRecepcionFactECompra informeCompra, ProgresoTarea progreso, DapperContext context)
         {

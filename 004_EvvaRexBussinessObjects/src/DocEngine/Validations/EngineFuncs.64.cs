@@ -56,6 +56,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
         }
 
+        /// <summary>
+        /// Average unit cost of the item in the warehouse (Merlin_INV_MaestroInventarios); 0 when the
+        /// item has no stock record there.
+        /// </summary>
+        public static async Task<decimal> GetCostByItemStore(decimal idItem, int idBodega, DapperContext context)
+            => (await DataRepository.InventariosRepository.GetInventoryByItemStore(idItem, idBodega, context))?.NumCostoPromedioUnitario ?? 0;
+
         private sealed class ExplosionProduccion
         {
             public bool bomExplosionAborted;
