@@ -552,9 +552,11 @@ namespace EvvaRex.BussinessObjects.CacheInfo
         /// <summary>
         /// Reads a typed setting with retries. Each failure waits 250 ms and tries again with
         /// forceUpdate. Once Intentos reaches 5, support is e-mailed with the parameter name,
-        /// connection string and machine name, and an exception is thrown.
+        /// connection string and machine name, and an exception is thrown. With noFallBack a
+        /// setting that is missing or unreadable gives default(T) at once (no retry, no mail), so
+        /// the caller can fall back to another setting.
         /// </summary>
-        public static async Task<T> GetParmAsync<T>(string nombreParm, DapperContext context, bool forceUpdate = false)
+        public static async Task<T> GetParmAsync<T>(string nombreParm, DapperContext context, bool forceUpdate = false, bool noFallBack = false)
         {
             EvvaRexException myEx = new EvvaRexException("", new Exception());
 
@@ -577,6 +579,8 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                 {
 					Log.Add(nombreParm);
                     Log.Add(myException);
+                    if (noFallBack)
+                        return default(T);
                     myEx = new EvvaRexException($"Error al cargar el parámetro ({nombreParm})", myException);
                     Intentos++;
                     // Thread.Sleep blocks the thread that runs this continuation; it does not

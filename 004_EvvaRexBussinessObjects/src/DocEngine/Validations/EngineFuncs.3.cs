@@ -377,7 +377,7 @@ public static partial class EngineFuncs
                 recargarPorCondiciones = legacyPriceListMode != sotTagged?.AplicaCondiciones;
 
                 if (sotTagged == null)
-                    doc.EstadoValidar.AddInconsistencia(Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2, doc.Header.StrIdDocumentoFinal, sotTagged?.StrTagged, strTaggedOld);
+                    doc.EstadoValidar.HandleError(true, Errors.INVENTARIO_CAMBIO_LISTA_PRECIOS_TERCERO_NO_PERMITIDO_SOT_REF_INEXISTENTE_0_1_2, new object[] { doc.Header.StrIdDocumentoFinal, sotTagged?.StrTagged, strTaggedOld });
                 else
                 {
                     var modoProceso = doc.Config.ModoProcesamiento;
