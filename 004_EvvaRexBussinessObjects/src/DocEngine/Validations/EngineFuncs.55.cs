@@ -56,7 +56,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     ?? (engineDocument.Config.IdTerceroCondicionesComerciales != 0 ? engineDocument.Config.IdTerceroCondicionesComerciales : 0);
 
                 var idTerceroEstacion = await GetIdTerceroEstacion(engineDocument.Context);
-                var personaEtiquetada = nuevoTercero != null && await nuevoTercero.IsTaggedAsync(Merlin_TiposEtiquetasPersona.CONDICIONES_O_TARIFAS, dpCx: engineDocument.Context);
+                var personaEtiquetada = nuevoTercero != null && await nuevoTercero.IsTaggedAsync(Merlin_TiposEtiquetasPersona.CONDICIONES_O_TARIFAS, context: engineDocument.Context);
                 // A party tagged for conditions or rates supplies its own conditions through the
                 // context party id. Any other party takes the station's party instead.
                 idSoTTagged = personaEtiquetada ? nuevoTercero!.NumIdContrato : idTerceroEstacion;
