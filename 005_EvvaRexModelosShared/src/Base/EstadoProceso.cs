@@ -281,6 +281,11 @@ namespace EvvaRex.Modelos.Shared.Base
             return (forEach != null);
         }
 
+        /// <summary>
+        /// True when any error is recorded, whatever its code.
+        /// </summary>
+        public bool HasError() => TieneErrores;
+
         public bool HasErrorsExcept(Error error)
         {
             var exception = (from x in this.ListaInconsistencias where x.ErrorCode != error.ErrorCode && (x.Tipo == TipoInconsistencia.ErrorCritico || x.Tipo == TipoInconsistencia.Inconsistencia) select x).FirstOrDefault();
@@ -435,6 +440,11 @@ namespace EvvaRex.Modelos.Shared.Base
                 return (this.ListaInconsistencias.Where(x => x.Tipo != TipoInconsistencia.Advertencia && x.Tipo != TipoInconsistencia.Info)).Count() > 0;
             }
         }
+
+        /// <summary>
+        /// Module (menu) id that the process, and so its messages, belongs to.
+        /// </summary>
+        public int PrimaryModuleId { get; set; }
 
         public int CantidadInconsistencias
         {
