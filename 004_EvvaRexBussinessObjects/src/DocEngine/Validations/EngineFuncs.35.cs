@@ -88,7 +88,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             doc.Header.DatFechaDocumento = fecha;
                             doc.Header.DatFechaVencimiento = fecha;
                             await dpCx.UpdateAsync(doc.Header, doc.Header.GetMemberNames(x => new { x.DatFechaRecaudo, x.DatFechaDocumento, x.DatFechaVencimiento }));
-                            Logger.TiempoTranscurrido("dpCx.UpdateAsync");
+                            Log.Logger.TiempoTranscurrido("dpCx.UpdateAsync");
 
                             // The notification is saved inside the transaction, before Commit, so
                             // it is only kept if the date update and confirmation are committed
@@ -380,7 +380,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                             /// Ronda 1 ==> doc, en RecaudarAbonoParcialAsync el abono parcial actualiza el valor pago y sus campos, actualizar
                             await dpCx.UpdateAsync(doc.Header, doc.Header.GetMemberNames(x => new { x.NumValorPago, x.NumValorPendiente, x.NumValorCambio }));
-                            Logger.TiempoTranscurrido("UpdateAsync docObject");
+                            Log.Logger.TiempoTranscurrido("UpdateAsync docObject");
                             // The receipt header is written again only when the collection came
                             // back without inconsistencies.
                             if (((EvvaRex.Modelos.Shared.Base.IValidable)tmpTes.RecaudoTesoreria.Informacion).NoTieneInconsistencias)

@@ -374,7 +374,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         internal static async Task ConvertNitCode2Code(ImportCompraExcel compra, DapperContext context)
         {
             // Rows are grouped by class code so each distinct code is looked up once. A code with
-            // no match leaves the id null.
+            // no match leaves the id 0.
             var nit=compra.Detail.GroupBy(x=>x.Clase).ToList();
 
             foreach (var item in nit)
@@ -397,9 +397,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                     foreach(var item3 in item2)
                     {
-                        item3.IdClase = clasePadre;
-                        item3.IdLinea = id2;
-                        item3.IdGrupo = id3;
+                        item3.IdClase = clasePadre ?? 0;
+                        item3.IdLinea = id2 ?? 0;
+                        item3.IdGrupo = id3 ?? 0;
                     }
 
                 }
