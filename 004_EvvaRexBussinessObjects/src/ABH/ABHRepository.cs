@@ -70,6 +70,14 @@ namespace EvvaRex.BussinessObjects.ABH
             return await UbicacionFuncs.CleanUpUbicacionByIdAsync(idUbicacion, dpCx);
         }
 
+        /// <summary>The third party that the location is assigned to (its NumIdTercero), or null when it has none.</summary>
+        public static async Task<Merlin_Contratos> GetTerceroAsociadoUbicacionById(int idUbicacion)
+        {
+            using var dpCx = Dp(null);
+            var ubicacion = await UbicacionFuncs.GetUbicacionByIdAsync(idUbicacion, false, dpCx);
+            return (ubicacion?.NumIdTercero ?? 0) == 0 ? null : await Modelos.DataRepository.TercerosRepository.GetByIdAsync(ubicacion.NumIdTercero, dpCx);
+        }
+
         /// <summary>The customer's delivery location (ConstantesABH.Domicilios + customer id), or null when it has none yet.</summary>
         public static async Task<T> GetUbicacionDomicilioByIdtercero<T>(decimal idTercero, EvvaRexEntities context) where T : Merlin_BR_Mesas
         {
