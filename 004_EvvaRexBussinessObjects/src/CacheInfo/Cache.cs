@@ -532,6 +532,12 @@ namespace EvvaRex.BussinessObjects.CacheInfo
 
 
         /// <summary>
+        /// The columns of Merlin_ParametrosEmpresa that GetParmAsync reads by name, for naming them with nameof
+        /// (nameof(Cache.Parameter.StrNit)).
+        /// </summary>
+        public abstract class Parameter : Merlin_ParametrosEmpresa { }
+
+        /// <summary>
         /// Untyped read of a setting. Names listed by FlexCatalog come from the flex table; all
         /// others come from a column of Merlin_ParametrosEmpresa.
         /// </summary>
