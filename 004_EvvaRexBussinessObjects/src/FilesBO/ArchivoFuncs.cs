@@ -1818,22 +1818,5 @@ namespace EvvaRex.BussinessObjects.FilesBO
             public int IdPlantilla { get; set; }
             public string XmlSchema { get; set; }
         }
-
-        /// <summary>
-        /// The launcher cannot replace its own files while it runs, so they are published under .\updates\ (the
-        /// files with StrRuta ".\updates\" above); the program it starts copies the newer ones over the launcher's
-        /// files, in the working folder that those relative paths name.
-        /// </summary>
-        public static void ActualizarLauncher()
-        {
-            var updates = Path.Combine(Environment.CurrentDirectory, "updates");
-            if (!Directory.Exists(updates)) return;
-            foreach (var file in Directory.GetFiles(updates))
-            {
-                var destino = Path.Combine(Environment.CurrentDirectory, Path.GetFileName(file));
-                if (!File.Exists(destino) || File.GetLastWriteTimeUtc(destino) < File.GetLastWriteTimeUtc(file))
-                    File.Copy(file, destino, true);
-            }
-        }
     }       
 }
