@@ -371,13 +371,16 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		/// for rental items.
 		/// </summary>
 		string StrValornocontable { get; set; }
+	}
 
+	public static class DetalleMovimientoExtensions
+	{
 		/// <summary>
 		/// Applies a change of the line's values unless the line is read-only.
 		/// </summary>
-		void TrySetValor(Action aplicar)
+		public static void TrySetValor(this IDetalleMovimiento det, Action aplicar)
 		{
-			if (!IsReadOnly) aplicar();
+			if (!det.IsReadOnly) aplicar();
 		}
 	}
 }
