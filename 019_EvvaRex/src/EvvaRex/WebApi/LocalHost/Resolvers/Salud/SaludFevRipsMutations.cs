@@ -50,7 +50,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers.Salud
         {
             // The document key is returned only when the state has no inconsistencies; otherwise
             // the tuple's key is discarded by the throw.
-            var (estado, documentKey) = await RipsFuncs.GenerarFacturaSaludYVincularAsync(numIdCitas, context);
+            var (estado, documentKey) = await RipsFuncs.FacturarConPerfilFevRipsAsync(numIdCitas, context);
             SaludFevRipsGraphQLHelper.ThrowIfInvalid(estado);
             return documentKey;
         }
@@ -73,7 +73,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers.Salud
             [Service] DapperContext context)
         {
             // The package is returned only if building it recorded no inconsistencies.
-            var (estado, paquete) = await RipsFuncs.BuildFevRipsPackageAsync(strIdDocumento, context);
+            var (estado, paquete) = await RipsFuncs.BuildRipsAsync(strIdDocumento, context);
             SaludFevRipsGraphQLHelper.ThrowIfInvalid(estado);
             return paquete;
         }
