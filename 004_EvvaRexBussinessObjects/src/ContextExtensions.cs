@@ -1,6 +1,7 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.BussinessObjects.Notifications;
+using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 using EvvaRex.Modelos.Shared.Logging;
 using EvvaRex.Modelos.Shared.Transaccional;
@@ -70,6 +71,18 @@ namespace EvvaRex.BussinessObjects
                 inv.Instantanea.Add(fila);
                 inv.Progreso.ActualizarProgreso();
             }
+        }
+
+        /// <summary>
+        /// Adds what was done to the activities log rows of the authorizations that the model holds
+        /// (its tickets), after the detail they were requested with.
+        /// </summary>
+        public static void LogTransaccion(this BaseModel model, DapperContext context, string detalle)
+        {
+            using var dpCx = Cx.Clone(context);
+            foreach (var ticket in model.Tickets)
+                dpCx.Execute("update EvvaRex_Log_Actividades set Detail = concat(Detail, ' ', @detalle) where RequestId = @RequestId",
+                    new { detalle, ticket.RequestId });
         }
 
         /// <summary>
