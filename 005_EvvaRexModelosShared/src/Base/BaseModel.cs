@@ -430,13 +430,14 @@ namespace EvvaRex.Modelos.Shared.Base
         public void UpdateAndValidateLocally(String fieldName)
         {
             AddToRefreshAndUpdateList(fieldName);
-            if (!LockPropertyChanged)
-            {
-                LockChanges();
-                try { OnPropertyChanged(fieldName); }
-                finally { UnLockChanges(); }
-            }
+            // A handler that calls this again while the change is raised only marks the field.
+            if (_validandoLocalmente) return;
+            _validandoLocalmente = true;
+            try { OnPropertyChanged(fieldName); }
+            finally { _validandoLocalmente = false; }
         }
+
+        private bool _validandoLocalmente;
 
         /// <summary>
         /// Name of the property that the expression reads, as in GetPropertyName(() => x.BitAplica).
