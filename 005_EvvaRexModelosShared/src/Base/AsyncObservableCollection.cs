@@ -33,6 +33,16 @@ namespace EvvaRex.Modelos.Shared.Base
                 Add(item);
         }
 
+        /// <summary>
+        /// Removes the item without raising any change notification.
+        /// </summary>
+        public bool RemoveSilent(T item) => Items.Remove(item);
+
+        /// <summary>
+        /// Raises a reset, so the views bound to the collection read all its items again.
+        /// </summary>
+        public void Refresh() => OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
             if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)
