@@ -143,6 +143,12 @@ namespace EvvaRex.Tools.Dapper
         /// The entity as a new row of this context: its SaveAsync inserts it and gives its identity.
         /// </summary>
         public SavedObject<T> So<T>(T entity) => new(this, entity);
+
+        /// <summary>
+        /// A delete of the rows of one table that meet a condition:
+        /// Delete().WhereIn&lt;T&gt;(condition).IfExists().ExecuteAsync().
+        /// </summary>
+        public DeleteCommand Delete() => new(this);
         #endregion
 
         #region Steps
@@ -198,5 +204,40 @@ namespace EvvaRex.Tools.Dapper
         }
 
         public async Task<decimal> SaveAsync() => await context.InsertAsync(Entity);
+    }
+
+    /// <summary>
+    /// A delete built on a context (DapperContext.Delete): the table and condition come from
+    /// WhereIn, with the condition's values as parameters; IfExists runs it only when a row meets
+    /// the condition.
+    /// </summary>
+    public class DeleteCommand
+    {
+        readonly DapperContext context;
+        string table;
+        WhereOBject where;
+        bool ifExists;
+
+        public DeleteCommand(DapperContext context) => this.context = context;
+
+        public DeleteCommand WhereIn<T>(Expression<Func<T, object>> condition)
+        {
+            table = typeof(T).Name;
+            where = WhereExtensions.WhereClause(condition);
+            return this;
+        }
+
+        public DeleteCommand IfExists()
+        {
+            ifExists = true;
+            return this;
+        }
+
+        public Task<int> ExecuteAsync()
+        {
+            var sql = $"delete from {table} {where.SqlWhereClause}";
+            if (ifExists) sql = $"if exists (select 1 from {table} {where.SqlWhereClause}) {sql}";
+            return context.ExecuteAsync(sql, where.GetParmsDictionary());
+        }
     }
 }
