@@ -37,6 +37,34 @@ namespace EvvaRex.Tools.Dapper
         }
 
         /// <summary>
+        /// Queues a change of the model; it is applied at once unless the queue is blocked (while
+        /// the model validates), and then by ProcessWorkQueueAsync.
+        /// </summary>
+        public static void AddToChangesQueue(this BaseModel model, Action change, DapperContext context)
+        {
+            model.WorkQueue.Enqueue(change);
+            if (!model.BlockCallsToWorkQueue) model.ProcessWorkQueueAsync(context).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Applies the queued changes of the model in order, until the queue is empty or blocked.
+        /// </summary>
+        public static Task ProcessWorkQueueAsync(this BaseModel model, DapperContext context)
+        {
+            while (!model.BlockCallsToWorkQueue && model.WorkQueue.Count > 0)
+                model.WorkQueue.Dequeue()();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// A copy of the model with its public values (through its JSON form; a reference back to
+        /// an object already being copied is left out).
+        /// </summary>
+        public static T CloneObject<T>(this T model) where T : BaseModel
+            => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(Newtonsoft.Json.JsonConvert.SerializeObject(model,
+                new Newtonsoft.Json.JsonSerializerSettings { ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore }));
+
+        /// <summary>
         /// Runs the rules on the model at once; each failing rule is recorded on the model's
         /// validation state.
         /// </summary>

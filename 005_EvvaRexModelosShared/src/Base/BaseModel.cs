@@ -35,6 +35,30 @@ namespace EvvaRex.Modelos.Shared.Base
 
         }
 
+        private Queue<Action> _WorkQueue;
+
+        /// <summary>
+        /// Changes queued to be applied after the object's validation (AddToChangesQueue); while
+        /// BlockCallsToWorkQueue is set they wait, and ProcessWorkQueueAsync applies them in order.
+        /// </summary>
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public Queue<Action> WorkQueue => _WorkQueue ??= new Queue<Action>();
+
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public bool BlockCallsToWorkQueue { get; set; }
+
+        /// <summary>
+        /// What validating this object runs, set by the screen or process that handles it.
+        /// </summary>
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public Func<System.Threading.Tasks.Task> ValidationActions { get; set; }
+
         private PropertyChangedFunctions _PropertyChangedFunctions;
 
         /// <summary>
