@@ -196,6 +196,12 @@ namespace EvvaRex.Modelos.Shared.Base
             this.AddInconsistenciaAux(origen, descripcion, tipo, GrupoInconsistencias.Todas, Grupo, null, null);
         }
 
+        /// <summary>
+        /// Records the error, its message filled with the values given (as HandleError does when
+        /// its condition holds).
+        /// </summary>
+        public void AddInconsistencia(Error error, params object[] formatParms) => HandleError(true, error, formatParms);
+
         public void AddInconsistencia(string origen, string descripcion, Exception e, TipoInconsistencia tipo = TipoInconsistencia.Inconsistencia, GrupoInconsistencias Grupo = GrupoInconsistencias.Todas)
         {
             this.AddInconsistenciaAux(origen, descripcion, e, tipo, Grupo);
