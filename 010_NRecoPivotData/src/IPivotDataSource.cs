@@ -60,14 +60,15 @@ namespace NReco.PivotData {
         /// See see <see cref="ValueHelper.GetValue"/> as example of such function.</param>
         /// <param name="cancellationToken">Cancellation Token</param>
         /// <returns>awaitable task object</returns>
-        Task ReadDataAsync(Func<IAsyncEnumerable<object>, Func<object, string, object>, Task> handler, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
-            => DefaultReadDataAsync(this, handler);
+        Task ReadDataAsync(Func<IAsyncEnumerable<object>, Func<object, string, object>, Task> handler, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+    }
+    public static class PivotDataSourceDefaults {
 
         /// <summary>
         /// Falls back to the synchronous ReadData and blocks on the async handler inside it. The
         /// returned task is already completed, and the cancellation token is not passed on.
         /// </summary>
-        protected static Task DefaultReadDataAsync(IPivotDataSource instance, Func<IAsyncEnumerable<object>, Func<object, string, object>, Task> handler) {
+        public static Task DefaultReadDataAsync(IPivotDataSource instance, Func<IAsyncEnumerable<object>, Func<object, string, object>, Task> handler) {
             instance.ReadData((enumerable, f)=> handler(ToAsyncEnumerable(enumerable), f).ConfigureAwait(false).GetAwaiter().GetResult() );
             return Task.CompletedTask;
         }
@@ -76,7 +77,7 @@ namespace NReco.PivotData {
         /// Wraps a synchronous enumerable. Items are produced without any real awaiting, and
         /// enumeration is not cancellable.
         /// </summary>
-        internal static async IAsyncEnumerable<object> ToAsyncEnumerable(IEnumerable enumerable) {
+        public static async IAsyncEnumerable<object> ToAsyncEnumerable(IEnumerable enumerable) {
             foreach (var item in enumerable)
                 yield return item;
         }

@@ -1,4 +1,3 @@
-using EvvaRex.BussinessObjects.Contracts;
 using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Logging;

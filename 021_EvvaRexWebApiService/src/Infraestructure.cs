@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using EvvaRex.Common.Proccess;
-using EvvaRex.FacturaElectronica.Infraestructure;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Api2;

@@ -6,6 +6,7 @@ namespace EvvaRex.WebApi.Service
     public enum InfraestructureMode
     {
         Wcf,
-        WindowsService
+        WindowsService,
+        Local
     }
 }

@@ -23,7 +23,7 @@ namespace ESCPOS_NET
             using var client = new TcpClient();
             await client.ConnectAsync(settings.ConnectionString[..i], int.Parse(settings.ConnectionString[(i + 1)..]));
             var stream = client.GetStream();
-            await stream.WriteAsync(bytes);
+            await stream.WriteAsync(bytes, 0, bytes.Length);
             await stream.FlushAsync();
         }
     }

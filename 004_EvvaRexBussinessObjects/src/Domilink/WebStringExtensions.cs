@@ -18,7 +18,7 @@ namespace EvvaRex.BussinessObjects.Domilink
                 return null;
             var sb = new StringBuilder();
             foreach (var c in text.RemoveDiacritics())
-                sb.Append(char.IsAsciiLetterOrDigit(c) || c == '.' || c == '-' || c == '_' ? c : '-');
+                sb.Append((c < 128 && char.IsLetterOrDigit(c)) || c == '.' || c == '-' || c == '_' ? c : '-');
             return sb.ToString();
         }
     }

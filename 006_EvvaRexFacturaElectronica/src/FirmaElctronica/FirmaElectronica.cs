@@ -153,7 +153,7 @@ namespace EvvaRex.FacturaElectronica.FirmaElctronica
             }
 
             string role = RolFirmante == RolFirmante.PROVEEDOR_TECNOLOGICO ? Xmlns.RolProveedorTec : Xmlns.RolFacturante;
-            string certDigest = Convert.ToBase64String(SHA256.HashData(certificate.RawData));
+            string certDigest = Convert.ToBase64String(SHA256.Create().ComputeHash(certificate.RawData));
             string serial = new BigInteger(certificate.GetSerialNumber().Concat(new byte[] { 0 }).ToArray()).ToString(CultureInfo.InvariantCulture);
 
             XmlElement signedProperties = X("SignedProperties",

@@ -123,7 +123,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
         }
 
         /// <summary>SHA-384 of the UTF-8 text, as lowercase hexadecimal (CUFE, CUDE, CUNE, software security code).</summary>
-        public static string GetSHA384(string text) => Convert.ToHexString(SHA384.HashData(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+        public static string GetSHA384(string text) => BitConverter.ToString(SHA384.Create().ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLowerInvariant();
 
         /// <summary>The text split into entries of at most maxLength characters, the length DIAN allows for one element.</summary>
         public static List<TextType> StringToTextType(string text, int maxLength)

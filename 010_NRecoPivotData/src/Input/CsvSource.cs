@@ -166,6 +166,9 @@ namespace NReco.PivotData.Input
             }
         }
 
+        /// <summary>Reads the data asynchronously through <see cref="ReadData"/>.</summary>
+        public System.Threading.Tasks.Task ReadDataAsync(Func<System.Collections.Generic.IAsyncEnumerable<object>, Func<object, string, object>, System.Threading.Tasks.Task> handler, System.Threading.CancellationToken cancellationToken = default) => PivotDataSourceDefaults.DefaultReadDataAsync(this, handler);
+
         /// <summary>
         /// Reads all CSV data with rows handler.
         /// </summary>

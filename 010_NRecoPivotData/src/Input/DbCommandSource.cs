@@ -126,7 +126,7 @@ namespace NReco.PivotData.Input
 				edi = ex;
 			}
 			if (connOpened)
-				await conn.CloseAsync();
+				conn.Close();
 			if (edi!=null) {
 				var ex = ((Exception)edi);
 				// Rethrowing through ExceptionDispatchInfo keeps the original stack trace of the
@@ -154,7 +154,7 @@ namespace NReco.PivotData.Input
 			} else {
 				// Commands that are not DbCommand have no async reader, so the default
 				// implementation is used and the cancellation token is not passed on.
-				await IPivotDataSource.DefaultReadDataAsync(this, handler);
+				await PivotDataSourceDefaults.DefaultReadDataAsync(this, handler);
 			}
 		}
 

@@ -57,7 +57,7 @@ namespace NReco.PivotData.Input
             // Without a wrapped IPivotDataSource there is no native async read, so the default
             // adapter over ReadData is used.
             if (source == null)
-                return IPivotDataSource.DefaultReadDataAsync(this, handler);
+                return PivotDataSourceDefaults.DefaultReadDataAsync(this, handler);
 
             return source.ReadDataAsync((data, getValue) => {
                 var sourceData = new RowValueResolver(this, getValue);

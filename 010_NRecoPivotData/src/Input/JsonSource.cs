@@ -163,6 +163,9 @@ namespace NReco.PivotData.Input {
 			}
 		}
 
+		/// <summary>Reads the data asynchronously through <see cref="ReadData"/>.</summary>
+		public System.Threading.Tasks.Task ReadDataAsync(Func<System.Collections.Generic.IAsyncEnumerable<object>, Func<object, string, object>, System.Threading.Tasks.Task> handler, System.Threading.CancellationToken cancellationToken = default) => PivotDataSourceDefaults.DefaultReadDataAsync(this, handler);
+
 		public void ReadData(Action<IEnumerable,Func<object,string,object>> handler) {
 			// Disposes the reader when the handler returns, so the handler must finish enumerating
 			// the rows inside this call.

@@ -1,14 +1,11 @@
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.POS;
-using EvvaRex.BussinessObjects.POS.DB;
-using EvvaRex.BussinessObjects.POS.Panaderia;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Pos;
 using EvvaRex.Modelos.Shared.Printing;
-using EvvaRex.Modelos.Shared.Responses;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using System;

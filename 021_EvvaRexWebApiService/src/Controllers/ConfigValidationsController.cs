@@ -1,6 +1,5 @@
 using EvvaRex.BussinessObjects.POS;
 using EvvaRex.Modelos.Shared.Api;
-using EvvaRex.Modelos.Shared.Validations;
 using EvvaRex.Tools.Dapper;
 using System.Web.Http;
 

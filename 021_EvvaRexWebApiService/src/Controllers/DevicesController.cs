@@ -1,14 +1,9 @@
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
-using EvvaRex.BussinessObjects.EpsonWebPrint;
 using EvvaRex.BussinessObjects.POS;
-using EvvaRex.BussinessObjects.POS.DB;
-using EvvaRex.BussinessObjects.POS.Panaderia;
-using EvvaRex.BussinessObjects.TEF;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Modelos.Shared.Responses;
 using EvvaRex.Modelos.Shared.TEF;
 using EvvaRex.Tools.Dapper;
 using System;

@@ -5,6 +5,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.SignalRMessaging;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Common;
+using EvvaRex.WebApi.Service.Hubs;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {
