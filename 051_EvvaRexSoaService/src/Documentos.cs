@@ -8,6 +8,7 @@ using EvvaRex.Common;
 using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Base;
+using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
@@ -17,7 +18,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using EstadoProceso = EvvaRex.Modelos.Base.EstadoProceso;
+using EstadoProceso = EvvaRex.Modelos.Shared.Base.EstadoProceso;
 using AppsBase = EvvaRex.Apps.Modelos.Base;
 using Shared = EvvaRex.Modelos.Shared;
 

@@ -1,4 +1,5 @@
 using EvvaRex.Common.Enums;
+using EvvaRex.Modelos.Shared.Enums;
 using System;
 using System.ServiceModel;
 using System.Threading.Tasks;
