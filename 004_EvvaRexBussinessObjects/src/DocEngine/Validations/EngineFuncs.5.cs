@@ -386,8 +386,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         // Converts the foreign unit price with the rate: ME 8000 at TRM 4000 gives
                         // ML 2. This runs only for rates above 1, so local-currency documents
                         // (rate 1) are skipped.
-                        item.NumValorUnitarioItemML = item.NumValorUnitarioItemME / doc.Header.NumValorTrm;
-                        await dpCx.UpdateAsync(item, item.GetMemberNames(g => g.NumValorUnitarioItemML));
+                        item.NumValorFacturacion = item.NumValorMonedaTrans / doc.Header.NumValorTrm;
+                        await dpCx.UpdateAsync(item, item.GetMemberNames(g => g.NumValorFacturacion));
                     }
 
                     UnLockInpc(doc);
