@@ -78,5 +78,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 detail.HandleError(tag == null, Errors.COMPRAS_SeCrearaEtiqueta, new object[] { slot.ToString(), nombreTag.Trim() }, TipoInconsistencia.Advertencia);
             }
         }
+
     }
 }
