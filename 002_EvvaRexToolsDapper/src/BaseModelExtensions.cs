@@ -42,7 +42,7 @@ namespace EvvaRex.Tools.Dapper
         /// </summary>
         public static void AddToChangesQueue(this BaseModel model, Action change, DapperContext context)
         {
-            model.WorkQueue.Enqueue(change);
+            model.WorkQueue().Enqueue(change);
             if (!model.BlockCallsToWorkQueue) model.ProcessWorkQueueAsync(context).GetAwaiter().GetResult();
         }
 
@@ -51,8 +51,8 @@ namespace EvvaRex.Tools.Dapper
         /// </summary>
         public static Task ProcessWorkQueueAsync(this BaseModel model, DapperContext context)
         {
-            while (!model.BlockCallsToWorkQueue && model.WorkQueue.Count > 0)
-                model.WorkQueue.Dequeue()();
+            while (!model.BlockCallsToWorkQueue && model.WorkQueue().Count > 0)
+                model.WorkQueue().Dequeue()();
             return Task.CompletedTask;
         }
 

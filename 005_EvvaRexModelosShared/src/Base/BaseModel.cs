@@ -41,10 +41,7 @@ namespace EvvaRex.Modelos.Shared.Base
         /// Changes queued to be applied after the object's validation (AddToChangesQueue); while
         /// BlockCallsToWorkQueue is set they wait, and ProcessWorkQueueAsync applies them in order.
         /// </summary>
-        [Ignore]
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        [JsonIgnore]
-        public Queue<Action> WorkQueue => _WorkQueue ??= new Queue<Action>();
+        public Queue<Action> WorkQueue() => _WorkQueue ??= new Queue<Action>();
 
         [Ignore]
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]

@@ -28,6 +28,6 @@ namespace EvvaRex.Modelos.Shared.Base
     {
         public string PropertyName { get; set; }
         public bool Off { get; set; }
-        public Action Function { get; set; }
+        internal Action Function { get; set; }
     }
 }
