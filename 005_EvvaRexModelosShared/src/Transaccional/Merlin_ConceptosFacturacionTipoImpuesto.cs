@@ -57,5 +57,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [Ignore]
         public virtual ObservableCollection<Merlin_ConceptosFacturacion> Merlin_ConceptosFacturacion { get => _Merlin_ConceptosFacturacion; set => SetProperty(ref _Merlin_ConceptosFacturacion, value); } 
 
+    
+        /// <summary>
+        /// The tax type is VAT (TiposDeImpuestos.Iva).
+        /// </summary>
+        [Ignore]
+        public bool BitEsIva => IntIdTipoImpuesto == (int)EvvaRex.Modelos.Shared.Enums.TiposDeImpuestos.Iva;
     }
 }

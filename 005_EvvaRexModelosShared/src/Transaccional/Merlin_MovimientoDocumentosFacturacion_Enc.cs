@@ -2523,5 +2523,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         public void RefreshHeader() => OnPropertyChanged(string.Empty);
         #endregion
+    
+        /// <summary>
+        /// In-memory data of the header, such as the base document it was made from.
+        /// </summary>
+        [Ignore]
+        public MovimientoAuxiliar MovimientoAuxiliar { get; set; }
     }
 }

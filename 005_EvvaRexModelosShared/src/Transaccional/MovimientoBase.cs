@@ -84,5 +84,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             BaseParaReConsumo = TotalReConsumo != 0 ? neto : 0;
             BaseParaReIVA = TotalReIVA != 0 ? TotalIVA : 0;
         }
+    
+        /// <summary>
+        /// The item's unit value in the foreign currency of the transaction.
+        /// </summary>
+        public decimal NumValorUnitarioItemME { get; set; }
     }
 }
