@@ -2689,5 +2689,19 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         [SQLite.Ignore]
         public bool ModificarPropiedadGlobal { get; set; }
+    
+        /// <summary>
+        /// The item search filter on the barcode (over the items table as itm).
+        /// </summary>
+        public static (string Filtro, object Parametros) GetXcodBarras(string codBarras)
+            => ("itm.StrCodBarras = @codBarras", new { codBarras });
+
+        /// <summary>
+        /// The item search filter on the name, line, group and class names together (items as itm,
+        /// groups as grp, lines as lin, classes as cla).
+        /// </summary>
+        public static (string Filtro, object Parametros) GetXnombre(string nombre, string linea, string grupo, string clase)
+            => ("itm.StrDescripcionConcepto = @nombre and lin.StrDescripcion = @linea and grp.StrDescripcion = @grupo and cla.StrDescripcion = @clase",
+                new { nombre, linea, grupo, clase });
     }
 }
