@@ -2529,5 +2529,17 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         [Ignore]
         public MovimientoAuxiliar MovimientoAuxiliar { get; set; }
+    
+        /// <summary>
+        /// Settles the payment terms of a purchase from its transactional concept: a credit
+        /// concept makes it a credit purchase, any other concept a cash one. Without a loaded
+        /// concept the terms are left as they are.
+        /// </summary>
+        public System.Threading.Tasks.Task StipulateConceptoPago()
+        {
+            if (Merlin_ConceptosTransaccionales != null)
+                CompraACredito = Merlin_ConceptosTransaccionales.BitTransaccionCredito;
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
     }
 }
