@@ -398,6 +398,16 @@ order by ped.DatFechaEntrega
             await ReferenciarDocumentosAsync(docLiquida, dpCx);
         }
 
+        /// <summary>
+        /// A settlement invoice whose reference type is not known yet takes its reference (type and
+        /// the document it settles) from the stored reference of the document.
+        /// </summary>
+        public static async Task SetDefaultInfoFacturaLiquidacionAsync(this EngineDocument doc, TipoReferenciaDocumento tipoReferencia, DapperContext context)
+        {
+            if (tipoReferencia == TipoReferenciaDocumento.NO_DEFINIDO)
+                await GetTipoReferenciaAsync(doc);
+        }
+
         private static async Task<InfoLiquidarAlquilerHeader> GetInfoLiquidarAsync(string idPedido, DapperContext context)
         {
             var info = new InfoLiquidarAlquilerHeader
