@@ -187,10 +187,10 @@ namespace EvvaRex.BussinessObjects.Inventario
             // With any cost type other than UltimoCosto the line is added with a zero unit cost.
             await EngineFuncs.AddItemInventario(objetoAjuste.Documento,
                                     i.NumIdConcepto,
-                                    i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
                                     i.CantidadAjuste,
+                                    i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
                                     objetoAjuste.Header.IntIdBodega.Value,
-                                    i.GetIdRegistro());
+                                    MovimientoInvAjuste(i, objetoAjuste));
         }
         private static async Task AsientoEnDosPasos(EngineInventarioFisico objAjuste, InformeAjuste i, DapperContext context)
         {
@@ -238,10 +238,10 @@ namespace EvvaRex.BussinessObjects.Inventario
             // CantidadCierre.
             await EngineFuncs.AddItemInventario(objAjuste.Documento,
                 i.NumIdConcepto,
-                await GetUltimoCostoItemAsync(i.NumIdConcepto, context),
                 i.CantidadCierre,
+                await GetUltimoCostoItemAsync(i.NumIdConcepto, context),
                 objAjuste.Header.IntIdBodega.Value,
-                i.GetIdRegistro());
+                MovimientoInvAjuste(i, objAjuste));
         }
         private static async Task AgregarAsientoParaCerrarDosPasos(EngineInventarioFisico objAjuste, InformeAjuste i, DapperContext context)
         {
@@ -251,10 +251,10 @@ namespace EvvaRex.BussinessObjects.Inventario
             // TipoCosto is UltimoCosto, otherwise zero.
             await EngineFuncs.AddItemInventario(objAjuste.Documento,
                                 i.NumIdConcepto,
-                                i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
                                 i.CantidadDiferenciaPaso2,
+                                i.TipoCosto == TipoCostoAjuste.UltimoCosto ? await GetUltimoCostoItemAsync(i.NumIdConcepto, context) : decimal.Zero,
                                 objAjuste.Header.IntIdBodega.Value,
-                                i.GetIdRegistro());
+                                MovimientoInvAjuste(i, objAjuste));
         }
         public static async Task VerificarConfiguracionAjuste(EngineInventarioFisico objAjuste, DapperContext context)
         {

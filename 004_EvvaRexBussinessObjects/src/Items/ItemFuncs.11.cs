@@ -12,6 +12,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Excel;
 using EvvaRex.Modelos.Shared.Items;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.BussinessObjects.Settings;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.BussinessObjects.DocEngine.Validations;

@@ -299,8 +299,8 @@ WHERE rn <= 5;
 
 		public static async Task<List<EstadisticasVentasItem>> GetEstadisticasVentasQuickListAsync(
 			DapperContext context,
-			IReadOnlyList<Merlin_vw_BR_ConceptosFacturacion_Lineas> lineas,
-			IReadOnlyList<Merlin_vw_BR_ConceptosFacturacion_Grupos> grupos,
+			IReadOnlyList<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas> lineas,
+			IReadOnlyList<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos> grupos,
 			bool limitarBusquedaItemsACarta = false)
 		{
 			using (var dpCx = (DapperContext)Cx.Clone(context))
@@ -356,8 +356,8 @@ GROUP BY ped.NumIdConcepto, g.NumIdLineaProducto, c.NumIdgrupoProducto";
 			List<VentasDemandaRow> rows,
 			int orderMode,
 			int topN,
-			IReadOnlyList<Merlin_vw_BR_ConceptosFacturacion_Lineas> lineas,
-			IReadOnlyList<Merlin_vw_BR_ConceptosFacturacion_Grupos> grupos)
+			IReadOnlyList<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas> lineas,
+			IReadOnlyList<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos> grupos)
 		{
 			// An empty sales window or a non-positive topN yields an empty list rather than an
 			// error.

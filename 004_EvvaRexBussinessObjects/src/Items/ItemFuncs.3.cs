@@ -40,14 +40,14 @@ namespace EvvaRex.BussinessObjects.Items
       using (var dpCx = Cx.Clone(context))
       {
         EvvaRex_InMemoryCatalogAux respuesta = new EvvaRex_InMemoryCatalogAux();
-        respuesta.Lineas = await GetLineasAsync<Merlin_vw_BR_ConceptosFacturacion_Lineas>(ItemsRequeridos.Todos, dpCx);
-        respuesta.Grupos = await GetGruposAsync<Merlin_vw_BR_ConceptosFacturacion_Grupos>(ItemsRequeridos.Todos, dpCx);
-        List<EvvaRex_vw_TagsXItem> tagsSOA = await Funcs.GetEtiquetasxItemAllAsync<EvvaRex_vw_TagsXItem>(dpCx);
+        respuesta.Lineas = await GetLineasAsync<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>(ItemsRequeridos.Todos, dpCx);
+        respuesta.Grupos = await GetGruposAsync<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>(ItemsRequeridos.Todos, dpCx);
+        List<EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem> tagsSOA = await Funcs.GetEtiquetasxItemAllAsync<EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>(dpCx);
         respuesta.TagsXItem = tagsSOA;
-        respuesta.Tags = await TagFuncs.GetTagsByGroupAsync<EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.GruposProducto, dpCx);
+        respuesta.Tags = await TagFuncs.GetTagsByGroupAsync<EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.GruposProducto, dpCx);
         // Tags hold both product group tags and dish feature tags in one list.
-        respuesta.Tags.AddRange(await TagFuncs.GetTagsByGroupAsync<EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.CaracteristicasPlato, dpCx));
-        respuesta.Condiciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<Merlin_vw_BR_Condiciones>(0, dpCx);
+        respuesta.Tags.AddRange(await TagFuncs.GetTagsByGroupAsync<EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.CaracteristicasPlato, dpCx));
+        respuesta.Condiciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>(0, dpCx);
         // Each flag is checked for the current user. The three parameters default to false when
         // they are not set.
         respuesta.Permisos = new ABHPermisosEspeciales
@@ -78,7 +78,7 @@ namespace EvvaRex.BussinessObjects.Items
           }
         }
         respuesta.Items = catalogItems;
-        respuesta.Tiempos = await ABH.GrupoUbicacionFuncs.GetTiemposServirAsync<Merlin_BR_Tiempos>(dpCx);
+        respuesta.Tiempos = await ABH.GrupoUbicacionFuncs.GetTiemposServirAsync<EvvaRex.Modelos.Shared.Merlin_BR_Tiempos>(dpCx);
         respuesta.Ubicaciones = await GrupoUbicacionFuncs.GetGruposUbicacionesByTypeAsync<Merlin_BR_Ubicaciones>("A,C,D,H,M,P", dpCx);
         respuesta.MediosPago = await DocEngine.Validations.EngineFuncs.GetMediosPagoPosAsync(dpCx);
         respuesta.InfoEmpresa = await PosFuncs.GetPosPrintingInfoAsync(0, dpCx);

@@ -163,8 +163,8 @@ namespace EvvaRex.BussinessObjects.Items
                 // The supplier filter and the supplier-code filter are followed by an OR on the
                 // EAN, so grouping decides whether a matching EAN from another supplier can also
                 // match.
-                var query = dpCx.Select(null, "EvvaRex_ReferenciasEquivalentesPorTercero")
-                    .Filter(parms.IdProveedor, "NumIdTercero").Filter("StrItemCodigoTercero", "=", parms.FoundKey);
+                var query = dpCx.Select<EvvaRex_ReferenciasEquivalentesPorTercero>(nameof(EvvaRex_ReferenciasEquivalentesPorTercero.NumIdConcepto))
+                    .Filter((int)parms.IdProveedor, "NumIdTercero").Where(parms.FoundKey, "StrItemCodigoTercero");
 
                 if (!string.IsNullOrEmpty(parms.CodigoEan))
                     query = query.Or("UPCCode", "=", parms.CodigoEan);
@@ -191,8 +191,8 @@ namespace EvvaRex.BussinessObjects.Items
                 async Task<EvvaRex_ReferenciasEquivalentesPorTercero> GetExistente()
                 {
                     var query = dpCx.Select<EvvaRex_ReferenciasEquivalentesPorTercero>()
-                        .Filter(parms.IdProveedor, "NumIdTercero");
-                    query = query.Filter(parms.FoundKey, "StrItemCodigoTercero");
+                        .Filter((int)parms.IdProveedor, "NumIdTercero");
+                    query = query.Where(parms.FoundKey, "StrItemCodigoTercero");
 
                     // Same filter chain as GetEquivalenteAsync, so both methods find the same
                     // existing row for the same parameters.

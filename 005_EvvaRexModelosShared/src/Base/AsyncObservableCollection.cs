@@ -33,6 +33,14 @@ namespace EvvaRex.Modelos.Shared.Base
                 Add(item);
         }
 
+        /// <summary>
+        /// Tells bound views to read the whole collection again, as after its items changed in place.
+        /// </summary>
+        public void Refresh()
+        {
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
             if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)

@@ -59,5 +59,22 @@ namespace EvvaRex.Modelos.Shared.Extensions
         }
 
 
+        /// <summary>
+        /// A line written as its parts (a format mark, a quantity or amount, a unit, a text ...),
+        /// shown one after another.
+        /// </summary>
+        public ToolTipLine(params string[] partes) : this()
+        {
+            Value = string.Concat(partes);
+        }
+
+        /// <summary>
+        /// A line that spans the whole tooltip, cut at the given number of characters.
+        /// </summary>
+        public ToolTipLine(string texto, int ancho) : this()
+        {
+            Value = texto.Length > ancho ? texto.Substring(0, ancho) : texto;
+            SingleColumn = true;
+        }
     }
 }

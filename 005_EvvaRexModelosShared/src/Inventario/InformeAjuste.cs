@@ -171,5 +171,15 @@ namespace EvvaRex.Modelos.Shared.Inventario
             get { return _BitEstadoAjustado; }
             set { SetProperty(ref _BitEstadoAjustado, value); }
         }
+
+        /// <summary>
+        /// First step of a two-step adjustment: the quantity that takes the theoretical balance to zero.
+        /// </summary>
+        public decimal CantidadCierre => -CantidadTeorico;
+
+        /// <summary>
+        /// Second step of a two-step adjustment: from zero up to the counted quantity.
+        /// </summary>
+        public decimal CantidadDiferenciaPaso2 => CantidadFisico;
     }
 }
