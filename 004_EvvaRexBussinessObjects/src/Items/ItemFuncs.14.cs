@@ -126,7 +126,7 @@ namespace EvvaRex.BussinessObjects.Items
                 // group result is used without a null check.
                 var grupo = await context.QueryFirstOrDefaultAsync<Merlin_ConceptosFacturacion_Grupos>(select: new DbParam("StrDescripcion",row.Grupo));
 
-                var clase = await context.QueryFirstOrDefaultAsync<Merlin_ConceptosFacturacion_Clases>(select: new DbParam("NumIdClaseProducto", grupo.NumIdClaseProducto));
+                var clase = await context.QueryFirstOrDefaultAsync<Merlin_ConceptosFacturacion_Clases>(select: new DbParam("NumIdClaseProducto", (await context.GetByIdAsync<Merlin_ConceptosFacturacion_Lineas>(grupo.NumIdLineaProducto)).NumIdClaseProducto));
 
                 // A class mismatch is reported only under the "only if exists" policy; other
                 // policies accept the move.
@@ -134,7 +134,7 @@ namespace EvvaRex.BussinessObjects.Items
                 {
                     if (row.IntPolitica == (int)PoliticaReclasificacionGrupoClase.SoloSiExiste)
                     {
-                        row.EstadoValidar.AddInconsistencia("", $"{row.PoliticaReclasificacionStr} = Concepto '{row.StrDescripcionConcepto}' no se puede mover de '{item.StrDescripcionClase}' a '{clase.StrDescripcion}' en [{item.StrDescripcionGrupo}] - Grupo no corresponde a la clase seleccionada", GrupoInconsistencias.ERROR_PLUGIN_NO_VALIDO);
+                        row.EstadoValidar.AddInconsistencia("", $"{row.PoliticaReclasificacionStr} = Concepto '{row.StrDescripcionConcepto}' no se puede mover de '{item.StrDescripcionClase}' a '{clase.StrDescripcion}' en [{item.StrDescripcionGrupo}] - Grupo no corresponde a la clase seleccionada", Grupo: GrupoInconsistencias.ERROR_PLUGIN_NO_VALIDO);
                     }
                 }
 
