@@ -34,12 +34,14 @@ namespace EvvaRex.Modelos.Shared.Base
         }
 
         /// <summary>
-        /// Tells bound views to read the whole collection again, as after its items changed in place.
+        /// Removes the item without raising any change notification.
         /// </summary>
-        public void Refresh()
-        {
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-        }
+        public bool RemoveSilent(T item) => Items.Remove(item);
+
+        /// <summary>
+        /// Raises a reset, so the views bound to the collection read all its items again.
+        /// </summary>
+        public void Refresh() => OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
