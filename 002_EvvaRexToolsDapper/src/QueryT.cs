@@ -96,6 +96,29 @@ namespace EvvaRex.Tools.Dapper
                 _OnResult(row);
             return row;
         }
+
+        /// <summary>
+        /// Reads the highest value of the member under the member's own name in place of the
+        /// select's column list, so that FirstOrDefaultAsync gives a row whose member holds the
+        /// maximum of the rows the conditions keep (null when none).
+        /// </summary>
+        public Query<T> Max(Expression<Func<T, object>> expression)
+        {
+            var column = NameReaderExtensions.ListarMiembrosForSql(new[] { expression })[0];
+            SelectPart = Regex.Replace(SelectPart, @"^(\s*select\s+(top\s+\d+\s+)?).*?(\s+from\s)", m => m.Groups[1].Value + $"max({column}) as {column}" + m.Groups[3].Value,
+                RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            return this;
+        }
+
+        /// <summary>
+        /// True when the query reads at least one row (it reads only the first).
+        /// </summary>
+        /// <summary>
+        /// The one row that meets the condition, null when none; more than one throws.
+        /// </summary>
+        public async Task<T> SingleAsync(Expression<Func<T, object>> expression) => System.Linq.Enumerable.SingleOrDefault(await Where(expression).Take(2).ToListAsync());
+
+        public async Task<bool> AnyAsync(int? commandTimeOut = default, CommandType? commandType = default) => (await Take(1).ToListAsync(commandTimeOut, commandType)).Count > 0;
     }
 
     public static class TypedQueryExtensions

@@ -130,13 +130,13 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // Saving an address as inactive is allowed only while the owner already has at
                 // least one active address stored. The record being saved is not counted, since
                 // only stored rows are read.
-                if (otraDireccion.Activa ==null || !otraDireccion.Activa.GetValueOrDefault())
+                if (otraDireccion.Activa ==null || !otraDireccion.Activa)
                 {
                     var direcciones = await dpCx.Select<EvvaRex_Terceros_OtrasDirecciones>().Where(qb => qb.IdTercero == otraDireccion.IdTercero).ToListAsync();
                     int correcto = 0;
                     foreach (var d in direcciones)
                     {
-                        if (d.Activa.GetValueOrDefault()) correcto++;
+                        if (d.Activa) correcto++;
                     }
                     ter.EstadoValidar.HandleError(correcto == 0, Errors.TERCERO_DireccionDebeSerActiva);
                 }

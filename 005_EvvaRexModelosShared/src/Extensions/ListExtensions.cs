@@ -214,5 +214,16 @@ namespace EvvaRex.Modelos.Shared.Extensions
             foreach (var item in source.ToList())
                 await action(item);
         }
+
+        /// <summary>
+        /// Adds each name of a comma-separated list of PascalCase field names ("Codigo, Nombre"),
+        /// trimmed, that the list does not hold yet.
+        /// </summary>
+        public static void LoadFromPascalCase(this List<string> campos, string nombres)
+        {
+            foreach (var nombre in nombres.Split(',').Select(n => n.Trim()).Where(n => n.Length > 0))
+                if (!campos.Contains(nombre))
+                    campos.Add(nombre);
+        }
     }
 }

@@ -100,6 +100,15 @@ namespace EvvaRex.Modelos.Shared.Nomina
         /// Total a pagar al empleado.
         /// </summary>
         public decimal TotalAPagar { get => _TotalAPagar; set => SetProperty(ref _TotalAPagar, value); }
+
+        private System.DateTime _FechaIngreso;
+        /// <summary>
+        /// Entrada y salida del turno del empleado; su diferencia da las horas de un día (NominaFuncs.19).
+        /// </summary>
+        public System.DateTime FechaIngreso { get => _FechaIngreso; set => SetProperty(ref _FechaIngreso, value); }
+
+        private System.DateTime _FechaSalida;
+        public System.DateTime FechaSalida { get => _FechaSalida; set => SetProperty(ref _FechaSalida, value); }
         #endregion
     }
 }

@@ -348,5 +348,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         // the concept may be saved without a destination account (NominaFuncs lists those without one)
         private bool _CuentaContableDestinoEsOpcional;
         public bool CuentaContableDestinoEsOpcional { get => _CuentaContableDestinoEsOpcional; set => SetProperty(ref _CuentaContableDestinoEsOpcional, value); }
+
+        // minutes the payroll run works out for the concept (NominaFuncs.19/.20), copied to the payroll line; not a column
+        private decimal _MinutosCalculados;
+        [SQLite.IgnoreAttribute()]
+        public decimal MinutosCalculados { get => _MinutosCalculados; set => SetProperty(ref _MinutosCalculados, value); }
     }
 }

@@ -102,5 +102,21 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get => _uuid;
             set => SetProperty(ref _uuid, value);
         }
+
+        /// <summary>
+        /// Kind of address (TerceroFuncs.ValidarOtraDireccion sets Residencia when none is given).
+        /// </summary>
+        private EvvaRex.Modelos.Shared.Enums.TipoDireccionEnum? _TipoDireccion;
+        public EvvaRex.Modelos.Shared.Enums.TipoDireccionEnum? TipoDireccion
+        {
+            get => _TipoDireccion;
+            set => SetProperty(ref _TipoDireccion, value);
+        }
+
+        /// <summary>
+        /// Names of the fields an update writes: the model's FieldsToUpdate list.
+        /// </summary>
+        [SQLite.IgnoreAttribute]
+        public System.Collections.Generic.List<string> CamposEditados => FieldsToUpdate;
     }
 }

@@ -365,5 +365,18 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             };
             }
         }
+
+        /// <summary>
+        /// Columns of the RIPS appointment read when the consultation file is built (SaludFuncs.6),
+        /// as on Merlin_Citas_Detalle, plus the diagnosis text that sets the principal diagnosis type.
+        /// </summary>
+        public DateTime? D_CITA { get; set; }
+        public DateTime? H_INI { get; set; }
+        public string StrConsultorio { get; set; }
+        public string StrServicio { get; set; }
+        public string StrEspecialista { get; set; }
+        public string StrFinConsulta { get; set; }
+        public string StrCausaExterna { get; set; }
+        public string StrDiagnostico { get; set; }
     }
 }

@@ -123,6 +123,12 @@ namespace EvvaRex.Modelos.Shared.Salud.Rips
 
             [JsonProperty("nomCodDiagnosticoRelacionado3CIE11")]
             public string NomCodDiagnosticoRelacionado3Cie11 { get; set; }
+
+            /// <summary>
+            /// Invoice the consultation belongs to (SaludFuncs.6); kept in memory only, like IdPaciente.
+            /// </summary>
+            [JsonIgnore]
+            public string NumeroFactura { get; set; }
     }
 
 
