@@ -49,6 +49,24 @@ namespace EvvaRex.Tools.Dapper
         public List<string> Fields { get; set; }
         public string MethodName { get; set; }
         public bool DontRunWhenNullField { get; set; }
+
+        /// <summary>
+        /// An empty step (order 0, no fields) that AddValidation fills.
+        /// </summary>
+        public ValidationItem()
+        {
+            Fields = new List<string>();
+        }
+
+        /// <summary>
+        /// Sets the step's check to run on the record and hands the step back.
+        /// </summary>
+        public ValidationItem<T> AddValidation(Func<T, Task> validation)
+        {
+            Func = (record, context) => validation(record);
+            MethodName = validation.Method.Name;
+            return this;
+        }
     }
 
     public class ValidationItem<TParent, TChild> where TParent : BaseModel where TChild : BaseModel
