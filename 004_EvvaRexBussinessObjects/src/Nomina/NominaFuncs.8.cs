@@ -140,7 +140,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 using var dpCX = Cx.Clone(context);
                 // A position found by exact name is skipped. It is not added to the returned list,
                 // so the result holds only newly inserted positions.
-                var cargo = await dpCX.Select<EvvaRex_NM_Cargos>().SingleAsync(s => s.Cargo == grp.Key);
+                var cargo = await dpCX.Select<EvvaRex_NM_Cargos>().SingleAsync(s => s.Descripcion == grp.Key);
                 if (cargo != null)
                 {
                     continue;
