@@ -119,7 +119,7 @@ namespace EvvaRex.BussinessObjects.Salud
                 // "A01","B02" with "A01" principal gives "B02".
                 var diagsRelacionados = string.Join(",", diagnosticos.Where(d => d.codigo.Trim() != consulta.CodDiagnosticoPrincipal.Trim()).Select(d => d.codigo.Trim()));
                 // The related diagnoses fill the three slots in order; a slot without one stays null.
-                var relacionados = diagsRelacionados.Split(',', StringSplitOptions.RemoveEmptyEntries);
+                var relacionados = diagsRelacionados.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 consulta.CodDiagnosticoRelacionado1 = relacionados.ElementAtOrDefault(0);
                 consulta.CodDiagnosticoRelacionado2 = relacionados.ElementAtOrDefault(1);
                 consulta.CodDiagnosticoRelacionado3 = relacionados.ElementAtOrDefault(2);
