@@ -161,6 +161,12 @@ namespace EvvaRex.BussinessObjects.Engine
             if (recalcular)
                 OnPropertyChanged(nameof(ModoProcesamiento));
         }
+
+        /// <summary>
+        /// Transaction type of the document (a RepoNamesCommon.Merlin_TiposTransaccionales name),
+        /// read where the processing mode follows the type; null keeps the current mode.
+        /// </summary>
+        public string TipoDoc { get; set; }
     }
 
     /// <summary>

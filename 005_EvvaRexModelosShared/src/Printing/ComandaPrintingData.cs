@@ -13,7 +13,7 @@ namespace EvvaRex.Modelos.Shared.Printing
         public Merlin_BR_Mesas Ubicacion { get; set; }
         public Merlin_Contratos Tercero { get; set; }
         public List<EvvaRex_ABH_Comanda> Detalle { get; set; }
-        public List<Merlin_BR_Tiempos> Tiempos { get; set; }
+        public List<Transaccional.Merlin_BR_Tiempos> Tiempos { get; set; }
         public List<Merlin_BR_CEN> CentrosEnsamble { get; set; }
         public PosPrintingFormatInfo PosPrintingFormatInfo { get; set; }
     }

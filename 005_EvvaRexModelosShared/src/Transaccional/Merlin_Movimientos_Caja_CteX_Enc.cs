@@ -243,6 +243,17 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             }
         }
 
+        private Merlin_SessionesLogin _Merlin_SessionesLogin;
+        [Ignore]
+        public virtual Merlin_SessionesLogin Merlin_SessionesLogin
+        {
+            get { return _Merlin_SessionesLogin; }
+            set
+            {
+                SetProperty(ref _Merlin_SessionesLogin, value, "Merlin_SessionesLogin");
+            }
+        }
+
     }
 
 }

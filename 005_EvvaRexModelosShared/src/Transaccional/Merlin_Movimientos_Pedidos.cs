@@ -1486,5 +1486,8 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public decimal? NumPorcentajeImpoconsumo { get; set; }
         public decimal NumPrueba1 { get; set; }
         public string StrValornocontable { get; set; }
+        /// <summary>Version under which the line was printed (read with the order lines, not stored).</summary>
+        [Ignore]
+        public int VersionImpresion { get; set; }
 }
 }

@@ -526,5 +526,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             }
         }
 
+        /// <summary>Version under which the line was printed (read with the order lines, not stored).</summary>
+        [Ignore]
+        public int VersionImpresion { get; set; }
+
     }
 }

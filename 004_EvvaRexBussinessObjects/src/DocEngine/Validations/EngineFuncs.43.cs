@@ -361,7 +361,7 @@ INNER JOIN TransFlags AS tf
 						typeof(string) // _SplitPoint_
 					},
 					obs => {
-						((Merlin_Movimientos_Pedidos)obs[0]).Version = null;
+						((Merlin_Movimientos_Pedidos)obs[0]).Version = default;
 						((Merlin_Movimientos_Pedidos)obs[0]).SubTotal = (decimal)obs[1];
 						((Merlin_Movimientos_Pedidos)obs[0]).VersionImpresion = (int)obs[3];
 						((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos =
@@ -401,7 +401,7 @@ INNER JOIN TransFlags AS tf
 						typeof(string) // _SplitPoint_
 					},
 					obs => {
-						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Version = null;
+						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Version = default;
 						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).SubTotal = (decimal)obs[1];
 						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).VersionImpresion = (int)obs[3];
 						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos =
