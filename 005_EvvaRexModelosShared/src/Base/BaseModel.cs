@@ -35,6 +35,27 @@ namespace EvvaRex.Modelos.Shared.Base
 
         }
 
+        private Queue<Action> _WorkQueue;
+
+        /// <summary>
+        /// Changes queued to be applied after the object's validation (AddToChangesQueue); while
+        /// BlockCallsToWorkQueue is set they wait, and ProcessWorkQueueAsync applies them in order.
+        /// </summary>
+        public Queue<Action> WorkQueue() => _WorkQueue ??= new Queue<Action>();
+
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public bool BlockCallsToWorkQueue { get; set; }
+
+        /// <summary>
+        /// What validating this object runs, set by the screen or process that handles it.
+        /// </summary>
+        [Ignore]
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [JsonIgnore]
+        public Func<System.Threading.Tasks.Task> ValidationActions { get; set; }
+
         private PropertyChangedFunctions _PropertyChangedFunctions;
 
         /// <summary>
@@ -430,13 +451,14 @@ namespace EvvaRex.Modelos.Shared.Base
         public void UpdateAndValidateLocally(String fieldName)
         {
             AddToRefreshAndUpdateList(fieldName);
-            if (!LockPropertyChanged)
-            {
-                LockChanges();
-                try { OnPropertyChanged(fieldName); }
-                finally { UnLockChanges(); }
-            }
+            // A handler that calls this again while the change is raised only marks the field.
+            if (_validandoLocalmente) return;
+            _validandoLocalmente = true;
+            try { OnPropertyChanged(fieldName); }
+            finally { _validandoLocalmente = false; }
         }
+
+        private bool _validandoLocalmente;
 
         /// <summary>
         /// Name of the property that the expression reads, as in GetPropertyName(() => x.BitAplica).
