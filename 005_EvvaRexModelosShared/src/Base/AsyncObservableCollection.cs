@@ -58,11 +58,5 @@ namespace EvvaRex.Modelos.Shared.Base
             else
                 _synchronizationContext.Send(_ => base.OnPropertyChanged(e), null);
         }
-
-        /// <summary>
-        /// Removes the item without raising change notifications.
-        /// </summary>
-        public bool RemoveSilent(T item) => Items.Remove(item);
-
     }
 }
