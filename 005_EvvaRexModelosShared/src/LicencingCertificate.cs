@@ -17,5 +17,12 @@ namespace EvvaRex.Modelos.Shared
         public string UpdatePassword { get; set; }
         public string ServiceCloudUrl { get; set; }
         public string ServiceLocalUrl { get; set; }
+        /// <summary>
+        /// The customer's registered mail, its mail settings, and its licensed modules (a JSON list of
+        /// ModuleActivationReponse).
+        /// </summary>
+        public string RegisteredMail { get; set; }
+        public string EmailSettings { get; set; }
+        public string AdnLicencia { get; set; }
     }
 }
