@@ -11,16 +11,9 @@ namespace EvvaRex.BussinessObjects.Salud
     /// <summary>
     /// One condition of a query: the column (and parameter) name and the value it must hold.
     /// </summary>
-    public class Filter
+    public class Filter : DbParam
     {
-        public Filter(string name, object value)
-        {
-            Name = name;
-            Value = value;
-        }
-
-        public string Name { get; }
-        public object Value { get; }
+        public Filter(string name, object value) : base(name, value) { }
     }
 
     /// <summary>
