@@ -54,7 +54,7 @@ namespace EvvaRex.BussinessObjects.Dialogs
         {
             Context = context;
             CapturarInfo = grupo;
-            ParmsBusqueda = SearchFuncs.GetSearchTagsParms((DapperContext)CapturarInfo.Context, (EvvaRexTagsGroups)CapturarInfo.Grupo.IdGrupoTag, OnTagSelected, null, null);
+            ParmsBusqueda = SearchFuncs.GetSearchTagsParms((DapperContext)CapturarInfo.Context, (EvvaRexTagsGroups)CapturarInfo.Grupo.IdGrupoTag, OnTagSelected, null, null, null);
             CapturarInfo.FoundTags = CapturarInfo.Tags;
             PropertyChanged += TagsFilter_PropertyChanged;
         }
