@@ -165,7 +165,7 @@ namespace EvvaRex.Recursos.Controles.Controls
             {
                 if (!m.DataGridVisible)
                 {
-                    EvvaRexViewModelBase.DefaultMessenger.Send(new GenericMessage(Modelos.Shared.Enums.MsgEventTypes.CancelToolTip), m.SearchParms.MyGuid);
+                    EvvaRexBindable.DefaultMessenger.Send(new GenericMessage { MessageType = Modelos.Shared.Enums.MsgEventTypes.CancelToolTip }, m.SearchParms.MyGuid);
                 }
             }
         }
