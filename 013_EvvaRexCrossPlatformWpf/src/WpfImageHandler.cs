@@ -13,7 +13,7 @@ namespace EvvaRex.CrossPlatform.Wpf
         /// </summary>
         public void GetThumbNail(string sourcePath, string targetPath, int width, int height, int R = 255, int G = 255, int B = 255)
         {
-            ImageFuncs.GetThumbNail(sourcePath, targetPath, width, height, R, G, B);
+            ImageHelper.GetThumbNail(sourcePath, targetPath, width, height, R, G, B);
         }
     }
 }
