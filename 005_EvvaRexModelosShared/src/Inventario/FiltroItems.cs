@@ -100,5 +100,15 @@ namespace EvvaRex.Modelos.Shared.Inventario
         public string GetScriptFiltroLineaProducto() => TodasLasLineas || Linea == null ? string.Empty : $" and NumIdLineaProducto = {Linea.NumIdLineaProducto:0}";
         public string GetScriptFiltroGrupoProducto() => TodosLosGrupos || Grupo == null ? string.Empty : $" and NumIdGrupoProducto = {Grupo.NumIdGrupoProducto:0}";
         public string GetScriptFiltroItem() => TodosLosItems || Item == null ? string.Empty : $" and NumIdConcepto = {Item.NumIdConcepto:0}";
+
+        private ImpuestoItem _Impuesto;
+        /// <summary>
+        /// The sales tax the items must carry; null takes every tax.
+        /// </summary>
+        public ImpuestoItem Impuesto
+        {
+            get { return _Impuesto; }
+            set { SetProperty(ref _Impuesto, value); }
+        }
     }
 }
