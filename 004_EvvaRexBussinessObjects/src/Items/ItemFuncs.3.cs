@@ -223,6 +223,8 @@ namespace EvvaRex.BussinessObjects.Items
     {
       // Guarda los validadores
       ValidaCollection<Merlin_AF_ActivosFijos> validations = activoFijo.GetValidations();
+      // The depreciation table reads the asset's stored rows when it is reloaded.
+      activoFijo.Dt_AF_Depreciaciones.Origen = () => GetDepreciacionesActivo(activoFijo.NumIdActivo, tmpContext);
 
 
       // This handler runs on every property change of the asset, so the whole depreciation table

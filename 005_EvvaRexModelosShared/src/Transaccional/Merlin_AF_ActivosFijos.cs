@@ -356,5 +356,25 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         public decimal NumPorcDepreciacionPermisible { get => _NumPorcDepreciacionPermisible; set => SetProperty(ref _NumPorcDepreciacionPermisible, value); }
         private decimal _NumPorcDepreciacionPermisible;
+
+        /// <summary>
+        /// Purchase value of the asset: the net value of a depreciation row is this value less the
+        /// accumulated depreciation.
+        /// </summary>
+        public decimal? NumValorCompra { get => _NumValorCompra; set => SetProperty(ref _NumValorCompra, value); }
+        private decimal? _NumValorCompra;
+
+        /// <summary>
+        /// Depreciation accumulated before the asset's depreciation rows (brought from before the
+        /// asset was registered).
+        /// </summary>
+        public decimal NumDepreciacionAcumuladaAnterior { get => _NumDepreciacionAcumuladaAnterior; set => SetProperty(ref _NumDepreciacionAcumuladaAnterior, value); }
+        private decimal _NumDepreciacionAcumuladaAnterior;
+
+        /// <summary>
+        /// The asset's dated depreciation rows.
+        /// </summary>
+        [Ignore]
+        public TablaDepreciaciones Dt_AF_Depreciaciones { get; } = new TablaDepreciaciones();
     }
 }

@@ -2703,5 +2703,38 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public static (string Filtro, object Parametros) GetXnombre(string nombre, string linea, string grupo, string clase)
             => ("itm.StrDescripcionConcepto = @nombre and lin.StrDescripcion = @linea and grp.StrDescripcion = @grupo and cla.StrDescripcion = @clase",
                 new { nombre, linea, grupo, clase });
+
+        /// <summary>
+        /// Points of sale of the item, saved with a new item (the item import).
+        /// </summary>
+        private ObservableCollection<Merlin_ConceptosFacturacion_PuntosDeVenta> _Merlin_ConceptosFacturacion_PuntosDeVenta = new ObservableCollection<Merlin_ConceptosFacturacion_PuntosDeVenta>();
+        [SQLite.Ignore]
+        public virtual ObservableCollection<Merlin_ConceptosFacturacion_PuntosDeVenta> Merlin_ConceptosFacturacion_PuntosDeVenta
+        {
+            get => _Merlin_ConceptosFacturacion_PuntosDeVenta;
+            set => this.SetProperty(ref _Merlin_ConceptosFacturacion_PuntosDeVenta, value);
+        }
+
+        /// <summary>
+        /// Extended fields of the item, saved with a new item (the item import).
+        /// </summary>
+        private ObservableCollection<Merlin_ConceptosFacturacion_CamposExtendidos> _Merlin_ConceptosFacturacion_CamposExtendidos = new ObservableCollection<Merlin_ConceptosFacturacion_CamposExtendidos>();
+        [SQLite.Ignore]
+        public virtual ObservableCollection<Merlin_ConceptosFacturacion_CamposExtendidos> Merlin_ConceptosFacturacion_CamposExtendidos
+        {
+            get => _Merlin_ConceptosFacturacion_CamposExtendidos;
+            set => this.SetProperty(ref _Merlin_ConceptosFacturacion_CamposExtendidos, value);
+        }
+
+        /// <summary>
+        /// System discounts of the item, saved with a new item (the item import).
+        /// </summary>
+        private ObservableCollection<Merlin_ConceptosFacturacion_DescuentosSistema> _Merlin_ConceptosFacturacion_DescuentosSistema = new ObservableCollection<Merlin_ConceptosFacturacion_DescuentosSistema>();
+        [SQLite.Ignore]
+        public virtual ObservableCollection<Merlin_ConceptosFacturacion_DescuentosSistema> Merlin_ConceptosFacturacion_DescuentosSistema
+        {
+            get => _Merlin_ConceptosFacturacion_DescuentosSistema;
+            set => this.SetProperty(ref _Merlin_ConceptosFacturacion_DescuentosSistema, value);
+        }
     }
 }
