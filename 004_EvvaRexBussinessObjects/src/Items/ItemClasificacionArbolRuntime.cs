@@ -29,13 +29,9 @@ namespace EvvaRex.BussinessObjects.Items
 
         public static async Task CreateChangedRuntimeAsync(DapperContext context)
         {
-            List<Merlin_ConceptosFacturacion_ImpuestosxLinea> links;
-            List<Merlin_ConceptosFacturacion> impuestos;
-            using (var dpCx = Cx.Clone(context))
-            {
-                links = await dpCx.Select<Merlin_ConceptosFacturacion_ImpuestosxLinea>().WithNoLock().ToListAsync();
-                impuestos = await dpCx.Select<Merlin_ConceptosFacturacion>().WithNoLock().Where(x => x.BitEsImpuesto == true).ToListAsync();
-            }
+            // Read through the caller's context, so links changed in its transaction are seen.
+            var links = await context.Select<Merlin_ConceptosFacturacion_ImpuestosxLinea>().ToListAsync();
+            var impuestos = await context.Select<Merlin_ConceptosFacturacion>().Where(x => x.BitEsImpuesto == true).ToListAsync();
             lock (bloqueo)
             {
                 anteriores.Push((ImpuestosPorLinea, Impuestos));

@@ -42,10 +42,9 @@ namespace EvvaRex.BussinessObjects.Items
             if (ItemClasificacionArbolRuntime.ImpuestosPorLinea is { } porLinea)
                 porLinea.TryGetValue(idLinea, out links);
             else
-                using (var dpCx = Cx.Clone(context))
-                    links = await dpCx.Select<Merlin_ConceptosFacturacion_ImpuestosxLinea>()
-                        .Where(idLinea, nameof(Merlin_ConceptosFacturacion_ImpuestosxLinea.NumIdLineaProducto))
-                        .ToListAsync();
+                links = await context.Select<Merlin_ConceptosFacturacion_ImpuestosxLinea>()
+                    .Where(idLinea, nameof(Merlin_ConceptosFacturacion_ImpuestosxLinea.NumIdLineaProducto))
+                    .ToListAsync();
 
             if (links == null || links.Count == 0) return null;
             return links
