@@ -124,5 +124,15 @@ namespace EvvaRex.Modelos.Shared
             get => _Error;
             set => SetProperty(ref _Error, value);
         }
+
+        /// <summary>
+        /// The invoice the pre-invoice is built on (its header as a document model).
+        /// </summary>
+        public Api.DocModel DocFactura { get; set; }
+
+        /// <summary>
+        /// Whether building the pre-invoice failed; Error then says why.
+        /// </summary>
+        public new bool HasError { get; set; }
     }
 }

@@ -65,5 +65,28 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public virtual Merlin_MovimientoDocumentosFacturacion_Enc Merlin_MovimientoDocumentosFacturacion_Enc { get => _Merlin_MovimientoDocumentosFacturacion_Enc; set => SetProperty(ref _Merlin_MovimientoDocumentosFacturacion_Enc, value); }
         [SQLite.Ignore]
         public virtual Merlin_Movimientos_Novedades Merlin_Movimientos_Novedades { get => _Merlin_Movimientos_Novedades; set => SetProperty(ref _Merlin_Movimientos_Novedades, value); }
+
+        #region Columnas de los procedimientos de impuestos ajustados (IImpuestos)
+        /// <summary>
+        /// The values the adjusted-tax procedures take. The document, item, movement and kind are
+        /// the row's own (StrIdDocumento, NumIdConcepto, NumIdTransaccion, TipoImpuesto); the rest
+        /// are set by whoever hands the row to a procedure. None is a column of the table.
+        /// </summary>
+        [SQLite.Ignore] public decimal Id { get; set; }
+        [SQLite.Ignore] public int Compania { get; set; }
+        [SQLite.Ignore] public decimal Tercero { get; set; }
+        [SQLite.Ignore] public string Documento { get => StrIdDocumento; set => StrIdDocumento = value; }
+        [SQLite.Ignore] public int ModuloOrigen { get; set; }
+        [SQLite.Ignore] public int DocSubOrigen { get; set; }
+        [SQLite.Ignore] public int NumLinea { get; set; }
+        [SQLite.Ignore] public TiposDeImpuestos Tipo { get => TipoImpuesto; set => TipoImpuesto = value; }
+        [SQLite.Ignore] public string Clasificacion { get; set; }
+        [SQLite.Ignore] public string Condicion { get; set; }
+        [SQLite.Ignore] public decimal Item { get => NumIdConcepto; set => NumIdConcepto = value; }
+        [SQLite.Ignore] public bool Afecta { get; set; }
+        [SQLite.Ignore] public bool Activo { get; set; }
+        [SQLite.Ignore] public bool Retenido { get; set; }
+        [SQLite.Ignore] public decimal IdMovimiento { get => NumIdTransaccion; set => NumIdTransaccion = value; }
+        #endregion
     }
 }

@@ -286,6 +286,29 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             doc.Config.Behavior.ActualizandoGui = false;
         }
 
+        /// <summary>
+        /// The header's third party is shown again with the location (department and city) its record
+        /// carries, which the header takes.
+        /// </summary>
+        static void ReasignarTerceroSegunDepartamento(EngineDocument doc)
+        {
+            if (doc.Header.Merlin_Contratos?.Merlin_Geo_Ubicaciones != null)
+                doc.Header.Merlin_Geo_Ubicaciones = doc.Header.Merlin_Contratos.Merlin_Geo_Ubicaciones;
+            doc.AddToRefreshHeaderList(nameof(doc.Header.NumIdContrato));
+            doc.AddToRefreshHeaderList(nameof(doc.Header.Merlin_Geo_Ubicaciones));
+        }
+
+        /// <summary>
+        /// The header's commercial discount (its discount list and the footer rate and value) is shown
+        /// again.
+        /// </summary>
+        static void AsignarConceptosDescuentoComercial(EngineDocument doc)
+        {
+            doc.AddToRefreshHeaderList(nameof(doc.Header.IntIdListaDescuentos));
+            doc.AddToRefreshHeaderList(nameof(doc.Header.PorcentajeDescuentoPiePagina));
+            doc.AddToRefreshHeaderList(nameof(doc.Header.ValorDescuentoPiePagina));
+        }
+
         public static async Task PrintDocument(EngineDocument doc)
         {
             await PrintDocumentByDocId(doc.Header.StrIdDocumento, doc.Context);

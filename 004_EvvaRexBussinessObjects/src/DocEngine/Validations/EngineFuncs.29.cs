@@ -587,15 +587,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                         await UpdateDocFields(doc, compra);
 
-                        // Each detail document header gets the import's tag groups. The
+                        // Each line of the import gets the import's tag groups. The
                         // assignments run in parallel, and each one touches only its own element.
-                        doc.Header.DetailDocuments.AsParallel().ForAll(e =>
+                        compra.Detail.AsParallel().ForAll(e =>
                         {
-                            e.Header.IdGrupoTag1 = compra.Header.IdGrupoEtiquetas1;
-                            e.Header.IdGrupoTag2 = compra.Header.IdGrupoEtiquetas2;
-                            e.Header.IdGrupoTag3 = compra.Header.IdGrupoEtiquetas3;
-                            e.Header.IdGrupoTag4 = compra.Header.IdGrupoEtiquetas4;
-                            e.Header.IdGrupoTag5 = compra.Header.IdGrupoEtiquetas5;
+                            e.IdGrupoTag1 = compra.Header.IdGrupoEtiquetas1;
+                            e.IdGrupoTag2 = compra.Header.IdGrupoEtiquetas2;
+                            e.IdGrupoTag3 = compra.Header.IdGrupoEtiquetas3;
+                            e.IdGrupoTag4 = compra.Header.IdGrupoEtiquetas4;
+                            e.IdGrupoTag5 = compra.Header.IdGrupoEtiquetas5;
                         });
 
 

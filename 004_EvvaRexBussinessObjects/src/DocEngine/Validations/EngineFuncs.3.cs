@@ -115,7 +115,7 @@ public static partial class EngineFuncs
         {
             doc.Progreso.ActualizarProgreso(string.Empty);
 
-            await DocEngine.Calcular.FinancialCalc.GenerarDescuentosDe(tasas, mov, mov.IntConsecutivoCausa);
+            AcumularTasasMovimiento(tasas, mov);
         }
 
         doc.Progreso.FinalizarProgreso();
@@ -325,13 +325,13 @@ public static partial class EngineFuncs
                         {
                             doc.Progreso.MostrarMensajeBarraProgreso($"Ajustando referencias del documento referenciado {strReferenciaDoc}");
 
-                            det.Merlin_MovimientoDocumentosFacturacion_Enc = await dpCx.GetWithPkAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(rType: RepoNamesCommon.Merlin_TiposTransaccionales.SoldeEntradaInventario, pkPropName: nameof(Merlin_MovimientoDocumentosFacturacion_Enc.Id), pkvalue: idSoTAnterior);
+                            det.Merlin_MovimientoDocumentosFacturacion_Enc = (await dpCx.Get<Merlin_MovimientoDocumentosFacturacion_Enc>(x => x.Id == idSoTAnterior)).FirstOrDefault();
 
                             // First throws if the previous document has no line whose transaction
                             // id matches NumPrueba2.
-                            var lastMov = det.Merlin_MovimientoDocumentosFacturacion_Enc.Merlin_MovimientoDocumentosFacturacion_Det.First(d => d.NumIdTransaccion == det.NumPrueba2);
+                            var lastMov = det.Merlin_MovimientoDocumentosFacturacion_Enc.Merlin_Movimientos.First(d => d.NumIdTransaccion == det.NumPrueba2);
 
-                            var docReferenciado = await EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs.GetReferencedDocument(doc, lastMov.StrReferenciaDocumento);
+                            var docReferenciado = await EvvaRex.BussinessObjects.DocEngine.Validations.EngineFuncs.GetReferencedDocument(doc, lastMov.StrIdDocumentoreferencia);
 
                             await TipoDocRef_DocRefencia_x_Vta_x_Cantidad_InclusionError(doc, det, docReferenciado);
 
@@ -849,4 +849,39 @@ public static partial class EngineFuncs
     }
 
     #endregion
+    /// <summary>
+    /// The line's price and discount under the conditions of the customer: the item's current price
+    /// in the customer's sales price list becomes its typed price (kept when the list has none), and
+    /// the item's rate in the header's discount list its discount.
+    /// </summary>
+    static async Task CalcularYAsignarValorCondiciones(this MovimientoBase det, DapperContext dpCx, EngineDocument doc, decimal idTercero)
+    {
+        int idLista = await TerceroFuncs.GetIdListaPreciosbyTerceroAsync(idTercero, dpCx);
+        var precio = idLista == 0 ? null : await EvvaRex.BussinessObjects.Items.ItemFuncs.GetPrecioActualItemPorLista(det.NumIdConcepto, idLista, dpCx);
+        if (precio != null)
+            det.NumValorFacturacionDigitado = precio.NumValorFacturacion;
+        if (!doc.Header.IntIdListaDescuentos.IsZeroOrNull())
+            det.NumPorcentajeDescuento = await TasaDescuentoItemEnLista(det.NumIdConcepto, doc.Header.IntIdListaDescuentos.Value, dpCx);
+    }
+
+    /// <summary>
+    /// The document takes the price and discount lists of the conditions party (SoT) of a sale;
+    /// with reprice, each line then takes the item's current price in that list (a line whose item
+    /// has none keeps its typed price), validated as if typed.
+    /// </summary>
+    static async Task CargarListaPreciosSoldeVenta(this EngineDocument doc, Merlin_Contratos sot, bool reprice)
+    {
+        doc.Header.IntIdListaPrecios = sot.IntIdListaPrecios;
+        doc.Header.IntIdListaDescuentos = sot.IntIdListaDescuentos;
+        doc.AddToRefreshAndUpdateHeaderList(nameof(doc.Header.IntIdListaPrecios));
+        doc.AddToRefreshAndUpdateHeaderList(nameof(doc.Header.IntIdListaDescuentos));
+        if (!reprice || sot.IntIdListaPrecios == 0)
+            return;
+        foreach (var d in doc.Detail.ToList())
+        {
+            var precio = await EvvaRex.BussinessObjects.Items.ItemFuncs.GetPrecioActualItemPorLista(d.NumIdConcepto, sot.IntIdListaPrecios, doc.Context);
+            if (precio != null)
+                await SetDetailValue(doc, d, nameof(d.NumValorFacturacionDigitado), precio.NumValorFacturacion);
+        }
+    }
 }

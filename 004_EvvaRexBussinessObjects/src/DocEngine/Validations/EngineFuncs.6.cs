@@ -33,10 +33,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             var baseDoc = await GetBaseFacturaAHB(null, 0, context);
             var docHead = baseDoc.Header.GetDocModel();
-            docHead.PropIdUbicacionNumerica = idUbicacion;
+            docHead.IdUbicacion = idUbicacion;
             // The pre-invoice always starts with a zero tip; the suggested tip is computed
             // separately.
-            docHead.NumValorPropina = 0;
+            docHead.ValorPropinaABH = 0;
             info.DocFactura = docHead;
             info.HasError = false;
             info.Error = "";
@@ -480,6 +480,23 @@ from
                 if (doc.EstadoValidar.TieneInconsistencias)
                     throw new Exception("" + doc.EstadoValidar);
             }
+        }
+
+        /// <summary>
+        /// The header as the document model the API hands out: its id, the header itself and its
+        /// table (location).
+        /// </summary>
+        public static DocModel GetDocModel(this Merlin_MovimientoDocumentosFacturacion_Enc header)
+            => new DocModel { IdDoc = header.StrIdDocumento, DocInfo = header, IdUbicacion = header.IntIdMesa ?? 0 };
+
+        /// <summary>
+        /// What the user's preferences change on a new document: without a payment method of its own
+        /// it takes the one the user last chose (PreferenciaMediosPago).
+        /// </summary>
+        public static async Task PreferencesChanges(this EngineDocument doc)
+        {
+            if (doc.IdMedioPago == 0)
+                doc.IdMedioPago = await Funcs.GetPreferenceValue(PreferenciasUsuarioEnum.PreferenciaMediosPago, 0, doc.Context);
         }
     }
 }

@@ -365,6 +365,17 @@ select @Confirmada
             }
         }
 
+        /// <summary>
+        /// A voided document no longer counts as crossed automatically in the account statement of a
+        /// public-utility subscriber (DocumentoCruceAutomaticoESP).
+        /// </summary>
+        private static async Task ActualizarEstadoCruceInformeEstadoCuenta(Merlin_MovimientoDocumentosFacturacion_Enc doc, DapperContext context)
+        {
+            await context.ExecuteAsync("update Merlin_MovimientoDocumentosFacturacion_Enc set DocumentoCruceAutomaticoESP = 0 where StrIdDocumento = @StrIdDocumento",
+                new { doc.StrIdDocumento });
+            doc.DocumentoCruceAutomaticoESP = false;
+        }
+
         private static async Task ReprocesarCarteraVinculados(IValidable validable, List<string> docsAfectados, string idDocAnulado, DapperContext context)
         {
             foreach (string docAfectado in docsAfectados)
