@@ -59,15 +59,26 @@ namespace EvvaRex.BussinessObjects.Engine
         public void SetCantidad(EngineDocument doc, int pos, decimal cantidad, VersionProcess version)
         {
             var det = doc.Detail[pos];
-            det.NumCantidadDigitada = cantidad;
+            Set(det, () => det.NumCantidadDigitada = cantidad);
             doc.Config.Behavior.ValidateDet(doc, det, nameof(det.NumCantidadDigitada)).GetAwaiter().GetResult();
         }
 
         public void SetValorUnitario(EngineDocument doc, int pos, decimal valorUnitario, VersionProcess version)
         {
             var det = doc.Detail[pos];
-            det.NumValorFacturacionDigitado = valorUnitario;
+            Set(det, () => det.NumValorFacturacionDigitado = valorUnitario);
             doc.Config.Behavior.ValidateDet(doc, det, nameof(det.NumValorFacturacionDigitado)).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// The value is set with the line's change handling off, so the document does not validate
+        /// the field a second time on its own.
+        /// </summary>
+        static void Set(MovimientoBase det, System.Action asignar)
+        {
+            det.LockINPC_Propagation();
+            asignar();
+            det.UnLockINPC_Propagation();
         }
     }
 
