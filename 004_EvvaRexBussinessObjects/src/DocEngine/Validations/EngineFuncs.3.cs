@@ -102,8 +102,8 @@ public static partial class EngineFuncs
 
 
     /// <summary>
-    /// Regenerates discounts for every detail line against one shared rate list, so rates collected
-    /// from earlier lines are visible to later ones.
+    /// Collects the tax rates of every detail line into one shared rate list, so the bases of a rate
+    /// found on earlier lines add up with those of later ones.
     /// </summary>
     public static async Task AjustarImpuestoGeneral(EngineDocument doc)
     {
