@@ -245,5 +245,24 @@ namespace EvvaRex.Tests.Engine
             doc.UnlockHeaderInpc();
             Assert.False(doc.Header.DontHandleOnPropertyChanged);
         }
+
+        [Fact]
+        public async Task A_tip_line_is_added_then_priced_through_the_API_with_each_field_validated_once()
+        {
+            var doc = NewDoc(out var behavior);
+
+            await doc.API.AgregarExtras.AgregarItem(doc, 0, 7m);
+            var tip = await doc.API.AgregarExtras.AgregarItem(doc, 5, 99m);
+            var first = await doc.API.AgregarExtras.AgregarItem(doc, 0, 3m);
+            doc.API.Versionamiento.SetCantidad(doc, 2, 1, new VersionProcess());
+            doc.API.Versionamiento.SetValorUnitario(doc, 2, 5000m, new VersionProcess());
+
+            Assert.Same(first, doc.Detail[0]);
+            Assert.Same(tip, doc.Detail[2]);
+            Assert.Equal(99m, tip.NumIdConcepto);
+            Assert.Equal(1m, tip.NumCantidadDigitada);
+            Assert.Equal(5000m, tip.NumValorFacturacionDigitado);
+            Assert.Equal(new string[] { null, null, null, nameof(MovimientoBase.NumCantidadDigitada), nameof(MovimientoBase.NumValorFacturacionDigitado) }, behavior.Det);
+        }
     }
 }
