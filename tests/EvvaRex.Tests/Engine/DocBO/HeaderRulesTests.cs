@@ -80,5 +80,31 @@ namespace EvvaRex.Tests.Engine.DocBO
             EngineFuncs.ValidarObservaciones(doc);
             Assert.False(doc.Header.EstadoValidar.HasError(Errors.DOCUMENTO_ObservacionesMuyLargas));
         }
+
+        [Fact]
+        public async Task A_lines_taxes_are_filed_under_its_movement_and_bear_on_cost_only_where_stock_and_costs_move()
+        {
+            var doc = NewDoc(false, null);
+            doc.Header.NumIdContrato = 900;
+            doc.Header.IntIdModulo = 17;
+            doc.Detail = new AsyncObservableCollection<MovimientoBase> { new MovimientoBase() };
+            var line = new MovimientoBase { NumIdConcepto = 5, NumIdTransaccion = 31, IntIdEmpresa = 2 };
+            var iva = line.NewImpuesto();
+            var rete = line.NewImpuesto();
+            rete.Merlin_ConceptosFacturacion_Impuesto = new Merlin_ConceptosFacturacion { BitEsretencion = true };
+            doc.Detail.Add(line);
+
+            await ImpuestosFuncs.ClasificacionMovimientoImpuestosAsync(line, doc, doc.Header, true, true);
+            Assert.All(new[] { iva, rete }, i =>
+            {
+                Assert.Equal((2, 900m, "FV-1", 17, 2, 5m, 31m), (i.Compania, i.Tercero, i.Documento, i.ModuloOrigen, i.NumLinea, i.Item, i.IdMovimiento));
+                Assert.True(i.Activo && i.Afecta);
+            });
+            Assert.False(iva.Retenido);
+            Assert.True(rete.Retenido);
+
+            await ImpuestosFuncs.ClasificacionMovimientoImpuestosAsync(line, doc, doc.Header, true, false);
+            Assert.False(iva.Afecta);
+        }
     }
 }
