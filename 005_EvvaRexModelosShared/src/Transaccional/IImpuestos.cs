@@ -21,7 +21,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion_Impuesto { get; set; }
 		TiposDeImpuestos TipoImpuesto { get; set; }
 
-		// The columns the adjusted-tax procedures (uspMerlin_Movimientos*_Impuestos_Add) take besides the
+		// The values the adjusted-tax procedures (uspMerlin_Movimientos*_Impuestos_Add) take besides the
 		// rate and values: the row, its company, third party, document, origin, line, kind, item and flags.
 		decimal Id { get; set; }
 		int Compania { get; set; }
