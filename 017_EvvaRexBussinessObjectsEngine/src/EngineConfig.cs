@@ -167,6 +167,21 @@ namespace EvvaRex.BussinessObjects.Engine
         /// read where the processing mode follows the type; null keeps the current mode.
         /// </summary>
         public string TipoDoc { get; set; }
+
+        /// <summary>
+        /// Promotions in force for the document; none until they are loaded.
+        /// </summary>
+        public PromocionesDocumento Promociones { get; set; } = new PromocionesDocumento();
+
+        /// <summary>
+        /// True when the line's item is in a promotion of the document, giving the promotion's
+        /// discount rate; otherwise the rate is 0.
+        /// </summary>
+        public bool ItemIsInPromo(IDetalleMovimiento det, out decimal tasaPromo)
+        {
+            tasaPromo = 0;
+            return det != null && Promociones?.TasasPorItem != null && Promociones.TasasPorItem.TryGetValue(det.NumIdConcepto, out tasaPromo);
+        }
     }
 
     /// <summary>

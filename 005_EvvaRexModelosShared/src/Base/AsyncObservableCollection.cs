@@ -58,5 +58,10 @@ namespace EvvaRex.Modelos.Shared.Base
             else
                 _synchronizationContext.Send(_ => base.OnPropertyChanged(e), null);
         }
+
+        /// <summary>
+        /// The validation states of the items that are validable, joined into one.
+        /// </summary>
+        public EstadoProceso EstadoValidar => new EstadoProceso().Join(System.Linq.Enumerable.OfType<IValidable>(this));
     }
 }

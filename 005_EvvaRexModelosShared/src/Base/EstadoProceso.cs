@@ -747,5 +747,55 @@ namespace EvvaRex.Modelos.Shared.Base
                 this.ListaInconsistencias.AddRange(validable.EstadoValidar.ListaInconsistencias);
             }
         }
+
+        /// <summary>
+        /// The mode the process is in (validating, correcting); several may be set at once.
+        /// </summary>
+        public ModoEstadoProceso Modo { get; set; }
+
+        public const ModoEstadoProceso Validacion = ModoEstadoProceso.Validacion;
+        public const ModoEstadoProceso Correccion = ModoEstadoProceso.Correccion;
+        public const ModoEstadoProceso float_EnProcesoDeValidacion = ModoEstadoProceso.float_EnProcesoDeValidacion;
+
+        /// <summary>
+        /// True when the state is in that mode: estado == EstadoProceso.Correccion.
+        /// </summary>
+        public static bool operator ==(EstadoProceso estado, ModoEstadoProceso modo) => estado is not null && estado.Modo.HasFlag(modo);
+
+        public static bool operator !=(EstadoProceso estado, ModoEstadoProceso modo) => !(estado == modo);
+
+        /// <summary>
+        /// Puts the state in the given mode and gives its inconsistencies: every entry, or with
+        /// validar only those counted as errors (ListErrors).
+        /// </summary>
+        public System.Threading.Tasks.Task<List<InfoEstado>> GetOValidateInconsistencies(ModoEstadoProceso modo, bool validar)
+        {
+            Modo = modo;
+            return System.Threading.Tasks.Task.FromResult(validar ? ListErrors() : ListaInconsistencias.ToList());
+        }
+
+        private int _InicioScope;
+
+        /// <summary>
+        /// Starts a collection scope: the entries added from here on are those of ListaScope.
+        /// </summary>
+        public void StartCollectionScope() => _InicioScope = ListaInconsistencias.Count;
+
+        /// <summary>
+        /// The entries added since the last StartCollectionScope.
+        /// </summary>
+        public List<InfoEstado> ListaScope => ListaInconsistencias.Skip(_InicioScope).ToList();
+    }
+
+    /// <summary>
+    /// Modes of a process state (EstadoProceso.Modo).
+    /// </summary>
+    [Flags]
+    public enum ModoEstadoProceso
+    {
+        Ninguno = 0,
+        Validacion = 1,
+        Correccion = 2,
+        float_EnProcesoDeValidacion = 4,
     }
 }

@@ -1739,5 +1739,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         PropietarioSector_1000110 = 1000110,
         EmpleadoLab_1000111 = 1000111,
         AdminitrativoNomina_1000112 = 1000112,
+        CondicionesOTarifasPersona_1000113 = 1000113,
     }
 }

@@ -1489,5 +1489,14 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// <summary>Version under which the line was printed (read with the order lines, not stored).</summary>
         [Ignore]
         public int VersionImpresion { get; set; }
+
+        /// <summary>
+        /// Rental dates of the line: the estimated delivery to the customer and the estimated pickup
+        /// back (Merlin_Movimientos_Info_Alquiler); null when the line has none.
+        /// </summary>
+        [Ignore]
+        public DateTime? FechaEntregaAlquiler => Merlin_Movimientos_Info_Alquiler?.FechaSalidaEstimada is DateTime f && f != default ? f : (DateTime?)null;
+        [Ignore]
+        public DateTime? FechaRecogidaAlquiler => Merlin_Movimientos_Info_Alquiler?.FechaReingresoEstimada is DateTime f && f != default ? f : (DateTime?)null;
 }
 }

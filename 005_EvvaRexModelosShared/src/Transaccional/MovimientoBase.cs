@@ -89,5 +89,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// The item's unit value in the foreign currency of the transaction.
         /// </summary>
         public decimal NumValorUnitarioItemME { get; set; }
+
+        /// <summary>
+        /// The order line (rental dates) of this line, when the document carries one.
+        /// </summary>
+        public Merlin_Movimientos_Pedidos DetailPedidos { get; set; }
     }
 }

@@ -304,7 +304,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // document.
                 if ( doc.EstadoValidar.CantidadInconsistencias == 0 )
                 {
-                    await doc.Header.Join(doc.EstadoValidar).GetOValidateInconsistencies( EstadoProceso.float_EnProcesoDeValidacion | EstadoProceso.Validacion, true );
+                    await doc.Header.EstadoValidar.JoinSimple(doc.EstadoValidar).GetOValidateInconsistencies( EstadoProceso.float_EnProcesoDeValidacion | EstadoProceso.Validacion, true );
                     doc.Header.EstadoValidar.Join(doc.Detail);
                     doc.DetailX.Join(doc.Detail.EstadoValidar);
 
@@ -327,7 +327,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     doc.EstadoValidar.PrimaryModuleId = (int)informeCompra.InfoMenu == 0 ? 3651 : (int)informeCompra.InfoMenu;
 
                     // The whole invoice report is stored as JSON on the header.
-                    doc.Header.myHeader.Importacion = informeCompra.ToJson();
+                    (doc.Header.MovimientoAuxiliar ??= new MovimientoAuxiliar()).Importacion = informeCompra.ToJson();
                     return true;
                 }
             }
@@ -621,6 +621,22 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if( FechaHasta.HasValue )
                     doc.HeaderAuxPedidos.FechaHastaAlquiler = FechaHasta;
             }
+        }
+
+        /// <summary>
+        /// Brings each line's price to one unit, as the DIAN invoice states it: the price
+        /// (cbc:PriceAmount) is that of the base quantity (cbc:BaseQuantity, CantidadBasePrecio), so a
+        /// price of 1200 for a base quantity of 12 becomes 100. A base quantity of zero or one leaves
+        /// the price as it is.
+        /// </summary>
+        private static Task AjustarItemsSegunDAN(InformeRecepcionFactECompra informeCompra, DapperContext context)
+        {
+            foreach (InformeRecepcionFacECompraDetalle item in informeCompra.Detalle.Where(d => d.CantidadBasePrecio > 0 && d.CantidadBasePrecio != 1))
+            {
+                item.PrecioUnitario = item.PrecioUnitario / item.CantidadBasePrecio;
+                item.CantidadBasePrecio = 1;
+            }
+            return Task.CompletedTask;
         }
     }
 }

@@ -274,7 +274,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 var esEnRangoItemDia = det.NumValorFacturacion.Between(tagDiaSinIva.RangoValorInicial, tagDiaSinIva.RangoValorFinal, valorUVT);
 
                 // A price outside the range is only a warning. The row is still accepted.
-                det.EstadoValidar.HandleError(!esEnRangoItemDia, Errors.ITEMS_PrecioFueraDeRangoDiaSinIVA, tipoInconsistencia: TipoInconsistencia.Advertencia);
+                det.EstadoValidar.HandleError(!esEnRangoItemDia, Errors.ITEMS_PrecioFueraDeRangoDiaSinIVA, tipo: TipoInconsistencia.Advertencia);
 
                 det.InfoPromo += esEnRangoItemDia ? "" : "NO dia sin IVA - Excede precio\n";
             }

@@ -447,6 +447,15 @@ drop table #tmpTesoreria
 			}
 		}
 
+		/// <summary>
+		/// The document type of the candidate of that cartera module (Cartera for a receipt,
+		/// Cartera_Compras for a payment), as AsignarTipoDocumentoPorValor takes it; the document
+		/// keeps its type when no candidate has the module.
+		/// </summary>
+		private static int TipoDocumentoCartera(TesoreriaObject tesoreria, Modules modulo)
+			=> tesoreria.DocumentosCandidatos?.FirstOrDefault(x => x.Modulo == modulo)?.TipoDocumento
+			   ?? ((EngineDocument)tesoreria.Documento).Header.IntIdDocumento;
+
 		private static void AsignarTipoDocumentoOperacion(TesoreriaObject tesoreria)
 		{
 			// A document type chosen by the user is never overwritten. With a net value of zero,
@@ -455,15 +464,15 @@ drop table #tmpTesoreria
 
 			if (tesoreria.ModoTransaccion == ModosTesoreriaEnum.TransaccionesDeTesoreria)
 			{
-				if (tesoreria.ValorNetoAplicado > 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
-				else if (tesoreria.ValorNetoAplicado < 0) ((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
+				if (tesoreria.ValorNetoAplicado > 0) ((EngineDocument)tesoreria.Documento).Header.IntIdDocumento = TipoDocumentoCartera(tesoreria, Modules.Cartera);
+				else if (tesoreria.ValorNetoAplicado < 0) ((EngineDocument)tesoreria.Documento).Header.IntIdDocumento = TipoDocumentoCartera(tesoreria, Modules.Cartera_Compras);
 			}
 			else
 			{
 				if (tesoreria.EsDocIngreso)
-					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.IngresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.IntIdDocumento = TipoDocumentoCartera(tesoreria, Modules.Cartera);
 				else if (tesoreria.EsDocEgreso)
-					((EngineDocument)tesoreria.Documento).Header.StrIdDocumento = ((EngineDocument)tesoreria.Documento).Header.TipoDocumento.EgresoCartera;
+					((EngineDocument)tesoreria.Documento).Header.IntIdDocumento = TipoDocumentoCartera(tesoreria, Modules.Cartera_Compras);
 			}
 		}
 
