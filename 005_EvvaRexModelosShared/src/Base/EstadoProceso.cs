@@ -784,6 +784,7 @@ namespace EvvaRex.Modelos.Shared.Base
         /// <summary>
         /// The entries added since the last StartCollectionScope.
         /// </summary>
+        [JsonIgnore]
         public List<InfoEstado> ListaScope => ListaInconsistencias.Skip(_InicioScope).ToList();
     }
 

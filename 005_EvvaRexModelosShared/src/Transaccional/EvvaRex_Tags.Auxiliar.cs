@@ -1,4 +1,5 @@
 using EvvaRex.Modelos.Shared.Extensions;
+using Newtonsoft.Json;
 using SQLite;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
@@ -8,14 +9,14 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// <summary>
         /// The tag's auxiliary data: a JSON object kept in its ValorAdjunto.
         /// </summary>
-        [Ignore]
+        [Ignore, JsonIgnore]
         public TagAuxiliar AuxTag => new TagAuxiliar(ValorAdjunto);
 
         /// <summary>
         /// The promotion settings that the tag's auxiliary data gives for the entity it was read
         /// for; empty settings when it has none.
         /// </summary>
-        [Ignore]
+        [Ignore, JsonIgnore]
         public TagPromocionAuxiliar EntidadActual => AuxTag.ExisteAuxiliar ? AuxTag.GetAuxiliar<TagPromocionAuxiliar>() ?? new TagPromocionAuxiliar() : new TagPromocionAuxiliar();
     }
 
