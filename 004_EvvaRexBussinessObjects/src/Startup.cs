@@ -11,15 +11,23 @@ namespace EvvaRex.BussinessObjects
 
         /// <summary>
         /// The configuration of the user the default context logs in as: read on first use and read
-        /// again when that user changes.
+        /// again when that user changes. When the roles cannot be read (no connection), the user is
+        /// in none, so what a role grants stays off.
         /// </summary>
         public static UsrConfig UsrConfig
         {
             get
             {
-                using var dpCx = Cx.Default();
-                if (_UsrConfig == null || _UsrConfig.Usuario != dpCx.UserName)
-                    _UsrConfig = UsrConfig.Load(dpCx);
+                try
+                {
+                    using var dpCx = Cx.Default();
+                    if (_UsrConfig == null || _UsrConfig.Usuario != dpCx.UserName)
+                        _UsrConfig = UsrConfig.Load(dpCx);
+                }
+                catch (Exception)
+                {
+                    _UsrConfig = new UsrConfig();
+                }
                 return _UsrConfig;
             }
         }
