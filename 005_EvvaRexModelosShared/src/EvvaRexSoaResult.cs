@@ -63,5 +63,7 @@ namespace EvvaRex.Modelos.Shared
         {
             return EstadoValidar.HasOnlyThisErrors(errors);
         }
+
+        public bool NoTieneInconsistencias => !(EstadoValidar ?? new EstadoProceso()).TieneInconsistencias;
     }
 }

@@ -210,6 +210,9 @@ namespace EvvaRex.Modelos.Shared.Base
             }
         }
 
+        [NotMapped]
+        public bool NoTieneInconsistencias => !EstadoValidar.TieneInconsistencias;
+
         /// <summary>
         /// Lista de campos a actualizar cuando se modifican en el objeto.
         /// </summary>

@@ -72,5 +72,10 @@ namespace EvvaRex.Modelos.Shared.Base
         /// A List is required even to check a single error.
         /// </summary>
         bool HasOnlyThisErrors(List<Error> errors);
+
+        /// <summary>
+        /// True when EstadoValidar holds no inconsistencies (warnings and info do not count).
+        /// </summary>
+        bool NoTieneInconsistencias { get; }
     }
 }

@@ -160,5 +160,7 @@ namespace EvvaRex.Modelos.Shared.Base
         {
             return EstadoValidar.HasAnyOfThisErrors(err1, err2, err3, err4, err5, err6, err7);
         }
+
+        public bool NoTieneInconsistencias => !EstadoValidar.TieneInconsistencias;
     }
 }

@@ -242,5 +242,22 @@ namespace EvvaRex.Modelos.Shared.Tesoreria
         /// </summary>
         public bool EsDocIngreso => ModoTransaccion == ModosTesoreriaEnum.IngresosPuntoPago || ModoTransaccion == ModosTesoreriaEnum.CobrosPuntoPago;
         public bool EsDocEgreso => ModoTransaccion == ModosTesoreriaEnum.PagosPuntoPago || ModoTransaccion == ModosTesoreriaEnum.EgresosPuntoPago;
+
+        /// <summary>
+        /// The last collection made on this object: its receipt and the receipt's validation.
+        /// </summary>
+        public RecaudoTesoreria RecaudoTesoreria { get => _RecaudoTesoreria; set => SetProperty(ref _RecaudoTesoreria, value); }
+        private RecaudoTesoreria _RecaudoTesoreria;
+    }
+
+    /// <summary>
+    /// A collection made on a treasury object: the id of its receipt and the receipt (header)
+    /// that carries its validation.
+    /// </summary>
+    public class RecaudoTesoreria
+    {
+        public string IdDocumento { get; set; }
+
+        public IValidable Informacion { get; set; }
     }
 }

@@ -19,7 +19,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// through from Merlin_Modulos, Merlin_Contratos, Merlin_ConceptosTransaccionales or
     /// Merlin_MonedaTransaccion whenever that record is attached.
     /// </summary>
-    public class Merlin_MovimientoDocumentosFacturacion_Enc : BaseModel, IEvvaRex_vw_Documento_AddItemArgs, IEvvaRex_vw_Documento_ConfirmarArgs, IDiagnosable, IEtiquetable, ISearchable
+    public class Merlin_MovimientoDocumentosFacturacion_Enc : BaseModel, IEvvaRex_vw_Documento_AddItemArgs, IEvvaRex_vw_Documento_ConfirmarArgs, IDiagnosable, IEtiquetable, ISearchable, IDataWriter
     {
         // ISearchable: the key and text of the search (KeyField and SearchField of 041's BusqDocumento).
         public object Key { get => StrIdDocumento; set { } }
@@ -2541,5 +2541,16 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                 CompraACredito = Merlin_ConceptosTransaccionales.BitTransaccionCredito;
             return System.Threading.Tasks.Task.CompletedTask;
         }
+
+        /// <summary>
+        /// The stored row of the record through the data context the header is bound to
+        /// (Context), as the print data reads it after a confirmation.
+        /// </summary>
+        public System.Threading.Tasks.Task<T> GetDataAsync<T>(T registro) where T : class => DataWriter.GetDataAsync(registro);
+
+        System.Threading.Tasks.Task<bool> IDataWriter.UpdateAsync<T>(T registro) => DataWriter.UpdateAsync(registro);
+
+        IDataWriter DataWriter => Context as IDataWriter
+            ?? throw new InvalidOperationException("The header is bound to no data context (Context).");
     }
 }

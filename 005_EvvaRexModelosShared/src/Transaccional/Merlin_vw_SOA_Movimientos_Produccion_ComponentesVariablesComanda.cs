@@ -64,5 +64,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return _IntIdCEN; }
             set { SetProperty(ref _IntIdCEN, value, "IntIdCEN"); }
         }
+
+        /// <summary>
+        /// The component leaves the kitchen order by an update that takes its quantity to zero,
+        /// not by a delete (its row stays for the order's history).
+        /// </summary>
+        public void MarcarSoloUpdate() => NumCantidad = decimal.Zero;
     }
 }

@@ -153,7 +153,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 //Se quita la placa primero por la cascada de la relacion
                 if (itemPlaca != null)
-                    estado.JoinSimple(await doc.DeleteDetalleById(itemPlaca.NumIdtransaccion));
+                    estado.JoinSimple(await doc.DeleteDetalleById(itemPlaca.NumIdTransaccion));
 
                 //Se quita el registro de la comanda al final
                 comandaDelDetalle.MarcarSoloUpdate();

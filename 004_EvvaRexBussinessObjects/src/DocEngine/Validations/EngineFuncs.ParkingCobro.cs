@@ -42,6 +42,23 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             }
 
             /// <summary>
+            /// The station's site must have the type of the invoice the collection issues: the
+            /// electronic POS type when the company's POS mode makes it compulsory, else the POS
+            /// type (the choice ConfigureCollectPaymentInvoiceRoleAsync makes), checked before the
+            /// transaction opens.
+            /// </summary>
+            private static async Task<bool> ValidateCollectPaymentIconoAsync(ParkingCollectPaymentResult result, Merlin_ParametrosEmpresa_Estaciones estacionParms, DapperContext dpCx)
+            {
+                bool electronico = (ModoPosElectronico)await Cache.GetParmAsync<int>("PosModoElectronico", dpCx) == ModoPosElectronico.Obligatorio;
+                int? idTipoDoc = await DocumentTypeSelectorAsync(electronico ? Modules.VentasFacturacionPOSElectronico : Modules.VentasPos, estacionParms?.IdSede, dpCx);
+                if (electronico)
+                    result.HandleError(!idTipoDoc.HasValue, Errors.FACTURACION_TipoDocFacturacionPOSElectronicoSinAsignar, null, TipoInconsistencia.Errores, null, false, "");
+                else
+                    result.HandleError(!idTipoDoc.HasValue, Errors.DOCUMENTO_ModuloSinDocumentoAsignado, new object[] { Modules.VentasPos }, TipoInconsistencia.Errores, null, false, "");
+                return result.IsValid;
+            }
+
+            /// <summary>
             /// The logged-in user's contract is the seller of the invoice.
             /// </summary>
             private static Task<bool> ValidateCollectPaymentVendedorAsync(ParkingCollectPaymentResult result, Merlin_Contratos vendedor)
