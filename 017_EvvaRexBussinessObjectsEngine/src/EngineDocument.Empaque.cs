@@ -60,8 +60,8 @@ namespace EvvaRex.BussinessObjects.Engine
         public void SetModifiedData() => ModifiedData = true;
 
         /// <summary>
-        /// Validates the whole header as the validate command does (ValidateCmd), so the findings
-        /// stand on the header for the screen.
+        /// Runs every header validation as the validate command does (ValidateCmd); the findings
+        /// stand on the header (EstadoValidar) for the screen.
         /// </summary>
         public async Task EjecutarValidacionConInformacionPorPantallaAsync()
         {
@@ -69,7 +69,7 @@ namespace EvvaRex.BussinessObjects.Engine
             try
             {
                 if (Config?.Behavior != null)
-                    Header.EstadoValidar.JoinSimple(await Config.Behavior.ValidateEnc(Header, this));
+                    await Config.Behavior.ValidateEnc(Header, this);
             }
             finally
             {

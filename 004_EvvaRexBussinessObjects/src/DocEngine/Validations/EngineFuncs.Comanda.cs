@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.ABH;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
@@ -15,28 +16,28 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     public static partial class EngineFuncs
     {
         /// <summary>
-        /// Each line of the order reserves what it consumes from inventory (CargarFichaTecnica:
-        /// the materials of its recipe, or the item itself).
+        /// The inventory each line of the order consumes is written: its production movements
+        /// (GuardarProduccionDetalleAsync), under the line's production id.
         /// </summary>
         static async Task GenerarConsumoInventario(EngineDocument doc)
         {
-            foreach (var det in doc.Detail.ToList())
-                await CargarFichaTecnica(doc, det);
+            using (var dpCx = Cx.Clone(doc.Context))
+                foreach (var det in doc.Detail.ToList())
+                    await GuardarProduccionDetalleAsync(doc, det, dpCx);
         }
 
         /// <summary>
-        /// The table of the order (Header.IntIdMesa) is open with the order and its customer; an
-        /// order without a table changes none.
+        /// The order is registered on its table (Header.IntIdMesa) through UbicacionFuncs.AddDocument,
+        /// which opens a free table first; what that finds stands on the header. An order without a
+        /// table changes none.
         /// </summary>
         static async Task ConfirmarMesaDesdeDoc(EngineDocument doc)
         {
             if (!doc.Header.IntIdMesa.HasValue)
                 return;
-            using (var dpCx = Cx.Clone(doc.Context))
-                await dpCx.ExecuteAsync(@"update Merlin_BR_Mesas
-    set StrIdDocumentoPedido = @StrIdDocumento, NumIdTercero = @NumIdContrato, BitAbierta = 1, DatFechaUltimoCambio = getdate()
-    where IntIdMesa = @IntIdMesa",
-                    new { doc.Header.StrIdDocumento, doc.Header.NumIdContrato, IntIdMesa = doc.Header.IntIdMesa.Value });
+            var ubicacion = await UbicacionFuncs.GetUbicacionBasicInfoAsync(doc.Header.IntIdMesa.Value, doc.Context);
+            await UbicacionFuncs.AddDocument(ubicacion, doc.Header.StrIdDocumento, doc.Context);
+            doc.Header.EstadoValidar.JoinSimple(ubicacion.EstadoValidar);
         }
 
         /// <summary>

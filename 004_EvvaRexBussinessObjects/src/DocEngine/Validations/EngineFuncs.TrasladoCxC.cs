@@ -30,10 +30,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         /// <summary>
         /// The document is confirmed with the numbering of the transfer module at the station's
-        /// site when one is assigned; otherwise it keeps the type it carries.
+        /// site when one is assigned; otherwise, and for an electronic document (numbered by its
+        /// electronic type), it keeps the type it carries.
         /// </summary>
         private static async Task AsignarNumeracionPropiaACajaMenorPropinas(EngineDocument doc, DapperContext dpCx)
         {
+            if (await doc.EsDocElectronicoAsync())
+                return;
             var estacionParms = await Cache.GetAsync<Merlin_ParametrosEmpresa_Estaciones>(dpCx.MachineName, dpCx);
             int? idTipoDoc = await DocumentTypeSelectorAsync(Modules.TrasladoPosACxC, estacionParms?.IdSede, dpCx);
             if (idTipoDoc.HasValue)
@@ -79,7 +82,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// <summary>
         /// Collects the payments the document of the treasury object carries on the receivable of
         /// the document consulted: the smaller of the payments and the open balance is applied
-        /// (AplicarValorCruceDeCuentas) and added to what the consulted document has paid. With
+        /// (AplicarValorCruceDeCuentas) and added to what the consulted document has paid, and what
+        /// the payments exceed the balance by is its change. With
         /// produccion the receipt is saved with its cash movement, both or none when
         /// generateBothOrNone (ValidacionesTrasladosCruceDeCuentasPostDocSave), else one after the
         /// other; secuencial keeps the receivables application of the receipt in this call.
@@ -91,9 +95,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var docAbonado = await Cache.GetDocFromCache(tes.IdDocumentoConsultar, dpCx);
             decimal saldo = tes.CuentasXCobrar.Detalle.Sum(s => s.TotalBalance);
 
+            decimal valorCaja = movCaja.Sum(s => s.NumValor);
+
             if (!await AplicarValorCruceDeCuentas(docAbonado, tes, movCaja))
                 return false;
-            docAbonado.Header.NumValorPago += System.Math.Min(movCaja.Sum(s => s.NumValor), saldo);
+            docAbonado.Header.NumValorPago += System.Math.Min(valorCaja, saldo);
+            docAbonado.Header.NumValorCambio = System.Math.Max(decimal.Zero, valorCaja - saldo);
 
             if (produccion)
             {
@@ -115,13 +122,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
-        /// After a partial payment the rest of the document's value is pending, and a partial
-        /// payment gives no change.
+        /// After the partial payment, what stays pending of the initial debt (the whole value
+        /// ConfirmarDocumentoYPrepararDatos left pending) is that debt less what was paid.
         /// </summary>
         private static Task ConfirmandoPresupuestoAbonoDeudaInicial(Merlin_MovimientoDocumentosFacturacion_Enc header)
         {
             header.NumValorPendiente = System.Math.Max(decimal.Zero, header.NumValorPendiente - header.NumValorPago);
-            header.NumValorCambio = decimal.Zero;
             return Task.CompletedTask;
         }
 
