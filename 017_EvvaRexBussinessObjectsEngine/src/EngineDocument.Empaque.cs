@@ -25,14 +25,9 @@ namespace EvvaRex.BussinessObjects.Engine
         }
 
         /// <summary>
-        /// True once the document's data changed since it was loaded or saved (SetModifiedData).
-        /// </summary>
-        public bool ModifiedData { get; private set; }
-
-        /// <summary>
         /// Reads the row of the table whose key field holds the key, bound to the document's
         /// context, and adds it to the collection of that table as its current item; a key that
-        /// finds no row adds nothing.
+        /// finds no row is refused (KeyNotFoundException).
         /// </summary>
         public async Task AddNewItemToCollectionAsync(string key, string table, string keyField)
         {
@@ -42,7 +37,7 @@ namespace EvvaRex.BussinessObjects.Engine
             {
                 var item = (await dpCx.QueryAsync<Merlin_MovimientoDocumentos_Pedidos_Enc>($"select * from {table} where {keyField} = @key", new { key })).FirstOrDefault();
                 if (item == null)
-                    return;
+                    throw new System.Collections.Generic.KeyNotFoundException($"{table}: no row has {keyField} = {key}.");
                 item.Context = Context;
                 DetailPedidosEmpaque.Add(item);
                 DetailPedidosEmpaque.CurrentItem = item;
@@ -55,9 +50,9 @@ namespace EvvaRex.BussinessObjects.Engine
         public void RefreshMiniDetail() => OnPropertyChanged(nameof(DetailPedidosEmpaque));
 
         /// <summary>
-        /// Marks the document's data as changed.
+        /// Marks the document's data as changed (Modificado).
         /// </summary>
-        public void SetModifiedData() => ModifiedData = true;
+        public void SetModifiedData() => Modificado = true;
 
         /// <summary>
         /// Runs every header validation as the validate command does (ValidateCmd); the findings

@@ -83,10 +83,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// Collects the payments the document of the treasury object carries on the receivable of
         /// the document consulted: the smaller of the payments and the open balance is applied
         /// (AplicarValorCruceDeCuentas) and added to what the consulted document has paid, and what
-        /// the payments exceed the balance by is its change. With
-        /// produccion the receipt is saved with its cash movement, both or none when
-        /// generateBothOrNone (ValidacionesTrasladosCruceDeCuentasPostDocSave), else one after the
-        /// other; secuencial keeps the receivables application of the receipt in this call.
+        /// the payments exceed the balance by is its change. With produccion the receipt is saved
+        /// with its cash movement: both or none when generateBothOrNone
+        /// (ValidacionesTrasladosCruceDeCuentasPostDocSave, which applies the receipt in
+        /// receivables after its commit), else one after the other, the receipt then applied in
+        /// receivables within this call when secuencial and in the background otherwise.
         /// </summary>
         private static async Task<bool> RecaudarAbonoParcialAsync(TesoreriaObject tes, DapperContext dpCx, bool secuencial, bool produccion, bool generateBothOrNone)
         {
@@ -94,7 +95,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var movCaja = (ObservableCollection<Merlin_MediosPago>)docObject.Variables[EngineAtomGlobVars.MovimientosCaja_Actuales];
             var docAbonado = await Cache.GetDocFromCache(tes.IdDocumentoConsultar, dpCx);
             decimal saldo = tes.CuentasXCobrar.Detalle.Sum(s => s.TotalBalance);
-
             decimal valorCaja = movCaja.Sum(s => s.NumValor);
 
             if (!await AplicarValorCruceDeCuentas(docAbonado, tes, movCaja))
