@@ -65,6 +65,8 @@ namespace EvvaRex.Tools.Dapper
 
         public Query<T> SelectObject<T>() => this.Select<T>();
 
+        public Query<T> GetCommand<T>() => this.Select<T>();
+
         /// <summary>
         /// The rows of T that meet the filter.
         /// </summary>

@@ -119,6 +119,50 @@ namespace EvvaRex.Tools.Dapper
         public async Task<T> SingleAsync(Expression<Func<T, object>> expression) => System.Linq.Enumerable.SingleOrDefault(await Where(expression).Take(2).ToListAsync());
 
         public async Task<bool> AnyAsync(int? commandTimeOut = default, CommandType? commandType = default) => (await Take(1).ToListAsync(commandTimeOut, commandType)).Count > 0;
+
+        private readonly HashSet<string> _Included = new HashSet<string>();
+
+        /// <summary>
+        /// Fills the navigation property of every row read with its related row(s) (see
+        /// EntityExtensions.LoadNavigation); a navigation is loaded once however often it is named.
+        /// </summary>
+        public Query<T> Include(Expression<Func<T, object>> navigation)
+        {
+            var property = EntityExtensions.NavigationOf(navigation);
+            if (_Included.Add(property.Name))
+                OnResult(row => EntityExtensions.LoadNavigation(row, property, null, Context));
+            return this;
+        }
+
+        public Query<T> IncludeRelated(Expression<Func<T, object>> navigation) => Include(navigation);
+
+        /// <summary>
+        /// The rows read, as an observable collection.
+        /// </summary>
+        public ObservableCollection<T> Observable() => ToObservable();
+
+        /// <summary>
+        /// Reads every column (the select as it stands).
+        /// </summary>
+        public Query<T> Select() => this;
+
+        /// <summary>
+        /// Keeps the rows that have a row of TJoin: the condition names the column of T that holds
+        /// the key of TJoin (j.Id), as in j => j.Where(x => x.Column == j.Id); the columns read
+        /// stay those of T. TContext is the context whose map gives the key of TJoin.
+        /// </summary>
+        public Query<T> Join<TJoin, TContext>(Func<JoinOn<T, TJoin>, JoinOn<T, TJoin>> on) where TContext : DapperContext
+        {
+            var join = on(new JoinOn<T, TJoin>());
+            var body = join.Condition.Body is UnaryExpression u ? u.Operand : join.Condition.Body;
+            var equal = (BinaryExpression)body;
+            var column = ((MemberExpression)(equal.Left is MemberExpression l && l.Expression is ParameterExpression ? equal.Left : equal.Right)).Member.Name;
+            var table = typeof(T).Name;
+            var joined = typeof(TJoin).Name;
+            SelectPart = Regex.Replace(SelectPart, @"^(\s*select\s+(top\s+\d+\s+)?)\*", m => m.Groups[1].Value + table + ".*", RegexOptions.IgnoreCase)
+                + $" inner join {joined} on {table}.{column} = {joined}.{EntityExtensions.KeyOf(Context, typeof(TJoin))} ";
+            return this;
+        }
     }
 
     public static class TypedQueryExtensions
@@ -127,5 +171,19 @@ namespace EvvaRex.Tools.Dapper
         /// Query() of a typed query (a member of Query&lt;T&gt; cannot bear the class's name).
         /// </summary>
         public static List<T> Query<T>(this Query<T> q, int? commandTimeOut = default, CommandType? commandType = default) => QueryExtensions.Query<T>(q, commandTimeOut, commandType);
+    }
+
+    /// <summary>
+    /// The condition of a join: Id stands for the key of the joined row.
+    /// </summary>
+    public class JoinOn<T, TJoin>
+    {
+        public decimal Id => 0;
+        public LambdaExpression Condition { get; private set; }
+        public JoinOn<T, TJoin> Where(Expression<Func<T, object>> condition)
+        {
+            Condition = condition;
+            return this;
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     /// Additional contact for a tercero, carrying audit fields for creation and modification.
     /// Identity appears to be the pair NumIdTercero and IntIdContacto.
     /// </summary>
-    public class Merlin_Terceros_OtrosContactos : BaseModel
+    public partial class Merlin_Terceros_OtrosContactos : BaseModel
     {
         private decimal _NumIdTercero;
         /// <summary>
