@@ -68,6 +68,11 @@ namespace EvvaRex.Tools.Dapper
         public Query<T> GetCommand<T>() => this.Select<T>();
 
         /// <summary>
+        /// The rows of the query that build makes of the select of T.
+        /// </summary>
+        public Task<List<T>> SelectAsync<T>(Func<Query<T>, Query<T>> build) => build(this.Select<T>()).ToListAsync();
+
+        /// <summary>
         /// The rows of T that meet the filter.
         /// </summary>
         public Task<List<T>> Get<T>(Expression<Func<T, object>> filter) => this.Select<T>().Where(filter).ToListAsync();

@@ -147,6 +147,11 @@ namespace EvvaRex.Tools.Dapper
         public Query<T> Select() => this;
 
         /// <summary>
+        /// Reads the rows in the order of the key (identity) of TRow's table, the oldest first.
+        /// </summary>
+        public Query<T> WithIdentity<TRow>() => OrderBy(EntityExtensions.KeyOf(Context, typeof(TRow)));
+
+        /// <summary>
         /// Keeps the rows that have a row of TJoin: the condition names the column of T that holds
         /// the key of TJoin (j.Id), as in j => j.Where(x => x.Column == j.Id); the columns read
         /// stay those of T. TContext is the context whose map gives the key of TJoin.

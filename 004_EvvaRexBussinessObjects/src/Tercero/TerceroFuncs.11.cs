@@ -111,7 +111,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                                           .Include(s => s.EvvaRex_Municipios)
                                           .IncludeRelated(x => x.EvvaRex_Municipios)
                                           .Where(x => x.IdTercero == tercero.NumIdContrato)
-                                          .ToListAsync();
+                                          .ToObservableAsync();
         }
 
         public static async Task SaveDireccion(EvvaRex_Terceros_OtrasDirecciones otraDireccion, Merlin_Contratos ter, DapperContext dpCx, string idDocumentoActual)

@@ -201,7 +201,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 .Include(x => x.Merlin_Geo_Ubicaciones)
                 .Include(x => x.EvvaRex_Predios)
                 .Include(x => x.Merlin_Terceros_Tipos_De_Identificacion_PDV)
-                .Where(x => x.NumIdTercero == idTercero)
+                .Where(x => x.NumIdTerceroParent == idTercero)
                 .OrderByDescending(x => x.BitParent)
                 .ToObservable<Merlin_Contratos>()
             ;
@@ -369,7 +369,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 .Include(x => x.Merlin_Geo_Ubicaciones)
                 .Include(x => x.Merlin_Terceros_Tipos_De_Identificacion_PDV)
                 .Where(x =>
-                    x.NumIdTercero == idTercero &&
+                    x.NumIdTerceroParent == idTercero &&
                     (x.BitParent == true || x.NumIdContrato == numContrato)
                 );
 

@@ -59,6 +59,24 @@ namespace EvvaRex.Modelos.Shared.Nomina
             get => RegistrosControlDeAccceso == null || RegistrosControlDeAccceso.Count() == 0 ? 0 : RegistrosControlDeAccceso.First().Merlin_Contratos.NumIdContrato;
         }
 
+        /// <summary>
+        /// The worker's other records in force for the group: those of the same week before the
+        /// group's first entry, which the weekly limit counts (PrepararGrupoDeRegistros loads them).
+        /// </summary>
+        public System.Collections.Generic.List<Merlin_Nm_TurnosTrabajados> FiltrosVigenteAlRegistro { get; set; } = new System.Collections.Generic.List<Merlin_Nm_TurnosTrabajados>();
+
+        /// <summary>
+        /// The record that closes the worker's ordinary day: the last one not ignored.
+        /// </summary>
+        public Merlin_Nm_TurnosTrabajados JornadaOrdinaria => Last;
+
+        /// <summary>Holidays between the group's first and last entry.</summary>
+        public System.Collections.Generic.List<DateTime> Festivos { get; set; } = new System.Collections.Generic.List<DateTime>();
+
+        /// <summary>Ordinary minutes of a day and of a week for the worker (from the base hours of a month).</summary>
+        public int MinutosMaximosDia { get; set; }
+        public int MinutosMaximosSemana { get; set; }
+
     }
 
 }

@@ -200,5 +200,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             set { SetProperty(ref _Merlin_nm_CiclosDeNomina, value); }
         }
 
+        /// <summary>
+        /// Day of the start and of the end, without the time (columns of the table computed from
+        /// FechaHoraInicial and FechaHoraFinal).
+        /// </summary>
+        [SQLite.Ignore] public DateTime FechaHoraInicialDate => FechaHoraInicial.Date;
+        [SQLite.Ignore] public DateTime FechaHoraFinalDate => FechaHoraFinal.Date;
+
     }
 }

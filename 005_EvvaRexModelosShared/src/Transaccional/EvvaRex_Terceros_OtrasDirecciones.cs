@@ -118,5 +118,13 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         [SQLite.IgnoreAttribute]
         public System.Collections.Generic.List<string> CamposEditados => FieldsToUpdate;
+
+        /// <summary>
+        /// Municipality of the address (a geographic place); no column of the address names it, so
+        /// loading it finds no relation and leaves it empty.
+        /// </summary>
+        private Merlin_Geo_Ubicaciones _EvvaRex_Municipios;
+        [SQLite.IgnoreAttribute]
+        public virtual Merlin_Geo_Ubicaciones EvvaRex_Municipios { get => _EvvaRex_Municipios; set => SetProperty(ref _EvvaRex_Municipios, value); }
     }
 }

@@ -2356,5 +2356,20 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
         private List<Merlin_Contratos> _Contratos;
         [SQLite.Ignore] public List<Merlin_Contratos> Contratos { get => _Contratos; set => SetProperty(ref _Contratos, value); }
         public IEnumerable<Merlin_Contratos> GetContratos(Func<Merlin_Contratos, bool> filtro) => Contratos?.Where(filtro);
+
+        // Identification type shown at the point of sale (the same table as Merlin_Terceros_Tipos_De_Identificacion).
+        private Merlin_Terceros_Tipos_De_Identificacion _Merlin_Terceros_Tipos_De_Identificacion_PDV;
+        [SQLite.Ignore] public virtual Merlin_Terceros_Tipos_De_Identificacion Merlin_Terceros_Tipos_De_Identificacion_PDV { get => _Merlin_Terceros_Tipos_De_Identificacion_PDV; set => SetProperty(ref _Merlin_Terceros_Tipos_De_Identificacion_PDV, value); }
+
+        // Classifications of this third party, when loaded, and the one that governs it.
+        private List<Nomina.ClasificacionesDeTercero> _ClasificacionesDeTercero;
+        [SQLite.Ignore] public List<Nomina.ClasificacionesDeTercero> ClasificacionesDeTercero { get => _ClasificacionesDeTercero; set => SetProperty(ref _ClasificacionesDeTercero, value); }
+        [SQLite.Ignore, JsonIgnore] public Nomina.ClasificacionesDeTercero _clasificacion { get; set; }
+        /// <summary>
+        /// The classification that governs the third party: its active mandatory one first, else its
+        /// first active one; null when none is active or none is loaded.
+        /// </summary>
+        [SQLite.Ignore, JsonIgnore] public Nomina.ClasificacionesDeTercero GetClasificacionFromClasificacionesDeTercero
+            => ClasificacionesDeTercero?.Where(c => c.Activa).OrderByDescending(c => c.Obligatoria).FirstOrDefault();
     }
 } // END NAMESPACE

@@ -463,5 +463,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public string StrHoraSalida { get => _StrHoraSalida; set => SetProperty(ref _StrHoraSalida, value); }
         private decimal? _IdMarcacion;
         public decimal? IdMarcacion { get => _IdMarcacion; set => SetProperty(ref _IdMarcacion, value); }
+
+        /// <summary>
+        /// A rule moved time of this record (missing or extra time made up within the day), so the
+        /// record must be written even when it is not the first of its group.
+        /// </summary>
+        [SQLite.Ignore] public bool Recupera { get; set; }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using EvvaRex.Modelos.Shared.Base;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
@@ -83,5 +85,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         [SQLite.Ignore]
         public string UgrTipo { get; set; }
+
+        /// <summary>
+        /// The security flags of the group's objects that are loaded (none until they are).
+        /// </summary>
+        [SQLite.Ignore]
+        public List<Segu_Flags> AllFlags => segu_Objetos_grupo?.Where(x => x.Flag != null).Select(x => x.Flag).ToList() ?? new List<Segu_Flags>();
     }
 }
