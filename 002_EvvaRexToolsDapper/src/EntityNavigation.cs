@@ -38,7 +38,7 @@ namespace EvvaRex.Tools.Dapper
             var collection = property.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(property.PropertyType);
             var related = collection ? property.PropertyType.GetGenericArguments().FirstOrDefault() : property.PropertyType;
             if (related == null) return null;
-            var relation = definition ?? Relation(model.GetType(), related, collection, context);
+            var relation = definition ?? Declared(model.GetType(), property.Name) ?? Relation(model.GetType(), related, collection, context);
             if (relation == null) return property.GetValue(model);
             var value = PropertyOf(model, relation.ForeignKey).GetValue(model);
             if (value == null) return property.GetValue(model);
@@ -65,6 +65,13 @@ namespace EvvaRex.Tools.Dapper
             if (keys.Count != 1) throw new InvalidOperationException($"{type.Name}: a one-column key is needed to join the table.");
             return keys[0];
         }
+
+        /// <summary>
+        /// The relation of the navigation that the entity's SchemaDef declares, if it declares one.
+        /// </summary>
+        static NavigationProperty Declared(Type owner, string navigation)
+            => (owner.GetProperty("SchemaDef", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as EntitySchema)
+                ?.NavigationProperties.FirstOrDefault(n => n.PropertyName == navigation);
 
         static NavigationProperty Relation(Type owner, Type related, bool collection, DapperContext context)
         {

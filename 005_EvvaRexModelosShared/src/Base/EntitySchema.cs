@@ -4,9 +4,9 @@ using System.Collections.Generic;
 namespace EvvaRex.Modelos.Shared.Base
 {
     /// <summary>
-    /// What an entity declares of its relations: a navigation property per related row, with the
-    /// column of this entity that holds the related row's key (ForeignKey) and that key's column on
-    /// the related entity (PrincipalKey).
+    /// What an entity declares of its relations: a navigation property per related row or rows,
+    /// with the column of this entity whose value the related rows hold (ForeignKey) and the
+    /// column of the related entity that holds it (PrincipalKey).
     /// </summary>
     public class EntitySchema
     {
