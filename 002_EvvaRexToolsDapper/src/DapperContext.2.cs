@@ -65,6 +65,13 @@ namespace EvvaRex.Tools.Dapper
 
         public Query<T> SelectObject<T>() => this.Select<T>();
 
+        public Query<T> GetCommand<T>() => this.Select<T>();
+
+        /// <summary>
+        /// The rows of the query that build makes of the select of T.
+        /// </summary>
+        public Task<List<T>> SelectAsync<T>(Func<Query<T>, Query<T>> build) => build(this.Select<T>()).ToListAsync();
+
         /// <summary>
         /// The rows of T that meet the filter.
         /// </summary>
