@@ -64,7 +64,7 @@ namespace EvvaRex.BussinessObjects.Salud
                     store.Open(OpenFlags.ReadWrite);
                     foreach (var file in Directory.GetFiles(sshDirPath, "*.*", SearchOption.AllDirectories)
                                  .Where(f => f.EndsWith(".crt", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".cer", StringComparison.OrdinalIgnoreCase)))
-                        store.Add(X509CertificateLoader.LoadCertificateFromFile(file));
+                        store.Add(new X509Certificate2(file));
                     return File.Exists(Path.Combine(certDir, _certName));
                 }
                 catch
@@ -149,8 +149,9 @@ namespace EvvaRex.BussinessObjects.Salud
                 var raiz = (YamlMappingNode)yaml.Documents[0].RootNode;
                 var servicios = (YamlMappingNode)raiz.Children[new YamlScalarNode("services")];
                 var result = new List<ServicioDocker>();
-                foreach (var (clave, nodo) in servicios.Children)
+                foreach (var par in servicios.Children)
                 {
+                    var (clave, nodo) = (par.Key, par.Value);
                     var s = (YamlMappingNode)nodo;
                     string Valor(string key) => s.Children.TryGetValue(new YamlScalarNode(key), out var v) ? v.ToString() : null;
                     List<string> Lista(string key) => !s.Children.TryGetValue(new YamlScalarNode(key), out var v) ? new()

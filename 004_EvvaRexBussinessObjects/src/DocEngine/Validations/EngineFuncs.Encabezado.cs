@@ -92,7 +92,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         static async Task GetDyPActivos(EngineDocument doc)
         {
             var activos = new List<DescuentosYPromociones>();
-            foreach (var promo in Enum.GetValues<DescuentosYPromociones>())
+            foreach (DescuentosYPromociones promo in Enum.GetValues(typeof(DescuentosYPromociones)))
                 if (promo != default && await CacheInfo.Cache.GetParmAsync<bool>(promo.ToString(), doc.Context, false))
                     activos.Add(promo);
             DyPActivos = activos;
