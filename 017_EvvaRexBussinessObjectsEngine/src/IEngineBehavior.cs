@@ -109,7 +109,9 @@ namespace EvvaRex.BussinessObjects.Engine
         // Requests made on the server with no screen behind them.
         BackEnd,
         // Name the API entry points give a web service request.
-        Api = WebService
+        Api = WebService,
+        // Name 019's GraphQL resolvers give a web service request.
+        WebApi = WebService
     }
 
 }

@@ -24,12 +24,8 @@ using EvvaRex.WebApi.LocalHost.Resolvers.Abh;
 using EvvaRex.WebApi.LocalHost.Resolvers.EvvaRex;
 using EvvaRex.WebApi.LocalHost.Resolvers.Parking;
 using EvvaRex.WebApi.LocalHost.Resolvers.Parking.InputTypes;
-#if !NOTYET_SALUD
 using EvvaRex.WebApi.LocalHost.Resolvers.Salud;
-#endif
-#if !NOTYET_SECURITYTICKETS
 using EvvaRex.WebApi.LocalHost.Resolvers.Security;
-#endif
 using EvvaRex.WebApi.LocalHost.Resolvers.UserPreferences;
 using EvvaRex.WebApi.LocalHost.Resolvers.UserPreferences.InputTypes;
 using EvvaRex.WebApi.LocalHost.Resolvers.UserPreferences.Types;
@@ -100,7 +96,7 @@ partial class Program
                 ValidateIssuerSigningKey = true,
                 ValidIssuer = "EvvaRex.WebApi.LocalHost",
                 ValidAudience = "EvvaRex.UI.Blazor",
-                IssuerSigningKey = new Microsoft.IdentityModel.Tokens.SymmetricSecurityKey(System.Text.Encoding.UTF8.GetBytes(hostBuilder.Configuration["Jwt:SigningKey"]))
+                IssuerSigningKey = new Microsoft.IdentityModel.Tokens.SymmetricSecurityKey(System.Text.Encoding.UTF8.GetBytes(hostBuilder.Configuration[LoginService.JwtSigningKeySetting]))
             };
         });
 
@@ -186,14 +182,10 @@ partial class Program
             return EvvaRex.Tools.Dapper.Cx.DapperCxFromUserCreds.Invoke(creds, connStr);
         });
 
-#if !NOTYET_LOGINSERVICE
         hostBuilder.Services.AddScoped<LoginService>();
-#endif
 
         // Comanda print queue (in-process local)
-#if !NOTYET_COMANDAPRINTFUNCS
         hostBuilder.Services.AddSingleton<IComandaPrintCoordinator, ComandaPrintCoordinator>();
-#endif
         // A single instance is registered once and exposed both as the queue and as the hosted
         // service, so enqueuers and the background worker share the same queue; registering each
         // separately would create two unconnected instances.
@@ -279,37 +271,17 @@ partial class Program
             .AddType<MerlinTaskInfoInputType>()
             .AddType<ValidationTaskRunResultObjectType>()
             .AddQueryType<EvvaRexQueries>()
-#if !NOTYET_ABH
                 .AddTypeExtension<AbhQueryExtensions>()
-#endif
-#if !NOTYET_USERPREFERENCES
                 .AddTypeExtension<UserPreferencesQueryExtensions>()
-#endif
-#if !NOTYET_PARKING
                 .AddTypeExtension<ParkingQueryExtensions>()
-#endif
-#if !NOTYET_SALUD
                 .AddTypeExtension<SaludFevRipsQueryExtensions>()
-#endif
             .AddMutationType<EvvaRexMutations>()
-#if !NOTYET_ABH
                 .AddTypeExtension<AbhMutationExtensions>()
-#endif
-#if !NOTYET_USERPREFERENCES
                 .AddTypeExtension<UserPreferencesMutationExtensions>()
-#endif
-#if !NOTYET_PARKING
                 .AddTypeExtension<ParkingMutationExtensions>()
-#endif
-#if !NOTYET_SALUD
                 .AddTypeExtension<SaludFevRipsMutationExtensions>()
-#endif
-#if !NOTYET_VALIDATIONTASKS
                 .AddTypeExtension<ValidationTasksMutationExtensions>()
-#endif
-#if !NOTYET_SECURITYTICKETS
                 .AddTypeExtension<SecurityTicketsMutationExtensions>()
-#endif
             .AddSubscriptionType<EvvaRexSubscriptions>()
                 .AddTypeExtension<AbhSubscriptionExtensions>();
     }

@@ -554,5 +554,40 @@ namespace EvvaRex.Pos.Print
             return bytes;
         }
 
+            /// <summary>
+        /// The ESC/POS bytes of a ticket for a handheld terminal's printer (H10): the left margin
+        /// of numMarginLeftDots first, the company logo when bitAddHeader is set, the rows as the
+        /// other form writes them, a centred copy line when bitIncludeStoreCopyMarker is set, a
+        /// feed when the document brings no footer of its own, the cut, and the margin set back.
+        /// </summary>
+        public static byte[] BuildEscPosBytes(List<PrintingRow> rows, InfoEmpresa info, bool bitAddHeader, bool bitDocHasFooter, bool bitIncludeStoreCopyMarker, int numMarginLeftDots)
+        {
+            var epson = new ESCPOS_NET.Emitters.EPSON();
+            var lines = new List<byte[]> { LeftMargin(numMarginLeftDots), BuildEscPosBytes(rows, bitAddHeader ? info : null, withPaperCut: false) };
+            if (bitIncludeStoreCopyMarker)
+            {
+                lines.Add(epson.CenterAlign());
+                lines.Add(epson.PrintLine(PLabels.GENERAL_Copia.ToUpperInvariant()));
+            }
+            if (!bitDocHasFooter) lines.Add(new byte[] { 0x1B, (byte)'d', 3 });
+            lines.Add(epson.PartialCutAfterFeed(5));
+            lines.Add(LeftMargin(0));
+            return ByteSplicer.Combine(lines.ToArray());
+        }
+
+        /// <summary>
+        /// The ESC/POS bytes of the ticket's barcode alone, for the H10 printer: CODE128 with its
+        /// text below at the left margin given, then the cut; no bytes for an empty value.
+        /// </summary>
+        public static byte[] BuildH10BarcodeEscPosBytes(string value, int numMarginLeftDots)
+        {
+            if (string.IsNullOrWhiteSpace(value)) return Array.Empty<byte>();
+            var epson = new ESCPOS_NET.Emitters.EPSON();
+            return ByteSplicer.Combine(LeftMargin(numMarginLeftDots), Code128(value.Trim()), epson.PartialCutAfterFeed(5), LeftMargin(0));
+        }
+
+        /// <summary>GS L nL nH: the left margin in dots.</summary>
+        static byte[] LeftMargin(int dots)
+            => new byte[] { 0x1D, (byte)'L', (byte)(dots & 0xFF), (byte)((dots >> 8) & 0xFF) };
     }
 }

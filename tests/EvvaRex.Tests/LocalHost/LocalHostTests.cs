@@ -1,5 +1,6 @@
 using System;
 using System.IdentityModel.Tokens.Jwt;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -8,6 +9,7 @@ using System.Security.Claims;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
+using EvvaRex.Infrastructure.Tenancy;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.WebApi.LocalHost;
 using HotChocolate;
@@ -30,7 +32,8 @@ namespace EvvaRex.Tests.LocalHost
 
         public async Task InitializeAsync()
         {
-            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { EnvironmentName = "Development" });
+            // the host assembly as the application, so its controllers (api/auth) are found as when it runs
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { EnvironmentName = "Development", ApplicationName = typeof(Program).Assembly.GetName().Name });
             builder.WebHost.UseUrls("http://127.0.0.1:0");
             builder.Configuration["ApiBaseUrl"] = "http://127.0.0.1:5080/";
             builder.Configuration["Jwt:SigningKey"] = SigningKey;
@@ -66,7 +69,16 @@ namespace EvvaRex.Tests.LocalHost
             return _host.Client.SendAsync(request);
         }
 
-        // the claims, issuer, audience and algorithm of LoginService.GenerateJwtToken
+        // a token as the login issues it to a signed-in user: the host's own LoginService
+        private string LoginToken()
+        {
+            using var scope = _host.App.Services.CreateScope();
+            var login = scope.ServiceProvider.GetRequiredService<LoginService>();
+            return (string)typeof(LoginService).GetMethod("GenerateJwtToken", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(login, new object[] { "cajero", "T1", "S1" });
+        }
+
+        // the claims, issuer, audience and algorithm of LoginService.GenerateJwtToken under another key
         private static string Token(string key)
         {
             var credentials = new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(key)), SecurityAlgorithms.HmacSha256);
@@ -74,6 +86,23 @@ namespace EvvaRex.Tests.LocalHost
                 new[] { new Claim(ClaimTypes.Name, "cajero"), new Claim("TenantId", "T1"), new Claim("SessionId", "S1") },
                 expires: DateTime.Now.AddDays(1), signingCredentials: credentials);
             return new JwtSecurityTokenHandler().WriteToken(token);
+        }
+
+        [Fact]
+        public async Task LoginRefusesAnUnactivatedTenantAndAnEmptyUser()
+        {
+            Task<HttpResponseMessage> Login(string user) => _host.Client.PostAsync("api/auth/login",
+                new StringContent(JsonSerializer.Serialize(new { tenantId = "900123456", userName = user, password = "clave" }), Encoding.UTF8, "application/json"));
+
+            // no tenant.json and no activation: no licence pack, so no connection for the tenant, and none is written
+            var notActivated = await Login("cajero");
+            Assert.Equal(HttpStatusCode.Unauthorized, notActivated.StatusCode);
+            Assert.Contains("not activated", await notActivated.Content.ReadAsStringAsync());
+            Assert.False(File.Exists(System.IO.Path.Combine(_host.App.Environment.ContentRootPath, "tenant.json")));
+
+            var emptyUser = await Login(" ");
+            Assert.Equal(HttpStatusCode.BadRequest, emptyUser.StatusCode);
+            Assert.Contains("Invalid request payload.", await emptyUser.Content.ReadAsStringAsync());
         }
 
         [Fact]
@@ -123,7 +152,7 @@ namespace EvvaRex.Tests.LocalHost
         }
 
         [Fact]
-        public async Task TokenSignedWithTheJwtSettingIsAuthenticatedAndAnotherIsNot()
+        public async Task TokenTheLoginIssuesIsAuthenticatedAndAnotherIsNot()
         {
             // another key: the request stays anonymous and is answered
             var anonymous = await PostGraphQl("{ getHealthCheck }", Token("another key of 32 bytes or more, not the host's"));
@@ -131,7 +160,7 @@ namespace EvvaRex.Tests.LocalHost
 
             // the host's key: the user is authenticated, so its tenant is looked up in the licence pack; with no
             // activation there is none and the request is refused
-            var authenticated = await PostGraphQl("{ getHealthCheck }", Token(LocalHostFixture.SigningKey));
+            var authenticated = await PostGraphQl("{ getHealthCheck }", LoginToken());
             Assert.NotEqual(HttpStatusCode.OK, authenticated.StatusCode);
         }
 

@@ -15,7 +15,14 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers
         public override string GetTypeName(Type type, TypeKind kind)
         {
             var name = base.GetTypeName(type, kind);
-            return type.Namespace == "EvvaRex.Modelos.Shared.ApiCustCare" ? "CustCare" + name : name;
+            if (type.Namespace == "EvvaRex.Modelos.Shared.ApiCustCare")
+                return "CustCare" + name;
+            // A model of a namespace under EvvaRex.Modelos.Shared (Transaccional, Abh) whose name a model of
+            // EvvaRex.Modelos.Shared itself holds takes its namespace's last part as prefix; the catalog's
+            // models (EvvaRex_InMemoryCatalogAux) keep the plain names.
+            if (type.Namespace?.StartsWith("EvvaRex.Modelos.Shared.") == true && type.Assembly.GetType("EvvaRex.Modelos.Shared." + type.Name) != null)
+                return type.Namespace.Substring(type.Namespace.LastIndexOf('.') + 1) + name;
+            return name;
         }
 
         // "__" opens only the names of GraphQL's own fields (SystemUser.__Estado is estado in the schema).

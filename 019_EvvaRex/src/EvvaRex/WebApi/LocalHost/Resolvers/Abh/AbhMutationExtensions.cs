@@ -420,7 +420,7 @@ public class AbhMutationExtensions
             doc = await EngineFuncs.LoadDocument(existeDummie.StrIdDocumento, ModoProcesamiento.PermitirDummies, 
                 dpCx);
         else
-            doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx, user.IdTercero, intIdMesa: intIdMesa);
+            doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx, (decimal?)user.IdTercero, intIdMesa: intIdMesa);
 
         // IdDoc and EncAux are set here, before the detail load, so later steps and the response
         // use the loaded or new document's id.

@@ -114,7 +114,7 @@ namespace EvvaRex.WebApi.LocalHost.Resolvers.Parking
             {
                 // Company data is read from cache without forcing a refresh.
                 var empresa = await global::EvvaRex.BussinessObjects.CacheInfo.Cache
-                    .GetAsync<InfoEmpresa>(0, dpCx, bitForceRefresh: false);
+                    .GetAsync<InfoEmpresa>(0, dpCx, forceUpdate: false);
                 // Header is omitted and a store copy marker added; the 450-dot left margin places
                 // the text on the ticket.
                 var textBytes = global::EvvaRex.Pos.Print.EscPos.BuildEscPosBytes(
