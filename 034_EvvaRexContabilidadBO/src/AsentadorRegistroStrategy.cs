@@ -86,7 +86,7 @@ namespace EvvaRex.ContabilidadBO
                 Det.IntIdComprobante = IdCompContable.Value;
                 Det.StrTipoDetalleTotal = Registro.StrTipoDetalleTotal;
                 Det.StrIdDocumentoCruce = Registro.StrIdDocumentoCruce;
-                Det.IntIdempresa = Parent.DocumentoLocal.IntIdEmpresa;
+                Det.IntIdEmpresa = Parent.DocumentoLocal.IntIdEmpresa;
                 Det.NumIdContrato = Registro.NumIdContrato;
                 // The record's NIT wins. Otherwise the contract's user NIT is used, or null when
                 // the document has no contract.
@@ -102,7 +102,7 @@ namespace EvvaRex.ContabilidadBO
                 Det.StrDetalle = Registro.StrDetalle.Length > 250 ? Registro.StrDetalle.Substring(0, 250) : Registro.StrDetalle;
                 Det.IntIdModulo = Parent.DocumentoLocal.IntIdModulo;
                 Det.IntIdCentroDeCostos = Registro.IntIdCentroDeCostos;
-                Det.NumPorCentajeImpuesto = Registro.NumPorcentajeImpuesto;
+                Det.NumPorcentajeImpuesto = Registro.NumPorcentajeImpuesto;
 
                 Det.InconsistenciasContables = Registro.InconsistenciasContables;
 
@@ -211,7 +211,7 @@ namespace EvvaRex.ContabilidadBO
                 Det.IntIdComprobante = IdCompContable.Value;
                 Det.StrTipoDetalleTotal = Registro.StrTipoDetalleTotal;
                 Det.StrIdDocumentoCruce = Registro.StrIdDocumentoCruce;
-                Det.IntIdempresa = Parent.DocumentoLocal.IntIdEmpresa;
+                Det.IntIdEmpresa = Parent.DocumentoLocal.IntIdEmpresa;
                 Det.NumIdContrato = Registro.NumIdContrato;
                 Det.StrNit = Registro.StrNit == null ? Parent.DocumentoLocal.Merlin_Contratos == null ? null : Parent.DocumentoLocal.Merlin_Contratos.StrNitUsuario : Registro.StrNit;
                 Det.StrIdCrDb = Registro.StrIdCrDb;
@@ -223,7 +223,7 @@ namespace EvvaRex.ContabilidadBO
                 Det.StrDetalle = Registro.StrDetalle.Length > 250 ? Registro.StrDetalle.Substring(0, 250) : Registro.StrDetalle;
                 Det.IntIdModulo = Parent.DocumentoLocal.IntIdModulo;
                 Det.IntIdCentroDeCostos = Registro.IntIdCentroDeCostos;
-                Det.NumPorCentajeImpuesto = Registro.NumPorcentajeImpuesto;
+                Det.NumPorcentajeImpuesto = Registro.NumPorcentajeImpuesto;
                 Det.InconsistenciasContables = Registro.InconsistenciasContables;
 
                 // Conversion happens before grouping, so merged lines and the debit/credit totals

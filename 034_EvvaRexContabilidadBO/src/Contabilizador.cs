@@ -348,7 +348,7 @@ namespace EvvaRex.ContabilidadBO
             reg.IntIdComprobante = 0;
             reg.StrTipoDetalleTotal = "T";
             reg.StrIdDocumentoCruce = Doc.StrIdDocumento;
-            reg.IntIdempresa = Doc.IntIdEmpresa;
+            reg.IntIdEmpresa = Doc.IntIdEmpresa;
             reg.NumIdContrato = Doc.NumIdContrato;
             reg.StrNit = Doc.Merlin_Contratos.StrNitUsuario;
             reg.StrIdCrDb = "C";
@@ -358,7 +358,7 @@ namespace EvvaRex.ContabilidadBO
             reg.StrIdDocContable = Doc.StrDocReferenciaCompras;
             reg.StrIdDocContableCruce = Doc.StrDocReferenciaCompras;
             reg.StrDetalle = Proc.ToString();
-            reg.NumPorCentajeImpuesto = 0;
+            reg.NumPorcentajeImpuesto = 0;
             reg.IntIdModulo = Doc.IntIdModulo;
             reg.IntIdCentroDeCostos = 0;
             reg.InconsistenciasContables = Proc;

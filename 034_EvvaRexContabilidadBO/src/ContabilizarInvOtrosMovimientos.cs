@@ -89,15 +89,15 @@ namespace EvvaRex.ContabilidadBO
 
                     switch (EvvaRex.BussinessObjects.Inventario.ValidarInventario.TipoMovimiento(MovInv.IntIdMovimientoInv))
                     {
-                        case Common.Enums.TipoMovimientoInventario.Entrada:
+                        case TipoMovimientoInventario.Entrada:
                             Crdb = "D";
                             break;
-                        case Common.Enums.TipoMovimientoInventario.Salida:
+                        case TipoMovimientoInventario.Salida:
                             Crdb = "C";
                             break;
                         // A movement type that is neither entry nor exit stops the whole loop and
                         // returns, so items after it in the list are not posted.
-                        case Common.Enums.TipoMovimientoInventario.Ninguno:
+                        case TipoMovimientoInventario.Ninguno:
                             return Rta;
                         default:
                             return Rta;
@@ -176,15 +176,15 @@ namespace EvvaRex.ContabilidadBO
                 // lines posted in ContabilizarItems.
                 switch (EvvaRex.BussinessObjects.Inventario.ValidarInventario.TipoMovimiento(item.TipoMovimiento.IntIdMovimientoInv))
                 {
-                    case Common.Enums.TipoMovimientoInventario.Entrada:
+                    case TipoMovimientoInventario.Entrada:
                         crdb = "C";
                         break;
-                    case Common.Enums.TipoMovimientoInventario.Salida:
+                    case TipoMovimientoInventario.Salida:
                         crdb = "D";
                         break;
                     // As with items, an unclassified type ends the summary loop early and leaves
                     // later types without their control entry.
-                    case Common.Enums.TipoMovimientoInventario.Ninguno:
+                    case TipoMovimientoInventario.Ninguno:
                         return Rta;
                     default:
                         return Rta;

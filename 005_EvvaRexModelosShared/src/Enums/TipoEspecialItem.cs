@@ -12,5 +12,9 @@ namespace EvvaRex.Modelos.Shared.Enums
         AjusteEnCambio = 5,
         Items = 6,
         Servicio = 7,
+        // the kinds the posting engine (034's Contabilizador) sorts lines by: 1 is the kind of plain
+        // products and services (012's BusquedaItems)
+        ItemFacturacion = 1,
+        Anticipos = PagoPorAnticipado,
     }
 }
