@@ -150,6 +150,19 @@ namespace EvvaRex.BussinessObjects.DataRepository
 
        }
 
+        // The forms without a context (025's budget screens call them) open and close their own.
+        public static async Task<List<PPSEncabezado>> GetPPSByTerceroAsync(decimal idTercero, Modules module)
+        {
+            using (var context = Tools.Dapper.Cx.CloneOrDefault(null))
+                return await GetPPSByTerceroAsync(idTercero, module, context);
+        }
+
+        public static async Task<List<PPSDetalle>> GetPPSDetalleByDocAsync(string idDoc)
+        {
+            using (var context = Tools.Dapper.Cx.CloneOrDefault(null))
+                return await GetPPSDetalleByDocAsync(idDoc, context);
+        }
+
     }
 
     public class Presupuestado
