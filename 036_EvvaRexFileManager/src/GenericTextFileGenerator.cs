@@ -1,5 +1,6 @@
 using FileHelpers;
 using System.Collections.Generic;
+using EvvaRex.BussinessObjects.FilesBO;
 
 namespace EvvaRex.FileManager
 {
