@@ -57,7 +57,7 @@ namespace EvvaRex.LocalServices;
 			Process currentProcess = Process.GetCurrentProcess();
 			currentProcess.PriorityClass = ProcessPriorityClass.RealTime;
 
-			EvvaRex.WebApi.Service.Infraestructure.Mode = EvvaRex.Modelos.Shared.Enums.InfraestructureMode.Service;
+			EvvaRex.WebApi.Service.Infraestructure.Mode = EvvaRex.WebApi.Service.InfraestructureMode.Service;
 
 			CreateLog();
 			LogEventesHandler.WriteEntry("Servicios EvvaRex - Iniciado " + FechasHelper.ToANSI(DateTime.Now), EventLogEntryType.Information);

@@ -23,7 +23,7 @@ using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.WebApi.Service;
-using EvvaRex.WebApi.Service.Controllers.Services;
+using static EvvaRex.LocalServices.LocalServices;
 
 namespace EvvaRex.LocalServices
 {
@@ -154,7 +154,7 @@ namespace EvvaRex.LocalServices
                 RemoveWorker(workerInfo); //Que no se vaya a repetir, al menos que se espera que se reintente.
                 var svc = new FactE(svcClient);
                 try{
-                    var respuesta = await svc.GetSetTestStatusAsync(UserCredentials.Serialized);
+                    var respuesta = await svc.GetSetTestStatusAsync(UserCredentials.Serialized, null);
                     var result = JsonConvert.DeserializeObject<EvvaRexSoaResult>(respuesta.UnzipBase64String());
                 }
                 catch (Exception){}

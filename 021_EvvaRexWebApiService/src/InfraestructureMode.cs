@@ -7,6 +7,8 @@ namespace EvvaRex.WebApi.Service
     {
         Wcf,
         WindowsService,
-        Local
+        Local,
+        /// <summary>The Windows service of 009 (the value 005's copy of this enum gives).</summary>
+        Service = 2
     }
 }

@@ -26,6 +26,7 @@ using EvvaRex.Modelos.Shared.Printing;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {

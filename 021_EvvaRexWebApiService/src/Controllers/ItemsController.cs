@@ -17,7 +17,6 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Security;
 using Modelo = EvvaRex.Modelos.Shared.Transaccional;
-using Utl = EvvaRex.BussinessObjects.Utils;
 using AutoMapper;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.Web.Http;
