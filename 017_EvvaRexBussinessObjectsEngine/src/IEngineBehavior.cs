@@ -109,7 +109,9 @@ namespace EvvaRex.BussinessObjects.Engine
         // Requests made on the server with no screen behind them.
         BackEnd,
         // Name the API entry points give a web service request.
-        Api = WebService
+        Api = WebService,
+        // Requests that the point of sale sends through the web service (021's DocsController).
+        DesdePos = 3
     }
 
 }

@@ -27,6 +27,7 @@ using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
 using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
+using EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {
@@ -204,7 +205,7 @@ namespace EvvaRex.WebApi.Service.Controllers
 
                 EngineDocument tmpDoc = existeDummie != null
                     ? await EngineFuncs.LoadDocument(existeDummie.StrIdDocumento, ModoProcesamiento.Interactivo, dpCx, null, false)
-                    : await EngineFuncs.CreateDocument(docDef.Config, dpCx, user.IdTercero, intIdMesa);
+                    : await EngineFuncs.CreateDocument(docDef.Config, dpCx, (decimal?)user.IdTercero, intIdMesa);
 
                 docModel.EncAux = tmpDoc.HeaderAuxPedidos;
 

@@ -21,6 +21,9 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
+using EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido;
+using Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables = EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables;
+using EvvaRex_Log_Documentos = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Log_Documentos;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {
@@ -44,7 +47,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 //Si el pedido tiene asociada una ubicación temporal (0), no se debe bloquear la mesa 0.
                 EstadoProceso estadoBloquear = new EstadoProceso(idUbicacion);
                 if (idUbicacion != 0)
-                    await new Merlin_BR_Mesas { IntIdMesa = idUbicacion }.IsLockedBy(cred, estadoBloquear, dpCx);
+                    await LockManagerExtensions.IsLockedBy(new Merlin_BR_Mesas { IntIdMesa = idUbicacion }, cred, estadoBloquear, dpCx);
 
                 if (!estadoBloquear.TieneInconsistencias)
                 {
@@ -193,7 +196,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 try
                 {
                     if (idUbicacion != 0)
-                        await new Merlin_BR_Mesas { IntIdMesa = idUbicacion }.IsLockedBy(cred, estado, dpCx);
+                        await LockManagerExtensions.IsLockedBy(new Merlin_BR_Mesas { IntIdMesa = idUbicacion }, cred, estado, dpCx);
                     if (!estado.TieneInconsistencias)
                     {
                         Merlin_MovimientoDocumentosFacturacion_Enc doc = new Merlin_MovimientoDocumentosFacturacion_Enc { StrIdDocumento = idDocumento };
@@ -298,7 +301,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 EngineTotals totales = new EngineTotals();
                 try
                 {
-                    totales = await EngineFuncs.Totalizar(idDocumento, dpCx);
+                    totales = await EngineFuncs.TotalizarDocumentoAsync(idDocumento, false, dpCx);
                 }
                 catch (Exception ex)
                 {

@@ -10,6 +10,7 @@ using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Tools.Dapper;
+using SystemUser = EvvaRex.Modelos.Shared.ApiCustCare.SystemUser;
 using static EvvaRex.Tools.Dapper.QueryExtensions;
 
 namespace EvvaRex.WebApi.Service.Controllers

@@ -14,6 +14,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
+using InfoPrefactura = EvvaRex.Modelos.Shared.InfoPrefactura;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {
@@ -41,7 +42,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 // The room id is used as the lock key for Merlin_BR_Mesas, so a room shares its
                 // lock with that table record; any lock problem is added to estado and blocks the
                 // check-in.
-                await new Merlin_BR_Mesas { IntIdMesa = oRegistro.IntIdHabitacion }.IsLockedBy(cred, estado, dpCx: dpCx);
+                await LockManagerExtensions.IsLockedBy(new Merlin_BR_Mesas { IntIdMesa = oRegistro.IntIdHabitacion }, cred, estado, dpCx);
                 if (!estado.TieneInconsistencias)
                 {
                     var hlp = new HotelHelper(dpCx, oRegistro.IntIdHabitacion, Infraestructure.GetUserCredentials(creds));
@@ -72,7 +73,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 var estado = new Modelos.Shared.Base.EstadoProceso();
                 try
                 {
-                    await new Merlin_BR_Mesas { IntIdMesa = idUbicacion }.IsLockedBy(cred, estado, dpCx: dpCx);
+                    await LockManagerExtensions.IsLockedBy(new Merlin_BR_Mesas { IntIdMesa = idUbicacion }, cred, estado, dpCx);
                     if (!estado.TieneInconsistencias)
                     {
                         var hotel = new HotelHelper(dpCx, idUbicacion, cred);
@@ -108,14 +109,14 @@ namespace EvvaRex.WebApi.Service.Controllers
                     var movCaja = model.Get<string>(ApiParm.Info2);
   
                     // Credentials come from the service context, which was built from model.Creds.
-                    await new Merlin_BR_Mesas { IntIdMesa = idUbicacion }.IsLockedBy(dpCx.Credentials, estado, dpCx: dpCx);
+                    await LockManagerExtensions.IsLockedBy(new Merlin_BR_Mesas { IntIdMesa = idUbicacion }, dpCx.Credentials, estado, dpCx);
                     if (!estado.TieneInconsistencias)
                     {
                         var movCajaO = new List<Merlin_MediosPago>();
                         // An empty or null payment string means a check-out with no payments
                         // rather than a deserialization failure.
                         if (!string.IsNullOrEmpty(movCaja)) movCajaO = SerializerHelper.DeserializeFromB64<List<Merlin_MediosPago>>(movCaja);
-                        resultObject = await UbicacionFuncs.DoCheckOut(idUbicacion, new ObservableCollection<Merlin_MediosPago>(movCajaO), dpCx: dpCx);
+                        resultObject = await UbicacionFuncs.DoCheckOut(idUbicacion, new ObservableCollection<Merlin_MediosPago>(movCajaO), dpCx);
                     }
                 }
                 catch (Exception ex)

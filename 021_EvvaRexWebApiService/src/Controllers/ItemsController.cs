@@ -27,6 +27,15 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 using static EvvaRex.BussinessObjects.Notifications.LocalNotificationFuncs;
+using CacheInfo = EvvaRex.BussinessObjects.CacheInfo;
+using LocalNotificationFuncs = EvvaRex.BussinessObjects.Notifications.LocalNotificationFuncs;
+using Merlin_vw_BR_ConceptosFacturacion_Lineas = EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas;
+using Merlin_vw_BR_ConceptosFacturacion_Grupos = EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos;
+using EvvaRex_vw_TagsXItem = EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem;
+using EvvaRex_vw_BR_Tags = EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags;
+using Merlin_vw_BR_Condiciones = EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones;
+using EvvaRex_vw_ABH_SOA_FichatecnicaProduccion = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion;
+using Merlin_BR_Tiempos = EvvaRex.Modelos.Shared.Merlin_BR_Tiempos;
 
 namespace EvvaRex.WebApi.Service.Controllers {
     public class ItemsController : System.Web.Http.ApiController {
@@ -70,7 +79,7 @@ namespace EvvaRex.WebApi.Service.Controllers {
             var grupos = await ItemFuncs.GetGruposBR_ByLineaAsync(linea, dpCx);
             string gruposS = JsonConvert.SerializeObject(grupos, Formatting.None, new JsonSerializerSettings() {
                 ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-                ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_vw_BR_ConceptosFacturacion_Grupos>(grupos.FirstOrDefault())
+                ContractResolver = new IgnoreNavPropertiesJSonContract<Modelo.Merlin_vw_BR_ConceptosFacturacion_Grupos>(grupos.FirstOrDefault())
             });
             return gruposS;
         }
@@ -132,7 +141,7 @@ namespace EvvaRex.WebApi.Service.Controllers {
             int cantidadItemsEmpaque = 0;
             if (itemEmpaque.HasValue) {
                 cantidadItemsEmpaque = await dpCx.SelectCount<Merlin_ConceptosFacturacion>()
-                    .Where(x => x.NumIdConcepto == itemEmpaque && x.BitEsMaterialDeEmpaque == true).FirstOrDefaultAsync();
+                    .Where(x => x.NumIdConcepto == itemEmpaque && x.BitEsMaterialDeEmpaque == true).FirstOrDefaultAsync<int>();
                 // A zero count means the configured id does not point to a packing-material item,
                 // so it is cleared and reported below like an unset parameter.
                 if (cantidadItemsEmpaque == 0) {
@@ -172,13 +181,13 @@ namespace EvvaRex.WebApi.Service.Controllers {
                 // Each permission is checked with the catalog result object as the authorization
                 // context; three entries are system parameters rather than security flags.
                 result.Permisos = new() {
-                    PuedeModificarPedidosConfirmados = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.ModificarPedidosConfirmados, dbcnx: dpCx),
-                    PuedeForzarLiberarBloqueo = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.PuedeForzarLiberarBloqueo, dbcnx: dpCx),
-                    PuedeDarDescuentos = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.PuedeGenerarAutorizacionDescuento, dbcnx: dpCx),
-                    PuedeDarObsequios = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.PuedeGenerarAutorizacionObsequio, dbcnx: dpCx),
+                    PuedeModificarPedidosConfirmados = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.ModificarPedidosConfirmados, context: dpCx),
+                    PuedeForzarLiberarBloqueo = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.PuedeForzarLiberarBloqueo, context: dpCx),
+                    PuedeDarDescuentos = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.PuedeGenerarAutorizacionDescuento, context: dpCx),
+                    PuedeDarObsequios = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.PuedeGenerarAutorizacionObsequio, context: dpCx),
                     FacturarAlCheckIn = await CacheInfo.Cache.GetParmAsync<bool>("FacturarAlCheckIn", dpCx),
-                    TrasladarPosCxC = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.TrasladarPOS_CXC, dbcnx: dpCx),
-                    PuedeCambiarListaAlojamiento = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.Abh_CambioListaAlojamiento, dbcnx: dpCx),
+                    TrasladarPosCxC = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.TrasladarPOS_CXC, context: dpCx),
+                    PuedeCambiarListaAlojamiento = await SeguFuncs.AuthorizeAsync(result, SecurityFlags.Abh_CambioListaAlojamiento, context: dpCx),
                     RequerirTerceroAntesDeFacturarPos = await CacheInfo.Cache.GetParmAsync<bool>("RequerirTerceroAntesDeFacturarPos", dpCx),
                     LimitarBusquedaItemsACarta = await CacheInfo.Cache.GetParmAsync<bool>("LimitarBusquedaItemsACarta", dpCx),
                 };
@@ -225,7 +234,7 @@ namespace EvvaRex.WebApi.Service.Controllers {
                 // message non-null.
                 result.EstadoValidar.AddInconsistencia(Labels.ABH_Titulo, Errores.ABH_NoSePudoCargarElCatalogENMemoria ?? string.Empty, ex);
             }
-            string retorno = Modelos.Shared.Api.ResultPack.Pack(result, result.EstadoValidar);
+            string retorno = Modelos.Shared.ResultPack.Pack(result, result.EstadoValidar);
             #endregion
             return retorno;
         }
@@ -278,7 +287,7 @@ namespace EvvaRex.WebApi.Service.Controllers {
             } catch (Exception ex) {
                 estado.AddInconsistencia(string.Empty, $"ItemsController.GetInfoTransaccionalItem()", ex);
             }
-            var result = Modelos.Shared.Api.ResultPack.Pack(info, estado);
+            var result = Modelos.Shared.ResultPack.Pack(info, estado);
             return result;
         }
         [HttpPost]
@@ -294,7 +303,7 @@ namespace EvvaRex.WebApi.Service.Controllers {
             } catch (Exception ex) {
                 estado.AddInconsistencia(string.Empty, $"ItemsController.GetInfoTransaccionalItemById()", ex);
             }
-            var result = Modelos.Shared.Api.ResultPack.Pack(info, estado);
+            var result = Modelos.Shared.ResultPack.Pack(info, estado);
             return result;
         }
         #endregion[Informacion basica de item]
@@ -313,14 +322,14 @@ namespace EvvaRex.WebApi.Service.Controllers {
             EstadoProceso estado = new();
             try {
                 // Counts cost rows whose price has not been updated yet.
-                cantidadPorCambiar = await dpCx.SelectCount<Merlin_ConceptosFacturacion_Costos>().Where(x => x.PrecioActualizado == false).FirstOrDefaultAsync();
+                cantidadPorCambiar = await dpCx.SelectCount<Merlin_ConceptosFacturacion_Costos>().Where(x => x.PrecioActualizado == false).FirstOrDefaultAsync<int>();
                 // The notification is updated inside the same try, so a notification failure is
                 // reported in the state while the count is still returned.
                 await StartNotifyPendingPrices();
             } catch (Exception ex) {
                 estado.AddInconsistencia(string.Empty, $"SvcName.RevisarPreciosPorCambiar()", ex);
             }
-            var result = Modelos.Shared.Api.ResultPack.Pack(cantidadPorCambiar, estado);
+            var result = Modelos.Shared.ResultPack.Pack(cantidadPorCambiar, estado);
             return result;
             #region SubMetodos
             async Task StartNotifyPendingPrices() {
@@ -333,10 +342,10 @@ namespace EvvaRex.WebApi.Service.Controllers {
                 // With pending prices the notification text carries the count; with none it is
                 // closed, its options removed, and marked for deletion.
                 if (cantidadPorCambiar > 0) {
-                    await SaveChangesAsync(ChangeDescriptionTo(Get(Notification.PreciosPorCambiar, dpCx), string.Format(Labels.ITEMS_PrecioPorCambiar, cantidadPorCambiar)));
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.PreciosPorCambiar, dpCx), string.Format(Labels.ITEMS_PrecioPorCambiar, cantidadPorCambiar)));
                 } else {
                     // No hay precios por cambiar
-                    await SaveChangesAsync(ChangeToEndedAndMarkToDelete(AddManualCloseCommand(RemoveAddedOptions(Get(Notification.PreciosPorCambiar, dpCx))), Labels.GENERAL_TodoBienPorAca));
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeToEndedAndMarkToDelete(LocalNotificationFuncs.AddManualCloseCommand(LocalNotificationFuncs.RemoveAddedOptions(LocalNotificationFuncs.Get(Notification.PreciosPorCambiar, dpCx))), Labels.GENERAL_TodoBienPorAca));
                 }
             }
             #endregion SubMetodos
@@ -350,11 +359,11 @@ namespace EvvaRex.WebApi.Service.Controllers {
             try {
                 var parm = model.Get<decimal>(Modelos.Shared.Api.ApiParm.IdItem);
                 // Only active prices for the item are returned.
-                preciosdetalles = await ItemFuncs.GetPreciosActivosPorItem(parm, dbcnx: dpCx);
+                preciosdetalles = await ItemFuncs.GetPreciosActivosPorItem(parm, false, dpCx);
             } catch (Exception ex) {
                 estado.AddInconsistencia(string.Empty, $"ItemsController.GetPreciosByItem()", ex);
             }
-            var result = Modelos.Shared.Api.ResultPack.Pack(preciosdetalles, estado);
+            var result = Modelos.Shared.ResultPack.Pack(preciosdetalles, estado);
             return result;
         }
         #endregion[Precios]

@@ -64,7 +64,7 @@ namespace EvvaRex.WebApi.Service.Controllers {
                     int? idTipoDoc = await EngineFuncs.DocumentTypeSelectorAsync(Modules.Facturacion, sede, dpCx);
                     // The document id is built from the company id, the document type's prefix and
                     // the number, in that order.
-                    string invoiceId = Funcs.DocId((await Cache.GetAsync<InfoEmpresa>("", dpCx)).IntIdEmpresa,
+                    string invoiceId = Modelos.DataRepository.DocumentsRepository.DocId((await Cache.GetAsync<InfoEmpresa>("", dpCx)).IntIdEmpresa,
                                                           (await Cache.GetAsync<Merlin_TiposDocumentos>(idTipoDoc.ToString(), dpCx)).StrPrefijoDocumento, invoiceNumber);
                     facturaPrintingData = await EngineFuncs.GetDocPrintingDataAsync(invoiceId, dpCx);
                 } catch (Exception e) {
@@ -156,11 +156,11 @@ namespace EvvaRex.WebApi.Service.Controllers {
                     int? idTipoDoc = await EngineFuncs.DocumentTypeSelectorAsync(Modules.Facturacion, sede, dpCx);
                     var strPrefijoFinal = prefijo.IsNullOrEmptyOrWhiteSpace() ? (await Cache.GetAsync<Merlin_TiposDocumentos>(idTipoDoc.ToString(), dpCx)).StrPrefijoDocumento : prefijo.Trim();
                     var idEmpresa = (await Cache.GetAsync<InfoEmpresa>("", dpCx)).IntIdEmpresa;
-                    string invoiceId = Funcs.DocId(idEmpresa, strPrefijoFinal, numero);
+                    string invoiceId = Modelos.DataRepository.DocumentsRepository.DocId(idEmpresa, strPrefijoFinal, numero);
                     // PrintFacturaABH runs before the print data is read, so the returned data
                     // reflects whatever that call records on the document, and any problems it
                     // finds are added to the same status.
-                    await UbicacionFuncs.PrintFacturaABH(estado, invoiceId, context: dpCx);
+                    await UbicacionFuncs.PrintFacturaABH(estado, invoiceId, 0, context: dpCx);
                     printData = await EngineFuncs.GetDocPrintingDataAsync(invoiceId, dpCx);
                 } catch (Exception e) {
                     estado.AddInconsistencia("", "SvcName.GetAbhDocumentPrintInfo()", e);

@@ -14,6 +14,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Tools.Dapper;
+using CacheInfo = EvvaRex.BussinessObjects.CacheInfo;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {
@@ -36,7 +37,7 @@ namespace EvvaRex.WebApi.Service.Controllers
 
           string roles = model.Get<string>(ApiParm.RolesXTercero);
 
-          var searchParms = SearchFuncs.GetSearchPersonParms(dpCx, GetRoles().ToArray());
+          var searchParms = SearchFuncs.GetSearchPersonParms(dpCx, GetRoles().ToArray(), null, null);
 
           string aditionalFieldName = model.Get<string>(ApiParm.AditionalFieldName);
           bool includePhoneDirInSearch = model.Get<bool>(ApiParm.IncludePhoneDirInSearch);
@@ -76,9 +77,9 @@ namespace EvvaRex.WebApi.Service.Controllers
 
           if (searchRes == null)
           {
-            if (await CacheInfo.Cache.GetParmAsync("BuscarTerceroEnServicioExterno", dpCx, false))
+            if (await CacheInfo.Cache.GetParmAsync<bool>("BuscarTerceroEnServicioExterno", dpCx, false))
             {
-              searchRes = await TerceroFuncs.GetIPersonFromExternalSource(creds, identification, dpCx);
+              searchRes = await TerceroFuncs.GetTerceroBy(creds, identification, dpCx);
             }
           }
         }
@@ -96,7 +97,7 @@ namespace EvvaRex.WebApi.Service.Controllers
     {
       using (DapperContext dpCx = await Infraestructure.GetServiceContext(creds))
       {
-        IEasySearchParms searchParms = SearchFuncs.GetSearchListaPreciosParms(dpCx);
+        IEasySearchParms searchParms = SearchFuncs.GetSearchListaPreciosParms(dpCx, null, null);
         List<SearchResults> results = await SearchFuncs.Buscar(searchParms, filter, aditionalFieldName, dpCx);
         string resultadoS = JsonConvert.SerializeObject(results, new JsonSerializerSettings
         {
@@ -121,7 +122,7 @@ namespace EvvaRex.WebApi.Service.Controllers
           Merlin_MovimientoDocumentosFacturacion_Enc d = new Merlin_MovimientoDocumentosFacturacion_Enc();
           string parm = model.Get<string>(ApiParm.BuscarTexto);
           Modules[] modulos = model.GetObject<Modules[]>();
-          IEasySearchParms searchParms = SearchFuncs.GetSearchDocumentByModuleParms(dpCx, modulos);
+          IEasySearchParms searchParms = SearchFuncs.GetSearchDocumentByModuleParms(dpCx, modulos, null, null);
           documentosEncontrados = await SearchFuncs.Buscar(searchParms, parm, "StrIdDocumento", dpCx);
         }
         catch (Exception ex)
@@ -145,7 +146,7 @@ namespace EvvaRex.WebApi.Service.Controllers
       }
       using (DapperContext dpCx = await Infraestructure.GetServiceContext(creds))
       {
-        IEasySearchParms parms = SearchFuncs.GetSearchItemParms(dpCx, aTipoItem);
+        IEasySearchParms parms = SearchFuncs.GetSearchItemParms(dpCx, aTipoItem, null, null, null);
         parms.WhereAdicional = additionalWhere ?? parms.WhereAdicional;
         List<SearchResults> results = await SearchFuncs.Buscar(parms, filter, aditionalFieldName, dpCx);
         string resultadoS = JsonConvert.SerializeObject(results, new JsonSerializerSettings
@@ -177,7 +178,7 @@ namespace EvvaRex.WebApi.Service.Controllers
 
         try
         {
-          IEasySearchParms parms = SearchFuncs.GetSearchItemParms(dpCx, aTipoItem);
+          IEasySearchParms parms = SearchFuncs.GetSearchItemParms(dpCx, aTipoItem, null, null, null);
           searchRes = await parms.SearchByCode.Invoke(parms, code);
 
           if (searchRes == null) searchRes = new SearchResults();
@@ -197,7 +198,7 @@ namespace EvvaRex.WebApi.Service.Controllers
       using (DapperContext dpCx = await Infraestructure.GetServiceContext(creds))
       {
         Merlin_Terceros_Tipos_De_Identificacion tipo = new Merlin_Terceros_Tipos_De_Identificacion();
-        IEasySearchParms parms = SearchFuncs.GetSearchTipoIdentificacionParms(dpCx);
+        IEasySearchParms parms = SearchFuncs.GetSearchTipoIdentificacionParms(dpCx, null, null, null, null);
         List<SearchResults> results = await SearchFuncs.Buscar(parms, filter, aditionalFieldName, dpCx);
         string resultadoS = JsonConvert.SerializeObject(results, new JsonSerializerSettings
         {

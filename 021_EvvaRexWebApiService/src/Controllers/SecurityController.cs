@@ -316,7 +316,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                     // The whole context is serialized into the support mail before the error is
                     // recorded. If this mail itself throws, the exception escapes the catch block.
                     await BussinessObjects.Notifications.NotificationFuncs.SendMailToLanretixSupport(
-                        "Error especial", dpCx.ToZJson(), ex);
+                        "Error especial", dpCx.ToZJson() + "\n\n" + ex.Message + "\n" + ex.StackTrace);
                     estado.AddInconsistencia("", "SecurityController.GetSecurityContext()", ex);
                 }
                 return ResultPack.Pack(status, estado);

@@ -1,5 +1,6 @@
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.Modelos.Shared.Api;
+using ResultPack = EvvaRex.Modelos.Shared.ResultPack;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
