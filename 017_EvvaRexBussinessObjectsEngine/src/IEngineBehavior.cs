@@ -111,7 +111,9 @@ namespace EvvaRex.BussinessObjects.Engine
         // Name the API entry points give a web service request.
         Api = WebService,
         // Name 019's GraphQL resolvers give a web service request.
-        WebApi = WebService
+        WebApi = WebService,
+        // Requests that the point of sale sends through the web service (021's DocsController).
+        DesdePos = 3
     }
 
 }
