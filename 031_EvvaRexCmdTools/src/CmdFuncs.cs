@@ -1,12 +1,16 @@
 using EvvaRex.BussinessObjects;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.Common.API;
-using EvvaRex.Common.API.AppClient;
+using EvvaRex.Modelos.Shared.Api.AppClient;
 using EvvaRex.FileManager;
 using EvvaRex.Helpers;
 using EvvaRex.Launcher;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Api;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.ReportsBO;
 using EvvaRex.Tools.Dapper;
