@@ -1,6 +1,7 @@
 using AutoMapper;
 using EvvaRex.Apps.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
 
 namespace EvvaRex.Helpers
 {
@@ -11,6 +12,10 @@ namespace EvvaRex.Helpers
     public static class AutoMapperInit
     {
         public static bool Inicializado { get; set; }
+        /// <summary>
+        /// The mapper built from the configuration below (the served AutoMapper has no static Mapper.Initialize/Map).
+        /// </summary>
+        public static IMapper Mapper { get; private set; }
         public static void Init()
         {
             // Mapper.Initialize replaces the whole configuration, so this guard keeps later calls
@@ -20,15 +25,15 @@ namespace EvvaRex.Helpers
                 // The flag is set before configuring, so if Initialize throws, later calls skip
                 // setup instead of retrying.
                 Inicializado = true;
-                Mapper.Initialize(cfg =>
+                Mapper = new MapperConfiguration(cfg =>
                 {
                     cfg.CreateMap<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>();
-                    cfg.CreateMap<EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion>();
+                    cfg.CreateMap<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion>();
                     // The target type is unqualified and resolves through the using directives
                     // above.
-                    cfg.CreateMap<EvvaRex.Modelos.Base.EstadoProceso, EstadoProceso>();
+                    cfg.CreateMap<EvvaRex.Modelos.Shared.Base.EstadoProceso, EstadoProceso>();
 
-                    cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion>();
+                    cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Shared>();
                     cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion_Lineas, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>();
                     cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion_Grupos, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>();
                     cfg.CreateMap<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
@@ -40,11 +45,11 @@ namespace EvvaRex.Helpers
                     // ReverseMap also registers shared-to-transactional mapping for this type.
                     cfg.CreateMap<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables, EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>().ReverseMap();
                     cfg.CreateMap<Merlin_vw_BR_Condiciones, EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>().ReverseMap();
-                    cfg.CreateMap<ResultadoAdminCondiciones, EvvaRex.Modelos.Shared.ResultadoAdminCondiciones>();
+                    cfg.CreateMap<ResultadoAdminCondiciones, ResultadoAdminCondiciones>();
                     
-                    cfg.CreateMap<Merlin_BR_Condiciones_x_Pedido, EvvaRex.Modelos.Shared.Merlin_BR_Condiciones_x_Pedido>();
-                    cfg.CreateMap<UserCredentials, EvvaRex.Modelos.Shared.UserCredentials>().ReverseMap();
-                });
+                    cfg.CreateMap<Merlin_BR_Condiciones_x_Pedido, Merlin_BR_Condiciones_x_Pedido>();
+                    cfg.CreateMap<EvvaRex.Modelos.Shared.UserCredentials, EvvaRex.Modelos.Shared.UserCredentials>().ReverseMap();
+                }).CreateMapper();
             }
         }
     }

@@ -111,7 +111,7 @@ namespace EvvaRex.Soa.Service
                     estado.AddInconsistencia("", "", e);
                 }
 
-                respuesta.EstadoValidar = Mapper.Map<AppsBase.EstadoProceso>(estado);
+                respuesta.EstadoValidar = AutoMapperInit.Mapper.Map<AppsBase.EstadoProceso>(estado);
                 return JsonConvert.SerializeObject(respuesta, Formatting.Indented, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
             }
         }
@@ -169,8 +169,8 @@ namespace EvvaRex.Soa.Service
 
                 res.EstadoValidar.JoinSimple(resultado);
 
-                var resultadotranslado = Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(res);
-                var resultadotrasladoProd = Mapper.Map<List<Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion>>(resProd);
+                var resultadotranslado = AutoMapperInit.Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(res);
+                var resultadotrasladoProd = AutoMapperInit.Mapper.Map<List<Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion>>(resProd);
                 resultadotranslado.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion = resultadotrasladoProd.ToList();
 
                 return JsonConvert.SerializeObject(resultadotranslado, Formatting.Indented, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
@@ -201,7 +201,7 @@ namespace EvvaRex.Soa.Service
                         {
                             var pedidoSOA = new EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido() { EstadoValidar = new EstadoProceso() };
                             pedidoSOA.EstadoValidar.AddInconsistencia(Labels.ABH_Titulo, Errores.ABH_UbicacionFaturadaAnulada);
-                            detalleSOA.Add(Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(pedidoSOA));
+                            detalleSOA.Add(AutoMapperInit.Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(pedidoSOA));
                         }
                         else
                         {
@@ -217,14 +217,14 @@ namespace EvvaRex.Soa.Service
                                 
                                 foreach (var item in detalle)
                                 {
-                                    var detPedido = Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(item);
+                                    var detPedido = AutoMapperInit.Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(item);
                                     if (componentes.Count > 0)
                                     {
                                         var compItem = componentes.Where(x => x.IdProduccion == item.IdProduccion).ToList();
                                         detPedido.Merlin_Movimientos_Produccion_ComponentesVariables = new List<Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>();
                                         foreach (var comp in compItem)
                                         {
-                                            detPedido.Merlin_Movimientos_Produccion_ComponentesVariables.Add(Mapper.Map<Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>(comp));
+                                            detPedido.Merlin_Movimientos_Produccion_ComponentesVariables.Add(AutoMapperInit.Mapper.Map<Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>(comp));
                                         }
                                     }
                                     detalleSOA.Add(detPedido);
@@ -241,7 +241,7 @@ namespace EvvaRex.Soa.Service
                                     {
                                         foreach (var itemCon in condicionesItem.Where(x => x.NumIdTransaccion == detallePedido.NumIdTransaccion).ToList())
                                         {
-                                            detallePedido.Merlin_BR_Condiciones_x_Pedido.Add(Mapper.Map<Shared.Merlin_BR_Condiciones_x_Pedido>(itemCon));
+                                            detallePedido.Merlin_BR_Condiciones_x_Pedido.Add(AutoMapperInit.Mapper.Map<Shared.Merlin_BR_Condiciones_x_Pedido>(itemCon));
                                         }
                                     }
 
@@ -266,7 +266,7 @@ namespace EvvaRex.Soa.Service
                 else
                 {
                     var pedidoSOA = new EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido() { EstadoValidar = estadoBloquear };
-                    detalleSOA.Add(Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(pedidoSOA));
+                    detalleSOA.Add(AutoMapperInit.Mapper.Map<Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>(pedidoSOA));
                 }
 
                 // Modelo para mapear solo las condiciones en caso de que el detalle no tenga errores

@@ -7,6 +7,8 @@ using EvvaRex.Modelos.Shared;
 using System.Linq;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools;
+using EstadoProceso = EvvaRex.Modelos.Shared.Base.EstadoProceso;
+using TipoInconsistencia = EvvaRex.Modelos.Shared.Base.TipoInconsistencia;
 
 namespace EvvaRex.Soa.Service
 {

@@ -13,6 +13,7 @@ using Newtonsoft.Json;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools;
 using EvvaRex.Soa.Service.EvvaRexLicencingService;
+using EstadoProceso = EvvaRex.Modelos.Shared.Base.EstadoProceso;
 
 
 namespace EvvaRex.Soa.Service
@@ -67,10 +68,10 @@ namespace EvvaRex.Soa.Service
             // factory state.
             if (Credentials.usuario == null || Credentials.usuario != Cred.Usuario || Credentials.password != Cred.Password)
                 reload = true;
-            var cx = Credentials.DbFactory(LicencingCertificateCopy.ConnectionString, Mapper.Map<EvvaRex.Modelos.Transaccional.UserCredentials>(Cred), reload);
+            var cx = Credentials.DbFactory(LicencingCertificateCopy.ConnectionString, AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.UserCredentials>(Cred), reload);
             // Company parameters are refreshed only after a reload, so they match the database
             // just opened.
-            if (reload) await ParametrosEmpresa.ReloadParms();
+            if (reload) await ParametrosEmpresa.Refresh();
             return cx;
         }
         /// <summary>

@@ -168,15 +168,15 @@ namespace EvvaRex.Soa.Service
 				try
 				{
 					//LINEAS
-					respuesta.Lineas = Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>>(await ItemsRepository.GetLineasAsync(ItemsRequeridos.Null, context));
+					respuesta.Lineas = AutoMapperInit.Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>>(await ItemsRepository.GetLineasAsync(ItemsRequeridos.Null, context));
 					//GRUPOS
-					respuesta.Grupos = Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>>(await ItemsRepository.GetGruposAsync(ItemsRequeridos.Null, context));
+					respuesta.Grupos = AutoMapperInit.Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>>(await ItemsRepository.GetGruposAsync(ItemsRequeridos.Null, context));
 					//TAGS X ITEM
 					var tagsxItem = await EvvaRex.Modelos.DataRepository.TagsRepository.GetEtiquetasxItemAllAsync(context);
 					var tagsxItemCache = new List<EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>();
 					foreach (var tagx in tagsxItem)
 					{
-						tagsxItemCache.Add(Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>(tagx));
+						tagsxItemCache.Add(AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>(tagx));
 					}
 					respuesta.TagsXItem = tagsxItemCache;
 					//TAGS
@@ -184,7 +184,7 @@ namespace EvvaRex.Soa.Service
 					respuesta.Tags = new List<EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>();
 					foreach (var tag in tags)
 					{
-						respuesta.Tags.Add(Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>(tag));
+						respuesta.Tags.Add(AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>(tag));
 					}
 
 					//CONDICIONES
@@ -192,7 +192,7 @@ namespace EvvaRex.Soa.Service
 					respuesta.Condiciones = new List<EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>();
 					foreach (var cond in condciones)
 					{
-						respuesta.Condiciones.Add(Mapper.Map<EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>(cond));
+						respuesta.Condiciones.Add(AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>(cond));
 					}
 
 					//PERMISOS ESPECIALES
@@ -211,7 +211,7 @@ namespace EvvaRex.Soa.Service
 					{
 						foreach (var item in await ItemsRepository.GetItemsBR_ByGrupoAsync(grp.NumIdGrupoProducto, context))
 						{
-							var itemSoa = Mapper.Map<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion>(item);
+							var itemSoa = AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion>(item);
 							// Recipe sheets are attached only when an item is both produced and
 							// set to generate a production order on sale; other items keep the
 							// mapped value.
@@ -221,7 +221,7 @@ namespace EvvaRex.Soa.Service
 								itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion = new List<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
 								foreach (var fichatec in fichatecbase)
 								{
-									itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion.Add(Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>(fichatec));
+									itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion.Add(AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>(fichatec));
 								}
 							}
 							catalogItems.Add(itemSoa);
@@ -264,7 +264,7 @@ namespace EvvaRex.Soa.Service
                 switch (operation)
                 {
                     case CrudeOperations.Remove:
-                        estadoProceso = Mapper.Map<EstadoProceso>(await ABHRepository.DeleteCondicionByIdAsync(condNewModif.IntIdCondicion));
+                        estadoProceso = AutoMapperInit.Mapper.Map<EstadoProceso>(await ABHRepository.DeleteCondicionByIdAsync(condNewModif.IntIdCondicion));
                         break;
                 }
                 return Newtonsoft.Json.JsonConvert.SerializeObject(estadoProceso, new Newtonsoft.Json.JsonSerializerSettings()
