@@ -116,5 +116,12 @@ namespace EvvaRex.Modelos.Transaccional
         {
             return IgnoreProperties.Contains(p);
         }
+
+        /// <summary>
+        /// Leaves one property out (051's Ubicaciones drops the response's "Estado").
+        /// </summary>
+        public IgnoreNavPropertiesJSonContract(string ignoreProperty) : this(new List<string> { ignoreProperty })
+        {
+        }
     }
 }

@@ -7,6 +7,8 @@ namespace EvvaRex.Soa.Service
   using EvvaRex.Modelos.Base;
   using EvvaRex.Modelos.DataRepository;
   using EvvaRex.Modelos.Transaccional;
+  using EvvaRex.Modelos.Shared.Transaccional;
+  using EstadoProceso = EvvaRex.Modelos.Shared.Base.EstadoProceso;
   using System;
   using System.Collections.Generic;
   using System.Data.Entity;

@@ -84,5 +84,17 @@ namespace EvvaRex.BussinessObjects.ABH
             using var dpCx = Dp(context);
             return await UbicacionFuncs.GetUbicacionByIdAsync(ConstantesABH.Domicilios + Convert.ToInt32(idTercero), false, dpCx) as T;
         }
+    
+        public static async Task<List<Merlin_BR_Ubicaciones>> GetGruposUbicacionesByTypeAsync(string type, EvvaRexEntities context)
+        {
+            using var dpCx = Dp(context);
+            return await GrupoUbicacionFuncs.GetGruposUbicacionesByTypeAsync<Merlin_BR_Ubicaciones>(type, dpCx);
+        }
+
+        public static async Task<List<Merlin_BR_Mesas>> GetUbicacionesBytTypeAsync(string type, EvvaRexEntities context)
+        {
+            using var dpCx = Dp(context);
+            return await GrupoUbicacionFuncs.GetUbicacionesBytTypeAsync(type, dpCx);
+        }
     }
 }

@@ -506,5 +506,53 @@ namespace EvvaRex.BussinessObjects.ABH
                                               TipoInconsistencia.Inconsistencia);
             return estado;
         }
+    
+        /// <summary>
+        /// Gestor of the SOA services (051), for the user of the current login; each call opens its own connection.
+        /// </summary>
+        public GestorUbicaciones(int idUbicacion)
+            : this(idUbicacion, new UserCredentials { Usuario = Credentials.usuario, MachineName = Environment.MachineName }, null)
+        {
+        }
+
+        DapperContext LockContext() => Context == null ? CloneOrDefault(null) : ConnectionHelper.DapperContextFromEfFactory(Context);
+
+        /// <summary>
+        /// Takes the lock of the location for one client session (guid, kept in the lock id): the lock manager refuses it
+        /// while another user holds it and it has not expired; the session's guid is then written with it.
+        /// </summary>
+        public async Task<EstadoProceso> GetLock(int idUbicacion, string guid)
+        {
+            var estado = new EstadoProceso(idUbicacion);
+            using var dpCx = LockContext();
+            var ubicacion = await UbicacionFuncs.GetUbicacionByIdAsync(idUbicacion, false, dpCx);
+            if (ubicacion == null)
+                estado.AddInconsistencia(Labels.ABH_Titulo, Errores.ABH_NoSePudoAbrir, TipoInconsistencia.Inconsistencia);
+            else if (await ubicacion.GetLockAsync(estado, dpCx))
+            {
+                ubicacion.LockId = guid;
+                await dpCx.ExecuteAsync($"update {ubicacion.ClassName} set {ubicacion.Map[nameof(ICanBeLocked.LockId)]} = @guid where {ubicacion.KeyName} = @KeyValue",
+                    new { guid, ubicacion.KeyValue });
+            }
+            return estado;
+        }
+
+        /// <summary>
+        /// Frees the lock of the location taken by the session guid (or by none); forzar frees another session's lock too.
+        /// </summary>
+        public async Task<EstadoProceso> ReleaseLock(int idUbicacion, string guid, bool forzar = false)
+        {
+            var estado = new EstadoProceso(idUbicacion);
+            using var dpCx = LockContext();
+            var ubicacion = await UbicacionFuncs.GetUbicacionByIdAsync(idUbicacion, false, dpCx);
+            if (ubicacion == null || !ubicacion.Locked)
+                return estado;
+            if (forzar || string.IsNullOrEmpty(ubicacion.LockId) || ubicacion.LockId == guid)
+                await ubicacion.ReleaseLock<Merlin_BR_Mesas>(estado, dpCx);
+            else
+                estado.AddInconsistencia("", string.Format(Errores.ABH_UbicacionBloqueadaPorOtroUsuario, ubicacion.LockedFor?.Trim().ToUpper(),
+                    ubicacion.LockedFrom?.Trim().ToUpper()), TipoInconsistencia.ErrorCritico);
+            return estado;
+        }
     }
 }
