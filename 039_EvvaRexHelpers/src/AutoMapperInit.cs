@@ -37,8 +37,8 @@ namespace EvvaRex.Helpers
                     cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion_Lineas, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>();
                     cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion_Grupos, EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>();
                     cfg.CreateMap<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
-                    // Maps the list type as a whole, in addition to the element map above it.
-                    cfg.CreateMap<System.Collections.Generic.List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>, System.Collections.Generic.List<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>>();
+                    // Lists of sheets are mapped through the element map above (a map of the List type itself would map its
+                    // indexer and makes the configuration throw).
                     cfg.CreateMap<EvvaRex_vw_TagsXItem, EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>();
 
                     cfg.CreateMap<EvvaRex_vw_BR_Tags, EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>();
@@ -49,6 +49,15 @@ namespace EvvaRex.Helpers
                     
                     cfg.CreateMap<Merlin_BR_Condiciones_x_Pedido, Merlin_BR_Condiciones_x_Pedido>();
                     cfg.CreateMap<EvvaRex.Modelos.Shared.UserCredentials, EvvaRex.Modelos.Shared.UserCredentials>().ReverseMap();
+
+                    // The members whose types differ between the rows and the service models (tags, times, variable
+                    // components and the inconsistencies of a state) map through these.
+                    cfg.CreateMap<EvvaRex_Tags, EvvaRex.Modelos.Shared.EvvaRex_Tags>();
+                    cfg.CreateMap<Merlin_BR_Tiempos, EvvaRex.Modelos.Shared.Merlin_BR_Tiempos>();
+                    cfg.CreateMap<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables, EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables_Shared>();
+                    // The older inconsistency of the SOA clients takes the members both hold (Origen, Descripcion, Objeto,
+                    // Tipo, Exception, Grupo, Contador); neither side's other members have a counterpart.
+                    cfg.CreateMap<EvvaRex.Modelos.Shared.Base.InfoEstado, Inconsistencia>(MemberList.None);
                 }).CreateMapper();
             }
         }
