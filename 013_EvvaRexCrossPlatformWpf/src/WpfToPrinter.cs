@@ -5,6 +5,7 @@ using FastReport.Export.Pdf;
 using FastReport.Utils;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
+using CacheInfo = EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.FilesBO;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.BussinessObjects.ReportsBO;
