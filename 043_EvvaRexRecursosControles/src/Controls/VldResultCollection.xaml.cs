@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Input;
 using System;
 using EvvaRex.Tools.Dapper;
+using EvvaRex.BussinessObjects.Tasks;
 
 namespace EvvaRex.Recursos.Controles.Controls
 {
@@ -57,7 +58,7 @@ namespace EvvaRex.Recursos.Controles.Controls
         /// </summary>
         public async void ExecuteFixIt(object p)
         {
-            if (p is MerlinTaskInfo i) await MerlinTasksHelper.PutTaskAsync(i, Cx.CloneOrDefault(null));
+            if (p is MerlinTaskInfo i) await TaskFuncs.PutTaskAsync(i, Cx.CloneOrDefault(null));
         }
 
         /// <summary>
@@ -86,7 +87,7 @@ namespace EvvaRex.Recursos.Controles.Controls
         }
         public async void ExecuteFixIt(object p)
         {
-            if (p is MerlinTaskInfo i) await MerlinTasksHelper.PutTaskAsync(i, Cx.CloneOrDefault(null));
+            if (p is MerlinTaskInfo i) await TaskFuncs.PutTaskAsync(i, Cx.CloneOrDefault(null));
         }
         #endregion
         #region info estado

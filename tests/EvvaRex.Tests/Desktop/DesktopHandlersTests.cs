@@ -3,7 +3,7 @@ using System.IO;
 using System.Threading.Tasks;
 using EvvaRex.CrossPlatform.Wpf;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.Recursos.Controles.Controls;
+using EvvaRex.BussinessObjects.Tasks;
 using Xunit;
 
 namespace EvvaRex.Tests.Desktop
@@ -16,7 +16,7 @@ namespace EvvaRex.Tests.Desktop
             object[] received = null;
             var task = new MerlinTaskInfo("Corregir", TaskInfoType.Method) { Method = p => received = p, MethodParms = new object[] { "FV-1", 3 } };
 
-            await MerlinTasksHelper.PutTaskAsync(task, null);
+            await TaskFuncs.PutTaskAsync(task, null);
 
             Assert.Equal(new object[] { "FV-1", 3 }, received);
         }
@@ -26,7 +26,7 @@ namespace EvvaRex.Tests.Desktop
         {
             var task = new MerlinTaskInfo("Aviso", TaskInfoType.Message);
 
-            await Assert.ThrowsAsync<NotImplementedException>(() => MerlinTasksHelper.PutTaskAsync(task, null));
+            await Assert.ThrowsAsync<NotImplementedException>(() => TaskFuncs.PutTaskAsync(task, null));
         }
 
         [Fact]

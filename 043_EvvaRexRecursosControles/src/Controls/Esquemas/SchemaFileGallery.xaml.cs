@@ -10,7 +10,8 @@ using System.Collections.ObjectModel;
 using EvvaRex.Recursos.Controles.Shared;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
-using EvvaRex.FileManager;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Printing;
 
 namespace EvvaRex.Recursos.Controles.Controls.Esquemas
 {
