@@ -18,9 +18,11 @@ using System.Threading.Tasks;
 using ReportService2010;
 using System.Xml.Serialization;
 using EvvaRex.Modelos.Archivos;
-using EvvaRex.Tools.Dapper.Cx;
+using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.FileManager;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.Modelos.Shared.Transaccional;
+using ReportParameters = EvvaRex.BussinessObjects.ReportsBO.ReportParameters;
 
 namespace EvvaRex.ReportsBO
 {
@@ -76,8 +78,8 @@ namespace EvvaRex.ReportsBO
         public Reports(EvvaRexEntities dbContext)
         {
             db = dbContext;
-            string user = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa("SSRS_DefaultUser");
-            string password = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa("SSRS_DefaultuserPassword");
+            string user = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa<string>("SSRS_DefaultUser");
+            string password = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa<string>("SSRS_DefaultuserPassword");
             Credential = new NetworkCredential(user, password);
 
             // The permission check runs before init, so its inconsistency is recorded ahead of any
@@ -97,8 +99,8 @@ namespace EvvaRex.ReportsBO
 
         private void init()
         {
-            ServerUrl = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa("SSRS_ServerUrl");
-            ServiceUrl = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa("SSRS_ServiceUrl");
+            ServerUrl = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa<string>("SSRS_ServerUrl");
+            ServiceUrl = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa<string>("SSRS_ServiceUrl");
             ReportsCollection = new List<ReportsCollectionItem>();
             try
             {
@@ -184,7 +186,7 @@ namespace EvvaRex.ReportsBO
             var reporttest = String.Empty;
             try
             {
-                reporttest = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa("SSRS_ReportTest");
+                reporttest = EvvaRex.Modelos.Transaccional.ParametrosEmpresa.ParametroEmpresa<string>("SSRS_ReportTest");
 
                 // Loading the configured test report is used as a connectivity and credential
                 // check. Any failure is recorded as invalid credentials for that report.
