@@ -36,6 +36,7 @@ namespace EvvaRex.BussinessObjects
         Motivo = 4,
         MenuOption = 5,
         NumeroCopias = 6,
+        ActualizarTareaProgramada = 7,
     }
 
     /// <summary>
@@ -59,6 +60,7 @@ namespace EvvaRex.BussinessObjects
         AdvertenciaCierre = 5,
         Menu = 6,
         ImprimirFacturaPos = 7,
+        EjecutarEmpresaComando = 8,
     }
     public enum ModoCierre
     {

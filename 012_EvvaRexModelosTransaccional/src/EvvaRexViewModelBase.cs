@@ -160,5 +160,13 @@ namespace EvvaRex.Modelos.Transaccional
         {
             return MySecurityAttributes.IsAllowed(methodName);
         }
+
+        /// <summary>
+        /// Subscribes Listened to one messenger event (024's task listener asks for its task requests so).
+        /// </summary>
+        public void Register(EvvaRex.Modelos.Shared.Enums.MsgEventTypes eventType)
+        {
+            MessengerInstance.Register<GenericMessage>(this, eventType, Listened);
+        }
     }
 }

@@ -1,9 +1,7 @@
-using Common.Context;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Recursos.Lenguaje;
 using System.Threading.Tasks;
 using System.Windows;
-using static Common.Context.ECodes;
 
 namespace EvvaRex
 {

@@ -24,6 +24,7 @@ using System.Windows.Input;
 using Windows.Security.Cryptography;
 using Windows.Storage.Streams;
 using Windows.System.Profile;
+using ServicesFactory = EvvaRex.Modelos.Shared.Api.ServicesFactory;
 
 namespace EvvaRex;
 

@@ -15,12 +15,17 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Security;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Common.API;
 using EvvaRex.Common.API.AppClient;
 using EvvaRex.Common;
 using EvvaRex.Tools.Dapper;
 using System.Windows.Input;
+using ContabFuncs = EvvaRex.BussinessObjects.Contabilidad.ContabFuncs;
+using Printing = EvvaRex.Modelos.Shared.Api.AppClient.Printing;
+using ServicesFactory = EvvaRex.Modelos.Shared.Api.ServicesFactory;
+using static EvvaRex.Modelos.Shared.Api.AppClient.PrintingExtensions;
 
 namespace EvvaRex
 {
@@ -158,7 +163,7 @@ namespace EvvaRex
             });
             t.RunSynchronously();
 
-            ArchivoFuncs.ActualizarLauncher();
+            CrossPlatform.Wpf.WpfFuncs.ActualizarLauncher();
         }
 
         private async void Listen(GenericMessage message)
@@ -225,7 +230,7 @@ namespace EvvaRex
 
                         merlinTasker.AgregarParametros(MerlinTipoParametro.ActualizarTareaProgramada, this.SelectedTask.StrComando);
 
-                        await merlinTasker.AgregarTareaAsync(MerlinTipoTarea.EjecutarEmpresaComando, ParametrosEmpresa.EstacionDeTrabajo);
+                        await merlinTasker.AgregarTareaAsync(MerlinTipoTarea.EjecutarEmpresaComando, ParametrosEmpresa.EstacionDeTrabajo, Cx.CloneOrDefault(null));
                     }
                 }
             }

@@ -17,6 +17,10 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.ReportsBO;
+using PDFMerge = EvvaRex.BussinessObjects.ReportsBO.PDFMerge;
+using ZipReports = EvvaRex.BussinessObjects.ReportsBO.ZipReports;
+using ArchivoFuncs = EvvaRex.BussinessObjects.FilesBO.ArchivoFuncs;
+using eCommerceFuncs = EvvaRex.BussinessObjects.Domilink.ECommerceFuncs;
 using EvvaRex.ReportsHelper;
 using EvvaRex.ReportsViewer;
 using EvvaRex.Tools.Dapper;
@@ -236,7 +240,7 @@ namespace EvvaRex
 
                             // Creating the window with the filled report manager is what displays
                             // the reports; the reference itself is never used afterwards.
-                            var Rv = new MainWindow(RptManager);
+                            var Rv = new ReportsViewer.MainWindow(RptManager);
                         }
                         break;
 
@@ -395,7 +399,7 @@ namespace EvvaRex
                     Info.SSRSPath,
                     new ReportParameters()));
 
-                var Rv = new MainWindow(RptManager);
+                var Rv = new ReportsViewer.MainWindow(RptManager);
             }
 
         }

@@ -205,5 +205,17 @@ namespace EvvaRex.Modelos.Shared.Api
             return default;
         }
         #endregion Public Methods
+
+        /// <summary>
+        /// The licence service client of the desktop's activation, at the licence service's address (the
+        /// setting EVVAREX_LICENCING_URL when none is set); without an address there is no client.
+        /// </summary>
+        public static CustCareClient GetCustCareService()
+        {
+            LicencingServiceUrl = LicencingServiceUrl ?? HttpsServicesReference.Licencing;
+            CustCareClient svc = new CustCareClient(new Uri(LicencingServiceUrl ?? "", UriKind.Absolute));
+            new EvvaRexServicesCredentials().InitializeServiceClient(svc);
+            return svc;
+        }
     }
 }

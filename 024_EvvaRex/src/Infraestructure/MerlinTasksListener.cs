@@ -4,6 +4,7 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Administrativo.Controls;
 using EvvaRex.Tools;
@@ -16,6 +17,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Data.Entity;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRexException = EvvaRex.Modelos.Shared.EvvaRexException;
 using static EvvaRex.Tools.Dapper.Cx;
 
 
