@@ -21,6 +21,8 @@ using PDFMerge = EvvaRex.BussinessObjects.ReportsBO.PDFMerge;
 using ZipReports = EvvaRex.BussinessObjects.ReportsBO.ZipReports;
 using ArchivoFuncs = EvvaRex.BussinessObjects.FilesBO.ArchivoFuncs;
 using eCommerceFuncs = EvvaRex.BussinessObjects.Domilink.ECommerceFuncs;
+using PrintSettings = EvvaRex.Modelos.Shared.Printing.PrintSettings;
+using ReportParameters = EvvaRex.BussinessObjects.ReportsBO.ReportParameters;
 using EvvaRex.ReportsHelper;
 using EvvaRex.ReportsViewer;
 using EvvaRex.Tools.Dapper;
@@ -151,7 +153,7 @@ namespace EvvaRex
                         // Zipping is shared with compression, so a merge in progress also blocks
                         // documents being added for compression.
                         Zipping = true;
-                        if (PDFMerger == null) PDFMerger = new PDFMerge();
+                        if (PDFMerger == null) PDFMerger = new PDFMerge(new PrintSettings(), default(DapperContext).CloneOrDefault());
 
                         // The folder name is taken from the client of the first queued entry and
                         // kept until CancelPDFMerge, so later merges reuse it even for a different
@@ -171,7 +173,7 @@ namespace EvvaRex
                         // The queue is not emptied after merging; entries stay and are added again
                         // on the next merge until CancelPDFMerge clears them.
                         foreach (var item in DocumentsToPDFMerge)
-                            await PDFMerger.AddDocumentByIDAsync(item[1], PDFMergerFolder);
+                            await PDFMerger.AddDocumentByIDAsync(item[1], PDFMergerFolder, default(DapperContext).CloneOrDefault());
                         // Here CustomData[2] comes from the merge request itself, not from the
                         // queued entries.
                         await PDFMerger.MergeAsync(PDFMergerFolder, CustomData[2]);

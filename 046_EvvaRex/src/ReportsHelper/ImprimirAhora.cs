@@ -6,6 +6,8 @@ namespace EvvaRex.ReportsHelper
   public enum ImprimirAhora
   {
     Si,
-    No
+    No,
+    // what 024's auxiliary tasks ask for before the report window opens
+    Antes
   }
 }
