@@ -15,7 +15,6 @@ using System.Xml.Serialization;
 using UblSharp;
 using DateExtensions = EvvaRex.Modelos.Shared.Extensions.DateExtensions;
 using Errors = EvvaRex.Modelos.Shared.Base.Errors;
-using Xmlns = EvvaRex.Modelos.Shared.FACE.Xmlns;
 
 
 namespace EvvaRex.FacturaElectronica

@@ -3,7 +3,6 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Recursos.Lenguaje;
 using System.Xml.Serialization;
-using Xmlns = EvvaRex.Modelos.Shared.FACE.Xmlns;
 using UblSharp;
 using System;
 using System.Linq;

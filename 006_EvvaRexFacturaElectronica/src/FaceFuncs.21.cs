@@ -23,7 +23,6 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Color = System.Drawing.Color;
-using ListItemTER = EvvaRex.Modelos.Shared.Transaccional.ListItemTER;
 using Size = System.Drawing.Size;
 
 namespace EvvaRex.FacturaElectronica

@@ -8,7 +8,6 @@ using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.FacturaElectronica.Nomina.Types;
 using EvvaRex.Modelos.Shared.Base;
-using static EvvaRex.Modelos.Shared.Enums.NumeracionEnums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Dapper;
 using System.Dynamic;

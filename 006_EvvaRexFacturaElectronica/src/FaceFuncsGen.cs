@@ -30,7 +30,6 @@ namespace EvvaRex.FacturaElectronica
     using UblSharp.CommonAggregateComponents;
     using UblSharp.CommonExtensionComponents;
     using UblSharp.UnqualifiedDataTypes;
-    using static EvvaRex.BussinessObjects.DataRepository.CurrencyExtensions;
     using static EvvaRex.FacturaElectronica.FaceFuncsGen;
     using XmlSerializerFactory = EvvaRex.FacturaElectronica.DianExtensions.XmlSerializerFactory;
     #endregion
@@ -405,7 +404,7 @@ namespace EvvaRex.FacturaElectronica
             return citas.OrderBy(x => x.NumIdCita).First();
         }
 
-        private static bool IsPaqueteOConjuntoIntegralModalidad(EvvaRex_Tags modalidadPago)
+        private static bool IsPaqueteOConjuntoIntegralModalidad(EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags modalidadPago)
         {
             // An appointment without a modality tag never qualifies.
             if (modalidadPago == null)

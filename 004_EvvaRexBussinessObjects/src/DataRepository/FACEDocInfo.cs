@@ -1,6 +1,7 @@
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Transaccional;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace EvvaRex.BussinessObjects.DataRepository
 {
@@ -29,5 +30,12 @@ namespace EvvaRex.BussinessObjects.DataRepository
         /// This property is private, so nothing outside this class can read or set it.
         /// </summary>
         private EvvaRex_FACE_SendQueue SendInfo { get; set; }
+        /// <summary>The shared lookups the document's builders read by these names (006).</summary>
+        public List<Merlin_ConceptosFacturacion> Items => InfoComun?.Items;
+        public List<Merlin_Monedas> Monedas => InfoComun?.Monedas;
+        public List<Merlin_Monedas> MonedaTransaccion => InfoComun?.Monedas;
+        /// <summary>The header's numbering resolution and document type, from the shared lookups.</summary>
+        public Merlin_TiposDocumentos_Resoluciones Resolucion => InfoComun?.Resoluciones?.FirstOrDefault(x => x.IntIdResolucion == EncabezadoDoc?.IntIdResolucion);
+        public Merlin_TiposDocumentos TipoDocumento => InfoComun?.TiposDocumentos?.FirstOrDefault(x => x.IntIdDocumento == EncabezadoDoc?.IntIdDocumento);
     }
 }

@@ -8,6 +8,9 @@ using System.Text;
 using System.Threading.Tasks;
 using UblSharp.CommonAggregateComponents;
 using UblSharp.UnqualifiedDataTypes;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {
@@ -134,6 +137,63 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 notas.Add(new TextType { Value = text.Substring(i, Math.Min(maxLength, text.Length - i)) });
             }
             return notas;
+        }
+            /// <summary>
+        /// DIAN's code of an identification type (Merlin_Terceros_Tipos_De_Identificacion.StrCodigoDian), from the
+        /// document's shared lookups.
+        /// </summary>
+        public static string TipoIdentificadorFiscal(IFaceDoc doc, int idTipoIdentificacion) =>
+            doc.DocInfo.InfoComun.TiposIdentificacion.First(x => x.IntIdTipoIdentificacion == idTipoIdentificacion).StrCodigoDian?.Trim();
+
+        /// <summary>The unit-of-measure tag (group FACEUnidadesdemedida) of the unit of the line's item.</summary>
+        public static async Task<EvvaRex_Tags> GetTagUM(IFaceDoc doc, Merlin_Movimientos line)
+        {
+            var item = doc.DocInfo.InfoComun.Items.First(x => x.NumIdConcepto == line.NumIdConcepto);
+            var um = doc.DocInfo.InfoComun.UnidaesDeMedida.FirstOrDefault(x => x.IntIdUM == item.IntIdUM);
+            return um == null ? null : await um.GetTagByGroup(EvvaRexTagsGroups.FACEUnidadesdemedida_23, doc.Context);
+        }
+
+        /// <summary>
+        /// Fills ImpuestosTotales from the document's tax lines (not the withholdings): one entry per tax type and rate,
+        /// with the summed base, value and quantity, the DIAN tax code (tag of group FACETiposdeimpuestos of the tax
+        /// concept) and, for fixed-value taxes, the unit of measure of the taxed line.
+        /// </summary>
+        public static async Task TotalizarImpuestos(IFaceDoc doc)
+        {
+            var totales = new List<RubroImpuesto>();
+            foreach (var imp in doc.DocInfo.Impuestos ?? new List<Merlin_Movimientos_Impuestos>())
+            {
+                var concepto = doc.DocInfo.InfoComun.Items.First(x => x.NumIdConcepto == imp.NumIdConcepto_Impuesto);
+                if (concepto.BitEsretencion == true) continue;
+                int tipo = concepto.IntIdTipoImpuesto ?? 0;
+                var rubro = totales.FirstOrDefault(x => x.TipoImpuesto == tipo && x.Porcentaje == imp.NumTasa);
+                if (rubro == null)
+                {
+                    var tag = await concepto.GetTagByGroup(EvvaRexTagsGroups.FACETiposdeimpuestos_11, doc.Context);
+                    var linea = doc.DocInfo.Detalle?.FirstOrDefault(x => x.NumIdTransaccion == imp.NumIdTransaccion);
+                    rubro = new RubroImpuesto
+                    {
+                        TipoImpuesto = tipo,
+                        Porcentaje = imp.NumTasa,
+                        RubroCUFE = tag?.Codigo?.Trim(),
+                        Tag = tag == null ? null : new TagInfo { TagId = (int)tag.IdTag, TagName = tag.NombreTag, Codigo = tag.Codigo },
+                        TagUnidadMedida = linea == null ? null : await GetTagUM(doc, linea),
+                    };
+                    totales.Add(rubro);
+                }
+                rubro.BaseImpuesto += imp.NumValor;
+                rubro.ValorImpuesto += imp.NumValorImpuesto;
+                rubro.Cantidad += doc.DocInfo.Detalle?.FirstOrDefault(x => x.NumIdTransaccion == imp.NumIdTransaccion)?.NumCantidad ?? 0;
+            }
+            doc.ImpuestosTotales = totales;
+        }
+
+        /// <summary>Writes the document's UUID (CUFE/CUDE) on its send-queue row and on the invoice header.</summary>
+        public static async Task UpdateUUID(IFaceDoc doc)
+        {
+            if (string.IsNullOrWhiteSpace(doc.UUID) || doc.Context == null) return;
+            await doc.Context.ExecuteAsync("update EvvaRex_FACE_SendQueue set UUID = @UUID where StrIdDocumento = @StrIdDocumento", new { doc.UUID, doc.StrIdDocumento });
+            await doc.Context.ExecuteAsync("update Merlin_MovimientoDocumentosFacturacion_Enc set FaceUUID = @UUID where StrIdDocumento = @StrIdDocumento", new { doc.UUID, doc.StrIdDocumento });
         }
     }
 }

@@ -63,7 +63,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 // currency.
                 var estado = new EstadoProceso();
                 var tagMonTrans = await GetTagMonTrans(monedaTrans);
-                var tagMonLocal = await monedaLocal.GetTagByGroup(EvvaRexTagsGroups.TipoMoneda);
+                var tagMonLocal = await monedaLocal.GetTagByGroup(EvvaRexTagsGroups.TipoMoneda, Documento.Context);
                 if (tagMonTrans == null)
                     estado.AddInconsistencia("", $"{Errores.FACE_MonedaSinEtiquetar} ({monedaTrans.StrNombreMoneda})");
                 if (tagMonLocal == null)

@@ -97,7 +97,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
 
             // Only natural persons get a Person element, and it requires both a first name and a
             // first surname.
-            if (tercero.IntTipoPersona == (int)TipoPersonaDian.PersonaNatural)
+            if (tercero.IntTipoPersona == (int)TipoPersona.Natural)
             {
 
                 // HandleError is called for both checks before testing, so the validation state

@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using Dto = EvvaRex.Modelos.Shared.Transaccional;
 using Enu = EvvaRex.Modelos.Shared.Enums;
 using Fce = EvvaRex.Modelos.Shared.Extensions;
-using Gen = EvvaRex.Modelos.Shared.General;
 using Mrsh = EvvaRex.Modelos.Shared.Base;
 using Tra = EvvaRex.Modelos.Shared.Transaccional;
 using UblSharp;

@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System.Threading.Tasks;
 
 using UblSharp;
+using static EvvaRex.Tools.Dapper.ConnectionHelper;
 using UblSharp.UnqualifiedDataTypes;
 using UblSharp.CommonExtensionComponents;
 using UblSharp.CommonAggregateComponents;
@@ -19,7 +20,6 @@ using EvvaRex.FacturaElectronica.Enums;
 
 using EvvaRex.FacturaElectronica.DianExtensions;
 using EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl;
-using static EvvaRex.FacturaElectronica.DianExtensions.SharedAgencyExtensions;
 
 namespace EvvaRex.FacturaElectronica.Helpers
 {

@@ -80,7 +80,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
         public static FaceTipoDocumentoEnvio GetPrefix(Modelos.Shared.FACE.FACE_TipoDocumento tipoDoc)
         {
             tipoDoc =
-               Helpers.FaceFuncsGen.AjustarTipoDocumentoSalud(tipoDoc);
+               FaceFuncsGen.AjustarTipoDocumentoSalud(tipoDoc);
 
             switch (tipoDoc)
             {

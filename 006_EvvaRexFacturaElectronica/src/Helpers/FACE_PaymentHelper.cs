@@ -48,7 +48,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 // inconsistency and left out, so the list can be empty or shorter than MovCaja.
                 foreach (var movCaja in Documento.DocInfo.MovCaja)
                 {
-                    var paymentTag = await EvvaRex.Modelos.Transaccional.TagExtensions.GetTagByGroup(EvvaRex.Modelos.Shared.Enums.TipoEntidadEtiquetable.MedioDePago, movCaja.IntIdmedioPago, EvvaRex.Modelos.Shared.Enums.EvvaRexTagsGroups.PaymentMeanFaceCode);
+                    var paymentTag = await EvvaRex.BussinessObjects.DataRepository.Tags.TagExtensions.GetTagByGroup(EvvaRex.Modelos.Shared.Enums.TipoEntidadEtiquetable.MedioDePago, movCaja.IntIdmedioPago, EvvaRex.Modelos.Shared.Enums.EvvaRexTagsGroups.PaymentMeanFaceCode);
                     if (paymentTag is null)
                         Documento.EstadoValidar.AddInconsistencia("", Recursos.Lenguaje.Errores.FACE_MedioDePagoSinEtiquetar + " (" + movCaja.IntIdmedioPago.ToString().Trim() + ")");
                     else

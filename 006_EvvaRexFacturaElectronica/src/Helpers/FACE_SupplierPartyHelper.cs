@@ -1,6 +1,7 @@
 using EvvaRex.FacturaElectronica.DianExtensions;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;

@@ -32,8 +32,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
                             $"FACE_WithholdingTaxHelper.GetWithholdingTaxTotal(\"Pag 61-63. Anexo técnico 1.6\")",
                             TipoInconsistencia.E,
                             GrupoInconsistencias.General,
-                            ObjetoInconsistencia: null,
-                            TaskInfo: null
+                            objetoRelacionado: null,
+                            taskInfo: null
                             );
             }
 
