@@ -40,7 +40,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
             }
             // The number comes from the module's sequence; a null result is recorded as an
             // inconsistency and the caller gets null instead of an exception.
-            Modelos.Shared.Engine.Documento documento = await BussinessObjects.DocEngine.Validations.EngineFuncs.GetNextDocumentIdAsync(Modelos.Shared.Enums.Modules.AttachedDocument, Documento.Context);
+            Modelos.DataRepository.Documento documento = await BussinessObjects.DocEngine.Validations.EngineFuncs.GetNextDocumentIdAsync((int)Modelos.Shared.Enums.Modules.AttachedDocument, Documento.Context);
             // G0 formats the number with no separators or fixed decimals, so the identifier is
             // plain digits.
             if (documento != null) return documento.NumDocumento.ToString("G0").Trim();

@@ -8,6 +8,7 @@ using UblSharp.UnqualifiedDataTypes;
 using EvvaRex.Helpers;
 using System.Linq;
 using EvvaRex.Modelos.DataRepository;
+using FACERepository = EvvaRex.BussinessObjects.DataRepository.FACERepository;
 using EvvaRex.Modelos;
 using System;
 
