@@ -125,7 +125,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                         Modelos.Shared.Base.TipoInconsistencia.Error,
                         Modelos.Shared.Base.GrupoInconsistencias.Ninguna,
                         null,
-                        info);
+                        new[] { info });
 
                 return tag;
 
