@@ -2,6 +2,7 @@ using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects.Seguridad;
+using static EvvaRex.BussinessObjects.Seguridad.SeguFuncs;
 using EvvaRex.FacturaElectronica.DianFaceService;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;

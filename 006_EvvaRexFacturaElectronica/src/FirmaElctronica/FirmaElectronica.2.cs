@@ -1,4 +1,5 @@
 using EvvaRex.BussinessObjects.Seguridad;
+using static EvvaRex.BussinessObjects.Seguridad.SeguFuncs;
 using System;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
