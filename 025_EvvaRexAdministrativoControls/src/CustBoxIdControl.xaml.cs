@@ -1,6 +1,7 @@
 using EvvaRex.Administrativo.BO.ViewModel;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
+using Dravora_Movimientos_Pedidos = EvvaRex.Modelos.Shared.Transaccional.Merlin_Movimientos_Pedidos;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Transaccional.Busquedas;
 using EvvaRex.Recursos.Controles;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DocsInterfaces;

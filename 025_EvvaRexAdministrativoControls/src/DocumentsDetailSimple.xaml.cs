@@ -4,6 +4,7 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Transaccional.Busquedas;
 using EvvaRex.Recursos.Controles;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Recursos.Lenguaje;

@@ -12,6 +12,13 @@ namespace EvvaRex.Common.Interfaces
         string Assembly { get; set; }
         string Control { get; set; }
         IConnector Connector { get; set; }
+        // the panel's place in CapturasAdicionalesControl's 3x3 grid (GridLength texts: "2*", "Auto")
+        string LeftMargin { get; set; }
+        string RigthMargin { get; set; }
+        string TopMargin { get; set; }
+        string BottomMargin { get; set; }
+        string Heigth { get; set; }
+        string Width { get; set; }
     }
 
     /// <summary>Data link between a document and an extra capture; ShowGui asks for the panel to be shown.</summary>

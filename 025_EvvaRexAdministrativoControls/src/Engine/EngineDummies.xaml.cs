@@ -1,6 +1,7 @@
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
+using DummieInfo = EvvaRex.Modelos.Shared.Transaccional.DummieInfo;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.BussinessObjects.DocEngine;
