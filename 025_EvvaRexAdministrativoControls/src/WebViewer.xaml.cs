@@ -11,7 +11,7 @@ namespace EvvaRex.Administrativo.Controls
     public partial class WebViewer : ItabControlBase
     {
         public static readonly DependencyProperty UrlProperty = DependencyProperty.Register(
-            "Url", typeof(string), typeof(PdfViewer), new PropertyMetadata(null));
+            "Url", typeof(string), typeof(WebViewer), new PropertyMetadata(null));
 
         public WebViewer()
         {
