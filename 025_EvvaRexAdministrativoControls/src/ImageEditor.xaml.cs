@@ -16,7 +16,7 @@ namespace EvvaRex.Administrativo.Controls
         /// instance.
         /// </summary>
         public static readonly DependencyProperty StoragePathProperty =
-            DependencyProperty.Register("StoragePath", typeof(string), typeof(ImageEditor), new PropertyMetadata(FileManager.FileHelper.DocumentsFolder("Media")));
+            DependencyProperty.Register("StoragePath", typeof(string), typeof(ImageEditor), new PropertyMetadata(BussinessObjects.FilesBO.FileHelper.DocumentsFolder("Media")));
         public string StoragePath
         {
             get => (string)GetValue(StoragePathProperty);
