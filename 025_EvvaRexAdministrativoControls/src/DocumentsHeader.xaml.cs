@@ -39,9 +39,9 @@ namespace EvvaRex.Administrativo.Controls
             ShowHideOtherOptions();
             InitInventarios();
             BusqMonedas = new BusquedaMonedas(OwnContext);
-            BusqConceptoTrans = new BusquedaConceptosTrans(OwnContext);
+            BusqConceptoTrans = new BusquedaConceptosTrans(OwnContext, default(Modules));
             BusqTipoDocumento = new BusquedaTiposDocumentos(OwnContext, Modelos.Shared.Enums.Modules.Facturacion);
-            BusqListaPrecios = new BusquedaListaPrecios(OwnContext);
+            BusqListaPrecios = new BusquedaListaPrecios(OwnContext, TiposListaPrecios.Ninguna);
 
             BusqMonedas.SelectedItemChanged += BusqMonedas_SelectedItemChanged;
             BusqTipoDocumento.SelectedItemChanged += BusqTipoDocumento_SelectedItemChanged;
@@ -185,11 +185,11 @@ namespace EvvaRex.Administrativo.Controls
                     BusqTipoDocumento = new BusquedaTiposDocumentos(OwnContext, default(Modules));
 
                 if (BusqConceptoTrans == null)
-                    BusqConceptoTrans = new BusquedaConceptosTrans(OwnContext);
+                    BusqConceptoTrans = new BusquedaConceptosTrans(OwnContext, default(Modules));
                 if (BusqListaPrecios == null)
-                    BusqListaPrecios = new BusquedaListaPrecios(OwnContext);
+                    BusqListaPrecios = new BusquedaListaPrecios(OwnContext, TiposListaPrecios.Ninguna);
                 if (Busqproyecto == null)
-                    Busqproyecto = new BusquedaProyectoCliente(OwnContext);
+                    Busqproyecto = new BusquedaProyectoCliente(OwnContext, HeaderObject.NumIdContrato);
 
                 // The document-type search takes the module as the Modules enum, cast from the
                 // numeric id. The concept and price-list searches take the module entity itself.
