@@ -15,6 +15,9 @@ using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared;
+using EvvaRex.Recursos.Styles;
+using TipoBodega = EvvaRex.Modelos.Shared.Enums.TipoBodega;
 
 namespace EvvaRex.Administrativo.Controls
 {
@@ -77,7 +80,7 @@ namespace EvvaRex.Administrativo.Controls
             var tm = (DocumentsDetail)d;
             if (tm.GestorInteractivo != null)
             {
-                tm.BusqItems.Tags = tm.GestorInteractivo.ValidarDetalleBehavior.EtiquetasPermitidasItem;
+                tm.BusqItems.Tags = tm.GestorInteractivo.ValidarDetalleBehavior.EtiquetasPermitidasItem?.Select(t => new Modelos.Shared.Transaccional.EvvaRex_Tags { IdTag = (int)t }).ToArray();
                 tm.BusqItems.ProcesarTiposDeItem(tm.GestorInteractivo.ValidarDetalleBehavior.TipoItemPermitidos);
                 tm.ProcesarBanderasVisuales(tm.GestorInteractivo.ValidarDetalleBehavior.DetGuiFlags);
                 // Clears the selection so a line from the previous document is not left bound to

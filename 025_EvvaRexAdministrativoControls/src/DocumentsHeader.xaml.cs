@@ -3,6 +3,8 @@ namespace EvvaRex.Administrativo.Controls
     using EvvaRex.BussinessObjects;
     using EvvaRex.Modelos.SearchHelper;
     using EvvaRex.Modelos.Shared.Enums;
+    using TipoBodega = EvvaRex.Modelos.Shared.Enums.TipoBodega;
+    using SentidoMovinventario = EvvaRex.Modelos.Shared.Enums.SentidoMovinventario;
     using EvvaRex.Modelos.Transaccional;
     using System;
     using System.Windows;

@@ -10,7 +10,7 @@ namespace EvvaRex.Modelos.SearchHelper
 {
     public class BusquedaBodega : BusquedaBase
     {
-        public BusquedaBodega(EvvaRexEntities dbContext,TipoBodega tipo)
+        public BusquedaBodega(EvvaRexEntities dbContext,Shared.Enums.TipoBodega tipo)
         {
 
             db = dbContext;
@@ -26,9 +26,9 @@ namespace EvvaRex.Modelos.SearchHelper
 
         private Merlin_INV_Bodegas _Bodega;
 
-        public void ProcesarTipoBodega(TipoBodega tipo)
+        public void ProcesarTipoBodega(Shared.Enums.TipoBodega tipo)
         {
-            if (tipo == TipoBodega.TodosLosTipos)
+            if (tipo == Shared.Enums.TipoBodega.TodosLosTipos)
                 WhereAdicional = string.Empty;
             else
                 WhereAdicional = string.Format("IntIdTipoBodega = {0} ", (int)tipo);

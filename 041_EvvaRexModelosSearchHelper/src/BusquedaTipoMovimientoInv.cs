@@ -15,7 +15,7 @@ namespace EvvaRex.Modelos.SearchHelper
         #endregion
 
         #region Constructores
-        public BusquedaTipoMovimientoInv(EvvaRexEntities dbContext, SentidoMovinventario TipomovInv)
+        public BusquedaTipoMovimientoInv(EvvaRexEntities dbContext, Shared.Enums.SentidoMovinventario TipomovInv)
         {
             db = dbContext;
             ImageSource = Imagenes.IMG_SentidoTipoMovimientoMasMenos;
@@ -28,19 +28,19 @@ namespace EvvaRex.Modelos.SearchHelper
         #endregion
 
         #region Metodos Principales
-        public void ProcesarTipoMovimientoInv(SentidoMovinventario tipo)
+        public void ProcesarTipoMovimientoInv(Shared.Enums.SentidoMovinventario tipo)
         {
             string SentidoTxt = string.Empty;
          
             switch (tipo)
             {
-                case SentidoMovinventario.Entradas:
+                case Shared.Enums.SentidoMovinventario.Entradas:
                     SentidoTxt = "I";
                     break;
-                case SentidoMovinventario.Salidas:
+                case Shared.Enums.SentidoMovinventario.Salidas:
                     SentidoTxt = "O";
                     break;
-                case SentidoMovinventario.Traslados:
+                case Shared.Enums.SentidoMovinventario.Traslados:
                     SentidoTxt = "T";
                     break;
                 default:
@@ -49,7 +49,7 @@ namespace EvvaRex.Modelos.SearchHelper
             }
 
 
-            if (tipo == SentidoMovinventario.Todos)
+            if (tipo == Shared.Enums.SentidoMovinventario.Todos)
             {
                 WhereAdicional = string.Empty;
             }

@@ -58,8 +58,7 @@ namespace EvvaRex.Recursos.Controles
         public static bool IsInKeysGroup(Key key, IsInKeyGroup group)
         {
             List<Key> keys = new List<Key>();
-            // Only the combined group adds OtherKeys; any other enum value leaves the list empty,
-            // so the result is false.
+            // Only the combined group adds OtherKeys.
             switch (group)
             {
                 case IsInKeyGroup.NavigationKeys:
@@ -70,6 +69,13 @@ namespace EvvaRex.Recursos.Controles
                     keys.AddRange(NavigationKeys.ToList());
                     keys.AddRange(BehaviorKeys.ToList());
                     keys.AddRange(OtherKeys.ToList());
+                    break;
+                case IsInKeyGroup.TeclasFuncionales:
+                    keys.AddRange(NavigationKeys.ToList());
+                    keys.AddRange(BehaviorKeys.ToList());
+                    break;
+                case IsInKeyGroup.Directional:
+                    keys.AddRange(new[] { Key.Left, Key.Right, Key.Up, Key.Down, Key.PageUp, Key.PageDown });
                     break;
             }
             return keys.Contains(key);

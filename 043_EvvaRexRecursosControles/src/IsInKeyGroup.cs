@@ -7,6 +7,10 @@ namespace EvvaRex.Recursos.Controles
     {
         NavigationKeys,
         BehaviorKeys,
-        NavigationAndBehaviorKeys
+        NavigationAndBehaviorKeys,
+        /// <summary>Keys that act rather than type: navigation and behavior keys.</summary>
+        TeclasFuncionales,
+        /// <summary>The arrow and page keys that move between cells.</summary>
+        Directional
     }
 }

@@ -17,6 +17,7 @@ using EvvaRex.BussinessObjects;
 using static EvvaRex.Tools.Dapper.Cx;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Recursos.Lenguaje;
+using EvvaRex.Helpers;
 
 namespace EvvaRex.Administrativo.Controls.Engine
 {

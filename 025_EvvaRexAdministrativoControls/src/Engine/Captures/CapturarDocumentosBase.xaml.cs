@@ -113,7 +113,7 @@ namespace EvvaRex.Administrativo.Controls.Engine.Captures
                 Document.Ocupado = true;
                 try
                 {
-                    await EngineFuncs.AgregarDocumentosAFactura(Document, null, documentos, null, Document.Context);
+                    await EngineFuncs.AgregarDocumentosAFactura(Document, documentos, null, Document.Context);
                 }
                 catch (Exception ex)
                 {
