@@ -5,7 +5,7 @@ using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.SearchHelper;
 using Xunit;
-using TipoBodega = EvvaRex.Modelos.SearchHelper.TipoBodega;
+using TipoBodega = EvvaRex.Modelos.Shared.Enums.TipoBodega;
 
 namespace EvvaRex.Tests.Search
 {
