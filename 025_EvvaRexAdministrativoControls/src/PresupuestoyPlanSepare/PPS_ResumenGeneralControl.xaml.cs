@@ -4,6 +4,7 @@ using EvvaRex.Common;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
+using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Enums;
