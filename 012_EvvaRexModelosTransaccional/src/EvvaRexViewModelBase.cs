@@ -160,5 +160,14 @@ namespace EvvaRex.Modelos.Transaccional
         {
             return MySecurityAttributes.IsAllowed(methodName);
         }
+
+        /// <summary>
+        /// Subscribes Listened to the GenericMessages sent with this token (the screen's or its caller's guid).
+        /// </summary>
+        public virtual void RegisterByToken(string token)
+        {
+            if (string.IsNullOrEmpty(token)) return;
+            MessengerInstance.Register<GenericMessage>(this, token, Listened);
+        }
     }
 }

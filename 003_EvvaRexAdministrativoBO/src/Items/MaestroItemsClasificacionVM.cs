@@ -17,6 +17,7 @@ using EvvaRex.BussinessObjects;
 using DocumentFormat.OpenXml.Spreadsheet;
 using System.Data.SqlTypes;
 using GenericMessage = EvvaRex.Modelos.Shared.Base.Messaging.GenericMessage;
+using MessageType = EvvaRex.Modelos.Shared.Enums.MessageType;
 using EvvaRex.BussinessObjects.Contabilidad;
 
 namespace EvvaRex.Administrativo.BO.Items

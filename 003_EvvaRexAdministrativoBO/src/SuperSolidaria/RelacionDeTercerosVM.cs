@@ -24,6 +24,8 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Recursos.Lenguaje;
+using GenericMessage = EvvaRex.Modelos.Shared.Base.Messaging.GenericMessage;
+using MessageType = EvvaRex.Modelos.Shared.Enums.MessageType;
 using System.Linq.Expressions;
 using System.Windows.Controls;
 
@@ -674,7 +676,7 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
         public bool CanExecuteImprimirAcuerdo(object p) { return true; }
         public async void ExecuteImprimirAcuerdo(object p)
         {
-            UIPlatform.ShowDialog("Sin implementar "+Errors.PregunteASoporte.Descripcion );
+            PlatformObjects.UIPlatform.ShowMessageBox("Sin implementar "+Errors.PregunteASoporte.Descripcion );
         }
 
 

@@ -10,7 +10,6 @@
 
 using Dapper;
 using DocumentFormat.OpenXml.Presentation;
-using EPPlus.Core.Extensions;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;

@@ -6,6 +6,7 @@ using EvvaRex.Modelos.SearchHelper;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Transaccional.Busquedas;
 using EvvaRex.Recursos.Lenguaje;
 using System;
 using System.ComponentModel;

@@ -132,7 +132,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         {
             if(Settings==null)
             {
-               Settings= await Cache.GetAsync<EmailSettings>(1);
+               Settings= await Cache.GetAsync<EmailSettings>(1, Context);
                 EmailManager.EmailSettingsLocal = Settings;
             }
             if(e.PropertyName==nameof(Destinatarios) && sender is SendEmailVM)

@@ -15,6 +15,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
     using System.Threading.Tasks;
     using System.Windows.Input;
     using Modelos.Transaccional.Attributes;
+    using SecurityFlags = EvvaRex.Modelos.Shared.Security.SecurityFlags;
     using Tools.Dapper;
 
     [IsSecured("Merlin_TiposDocumentosVM", default(SecurityModules), "Gestion tipos de documentos * Crear / Modificar / eliminar tipods de documentos ")]

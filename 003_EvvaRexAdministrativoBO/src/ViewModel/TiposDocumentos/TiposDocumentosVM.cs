@@ -16,6 +16,8 @@ using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Search;
+using SecurityModules = EvvaRex.Modelos.Transaccional.Attributes.SecurityModules;
 using EvvaRex.Recursos.Lenguaje;
 using static EvvaRex.Tools.Dapper.Cx;
 
