@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Controls;
 using EvvaRex.Modelos.Transaccional;
+using DummieEntity = EvvaRex.Modelos.Shared.DummieEntity;
 using System.Windows;
 
 namespace EvvaRex.Administrativo.Controls.Feature

@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Transaccional;
+using DummieEntity = EvvaRex.Modelos.Shared.DummieEntity;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Tools.Dapper;
 

@@ -11,8 +11,9 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Tools.Dapper;
 using DummiesFuncs = EvvaRex.BussinessObjects.Items.ItemFuncs;
-using DummiesAsserts = EvvaRex.Modelos.Transaccional.DummieEntity;
+using DummiesAsserts = EvvaRex.Modelos.Shared.DummieEntity;
 using EvvaRex.Modelos.Transaccional;
+using DummieEntity = EvvaRex.Modelos.Shared.DummieEntity;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Administrativo.Controls.Feature.Items;
 

@@ -6,6 +6,8 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.SearchHelper;
+using EvvaRex.BussinessObjects.Search;
+using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Transaccional.Tags;
 using EvvaRex.Tools.Dapper;

@@ -9,6 +9,8 @@ using EvvaRex.Common.Interfaces;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.SearchHelper;
+using EvvaRex.BussinessObjects.Search;
+using EvvaRex.Modelos.Shared.Search;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

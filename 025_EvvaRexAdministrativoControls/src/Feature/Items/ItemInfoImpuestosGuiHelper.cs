@@ -3,6 +3,7 @@ using EvvaRex.Helpers;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.SearchHelper;
+using EvvaRex.BussinessObjects.Search;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;

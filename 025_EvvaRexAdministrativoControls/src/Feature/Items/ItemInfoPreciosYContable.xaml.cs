@@ -1,5 +1,5 @@
 using System.Windows;
-using Merlin_ConceptosFacturacion = EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion;
+using Merlin_ConceptosFacturacion = EvvaRex.Modelos.Shared.Transaccional.Merlin_ConceptosFacturacion;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {

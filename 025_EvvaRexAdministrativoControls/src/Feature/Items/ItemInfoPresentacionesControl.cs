@@ -1,12 +1,12 @@
 using System.Windows;
-using Merlin_ConceptosFacturacion = EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion;
+using Merlin_ConceptosFacturacion = EvvaRex.Modelos.Shared.Transaccional.Merlin_ConceptosFacturacion;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {
     /// <summary>
     /// Interaction logic for ItemInfoPresentacionesControl.xaml
     /// </summary>
-    public partial class ItemInfoPresentacionesControl : MaestroFeaturedChildren<Merlin_ConceptosFacturacion, EvvaRex.Modelos.Transaccional.Merlin_Conceptos_Presentaciones, ItemInfoGUIHelper>
+    public partial class ItemInfoPresentacionesControl : MaestroFeaturedChildren<Merlin_ConceptosFacturacion, EvvaRex.Modelos.Shared.Transaccional.Merlin_Conceptos_Presentaciones, ItemInfoGUIHelper>
     {
         /// <summary>
         /// A separate helper for presentations, exposed as a dependency property so XAML can bind

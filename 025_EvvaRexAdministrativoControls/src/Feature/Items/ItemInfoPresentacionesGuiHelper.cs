@@ -2,6 +2,7 @@ using EvvaRex.BussinessObjects.Items;
 using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.SearchHelper;
+using EvvaRex.BussinessObjects.Search;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

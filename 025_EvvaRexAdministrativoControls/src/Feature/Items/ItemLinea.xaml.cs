@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using ViewModel = EvvaRex.Modelos.Transaccional.Merlin_ConceptosFacturacion_Lineas;
+using ViewModel = EvvaRex.Modelos.Shared.Transaccional.Merlin_ConceptosFacturacion_Lineas;
 using EvvaRex.Administrativo.Controls.Feature;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items

@@ -3,6 +3,7 @@ using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.SearchHelper;
+using EvvaRex.BussinessObjects.Search;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;

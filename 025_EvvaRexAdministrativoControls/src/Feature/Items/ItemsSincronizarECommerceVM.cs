@@ -7,6 +7,7 @@ using EvvaRex.BussinessObjects.Domilink;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.SearchHelper;
+using EvvaRex.BussinessObjects.Search;
 using EvvaRex.Modelos.Shared;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Modelos.Transaccional;
