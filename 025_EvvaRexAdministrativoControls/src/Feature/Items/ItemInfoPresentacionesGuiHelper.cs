@@ -164,7 +164,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             presentacion.NumIdConcepto = Item.NumIdConcepto;
 
             presentacion.Merlin_ConceptosFacturacion1 = presentacion.Merlin_ConceptosFacturacion1 ?? new Merlin_ConceptosFacturacion();
-            presentacion.Merlin_ConceptosFacturacion1.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Producto, null, null, OnItemPresentacionEncontrado);
+            presentacion.Merlin_ConceptosFacturacion1.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Producto, null, null, (s, r, c) => OnItemPresentacionEncontrado(s, r, c as DapperContext));
             presentacion.Merlin_ConceptosFacturacion1.QuickSearchParms.Sender = presentacion;
             // An id of 0 marks a presentation with no linked item yet, so nothing is looked up and
             // the search starts empty.
