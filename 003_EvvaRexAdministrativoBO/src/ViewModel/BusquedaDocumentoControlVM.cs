@@ -9,6 +9,8 @@ using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.Tools.Dapper;
 using System.Collections.Generic;
+using GenericMessage = EvvaRex.Modelos.Shared.Base.Messaging.GenericMessage;
+using MessageType = EvvaRex.Modelos.Shared.Enums.MessageType;
 
 namespace EvvaRex.Administrativo.BO.ViewModel
 {
@@ -25,7 +27,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             // DocumentoSeleccionadoSync on each pick.
             var dbContext = Cx.Default();
             BusquedaDoc = EvvaRex.BussinessObjects.Search.SearchFuncs
-                .GetSearchDocumentByModuleParms(dbContext, Modules.PNCoreAdminPOS, DocumentoSeleccionadoSync);
+                .GetSearchDocumentByModuleParms(dbContext, Modules.PNCoreAdminPOS, DocumentoSeleccionadoSync, null);
             // Subscribed after BusquedaDoc is assigned, so that first assignment never reaches the
             // handler.
             PropertyChanged += BusquedaDocumentoControlVM_PropertyChanged;

@@ -71,5 +71,13 @@ namespace EvvaRex.Modelos.Shared.Base
         {
             DontHandleOnPropertyChanged = false;
         }
+
+        /// <summary>
+        /// The older form of SetProperty: the property is named by an expression (() => Property).
+        /// </summary>
+        protected bool SetProperty<T>(ref T storage, T value, System.Linq.Expressions.Expression<System.Func<T>> property)
+        {
+            return SetProperty(ref storage, value, ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
     }
 }
