@@ -35,5 +35,16 @@ namespace EvvaRex.Modelos.Transaccional
         public string Message { get; set; }
         public string IdDocumento { get; set; }
         public Object Value { get; set; }
+        // Value stays null in these two forms.
+        public GenericMessage(Shared.Enums.MsgEventTypes messageType)
+        {
+            MessageType = messageType;
+        }
+        public GenericMessage(Shared.Enums.MsgEventTypes messageType, string message, string idDocumento)
+        {
+            MessageType = messageType;
+            Message = message;
+            IdDocumento = idDocumento;
+        }
     }
 }

@@ -67,7 +67,7 @@ namespace EvvaRex.Administrativo.BO.Maestros
 
                 // The return value is whatever WriteInterface reports; this method adds no check
                 // of its own.
-                return FileManager.FileHelper.WriteInterface(contactosS, "3cx", 99999, "Mov", true);
+                return BussinessObjects.FilesBO.FileHelper.WriteInterface(contactosS, "3cx", 99999, "Mov", true);
             }
         }
 

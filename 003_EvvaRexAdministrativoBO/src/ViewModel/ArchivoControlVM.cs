@@ -31,7 +31,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             Context = Cx.Default();
 
             //toma la extencion por defecto o sino la que se haya seleccionado
-            ExtensionDelArchivo = ConfiguracionApp.ImportConfigExtencion.Trim();
+            ExtensionDelArchivo = PConfiguracionApp.ImportConfigExtencion.Trim();
 
             // Commands are created before the handler is attached, because the handler refreshes
             // them on every change.
@@ -53,7 +53,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             // runs only with an explicit argument, including an explicit null. It does not create
             // Context, which must be assigned before GuardarArchivo runs. The extension is kept
             // without a leading dot.
-            ExtensionDelArchivo = extension ?? ConfiguracionApp.ImportConfigExtencion.Trim();
+            ExtensionDelArchivo = extension ?? PConfiguracionApp.ImportConfigExtencion.Trim();
 
             DelegateCommands();
             //se suscribe a sus propios cambios

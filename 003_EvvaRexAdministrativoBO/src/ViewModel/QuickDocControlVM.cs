@@ -230,7 +230,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     // Any existing document is voided with a fixed reason label; the panel stays
                     // open if voiding reports problems.
                     EstadoValidar.Join(await anulador.AnularDocumentoAsync(Documento.DocManager.Doc.StrIdDocumento,
-                        Parametros.Labels.PRESUPUESTOS_PresupuestoAnuladoCitas));
+                        Parametros.Labels.PRESUPUESTOS_PresupuestoAnuladoCitas, string.Empty));
                 }
 
                 if (!EstadoValidar.TieneInconsistencias)

@@ -16,6 +16,7 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 using static EvvaRex.Tools.Dapper.Cx;
+using Funcs = EvvaRex.Modelos.DataRepository.Funcs;
 
 namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
 {
