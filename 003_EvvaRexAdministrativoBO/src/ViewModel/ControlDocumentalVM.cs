@@ -204,7 +204,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             get
             {
                 // The search parameter objects are built on first read, using the current Context.
-                _BusqModulo = _BusqModulo ?? SearchFuncs.GetSearchcModuleParms(Context);
+                _BusqModulo = _BusqModulo ?? SearchFuncs.GetSearchcModuleParms(Context, null, null);
                 return _BusqModulo;
             }
             set { SetProperty(ref _BusqModulo, value); }
@@ -259,7 +259,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         {
             get
             {
-                _BusqTercero = _BusqTercero ?? SearchFuncs.GetSearchPersonParms(Context, new RolDelTercero[] { RolDelTercero.Cliente });
+                _BusqTercero = _BusqTercero ?? SearchFuncs.GetSearchPersonParms(Context, new RolDelTercero[] { RolDelTercero.Cliente }, null, null);
 
                 return _BusqTercero;
             }
@@ -289,7 +289,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         {
             get
             {
-                _BusqTipoDoc = _BusqTipoDoc ?? SearchFuncs.GetSearchTipoDocumentoParms(Context);
+                _BusqTipoDoc = _BusqTipoDoc ?? SearchFuncs.GetSearchTipoDocumentoParms(Context, null, null);
                 return _BusqTipoDoc;
             }
             set { SetProperty(ref _BusqTipoDoc, value); }

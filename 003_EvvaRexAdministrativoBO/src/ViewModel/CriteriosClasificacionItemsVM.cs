@@ -99,11 +99,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         private void Init(TipoDeItem[] TiposDeItems)
         {
             BusqItem = SearchFuncs.GetSearchItemParms(Context, TiposDeItems.ToList(), null,
-                OnSelectedItemChanged
+                OnSelectedItemChanged, null
                 );
-            BusqGrupo = SearchFuncs.GetSearchGrupoItemParms(Context, null, OnSelectedGrupoChanged);
-            BusqLinea = SearchFuncs.GetSearchLineaItemParms(Context, null, OnSelectedLineaChanged);
-            BusqClase = SearchFuncs.GetSearchClaseItemParms(Context, null, OnSelectedClaseChanged);
+            BusqGrupo = SearchFuncs.GetSearchGrupoItemParms(Context, null, OnSelectedGrupoChanged, null, null);
+            BusqLinea = SearchFuncs.GetSearchLineaItemParms(Context, null, OnSelectedLineaChanged, null, null);
+            BusqClase = SearchFuncs.GetSearchClaseItemParms(Context, null, OnSelectedClaseChanged, null, null);
             Filtro.Init();
             // Names of the lookups and "all" flags tracked by this view model.
             PropiedadesMonitorear = new[] { "BusqItem", "BusqLinea", "BusqGrupo", "BusqClase", "TodosLosItems", "TodosLosGrupos", "TodasLasClases", "TodasLasLineas" };
