@@ -45,7 +45,7 @@ namespace EvvaRex.Administrativo.BO.Reports
             HoraFinal = new TimeSpan(0, 23, 59, 59, 999);
             
             DelegateCommands();
-            BusqTagFinal = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.ABH_ESTADOS, null, OnSelectedTagChanged);
+            BusqTagFinal = EvvaRex.BussinessObjects.Search.SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.ABH_ESTADOS, null, OnSelectedTagChanged, null, null);
 
 
 

@@ -132,11 +132,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
                         this.SetActual.BusqTercero =
                             this.SetActual.BusqTercero ??
-                            SearchFuncs.GetSearchPersonParms(this.Context, RolDelTercero.Cliente, OnSelectedCliente);
+                            SearchFuncs.GetSearchPersonParms(this.Context, RolDelTercero.Cliente, OnSelectedCliente, null);
 
                         this.SetActual.BusqItem =
                             this.SetActual.BusqItem ??
-                            SearchFuncs.GetSearchItemParms(this.Context, TipoDeItem.Producto, OnSelectedItemChanged);
+                            SearchFuncs.GetSearchItemParms(this.Context, TipoDeItem.Producto, OnSelectedItemChanged, null, null);
 
                         // The selections are reloaded from the stored ids, so the search boxes
                         // show the saved customer and product.
@@ -436,7 +436,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     {
                         // Failures are recorded as inconsistencies, not thrown, so Ocupado and the
                         // progress bar are still reset afterwards.
-                        EstadoValidar.AddInconsistencia("", "FACE_SetDePruebas." + nameof(Procesar) + "(" + nameof(FactE) + "." + nameof(FactE.SetDePruebasAsync) + "())", ex);
+                        EstadoValidar.AddInconsistencia("", "FACE_SetDePruebas." + nameof(Procesar) + "(" + nameof(FactE) + "." + nameof(FactEExtensions.SetDePruebasAsync) + "())", ex);
                     }
                 }
             }
@@ -469,7 +469,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     {
                         // If the id already exists among the stored sets, the set is updated
                         // instead of inserted.
-                        var sets = await FACERepository.GetTestSets(Cx.Default());
+                        var sets = await FACERepository.GetTestSets(Cx.Default(), null);
                         var existe = sets.Where(x => x.Id == SetActual?.Id).FirstOrDefault();
                         if (existe != null)
                         {
@@ -547,7 +547,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             // before the refresh.
             EstadoValidar = new EstadoProceso();
 
-            this.SetsDePruebas = new ObservableCollection<EvvaRex_FACE_SetPruebas>(await FACERepository.GetTestSets(Cx.Default()));
+            this.SetsDePruebas = new ObservableCollection<EvvaRex_FACE_SetPruebas>(await FACERepository.GetTestSets(Cx.Default(), null));
 
             foreach (var item in this.SetsDePruebas)
             {
