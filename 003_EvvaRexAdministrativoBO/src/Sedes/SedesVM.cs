@@ -119,7 +119,7 @@ namespace EvvaRex.Administrativo.BO.Sedes
 				sede.PropertyChanged += Sede_PropertyChanged;
 				sede.QuickSearchParms = SearchFuncs.GetSearchArchivosParms(FileType.ImageRead, Cx.Default(), null, null, ArchivoEncontrado, sede);
 				// The logo search starts with the file currently stored as logo.
-				sede.QuickSearchParms.SelectedItem = await SearchFuncs.GetFileById(sede.IdArchivoLogoSede, sede.QuickSearchParms.Context);
+				sede.QuickSearchParms.SelectedItem = await SearchFuncs.GetFileById(sede.IdArchivoLogoSede, (DapperContext)sede.QuickSearchParms.Context);
 				SupervisarCambiosParametrosModulo(sede);
 			}
 		}
@@ -151,7 +151,7 @@ namespace EvvaRex.Administrativo.BO.Sedes
 
 					// The document type is refreshed from the cache so the shown description
 					// matches the new id.
-					p.Merlin_TiposDocumentos = await Cache.GetAsync<Merlin_TiposDocumentos>(p.IntIdDocumento, Context, includeXbase: false);
+					p.Merlin_TiposDocumentos = await Cache.GetAsync<Merlin_TiposDocumentos>(p.IntIdDocumento, Context);
 				}
 			}
 		}
@@ -171,7 +171,7 @@ namespace EvvaRex.Administrativo.BO.Sedes
 					// attached below cover just the branches that have been selected.
 					SedeSeleccionada.EvvaRex_Sedes_Parametros_x_Modulo =
 						new System.Collections.ObjectModel.ObservableCollection<EvvaRex_Sedes_Parametros_x_Modulo>(
-							await Funcs.GetParametrosModuloAsync(SedeSeleccionada.Id, chequearModulos: true, Cx.Default()));
+							await Funcs.GetParametrosModuloAsync(SedeSeleccionada.Id, populate: true, Cx.Default()));
 					SupervisarCambiosParametrosModulo(SedeSeleccionada);
 					CajaSeleccionada = Cajas.Where(x => x.IntIdCaja == SedeSeleccionada.CajaDeLaSede).FirstOrDefault();
 					MunicipioSeleccionado = await Funcs.GetGeoByCode2Async(SedeSeleccionada.CodigoGeo, Cx.Default());
@@ -333,7 +333,7 @@ namespace EvvaRex.Administrativo.BO.Sedes
 					{
 						try
 						{
-							var parms = await Funcs.GetParametrosModuloAsync(s.Id, chequearModulos: false, dpCx);
+							var parms = await Funcs.GetParametrosModuloAsync(s.Id, populate: false, dpCx);
 							foreach (var parm in parms)
 							{
 								await dpCx.DeleteAsync(parm);

@@ -218,7 +218,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 {
                     // Errors are not rethrown out of this async void handler. They are recorded in
                     // EstadoValidar, and the progress bar is always closed in finally.
-                    _ = EstadoValidar.AddInconsistencia("", @$"ImportarPreciosExcelVM.CargarExcel()", ex);
+                    EstadoValidar.AddInconsistencia("", @$"ImportarPreciosExcelVM.CargarExcel()", ex);
                 }
                 finally
                 {
@@ -249,11 +249,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 // give "7 precios actualizados, 2 errores".
                 var exitosos = PreciosImportados.Count(x => !x.EstadoValidar.TieneInconsistencias && x.Actualizar);
                 var errores = PreciosImportados.Count(x => x.EstadoValidar.TieneInconsistencias);
-                _ = EstadoValidar.AddInconsistencia("", $"Importación finalizada: {exitosos} precios actualizados, {errores} errores", TipoInconsistencia.Informativa);
+                EstadoValidar.AddInconsistencia("", $"Importación finalizada: {exitosos} precios actualizados, {errores} errores", TipoInconsistencia.Informativa);
             }
             catch (Exception ex)
             {
-                _ = EstadoValidar.AddInconsistencia("", @$"ImportarPreciosExcelVM.ConfirmarCambios()", ex);
+                EstadoValidar.AddInconsistencia("", @$"ImportarPreciosExcelVM.ConfirmarCambios()", ex);
             }
             finally
             {
@@ -277,7 +277,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             }
             catch (Exception ex)
             {
-                _ = EstadoValidar.AddInconsistencia("", @$"ImportarPreciosExcelVM.ExportarResultados()", ex);
+                EstadoValidar.AddInconsistencia("", @$"ImportarPreciosExcelVM.ExportarResultados()", ex);
             }
         }
 
