@@ -154,10 +154,10 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             ModosImpresion = listaModIni;
             ModoImpresionSeleccionado = listaModIni.Where(x => x.Key == (int)ModoImpresionEtiquetaEstanteria.ListaEntera).FirstOrDefault();
 
-            BusqItemFlejes = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Flejes);
-            BusqGrupoFlejes = SearchFuncs.GetSearchGrupoItemParms(Context);
+            BusqItemFlejes = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Flejes, null, null, null);
+            BusqGrupoFlejes = SearchFuncs.GetSearchGrupoItemParms(Context, null, null, null, null);
 
-            BusqItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Flejes, ItemEnContrado);
+            BusqItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Flejes, ItemEnContrado, null, null);
 
             // Default label window covers the last 30 days up to now. For example, a final date of
             // the 31st gives an initial date of the 1st of the same 31-day month.
@@ -431,7 +431,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         async Task ValidarImpresionEtiquetas()
         {
             this.EstadoValidar.Clean();
-            this.EstadoValidar.IsValido = await ItemFuncs.ParametrosValidosImpresionEtiquetasAsync(this, (ModoImpresionEtiquetaEstanteria)ModoImpresionSeleccionado.Key,
+            this.EstadoValidar.IsValid = await ItemFuncs.ParametrosValidosImpresionEtiquetasAsync(this, (ModoImpresionEtiquetaEstanteria)ModoImpresionSeleccionado.Key,
                 ListaPreciosSeleccionada?.IntIdLista ?? 0, IdGrupo, IdItem, FechaInicial, FechaFinal, ListaDeItems, Context);
         }
 
