@@ -508,7 +508,7 @@ namespace EvvaRex.Administrativo.BO.Plugins
                 {
                     ItemsParaReclasificar = new AsyncObservableCollection<ReclasificarItemsPlugin>();
                     ExcelPackage package = null;
-                    var excel = ExcelExtensions.ReadSheet(Path, null, ref package);
+                    var excel = ExcelExtensions.ReadSheet(Path, null, out package);
                     var headers = excel.Getheaders();
 
                     var start = excel.Dimension.Start.Row;
@@ -657,7 +657,7 @@ namespace EvvaRex.Administrativo.BO.Plugins
 
                 FileGenerator fileGen = new FileGenerator();
                 var excelDoc = FileHelper.CreateExcelSheetPath("Items", Path);
-                await fileGen.EntityToExcel(ItemsParaReclasificar.ToList(), excelDoc, Progreso: Progreso);
+                await fileGen.EntityToExcel(ItemsParaReclasificar.ToList(), excelDoc, progreso: Progreso);
             }
         }
 
@@ -889,7 +889,7 @@ SELECT C.StrDescripcion AS Clase, L.StrDescripcion AS Linea, G.StrDescripcion AS
                         Progreso.IniciarProgreso(gruposVacios.Count(), 0, "Eliminando grupos sin items");
                         foreach (var grupo in gruposVacios)
                         {
-                            Progreso.ActualizarProgreso(msg: grupo.StrDescripcion);
+                            Progreso.ActualizarProgreso(caption: grupo.StrDescripcion);
                             EstadoValidar.JoinSimple(await ItemFuncs.DeleteGrupo(grupo, dpCx.Cx, transaction));
                         }
                         Progreso.FinalizarProgreso();
@@ -914,7 +914,7 @@ SELECT C.StrDescripcion AS Clase, L.StrDescripcion AS Linea, G.StrDescripcion AS
 
                         foreach (var linea in lineasVacias)
                         {
-                            Progreso.ActualizarProgreso(msg: linea.StrDescripcion);
+                            Progreso.ActualizarProgreso(caption: linea.StrDescripcion);
                             EstadoValidar.JoinSimple(await ItemFuncs.DeleteLinea(linea, dpCx.Cx, transaction));
                         }
                         Progreso.FinalizarProgreso();
@@ -964,7 +964,7 @@ SELECT C.StrDescripcion AS Clase, L.StrDescripcion AS Linea, G.StrDescripcion AS
                         Progreso.IniciarProgreso(lineas.Count, 0, "Predeterminar impuestos linea");
                         foreach (var linea in lineas)
                         {
-                            Progreso.ActualizarProgreso(msg: linea.StrDescripcion);
+                            Progreso.ActualizarProgreso(caption: linea.StrDescripcion);
                             // Taxes are defaulted per line and accounts per group. The calls
                             // receive the cloned context, not the transaction object.
                             await ItemFuncs.PredeterminarImpuestosLinea(linea, dpCx);
@@ -973,7 +973,7 @@ SELECT C.StrDescripcion AS Clase, L.StrDescripcion AS Linea, G.StrDescripcion AS
                         Progreso.IniciarProgreso(grupos.Count, 0, "Predeterminar info contable");
                         foreach (var grupo in grupos)
                         {
-                            Progreso.ActualizarProgreso(msg: grupo.StrDescripcion);
+                            Progreso.ActualizarProgreso(caption: grupo.StrDescripcion);
                             await ItemFuncs.PredeterminarCuentasContablesGrupo(grupo, dpCx);
                         }
                         Progreso.FinalizarProgreso();
