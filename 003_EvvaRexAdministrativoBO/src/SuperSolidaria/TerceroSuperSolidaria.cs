@@ -7,6 +7,7 @@ using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.BussinessObjects;
 using EvvaRex.Modelos.Shared.Base;
 using System.Linq;
+using EvvaRex.Modelos.Shared.Extensions;
 
 namespace EvvaRex.Administrativo.BO.SuperSolidaria
 {

@@ -254,5 +254,24 @@ namespace EvvaRex.Modelos.Shared.Extensions
         /// holds.
         /// </summary>
         public static string TrimToSqlIndexSize(this string text) => text != null && text.Length > 450 ? text.Substring(0, 450) : text;
-    }
+    
+        /// <summary>
+        /// The text cut into pieces of size characters from the left, joined by separator:
+        /// "900123456" by 3 with "-" gives "900-123-456" (the last piece may be shorter).
+        /// </summary>
+        public static string StringSplitBySize(this string text, int size, string separator)
+        {
+            if (text == null) return null;
+            text = text.Trim();
+            var partes = new List<string>();
+            for (int i = 0; i < text.Length; i += size)
+                partes.Add(text.Substring(i, Math.Min(size, text.Length - i)));
+            return string.Join(separator, partes);
+        }
+
+        /// <summary>
+        /// The text without its control characters (tabs, line breaks and the like).
+        /// </summary>
+        public static string RemoveControlCharacters(this string text) => text == null ? null : new string(text.Where(c => !char.IsControl(c)).ToArray());
+}
 }
