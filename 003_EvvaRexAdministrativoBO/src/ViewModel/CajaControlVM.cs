@@ -263,7 +263,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                             // The transaction-currency column is shown only when the connector's
                             // currency differs from the company currency; the UI change runs on
                             // the main dispatcher and is skipped under unit tests.
-                            MostrarColumnaMonedaTrans = !(ConectorCaja.IdMoneda == ((int)ParametrosEmpresa.ParametroEmpresa(nameof(_ParametrosEmpresa.IntIdMoneda))));
+                            MostrarColumnaMonedaTrans = !(ConectorCaja.IdMoneda == ((int)ParametrosEmpresa.ParametroEmpresa(nameof(Merlin_ParametrosEmpresa.IntIdMoneda))));
                               OnMostrarMonLocalChanged(new MostrarColumnaMonedaTransChangedEventArgs(MostrarColumnaMonedaTrans));
                         });
                       
