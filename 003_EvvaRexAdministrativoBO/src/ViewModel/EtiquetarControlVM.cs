@@ -62,7 +62,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         private void GetSearchFuncsTags(string className)
             => BusqTags = SearchFuncs.GetSearchTagsParms(
                 Context, className,
-                selectionChanged: TagSelectedChanged);
+                null, TagSelectedChanged, null, null);
 
         private async Task<bool> TagSelectedChanged(SearchResults arg1, object arg2)
         {
@@ -72,7 +72,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             // receives group, code, attached-value flag and entity keys.
             HydrateSeleccionadoFromTag(tag);
 
-            await Entidad.AddNew(Context, tag, seleccionado: Seleccionado);
+            await Entidad.AddNew(Context, tag, etiqueta: Seleccionado);
             // Subscribing lets a later change to the attached value be written back through
             // SetTag.
             if (Seleccionado != null) Seleccionado.PropertyChanged += Item_PropertyChanged;
@@ -144,7 +144,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             if (e.PropertyName == nameof(GrupoSeleccionado))
                 BusqTags = SearchFuncs.GetSearchTagsParms(
                     Context, (EvvaRexTagsGroups)GrupoSeleccionado.IdGrupoTag,
-                    selectionChanged: TagSelectedChanged);
+                    null, TagSelectedChanged, null, null);
             RefreshCommands();
         }
 
@@ -180,7 +180,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             // The cast assumes this handler is attached only to tagged-entity rows.
             var eti = (EvvaRex_Tags_EntidadesEtiquetadas) sender;
             if (e.PropertyName == nameof(EvvaRex_Tags_EntidadesEtiquetadas.ValorAdjunto))
-                EstadoValidar.Join(await Entidad.SetTag(eti:eti));
+                EstadoValidar.Join(await Entidad.SetTag(Context, etiquetado: eti));
         }
 
         #region Entidad

@@ -90,7 +90,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             DeleteCommand = new DelegateCommandBase(this.ExecuteDelete, this.CanExecuteDelete);
             PropertyChanged += TagsVM_PropertyChanged;
             ListaTags.CollectionChanged += ListaTags_CollectionChanged;
-            BusqTag = SearchFuncs.GetSearchTagsParms(Context);
+            BusqTag = SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.None, null, null, null, null);
         }
 
         /// <summary>
@@ -176,12 +176,12 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                                 // On an empty table the new id is 1; otherwise it is max IdTag
                                 // plus 1, e.g. max 41 gives 42. The id is taken from the whole
                                 // table, not from the group.
-                                if (_mgnDbConfigCx.SelectCount<EvvaRex_Tags>().FirstOrDefault() == 0)
+                                if (_mgnDbConfigCx.SelectCount<EvvaRex_Tags>().FirstOrDefault<int>() == 0)
                                     newid = 1;
 
                                 if (newid == 0)
                                 {
-                                    newid = _mgnDbConfigCx.SelectMax<EvvaRex_Tags>(x => x.IdTag).FirstOrDefault();
+                                    newid = _mgnDbConfigCx.SelectMax<EvvaRex_Tags>(x => x.IdTag).FirstOrDefault<int>();
                                     newid += 1;
                                 }
                                 Tag.IdTag = newid;
