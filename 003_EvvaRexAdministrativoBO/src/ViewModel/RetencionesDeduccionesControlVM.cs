@@ -23,7 +23,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         public RetencionesDeduccionesControlVM()
         {
             DelegateCommands();
-            BusqItems =new BusquedaItems(Credentials.Db, TipoDeItem.RetencionesDescuentos , TipoDeItem.General);
+            BusqItems =new BusquedaItems(Credentials.Db, new[] { TipoDeItem.RetencionesDescuentos, TipoDeItem.General });
             BusqItems.SelectedItemChanged += BusqItems_SelectedItemChanged;
             // The connector's own change events can only be hooked once it is assigned, so this
             // handler subscribes when ConectorRetenciones is set.

@@ -14,5 +14,9 @@ namespace EvvaRex.BussinessObjects.Connectors
     {
         ComprasVentas,
         PagosRecaudos,
+        // the names the withholdings screen (003's RetencionesDeduccionesControlVM) uses: its Venta mode
+        // works on the portfolio state and PagosRecaudos deductions, the other on purchase/sale documents
+        Compra = ComprasVentas,
+        Venta = PagosRecaudos,
     }
 }
