@@ -58,6 +58,9 @@ namespace EvvaRex.Helpers
                     // The older inconsistency of the SOA clients takes the members both hold (Origen, Descripcion, Objeto,
                     // Tipo, Exception, Grupo, Contador); neither side's other members have a counterpart.
                     cfg.CreateMap<EvvaRex.Modelos.Shared.Base.InfoEstado, Inconsistencia>(MemberList.None);
+                    // 051's Items catalogue (EvvaRex_ABH_InMemoryCatalogAux.Items) is typed with the Transaccional item row it reads.
+                    cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion, Merlin_vw_BR_ConceptosFacturacion>();
+                    cfg.CreateMap<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
                 }).CreateMapper();
             }
         }

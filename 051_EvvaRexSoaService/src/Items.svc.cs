@@ -6,6 +6,11 @@ using EvvaRex.Common.Enums;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.BussinessObjects.Items;
+using EvvaRex.BussinessObjects.Etiquetas;
+using EvvaRex.Tools.Dapper;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools;
 using System;
@@ -54,7 +59,7 @@ namespace EvvaRex.Soa.Service
 
         public async Task<string> GetItem(string credentials, decimal IdItem)
         {
-			using (var context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+			using (var context = await Infraestructure.GetDb(credentials))
 			{
 				var item = context.Merlin_ConceptosFacturacion.AsNoTracking().FirstOrDefault(x => x.NumIdConcepto == IdItem);
 				// An unknown id yields a serialized empty item rather than null or an error;
@@ -78,11 +83,11 @@ namespace EvvaRex.Soa.Service
 
         public async Task<string> GetLineasBR_Async(string credentials)
         {
-            using (EvvaRexEntities context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+            using (EvvaRexEntities context = await Infraestructure.GetDb(credentials))
             {
                 // ItemsRequeridos.Null is passed to request lines without filtering by that
                 // option.
-                var data = await EvvaRex.Modelos.DataRepository.ItemsRepository.GetLineasAsync(ItemsRequeridos.Null, context);
+                var data = await EvvaRex.Modelos.DataRepository.ItemsRepository.GetLineasAsync<Merlin_vw_BR_ConceptosFacturacion_Lineas>(ItemsRequeridos.Null, context);
                 return Newtonsoft.Json.JsonConvert.SerializeObject(data, Newtonsoft.Json.Formatting.Indented,
                       new Newtonsoft.Json.JsonSerializerSettings()
                       {
@@ -95,7 +100,7 @@ namespace EvvaRex.Soa.Service
 
         public async Task<string> GetGruposBR_ByLineaAsync(string credentials, decimal linea)
         {
-            using (EvvaRexEntities context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+            using (EvvaRexEntities context = await Infraestructure.GetDb(credentials))
             {
                 var data = await EvvaRex.Modelos.DataRepository.ItemsRepository.GetGruposBR_ByLineaAsync(linea, context);
                 return Newtonsoft.Json.JsonConvert.SerializeObject(data, Newtonsoft.Json.Formatting.Indented,
@@ -109,9 +114,10 @@ namespace EvvaRex.Soa.Service
         }
         public async Task<string> GetItemsBR_ByGrupoAsync(string credentials, decimal grupo)
         {
-            using (EvvaRexEntities context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+            using (EvvaRexEntities context = await Infraestructure.GetDb(credentials))
             {
-                var data = await EvvaRex.Modelos.DataRepository.ItemsRepository.GetItemsBR_ByGrupoAsync(grupo, context);
+                using var dpCx = ConnectionHelper.DapperContextFromEfFactory(context);
+                var data = await ItemFuncs.GetItemsBR_ByGrupoAsync<Merlin_vw_BR_ConceptosFacturacion>(grupo, dpCx);
                 // An empty group is replaced by one placeholder row with id 0, so callers always
                 // get at least one entry and must treat id 0 as "no items".
                 if (data.Count == 0)
@@ -134,9 +140,10 @@ namespace EvvaRex.Soa.Service
         public async Task<string> GetFichaTecnicaProdById(string credentials, decimal idItem)
 		{
 			// The context is opened but not passed on; the repository call below runs without it.
-			using (EvvaRexEntities context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+			using (EvvaRexEntities context = await Infraestructure.GetDb(credentials))
             {
-                var data = await ABHRepository.GetFichaTecnicaByIdITemAsync(idItem);
+                using var dpCx = ConnectionHelper.DapperContextFromEfFactory(context);
+                var data = await ItemFuncs.GetFichaTecnicaByIdITemAsync<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>(idItem, dpCx);
                 return Newtonsoft.Json.JsonConvert.SerializeObject(data, Newtonsoft.Json.Formatting.Indented,
                       new Newtonsoft.Json.JsonSerializerSettings()
                       {
@@ -154,13 +161,14 @@ namespace EvvaRex.Soa.Service
 			//AUTOMAPPER INITIALIZE
 			AutoMapperInit.Init();
 			// Mapper must be initialised before any Mapper.Map call below.
-			using (EvvaRexEntities context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+			using (EvvaRexEntities context = await Infraestructure.GetDb(credentials))
 			{
+                using var dpCx = ConnectionHelper.DapperContextFromEfFactory(context);
                 EvvaRex.Modelos.Transaccional.Credentials.getUserPermissions(true);
 
 				var respuesta = new EvvaRex.Modelos.Shared.EvvaRex_ABH_InMemoryCatalogAux()
 				{
-					EstadoValidar = new EstadoProceso(string.Empty)
+					EstadoValidar = new EvvaRex.Modelos.Shared.Base.EstadoProceso(string.Empty)
 				};
 				// Stays empty if any step fails, so a failure still returns a compressed empty
 				// string.
@@ -168,11 +176,11 @@ namespace EvvaRex.Soa.Service
 				try
 				{
 					//LINEAS
-					respuesta.Lineas = AutoMapperInit.Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>>(await ItemsRepository.GetLineasAsync(ItemsRequeridos.Null, context));
+					respuesta.Lineas = AutoMapperInit.Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Lineas>>(await ItemsRepository.GetLineasAsync<Merlin_vw_BR_ConceptosFacturacion_Lineas>(ItemsRequeridos.Null, context));
 					//GRUPOS
-					respuesta.Grupos = AutoMapperInit.Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>>(await ItemsRepository.GetGruposAsync(ItemsRequeridos.Null, context));
+					respuesta.Grupos = AutoMapperInit.Mapper.Map<List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos>>(await ItemsRepository.GetGruposAsync<Merlin_vw_BR_ConceptosFacturacion_Grupos>(ItemsRequeridos.Null, context));
 					//TAGS X ITEM
-					var tagsxItem = await EvvaRex.Modelos.DataRepository.TagsRepository.GetEtiquetasxItemAllAsync(context);
+					var tagsxItem = await EvvaRex.Modelos.DataRepository.TagsRepository.GetEtiquetasxItemAllAsync<EvvaRex_vw_TagsXItem>(context);
 					var tagsxItemCache = new List<EvvaRex.Modelos.Shared.EvvaRex_vw_TagsXItem>();
 					foreach (var tagx in tagsxItem)
 					{
@@ -180,7 +188,7 @@ namespace EvvaRex.Soa.Service
 					}
 					respuesta.TagsXItem = tagsxItemCache;
 					//TAGS
-					var tags = await EvvaRex.Modelos.DataRepository.TagsRepository.GetTagsByGroupAsync(1);
+					var tags = await EvvaRex.Modelos.DataRepository.TagsRepository.GetTagsByGroupAsync<EvvaRex_vw_BR_Tags>(EvvaRexTagsGroups.Items_1, context);
 					respuesta.Tags = new List<EvvaRex.Modelos.Shared.EvvaRex_vw_BR_Tags>();
 					foreach (var tag in tags)
 					{
@@ -188,7 +196,7 @@ namespace EvvaRex.Soa.Service
 					}
 
 					//CONDICIONES
-					var condciones = await ABHRepository.GetCondicionesAllAsync(0, context);
+					var condciones = await GrupoUbicacionFuncs.GetCondicionesAllAsync<Merlin_vw_BR_Condiciones>(0, dpCx);
 					respuesta.Condiciones = new List<EvvaRex.Modelos.Shared.Merlin_vw_BR_Condiciones>();
 					foreach (var cond in condciones)
 					{
@@ -204,24 +212,24 @@ namespace EvvaRex.Soa.Service
 					};
 
 					//ITEMS
-					List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion> catalogItems = new List<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion>();
+					List<Merlin_vw_BR_ConceptosFacturacion> catalogItems = new List<Merlin_vw_BR_ConceptosFacturacion>();
 					// Items are gathered group by group, so an item appears once per group that
 					// returns it, and the number of queries grows with the number of groups.
 					foreach (var grp in respuesta.Grupos)
 					{
-						foreach (var item in await ItemsRepository.GetItemsBR_ByGrupoAsync(grp.NumIdGrupoProducto, context))
+						foreach (var item in await ItemFuncs.GetItemsBR_ByGrupoAsync<Merlin_vw_BR_ConceptosFacturacion>(grp.NumIdGrupoProducto, dpCx))
 						{
-							var itemSoa = AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion>(item);
+							var itemSoa = AutoMapperInit.Mapper.Map<Merlin_vw_BR_ConceptosFacturacion>(item);
 							// Recipe sheets are attached only when an item is both produced and
 							// set to generate a production order on sale; other items keep the
 							// mapped value.
 							if (item.BitProducido && item.BitGenerarOPAlvender)
 							{
-								var fichatecbase = await ABHRepository.GetFichaTecnicaByIdITemAsync(item.NumIdConcepto);
-								itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion = new List<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
+								var fichatecbase = await ItemFuncs.GetFichaTecnicaByIdITemAsync<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>(item.NumIdConcepto, dpCx);
+								itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion = new List<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
 								foreach (var fichatec in fichatecbase)
 								{
-									itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion.Add(AutoMapperInit.Mapper.Map<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>(fichatec));
+									itemSoa.EvvaRex_vw_ABH_SOA_FichatecnicaProduccion.Add(AutoMapperInit.Mapper.Map<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>(fichatec));
 								}
 							}
 							catalogItems.Add(itemSoa);
@@ -255,8 +263,9 @@ namespace EvvaRex.Soa.Service
         /// </summary>
         public async Task<string> AdminCondicionesItem(string credentials, string condicionJson, CrudeOperations operation)
         {
-            using (EvvaRexEntities context = await EvvaRex.Modelos.Transaccional.Infraestructure.GetDb(credentials))
+            using (EvvaRexEntities context = await Infraestructure.GetDb(credentials))
             {
+                using var dpCx = ConnectionHelper.DapperContextFromEfFactory(context);
                 // The JSON is deserialized before the switch; for Remove only IntIdCondicion is
                 // used.
                 var condNewModif = Newtonsoft.Json.JsonConvert.DeserializeObject<Merlin_vw_BR_Condiciones>(condicionJson);
@@ -264,7 +273,7 @@ namespace EvvaRex.Soa.Service
                 switch (operation)
                 {
                     case CrudeOperations.Remove:
-                        estadoProceso = AutoMapperInit.Mapper.Map<EstadoProceso>(await ABHRepository.DeleteCondicionByIdAsync(condNewModif.IntIdCondicion));
+                        estadoProceso = AutoMapperInit.Mapper.Map<EstadoProceso>(await GrupoUbicacionFuncs.DeleteCondicionByIdAsync(condNewModif.IntIdCondicion, dpCx));
                         break;
                 }
                 return Newtonsoft.Json.JsonConvert.SerializeObject(estadoProceso, new Newtonsoft.Json.JsonSerializerSettings()
