@@ -24,7 +24,10 @@ namespace EvvaRex.BussinessObjects
         Interactivo,
         [Description("Los items son agregados por un programa")]
         [AmbientValue(false)]
-        Programatico
+        Programatico,
+        [Description("Los items son agregados por los servicios SOA (pedidos de las ubicaciones)")]
+        [AmbientValue(false)]
+        Documentos = 2
     }
     /// <summary>
     /// Indica el modo dummie que soportan los documentos
@@ -46,6 +49,8 @@ namespace EvvaRex.BussinessObjects
         /// </summary>
         [Description("Crea un documento local, para ser confirmado posteriormente en el servidor")]
         local,
+        [Description("Crea un documento dummie en proceso (pedido abierto de los servicios SOA)")]
+        Enproceso = 3,
     }
     /// <summary>
     /// Origin of a record; Estandar is the zero default, so an unset field reads as standard.

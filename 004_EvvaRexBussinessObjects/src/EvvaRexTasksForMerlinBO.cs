@@ -200,5 +200,8 @@ namespace EvvaRex.BussinessObjects
             else
                 ListaParametros = ListaParametros + "," + nuevoParametro;
         }
-    }
+    
+        /// <summary>Prints the last version of the document's kitchen order over the default connection.</summary>
+        public Task ImprimirComandaAsync(string idDocumento) => ImprimirComandaAsync(idDocumento, PrintVersionOptions.LastVersion, Cx.CloneOrDefault(null));
+}
 }

@@ -27,5 +27,16 @@ namespace EvvaRex.BussinessObjects
 
         /// <summary>Problems found while loading the production settings.</summary>
         public EstadoProceso EstadoValidar => ProduccionBOParameters.EstadoValidar;
-    }
+    
+        /// <summary>
+        /// Builds the kitchen order (comanda) of the confirmed document over the caller's context, without printing it:
+        /// the callers print it where the document has a location.
+        /// </summary>
+        public async Task<EstadoProceso> ProcesarComanda(string idDocumento)
+        {
+            using var dpCx = EvvaRex.Tools.Dapper.ConnectionHelper.DapperContextFromEfFactory(Db);
+            return await DocEngine.Validations.EngineFuncs.GenerarComandaAsync(idDocumento, EvvaRex.Modelos.Shared.Enums.PrintVersionOptions.LastVersion, dpCx,
+                EvvaRex.Modelos.Shared.Printing.ComandaPrintDispatch.None);
+        }
+}
 }

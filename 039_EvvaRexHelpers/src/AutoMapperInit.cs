@@ -61,6 +61,8 @@ namespace EvvaRex.Helpers
                     // 051's Items catalogue (EvvaRex_ABH_InMemoryCatalogAux.Items) is typed with the Transaccional item row it reads.
                     cfg.CreateMap<Merlin_vw_BR_ConceptosFacturacion, Merlin_vw_BR_ConceptosFacturacion>();
                     cfg.CreateMap<EvvaRex_vw_ABH_SOA_FichatecnicaProduccion, EvvaRex_vw_ABH_SOA_FichatecnicaProduccion>();
+                    // 051's Documentos reads the variable components in the service model already.
+                    cfg.CreateMap<EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables, EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>();
                 }).CreateMapper();
             }
         }

@@ -11,6 +11,9 @@ using EvvaRex.Modelos.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.DataRepository;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
+using Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables = EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables;
+using EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion = EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools;
 using System;
@@ -85,7 +88,7 @@ namespace EvvaRex.Soa.Service
                         }
 
                         docGenerado = await docManager.NewDocumentAsync(module, tercero.NumIdContrato, DummieDoc.Enproceso, string.Empty, null, credentials.Usuario, idUbicacion);
-                        estado = await gestorUbicaciones.AddDocument(idUbicacion, docGenerado.StrIdDocumento, guid);
+                        estado = await gestorUbicaciones.AddDocument(docGenerado.StrIdDocumento, guid);
                         respuesta = new Merlin_BR_DocumentosMesa_Basico()
                         {
                             // No se puede SOLO retornar el valor de docGenerado ya que puede generar errores en el EF al querer guardar a la base de datos. Problemas de Lazy loading
@@ -100,7 +103,7 @@ namespace EvvaRex.Soa.Service
                         if (estado.TieneInconsistencias)
                         {
                             var jj = new AnularDocument();
-                            estado.JoinSimple(await jj.AnularDocumentoAsync(docGenerado.StrIdDocumento, string.Format("No se pudo adjuntar el documento a la ubicación ({0}) ", idUbicacion)));
+                            estado.JoinSimple(await jj.AnularDocumentoAsync(docGenerado.StrIdDocumento, string.Format("No se pudo adjuntar el documento a la ubicación ({0}) ", idUbicacion), string.Empty));
                         }
 
                         estado.ObjetoAnalizado = docGenerado.StrIdDocumento;
@@ -124,7 +127,7 @@ namespace EvvaRex.Soa.Service
                 ProduccionBO procesoImprPlatos = null;
 
                 var docHeader = await DocumentsRepository.GetDocHeaderAddItemArgsByIdAsync(idDocumento,context);
-                var docManager = new DocumentsBO(context);
+                var docManager = new DocumentsBO(context, ModoDelDocumento.Documentos);
 
                 var itemdoc = new Merlin_Movimientos_Pedidos()
                 {
@@ -241,7 +244,7 @@ namespace EvvaRex.Soa.Service
                                     {
                                         foreach (var itemCon in condicionesItem.Where(x => x.NumIdTransaccion == detallePedido.NumIdTransaccion).ToList())
                                         {
-                                            detallePedido.Merlin_BR_Condiciones_x_Pedido.Add(AutoMapperInit.Mapper.Map<Shared.Merlin_BR_Condiciones_x_Pedido>(itemCon));
+                                            detallePedido.Merlin_BR_Condiciones_x_Pedido.Add(AutoMapperInit.Mapper.Map<Merlin_BR_Condiciones_x_Pedido>(itemCon));
                                         }
                                     }
 
@@ -250,7 +253,7 @@ namespace EvvaRex.Soa.Service
                             else
                             {
                                 var pedidoSOA = new Shared.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido();
-                                pedidoSOA.EstadoValidar.AddInconsistencia(Labels.ABH_Titulo, Errores.ABH_PedidoSinDetalle, AppsBase.TipoInconsistencia.Warning);
+                                pedidoSOA.EstadoValidar.AddInconsistencia(Labels.ABH_Titulo, Errores.ABH_PedidoSinDetalle, EvvaRex.Modelos.Shared.Base.TipoInconsistencia.Warning);
                                 detalleSOA.Add(pedidoSOA);
                             }
                         }
@@ -346,7 +349,7 @@ namespace EvvaRex.Soa.Service
                 var estado = new EstadoProceso(idDocumento);
                 try
                 {
-                    var documentsBO = new DocumentsBO(context);
+                    var documentsBO = new DocumentsBO(context, ModoDelDocumento.Documentos);
                     var docHeader = await DocumentsRepository.GetDocHeaderConfirmarArgsByIdAsync(idDocumento);
 
                     var esDummie = (bool)docHeader.EsDummie; // Quiere decir que estamos en una venta rapida
@@ -398,7 +401,7 @@ namespace EvvaRex.Soa.Service
                 {
                     var documentsBO = new AnularDocument();
 
-                    estado.JoinSimple(await documentsBO.AnularDocumentoAsync(idDocumento, explicacion));
+                    estado.JoinSimple(await documentsBO.AnularDocumentoAsync(idDocumento, explicacion, string.Empty));
 
                     // Proceso de ubicaciones, liberamos la ubicación
                     if (idUbicacion != 0 && !estado.TieneInconsistencias)
@@ -448,7 +451,7 @@ namespace EvvaRex.Soa.Service
             {
                 var estado = new EstadoProceso(cantidadComensales);
 
-                var ubicacion = new GestorUbicaciones(idUbicacion, context);
+                var ubicacion = new GestorUbicaciones(idUbicacion, Infraestructure.GetUserCredentials(creds), context);
 
                 estado.JoinSimple(await ubicacion.ActualizarComensales(cantidadComensales));
 

@@ -96,5 +96,50 @@ namespace EvvaRex.BussinessObjects.ABH
             using var dpCx = Dp(context);
             return await GrupoUbicacionFuncs.GetUbicacionesBytTypeAsync(type, dpCx);
         }
-    }
+    
+        public static async Task<List<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido>> GetDetallePedidoByIdDocAsync(string idDoc, decimal idTransaccion, EvvaRexEntities context)
+        {
+            using var dpCx = Dp(context);
+            return await DocEngine.Validations.EngineFuncs.GetDetallePedidoByIdDocAsync(idDoc, idTransaccion, dpCx);
+        }
+
+        public static async Task<List<EvvaRex.Modelos.Shared.EvvaRex_vw_ABH_SOA_DetalleOrdenProduccion>> GetDetalleProduccionPedidoAsync(string idDoc, string idProduccion)
+        {
+            using var dpCx = Dp(null);
+            return await GrupoUbicacionFuncs.GetDetalleProduccionPedidoAsync(idDoc, idProduccion, dpCx);
+        }
+
+        public static async Task<List<EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>> GetComponentesVariablesByDocAsync(string idDocumento, EvvaRexEntities context)
+        {
+            using var dpCx = Dp(context);
+            return await DocEngine.Validations.EngineFuncs.GetComponentesVariablesByDocAsync(idDocumento, dpCx);
+        }
+
+        public static async Task<List<Merlin_BR_Condiciones_x_Pedido>> GetCondicionesByDocAsync(string idDocumento)
+        {
+            using var dpCx = Dp(null);
+            return await GrupoUbicacionFuncs.GetCondicionesByDocAsync(idDocumento, dpCx);
+        }
+
+        public static async Task<Merlin_Movimientos_Produccion_ComponentesVariables> AdminComponentesVariables(Merlin_Movimientos_Produccion_ComponentesVariables componenteVariable, EvvaRexEntities context)
+        {
+            using var dpCx = Dp(context);
+            return await GrupoUbicacionFuncs.AdminComponentesVariables(componenteVariable, dpCx);
+        }
+
+        /// <summary>Rebuilds the document's kitchen order (its last version) for printing.</summary>
+        public static async Task ConstruirComanda(string idDocumento)
+        {
+            using var dpCx = Dp(null);
+            await DocEngine.Validations.EngineFuncs.ConstruirComandaAsync(idDocumento, EvvaRex.Modelos.Shared.Enums.PrintVersionOptions.LastVersion, dpCx);
+        }
+
+        /// <summary>The older operation enum: Remove is the delete of the condition.</summary>
+        public static async Task<ResultadoAdminCondiciones> AdminCondicionesPedidoAsync(string idDocumento, decimal idTransaccion, int idCondicion, EvvaRex.Common.Enums.CrudeOperations operation, int idGrupo, string descripcion)
+        {
+            using var dpCx = Dp(null);
+            var op = operation == EvvaRex.Common.Enums.CrudeOperations.Remove ? EvvaRex.Modelos.Shared.Enums.CrudOperation.Delete : (EvvaRex.Modelos.Shared.Enums.CrudOperation)(int)operation;
+            return await GrupoUbicacionFuncs.AdminCondicionesPedidoAsync(idDocumento, idTransaccion, idCondicion, op, idGrupo, descripcion, dpCx);
+        }
+}
 }
