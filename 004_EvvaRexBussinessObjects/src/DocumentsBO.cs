@@ -301,6 +301,7 @@ namespace EvvaRex.BussinessObjects
                 case DummieDoc.local:
                     _InconsistenciasDocumento.AddInconsistencia(Errores.DOCUMENTO_NoSePudoCrear, Errores.DOCUMENTO_TipoDocumentoLocalNoImplementado);
                     break;
+                case DummieDoc.Enproceso: // the SOA services' open order is a dummie too
                 case DummieDoc.si:
                     IdDoc = this.NewDocId();
                     break;
