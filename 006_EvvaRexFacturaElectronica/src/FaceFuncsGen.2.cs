@@ -568,7 +568,7 @@ namespace EvvaRex.FacturaElectronica
                     // they keep adding up to the line.
                     merlinDet.Descuentos.ForEach(x =>
                         x.NumValor = Math.Round(x.NumValor * encabezado.NumValorTrm, decimalPlaces));
-                    merlinDet.Impuestos.ForEach(x =>
+                    merlinDet.Impuestos.ToList().ForEach(x =>
                         x.NumValor = Math.Round(x.NumValor * encabezado.NumValorTrm, decimalPlaces));
                     merlinDet.NumSubTotal = Math.Round(merlinDet.NumSubTotal * encabezado.NumValorTrm, decimalPlaces);
 

@@ -55,6 +55,9 @@ namespace EvvaRex.FacturaElectronica
         string ZipPath { get; set; }
         TipoNotaAjusteNomina TipoNotaAjusteNomina { get; set; }
         int AllowanceLineNumber { get; set; }
+        /// <summary>Decimal places the document's amounts are rounded to.</summary>
+        int DecimalDigits { get; }
+        string CurrencyLocal { get; set; }
     }
 
 

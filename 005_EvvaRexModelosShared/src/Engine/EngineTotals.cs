@@ -60,5 +60,42 @@ namespace EvvaRex.Modelos.Shared.Engine
         public decimal TotalDebitoCaja { get => _TotalDebitoCaja; set => SetProperty(ref _TotalDebitoCaja, value); }
         public decimal TotalCreditoCaja { get => _TotalCreditoCaja; set => SetProperty(ref _TotalCreditoCaja, value); }
         public decimal ValorCaja { get => _ValorCaja; set => SetProperty(ref _ValorCaja, value); }
+
+        // Electronic invoice totals and their printed texts.
+        private decimal _IvaTotal;
+        public decimal IvaTotal { get => _IvaTotal; set => SetProperty(ref _IvaTotal, value); }
+        private decimal _ImpuestoConsumo;
+        public decimal ImpuestoConsumo { get => _ImpuestoConsumo; set => SetProperty(ref _ImpuestoConsumo, value); }
+        private decimal _ValorBruto;
+        public decimal ValorBruto { get => _ValorBruto; set => SetProperty(ref _ValorBruto, value); }
+        private decimal _VentaTotal;
+        public decimal VentaTotal { get => _VentaTotal; set => SetProperty(ref _VentaTotal, value); }
+        private decimal _ReteIcatotal;
+        public decimal ReteIcatotal { get => _ReteIcatotal; set => SetProperty(ref _ReteIcatotal, value); }
+        private decimal _ReteFuenteTotal;
+        public decimal ReteFuenteTotal { get => _ReteFuenteTotal; set => SetProperty(ref _ReteFuenteTotal, value); }
+        private decimal _ReteIvaTotal;
+        public decimal ReteIvaTotal { get => _ReteIvaTotal; set => SetProperty(ref _ReteIvaTotal, value); }
+        private decimal _NumAnticipo;
+        public decimal NumAnticipo { get => _NumAnticipo; set => SetProperty(ref _NumAnticipo, value); }
+        private decimal _ImpuestosTotal;
+        public decimal ImpuestosTotal { get => _ImpuestosTotal; set => SetProperty(ref _ImpuestosTotal, value); }
+        private decimal _Credito;
+        public decimal Credito { get => _Credito; set => SetProperty(ref _Credito, value); }
+        private decimal _OtrosCargos;
+        public decimal OtrosCargos { get => _OtrosCargos; set => SetProperty(ref _OtrosCargos, value); }
+        public string StrAllowanceTotalAmount { get; set; } = string.Empty;
+        public string StrIvaTotal { get; set; } = string.Empty;
+        public string StrImpuestoConsumo { get; set; } = string.Empty;
+        public string StrValorBruto { get; set; } = string.Empty;
+        public string StrVentaTotal { get; set; } = string.Empty;
+        public string StrReteIcatotal { get; set; } = string.Empty;
+        public string StrReteFuenteTotal { get; set; } = string.Empty;
+        public string StrReteIvaTotal { get; set; } = string.Empty;
+        public string StrAnticipo { get; set; } = string.Empty;
+        public string StrImpuestosTotal { get; set; } = string.Empty;
+        public string StrCredito { get; set; } = string.Empty;
+        public string StrOtrosCargos { get; set; } = string.Empty;
+        public string StrPayableAmount { get; set; } = string.Empty;
     }
 }

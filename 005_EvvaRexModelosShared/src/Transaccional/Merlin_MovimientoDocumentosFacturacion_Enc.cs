@@ -2552,5 +2552,13 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
         IDataWriter DataWriter => Context as IDataWriter
             ?? throw new InvalidOperationException("The header is bound to no data context (Context).");
+
+        // Currency data of the electronic invoice; in memory only.
+        [Ignore] public string StrAbreviaturaMonedaLocal { get; set; } = string.Empty;
+        [Ignore] public string StrAbreviaturaMonedaExtranjera { get; set; } = string.Empty;
+        [Ignore] public decimal NumValorFacturaMonedaLocal { get; set; }
+        int? _IntIdMonedaConvertida;
+        /// <summary>Currency the document is reported in: the document's own unless converted.</summary>
+        [Ignore] public int IntIdMonedaConvertida { get => _IntIdMonedaConvertida ?? IntIdmoneda; set => _IntIdMonedaConvertida = value; }
     }
 }
