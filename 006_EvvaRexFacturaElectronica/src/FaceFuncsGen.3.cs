@@ -117,14 +117,14 @@ namespace EvvaRex.FacturaElectronica
         {
             switch (doc.TipoDocumento)
             {
-                case MODS::FACE.FACE_TipoDocumento.FacturaElectronica: return await doc.GetCustomizationIdFactura();
-                case MODS::FACE.FACE_TipoDocumento.NotaCredito: return await doc.GetCustomizationIdNotaCredito();
-                case MODS::FACE.FACE_TipoDocumento.FacturaElectronica_Exportacion: return await doc.GetCustomizationIdFactura();
-                case MODS::FACE.FACE_TipoDocumento.DocumentoSoporte: return await doc.GetCustomizationIdDocumentoSoporte();
-                case MODS::FACE.FACE_TipoDocumento.NotaDebito: return await doc.GetCustomizationIdNotaDebito();
-                case MODS::FACE.FACE_TipoDocumento.Documentoequivalente_facturaelectronica_Pventa: return await doc.GetCustomizationIdFactura();
-                case MODS::FACE.FACE_TipoDocumento.DocumentoSoporteNotaAjuste: return await doc.GetCustomizationIdDocumentoSoporte();
-                case MODS::FACE.FACE_TipoDocumento.FacturaSalud: return await doc.GetCustomizationIdSalud();
+                case MODS::FACE.FACE_TipoDocumento.FacturaElectronica: return await GetCUDETipoOperacion(doc);
+                case MODS::FACE.FACE_TipoDocumento.NotaCredito: return await GetCUFETipoNotaCredito(doc);
+                case MODS::FACE.FACE_TipoDocumento.FacturaElectronica_Exportacion: return await GetCUDETipoOperacion(doc);
+                case MODS::FACE.FACE_TipoDocumento.DocumentoSoporte: return await GetCUDETipoOperacion(doc);
+                case MODS::FACE.FACE_TipoDocumento.NotaDebito: return await GetCUDTTipoOperacion(doc);
+                case MODS::FACE.FACE_TipoDocumento.Documentoequivalente_facturaelectronica_Pventa: return await GetCUDETipoOperacion(doc);
+                case MODS::FACE.FACE_TipoDocumento.DocumentoSoporteNotaAjuste: return await GetCUDETipoOperacion(doc);
+                case MODS::FACE.FACE_TipoDocumento.FacturaSalud: return await GetTipoOperacionContrato(doc);
                 case MODS::FACE.FACE_TipoDocumento.Ninguno:
                 case MODS::FACE.FACE_TipoDocumento.FacturaContingencia:
                 case MODS::FACE.FACE_TipoDocumento.ApplicationResponse_FacturaElectronica:
@@ -133,7 +133,7 @@ namespace EvvaRex.FacturaElectronica
                     {
                         // Unlisted types try the point-of-sale id first. Only when that returns
                         // null is an inconsistency added and null returned.
-                        var tipoPos = await doc.GetCustomizationIdPos();
+                        var tipoPos = await GetCUFETipoOperacion(doc);
                         if (tipoPos != null) return tipoPos;
                         doc.EstadoValidar.AddInconsistencia("", $"FACE_CustomizationHelper.SetCustomizationId(): Tipo de operacion no implementado para {doc.TipoDocumento}");
                         break;
@@ -146,7 +146,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // An annex parameter below 1.8 returns the bare profile "DIAN 2.1" for every document
             // type. The type switch and its exception are never reached in that case.
-            if (await CacheInfo.Cache.GetParmAsync<decimal>("FACE_AnexoTecnico", Cx.Clone(doc.Context), false) < 1.8m)
+            if (await Cache.GetParmAsync<decimal>("FACE_AnexoTecnico", Cx.Clone(doc.Context), false) < 1.8m)
                 return "DIAN 2.1";
 
             // Health invoices map to the plain invoice profile before the switch, so they need no
@@ -236,50 +236,41 @@ namespace EvvaRex.FacturaElectronica
             {
                 case MODS::FACE.FACE_TipoDocumento.FacturaElectronica:
                     {
-                        var cufecude0 = await doc.GetCufe();
-                        return cufecude0.GetUUID("CUFE-SHA384");
+                        return GetUUIDIdentifier(doc, await CalcularUUID(doc), "CUFE-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.FacturaElectronica_Exportacion:
                     {
-                        var cufecude1 = await doc.GetCufe();
-                        return cufecude1.GetUUID("CUFE-SHA384");
+                        return GetUUIDIdentifier(doc, await CalcularUUID(doc), "CUFE-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.NotaDebito:
                     {
-                        var cude = await doc.GetCude();
-                        return cude.GetUUID("CUDE-SHA384");
+                        return GetUUIDIdentifier(doc, await CalcularNotaDebCUFE(doc), "CUDE-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.NotaCredito:
                     {
-                        var cudd = await doc.GetCude();
-                        return cudd.GetUUID("CUDE-SHA384");
+                        return GetUUIDIdentifier(doc, await CalcularNotaDebCUFE(doc), "CUDE-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.DocumentoSoporte:
                     {
-                        var cuds = await doc.GetCuds();
-                        return cuds.GetUUID("CUDS-SHA384");
+                        return GetUUIDIdentifier(doc, await ObtenerCuds(doc), "CUDS-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.DocumentoSoporteNotaAjuste:
                     {
-                        var cudsMenos = await doc.GetCuds();
-                        return cudsMenos.GetUUID("CUDS-SHA384");
+                        return GetUUIDIdentifier(doc, await ObtenerCuds(doc), "CUDS-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.FacturaSalud:
                     {
-                        var cux = await doc.GetCufe();
-                        return cux.GetUUID("CUFE-SHA384");
+                        return GetUUIDIdentifier(doc, await CalcularUUID(doc), "CUFE-SHA384");
                     }
                 case MODS::FACE.FACE_TipoDocumento.TransporteSaludRecobroProveedor:
                     {
-                        var cuxDoc = await doc.GetCude();
-                        return cuxDoc.GetUUID("CUDE-SHA384");
+                        return GetUUIDIdentifier(doc, await CalcularNotaDebCUFE(doc), "CUDE-SHA384");
                     }
                 default:
                     {
                         if (DocumentosEquivalentesOperacionUnica.Contains(doc.TipoDocumento))
                         {
-                            var cudePOS = await doc.GetCudePos();
-                            return cudePOS.GetUUID("CUDE-SHA384");
+                            return GetUUIDIdentifier(doc, await CalcularUUIDVersion2(doc), "CUDE-SHA384");
                         }
                         break;
                     }
@@ -291,7 +282,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // The time is rendered in the "SA Pacific Standard Time" zone, not in the company's
             // configured zone.
-            var result = doc.FechaDocumentoUtf.ToAnsiPlain(DatePart.Time, ZonaHoraria: "SA Pacific Standard Time");
+            var result = doc.FechaDocumentoUtf.ToAnsiPlain(DatePart.Time, timeZone: "SA Pacific Standard Time");
             return result;
         }
 
@@ -299,7 +290,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // The date uses the same fixed zone as HoraDocumento, so the date and time stay
             // consistent across midnight UTC. The separator defaults to none.
-            var result = doc.FechaDocumentoUtf.ToAnsiPlain(DatePart.Date, ZonaHoraria: "SA Pacific Standard Time", Separador: sep);
+            var result = doc.FechaDocumentoUtf.ToAnsiPlain(DatePart.Date, timeZone: "SA Pacific Standard Time", dateSep: sep);
             return result;
         }
 
@@ -373,7 +364,7 @@ namespace EvvaRex.FacturaElectronica
                         monedaTrans.TagTipoEntidad.ToString()
                     }
                 };
-                doc.EstadoValidar.AddInconsistencia("", Errores.FACE_MonedaSinEtiquetar + " (" + monedaTrans.StrNombreMoneda + ")", infos: info);
+                doc.EstadoValidar.AddInconsistencia("", Errores.FACE_MonedaSinEtiquetar + " (" + monedaTrans.StrNombreMoneda + ")", taskInfo: new[] { info });
             }
             else code = new CodeType() { Value = tagMonTrans.Codigo.Trim() };
 
@@ -384,7 +375,7 @@ namespace EvvaRex.FacturaElectronica
         {
             ExchangeRateType exchangeRate = null;
             var monedaTrans = doc.DocInfo.InfoComun.Monedas.Where(x => x.IntIdMoneda == doc.DocInfo.EncabezadoDoc.IntIdMonedaConvertida).First();
-            var monedaLocal = doc.DocInfo.InfoComun.Monedas.Where(x => x.IntIdMoneda == doc.DocInfo.Empresa.IntIdMonedaBase).First();
+            var monedaLocal = doc.DocInfo.InfoComun.Monedas.Where(x => x.IntIdMoneda == doc.DocInfo.EncabezadoDoc.IntIdMonedaLocal).First();
             // The exchange-rate block is emitted only when the transaction currency differs from
             // the company base currency. Otherwise null is returned.
             if (monedaTrans.IntIdMoneda != monedaLocal.IntIdMoneda)
@@ -392,8 +383,8 @@ namespace EvvaRex.FacturaElectronica
                 var estado = new EstadoProceso();
                 var tagMonTrans = await monedaTrans.GetTagByGroup(EvvaRexTagsGroups.ies_CodigoISOmonedas, Cx.Clone(doc.Context));
                 var tagMonLocal = await monedaLocal.GetTagByGroup(EvvaRexTagsGroups.ies_CodigoISOmonedas, Cx.Clone(doc.Context));
-                if (tagMonTrans == null) estado.AddInconsistencia("", Errores.FACE_MonedaSinEtiquetar + " (" + monedaTrans.StrNombreMoneda + ")", infos: GetEtiquetarMonedaTaskInfo(monedaTrans));
-                if (tagMonLocal == null) estado.AddInconsistencia("", Errores.FACE_MonedaSinEtiquetar + " (" + monedaLocal.StrNombreMoneda + ")", infos: GetEtiquetarMonedaTaskInfo(monedaLocal));
+                if (tagMonTrans == null) estado.AddInconsistencia("", Errores.FACE_MonedaSinEtiquetar + " (" + monedaTrans.StrNombreMoneda + ")", taskInfo: new[] { GetEtiquetarMonedaTaskInfo(monedaTrans) });
+                if (tagMonLocal == null) estado.AddInconsistencia("", Errores.FACE_MonedaSinEtiquetar + " (" + monedaLocal.StrNombreMoneda + ")", taskInfo: new[] { GetEtiquetarMonedaTaskInfo(monedaLocal) });
                 // Both missing-tag problems are gathered before joining, so the user sees each
                 // untagged currency at once. With any of them no rate is built.
                 if (estado.TieneInconsistencias) doc.EstadoValidar.JoinSimple(estado);
@@ -410,6 +401,13 @@ namespace EvvaRex.FacturaElectronica
             return exchangeRate;
         }
 
+        /// <summary>The task that tags a currency with its ISO code (ADMINISTRATIVO_Etiquetar).</summary>
+        private static MerlinTaskInfo GetEtiquetarMonedaTaskInfo(Merlin_Monedas moneda) => new MerlinTaskInfo(Labels.TAGS_Titulo)
+        {
+            TaskId = "ADMINISTRATIVO_Etiquetar",
+            Parameters = new List<string>() { moneda.TagIdEntidad.ToString(), moneda.TagTipoEntidad.ToString() }
+        };
+
         public static async Task<List<TaxTotalType>> GetTaxtTotal(this IFaceDoc doc)
         {
             var impuestos = new List<TaxTotalType>();
@@ -419,44 +417,44 @@ namespace EvvaRex.FacturaElectronica
             var currencyCode = (string)doc.Currency;
             // One TaxTotal per distinct item, with its amount equal to the sum of that item's
             // subtotal amounts and a zero rounding amount.
-            var rubros = doc.ImpuestosTotales.Select(x => x.Rubro).Distinct().ToList();
+            var rubros = doc.ImpuestosTotales.Select(x => x.TipoImpuesto).Distinct().ToList();
             foreach (var rubro in rubros)
             {
                 var newTaxTotal = new TaxTotalType()
                 {
                     TaxAmount = new AmountType()
                     {
-                        Value = doc.ImpuestosTotales.Where(x => x.Rubro == rubro).Sum(x => x.Amount),
+                        Value = doc.ImpuestosTotales.Where(x => x.TipoImpuesto == rubro).Sum(x => x.ValorImpuesto),
                         currencyID = currencyCode
                     },
                     RoundingAmount = new AmountType() { Value = 0.00M, currencyID = currencyCode },
                     TaxSubtotal = new List<TaxSubtotalType>()
                 };
-                var descripcionTipoImpuestos = doc.ImpuestosTotales.Where(x => x.Rubro == rubro).ToList();
+                var descripcionTipoImpuestos = doc.ImpuestosTotales.Where(x => x.TipoImpuesto == rubro).ToList();
                 foreach (var item in descripcionTipoImpuestos)
                 {
                     // The tax type is looked up per subtotal and may be null. The percent then
                     // falls back to 0 when the item's own percent is 0.
-                    var tipoImpuesto = doc.DocInfo.TiposDeImpuestos.Where(x => x.IntIdConcepto == item.RubroObjectId).FirstOrDefault();
+                    var tipoImpuesto = doc.DocInfo.TiposDeImpuestos.Where(x => x.IntIdTipoImpuesto == item.TipoImpuesto).FirstOrDefault();
                     var tax = new TaxSubtotalType()
                     {
                         TaxableAmount = new AmountType()
                         {
-                            Value = item.Base,
+                            Value = item.BaseImpuesto,
                             currencyID = currencyCode
                         },
                         TaxAmount = new AmountType()
                         {
-                            Value = item.Amount,
+                            Value = item.ValorImpuesto,
                             currencyID = currencyCode
                         },
-                        Percent = item.Percent != 0 ? item.Percent : tipoImpuesto?.FltTasaTitpoImpuesto ?? 0,
+                        Percent = item.Porcentaje != 0 ? item.Porcentaje : tipoImpuesto?.FltTasaTitpoImpuesto ?? 0,
                         TaxCategory = new TaxCategoryType()
                         {
                             TaxScheme = new TaxSchemeType()
                             {
                                 ID = new IdentifierType() { Value = item.Tag.Codigo.Trim(), schemeName = item.Tag.Referencia1.Trim(), schemeAgencyID = "195", schemeAgencyName = "CO, DIAN (Dirección de Impuestos y Aduanas Nacionales)" },
-                                Name = new TextType() { Value = GetTaxSchemeName(item, tipoImpuesto) }
+                                Name = new NameType() { Value = GetTaxSchemeName(item, tipoImpuesto) }
                             }
                         }
                     };

@@ -145,7 +145,7 @@ namespace EvvaRex.FacturaElectronica
             var tag = await TagExtensions.GetTagByGroup(ter, tipoEtiqueta, dpCx);
 
             if (tag is null)
-                doc.EstadoValidar.AddInconsistencia("", $"{Errores.FACE_DocumentoSinEtiquetaTipoOperacion} {doc.DocInfo.EncabezadoDoc.StrIdDocumento} ", TipoInconsistencia.Error, GrupoInconsistencias.Unknown, null, info);
+                doc.EstadoValidar.AddInconsistencia("", $"{Errores.FACE_DocumentoSinEtiquetaTipoOperacion} {doc.DocInfo.EncabezadoDoc.StrIdDocumento} ", TipoInconsistencia.Error, GrupoInconsistencias.Unknown, null, new[] { info });
 
             return tag;
         }
@@ -177,7 +177,7 @@ namespace EvvaRex.FacturaElectronica
             var tag = await TagExtensions.GetTagByGroup(docEnc, tipoEtiqueta, dpCx);
 
             if (tag is null)
-                doc.EstadoValidar.AddInconsistencia("", $"{Errores.FACE_DocumentoSinEtiquetaTipoOperacion} {doc.DocInfo.EncabezadoDoc.StrIdDocumento} ", TipoInconsistencia.Error, GrupoInconsistencias.Unknown, null, info);
+                doc.EstadoValidar.AddInconsistencia("", $"{Errores.FACE_DocumentoSinEtiquetaTipoOperacion} {doc.DocInfo.EncabezadoDoc.StrIdDocumento} ", TipoInconsistencia.Error, GrupoInconsistencias.Unknown, null, new[] { info });
 
             return tag;
         }
