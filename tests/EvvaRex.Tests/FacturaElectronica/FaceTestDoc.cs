@@ -46,6 +46,8 @@ namespace EvvaRex.Tests.FacturaElectronica
         public string ZipPath { get; set; }
         public TipoNotaAjusteNomina TipoNotaAjusteNomina { get; set; }
         public int AllowanceLineNumber { get; set; }
+        public int DecimalDigits => 2;
+        public string CurrencyLocal { get; set; }
 
         /// <summary>An invoice from the issuer to the acquirer with the given item value, taxes and total.</summary>
         public static FaceTestDoc Invoice(string nitEmisor, string nitAdquiriente, decimal valorItems, decimal valorTotal, params RubroImpuesto[] impuestos)
