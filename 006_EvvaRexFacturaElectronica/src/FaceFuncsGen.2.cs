@@ -450,12 +450,12 @@ namespace EvvaRex.FacturaElectronica
                 {
                     LineExtensionAmount =
                         Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad)
-                                   * doc.DocInfo.Detalle.First().NumValorUnitario
+                                   * doc.DocInfo.Detalle.First().NumValorFacturacion
                                    - doc.Totales.AllowanceTotalAmount
                                    , (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
                     ,
                     TaxExclusiveAmount =
-                        Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad * (x.NumValorUnitario))
+                        Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad * (x.NumValorFacturacion))
                             ,
                             (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
                     ,
@@ -466,7 +466,7 @@ namespace EvvaRex.FacturaElectronica
                                 // TotalImpuestos is used as a rate, not an amount. A line of 2 at
                                 // 100 with 0.19 gives 2 × 100 × 1.19 = 238, and the document
                                 // allowance is then subtracted from the sum.
-                                return x.NumCantidad * (x.NumValorUnitario * (1 + tmp));
+                                return x.NumCantidad * (x.NumValorFacturacion * (1 + tmp));
                             }))
                             - doc.Totales.AllowanceTotalAmount,
                             (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
@@ -492,10 +492,10 @@ namespace EvvaRex.FacturaElectronica
                 new FACE_Totals
                 {
                     LineExtensionAmount =
-                        Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad * x.NumValorUnitario),
+                        Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad * x.NumValorFacturacion),
                             (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
                     TaxExclusiveAmount =
-                        Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad * (x.NumValorUnitario)),
+                        Math.Round(doc.DocInfo.Detalle.Sum(x => x.NumCantidad * (x.NumValorFacturacion)),
                             (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
                     TaxInclusiveAmount =
                         Math.Round((doc.DocInfo.Detalle.Sum(x =>
@@ -504,7 +504,7 @@ namespace EvvaRex.FacturaElectronica
                                 // 100 with 0.19 gives 2 × 100 × 1.19 = 238, and the document
                                 // allowance is then subtracted from the sum.
                                 var tmp = x.TotalImpuestos;
-                                return x.NumCantidad * (x.NumValorUnitario * (1 + tmp));
+                                return x.NumCantidad * (x.NumValorFacturacion * (1 + tmp));
                             })) - doc.Totales.AllowanceTotalAmount,
                             (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
                     AllowanceTotalAmount =
@@ -562,15 +562,15 @@ namespace EvvaRex.FacturaElectronica
                     merlinDet.NumValorIva = Math.Round(merlinDet.NumValorIva * encabezado.NumValorTrm, decimalPlaces);
                     merlinDet.NumValorImpuestoConsumo =
                         Math.Round(merlinDet.NumValorImpuestoConsumo * encabezado.NumValorTrm, decimalPlaces);
-                    merlinDet.NumValorUnitario =
-                        Math.Round(merlinDet.NumValorUnitario * encabezado.NumValorTrm, decimalPlaces);
+                    merlinDet.NumValorFacturacion =
+                        Math.Round(merlinDet.NumValorFacturacion * encabezado.NumValorTrm, decimalPlaces);
                     // Discounts and taxes are converted in the same way as the line amounts, so
                     // they keep adding up to the line.
                     merlinDet.Descuentos.ForEach(x =>
                         x.NumValor = Math.Round(x.NumValor * encabezado.NumValorTrm, decimalPlaces));
                     merlinDet.Impuestos.ToList().ForEach(x =>
                         x.NumValor = Math.Round(x.NumValor * encabezado.NumValorTrm, decimalPlaces));
-                    merlinDet.NumSubTotal = Math.Round(merlinDet.NumSubTotal * encabezado.NumValorTrm, decimalPlaces);
+                    merlinDet.SubTotal = Math.Round(merlinDet.SubTotal * encabezado.NumValorTrm, decimalPlaces);
 
                     // The text fields only have the currency abbreviation swapped; the numbers
                     // written in them stay as they were. These strings must not be null.

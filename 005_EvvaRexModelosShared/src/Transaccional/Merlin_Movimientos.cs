@@ -1026,11 +1026,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public string StrValornocontable { get; set; }
 
         // Line amounts of the electronic invoice (document currency) and their printed texts; in memory only.
-        [Ignore] public decimal NumValorUnitario { get; set; }
         [Ignore] public decimal NumValorIva { get; set; }
         [Ignore] public decimal NumValorImpuestoConsumo { get; set; }
         [Ignore] public decimal NumValorDescuentoItem { get; set; }
-        [Ignore] public decimal NumSubTotal { get; set; }
         [Ignore] public decimal NumPrecioConsumidorFinal { get; set; }
         /// <summary>Sum of the line's tax rates (0.19 for 19 %).</summary>
         [Ignore] public decimal TotalImpuestos => Impuestos.Sum(x => x.NumTasa / 100m);
