@@ -2,7 +2,6 @@ using DocumentFormat.OpenXml.Packaging;
 using EvvaRex.Common.API;
 using EvvaRex.Common.API.CustomerCare;
 using EvvaRex.Common.Proccess;
-using EvvaRex.FileManager;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
@@ -11,12 +10,8 @@ using EvvaRex.Modelos.Shared.CustomerCare;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Printing.Enums;
-using EvvaRex.Printing.Reports;
-using EvvaRex.Printing.Structs;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Where;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -26,6 +21,14 @@ using System.Net;
 using System.Threading.Tasks;
 using Zipper = EvvaRex.Modelos.Shared.Zipper;
 
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Admin;
+using EvvaRex.Modelos.Shared.Api;
+using EvvaRex.Modelos.Shared.Api2.CustomerCareClient;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Search;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
+using FileManager = EvvaRex.BussinessObjects.FilesBO;
 namespace EvvaRex.ReportsBO
 {
     public static partial class ReportFuncs
@@ -245,7 +248,7 @@ namespace EvvaRex.ReportsBO
         {
 
 
-            var data = reportData.Base64.UnzipFileToBytes();
+            var data = EvvaRex.Modelos.Shared.Zipper.UnzipFileToBytes(reportData.Base64);
             var docPath = FileHelper.TemporalFile(reportInfo.Name).LocalPath;
             File.WriteAllBytes(docPath, data);
 

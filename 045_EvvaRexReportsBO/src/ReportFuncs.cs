@@ -3,7 +3,6 @@ using EvvaRex.Common.API;
 using EvvaRex.Common.API.CustomerCare;
 using EvvaRex.Common.Interfaces;
 using EvvaRex.Common.Proccess;
-using EvvaRex.FileManager;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.SearchHelper;
@@ -13,14 +12,9 @@ using EvvaRex.Modelos.Shared.CustomerCare;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Printing;
-using EvvaRex.Modelos.Shared.Ventas;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Printing.Enums;
-using EvvaRex.Printing.Reports;
-using EvvaRex.Printing.Structs;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Where;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -28,6 +22,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using Zipper = EvvaRex.Modelos.Shared.Zipper;
 
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Admin;
+using EvvaRex.Modelos.Shared.Search;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Search;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
+using FileManager = EvvaRex.BussinessObjects.FilesBO;
 namespace EvvaRex.ReportsBO
 {
     public static partial class ReportFuncs
@@ -91,7 +92,7 @@ namespace EvvaRex.ReportsBO
                         SSRSTipoParm.BusquedaXUno,
                         ReportParmsAllowed.Tercero,Labels.TERCERO_Cliente, Labels.TERCERO_Cliente,
                         new List<IEasySearchParms>{
-                                dpCx.GetSearchPersonParms( new [] { RolDelTercero.Cliente })},
+                                SearchFuncs.GetSearchPersonParms(dpCx, new [] { RolDelTercero.Cliente }, null, null)},
                                 GetSearchKey
                     ),
                     CreateParm(SSRSTipoParm.Date,ReportParmsAllowed.DateIni, "Fecha Inicial", Labels.GENERAL_FechaInicial,DateTime.Now.AddDays(-30),GetRefrencedValue),
@@ -205,7 +206,7 @@ namespace EvvaRex.ReportsBO
                 rpt.Parametros = new AsyncObservableCollection<SSRSInfoParametro>
                 {
                     CreateParm(SSRSTipoParm.BusquedaXUno,ReportParmsAllowed.Tercero,Labels.TERCERO_Cliente,Labels.TERCERO_Cliente, new List<IEasySearchParms>
-                        { dpCx.GetSearchPersonParms(roles) },GetSearchKey),
+                        { SearchFuncs.GetSearchPersonParms(dpCx, roles, null, null) },GetSearchKey),
 
                     CreateParm(SSRSTipoParm.Date,ReportParmsAllowed.DateIni,Labels.GENERAL_FechaInicial,Labels.GENERAL_FechaInicial, DateTime.Now,GetRefrencedValue),
                     CreateParm(SSRSTipoParm.Date,ReportParmsAllowed.DateFin,Labels.GENERAL_FechaFinal,Labels.GENERAL_FechaFinal, DateTime.Now,GetRefrencedValue),

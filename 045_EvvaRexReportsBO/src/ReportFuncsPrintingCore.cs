@@ -2,7 +2,6 @@ using DocumentFormat.OpenXml.Packaging;
 using EvvaRex.Common.API;
 using EvvaRex.Common.API.CustomerCare;
 using EvvaRex.Common.Proccess;
-using EvvaRex.FileManager;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared;
@@ -11,12 +10,8 @@ using EvvaRex.Modelos.Shared.CustomerCare;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Transaccional;
-using EvvaRex.Printing.Enums;
-using EvvaRex.Printing.Reports;
-using EvvaRex.Printing.Structs;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Where;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -28,6 +23,12 @@ using System.Drawing.Printing;
 using Microsoft.Reporting.WinForms;
 using RdlDataSource = Microsoft.Reporting.WinForms.ReportDataSource;
 
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Admin;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Search;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
+using FileManager = EvvaRex.BussinessObjects.FilesBO;
 namespace EvvaRex.ReportsBO
 {
     public static partial class ReportFuncs
@@ -218,7 +219,7 @@ namespace EvvaRex.ReportsBO
             info = info ?? new ReportInfo(true);
             info.Modo = ReportInfo.ModoProceso.LocalWithLocalDataSources;
 
-            XmlDocument XmlDatos = ArchivoFuncs.ObtenerArchivoHistoria(FileId);
+            XmlDocument XmlDatos = ArchivoFuncs.ObtenerArchivoHistoria(FileId, HistoriaXmlType.CABECERA, false, context);
             XmlDatos = ReportsAuxHistoria.TransformHistoryFileForSSRSXML(XmlDatos);
             string Idplantilla = XmlDatos.FirstChild.FirstChild.InnerText.Replace(".00", "");
             Idplantilla = Idplantilla.Replace(",00", "");

@@ -2,13 +2,9 @@ using DocumentFormat.OpenXml.Packaging;
 using EvvaRex.Common.API;
 using EvvaRex.Common.API.CustomerCare;
 using EvvaRex.Common.Proccess;
-using EvvaRex.FileManager;
 using EvvaRex.BussinessObjects.FilesBO.Drivers.Contable;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Printing.Enums;
-using EvvaRex.Printing.Reports;
-using EvvaRex.Printing.Structs;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 using System;
@@ -17,6 +13,12 @@ using System.IO;
 using System.Threading.Tasks;
 using Zipper = EvvaRex.Modelos.Shared.Zipper;
 
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Admin;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Search;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
+using FileManager = EvvaRex.BussinessObjects.FilesBO;
 namespace EvvaRex.ReportsBO
 {
     public static partial class ReportFuncs

@@ -1,15 +1,19 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Printing;
-using EvvaRex.Modelos.Shared.Ventas;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
-using EvvaRex.Tools.Dapper.Where;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
+using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Modelos.Shared.Admin;
+using EvvaRex.BussinessObjects.FilesBO;
+using EvvaRex.BussinessObjects.Search;
+using static EvvaRex.BussinessObjects.ReportsBO.ReportFuncs;
+using FileManager = EvvaRex.BussinessObjects.FilesBO;
 namespace EvvaRex.ReportsBO
 {
     public static partial class ReportFuncs
@@ -20,7 +24,7 @@ namespace EvvaRex.ReportsBO
         /// folderName is split on backslashes into up to three parts; with three parts the user
         /// name is not appended. Any other count falls back to ExcelFiles for the user.
         /// </summary>
-        private static async Task SendToExcel<T>(List<T> data, string folderName, string sourceName, string sheetName, EvvaRex.Modelos.Transaccional.ProgresoTarea progreso, DapperContext context)
+        private static async Task SendToExcel<T>(List<T> data, string folderName, string sourceName, string sheetName, EvvaRex.Modelos.Shared.Base.ProgresoTarea progreso, DapperContext context)
         {
             var name = folderName.Split(new[] { "\\" }, StringSplitOptions.RemoveEmptyEntries) switch
             {
@@ -38,7 +42,8 @@ namespace EvvaRex.ReportsBO
 
                 var fileGen = new EvvaRex.BussinessObjects.FilesBO.Drivers.Contable.FileGenerator();
                 var excelDoc = FileManager.FileHelper.CreateExcelSheet(sheetName, path);
-                await fileGen.EntityToExcel<T>(data, excelDoc, true, null, progreso);
+                excelDoc.Dispose(); // 004's FileGenerator writes the workbook at its path
+                await fileGen.EntityToExcel<T>(data, path, true, null, progreso);
                 progreso?.IniciarProgreso(10, 5, Labels.GENERAL_AbriendoArchivo);
                 FileManager.FileHelper.OpenFile(path);
                 progreso?.FinalizarProgreso();

@@ -217,5 +217,8 @@ namespace EvvaRex.Modelos.Shared.Api
             new EvvaRexServicesCredentials().InitializeServiceClient(svc);
             return svc;
         }
+
+        /// <summary>The licence service client for callers that zip their bodies themselves (ResponseStyle.Compressed).</summary>
+        public static CustCareClient GetCustCareService(ResponseStyle style) => GetCustCareService();
     }
 }
