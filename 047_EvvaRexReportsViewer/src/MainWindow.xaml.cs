@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 
 using Microsoft.Reporting.WinForms;
+using ReportParameters = EvvaRex.BussinessObjects.ReportsBO.ReportParameters;
 using EvvaRex.ReportsBO;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.Modelos.Transaccional;

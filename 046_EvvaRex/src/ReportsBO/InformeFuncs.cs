@@ -2,6 +2,7 @@ using Microsoft.Reporting.WinForms;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.ReportsViewer;
 using EvvaRex.Tools.Dapper;
 using System;

@@ -2,6 +2,8 @@ using Microsoft.Reporting.WinForms;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
+using EvvaRex.Modelos.Shared.Transaccional;
+using ReportParameters = EvvaRex.BussinessObjects.ReportsBO.ReportParameters;
 using EvvaRex.ReportsBO;
 using System;
 using System.Collections.Generic;
