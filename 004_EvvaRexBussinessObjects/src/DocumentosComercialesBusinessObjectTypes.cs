@@ -24,7 +24,9 @@ namespace EvvaRex.BussinessObjects
         Interactivo,
         [Description("Los items son agregados por un programa")]
         [AmbientValue(false)]
-        Programatico
+        Programatico,
+        /// <summary>A new document (production orders, order screens).</summary>
+        Nuevo = 2
     }
     /// <summary>
     /// Indica el modo dummie que soportan los documentos
