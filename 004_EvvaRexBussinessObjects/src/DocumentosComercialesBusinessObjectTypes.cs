@@ -27,7 +27,9 @@ namespace EvvaRex.BussinessObjects
         Programatico,
         [Description("Los items son agregados por los servicios SOA (pedidos de las ubicaciones)")]
         [AmbientValue(false)]
-        Documentos = 2
+        Documentos = 2,
+        /// <summary>A new document (production orders, order screens).</summary>
+        Nuevo = 3
     }
     /// <summary>
     /// Indica el modo dummie que soportan los documentos
