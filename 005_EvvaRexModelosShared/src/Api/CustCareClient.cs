@@ -25,5 +25,19 @@ namespace EvvaRex.Modelos.Shared.Api
         public Task<string> ReleaseLicenceAsync(string endPointToken, string endPointInfo)
             => EvvaRexWebApiCustomerCareExtensions.ReleaseLicenceAsync(this,
                 new ApiGenericModel(string.Empty).Add(ApiParm.VarAppModeId, endPointToken).Add(ApiParm.VarAppInfo, endPointInfo).ToZJson());
+
+        public Task<bool?> GetActivationCodeAsync(object licencingModel)
+            => EvvaRexWebApiCustomerCareExtensions.GetActivationCodeAsync(this, licencingModel.ToZJson());
+
+        public Task<string> GetCustinfoAsync(string identificacion)
+            => EvvaRexWebApiCustomerCareExtensions.GetCustomerByIdentificationAsync(this,
+                new ApiGenericModel(string.Empty).Add(ApiParm.Identificacion, identificacion).ToZJson());
+
+        public Task<string> GetCustomerAsync(string identificacion)
+            => EvvaRexWebApiCustomerCareExtensions.GetCustomerAsync(this,
+                new ApiGenericModel(string.Empty).Add(ApiParm.Identificacion, identificacion).ToZJson());
+
+        public Task<string> SaveCustomerAsync(object licencingModel)
+            => EvvaRexWebApiCustomerCareExtensions.SaveCustomerAsync(this, licencingModel.ToZJson());
     }
 }
