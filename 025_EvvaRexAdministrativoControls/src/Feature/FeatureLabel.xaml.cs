@@ -1,3 +1,4 @@
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System.Windows.Controls;
 
 

@@ -1,3 +1,5 @@
+using EvvaRexException = EvvaRex.Modelos.Shared.EvvaRexException;
+using Imagenes = EvvaRex.Modelos.Shared.Base.PImages;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -228,7 +230,7 @@ namespace EvvaRex.Administrativo.Controls.Feature
                     errorMessage.Feature = new FeatureBase<DummieEntity>
                     {
                         FeatureName = Labels.GENERAL_CarateristicaFeatureDummie,
-                        Dna = Modelos.Shared.Enums.DnaElements.Extension,
+                        Dna = new[] { Modelos.Shared.Enums.DnaElements.Extension },
                         PageControl = "EvvaRex.Administrativo.Controls.Feature.Items.CreateTabError",
                         PageAsset = Imagenes.IMG_DescuentoDeduccionImpuesto,
                         PageId = Opcion.PageId,

@@ -1,3 +1,4 @@
+using EvvaRex.Helpers;
 using EvvaRex.Administrativo.BO.Items;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Common.Interfaces;
