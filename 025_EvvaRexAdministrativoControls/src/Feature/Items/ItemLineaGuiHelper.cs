@@ -149,13 +149,13 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             ret.Merlin_ConceptosFacturacionRetencion = await ItemFuncs.GetItemAsync(ret.NumIdConcepto_Retencion, Context);
             ret.Merlin_ConceptosFacturacionRetencion.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context,
                                                                                                        TipoDeItem.IVABienes,
-                                                                                                       searchCallBack: ImpuestoEncontrado);
+                                                                                                       callBack: null, asynCallBack: null, asynSenderCallBack: (s, r, c) => ImpuestoEncontrado(s, r, c as DapperContext));
         }
 
         async Task PrepararImpuesto(Merlin_ConceptosFacturacion_ImpuestosxLinea imp)
         {
             imp.NumIdLineaProducto = imp.NumIdLineaProducto == 0 ? Item.NumIdLineaProducto : imp.NumIdLineaProducto;
-            imp.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.IVABienes, searchCallBack: ImpuestoEncontrado, sender: imp);
+            imp.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.IVABienes, callBack: null, asynCallBack: null, asynSenderCallBack: (s, r, c) => ImpuestoEncontrado(s, r, c as DapperContext), sender: imp);
             // An id of 0 means no tax item chosen yet, so the link stays null instead of a lookup.
             imp.Merlin_ConceptosFacturacion = imp.NumIdConcepto_Impuesto == 0 ? null : await ItemFuncs.GetItemAsync(imp.NumIdConcepto_Impuesto, Context);
         }
