@@ -194,7 +194,7 @@ namespace EvvaRex.Administrativo.BO.Tesoreria
         private async Task RefreshCommands()
         {
             if (GuiHelper?.Document != null)
-                await EngineFuncs.RefreshCommands(GuiHelper.Document);
+                await GuiHelper.Document.RefreshCommands();
             RetencionesDescuentosCommand.RaiseCanExecuteChanged();
             CerrarDummiesCommand.RaiseCanExecuteChanged();
             NuevaTransaccionCommand.RaiseCanExecuteChanged();
