@@ -181,7 +181,7 @@ namespace EvvaRex.Administrativo.BO
         {
             get
             {
-                if (_BusqArchivos == null) _BusqArchivos = SearchFuncs.GetSearchArchivosParms(FileType.Excel, Context, onSelected: OnSelectedArchivoChanged);
+                if (_BusqArchivos == null) _BusqArchivos = SearchFuncs.GetSearchArchivosParms(FileType.Excel, Context, null, OnSelectedArchivoChanged, null, null);
                 return _BusqArchivos;
             }
             set => SetProperty(ref _BusqArchivos, value);

@@ -6,6 +6,7 @@ using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Seguridad;
+using CacheInfo = EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.Common;
 using EvvaRex.Common.Enums;
 using EvvaRex.Modelos.Shared.Base;

@@ -100,7 +100,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                         Ocupado = true;
                     }));
 
-                    var Doc = await DocumentsRepository.GetByIDAsync(DocumentoAModificar, db: db);
+                    var Doc = await DocumentsRepository.GetByIDAsync(DocumentoAModificar, context: db);
                     // Only loads when the repository returned the requested id; a different result
                     // leaves the editor empty.
                     if (Doc.StrIdDocumento == DocumentoAModificar)

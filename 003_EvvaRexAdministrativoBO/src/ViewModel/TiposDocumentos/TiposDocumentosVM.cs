@@ -19,6 +19,10 @@ using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Modelos.Shared.Search;
 using SecurityModules = EvvaRex.Modelos.Transaccional.Attributes.SecurityModules;
 using EvvaRex.Recursos.Lenguaje;
+using EvvaRex.Modelos.Shared.Api;
+using EvvaRex.Modelos.Shared.Api.AppClient;
+using EvvaRex.BussinessObjects.Search;
+using Funcs = EvvaRex.BussinessObjects.Funcs;
 using static EvvaRex.Tools.Dapper.Cx;
 
 namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
@@ -69,7 +73,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
         {
             // When no value has been assigned, every read builds new search parameters with a new
             // Dapper context.
-            get { return _BusqDoc ?? SearchFuncs.GetSearchTipoDocumentoParms(DapperContextFromEfFactory(Credentials.Db.Database.Connection.ConnectionString), (q,cx)=> SearchDoc(q,cx)); }
+            get { return _BusqDoc ?? SearchFuncs.GetSearchTipoDocumentoParms(DapperContextFromEfFactory(Credentials.Db.Database.Connection.ConnectionString), (q,cx)=> SearchDoc(q, cx as Tools.Dapper.DapperContext), null); }
             set { SetProperty<IEasySearchParms>(ref _BusqDoc, value, "BusqDoc"); }
         }
 
