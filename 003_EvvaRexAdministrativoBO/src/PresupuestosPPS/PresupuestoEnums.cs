@@ -1,14 +1,14 @@
 namespace EvvaRex.Administrativo.BO.PresupuestosPPS
 {
     /// <summary>
-    /// Mode of a quote (stored as Merlin_MovimientoDocumentosFacturacion_Enc.ModoPresupuesto); no file names its values.
+    /// Mode of a quote (stored as Merlin_MovimientoDocumentosFacturacion_Enc.ModoPresupuesto).
     /// </summary>
     public enum ModoPresupuesto
     {
     }
 
     /// <summary>
-    /// State of a quote (stored as Merlin_MovimientoDocumentosFacturacion_Enc.EstadoPresupuesto); no file names its values.
+    /// State of a quote (stored as Merlin_MovimientoDocumentosFacturacion_Enc.EstadoPresupuesto).
     /// </summary>
     public enum EstadoPresupuesto
     {
