@@ -22,7 +22,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
 using EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido;
-using Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables = EvvaRex.Modelos.Shared.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables;
+using Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables = EvvaRex.Modelos.Shared.Transaccional.Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables;
 using EvvaRex_Log_Documentos = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Log_Documentos;
 
 namespace EvvaRex.WebApi.Service.Controllers
@@ -83,7 +83,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                                         itemSOA.Merlin_Movimientos_Produccion_ComponentesVariables = new List<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>();
                                         foreach (var compVable in comppsVariables)
                                         {
-                                            itemSOA.Merlin_Movimientos_Produccion_ComponentesVariables.Add(compVable);
+                                            itemSOA.Merlin_Movimientos_Produccion_ComponentesVariables.Add(new Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables { NumIdTransaccion = compVable.NumIdTransaccion, StrIdDocumento = compVable.StrIdDocumento, IdProduccion = compVable.IdProduccion, IdFichaTecnica = compVable.IdFichaTecnica, NumIdConcepto = compVable.NumIdConcepto, NumCantidad = compVable.NumCantidad });
                                         }
                                     }
                                     detalleSOA.Add(itemSOA);
