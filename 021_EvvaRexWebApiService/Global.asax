@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="EvvaRex.WebApi.Service.WebApiApplication" Language="C#" %>
