@@ -30,6 +30,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
+using TimeCounter = EvvaRex.Modelos.Shared.Helpers.TimeCounter;
 
 namespace EvvaRex.WebApi.Service.Controllers
 {
@@ -731,7 +733,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                     mailer.MailBody = string.Format(Labels.FACE_MailBody,
                         "Cliente de prueba",
                         infoE.StrRazonSocial.Trim(),
-                        DateTime.Now.ToBritish(true, true),
+                        DateExtensions.ToBritish(DateTime.Now, true, true),
                         "Factura de Venta",
                         "XXXXXXXXXXX",
                         "https://www.evvarex.net",
