@@ -1,4 +1,5 @@
 using EvvaRex.Common;
+using EvvaRex.BussinessObjects.Contracts;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.Logging;
 using EvvaRex.WebApi.Service;
