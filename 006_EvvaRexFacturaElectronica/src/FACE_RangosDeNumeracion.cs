@@ -1,5 +1,7 @@
 using EvvaRex.FacturaElectronica.DianFaceService;
 using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
@@ -53,7 +55,7 @@ namespace EvvaRex.FacturaElectronica
                                     NumConsecutivoInicialResolucion = response.FromNumber,
                                     NumConsecutivoFinalResolucion = response.ToNumber,
                                     BitActiva = true,
-                                    TipoResolucion = TipoResolucionDocumentos.FacturaEstandar,
+                                    TipoResolucion = (int)TipoResolucionFacturacion.FacturacionElectronica,
                                     DatFechaCaducidad = DateTime.ParseExact(response.ValidDateTo, "yyyy-MM-dd", CultureInfo.GetCultureInfo("en-US")),
                                     ClaveTecnica = response.TechnicalKey
                                 };

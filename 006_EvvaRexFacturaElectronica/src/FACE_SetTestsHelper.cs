@@ -28,7 +28,7 @@ namespace EvvaRex.FacturaElectronica
         UserCredentials Creds { get; set; } = new UserCredentials();
         public FACE_SetTestsHelper(string creds)
         {
-            Creds = creds.GetCredentials();
+            Creds = Cx.GetCredentials(creds);
         }
 
         public EvvaRex_FACE_SetPruebas SetDePruebas { get; set; }
@@ -73,7 +73,7 @@ namespace EvvaRex.FacturaElectronica
                         // catch, where rolling back an already committed transaction can itself
                         // throw.
                         transaction.Commit();
-                        EstadoValidar.JoinSimple(await agent.SendDocuments(Documentos.Select(s => s.IdDocumento).ToList(), Enums.ModoEnvio.Set, context, idSet));
+                        EstadoValidar.JoinSimple(await agent.SendDocuments(Documentos.Select(s => s.IdDocumento).ToList(), Enums.ModoEnvio.Set, null, dpCx, idSet));
                     }
                 }
                 catch (Exception ex)
@@ -147,12 +147,12 @@ namespace EvvaRex.FacturaElectronica
             docDef.Config.Tags = new List<EvvaRexTags>() { Tags.FACETipoOperacionFactura.Estandar };
             using var dpCx = ConnectionHelper.CloneOrDefault(context);
             EvvaRexViewModelBase vm = new EvvaRexViewModelBase();
-            MessengerHelper.SendInfoServicio(Recursos.Lenguaje.Labels.FACE_GenerandoFactuasSetPruebas, MsgEventTypes.LocalAppState, null, dpCx);
+            MessengerHelper.SendLocalMessage(MsgEventTypes.LocalAppState, Recursos.Lenguaje.Labels.FACE_GenerandoFactuasSetPruebas, null, dpCx);
             List<EngineDocument> docs = new List<EngineDocument>();
             EstadoProceso estado = new EstadoProceso();
             for (int i = 0; i < SetDePruebas.QFacturasTotales; i++)
             {
-                EngineDocument doc = await EngineFuncs.CreateDocument(UserCredentials.Serialized, docDef.Config, ConnectionHelper.CloneCx(dpCx));
+                EngineDocument doc = await EngineFuncs.CreateDocument(docDef.Config, ConnectionHelper.CloneCx(dpCx));
                 estado.JoinSimple(await doc.Config.Behavior.ValidateEnc(doc.Header, doc));
                 // Header validation is checked only for invoices, and a failure stops the loop,
                 // leaving fewer invoices than QFacturasTotales; the notes that follow still index
@@ -166,13 +166,13 @@ namespace EvvaRex.FacturaElectronica
                 // so every note stays below the invoice it references.
                 await EngineFuncs.ModificarValorUnitario(doc, det, 1000);
                 docs.Add(doc);
-                await EngineFuncs.SaveProgramaticDocument(doc);
+                await EngineFuncs.SaveProgramaticDocument(doc, false);
                 Documentos.Add(new DocumentosGenerados() { IdDocumento = doc.Header.StrIdDocumento, Module = docDef.Config.Module, NumDoc = doc.Header.NumDocumentonumero });
                 estado.JoinSimple(EngineFuncs.EstadoDocumento(doc));
 
             }
             EstadoValidar.JoinSimple(estado);
-            MessengerHelper.SendInfoServicio(Recursos.Lenguaje.Labels.FACE_FactuasSetPruebasGeneradas, MsgEventTypes.LocalAppState, null, dpCx);
+            MessengerHelper.SendLocalMessage(MsgEventTypes.LocalAppState, Recursos.Lenguaje.Labels.FACE_FactuasSetPruebasGeneradas, null, dpCx);
         }
 
         #region helpers
@@ -181,7 +181,7 @@ namespace EvvaRex.FacturaElectronica
         {
             using var dpCx = ConnectionHelper.CloneOrDefault(context);
             EvvaRexViewModelBase vm = new EvvaRexViewModelBase();
-            MessengerHelper.SendInfoServicio(Recursos.Lenguaje.Labels.FACE_GenerandoNotasCreditoSetPruebas, MsgEventTypes.LocalAppState, null, dpCx);
+            MessengerHelper.SendLocalMessage(MsgEventTypes.LocalAppState, Recursos.Lenguaje.Labels.FACE_GenerandoNotasCreditoSetPruebas, null, dpCx);
 
             EstadoProceso estado = new EstadoProceso();
             for (int i = 0; i < SetDePruebas.QNotasCrTotales; i++)
@@ -189,7 +189,7 @@ namespace EvvaRex.FacturaElectronica
                 EngineDocDefinition docDef = EngineFuncs.GetDocDefinitionNotaCreditoVentas();
                 // The credit note value check is removed so a note for 100 can be made against the
                 // generated invoice regardless of that check's rules.
-                docDef.Config.Behavior.RemoveValidation(EngineFuncs.VerificarValorNotaCredito);
+                docDef.Config.Behavior.DetBehavior.Concept(IConceptTypes.Inventario).RemoveValidation(new Func<EngineDocument, IDetalleMovimiento, Task>(EngineFuncs.VerificarValorNotaCredito));
                 docDef.Config.ModoDummie = EngineDocumentMode.Programatico;
                 docDef.Config.ModoProcesamiento = ModoProcesamiento.Programatico;
                 docDef.Config.IdTercero = SetDePruebas.IdTercero.Value;
@@ -203,21 +203,21 @@ namespace EvvaRex.FacturaElectronica
                 docDef.Config.Credentials = UserCredentials.Serialized;
                 docDef.Config.FlagsModule = Modules.NOTASCREDITO;
                 docDef.Config.Tags = new List<EvvaRexTags>() { Tags.FACE_TipoOperacionNotaCredito.NotaCreditoQueReferenciaUnaFacturaElectronica, Tags.FACEConceptonotascredito.Otros };
-                EngineDocument doc = await EngineFuncs.CreateDocument(UserCredentials.Serialized, docDef.Config, ConnectionHelper.CloneCx(dpCx));
+                EngineDocument doc = await EngineFuncs.CreateDocument(docDef.Config, ConnectionHelper.CloneCx(dpCx));
                 var det = await EngineFuncs.AddItem(doc, SetDePruebas.IdItem.Value, 1);
                 await EngineFuncs.ModificarValorUnitario(doc, det, 100);
-                await EngineFuncs.SaveProgramaticDocument(doc);
+                await EngineFuncs.SaveProgramaticDocument(doc, false);
                 Documentos.Add(new DocumentosGenerados() { IdDocumento = doc.Header.StrIdDocumento, Module = docDef.Config.Module, NumDoc = doc.Header.NumDocumentonumero });
                 estado.JoinSimple(EngineFuncs.EstadoDocumento(doc));
             }
-            MessengerHelper.SendInfoServicio(Recursos.Lenguaje.Labels.FACE_NotasCreditoSetPruebasGeneradas, MsgEventTypes.LocalAppState, null, dpCx);
+            MessengerHelper.SendLocalMessage(MsgEventTypes.LocalAppState, Recursos.Lenguaje.Labels.FACE_NotasCreditoSetPruebasGeneradas, null, dpCx);
         }
 
         private async Task GenerarNotasDb(DapperContext context)
         {
             using var dpCx = ConnectionHelper.CloneOrDefault(context);
             EvvaRexViewModelBase vm = new EvvaRexViewModelBase();
-            MessengerHelper.SendInfoServicio(Recursos.Lenguaje.Labels.FACE_GenerandoNotasDebitoSetPruebas, MsgEventTypes.LocalAppState, null, dpCx);
+            MessengerHelper.SendLocalMessage(MsgEventTypes.LocalAppState, Recursos.Lenguaje.Labels.FACE_GenerandoNotasDebitoSetPruebas, null, dpCx);
 
             EstadoProceso estado = new EstadoProceso();
             for (int i = 0; i < SetDePruebas.QNotasDbTotales; i++)
@@ -235,14 +235,14 @@ namespace EvvaRex.FacturaElectronica
                 docDef.Config.Credentials = UserCredentials.Serialized;
                 docDef.Config.FlagsModule = Modules.NOTASDEBITO;
                 docDef.Config.Tags = new List<EvvaRexTags>() { Tags.FACE_TipoOperacionNotaDebito.NotaDebitoQueReferenciaUnaFacturaElectronica, Tags.FACEConceptonotadebito.Otro };
-                EngineDocument doc = await EngineFuncs.CreateDocument(UserCredentials.Serialized, docDef.Config, ConnectionHelper.CloneCx(dpCx));
+                EngineDocument doc = await EngineFuncs.CreateDocument(docDef.Config, ConnectionHelper.CloneCx(dpCx));
                 var det = await EngineFuncs.AddItem(doc, SetDePruebas.IdItem.Value, 1);
                 await EngineFuncs.ModificarValorUnitario(doc, det, 100);
-                await EngineFuncs.SaveProgramaticDocument(doc);
+                await EngineFuncs.SaveProgramaticDocument(doc, false);
                 Documentos.Add(new DocumentosGenerados() { IdDocumento = doc.Header.StrIdDocumento, Module = docDef.Config.Module, NumDoc = doc.Header.NumDocumentonumero });
                 estado.JoinSimple(EngineFuncs.EstadoDocumento(doc));
             }
-            MessengerHelper.SendInfoServicio(Recursos.Lenguaje.Labels.FACE_NotasDebitoSetPruebasGeneradas, MsgEventTypes.LocalAppState, null, dpCx);
+            MessengerHelper.SendLocalMessage(MsgEventTypes.LocalAppState, Recursos.Lenguaje.Labels.FACE_NotasDebitoSetPruebasGeneradas, null, dpCx);
 
         }
         #endregion
@@ -250,23 +250,23 @@ namespace EvvaRex.FacturaElectronica
         {
             // IdTercero and IdItem are read with Value, so a set missing either one throws here
             // and is rolled back through the caller's catch.
-            Tercero = await EngineRepository.GetTerceroById(SetDePruebas.IdTercero.Value, Context);
+            Tercero = await BussinessObjects.Tercero.TerceroFuncs.GetByIdAsync(SetDePruebas.IdTercero.Value, Context);
             Item = new Merlin_ConceptosFacturacion() {  NumIdConcepto = SetDePruebas.IdItem.Value};
             // Fails the validation when the cached licence object reports an inactive state for
             // these credentials.
-            EstadoValidar.HandleError(!CacheHelper.GetNonDbObject<DnaObject>(DnaElements.Licence, Creds.Crypt()).State, Modelos.Shared.Base.Errors.FACE_FaceNoActivado, null, TipoInconsistencia.Error, null, false);
+            EstadoValidar.HandleError(!(await CacheHelper.GetNonDbObjectAsync<DnaObject>(DnaElements.Licence, Creds.Crypt(), Context)).State, Modelos.Shared.Base.Errors.FACE_FaceNoActivado, null, TipoInconsistencia.Error, null, false);
             FACE_PersonValidator personValidator =
                 new FACE_PersonValidator(Context);
 
             EstadoValidar.Join(await personValidator.UbicacionGeograficaEtiquetada(Tercero.StrCodigoGeo));
 
-            EstadoValidar.JoinSimple(await ((IEtiquetable)Tercero).ValidarEtiquetas(null, Context));
+            EstadoValidar.JoinSimple(await ((IEtiquetable)Tercero).ValidarEtiquetas(Context));
 
-            EstadoValidar.JoinSimple(await ((IEtiquetable)Item).ValidarEtiquetas(null, Context));
+            EstadoValidar.JoinSimple(await ((IEtiquetable)Item).ValidarEtiquetas(Context));
 
             // The item is replaced by the stored record after its tags are checked with only its
             // id, so the unit of measure check uses the loaded values.
-            Item = await EngineRepository.GetItemById(Item.NumIdConcepto, Context);
+            Item = await BussinessObjects.Items.ItemFuncs.GetItemAsync(Item.NumIdConcepto, Context);
 
             EstadoValidar.HandleError(!Item.IntIdUM.HasValue, Modelos.Shared.Base.Errors.ITEMS_UnidadDeMedidaRequerida, new object[] { Item.StrDescripcionConcepto });
 
@@ -275,7 +275,7 @@ namespace EvvaRex.FacturaElectronica
             if (Item.IntIdUM.HasValue)
             {
                 Merlin_UnidadesDeMedida um = new Merlin_UnidadesDeMedida() { IntIdUM = Item.IntIdUM.Value };
-                EstadoValidar.JoinSimple(await ((IEtiquetable)um).ValidarEtiquetas(null, Context));
+                EstadoValidar.JoinSimple(await ((IEtiquetable)um).ValidarEtiquetas(Context));
             }
 
             List<Merlin_Monedas> monedas = await EngineRepository.GetMonedasDisponiblesAsync(Context);
@@ -284,7 +284,7 @@ namespace EvvaRex.FacturaElectronica
             // documents.
             foreach (Merlin_Monedas moneda in monedas)
             {
-                EstadoValidar.JoinSimple(await ((IEtiquetable)moneda).ValidarEtiquetas(null, Context));
+                EstadoValidar.JoinSimple(await ((IEtiquetable)moneda).ValidarEtiquetas(Context));
 
             }
 
@@ -293,7 +293,7 @@ namespace EvvaRex.FacturaElectronica
             InfoEmpresa infoE = await CacheHelper.Get<InfoEmpresa>(0, Context);
 
             Merlin_ParametrosEmpresa empresa = new Merlin_ParametrosEmpresa() { IntIdEmpresa = infoE.IntIdEmpresa };
-            EstadoValidar.JoinSimple(await ((IEtiquetable)empresa).ValidarEtiquetas(null, Context));
+            EstadoValidar.JoinSimple(await ((IEtiquetable)empresa).ValidarEtiquetas(Context));
             EstadoValidar.JoinSimple(await personValidator.UbicacionGeograficaEtiquetada(infoE.StrCodigoGeo));
         }
     }

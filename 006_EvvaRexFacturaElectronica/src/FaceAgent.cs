@@ -104,7 +104,7 @@ namespace EvvaRex.FacturaElectronica
                             DrivePath = await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", dpCx);
                             // Pop works on its own cloned context, so it does not take part in the
                             // transaction opened above.
-                            DocsToSend = await EngineFuncs.Pop(Cx.Clone(dpCx), documentos);
+                            DocsToSend = await FACERepository.GetRegistroEnvioAsync(documentos, Cx.Clone(dpCx));
                             // With an empty queue nothing is generated or sent, but the
                             // transaction is still committed.
                             if (DocsToSend.Count > 0)
@@ -135,7 +135,7 @@ namespace EvvaRex.FacturaElectronica
                         }
                         catch (Exception e)
                         {
-                            EstadoValidar.AddInconsistencia(docInfo: "", statementName: "", origenEx: e);
+                            EstadoValidar.AddInconsistencia("", "", e);
                             var docs = DocsToSend != null ? DocsToSend.Select(s => s.StrIdDocumento).ToList().StringListToString() : string.Empty;
                             transaction.Rollback();
                         }
@@ -479,7 +479,7 @@ namespace EvvaRex.FacturaElectronica
             }
             catch (Exception ex)
             {
-                estadoFirma.AddInconsistencia(origenEx: ex, statementName: nameof(FaceAgent) + ".Firmar()");
+                estadoFirma.AddInconsistencia("", nameof(FaceAgent) + ".Firmar()", ex);
                 EstadoValidar.JoinSimple(estadoFirma);
             }
         }
@@ -496,7 +496,7 @@ namespace EvvaRex.FacturaElectronica
             tDs.Add(FaceTipoDocumentoEnvio.Attached);
             foreach (var tD in tDs)
             {
-                ControlDeEnvios.Add(await FaceFuncs.GetSendControlAsync(tD,Cx.Clone(Context)));
+                ControlDeEnvios.Add(await FACERepository.GetIdEnvioByTipoDocAsync(DateTime.Now.Year, tD, Cx.Clone(Context)));
             }
         }
 
@@ -525,7 +525,7 @@ namespace EvvaRex.FacturaElectronica
             }
             catch (Exception ex)
             {
-                EstadoValidar.AddInconsistencia(origenEx: ex, statementName: "Error firmando:");
+                EstadoValidar.AddInconsistencia("", "Error firmando:", ex);
             }
             return res;
         }

@@ -1,5 +1,10 @@
 using Dapper;
 using EvvaRex.BussinessObjects.CacheInfo;
+using EvvaRex.BussinessObjects.DataRepository;
+using static EvvaRex.BussinessObjects.Seguridad.SeguFuncs;
+using EvvaRex.FacturaElectronica.FirmaElctronica;
+using EvvaRex.FacturaElectronica.Enums;
+using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.FacturaElectronica.DianFaceService;
 using EvvaRex.Helpers;
@@ -51,7 +56,7 @@ namespace EvvaRex.FacturaElectronica
 
 			// This branch also runs when the contingency parameter was already on. In that case no
 			// retries happened and the original status code is the one tested.
-			if (StatusCodesContingenciaDian.Contains(statusCode))
+			if (Dian.StatusCodesContingenciaDian.Contains(statusCode))
 			{
 				// Indicar que entró en contingencia
 				await notification.AddNewLineToDescription(Errores.FACE_EntrandoEnContingenciaDian).AddNewLineToDescription(Errores.FACE_EnvioDocumentosContingencia).AddNewLineToDescription(Errores.FACE_RegistroContingencaiGuardadoEnLog).SaveChangesAsync();
@@ -138,7 +143,7 @@ namespace EvvaRex.FacturaElectronica
 				var gen = new FACE_GeneradorDocumentos(Ambiente.Production, dpCx);
 				// The generator receives a one-element list. First() below therefore takes the
 				// document built from queueInfo.
-				await gen.GenerarDocumentos([queueInfo]);
+				await gen.GenerarDocumentos([queueInfo], null, false);
 				// Firmar y archivar xml
 				await SignAndPackDocAsync(queueInfo, gen.Documentos.First(), validable.EstadoValidar, dpCx, notification);
 				await notification.ChangeDescriptionTo(Labels.FACE_DocumentosFirmados).SaveChangesAsync();
@@ -311,6 +316,7 @@ namespace EvvaRex.FacturaElectronica
 
 		public static async Task<string> ProcesarDianResponse(EvvaRex_FACE_SendQueue docInfo, EstadoProceso estado, DapperContext context, TimeCounter timer, DianResponse response, NotificationInfo notification, bool notificarAprobado = false)
 		{
+			string statusCode;
 			bool ExisteReglaValidacionEventCodeVenta()
 			{
 				bool existeReglaDocumentoDuplicado = false;
@@ -385,12 +391,12 @@ namespace EvvaRex.FacturaElectronica
 			}
 			// statusCode is initialised from the timer check and is returned unchanged unless
 			// approval sets it to "00".
-			timer.CheckElapsedTime("", estado, out var statusCode);
+			timer.CheckElapsedTime("", estado, out statusCode);
 			// Se revisa si todo llego bien o si llegaron errores
 			bool existeReglaValidacionEventCodeVenta = ExisteReglaValidacionEventCodeVenta();
 			// A successful send that also reports rule 90 goes through the rejected path first,
 			// and is then recorded as sent with its UUID.
-			if (response.Envio && !existeReglaValidacionEventCodeVenta)
+			if (response.IsValid && !existeReglaValidacionEventCodeVenta)
 			{
 				await ProcesarDocumentoAprobado();
 			}
@@ -398,7 +404,7 @@ namespace EvvaRex.FacturaElectronica
 			{
 				await ProcesarDocumentoNoAprobado();
 				// Response code "99" returns immediately, even if rule 90 was reported.
-				if (response.ResponseCode == "99")
+				if (response.StatusCode == "99")
 				{
 					return "99";
 				}
@@ -422,10 +428,10 @@ namespace EvvaRex.FacturaElectronica
 			{
 				async Task<bool> UtilizarApiCustomer()
 				{
-					string user = await Cache.GetParmAsync<string>(nameof(Merlin_Empresas.StrNit), dpCx, false);
+					string user = await Cache.GetParmAsync<string>("StrNit", dpCx, false);
 					// The external classification service is tried first. Local word splitting is
 					// only used when it fails or returns an unreadable object.
-					ApiResponse clasificadoResponse = await Utilidades.ClasificarNombreApellidosAsync(response.ReceiverName, user);
+					ApiResponse clasificadoResponse = await Modelos.Shared.ApiCustCare.CustCareService.Utilidades.ClasificarNombreApellidosAsync(response.ReceiverName, user);
 					if (clasificadoResponse.IsValid)
 					{
 						try
@@ -510,6 +516,60 @@ namespace EvvaRex.FacturaElectronica
 			}
 
 			await GuardarNombresYApellidos(adquiriente);
+		}
+
+		/// <summary>
+		/// Builds the UBL 2.1 document of a queued entry in the company's environment, with the document
+		/// class its module asks for (FACE_GeneradorDocumentos). Returns null, with the reasons in estado,
+		/// when the module has no electronic document.
+		/// </summary>
+		static async Task<IFaceDoc> BuildUbl21DocAsync(EvvaRex_FACE_SendQueue docInfo, FACEDocInfoComun infoComun, EstadoProceso estado, DapperContext dpCx)
+		{
+			var gen = new FACE_GeneradorDocumentos(await GetAmbienteFacturacion(dpCx), dpCx);
+			estado.JoinSimple(await gen.GenerarDocumentos([docInfo], infoComun, false));
+			return gen.Documentos.FirstOrDefault();
+		}
+
+		/// <summary>
+		/// Signs the generated document and packs it for DIAN: the file names take the next send number of
+		/// the document type and of the zips (EvvaRex_FACE_SendControl), the zip is written to the cloud
+		/// drive folder and the queue entry gets the names, UUID and send number, marked generated and
+		/// prepared. Errors go to estado.
+		/// </summary>
+		static async Task SignAndPackDocAsync(EvvaRex_FACE_SendQueue queueInfo, IFaceDoc doc, EstadoProceso estado, DapperContext dpCx, NotificationInfo notification = null)
+		{
+			var context = dpCx ?? doc.Context;
+			try
+			{
+				var certificate = await FirmaDigital.Get509Certificate2Async(estado, context);
+				if (certificate == null) return;
+				var rolFirmante = (RolFirmante)await Cache.GetParmAsync<int>("FACE_RolFirmante", context);
+				var sendControl = await FACERepository.GetIdEnvioByTipoDocAsync(DateTime.Now.Year, doc.TipoDocumentoEnvio, context);
+				var zipControl = await FACERepository.GetIdEnvioByTipoDocAsync(DateTime.Now.Year, FaceTipoDocumentoEnvio.Attached, context);
+				sendControl.IdDeEnvioActual += 1;
+				zipControl.IdDeEnvioActual += 1;
+				var namesHelper = new FACE_NamesHelper(doc);
+				string xmlName = (await namesHelper.GetNames(sendControl.IdDeEnvioActual)).First().DocName;
+				string zipName = await namesHelper.GetZippedName(zipControl.IdDeEnvioActual);
+
+				SignAndZip(doc, certificate, rolFirmante, xmlName, Path.Combine(await GetCloudDrivePath(context), zipName));
+
+				queueInfo.NombreArchivoXML = xmlName;
+				queueInfo.NombreArchivoZip = zipName;
+				queueInfo.UUID = doc.UUID;
+				queueInfo.IdEnvio = sendControl.IdDeEnvioActual;
+				queueInfo.EstadoEnvio = (int)FaceSendState.Preparado;
+				queueInfo.Generado = true;
+				await context.UpdateAsync(sendControl, sendControl.GetMemberNames(g => new { g.IdDeEnvioActual }));
+				await context.UpdateAsync(zipControl, zipControl.GetMemberNames(g => new { g.IdDeEnvioActual }));
+				await context.UpdateAsync(queueInfo, queueInfo.GetMemberNames(g => new { g.NombreArchivoXML, g.NombreArchivoZip, g.UUID, g.IdEnvio, g.EstadoEnvio, g.Generado }));
+				if (notification != null)
+					await notification.AddNewLineToDescription(Labels.FACE_DocumentosFirmados).SaveChangesAsync();
+			}
+			catch (Exception ex)
+			{
+				estado.AddInconsistencia("", $"{nameof(FaceFuncs)}.{nameof(SignAndPackDocAsync)}({queueInfo.StrIdDocumento})", ex);
+			}
 		}
 	}
 }

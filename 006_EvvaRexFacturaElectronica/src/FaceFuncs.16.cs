@@ -316,7 +316,7 @@ namespace EvvaRex.FacturaElectronica
             }
         }
 
-        private sealed partial class SetPruebasContext
+        private sealed partial class SetPruebasBuilder
         {
             public Enums.TipoSetPruebas tipoSet;
             public string prefijoSet;
@@ -363,7 +363,7 @@ namespace EvvaRex.FacturaElectronica
                 if (setPruebas.ListaDocumentos != null)
                 {
                     Documentos = JsonConvert.DeserializeObject<List<DocumentosGenerados>>(Zipper.UnzipBase64String(setPruebas.ListaDocumentos));
-                    await enviarSetDePruebasDian();
+                    await EnviarSetPruebasAsync();
                 }
                 else
                 {
@@ -373,7 +373,7 @@ namespace EvvaRex.FacturaElectronica
                     if (estado.IsValid) await GenerarPruebasEnvioNotaCredito();
                     if (estado.IsValid) await GenerarPruebasEnvioNotaDebito();
                     if (estado.IsValid) await prepareTransmisionTest();
-                    if (estado.IsValid) await enviarSetDePruebasDian();
+                    if (estado.IsValid) await EnviarSetPruebasAsync();
 
                     if (!estado.IsValid)
                     {
@@ -387,7 +387,7 @@ namespace EvvaRex.FacturaElectronica
                 if (setPruebas.ListaDocumentos != null)
                 {
                     Documentos = JsonConvert.DeserializeObject<List<DocumentosGenerados>>(Zipper.UnzipBase64String(setPruebas.ListaDocumentos));
-                    await enviarSetDePruebasDian();
+                    await EnviarSetPruebasAsync();
                 }
                 else
                 {
@@ -399,7 +399,7 @@ namespace EvvaRex.FacturaElectronica
                         await GenerarPruebasEnvioDocumentoSoportePOSFactura();
                         if (estado.IsValid) await GenerarPruebasEnvioNotaDebito();
                         if (estado.IsValid) await prepareTransmisionTest();
-                        if (estado.IsValid) await enviarSetDePruebasDian();
+                        if (estado.IsValid) await EnviarSetPruebasAsync();
                     }
                     else
                     {
@@ -459,6 +459,23 @@ namespace EvvaRex.FacturaElectronica
                     await EngineFuncs.Push(item.IdDocumento, setPruebas.Id, context);
                 }
             }
+
+            /// <summary>
+            /// Creates the document type, resolution and concepts the set needs; the electronic
+            /// invoicing set then generates its invoices (the POS set generates them apart).
+            /// </summary>
+            internal async Task GenerarPruebasEnvio(Enums.TipoSetPruebas tipo)
+            {
+                await CrearTipoDocumentoAsync(tipo);
+                if (tipo == Enums.TipoSetPruebas.FacturacionElectronica && estado.IsValid)
+                    await GenerarFacturasSetDePruebas(prefijoSet, setPruebas, Documentos, estado, notification, context);
+            }
+
+            internal Task GenerarPruebasEnvioNotaCredito() => GenerarNotaCreditoSetDePruebas(setPruebas, Documentos, estado, notification, context);
+
+            internal Task GenerarPruebasEnvioNotaDebito() => GenerarNotaDebitoSetDePruebas(setPruebas, Documentos, estado, notification, context);
+
+            internal Task GenerarPruebasEnvioDocumentoSoportePOSFactura() => GenerarFacturasPOSSetDePruebas(prefijoSet, idTipoTrans, setPruebas, Documentos, estado, notification, context);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace EvvaRex.FacturaElectronica
         {
             using (var dpCx = Cx.Clone(context))
             {
-                var notificacion = await SaveChangesAsync(ChangeDescriptionTo(SetWorkerBussy(Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx)), Labels.GENERAL_ConsultandoEstadoEnLaDian));
+                var notificacion = await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.SetWorkerBussy(LocalNotificationFuncs.Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx)), Labels.GENERAL_ConsultandoEstadoEnLaDian));
 
                 // Only the queue rows tagged with the configured test-set id are counted; with no
                 // matching rows both counters stay 0 and the worker is set to retry.
@@ -57,7 +57,7 @@ namespace EvvaRex.FacturaElectronica
                 // 3. Consultar estado
                 foreach (var doc in docs)
                 {
-                    await SaveChangesAsync(ChangeDescriptionTo(Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), Labels.GENERAL_ConsultandoEstadoEnLaDian + ": " + doc.StrIdDocumento));
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), Labels.GENERAL_ConsultandoEstadoEnLaDian + ": " + doc.StrIdDocumento));
 
                     if (!doc.Aprobado)
                         await VerificarDocumento(doc, validable.EstadoValidar, dpCx, Ambiente.Habilitacion, notificacion);
@@ -79,12 +79,12 @@ namespace EvvaRex.FacturaElectronica
                     await Cache.UpdateParmAsync("FACE_NM_HabilitacionCompleta", true, dpCx);
                     // Completion is stored in the cache before the notification is closed, so a
                     // later individual send sees the enablement as done.
-                    await SaveChangesAsync(EnableWorker(ChangeDescriptionTo(ChangeToEndedAndMarkToDelete(Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), 120), Labels.NOMINA_Habilitada)));
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.EnableWorker(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.ChangeToEndedAndMarkToDelete(LocalNotificationFuncs.Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), 120), Labels.NOMINA_Habilitada)));
                     validable.EstadoValidar.AddInconsistencia("", Labels.NOMINA_Habilitada, TipoInconsistencia.Exito);
                 }
                 else
-                    await SaveChangesAsync(ChangeDescriptionTo(
-                        ChangeToErrorAndRetry(Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), 90), Errores.GENERAL_ErrorHabilitandoDian
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(
+                        LocalNotificationFuncs.ChangeToErrorAndRetry(LocalNotificationFuncs.Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), 90), Errores.GENERAL_ErrorHabilitandoDian
                     ));
 
             }
@@ -105,8 +105,8 @@ namespace EvvaRex.FacturaElectronica
                     // cleared, so the period can be tried again.
                     if (!Cache.GetParm<bool>("FACE_NM_HabilitacionCompleta", dpCx))
                     {
-                        await SaveChangesAsync(MarkToDelete(DisableWorker(ChangeToError(
-                            ChangeDescriptionTo(Get(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx),
+                        await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.MarkToDelete(LocalNotificationFuncs.DisableWorker(LocalNotificationFuncs.ChangeToError(
+                            LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx),
                             Errors.NOMINA_NominaElectronicaSinHabilitar.Descripcion)
                         )), 0));
                         NominaFuncs.DesMarcarTransmitiendo(periodDeReporte, dpCx);
@@ -119,7 +119,7 @@ namespace EvvaRex.FacturaElectronica
                     var vld = new Validable();
                     try
                     {
-                        var notification = await SaveChangesAsync(AddApiCommand(SetWorker(NewTitle(RemoveAddedOptions(Create(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx)), Labels.NOMINA_EnviandoNominaDian), "WorkerRevisarEnvioNominaElectronica"),
+                        var notification = await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddApiCommand(LocalNotificationFuncs.SetWorker(LocalNotificationFuncs.NewTitle(LocalNotificationFuncs.RemoveAddedOptions(LocalNotificationFuncs.Create(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx)), Labels.NOMINA_EnviandoNominaDian), "WorkerRevisarEnvioNominaElectronica"),
                             NCOperations.TriggerWorker, new ApiGenericModel(dpCx.GetCredentials()).Add(ApiParm.WrkNomina_PeriodoReporte, periodDeReporte))
                         );
 
@@ -129,7 +129,7 @@ namespace EvvaRex.FacturaElectronica
                         // NIT Informante, Fecha y Hora envio
                         if (vld.EstadoValidar.TieneInconsistencias)
                         {
-                            await SaveChangesAsync(DisableWorker(AddInconsistences(ChangeToError(Get(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx)), vld)));
+                            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.DisableWorker(LocalNotificationFuncs.AddInconsistences(LocalNotificationFuncs.ChangeToError(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx)), vld)));
                             NominaFuncs.DesMarcarTransmitiendo(periodDeReporte, dpCx);
                             return;
                         }
@@ -146,7 +146,7 @@ namespace EvvaRex.FacturaElectronica
                             // period is never seen as neither.
                             NominaFuncs.MarcarTransmitido(periodDeReporte, context);
                             NominaFuncs.DesMarcarTransmitiendo(periodDeReporte, context);
-                            await SaveChangesAsync(AddManualCloseCommand(ChangeToEndedAndMarkToDelete(notification, 15)));
+                            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddManualCloseCommand(LocalNotificationFuncs.ChangeToEndedAndMarkToDelete(notification, 15)));
 
                             // Triggers the status review for the period once all documents have
                             // been sent.
@@ -161,7 +161,7 @@ namespace EvvaRex.FacturaElectronica
                         // shows it.
                         vld.EstadoValidar.AddInconsistencia("", "FaceFuncs.Nomina.GetTaskEnviarNominaEvvaRex(" + periodDeReporte + ")", e);
                         NominaFuncs.DesMarcarTransmitiendo(periodDeReporte, dpCx);
-                        await SaveChangesAsync(AddInconsistences(DisableWorker(ChangeToError(Get(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx))), vld));
+                        await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddInconsistences(LocalNotificationFuncs.DisableWorker(LocalNotificationFuncs.ChangeToError(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, periodDeReporte, dpCx))), vld));
                     }
                 }
             }
@@ -172,7 +172,7 @@ namespace EvvaRex.FacturaElectronica
         /// </summary>
         public static async Task MarcarNominaElectronicaEnviadaAsync(this DapperContext dpCx, string periodoReporte)
         {
-            await SaveChangesAsync(ChangeDescriptionTo(DisableWorker(ChangeToEndedAndMarkToDelete(Get(Notification.WorkerEnviarNominaIndividual, periodoReporte, dpCx), 60)), Labels.FACE_DocumentoEnviadoDian));
+            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.DisableWorker(LocalNotificationFuncs.ChangeToEndedAndMarkToDelete(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, periodoReporte, dpCx), 60)), Labels.FACE_DocumentoEnviadoDian));
             await NominaFuncs.MarcarNominaElectronicaEnviadaAsync(periodoReporte, dpCx);
         }
 
@@ -197,7 +197,7 @@ namespace EvvaRex.FacturaElectronica
                     detalleEnvio.AddInconsistencia("", Labels.NOMINA_ErrorEnviandoNomina, null, new Exception(ultimaRespuesta.Obj.ToString()));
                     detalleEnvio.AddInconsistencia("", Labels.GENERAL_InformacionAdicional, null, new Exception(item.Response));
                 }
-                await SaveChangesAsync(AddApiCommand(AddInconsistences(ChangeDescriptionTo(DisableWorker(ChangeToError(Get(Notification.WorkerEnviarNominaIndividual, periodoReporte, dpCx))), Errors.NOMINA_ErrorEnviandoNomina.Descripcion), detalleEnvio),
+                await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddApiCommand(LocalNotificationFuncs.AddInconsistences(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.DisableWorker(LocalNotificationFuncs.ChangeToError(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, periodoReporte, dpCx))), Errors.NOMINA_ErrorEnviandoNomina.Descripcion), detalleEnvio),
                     NCOperations.TriggerWorker, new ApiGenericModel(dpCx.GetCredentials()).Add(ApiParm.WrkNomina_PeriodoReporte, periodoReporte)));
             }
         }
@@ -229,12 +229,12 @@ namespace EvvaRex.FacturaElectronica
                     docInfo.Enviado = false;
                     docInfo.FechaEnviado = DateTime.Now;
                     info.EstadoValidar.AddInconsistencia("", "99: RECHAZADO PRUEBAS INTERNAS EVVAREX", TipoInconsistencia.Rechazo);
-                    await SaveChangesAsync(AddInconsistences(ChangeToError(SetContext(Get(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, context), context)), info.EstadoValidar));
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddInconsistences(LocalNotificationFuncs.ChangeToError(LocalNotificationFuncs.SetContext(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, context), context)), info.EstadoValidar));
                     return "99";
                 }
 
                 // Enviar el documento
-                var notification = await SaveChangesAsync(SaveInconsistence(AddApiCommand(ChangeDescriptionTo(Create(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, dpCx),
+                var notification = await LocalNotificationFuncs.SaveChangesAsync(SaveInconsistence(LocalNotificationFuncs.AddApiCommand(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Create(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, dpCx),
                     Labels.NOMINA_EnviandoNominaDian + ": " + docInfo.StrIdDocumento), NCOperations.TriggerWorker, new ApiFilterModel(dpCx.GetCredentials())
                     .Add(ApiParm.WrkNomina_NumeroDeDocumento, docInfo.StrIdDocumento), null), new Exception("Enviando nomina: " + docInfo.StrIdDocumento)));
 
@@ -311,7 +311,7 @@ namespace EvvaRex.FacturaElectronica
 
                         await dpCx.MarcarNominaElectronicaEnviadaAsync(info.Nomina.PeriodoReporteNominaElectronica, info.Nomina.NumeroDeDocumento, docInfo.StrIdDocumento);
 
-                        await SaveChangesAsync(ChangeDescriptionTo(Get(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, dpCx),
+                        await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, dpCx),
                             Labels.NOMINA_SolicitudEnviarNominaAceptada + ": " + docInfo.StrIdDocumento));
 
                         Messenger.Default.Send(new GenericMessage(MessageType.RevisarNominaAceptada, docInfo.StrIdDocumento, info.StrIdDocumento.ToUpper()), info.Nomina.PeriodoReporteNominaElectronica);
@@ -410,7 +410,7 @@ namespace EvvaRex.FacturaElectronica
                                                 // notification and the message.
                                                 info.StrIdDocumento = Guid.NewGuid().ToString();
 
-                                                await SaveChangesAsync(SaveInconsistence(ChangeDescriptionTo(Get(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, dpCx), Labels.NOMINA_Reemplazado + ": " + docInfo.StrIdDocumento), new Exception(Labels.NOMINA_Reemplazado)));
+                                                await LocalNotificationFuncs.SaveChangesAsync(SaveInconsistence(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual, docInfo.StrIdDocumento, dpCx), Labels.NOMINA_Reemplazado + ": " + docInfo.StrIdDocumento), new Exception(Labels.NOMINA_Reemplazado)));
                                                 Messenger.Default.Send(new GenericMessage(MessageType.ActualizarReporteNomina, docInfo.StrIdDocumento, docInfo.StrIdDocumento.ToUpper()), info.Nomina.PeriodoReporteNominaElectronica);
 
                                                 // "71" tells the caller that the document was
@@ -491,7 +491,7 @@ namespace EvvaRex.FacturaElectronica
 
                                                         info.StrIdDocumento = Guid.NewGuid().ToString();
 
-                                                        await SaveChangesAsync(SaveInconsistence(ChangeDescriptionTo(Get(Notification.WorkerEnviarNominaIndividual,
+                                                        await LocalNotificationFuncs.SaveChangesAsync(SaveInconsistence(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.Get(Notification.WorkerEnviarNominaIndividual,
                                                             docInfo.StrIdDocumento, dpCx), Labels.NOMINA_Reemplazado + ": " + docInfo.StrIdDocumento), new Exception(Labels.NOMINA_Reemplazado)));
 
                                                         Messenger.Default.Send(new GenericMessage(MessageType.ActualizarReporteNomina, docInfo.StrIdDocumento, docInfo.StrIdDocumento.ToUpper()), info.Nomina.PeriodoReporteNominaElectronica);

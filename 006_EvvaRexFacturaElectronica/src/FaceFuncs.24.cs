@@ -38,14 +38,14 @@ namespace EvvaRex.FacturaElectronica
 
         /// <summary>
         /// A client of the DIAN web service for the environment (the company's when none is given): the
-        /// address is the FACE_UrlServiceEndPoint parameter in production and FACE_UrlServiceHabEndPoint
+        /// address is the FACE_UrlServiceEndPoint parameter in production (Produccion, DianProd) and FACE_UrlServiceHabEndPoint
         /// otherwise, and messages are signed with the company's certificate. Returns null, with the
         /// reasons in estado, when the address or the certificate is missing.
         /// </summary>
         internal static async Task<WcfDianCustomerServicesClient> GetWcfClient(EstadoProceso estado, DapperContext context, Ambiente? ambiente = null)
         {
             Ambiente amb = ambiente ?? await GetAmbienteFacturacion(context);
-            string parametro = amb == Ambiente.Produccion ? "FACE_UrlServiceEndPoint" : "FACE_UrlServiceHabEndPoint";
+            string parametro = amb == Ambiente.Produccion || amb == Ambiente.DianProd ? "FACE_UrlServiceEndPoint" : "FACE_UrlServiceHabEndPoint";
             string address = await Cache.GetParmAsync<string>(parametro, context);
             if (string.IsNullOrWhiteSpace(address)) estado.AddInconsistencia("", $"{nameof(FaceFuncs)}.{nameof(GetWcfClient)}(): {parametro}");
             X509Certificate2 certificate = await FirmaDigital.Get509Certificate2Async(estado, context);

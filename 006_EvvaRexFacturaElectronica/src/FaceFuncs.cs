@@ -1,5 +1,6 @@
 #region
 
+using Dapper;
 using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.BussinessObjects.Notifications;
@@ -47,7 +48,7 @@ namespace EvvaRex.FacturaElectronica
                 try
                 {
                     response = await cl.GetStatusAsync(info.UUID);
-                    await ProcesarDianResponse(info, info.EstadoValidar, dpCx, t, response, Get(Modelos.Shared.CentroDeNotificaciones.Notification.EnviarDocumento, info.StrIdDocumento, context));                    
+                    await ProcesarDianResponse(info, info.EstadoValidar, dpCx, t, response, LocalNotificationFuncs.Get(Modelos.Shared.CentroDeNotificaciones.Notification.EnviarDocumento, info.StrIdDocumento, context));                    
                 }
                 catch (Exception ex)
                 {
@@ -129,7 +130,7 @@ namespace EvvaRex.FacturaElectronica
                     var response = await cl.GetXmlByDocumentKeyAsync(uuid);
                     // The return inside using still disposes the client. On failure the method
                     // falls through and returns null.
-                    return Encoding.UTF8.GetString(Convert.FromBase64String(response.XmlBytesBase64));
+                    return Encoding.UTF8.GetString(response.XmlBytesBase64);
                 }
                 catch (Exception ex)
                 {
@@ -150,7 +151,7 @@ namespace EvvaRex.FacturaElectronica
                 var estado = new EstadoProceso();
                 // The in-process notification is saved before any work starts. The error paths
                 // below reuse this instance.
-                var notificacion = await SaveChangesAsync(ChangeToInProcess(Get(Notification.EnviarDocumento, idDocumento, context),
+                var notificacion = await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeToInProcess(LocalNotificationFuncs.Get(Notification.EnviarDocumento, idDocumento, context),
                             $"{Labels.FACE_EnviandoDocumento}: ({idDocumento})"));
                 try
                 {
@@ -166,14 +167,14 @@ namespace EvvaRex.FacturaElectronica
                         // afterwards so that Response is persisted as null.
                         if (zipKey is null)
                         {
-                            await SaveChangesAsync(AddInconsistences(AddWarning(ChangeToError(notificacion, $"{Labels.FACE_DocumentoNoEnviado}: ({idDocumento})"), $"{Labels.FACE_NoSePudoEnviarDocumento} {JsonToExcel.documentError}"), estado));
+                            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddInconsistences(LocalNotificationFuncs.AddWarning(LocalNotificationFuncs.ChangeToError(notificacion, $"{Labels.FACE_DocumentoNoEnviado}: ({idDocumento})"), $"{Labels.FACE_NoSePudoEnviarDocumento} {estado.ListaInconsistencias.LastOrDefault()?.Descripcion}"), estado));
                         }
                         await UpdateSendQueue(dpCx, docInfo);                        
                     }
                 }
                 catch (Exception ex)
                 {                    
-                    await SaveChangesAsync(AddInconsistences(MarkToDelete(ChangeToError(notificacion, Labels.FACE_NoSePudoCompletarGuardado), deleteType: 0), estado,
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddInconsistences(LocalNotificationFuncs.MarkToDelete(LocalNotificationFuncs.ChangeToError(notificacion, Labels.FACE_NoSePudoCompletarGuardado), 0), estado,
                         JArray.FromObject(new[] { new { Id = idDocumento, Mensaje = Labels.FACE_NoSePudoCompletarGuardado } })));                    
                     estado.AddInconsistencia("", ex.Message, ex);
                 }                
@@ -201,8 +202,8 @@ namespace EvvaRex.FacturaElectronica
                     await Cache.UpdateParmAsync("FACE_ReportarNombreApellidos", true, dpCx);
                     Cache.CleanCache(dpCx);
 
-                    var nombresYApellidos = await GetNombres();
-                    nombresYApellidos.AddRange(await GetApellidos());
+                    var nombresYApellidos = await GetKnowPartsNamesAndSurnamesAsync(dpCx);
+                    nombresYApellidos.AddRange(await GetKnowPartsLastNames2Async(dpCx));
 
                     // Names and surnames are reported in groups of 50. 120 entries become calls of
                     // 50, 50 and 20.
@@ -258,8 +259,8 @@ namespace EvvaRex.FacturaElectronica
             Ambiente ambiente, NotificationInfo notification)
         {
             // If no notification is supplied, a new in-process one is created and saved first.
-            notification ??= await SaveChangesAsync(ChangeToInProcess(
-                Get(Notification.EnviarDocumento, docInfo.StrIdDocumento, context), 
+            notification ??= await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeToInProcess(
+                LocalNotificationFuncs.Get(Notification.EnviarDocumento, docInfo.StrIdDocumento, context), 
                 $"{Labels.FACE_RevisandoDocumento}: ({docInfo.StrIdDocumento})"));
 
             var estadoCliente = new EstadoProceso();
@@ -339,16 +340,15 @@ namespace EvvaRex.FacturaElectronica
             async Task BuscarTercero()
             {
                 // For credit notes the customer is looked up by the first PartyTaxScheme CompanyID
-                // in the document, not by the stored StrIdTercero.
-                if (validable is CreditNoteType nc)
+                // in the document, not by the party of the document header.
+                if (validable is UblSharp.CreditNoteType nc)
                 {
-                    tercero = await ContratosFuncs.GetByCode(
-                        validable.EstadoValidar, dpCx, nc.AccountingCustomerParty.Party.PartyTaxScheme.FirstOrDefault().CompanyID.Value);
+                    tercero = await BussinessObjects.Tercero.TerceroFuncs.GetByIdentificacionAsync(
+                        nc.AccountingCustomerParty.Party.PartyTaxScheme.FirstOrDefault().CompanyID.Value, dpCx);
                 }
                 else
                 {
-                    tercero = await ContratosFuncs.GetByCode(
-                        validable.EstadoValidar, dpCx, infoDoc.StrIdTercero);
+                    tercero = await BussinessObjects.Tercero.TerceroFuncs.GetTerceroDeUnDocumento(infoDoc.StrIdDocumento, dpCx);
                 }
             }
 
@@ -357,7 +357,7 @@ namespace EvvaRex.FacturaElectronica
                 notification = LocalNotificationFuncs.AddNewLineToDescription(
                                             LocalNotificationFuncs.AddInconsistences(
                                                 LocalNotificationFuncs.AddInconsistences(
-                                                    LocalNotificationFuncs.ChangeToCompleted(
+                                                    LocalNotificationFuncs.ChangeToEnded(
                                                         notification, $"{Labels.FACE_CorreoEnviado}: ({idDoc}) {notification.DateString}"),
                                                 new EstadoProceso { Advertencias = new List<Advertencia>() { notification.Advertencia } }), 
                                             estado), 
@@ -381,7 +381,7 @@ namespace EvvaRex.FacturaElectronica
                 else
                 {
                     validable.EstadoValidar.AddInconsistencia("", $"{nameof(FaceFuncs)}.{nameof(SendDocByMail)}()");
-                    validable.EstadoValidar.AddInconsistencia("", $"{Errores.FACE_CorreoTerceroNoEncontrado}: ({infoDoc.StrIdTercero})");
+                    validable.EstadoValidar.AddInconsistencia("", $"{Errores.FACE_CorreoTerceroNoEncontrado}: ({infoDoc.StrIdDocumento})");
                 }
             }
 
@@ -509,9 +509,9 @@ namespace EvvaRex.FacturaElectronica
                         LocalNotificationFuncs.ChangeToAwaiting(
                             LocalNotificationFuncs.Get(Notification.FACE_ImportarResol,
                             StringExtension.RemoveSpecials($"Importar Resol FACE"), context)), $"Buscando resoluciones FACE"), "Importar Resol FACE"));
-            // This estado is not used; the result comes from ActualizarRangos.
+            // This estado gathers the DIAN query's problems; the result comes from ActualizarRangos.
             var estado = new EstadoProceso();
-            var rangos = await GetNumberRangesAsync();
+            var rangos = await new NumberingRangeQuery { context = context, notification = notification, estado = estado }.GetNumberingRangesAsync();
             return await ActualizarRangos(rangos, notification, context);
         }
     }

@@ -87,13 +87,13 @@ namespace EvvaRex.FacturaElectronica
                         {
                             // Each response entry is processed, not just the first, so
                             // per-document status codes are recorded for the whole zip.
-                            string statusCode = await FaceFuncs.ProcesarDianResponse(set, estado, context, null, dianResponse);
+                            string statusCode = await FaceFuncs.ProcesarDianResponse(set, estado, context, new TimeCounter(), dianResponse, null);
                         }
 
                         // Only one of these two fires: an error when the first entry is invalid,
                         // otherwise an informational "approved" message.
-                        estado.HandleError(!response.First().IsValid, Errores.FACE_ErrorEnviandoSetDePruebas, new object[] { response.First().StatusDescription ?? "" });
-                        estado.HandleError(response.First().IsValid, Errores.FACE_SetAprobado, new object[] { response.First().StatusDescription }, TipoInconsistencia.Informacion);
+                        estado.HandleError(!response.First().IsValid, Errors.FACE_ErrorEnviandoSetDePruebas, new object[] { response.First().StatusDescription ?? "" });
+                        estado.HandleError(response.First().IsValid, Errors.FACE_SetAprobado, new object[] { response.First().StatusDescription }, TipoInconsistencia.Informacion);
                     }
                 }
             }
@@ -325,5 +325,21 @@ namespace EvvaRex.FacturaElectronica
             return estado;
         }
 
+        /// <summary>
+        /// The numbering ranges DIAN holds for the company (its NIT) and its software
+        /// (FACE_IdDelSoftware). Returns null, with the problems in EstadoValidar, when the client
+        /// could not be built.
+        /// </summary>
+        public async Task<NumberRangeResponseList> GetNumberingRange()
+        {
+            EstadoValidar = new EstadoProceso();
+            using (var cl = await GetWcfClient(EstadoValidar))
+            {
+                if (EstadoValidar.TieneInconsistencias) return null;
+                var nit = (await Cache.GetParmAsync<string>("StrNit", Context)).Trim();
+                var software = (await Cache.GetParmAsync<string>("FACE_IdDelSoftware", Context)).Trim();
+                return await cl.GetNumberingRangeAsync(nit, nit, software);
+            }
+        }
     }
 }

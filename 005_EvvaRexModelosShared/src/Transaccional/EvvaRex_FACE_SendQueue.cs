@@ -194,5 +194,8 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             get { return _CorreoEnviado; }
             set { SetProperty(ref _CorreoEnviado, value); }
         }
+
+        /// <summary>The table of the send queue, for the SQL that names it.</summary>
+        public const string TableName = "EvvaRex_FACE_SendQueue";
     }
 }

@@ -2560,5 +2560,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         int? _IntIdMonedaConvertida;
         /// <summary>Currency the document is reported in: the document's own unless converted.</summary>
         [Ignore] public int IntIdMonedaConvertida { get => _IntIdMonedaConvertida ?? IntIdmoneda; set => _IntIdMonedaConvertida = value; }
+        /// <summary>The table of the document headers, for the SQL that names it.</summary>
+        public const string TableName = "Merlin_MovimientoDocumentosFacturacion_Enc";
     }
 }

@@ -27,7 +27,7 @@ namespace EvvaRex.Tests.FacturaElectronica
         /// and QR text) serialized as FACE_InvoiceControlHelper does, then the signature placeholder of
         /// FACE_SignatureHelper, saved and with the placeholder element removed as FaceAgent does.
         /// </summary>
-        private static XmlDocument UnsignedInvoice()
+        internal static FaceTestDoc InvoiceToSign()
         {
             var doc = FaceTestDoc.Invoice("800197268", "900373115", 150m, 178.5m);
             doc.IdDocumentoFACE = "SETP990000002";
@@ -68,7 +68,12 @@ namespace EvvaRex.Tests.FacturaElectronica
                 },
             };
             new FACE_SignatureHelper(doc).SignatureExtension();
+            return doc;
+        }
 
+        private static XmlDocument UnsignedInvoice()
+        {
+            var doc = InvoiceToSign();
             using var ms = new MemoryStream();
             doc.UblDocument.Save(ms);
             var xml = new XmlDocument { PreserveWhitespace = true };
@@ -78,7 +83,7 @@ namespace EvvaRex.Tests.FacturaElectronica
             return xml;
         }
 
-        private static X509Certificate2 TestCertificate()
+        internal static X509Certificate2 TestCertificate()
         {
             using var rsa = RSA.Create(2048);
             var request = new CertificateRequest("CN=Facturador de prueba, O=EvvaRex Tests, C=CO", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
@@ -86,7 +91,7 @@ namespace EvvaRex.Tests.FacturaElectronica
             return X509CertificateLoader.LoadPkcs12(cert.Export(X509ContentType.Pfx, "clave"), "clave");
         }
 
-        private static bool Verifies(XmlDocument signed, X509Certificate2 cert)
+        internal static bool Verifies(XmlDocument signed, X509Certificate2 cert)
         {
             var signature = (XmlElement)signed.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0];
             var signedXml = new SignedXml(signed);
