@@ -68,6 +68,14 @@ namespace EvvaRex.FacturaElectronica
         /// Starts at zero for each document instance.
         /// </summary>
         public int AllowanceLineNumber { get; set; } = 0;
+        /// <summary>
+        /// Decimal places of the amounts reported to DIAN (two, as the UBL amounts carry).
+        /// </summary>
+        public int DecimalDigits { get; set; } = 2;
+        /// <summary>
+        /// Local currency code, filled by FaceFuncsGen.GetCurrencyLocal.
+        /// </summary>
+        public string CurrencyLocal { get; set; }
 
         public FACE_Doc_Base(string idDocumento, Ambiente ambiente, FACEDocInfoComun infoComun, DapperContext context)
         {

@@ -19,7 +19,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
     /// taxes as DIAN writes them (two decimals, point separator), the issuer's and acquirer's
     /// identification, the NIT check digit and the SHA-384 hash.
     /// </summary>
-    public static class FACE_CalcsHelper
+    public static partial class FACE_CalcsHelper
     {
         public const string CodigoIva = "01";
         public const string CodigoIca = "03";

@@ -250,19 +250,13 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 new PeriodType
                 {
                     StartDate = Documento.DocInfo.EncabezadoDoc.DatFechaDocumento,
-                    DescriptionCode = new List<UtSharp.CodeType>()
+                    DescriptionCode = new UtSharp.CodeType()
                     {
-                        new UtSharp.CodeType()
-                        {
-                            Value = tagInfo.Codigo.Trim(),
-                        }
+                        Value = tagInfo.Codigo.Trim(),
                     },
-                    Description = new List<UtSharp.TextType>()
+                    Description = new UtSharp.TextType()
                     {
-                        new UtSharp.TextType()
-                        {
-                            Value = (tagInfo.TagName.Trim())
-                        }
+                        Value = (tagInfo.TagName.Trim())
                     },
                 },
             };
