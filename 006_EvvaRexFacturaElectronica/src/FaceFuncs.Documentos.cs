@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Enums;
-using EvvaRex.Tools.Dapper;
 
 namespace EvvaRex.FacturaElectronica
 {
@@ -29,11 +27,5 @@ namespace EvvaRex.FacturaElectronica
             FACETiposdeimpuestos.Sordicom,
             FACETiposdeimpuestos.NoCausa,
         };
-
-        /// <summary>
-        /// Folder where the signed documents and their zips are kept: the RutaFisicaCloudDrive parameter, trimmed.
-        /// </summary>
-        public static async Task<string> GetCloudDrivePath(DapperContext context) =>
-            (await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", context))?.Trim();
     }
 }
