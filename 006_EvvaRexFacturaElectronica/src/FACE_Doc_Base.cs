@@ -83,6 +83,7 @@ namespace EvvaRex.FacturaElectronica
             StrIdDocumento = idDocumento;
             EstadoValidar = new();
             Ambiente = ambiente;
+            DocInfoComun = infoComun;
         }
 
         /// <summary>
