@@ -713,5 +713,18 @@ namespace EvvaRex.BussinessObjects
                 SetServicesFactoryValues();
             }
         }
+
+        /// <summary>
+        /// Takes the billing cycle for this session with SQL Server's exclusive application lock
+        /// (held until the session ends), so only one station sends a cycle's documents. False when
+        /// another session holds it; no wait.
+        /// </summary>
+        public static async Task<bool> GetLock(Merlin_Ciclos ciclo, DapperContext context)
+        {
+            int resultado = await context.QueryFirstOrDefaultAsync<int>(
+                "declare @r int; exec @r = sp_getapplock @Resource = @recurso, @LockMode = 'Exclusive', @LockOwner = 'Session', @LockTimeout = 0; select @r;",
+                new { recurso = $"{nameof(Merlin_Ciclos)}:{ciclo.NumClaveCiclo}" });
+            return resultado >= 0;
+        }
     }
 }

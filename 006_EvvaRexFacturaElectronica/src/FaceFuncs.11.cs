@@ -22,7 +22,7 @@ namespace EvvaRex.FacturaElectronica
         /// </summary>
         public static async Task<List<NominaEmpleadoInfo>> InfoTercerosNomina_x_NominaCalculada(List<NominaExcelTemplate> infoNomina, decimal horasBase)
         {
-            var dpCx = DapperContext.Instance;
+            var dpCx = Cx.Default();
             var infoTerceros = infoNomina.Select(s => new NominaEmpleadoInfo
             {
                 TipoTrabajador = s.TipoTrabajador,
@@ -494,7 +494,7 @@ namespace EvvaRex.FacturaElectronica
             // A module without a document type id still returns the data. The notification is
             // turned into an error, its worker disabled, and its description set to the module id
             // message.
-            if (modulo.IntIdTipoDoc <= 0)
+            if (modulo.IntIdDocumento.GetValueOrDefault() <= 0)
             {
                 string txt = string.Format(Errors.DocsModuloSInAsignarIdDoc.Descripcion, modulo.IntIdModulo);
                 await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.DisableWorker(LocalNotificationFuncs.ChangeToError(notification)), txt));

@@ -83,7 +83,7 @@ namespace EvvaRex.FacturaElectronica
                         .SaveChangesAsync();
 
                     // The document gets its own cloned connection, separate from dpCx.
-                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.CloneCx(), Modules: null);
+                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.CloneCx());
                     estado.EstadoValidar.JoinSimple(await doc.Config.Behavior.ValidateEnc(doc.Header, doc));
 
                     // Generation stops at the first validation error other than
@@ -92,8 +92,8 @@ namespace EvvaRex.FacturaElectronica
                     if (estado.EstadoValidar.HasErrorsExcept(Errors.DOCUMENTO_Confirmando)) break;
                     // Each invoice has exactly one unit of the configured item. Its unit value is
                     // set to 1000, so with quantity 1 the line value is 1000 before taxes.
-                    var det = await doc.AddItem((decimal)setPruebas.IdItem!, 1m);
-                    await doc.ModificarValorUnitario(det, 1000m);
+                    var det = await EngineFuncs.AddItem(doc, (decimal)setPruebas.IdItem!, 1m);
+                    await EngineFuncs.ModificarValorUnitario(doc, det, 1000m);
                     docs.Add(doc);
 
 
@@ -106,7 +106,7 @@ namespace EvvaRex.FacturaElectronica
                         break;
                     }
 
-                    await doc.SaveProgramaticDocument();
+                    await EngineFuncs.SaveProgramaticDocument(doc, false);
 
                     // Module is recorded so that ActualizarSetPruebas can split the number ranges
                     // by document kind.
@@ -166,20 +166,20 @@ namespace EvvaRex.FacturaElectronica
                     await notification.AddToDescription(".")
                         .SaveChangesAsync();
 
-                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.Clone(), Modules: null);
+                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.Clone());
                     estado.EstadoValidar.JoinSimple(await doc.Config.Behavior.ValidateEnc(doc.Header, doc));
                     // The transactional concept is set on the header after the header validation
                     // and before any item is added.
                     await doc.SetHeaderValue("IntIdConceptoTransaccional", idTipoTrans);
 
                     if (estado.EstadoValidar.HasErrorsExcept(Errors.DOCUMENTO_Confirmando)) break;
-                    var det = await doc.AddItem((decimal)setPruebas.IdItem!, 1m);
-                    await doc.ModificarValorUnitario(det, 1000m);
+                    var det = await EngineFuncs.AddItem(doc, (decimal)setPruebas.IdItem!, 1m);
+                    await EngineFuncs.ModificarValorUnitario(doc, det, 1000m);
                     // The POS invoice is totalled before the cash general-value check, because
                     // that check works on the document totals. Both run before saving.
                     await doc.TotalizarDocumentoInteractivo();
-                    await doc.ValidarValorGeneralCaja(true);
-                    await doc.SaveProgramaticDocument();
+                    await EngineFuncs.ValidarValorGeneralCaja(doc, true);
+                    await EngineFuncs.SaveProgramaticDocument(doc, false);
 
                     // For POS the document is saved before its validity is checked. A rejected
                     // document is not added to docs or Documentos.
@@ -243,7 +243,7 @@ namespace EvvaRex.FacturaElectronica
                         // The note is written for 100 against invoices created at 1000.
                         // VerificarValorNotaCredito is removed so the note amount is not checked
                         // against the referenced invoice's value.
-                        docDef.Config.Behavior.DetBehavior.Concept(IConceptTypes.OPERACION).RemoveValidation(EngineFuncs.VerificarValorNotaCredito);
+                        docDef.Config.Behavior.DetBehavior.Concept(IConceptTypes.Reg).RemoveValidation(EngineFuncs.VerificarValorNotaCredito);
                     }
                     { docDef.Config.ModoDummie = EngineDocumentMode.DocumentoReal; }
                     { docDef.Config.ModoProcesamiento = ModoProcesamiento.Forzado; }
@@ -255,12 +255,12 @@ namespace EvvaRex.FacturaElectronica
                     { docDef.Config.FlagsModule = Modules.CarteraCliente; }
                     { docDef.Config.Tags = new List<EvvaRexTags>() { Tags.FACE_TipoOperacionNotaCredito.NotaCreditoQueReferenciaUnaFacturaElectronica, Tags.FACEConceptonotascredito.Otros }; }
                     // The credit-note document gets its own cloned connection.
-                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.Clone(), Modules: null);
-                    var det = await doc.AddItem((decimal)setPruebas.IdItem!, 1m);
+                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.Clone());
+                    var det = await EngineFuncs.AddItem(doc, (decimal)setPruebas.IdItem!, 1m);
                     // The note value of 100 is one tenth of the 1000 used on the referenced
                     // invoice.
-                    await doc.ModificarValorUnitario(det, 100m);
-                    await doc.SaveProgramaticDocument();
+                    await EngineFuncs.ModificarValorUnitario(doc, det, 100m);
+                    await EngineFuncs.SaveProgramaticDocument(doc, false);
                     // DOCUMENTO_NotasDevolucionesYaConfirmadas is cleared from both the header and
                     // the document. DOCUMENTO_Confirmando is cleared too. This keeps them from
                     // counting against IsValid, so several notes can reference invoices in one
@@ -284,7 +284,7 @@ namespace EvvaRex.FacturaElectronica
 
                     // The document state is merged even when the document is valid, so warnings
                     // reach the notification.
-                    estado.EstadoValidar.JoinSimple(doc.EstadoDocumento());
+                    estado.EstadoValidar.JoinSimple(EngineFuncs.EstadoDocumento(doc));
                 }
                 // Inconsistences collected across all generation steps are shown here, not only
                 // those from the notes.
@@ -327,12 +327,12 @@ namespace EvvaRex.FacturaElectronica
                     { docDef.Config.Tags = new List<EvvaRexTags>() { Tags.FACE_TipoOperacionNotaDebito.NotaDebitoQueReferenciaUnaFacturaElectronica, Tags.FACEConceptonotadebito.Otro }; }
 
 
-                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.Clone(), Modules: null);
-                    var det = await doc.AddItem((decimal)setPruebas.IdItem!, 1m);
+                    var doc = await EngineFuncs.CreateDocument(docDef.Config, dpCx.Clone());
+                    var det = await EngineFuncs.AddItem(doc, (decimal)setPruebas.IdItem!, 1m);
                     // The debit-note amount is 100 for one unit. The debit note is flagged under
                     // CarteraProveedor.
-                    await doc.ModificarValorUnitario(det, 100m);
-                    await doc.SaveProgramaticDocument();
+                    await EngineFuncs.ModificarValorUnitario(doc, det, 100m);
+                    await EngineFuncs.SaveProgramaticDocument(doc, false);
 
                     if (!doc.IsValid)
                     {
@@ -349,7 +349,7 @@ namespace EvvaRex.FacturaElectronica
                     });
 
                     // Valid debit notes also contribute their state to estado.
-                    estado.EstadoValidar.JoinSimple(doc.EstadoDocumento());
+                    estado.EstadoValidar.JoinSimple(EngineFuncs.EstadoDocumento(doc));
                 }
 
                 await notification.AddInconsistences(estado)
@@ -371,7 +371,7 @@ namespace EvvaRex.FacturaElectronica
             setPruebas.NumInicialNotaDb = Documentos.Where(x => x.Module == Modules.FACE_NotasDebito).Min(m => m.NumDoc);
             setPruebas.NumFinalNotaDb = Documentos.Where(x => x.Module == Modules.FACE_NotasDebito).Max(m => m.NumDoc);
             // Status is set to Created only after the ranges and the list have been filled in.
-            setPruebas.Status = FacturaElectronicaStatus.Created;
+            setPruebas.Status = (int)FaceTestSetState.SinEstado;
             setPruebas.ListaDocumentos = JsonConvert.SerializeObject(Documentos, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore }).ZipToBase64String();
             using (var dpCx = context.Clone())
             {

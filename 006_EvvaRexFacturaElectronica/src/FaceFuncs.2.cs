@@ -95,7 +95,7 @@ namespace EvvaRex.FacturaElectronica
                                 var existeRes = resoluciones.Where(x=> x.StrCodigoAutorizacion == rango.ResolutionNumber).FirstOrDefault();
                                 if (existeRes == null)
                                 {
-                                        var res = GetResolucionFromRangor(rango);
+                                        var res = SetResolutionResponse(rango);
                                         await TipoDocFuncs.ValidarResolucionFacturacion(doc, res, VldConstants.ValidateAll, null, dpCx); /// Crear la nueva resolución
                                         string resinfo = doc.StrPrefijoDocumento.Trim() + "-" + res.StrCodigoAutorizacion;
 

@@ -175,7 +175,7 @@ namespace EvvaRex.FacturaElectronica
             EngineDocument eDoc = (EngineDocument)info.Document;
             ((EngineDocument)info.Document).Header.StrIdDocumentoBaseNota = idDocumentoBase;
             await dpCx.UpdateAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(eDoc.Header, eDoc.Header.GetMemberNames(g => g.StrIdDocumentoBaseNota));
-            await EngineFuncs.SaveProgramaticDocument(eDoc);
+            await EngineFuncs.SaveProgramaticDocument(eDoc, false);
             return eDoc;
         }
 
@@ -187,12 +187,12 @@ namespace EvvaRex.FacturaElectronica
                                                                    string idDocumentoBase = null)
         {
             IFaceDoc docSoporte = null;
-            FACEDocInfo docInfo = await GetDocumentInfo(((EngineDocument)info.Document).Header.StrIdDocumento, infoComun, dpCx);
+            FACEDocInfo docInfo = await EvvaRex.BussinessObjects.DataRepository.FACERepository.GetFaceInfoByIdAsync(((EngineDocument)info.Document).Header.StrIdDocumento, idDocumentoBase != null, infoComun, dpCx);
             // Only the two payroll document types are handled. Any other type argument returns
             // null.
             if (typeof(T) == typeof(FACE_Doc_NominaIndividual))
             {
-                docSoporte = new FACE_Doc_NominaIndividual(info.Doc.StrIdDocumento, ambiente, infoComun, dpCx)
+                docSoporte = new FACE_Doc_NominaIndividual(info.Doc.Header.StrIdDocumento, ambiente, infoComun, dpCx)
                 {
                     NominaInfo = info,
                     FechaDocumentoUtf = FechasHelper.UtfDate(docInfo.EncabezadoDoc.DatFechaDocumento.Value, docInfo.Empresa.FACE_ZonaHoraria.Trim()),
@@ -205,7 +205,7 @@ namespace EvvaRex.FacturaElectronica
                 // note is built, so that the note reads the updated header.
                 EngineDocument eDoc = await MigrateBK(info, idDocumentoBase, dpCx);
                 info.Document = eDoc;
-                docSoporte = new FACE_Doc_NominaIndividualDeAjuste(info.Doc.StrIdDocumento, ambiente, infoComun, tipoNota, dpCx)
+                docSoporte = new FACE_Doc_NominaIndividualDeAjuste(info.Doc.Header.StrIdDocumento, ambiente, infoComun, tipoNota, dpCx)
                 {
                     NominaInfo = info,
                     FechaDocumentoUtf = FechasHelper.UtfDate(docInfo.EncabezadoDoc.DatFechaDocumento.Value, docInfo.Empresa.FACE_ZonaHoraria.Trim()),

@@ -78,15 +78,13 @@ namespace EvvaRex.FacturaElectronica
                 else
                 {
                     EngineDocDefinition docDefFac = EngineFuncs.GetDocDefinitions()
-                        .FirstOrDefault(x =>
-                            x.Header.IntIdTipoDocumento == idTipoDocumento &&
-                            x.Header.Role == DocumentRole.NOMINA &&
-                            x.Header.Status == 1);
+                        .FirstOrDefault(x => x.Config.Module == Modules.LiquidacionDeNomina);
 
                     // The definition is set up for generation under this contract and the payroll
                     // module before the document is created from it.
                     docDefFac.Config.ModoProcesamiento = ModoProcesamiento.CASO_GENERACION;
                     docDefFac.Config.IdTercero = newTer.NumIdContrato;
+                    docDefFac.Config.IdTipoDocumento = idTipoDocumento;
                     docDefFac.Config.Credentials = contextDocument.GetCredentials();
                     docDefFac.Config.FlagsModule = Modules.NOMINA;
                     docDefFac.Config.Tags = new List<EvvaRexTags>()

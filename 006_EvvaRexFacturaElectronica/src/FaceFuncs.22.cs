@@ -72,7 +72,7 @@ namespace EvvaRex.FacturaElectronica
                                 // beyond six are left out.
                                 if (resultCompuesto.Length > 2)
                                 {
-                                    tercero.IntIdTipoPersona = (int)EvvaRex.Modelos.Shared.Enums.TipoPersona.Natural;
+                                    tercero.IntTipoPersona = (short)EvvaRex.Modelos.Shared.Enums.TipoPersona.Natural;
                                     tercero.PrimerNombre = resultCompuesto[0];
                                     tercero.SegundoNombre = resultCompuesto[1];
                                     tercero.PrimerApellido = resultCompuesto[2];

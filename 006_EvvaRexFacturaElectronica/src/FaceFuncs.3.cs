@@ -48,7 +48,7 @@ namespace EvvaRex.FacturaElectronica {
         /// queues those first.
         /// </summary>
         private static async Task GetDocumentsToSend(FaceDocumentsContainer container, DapperContext context) {
-            List<string> tiposResFace = new List<string> { ((int)TipoResolucionDocumento.Factura_Electronica).ToString().Trim() };
+            List<string> tiposResFace = new List<string> { ((int)TipoResolucionFacturacion.FacturacionElectronica).ToString().Trim() };
             string cmd = @"select StrIdDocumento as IdDocumento,IntIdModulo as Module,NumDocumentonumero as NumDoc
                     from Merlin_MovimientoDocumentosFacturacion_Enc
                     where IdCicloFacturaESP = @IdCicloFacturaESP
@@ -67,7 +67,7 @@ namespace EvvaRex.FacturaElectronica {
         /// </summary>
         private static async Task PushDocuments(FaceDocumentsContainer container) {
             using(DapperContext dpCx = container.Context.CloneOrDefault()) {
-                List<string> tiposResFace = new List<string> { ((int)TipoResolucionDocumento.Factura_Electronica).ToString().Trim() };
+                List<string> tiposResFace = new List<string> { ((int)TipoResolucionFacturacion.FacturacionElectronica).ToString().Trim() };
                 string cmd = @"select StrIdDocumento as IdDocumento,IntIdModulo as Module,NumDocumentonumero as NumDoc
                     from Merlin_MovimientoDocumentosFacturacion_Enc
                     where IdCicloFacturaESP = @IdCicloFacturaESP
@@ -185,7 +185,7 @@ namespace EvvaRex.FacturaElectronica {
                 IValidable vld = new Validable();
                 using(DapperContext dpCx = context.Clone()) {
                     Ambiente ambiente = await GetAmbienteFacturacion(dpCx);
-                    EvvaRex_FACE_EventosPorDocumento documentoEvento = await vld.GetInfoEvento(idDocumento, evento, etiqueta, dpCx);
+                    EvvaRex_FACE_EventosPorDocumento documentoEvento = await vld.GetEvento(idDocumento, evento, etiqueta, dpCx);
                     await SendEventUpdateStatusSync(documentoEvento, ambiente, dpCx);
                 }
             });
