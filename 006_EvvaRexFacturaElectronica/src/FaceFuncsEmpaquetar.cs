@@ -1,28 +1,15 @@
-using EvvaRex.BussinessObjects.CacheInfo;
 using EvvaRex.FacturaElectronica.FirmaElctronica;
-using EvvaRex.FacturaElectronica.FirmaElctronica;
-using EvvaRex.Tools.Dapper;
 using Ionic.Zip;
 using UblSharp;
 using System;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
-using System.Threading.Tasks;
 using System.Xml;
 
 namespace EvvaRex.FacturaElectronica
 {
     public static partial class FaceFuncs
     {
-        /// <summary>
-        /// The folder where the signed XML and zip files are kept (the RutaFisicaCloudDrive parameter):
-        /// the zips sent to DIAN are read from there by their stored names.
-        /// </summary>
-        public static async Task<string> GetCloudDrivePath(DapperContext context)
-        {
-            return (await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", context))?.Trim();
-        }
-
         /// <summary>
         /// Signs the document's UBL XML and packs it, as FaceAgent does: the XML is written, the signature
         /// placeholder (SignatureDummie) is removed and the attributes of the UBL extensions cleared, it is
