@@ -10,6 +10,7 @@ using EvvaRex.Common;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
 using EvvaRex.Tools.Dapper;
 using EvvaRex.FacturaElectronica.Nomina;
+using EvvaRex.FacturaElectronica.Nomina.Types;
 using EvvaRex.Modelos.Shared.Enums;
 
 namespace EvvaRex.FacturaElectronica

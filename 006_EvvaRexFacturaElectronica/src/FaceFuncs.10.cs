@@ -35,7 +35,7 @@ namespace EvvaRex.FacturaElectronica
 
         public static async Task<string> TraerUrlFaceEndpoint(IFaceDoc doc, Ambiente ambiente)
         {
-            using var context = new DapperContext(doc.DocAdquiriente.NombreConexion);
+            using var context = Cx.Clone(doc.Context);
 
             // Habilitacion is the only setting that looks at the company's tag.
             // ProduccionHabilitacion reads FACE_UrlServiceEndPoint, and every other value reads
@@ -101,7 +101,7 @@ namespace EvvaRex.FacturaElectronica
                     {
                         Cantidad = detalleIncapacidad.Dias.ToString("G0"),
                         Pago = Math.Round(detalleIncapacidad.Valor, 2),
-                        Tipo = detalleIncapacidad.TipoIncapacidad
+                        Tipo = detalleIncapacidad.TipoIncapacidad.ToString()
                     });
                 }
                 else
@@ -111,7 +111,7 @@ namespace EvvaRex.FacturaElectronica
                         FechaInicio = bitacora.FechaInicial,
                         FechaFin = bitacora.FechaFinal,
                         Cantidad = detalleIncapacidad.Dias.ToString("G0"),
-                        Tipo = bitacora.TipoIncapacidad,
+                        Tipo = bitacora.TipoIncapacidad.ToString(),
                         Pago = Math.Round(detalleIncapacidad.Valor, 2)
                     }));
                 }

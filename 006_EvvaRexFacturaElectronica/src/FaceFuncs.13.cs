@@ -6,6 +6,7 @@ using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.BussinessObjects.Tercero;
 using EvvaRex.FacturaElectronica.Nomina;
+using EvvaRex.FacturaElectronica.Nomina.Types;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
@@ -165,7 +166,7 @@ namespace EvvaRex.FacturaElectronica
                             // The document is marked Pagada only after the authority answered
                             // "00". The update writes just this column, so other fields of
                             // docVigente are not persisted.
-                            docVigente.EstadoDocumentoNomina = (int)EstadoNomina.Pagada;
+                            docVigente.EstadoDocumentoNomina = (int)EstadoDocumentoNomina.Aprobado;
                             await dpCx.UpdateAsync(docVigente,
                                                     nameof(Merlin_MovimientoDocumentosFacturacion_Enc.EstadoDocumentoNomina));
                             // Listeners for this report period refresh their payroll views. The

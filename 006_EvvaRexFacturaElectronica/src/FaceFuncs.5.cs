@@ -143,7 +143,7 @@ namespace EvvaRex.FacturaElectronica
             {
                 return new NominaIndividualTypeNovedad()
                 {
-                    CUNENov = await FaceFuncsGen.GetCuneDoc((int)TypeDocIdentity.NominaIndividual, idDocNovedad, doc.Context)
+                    CUNENov = await FaceFuncsGen.GetCuneDoc((int)FACE_TipoDocumento.NominaIndividual, idDocNovedad, doc.Context)
                 };
             }
             else
@@ -217,7 +217,7 @@ namespace EvvaRex.FacturaElectronica
                 DV = doc.DocInfo.Empresa.IntDigitoVerificacion.ToString(),
 
                 SoftwareID = await Cache.GetParmAsync<string>("FACE_NM_IdDelSoftware", doc.Context),
-                SoftwareSC = await doc.GetDataGenerarHashDIANAsync()
+                SoftwareSC = await GetSoftwareSecurityCodeAsync(doc)
             };
         }
 
@@ -234,7 +234,7 @@ namespace EvvaRex.FacturaElectronica
                 FechaGen = doc.FechaDocumentoUtf,
                 HoraGen = FaceFuncsGen.HoraDocumento(doc),
                 PeriodoNomina = "4",
-                TipoMoneda = ((CctCodeType)doc.Currency).Value
+                TipoMoneda = doc.Currency.Value
             };
 
             // Any adjustment note switches the version text. A delete note also clears the
@@ -263,17 +263,12 @@ namespace EvvaRex.FacturaElectronica
 
                 string idDocIndividual = doc.DocInfo.EncabezadoDoc.IntIdDocumento.ToString();
 
-                return await FaceFuncsGen.GetCuneDoc((int)TypeDocIdentity.NominaIndividual, idDocIndividual, doc.Context);
+                return await FaceFuncsGen.GetCuneDoc((int)FACE_TipoDocumento.NominaIndividual, idDocIndividual, doc.Context);
             }
 
-            // For other documents the CUNE is computed from the fields in this argument order.
-            // Changing the order or the `ToStringFace` formatting changes the resulting hash.
-            return await FaceFuncsGen.GetCune((int)TypeDocIdentity.NominaIndividual, ((int)doc.Ambiente).ToString(), doc.NumeroSecuenciaXML, doc.DocInfo.Empresa.StrNit,
-                                              doc.FechaDocumentoUtf, doc.HoraDocumento, doc.PeriodoNomina, doc.TipoDocumento.GetDescription(), doc.PagoTotal.ToStringFace(),
-                                              doc.PagoTotal.ToStringFace(), doc.TipoTransaccion, string.Empty,
-                                              doc.CalcularTotalDeducciones().ToStringFace(), doc.TipoDocumento.GetDescription(), doc.NumIdentificacionEmpleador,
-                                              doc.NumIdentificacionTrabajador, doc.DocInfo.EncabezadoDoc.Merlin_Estructura.StrIdEstructura,
-                                              await Cache.GetParmAsync<string>("FACE_NM_LinkVerificacionQRCune", doc.Context), doc.Ambiente);
+            // For other documents the CUNE is computed from the document's number, date, totals and
+            // ids (GetCodigoUnicoElectronicoAsync).
+            return await GetCodigoUnicoElectronicoAsync(doc);
         }
 
         public static async Task<NominaIndividualTypeDevengados> GetDevengados(IFaceDoc doc)
@@ -286,15 +281,11 @@ namespace EvvaRex.FacturaElectronica
 
             var devengados = new NominaIndividualTypeDevengados()
             {
-                Basico = new()
-                {
-                    DiasTrabajados = FaceFuncsGen.GetTotalHorasDia(doc.NominaInfo.Tercero.HorasTurno, lstBasico),
-                    SueldoTrabajado = FaceFuncsGen.TotalSueldoTrabajado(doc.NominaInfo.Mes, doc.NominaInfo.Anio, doc.NominaInfo.Tercero.ValorHora)
-                }
+                Basico = new DevengadosContext { doc = doc, lstBasico = lstBasico }.GeneraDevengadosBasico()
             };
 
             // The transport element is emitted only when the transport-allowance flag applies.
-            devengados.TransporteSpecified = devengados.InfoAuxTransporte.AplicaAuxilioTransporte;
+            devengados.TransporteSpecified = detDevengados.Any(x => x.InfoConcepto.TagId == (int)Tags.NominaDevengados.AuxilioTransporte);
 
             #region Horas Extras Recargos
             devengados.HEDs = ProcesarHorasExtrasRecargos<NominaIndividualTypeDevengadosHED>(detDevengados.Where(x => x.InfoConcepto.TagId == (int)Tags.NominaDevengados.HorasExtrasDiurnas).ToList());
@@ -327,7 +318,7 @@ namespace EvvaRex.FacturaElectronica
                         Valor = Math.Round(auxilioNoSalarial.Sum(x => x.Valor), 2),
                         Concepto = auxilioNoSalarial.First().InfoConcepto.StrConcepto.Trim(),
                         DescripcionConcepto = auxilioNoSalarial.First().InfoConcepto.StrDescripcion.Trim(),
-                        ConceptoS = auxilioNoSalarial.First().InfoConcepto.StrConcepto.Trim() == "E03" ? NominaIndividualTypeDevengadosOtroConceptoConceptoS.Item2 : NominaIndividualTypeDevengadosOtroConceptoConceptoS.Item1,
+                        ConceptoS = auxilioNoSalarial.First().InfoConcepto.StrConcepto.Trim() == "E03" ? 0 : Math.Round(auxilioNoSalarial.Sum(x => x.Valor), 2),
                     }
                 };
             }
@@ -351,13 +342,13 @@ namespace EvvaRex.FacturaElectronica
                         {
                             // Any percentage above 67 reports each log entry with `Pago` 0. At 67
                             // or below, the entry's own value is reported.
-                            if (inc.PorcentajeIncapacidad > 67)
+                            if (inc.Porcentaje > 67)
                             {
                                 incap.Add(new NominaIndividualTypeDevengadosIncapacidad()
                                 {
                                     FechaInicio = detInc.FechaInicioIncapacidad.Value,
                                     FechaFin = detInc.FechaFinIncapacidad.Value,
-                                    Cantidad = decimal.Round(detInc.Horas / 8, 0),
+                                    Cantidad = decimal.Round(detInc.Horas / 8, 0).ToString("G0"),
                                     Pago = 0,
                                     Tipo = inc.InfoConcepto.TagId == (int)Tags.NominaDevengados.IncapacidadPorCausasGenerales ? "1" :
                                            inc.InfoConcepto.TagId == (int)Tags.NominaDevengados.IncapacidadPorEnfermedadProfesional ? "2" : "3"
@@ -369,7 +360,7 @@ namespace EvvaRex.FacturaElectronica
                                 {
                                     FechaInicio = detInc.FechaInicioIncapacidad.Value,
                                     FechaFin = detInc.FechaFinIncapacidad.Value,
-                                    Cantidad = decimal.Round(detInc.Horas / 8, 0),
+                                    Cantidad = decimal.Round(detInc.Horas / 8, 0).ToString("G0"),
                                     Pago = detInc.Valor,
                                     Tipo = inc.InfoConcepto.TagId == (int)Tags.NominaDevengados.IncapacidadPorCausasGenerales ? "1" :
                                            inc.InfoConcepto.TagId == (int)Tags.NominaDevengados.IncapacidadPorEnfermedadProfesional ? "2" : "3"
@@ -383,7 +374,7 @@ namespace EvvaRex.FacturaElectronica
                         // and the row's total hours and value are used instead.
                         incap.Add(new NominaIndividualTypeDevengadosIncapacidad()
                         {
-                            Cantidad = decimal.Round(inc.Horas / 8, 0),
+                            Cantidad = decimal.Round(inc.Horas / 8, 0).ToString("G0"),
                             Pago = inc.Valor,
                             Tipo = inc.InfoConcepto.TagId == (int)Tags.NominaDevengados.IncapacidadPorCausasGenerales ? "1" :
                                    inc.InfoConcepto.TagId == (int)Tags.NominaDevengados.IncapacidadPorEnfermedadProfesional ? "2" : "3"
@@ -428,7 +419,7 @@ namespace EvvaRex.FacturaElectronica
                     vacac.Add(new NominaIndividualTypeDevengadosVacacion()
                     {
                         Tipo = vaca.InfoConcepto.StrConcepto == "D03" ? NominaIndividualTypeDevengadosVacacionTipo.Item2 : NominaIndividualTypeDevengadosVacacionTipo.Item1,
-                        Cantidad = Funcs.NominaFuncs.DiasTotalesDeVacacionesDisfrutadas(vaca.NominaliquidadaVacaciones)[0],
+                        Cantidad = vaca.Dias,
                         Pago = vaca.Valor
                     });
                 }
@@ -459,12 +450,12 @@ namespace EvvaRex.FacturaElectronica
             #endregion
 
             #region Bonificaciones
-            var bonos = new List<Tags.NominaDevengados> {
+            var bonos = new List<EvvaRexTags> {
                 Tags.NominaDevengados.BonificacionSalarial,
                 Tags.NominaDevengados.BonificacionNoSalarial
             };
 
-            var bonificaciones = detDevengados.Where(x => bonos.Contains((Tags.NominaDevengados)x.InfoConcepto.TagId)).ToList();
+            var bonificaciones = detDevengados.Where(x => bonos.Contains((EvvaRexTags)x.InfoConcepto.TagId)).ToList();
 
             if (bonificaciones.Count > 0)
             {
@@ -475,7 +466,7 @@ namespace EvvaRex.FacturaElectronica
 
                     bonifi.Add(new NominaIndividualTypeDevengadosBonificacion()
                     {
-                        BonificacionS = bon.InfoConcepto.TagId == (int)Tags.NominaDevengados.BonificacionSalarial,
+                        BonificacionS = bon.InfoConcepto.TagId == (int)Tags.NominaDevengados.BonificacionSalarial ? bon.Valor : 0,
                         BonificacionSSpecified = true,
                         Pago = bon.Valor,
                         PagoSpecified = true,
@@ -599,7 +590,7 @@ namespace EvvaRex.FacturaElectronica
             {
                 deducciones.Salud = new NominaIndividualTypeDeduccionesSalud()
                 {
-                    Porcentaje = detSalud.First().PorcentajeDeduccion,
+                    Porcentaje = detSalud.First().Porcentaje,
                     Deduccion = detSalud.Sum(x => x.Valor)
                 };
             }
@@ -612,7 +603,7 @@ namespace EvvaRex.FacturaElectronica
             {
                 deducciones.FondoPension = new NominaIndividualTypeDeduccionesFondoPension()
                 {
-                    Porcentaje = detPension.First().PorcentajeDeduccion,
+                    Porcentaje = detPension.First().Porcentaje,
                     Deduccion = detPension.Sum(x => x.Valor)
                 };
             }
@@ -666,7 +657,7 @@ namespace EvvaRex.FacturaElectronica
                 // The percentage and the amount are both rounded to 2 decimals.
                 deducciones.FondoSP = new NominaIndividualTypeDeduccionesFondoSP()
                 {
-                    PorcentajeSub = Round2(detFondosSol.Where(x => x.InfoConcepto.StrConcepto == "D16").First().PorcentajeDeduccion),
+                    PorcentajeSub = Round2(detFondosSol.Where(x => x.InfoConcepto.StrConcepto == "D16").First().Porcentaje),
                     DeduccionSub = Round2(detFondosSol.Where(x => x.InfoConcepto.StrConcepto == "D16").Sum(x => x.Valor))
                 };
             }

@@ -45,7 +45,7 @@ namespace EvvaRex.FacturaElectronica
 
             List<NominaExcelTemplate> items = new List<NominaExcelTemplate>();
 
-            using (WorkSheetInfo ws = ExcelExtensions.GetSheetInfo(pathToExcelFile))
+            using (WorkSheetInfo ws = ExcelExtensions.GetSheetInfo(pathToExcelFile, null))
             {
                 // A workbook with no sheet, or a sheet with no used cells, gives an empty list
                 // rather than an error.
@@ -221,7 +221,7 @@ namespace EvvaRex.FacturaElectronica
             {
                 // The stored document must have IdContratoNomina set, because .Value throws on
                 // null.
-                Merlin_MovimientoDocumentosFacturacion_Enc doc = await context.GetByKeyAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(idDocumentoReemplazar);
+                Merlin_MovimientoDocumentosFacturacion_Enc doc = await context.GetByIdAsync<Merlin_MovimientoDocumentosFacturacion_Enc>(idDocumentoReemplazar);
 
                 await SendNominaIndividualDeAjusteAsync(
                     await GetInfoNominaEvvaRexByContratoAsync(null, peridoReporte, doc.IdContratoNomina.Value, Modules.NominaElectronica, null, context),
@@ -272,7 +272,7 @@ namespace EvvaRex.FacturaElectronica
                         if (codigoRta != "00")
                             await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeToError(notification), $"{Labels.NOMINA_HuboUnErrorTransmitirLaNomina}: {idDocumento}");
                         else
-                            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeToDone(notification), Labels.HasCompleted);
+                            await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeToEnded(notification), Labels.HasCompleted);
                     }
                 }
                 finally
@@ -337,18 +337,7 @@ namespace EvvaRex.FacturaElectronica
             doc.EstadoValidar.HandleError(doc.TipoNotaAjusteNomina == TipoNotaAjusteNomina.None, Errors.FACE_TipoDeNotaAjusteNominaNoEsValido);
             // The result is null for any note type other than Reemplazar, so callers must handle a
             // null payload.
-            NominaIndividualDeAjusteTypeReemplazar GetReemplazarNominas = doc.TipoNotaAjusteNomina != TipoNotaAjusteNomina.Reemplazar ? null : new NominaIndividualDeAjusteTypeReemplazar
-            {
-                NIE = new NominaAjusteNIETypeReemplazar
-                {
-                    TipoNota = doc.DocInfo.EncabezadoDoc.TipoNotaAjusteNomina.ToString(),
-                    CUNEPred = (await doc.DocInfo.RelacionBaseFirst<EvvaRex_FACE_SendQueue>()).UUID,
-                    NumeroPred = doc.DocInfo.EncabezadoDoc.StrIdDocumentoBaseNota,
-                    FechaGenPred = doc.DocInfo.Predecesor.FechaGenPred
-                },
-                DENAjuste = doc.DocInfo.DENAjuste,
-                Predecesor = doc.DocInfo.Predecesor
-            };
+            NominaIndividualDeAjusteTypeReemplazar GetReemplazarNominas = doc.TipoNotaAjusteNomina != TipoNotaAjusteNomina.Reemplazar ? null : await BuildUbl21NominaIndividualDeAjusteReemplazarDocAsync(doc);
             return GetReemplazarNominas;
         }
 
@@ -356,16 +345,7 @@ namespace EvvaRex.FacturaElectronica
         {
             doc.EstadoValidar.HandleError(doc.TipoNotaAjusteNomina == TipoNotaAjusteNomina.None, Errors.FACE_TipoDeNotaAjusteNominaNoEsValido);
             // The result is null unless the note type is Eliminar.
-            NominaIndividualDeAjusteTypeEliminar GetEliminarNominas = doc.TipoNotaAjusteNomina != TipoNotaAjusteNomina.Eliminar ? null : new NominaIndividualDeAjusteTypeEliminar
-            {
-                NIE = new NominaAjusteNIETypeEliminar
-                {
-                    TipoNota = doc.TipoNotaAjusteNomina.ToString(),
-                    CUNEPred = (await doc.DocInfo.RelacionBaseFirst<EvvaRex_FACE_SendQueue>()).UUID,
-                    NumeroPred = doc.DocInfo.EncabezadoDoc.StrIdDocumentoBaseNota,
-                    FechaGenPred = doc.DocInfo.Predecesor.FechaGenPred
-                }
-            };
+            NominaIndividualDeAjusteTypeEliminar GetEliminarNominas = doc.TipoNotaAjusteNomina != TipoNotaAjusteNomina.Eliminar ? null : await BuildUbl21NominaIndividualDeAjusteEliminarDocAsync(doc);
 
             return GetEliminarNominas;
         }
@@ -461,7 +441,7 @@ namespace EvvaRex.FacturaElectronica
 
             // The note is saved before anything is transmitted, so it exists even if sending later
             // fails.
-            await EngineFuncs.SaveProgramaticDocument(doc);
+            await EngineFuncs.SaveProgramaticDocument(doc, false);
 
             return doc;
         }
@@ -522,7 +502,7 @@ namespace EvvaRex.FacturaElectronica
             // and null is returned before any document is created.
             if (ter == null)
             {
-                eP.Errores.Add(new MerlinError(Errors.Nomina_TheDocumentToReplaceDontHaveEmployeeAssociatedOrWasDeleted));
+                eP.HandleError(true, Errors.Nomina_TheDocumentToReplaceDontHaveEmployeeAssociatedOrWasDeleted);
                 return null;
             }
 
@@ -545,7 +525,7 @@ namespace EvvaRex.FacturaElectronica
             doc.Header.TipoNotaAjusteNomina = (int)tipoNota;
             #endregion
 
-            await EngineFuncs.SaveProgramaticDocument(doc);
+            await EngineFuncs.SaveProgramaticDocument(doc, false);
             #endregion
 
             return doc;

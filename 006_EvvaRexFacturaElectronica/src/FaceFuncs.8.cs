@@ -59,6 +59,24 @@ namespace EvvaRex.FacturaElectronica
                 }
 
                 return PostprocesoFaceAction.Ninguno;
+
+                // The document's result notification, titled while it is sent.
+                Task<NotificationInfo> CreateInitialNotificationAsync()
+                    => BussinessObjects.Notifications.LocalNotificationFuncs.SaveChangesAsync(BussinessObjects.Notifications.LocalNotificationFuncs.ChangeDescriptionTo(
+                        BussinessObjects.Notifications.LocalNotificationFuncs.Create(Notification.FACE_DocumentResult, idDocumento, dpCx), Recursos.Lenguaje.Labels.FACE_EnviandoDocumento));
+
+                // Builds the electronic document and stores its UUID; false when it could not.
+                Task<bool> InitializeProcessingAsync() => PrepareBillForSendAsync(idDocumento, dpCx);
+
+                // Goes on only with a queue entry that DIAN has not approved yet.
+                Task<bool> ShouldSkipProcessingAsync() => Task.FromResult(docInfo != null && !docInfo.Aprobado);
+
+                // A document of a test set goes with its set; any other goes straight to DIAN.
+                async Task SendTestSetAsync(EvvaRex_FACE_SendQueue queue, Documento documento)
+                {
+                    if (!await FaceFuncs.SendTestSetAsync(queue.StrIdDocumento, notification, dpCx))
+                        await SendBillSync(queue, estado, dpCx);
+                }
             }
         }
 
@@ -74,6 +92,13 @@ namespace EvvaRex.FacturaElectronica
                     if (await SendTestSetAsync()) return true;
                 }
                 return false;
+
+                // Only a document of a test set that has not been sent yet.
+                Task<bool> IsApplicableForTestSetAsync() => Task.FromResult(queueInfo != null && !string.IsNullOrWhiteSpace(queueInfo.SetPruebasId) && !queueInfo.Enviado);
+
+                // Sends it with its set; true when DIAN gave a track id.
+                async Task<bool> SendTestSetAsync()
+                    => !string.IsNullOrWhiteSpace(await FaceFuncs.SendTestSetAsync(idDocumento, queueInfo.SetPruebasId, validable.EstadoValidar, notification, dpCx));
             }
         }
 
@@ -328,7 +353,7 @@ namespace EvvaRex.FacturaElectronica
         static NominaIndividualTypeDeduccionesSalud GetSaludValue(ref Deducciones c)
         {
             // With no health rows a zero entry is still returned, never null.
-            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Enums.Tags.NominaDeducciones.DeduccionesSalud).ToList();
+            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Tags.NominaDeducciones.DeduccionesSalud).ToList();
             if (filter.Count == 0)
             {
                 return new NominaIndividualTypeDeduccionesSalud()
@@ -354,7 +379,7 @@ namespace EvvaRex.FacturaElectronica
         static NominaIndividualTypeDeduccionesFondoPension GetPensionValue(ref Deducciones c)
         {
             // As with health, a missing pension fund yields zeros rather than null.
-            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Enums.Tags.NominaDeducciones.FondoPension).ToList();
+            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Tags.NominaDeducciones.FondoPension).ToList();
             if (filter.Count == 0)
             {
                 return new NominaIndividualTypeDeduccionesFondoPension()
@@ -376,7 +401,7 @@ namespace EvvaRex.FacturaElectronica
         /// </summary>
         static NominaIndividualTypeDeduccionesFondoSP GetSalarioPensionValue(ref Deducciones c)
         {
-            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Enums.Tags.NominaDeducciones.FondoSp).ToList();
+            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Tags.NominaDeducciones.FondoSp).ToList();
             // Unlike health and pension, a missing FondoSp deduction yields null.
             if (filter == null || filter.Count() == 0) return null;
             return new NominaIndividualTypeDeduccionesFondoSP()
@@ -392,7 +417,7 @@ namespace EvvaRex.FacturaElectronica
         /// </summary>
         static NominaIndividualTypeDeduccionesLibranza[] FillLibranzas(ref Deducciones c)
         {
-            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Enums.Tags.NominaDeducciones.Libranzas).ToList();
+            var filter = c.detDeducciones.Where(x => x.InfoConcepto.TagId == (int?)Tags.NominaDeducciones.Libranzas).ToList();
             var detail = filter.Count() == 0 ? null : new List<NominaIndividualTypeDeduccionesLibranza>();
             if (detail != null)
             {

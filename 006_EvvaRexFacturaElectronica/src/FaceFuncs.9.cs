@@ -70,7 +70,7 @@ namespace EvvaRex.FacturaElectronica
 
 			internal async Task CalculaOtrosDevengadosAsync()
 			{
-				decimal horasBase = await CacheInfo.Cache.GetParmAsync<decimal>("NomHorasBaseMes", doc.Context, false);
+				decimal horasBase = await Cache.GetParmAsync<decimal>("NomHorasBaseMes", doc.Context, false);
 				OtrosDevengadosCalculo c;
 				c.otrosDevengados = NuevoOtrosDevengados();
 				c.basico = lstBasico.Where(x => x.Basico).FirstOrDefault();

@@ -1740,5 +1740,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         EmpleadoLab_1000111 = 1000111,
         AdminitrativoNomina_1000112 = 1000112,
         CondicionesOTarifasPersona_1000113 = 1000113,
+        Generico_1000114 = 1000114,
     }
 }

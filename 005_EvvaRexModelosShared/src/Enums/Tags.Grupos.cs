@@ -210,5 +210,14 @@ namespace EvvaRex.Modelos.Shared.Enums
             public static EvvaRexTags CcfCajaDeCompensacionFamiliar = EvvaRexTags.CcfCajaDeCompensacionFamiliar_1000106;
             public static EvvaRexTags EntidadFinanciera = EvvaRexTags.EntidadFinanciera_1000107;
         }
+
+        /// <summary>
+        /// Tags of the group EvvaRexTagsGroups.FacturacionElectronicaEmpresa_1017 (how the company
+        /// reaches DIAN's service).
+        /// </summary>
+        public static class FacturacionElectronicaEmpresa
+        {
+            public static EvvaRexTags Generico = EvvaRexTags.Generico_1000114;
+        }
     }
 }

@@ -7,5 +7,8 @@ namespace EvvaRex.Modelos.Shared.Nomina
     {
         public string Tercero { get; set; }
         public int TipoIncapacidad { get; set; }
+        /// <summary>First and last day of the incapacity.</summary>
+        public System.DateTime? FechaInicial { get; set; }
+        public System.DateTime? FechaFinal { get; set; }
     }
 }
