@@ -116,7 +116,7 @@ namespace EvvaRex.FacturaElectronica
                 // The notification profile is updated before any document is generated, so it
                 // reflects the module type, not the outcome of generation.
                 if (notify)
-                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeProfile(LocalNotificationFuncs.Get<EvvaRex_FACE_SendQueue>(Modelos.Shared.CentroDeNotificaciones.Notification.EnvioElectronico, doc.StrIdDocumento, Context), profile));
+                    await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeProfile(LocalNotificationFuncs.Get(Modelos.Shared.CentroDeNotificaciones.Notification.EnvioElectronico, doc.StrIdDocumento, Context), profile));
             }
 
             // Generation runs only after every record has been mapped; an exception from one
@@ -148,7 +148,7 @@ namespace EvvaRex.FacturaElectronica
                 {
                     // If the BitEntidadSalud parameter is false, a health-sector invoice falls
                     // through to the resolution-type lookup like any other invoice.
-                    var res = await CacheInfo.Cache.GetParmAsync<bool>("BitEntidadSalud", dpCx);
+                    var res = await Cache.GetParmAsync<bool>("BitEntidadSalud", dpCx);
                     if (res)
                         faceDoc = new FACE_Doc_InvoiceSalud(doc.StrIdDocumento, Ambiente, infoComun, Context);
                 }

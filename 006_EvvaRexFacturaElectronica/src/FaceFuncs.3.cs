@@ -54,7 +54,7 @@ namespace EvvaRex.FacturaElectronica {
                     where IdCicloFacturaESP = @IdCicloFacturaESP
                         and IntIdResolucion in (select IntIdResolucion
                                                    from Merlin_TiposDocumentos_Resoluciones 
-                                                   where TipoResolucion in (" + tiposResFace.StringListToString(msDecorate: "'") + @"))
+                                                   where TipoResolucion in (" + tiposResFace.StringListToString(true, "'") + @"))
                         and StrIdDocumento in (select distinct StrIdDocumento from EvvaRex_FACE_SendQueue where Enviado = 0) ";
             using(DapperContext dpCx = container.Context.CloneOrDefault()) {
                 container.DocumentListToSend = (await dpCx.QueryAsync<DocumentosGenerados>(cmd, new { IdCicloFacturaESP = container.Ciclo })).ToList();
@@ -73,7 +73,7 @@ namespace EvvaRex.FacturaElectronica {
                     where IdCicloFacturaESP = @IdCicloFacturaESP
                         and IntIdResolucion in (select IntIdResolucion
                                                    from Merlin_TiposDocumentos_Resoluciones 
-                                                   where TipoResolucion in (" + tiposResFace.StringListToString(msDecorate: "'") + @"))
+                                                   where TipoResolucion in (" + tiposResFace.StringListToString(true, "'") + @"))
                         and StrIdDocumento not in (select distinct StrIdDocumento from EvvaRex_FACE_SendQueue) ";
                 container.DocumentListToPush = (await dpCx.QueryAsync<DocumentosGenerados>(cmd, new { IdCicloFacturaESP = container.Ciclo })).ToList();
                 foreach(DocumentosGenerados doc in container.DocumentListToPush) {
@@ -114,14 +114,14 @@ namespace EvvaRex.FacturaElectronica {
         }
         private static async Task SendDocuments(FaceDocumentsContainer container) {
             FACEDocInfoComun infoComun = await FACERepository.GetInfoComunCiclo(container.Ciclo, container.Context);
-            if(await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context, defaultValue: false))
+            if(await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context))
                 await SendDocumentsBatch(container, infoComun);
             else
                 await SedDocumentsOneByOne(container, infoComun);
         }
         private static Task SendDocumentsBatch(FaceDocumentsContainer container, FACEDocInfoComun infoComun) {
             return Task.Run(async () => {
-                await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context, defaultValue: false);
+                await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context);
             });
         }
         private static async Task SedDocumentsOneByOne(FaceDocumentsContainer container, FACEDocInfoComun infoComun) {
@@ -214,7 +214,7 @@ namespace EvvaRex.FacturaElectronica {
             using(DapperContext dpCx = context.Clone()) {
                 // Runs the pending enablement only while the FACE_RADIAN_HabilitacionCompleta
                 // parameter is false or missing.
-                if(!await Cache.GetParmAsync<bool>("FACE_RADIAN_HabilitacionCompleta", dpCx, defaultValue: false)) {
+                if(!await Cache.GetParmAsync<bool>("FACE_RADIAN_HabilitacionCompleta", dpCx)) {
                     await HabilitarRadianPendienteAsync(dpCx, context);
                 }
             }
