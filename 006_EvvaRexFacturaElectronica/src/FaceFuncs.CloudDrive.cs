@@ -9,7 +9,7 @@ namespace EvvaRex.FacturaElectronica
         /// The folder where the signed XML and zip files of the electronic documents are written:
         /// the company parameter RutaFisicaCloudDrive.
         /// </summary>
-        public static Task<string> GetCloudDrivePath(DapperContext context)
-            => Cache.GetParmAsync<string>("RutaFisicaCloudDrive", context);
+        public static async Task<string> GetCloudDrivePath(DapperContext context)
+            => (await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", context))?.Trim();
     }
 }
