@@ -134,7 +134,7 @@ namespace EvvaRex.FacturaElectronica
                     ForcedFormatModule = forcedFormatModule
                 };
                 pdfBytes = await ReportFuncs.PrintDocumentToPDFByIdAsync(connection.scope.validable, idDoc: connection.scope.idDoc,
-                    settings: settings, dpCx: connection.dpCx);
+                    printSettings: settings, context: connection.dpCx);
                 // A null PDF is recorded as an error instead of throwing, so the caller can
                 // inspect the inconsistencies afterwards.
                 connection.scope.validable.EstadoValidar.HandleError(pdfBytes is null, Errors.GENERAL_NoSePudoGenerarPdfDocumento);
@@ -150,7 +150,7 @@ namespace EvvaRex.FacturaElectronica
                         LocalNotificationFuncs.AddNewLineToDescription(connection.scope.notification,
                             Labels.FACE_EnviandoDocumentoPorCorreo), null);
                     var attachs = await GenerarAttachedDocument(connection.scope.idDoc, pdfBytes, connection.scope.context);
-                    var tmpDoc = await BussinessObjects.DocEngine.Validations.EngineFuncs.GetDocInfoForMailingAsync(infoDoc.StrIdDocumento, connection.dpCx);
+                    var tmpDoc = await GetDocInfoForMailingAsync(infoDoc.StrIdDocumento, connection.dpCx);
                     var content = new MailDocumentContent { tmpDoc = tmpDoc, sender = this };
                     var settings = await Cache.GetAsync<EmailSettings>(1, connection.scope.context, false);
                     // The body is built from an HTML label template, so the cached settings are
@@ -162,7 +162,7 @@ namespace EvvaRex.FacturaElectronica
                     // Explicit mailboxes from the scope take precedence over the third party's
                     // email. Excluded mailboxes are removed afterwards, so an explicit list is
                     // filtered too.
-                    var buzonesFinales = RemoveExcludedMailboxes(connection.scope.buzones ?? tercero.StrEmail, listaBuzonesNoNotifican);
+                    var buzonesFinales = SanificationCellContentForExcel(connection.scope.buzones ?? tercero.StrEmail, listaBuzonesNoNotifican);
 
                     // If every mailbox was excluded or none was configured, no mail is sent. The
                     // PDF and attachments have still been built by this point.
@@ -234,7 +234,7 @@ namespace EvvaRex.FacturaElectronica
                 var web1 = await GetNumberingRangeAsync(facturaEhP);
                 if (web1 is not null)
                 {
-                    responses.AddRange(web1.NumberRangeResponseList);
+                    responses.AddRange(web1.ResponseList);
                 }
 
                 await LocalNotificationFuncs.SaveChangesAsync(notification,
@@ -244,7 +244,7 @@ namespace EvvaRex.FacturaElectronica
                 var web2 = await GetNumberingRangeAsync(posEhP);
                 if (web2 is not null)
                 {
-                    responses.AddRange(web2.NumberRangeResponseList);
+                    responses.AddRange(web2.ResponseList);
                 }
 
                 return responses;
