@@ -282,7 +282,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // The time is rendered in the "SA Pacific Standard Time" zone, not in the company's
             // configured zone.
-            var result = doc.FechaDocumentoUtf.ToAnsiPlain(DatePart.Time, timeZone: "SA Pacific Standard Time");
+            var result = HoraConZonaHoraria(doc.FechaDocumentoUtf, "SA Pacific Standard Time");
             return result;
         }
 
@@ -433,8 +433,8 @@ namespace EvvaRex.FacturaElectronica
                 var descripcionTipoImpuestos = doc.ImpuestosTotales.Where(x => x.TipoImpuesto == rubro).ToList();
                 foreach (var item in descripcionTipoImpuestos)
                 {
-                    // The tax type is looked up per subtotal and may be null. The percent then
-                    // falls back to 0 when the item's own percent is 0.
+                    // The tax type is looked up per subtotal and may be null; the percent is the
+                    // item's own (0 when it is 0).
                     var tipoImpuesto = doc.DocInfo.TiposDeImpuestos.Where(x => x.IntIdTipoImpuesto == item.TipoImpuesto).FirstOrDefault();
                     var tax = new TaxSubtotalType()
                     {
@@ -448,12 +448,12 @@ namespace EvvaRex.FacturaElectronica
                             Value = item.ValorImpuesto,
                             currencyID = currencyCode
                         },
-                        Percent = item.Porcentaje != 0 ? item.Porcentaje : tipoImpuesto?.FltTasaTitpoImpuesto ?? 0,
+                        Percent = item.Porcentaje,
                         TaxCategory = new TaxCategoryType()
                         {
                             TaxScheme = new TaxSchemeType()
                             {
-                                ID = new IdentifierType() { Value = item.Tag.Codigo.Trim(), schemeName = item.Tag.Referencia1.Trim(), schemeAgencyID = "195", schemeAgencyName = "CO, DIAN (Dirección de Impuestos y Aduanas Nacionales)" },
+                                ID = new IdentifierType() { Value = item.Tag.Codigo.Trim(), schemeName = item.Tag.StrDescripcion?.Trim(), schemeAgencyID = "195", schemeAgencyName = "CO, DIAN (Dirección de Impuestos y Aduanas Nacionales)" },
                                 Name = new NameType() { Value = GetTaxSchemeName(item, tipoImpuesto) }
                             }
                         }
@@ -482,7 +482,7 @@ namespace EvvaRex.FacturaElectronica
                 var infoOrdenCompra = await dpCx.Select<MODS::Transaccional.Merlin_MovimientoDocumentos_Pedidos_Enc>().WithNoLock()
                     .Where(x => x.StrIdDocumento == idPedido)
                     .FirstOrDefaultAsync();
-                return infoOrdenCompra == null ? doc.OrderReferenceSinPedido() : OrderReferenceConPedido();
+                return infoOrdenCompra == null ? doc.OrderReferenceSinPedido() : OrderReferenceConPedido(infoOrdenCompra);
             }
         }
     }

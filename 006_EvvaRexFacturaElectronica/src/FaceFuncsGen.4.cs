@@ -351,7 +351,7 @@ namespace EvvaRex.FacturaElectronica
 		{
 			// There must be exactly one matching customer for the header. First throws when none
 			// is found.
-			var tercero = doc.DocInfo.Terceros.Where(q => q.NumIdcliente == doc.DocInfo.EncabezadoDoc.NumIdcliente).First();
+			var tercero = doc.DocInfo.Terceros.Where(q => q.NumIdContrato == doc.DocInfo.EncabezadoDoc.NumIdContrato).First();
 
 			// With no trade name, the user name stands in. The party name is left out only when
 			// that is null as well.
@@ -393,8 +393,8 @@ CustomerPartyType customer = new CustomerPartyType
 					{
 						Address = await doc.GetAddresType(tercero.StrCodigoGeo, tercero.StrDireccion, tercero.PostalZone),
 					},
-					PartyTaxScheme = await doc.LoadPartyTaxScheme(),
-					PartyLegalEntity = await doc.LoadPartyLegalEntityType(),
+					PartyTaxScheme = await GenerarPartyTaxScheme(doc, tercero),
+					PartyLegalEntity = await GenerarPartyLegalEntityTax(doc, tercero),
 					Contact = new UblSharp.CommonAggregateComponents.ContactType
 					{
 						Telephone = tercero.StrTelefono.Trim(),
@@ -415,7 +415,7 @@ CustomerPartyType customer = new CustomerPartyType
 				doc.EstadoValidar.HandleError(
 					tercero.PrimerApellido.IsNullOrEmptyOrWhiteSpace(),
 					Errors.VALIDATING_Ter_PrimerApellidoRequerido,
-					$"{tercero.StrNitUsuario.Trim()} ({tercero.NumContratoNumero})"
+					new object[] { $"{tercero.StrNitUsuario.Trim()} ({tercero.NumContratoNumero})" }
 					);
 
 				if(!doc.EstadoValidar.HasAnyError(
@@ -461,7 +461,7 @@ CustomerPartyType customer = new CustomerPartyType
 					// header's Incoterm geo code.
 					string geoInco = doc.DocInfo.EncabezadoDoc.StrCodigoGeoIncoterm is null ? null : doc.DocInfo.GeoUbicaciones.Where(x => x.StrCodigoGeo.Trim() == doc.DocInfo.EncabezadoDoc.StrCodigoGeoIncoterm.Trim()).FirstOrDefault().StrNombregeografico.Trim();
 
-					var factura = doc.DocInfo.Facturacion;
+					var factura = doc.DocInfo.EncabezadoDoc;
 
 					// Delivery terms are emitted only when the header carries an Incoterm id,
 					// whatever the tag lookup returned.

@@ -275,10 +275,10 @@ namespace EvvaRex.FacturaElectronica
 
         static void CalcularImpuestos(Merlin_Movimientos_Impuestos imp, ref ConversionContext c, Merlin_Movimientos det, decimal valorEsperado)
         {
-            // The tax concept is matched to an item by its description text, and then to a tax
+            // The tax concept is matched to an item by its concept id, and then to a tax
             // type. If either lookup finds nothing, the next access throws.
-            var itemImp = c.doc.DocInfo.InfoComun.Items.Where(x => x.StrDescripcion == imp.StrConcepto).FirstOrDefault();
-            var tipoImpuesto = c.doc.DocInfo.TiposDeImpuestos.Where(x => x.Id == itemImp.IntIdTipoImpuesto).FirstOrDefault();
+            var itemImp = c.doc.DocInfo.InfoComun.Items.Where(x => x.NumIdConcepto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
+            var tipoImpuesto = c.doc.DocInfo.TiposDeImpuestos.Where(x => x.IntIdTipoImpuesto == itemImp.IntIdTipoImpuesto).FirstOrDefault();
 
             // Fixed-value taxes stop the conversion, because ProcesarValorFijo always throws.
             if (tipoImpuesto.BitTieneValorFijo)

@@ -32,7 +32,7 @@ namespace EvvaRex.FacturaElectronica {
     /// </summary>
     public static async Task<List<RubroImpuesto>> CreateRubrosImpuestoAsync(IFaceDoc doc, Merlin_Movimientos line) {
       var imps = doc.DocInfo.Impuestos.Where(x => x.NumIdTransaccion == line.NumIdTransaccion).ToList();
-      var tags = EvvaRexTagsInfo.Tags.Where(x => x.TagGroup == EvvaRexTagsGroups.ImpuestoTiendaMuy).ToList();
+      var tags = EvvaRexTagsInfo.Tags.Where(x => x.TagGroup == (int)EvvaRexTagsGroups.ImpuestoTiendaMuy).ToList();
       var rubros = new List<RubroImpuesto>();
       foreach (var impuesto in imps) {
         // A concept with no classification entry makes First() throw here; a classification whose
@@ -58,7 +58,7 @@ namespace EvvaRex.FacturaElectronica {
           var umTag = await FACE_CalcsHelper.GetTagUM(doc, line);
           // A unit of measure without a tag is recorded as a finding but the subtotal is still
           // built, so TagUnidadMedida can hold null despite the null-forgiving operator.
-          doc.EstadoValidar.HandleError(umTag is null, Modelos.Shared.Base.Errors.FACE_UnidadDeMedidaSinEtiquetar, line.IntIdUM);
+          doc.EstadoValidar.HandleError(umTag is null, Modelos.Shared.Base.Errors.FACE_UnidadDeMedidaSinEtiquetar, new object[] { line.IntIdUM });
           rubros.Add(new RubroImpuesto {
             Tag = tag,
             RubroCUFE = tag.Codigo,
@@ -101,7 +101,7 @@ namespace EvvaRex.FacturaElectronica {
           Percent = (PercentType)decimal.Round(imp.Porcentaje, 2),
           TaxScheme = new TaxSchemeType {
             ID = (IdentifierType)imp.RubroCUFE!,
-            Name = (NameType)imp.GetTaxSchemeName(tipoImpuesto)
+            Name = (NameType)GetTaxSchemeName(imp, tipoImpuesto)
           }
         }
       };
@@ -120,7 +120,7 @@ namespace EvvaRex.FacturaElectronica {
         TaxCategory = new TaxCategoryType {
           TaxScheme = new TaxSchemeType {
             ID = (IdentifierType)imp.RubroCUFE!,
-            Name = (NameType)imp.GetTaxSchemeName(tipoImpuesto)
+            Name = (NameType)GetTaxSchemeName(imp, tipoImpuesto)
           }
         }
       };
@@ -134,34 +134,34 @@ namespace EvvaRex.FacturaElectronica {
     async static Task<Merlin_Monedas> GetCurrency(this IFaceDoc doc) {
       var monedaTrans = doc.DocInfo.Monedas.First(x => x.IntIdMoneda == doc.DocInfo.EncabezadoDoc.IntIdmoneda);
       doc.Currency = (await monedaTrans.GetTagByGroup(EvvaRexTagsGroups.Moneda, Cx.Clone(doc.Context)))?.Codigo!;
-      doc.EstadoValidar.HandleEmptyData(doc.Currency, Errors.FACE_CurrencyEmpty);
+      doc.EstadoValidar.HandleError(string.IsNullOrWhiteSpace(doc.Currency), Errors.FACE_CurrencyEmpty);
       return monedaTrans;
     }
 
     async static Task GetCurrencyLocal(this IFaceDoc doc) {
       var monedaTrans = doc.DocInfo.Monedas.First(x => x.IntIdMoneda == doc.DocInfo.EncabezadoDoc.IntIdmoneda);
       doc.Currency = (await monedaTrans.GetTagByGroup(EvvaRexTagsGroups.Moneda, Cx.Clone(doc.Context)))?.Codigo!;
-      doc.EstadoValidar.HandleEmptyData(doc.Currency, Errors.FACE_CurrencyEmpty);
+      doc.EstadoValidar.HandleError(string.IsNullOrWhiteSpace(doc.Currency), Errors.FACE_CurrencyEmpty);
       // The local currency takes the upper-cased tag name rather than the tag code used for the
       // document currency.
       monedaTrans = doc.DocInfo.Monedas.First(x => x.IntIdMoneda == doc.DocInfo.EncabezadoDoc.IntIdMonedaLocal);
       doc.CurrencyLocal = (await monedaTrans.GetTagByGroup(EvvaRexTagsGroups.Moneda, Cx.Clone(doc.Context)))?.NombreTag!.ToUpper();
-      doc.EstadoValidar.HandleEmptyData(doc.CurrencyLocal, Errors.FACE_CurrencyEmpty);
+      doc.EstadoValidar.HandleError(string.IsNullOrWhiteSpace(doc.CurrencyLocal), Errors.FACE_CurrencyEmpty);
     }
 
     /// <summary>
     /// With avoidZeros, rubros whose tax is zero or negative are skipped and null is returned if no
     /// other match exists. Only the first matching rubro is used, and its taxable amount is the
-    /// header's exempt plus taxed services, not the rubro's own base.
+    /// document's taxable base (EngineTotals.BaseImpuestos), not the rubro's own base.
     /// </summary>
-    public static TaxSubtotalType? GetTaxSubtotal(string rubro, IFaceDoc doc, bool avoidZeros = false) => doc.DocInfo.RubroTotales.Where(x => x.RubroCUFE == rubro && (avoidZeros ? x.ValorImpuesto > 0 : true)).Select(x => new TaxSubtotalType {
-      TaxableAmount = new AmountType { Value = NumberExtensions.DecimalTrunked2DecImals(doc.DocInfo.EncabezadoDoc.NumValorServiciosExcentos + doc.DocInfo.EncabezadoDoc.NumValorServiciosGravados), currencyID = doc.Currency! },
+    public static TaxSubtotalType? GetTaxSubtotal(string rubro, IFaceDoc doc, bool avoidZeros = false) => doc.ImpuestosTotales.Where(x => x.RubroCUFE == rubro && (avoidZeros ? x.ValorImpuesto > 0 : true)).Select(x => new TaxSubtotalType {
+      TaxableAmount = new AmountType { Value = NumberExtensions.DecimalTrunked2DecImals(doc.Totales.BaseImpuestos), currencyID = doc.Currency! },
       TaxAmount = new AmountType { Value = x.ValorImpuesto.DecimalTrunked2DecImals(), currencyID = doc.Currency! },
       TaxCategory = new TaxCategoryType {
         Percent = (PercentType)decimal.Round(x.Porcentaje, 2),
         TaxScheme = new TaxSchemeType {
           ID = x.Tag.Codigo,
-          Name = (NameType)x.GetTaxSchemeName(x.TipoImpuesto)
+          Name = (NameType)GetTaxSchemeName(x, doc.DocInfo.TiposDeImpuestos.FirstOrDefault(t => t.IntIdTipoImpuesto == x.TipoImpuesto))
         }
       }
     }).FirstOrDefault();
@@ -170,7 +170,7 @@ namespace EvvaRex.FacturaElectronica {
       List<TaxTotalType> taxTotals = new();
       // Withholdings are the tax concepts whose parent is the concept coded CXPRETENCIONES;
       // First() throws if that parent concept is absent.
-      foreach (var item in doc.DocInfo.ConceptosFacturacion.Where(x => x.IntIdTipoConcepto == (int)ConceptoFacturacionTipo.Impuestos && x.NumIdConcepto_Padre == doc.DocInfo.ConceptosFacturacion.First(x => x.StrCodigoAlfa == "CXPRETENCIONES").NumIdConcepto).ToList()) {
+      foreach (var item in doc.DocInfo.Items.Where(x => x.BitEsImpuesto && x.NumPadre == doc.DocInfo.Items.First(x => x.StrItemCodigo?.Trim() == "CXPRETENCIONES").NumIdConcepto).ToList()) {
         var detalleRetencion = doc.DocInfo.Detalle.Where(x => x.NumIdConcepto == item.NumIdConcepto);
         if (!detalleRetencion.Any()) continue;
 
@@ -180,7 +180,7 @@ namespace EvvaRex.FacturaElectronica {
 
       async Task<TaxTotalType> GetTaxTotalRetencion(Merlin_ConceptosFacturacion concepto, IEnumerable<Merlin_Movimientos> detalle) {
         var impuestoTag = await concepto.GetTagByGroup(EvvaRexTagsGroups.Impuesto_UHL, doc.Context);
-        doc.EstadoValidar.Join(await concepto.ValidarEtiquetas(doc.Context, new() { EvvaRexTagsGroups.Impuesto_UHL }, operador: "="));
+        doc.EstadoValidar.Join(await concepto.ValidarEtiquetas(doc.Context, new() { EvvaRexTagsGroups.Impuesto_UHL }, forceMultiplicity: "="));
         // An untagged concept still adds an empty TaxTotalType to the list; the tag finding was
         // already joined into the validation state above.
         if (impuestoTag == null) return new TaxTotalType();
@@ -208,8 +208,8 @@ namespace EvvaRex.FacturaElectronica {
     }
 
     private async static Task<TaxSubtotalType> GetTaxSubtotalRetenciones(IFaceDoc doc, Merlin_Movimientos? mov, bool IsSegRetencion = false) {
-      var impuestoTag = await mov.GetTagByGroup(IsSegRetencion ? EvvaRexTagsGroups.Impuesto_UHL : EvvaRexTagsGroups.Impuesto, Cx.Clone(doc.Context));
-      doc.EstadoValidar.Join(await mov.ValidarEtiquetas(doc.Context, new() { IsSegRetencion ? EvvaRexTagsGroups.Impuesto_UHL : EvvaRexTagsGroups.Impuesto }, operador: "="));
+      var impuestoTag = await doc.DocInfo.Items.First(x => x.NumIdConcepto == mov.NumIdConcepto).GetTagByGroup(IsSegRetencion ? EvvaRexTagsGroups.Impuesto_UHL : EvvaRexTagsGroups.Impuesto, Cx.Clone(doc.Context));
+      doc.EstadoValidar.Join(await doc.DocInfo.Items.First(x => x.NumIdConcepto == mov.NumIdConcepto).ValidarEtiquetas(doc.Context, new() { IsSegRetencion ? EvvaRexTagsGroups.Impuesto_UHL : EvvaRexTagsGroups.Impuesto }, forceMultiplicity: "="));
       // Returns an empty subtotal instead of null when the movement has no tag, matching the
       // withholding total above.
       if (impuestoTag == null) return new TaxSubtotalType();
@@ -227,17 +227,17 @@ namespace EvvaRex.FacturaElectronica {
     }
 
     /// <summary>
-    /// Only FV documents get a billing period; every other type gets an empty list.
+    /// Only documents of prefix FV get a billing period; every other type gets an empty list.
     /// </summary>
     public async static Task<List<PeriodType>> GetFACASInvoicePeriod(IFaceDoc doc) {
       List<PeriodType> Period = new();
-      if (doc is FV) await GetPeriodDates(doc, Period);
+      if (doc.DocInfo.TipoDocumento?.StrPrefijoDocumento?.Trim() == "FV") await GetPeriodDates(doc, Period);
       return Period;
     }
 
     public async static Task<List<PeriodType>> GetFACAINvoicePeriod(IFaceDoc doc) {
       List<PeriodType> Period = new();
-      if (doc is FAI) await GetPeriodFAI(doc, Period);
+      if (doc.DocInfo.TipoDocumento?.StrPrefijoDocumento?.Trim() == "FAI") await GetPeriodFAI(doc, Period);
       return Period;
     }
 

@@ -31,7 +31,10 @@ namespace EvvaRex.FacturaElectronica
     using UblSharp.CommonExtensionComponents;
     using UblSharp.UnqualifiedDataTypes;
     using static EvvaRex.FacturaElectronica.FaceFuncsGen;
+    using static EvvaRex.BussinessObjects.Salud.SaludFuncs;
     using XmlSerializerFactory = EvvaRex.FacturaElectronica.DianExtensions.XmlSerializerFactory;
+    using Xmlns = EvvaRex.Modelos.Shared.FACE.Xmlns;
+    using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
     #endregion
 
     public static partial class FaceFuncsGen
@@ -47,12 +50,12 @@ namespace EvvaRex.FacturaElectronica
             // A detail line is dropped only when both quantity and value are zero; a line with
             // zero quantity and some value, or the reverse, is still sent. The line IDs count only
             // the kept lines, starting at 1, so they can differ from the stored line positions.
-            var items = doc.DocInfo.Detalle.Where(d => !(d.dblCantidad == 0 && d.dblValor == 0)).ToList();
+            var items = doc.DocInfo.Detalle.Where(d => !(d.NumCantidad == 0 && d.NumValor == 0)).ToList();
             var detalle = new List<InvoiceLineType>();
             int lineId = 1;
             foreach (var item in items)
             {
-                detalle.Add(await GetInvoiceLine(doc, item, lineId));
+                detalle.Add(await GetInvoiceLine(doc, lineId, item));
                 lineId++;
             }
             return detalle;
@@ -65,12 +68,12 @@ namespace EvvaRex.FacturaElectronica
         {
             // Same filter and numbering rule as the invoice detail: only lines with both quantity
             // and value zero are skipped, and IDs run from 1 over the remaining lines.
-            var items = doc.DocInfo.Detalle.Where(d => !(d.dblCantidad == 0 && d.dblValor == 0)).ToList();
+            var items = doc.DocInfo.Detalle.Where(d => !(d.NumCantidad == 0 && d.NumValor == 0)).ToList();
             var detalle = new List<CreditNoteLineType>();
             int lineId = 1;
             foreach (var item in items)
             {
-                detalle.Add(await GetCreditNoteLine(doc, item, lineId));
+                detalle.Add(await GetCreditNoteLine(doc, lineId, item));
                 lineId++;
             }
             return detalle;
@@ -82,12 +85,12 @@ namespace EvvaRex.FacturaElectronica
         public static async Task<List<DebitNoteLineType>> GetDebitNoteDetail(this IFaceDoc doc)
         {
             // Same filter and numbering rule as the invoice detail.
-            var items = doc.DocInfo.Detalle.Where(d => !(d.dblCantidad == 0 && d.dblValor == 0)).ToList();
+            var items = doc.DocInfo.Detalle.Where(d => !(d.NumCantidad == 0 && d.NumValor == 0)).ToList();
             var detalle = new List<DebitNoteLineType>();
             int lineId = 1;
             foreach (var item in items)
             {
-                detalle.Add(await GetDebitNoteLine(doc, item, lineId));
+                detalle.Add(await GetDebitNoteLine(doc, lineId, item));
                 lineId++;
             }
             return detalle;
@@ -120,7 +123,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // Line taxes come from the tax headings computed for the line; this method only groups
             // the headings that GetRubrosImpuestos returns and does not compute rates itself.
-            var rubrosImp = await GetRubrosImpuestos(doc.Context, doc, line.decTasaImpuestoLocal, line.decImpuestoLocal, line, line.blnExentoIVA);
+            var rubrosImp = await CreateRubrosImpuestoAsync(doc, line);
             // Only headings with a positive tax value produce a TaxTotal, one per distinct
             // RubroCUFE, in ascending code order. A line with no positive tax yields an empty
             // list, not a zero total.
@@ -142,7 +145,7 @@ namespace EvvaRex.FacturaElectronica
                 // code adds nothing to TaxAmount and gets no subtotal.
                 foreach (var imp in rubrosImp.Where(x => x.RubroCUFE == tipo && x.ValorImpuesto > 0).ToList())
                 {
-                    newTaxTotalType.TaxSubtotal.Add(await GetInvoiceLineTaxSubTotal(doc, line, imp));
+                    newTaxTotalType.TaxSubtotal.Add(await ApplyValueBase(doc, line, imp));
                 }
                 impuestos.Add(newTaxTotalType);
             }
@@ -220,7 +223,7 @@ namespace EvvaRex.FacturaElectronica
             if (doc.UblDocument is ApplicationResponseType d)
             {
                 var serializer = XmlSerializerFactory.Default.GetSerializer(DianVersion.V2_1);
-                var dian = await GetAppResponseExtensionDian(doc, documentBaseUUID);
+                var dian = await GenerarInvoiceControl(doc, documentBaseUUID);
                 var xmlDoc = new XmlDocument();
                 // The DIAN block is serialized into an XmlDocument so its root element can be
                 // placed as the extension content. Declaring the cbc and sts prefixes keeps those
@@ -249,7 +252,7 @@ namespace EvvaRex.FacturaElectronica
             if (doc.UblDocument is CreditNoteType || doc.UblDocument is DebitNoteType)
             {
                 var serializer = XmlSerializerFactory.Default.GetSerializer(DianVersion.V2_1);
-                var dian = await GetCreditDebitExtensionDian(doc);
+                var dian = await GenerarInvoiceControlNc(doc, null);
                 var xmlDoc = new XmlDocument();
                 using (var writer = xmlDoc.CreateNavigator().AppendChild())
                 {

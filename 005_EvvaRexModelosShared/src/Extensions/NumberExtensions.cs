@@ -121,5 +121,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
         public static bool IsEqualTo(this decimal num, decimal other) => num == other;
         public static bool IsNotEqualTo(this decimal num, decimal other) => num != other;
         public static bool IsDifferentTo(this decimal num, decimal other) => num != other;
+        /// <summary>Truncates toward zero to two decimals, as DecimalTrunked2DecImalsToString: 1.239 gives 1.23.</summary>
+        public static decimal DecimalTrunked2DecImals(this decimal num) => Math.Truncate(100 * num) / 100;
     }
 }

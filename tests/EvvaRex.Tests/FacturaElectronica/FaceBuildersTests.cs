@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.DataRepository;
+using EvvaRex.FacturaElectronica;
+using EvvaRex.FacturaElectronica.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using Xunit;
+
+namespace EvvaRex.Tests.FacturaElectronica
+{
+    /// <summary>The document builders of FaceFuncsGen: the invoice's UUID and its legal monetary total.</summary>
+    public class FaceBuildersTests
+    {
+        [Fact]
+        public async Task Invoice_uuid_is_the_cufe_of_its_fields_with_time_zone_and_technical_key()
+        {
+            // DIAN's annex example: invoice 323200000129 of 2019-01-16 10:53:10-05:00, production.
+            var doc = FaceTestDoc.Invoice("700085371", "800199436", 1500000m, 1785000m,
+                new RubroImpuesto { RubroCUFE = "01", BaseImpuesto = 1500000m, ValorImpuesto = 285000m });
+            doc.IdDocumentoFACE = "323200000129";
+            doc.FechaDocumentoUtf = new DateTime(2019, 1, 16, 10, 53, 10);
+            doc.DocInfo.EncabezadoDoc.IntIdResolucion = 3;
+            doc.DocInfo.InfoComun = new FACEDocInfoComun
+            {
+                Resoluciones = new List<Merlin_TiposDocumentos_Resoluciones>
+                {
+                    new Merlin_TiposDocumentos_Resoluciones { IntIdResolucion = 3, ClaveTecnica = "693ff6f2a553c3646a063436fd4dd9ded0311471" }
+                }
+            };
+
+            var uuid = await doc.GetUUID();
+
+            Assert.Equal("10:53:10-05:00", doc.HoraDocumento());
+            Assert.Equal("8bb918b19ba22a694f1da11c643b5e9de39adf60311cf179179e9b33381030bcd4c3c3f156c506ed5908f9276f5bd9b4", uuid.Value);
+            Assert.Equal("CUFE-SHA384", uuid.schemeName);
+            Assert.Equal("1", uuid.schemeID);
+        }
+
+        [Fact]
+        public void Legal_monetary_total_rounds_half_away_and_takes_the_peso_adjustment_as_payable_rounding()
+        {
+            var doc = FaceTestDoc.Invoice("700085371", "800199436", 0m, 0m);
+            doc.Totales.PayableAmount = 238.005m;
+            doc.Totales.AjusteAlPeso = 0.125m;
+            var linea = new Merlin_Movimientos { NumCantidad = 2m, NumValorFacturacion = 100.0025m };
+            linea.Merlin_Movimientos_Impuestos = new ObservableCollection<Merlin_Movimientos_Impuestos>
+            {
+                new Merlin_Movimientos_Impuestos { NumTasa = 19m }
+            };
+            doc.DocInfo.Detalle = new List<Merlin_Movimientos> { linea };
+
+            var total = doc.GetLegalMonetaryTotal();
+
+            Assert.Equal(200.01m, total.LineExtensionAmount.Value);
+            Assert.Equal(238.01m, total.TaxInclusiveAmount.Value);
+            Assert.Equal(0.13m, total.PayableRoundingAmount.Value);
+            Assert.Equal(238.01m, total.PayableAmount.Value);
+            Assert.Null(total.AllowanceTotalAmount);
+            Assert.Equal("COP", total.PayableAmount.currencyID);
+        }
+    }
+}
