@@ -461,7 +461,7 @@ namespace EvvaRex.FacturaElectronica
                                 try
                                 {
                                     Merlin_Contratos validable = new Merlin_Contratos();
-                                    await SendDocByMail(validable, info.StrIdDocumento, dpCx);
+                                    await SendDocByMail(validable, info.StrIdDocumento, dpCx, LocalNotificationFuncs.Get(Modelos.Shared.CentroDeNotificaciones.Notification.FaceDocument, info.StrIdDocumento, dpCx));
                                     if (!validable.EstadoValidar.TieneInconsistencias)
                                     {
                                         // CorreoEnviado is set only when sending left no

@@ -46,7 +46,7 @@ namespace EvvaRex.FacturaElectronica
                         // The whole zip is read into memory from the cloud drive path and sent in
                         // one synchronous-style service call.
                         var response = await cl.SendNominaSyncAsync(File.ReadAllBytes(ruta));
-                        statusCode = await ProcesarDianResponse(docInfo, info.EstadoValidar, context, timer, response, notification, withAltCude: true);
+                        statusCode = await ProcesarDianResponse(docInfo, info.EstadoValidar, context, timer, response, notification);
                     }
                     catch (Exception ex)
                     {
@@ -192,7 +192,7 @@ namespace EvvaRex.FacturaElectronica
             // null.
             if (typeof(T) == typeof(FACE_Doc_NominaIndividual))
             {
-                docSoporte = new FACE_Doc_NominaIndividual(info.Doc.Header.StrIdDocumento, ambiente, infoComun, dpCx)
+                docSoporte = new FACE_Doc_NominaIndividual(info.Doc.StrIdDocumento, ambiente, infoComun, dpCx)
                 {
                     NominaInfo = info,
                     FechaDocumentoUtf = FechasHelper.UtfDate(docInfo.EncabezadoDoc.DatFechaDocumento.Value, docInfo.Empresa.FACE_ZonaHoraria.Trim()),
@@ -205,7 +205,7 @@ namespace EvvaRex.FacturaElectronica
                 // note is built, so that the note reads the updated header.
                 EngineDocument eDoc = await MigrateBK(info, idDocumentoBase, dpCx);
                 info.Document = eDoc;
-                docSoporte = new FACE_Doc_NominaIndividualDeAjuste(info.Doc.Header.StrIdDocumento, ambiente, infoComun, tipoNota, dpCx)
+                docSoporte = new FACE_Doc_NominaIndividualDeAjuste(info.Doc.StrIdDocumento, ambiente, infoComun, tipoNota, dpCx)
                 {
                     NominaInfo = info,
                     FechaDocumentoUtf = FechasHelper.UtfDate(docInfo.EncabezadoDoc.DatFechaDocumento.Value, docInfo.Empresa.FACE_ZonaHoraria.Trim()),

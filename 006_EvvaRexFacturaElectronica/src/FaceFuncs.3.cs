@@ -375,7 +375,7 @@ namespace EvvaRex.FacturaElectronica {
                 // Only the invoice set sets an authorization code. The credit and debit note sets
                 // keep the empty string, and other set types keep id 0 and empty prefixes.
                 switch(tipoSet) {
-                case TipoSetPruebas.FacturaElectronica:
+                case TipoSetPruebas.FacturacionElectronica:
                     idTipoTrans = (int)Habilitar.Transacciones.Factura;
                     prefijoSet = HabilitarSettings.Prefijo;
                     codigoAutorizacion = FacturaElectronicaSettings.NumeroResolucion;

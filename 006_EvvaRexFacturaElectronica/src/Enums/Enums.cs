@@ -14,6 +14,8 @@ namespace EvvaRex.FacturaElectronica.Enums
         None = 0,
         FacturacionElectronica = 1,
         DocumentoSoportePOS = 2,
+        NotaCredito = 3,
+        NotaDebito = 4,
     }
 
     /// <summary>
