@@ -5,12 +5,13 @@ using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.FacturaElectronica;
 using EvvaRex.FacturaElectronica.Enums;
+using EvvaRex.FacturaElectronica.Helpers;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Xunit;
 
 namespace EvvaRex.Tests.FacturaElectronica
 {
-    /// <summary>The document builders of FaceFuncsGen: the invoice's UUID and its legal monetary total.</summary>
+    /// <summary>The document builders of FaceFuncsGen: the invoice's UUID, its QR text and its legal monetary total.</summary>
     public class FaceBuildersTests
     {
         [Fact]
@@ -36,6 +37,31 @@ namespace EvvaRex.Tests.FacturaElectronica
             Assert.Equal("8bb918b19ba22a694f1da11c643b5e9de39adf60311cf179179e9b33381030bcd4c3c3f156c506ed5908f9276f5bd9b4", uuid.Value);
             Assert.Equal("CUFE-SHA384", uuid.schemeName);
             Assert.Equal("1", uuid.schemeID);
+        }
+
+        [Fact]
+        public async Task Qr_text_lists_the_dian_fields_in_order_and_ends_with_the_url_of_the_environment()
+        {
+            var doc = FaceTestDoc.Invoice("700085371-1", "800199436", 1500000m, 1793000m,
+                new RubroImpuesto { RubroCUFE = "01", BaseImpuesto = 1500000m, ValorImpuesto = 285000m },
+                new RubroImpuesto { RubroCUFE = "04", BaseImpuesto = 100000m, ValorImpuesto = 8000m });
+            await FACE_CalcsHelper.ConsolidarImpuestosCUFE(doc);
+            doc.IdDocumentoFACE = "SETP990000002";
+            doc.FechaDocumentoUtf = new DateTime(2019, 1, 16, 10, 53, 10);
+            doc.UUID = "8bb918b1";
+            doc.Ambiente = EvvaRex.Modelos.Shared.Enums.Ambiente.Pruebas;
+            doc.DocInfo.Empresa.FACE_UrlBaseQrCode = "https://catalogo-vpfe.dian.gov.co/document/searchqr?documentkey=";
+            doc.DocInfo.Empresa.FACE_UrlBaseQrCodeHabilitacion = "https://catalogo-vpfe-hab.dian.gov.co/document/searchqr?documentkey=";
+
+            string[] lineas = (await new FACE_QrCodeHelper(doc).GetQrText(FACE_QrFormat.Text)).Split('\n');
+
+            Assert.Equal(new[] { "NumFac", "FecFac", "HorFac", "NitFac", "DocAdq", "ValFac", "ValIva", "ValOtroIm", "ValTolFac", "CUFE", "URL" },
+                Array.ConvertAll(lineas, l => l.Substring(0, l.IndexOf(':'))));
+            Assert.Equal("NumFac: SETP990000002", lineas[0]);
+            Assert.Equal("HorFac: 10:53:10-05:00", lineas[2]);
+            Assert.Equal("NitFac: 700085371", lineas[3]);
+            Assert.Equal("ValOtroIm: 8000.00", lineas[7]);
+            Assert.Equal("URL: https://catalogo-vpfe-hab.dian.gov.co/document/searchqr?documentkey=8bb918b1", lineas[10]);
         }
 
         [Fact]
