@@ -122,7 +122,7 @@ namespace EvvaRex.FacturaElectronica
         private static async Task<List<TaxTotalType>> GetLineTaxTotal(IFaceDoc doc, Merlin_Movimientos line)
         {
             // Line taxes come from the tax headings computed for the line; this method only groups
-            // the headings that GetRubrosImpuestos returns and does not compute rates itself.
+            // the headings that CreateRubrosImpuestoAsync returns and does not compute rates itself.
             var rubrosImp = await CreateRubrosImpuestoAsync(doc, line);
             // Only headings with a positive tax value produce a TaxTotal, one per distinct
             // RubroCUFE, in ascending code order. A line with no positive tax yields an empty
