@@ -1806,6 +1806,28 @@ namespace EvvaRex.BussinessObjects.Notifications
         }
         #endregion
 
+        /// <summary>
+        /// Adds a warning (an Advertencia entry, which counts as no inconsistency) to the notification.
+        /// </summary>
+        public static NotificationInfo AddWarning(this NotificationInfo info, string warning)
+        {
+            info?.EstadoValidar.AddInconsistencia("", warning, TipoInconsistencia.Advertencia);
+            return info;
+        }
 
+        /// <summary>
+        /// Adds the process's inconsistencies and one entry per row of detalle (a JSON list of Id and
+        /// Mensaje: the documents affected and what happened to each).
+        /// </summary>
+        public static NotificationInfo AddInconsistences(this NotificationInfo info, EstadoProceso estado, Newtonsoft.Json.Linq.JArray detalle)
+        {
+            if (info != null)
+            {
+                info.AddInconsistences(estado);
+                foreach (var row in detalle)
+                    info.EstadoValidar.AddInconsistencia(row["Id"]?.ToString() ?? "", row["Mensaje"]?.ToString() ?? "");
+            }
+            return info;
+        }
     }
 }
