@@ -48,13 +48,13 @@ namespace EvvaRex.FacturaElectronica {
         /// queues those first.
         /// </summary>
         private static async Task GetDocumentsToSend(FaceDocumentsContainer container, DapperContext context) {
-            List<string> tiposResFace = new List<string> { ((int)TipoResolucionDocumento.Factura_Electronica).ToString().Trim() };
+            List<string> tiposResFace = new List<string> { ((int)TipoResolucionFacturacion.FacturacionElectronica).ToString().Trim() };
             string cmd = @"select StrIdDocumento as IdDocumento,IntIdModulo as Module,NumDocumentonumero as NumDoc
                     from Merlin_MovimientoDocumentosFacturacion_Enc
                     where IdCicloFacturaESP = @IdCicloFacturaESP
                         and IntIdResolucion in (select IntIdResolucion
                                                    from Merlin_TiposDocumentos_Resoluciones 
-                                                   where TipoResolucion in (" + tiposResFace.StringListToString(msDecorate: "'") + @"))
+                                                   where TipoResolucion in (" + tiposResFace.StringListToString(true, "'") + @"))
                         and StrIdDocumento in (select distinct StrIdDocumento from EvvaRex_FACE_SendQueue where Enviado = 0) ";
             using(DapperContext dpCx = container.Context.CloneOrDefault()) {
                 container.DocumentListToSend = (await dpCx.QueryAsync<DocumentosGenerados>(cmd, new { IdCicloFacturaESP = container.Ciclo })).ToList();
@@ -67,13 +67,13 @@ namespace EvvaRex.FacturaElectronica {
         /// </summary>
         private static async Task PushDocuments(FaceDocumentsContainer container) {
             using(DapperContext dpCx = container.Context.CloneOrDefault()) {
-                List<string> tiposResFace = new List<string> { ((int)TipoResolucionDocumento.Factura_Electronica).ToString().Trim() };
+                List<string> tiposResFace = new List<string> { ((int)TipoResolucionFacturacion.FacturacionElectronica).ToString().Trim() };
                 string cmd = @"select StrIdDocumento as IdDocumento,IntIdModulo as Module,NumDocumentonumero as NumDoc
                     from Merlin_MovimientoDocumentosFacturacion_Enc
                     where IdCicloFacturaESP = @IdCicloFacturaESP
                         and IntIdResolucion in (select IntIdResolucion
                                                    from Merlin_TiposDocumentos_Resoluciones 
-                                                   where TipoResolucion in (" + tiposResFace.StringListToString(msDecorate: "'") + @"))
+                                                   where TipoResolucion in (" + tiposResFace.StringListToString(true, "'") + @"))
                         and StrIdDocumento not in (select distinct StrIdDocumento from EvvaRex_FACE_SendQueue) ";
                 container.DocumentListToPush = (await dpCx.QueryAsync<DocumentosGenerados>(cmd, new { IdCicloFacturaESP = container.Ciclo })).ToList();
                 foreach(DocumentosGenerados doc in container.DocumentListToPush) {
@@ -114,14 +114,14 @@ namespace EvvaRex.FacturaElectronica {
         }
         private static async Task SendDocuments(FaceDocumentsContainer container) {
             FACEDocInfoComun infoComun = await FACERepository.GetInfoComunCiclo(container.Ciclo, container.Context);
-            if(await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context, defaultValue: false))
+            if(await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context))
                 await SendDocumentsBatch(container, infoComun);
             else
                 await SedDocumentsOneByOne(container, infoComun);
         }
         private static Task SendDocumentsBatch(FaceDocumentsContainer container, FACEDocInfoComun infoComun) {
             return Task.Run(async () => {
-                await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context, defaultValue: false);
+                await Cache.GetParmAsync<bool>("FACE_EnvioFacturasEnLote", container.Context);
             });
         }
         private static async Task SedDocumentsOneByOne(FaceDocumentsContainer container, FACEDocInfoComun infoComun) {
@@ -185,7 +185,7 @@ namespace EvvaRex.FacturaElectronica {
                 IValidable vld = new Validable();
                 using(DapperContext dpCx = context.Clone()) {
                     Ambiente ambiente = await GetAmbienteFacturacion(dpCx);
-                    EvvaRex_FACE_EventosPorDocumento documentoEvento = await vld.GetInfoEvento(idDocumento, evento, etiqueta, dpCx);
+                    EvvaRex_FACE_EventosPorDocumento documentoEvento = await vld.GetEvento(idDocumento, evento, etiqueta, dpCx);
                     await SendEventUpdateStatusSync(documentoEvento, ambiente, dpCx);
                 }
             });
@@ -214,7 +214,7 @@ namespace EvvaRex.FacturaElectronica {
             using(DapperContext dpCx = context.Clone()) {
                 // Runs the pending enablement only while the FACE_RADIAN_HabilitacionCompleta
                 // parameter is false or missing.
-                if(!await Cache.GetParmAsync<bool>("FACE_RADIAN_HabilitacionCompleta", dpCx, defaultValue: false)) {
+                if(!await Cache.GetParmAsync<bool>("FACE_RADIAN_HabilitacionCompleta", dpCx)) {
                     await HabilitarRadianPendienteAsync(dpCx, context);
                 }
             }
