@@ -533,8 +533,8 @@ namespace EvvaRex.FacturaElectronica
 		/// <summary>
 		/// Signs the generated document and packs it for DIAN: the file names take the next send number of
 		/// the document type and of the zips (EvvaRex_FACE_SendControl), the zip is written to the cloud
-		/// drive folder and the queue entry gets the names, UUID and send number, marked generated and
-		/// prepared. Errors go to estado.
+		/// drive folder with the signed XML beside it, and the queue entry gets the names, UUID and send
+		/// number, marked generated and prepared. Errors go to estado.
 		/// </summary>
 		static async Task SignAndPackDocAsync(EvvaRex_FACE_SendQueue queueInfo, IFaceDoc doc, EstadoProceso estado, DapperContext dpCx, NotificationInfo notification = null)
 		{
@@ -552,7 +552,11 @@ namespace EvvaRex.FacturaElectronica
 				string xmlName = (await namesHelper.GetNames(sendControl.IdDeEnvioActual)).First().DocName;
 				string zipName = await namesHelper.GetZippedName(zipControl.IdDeEnvioActual);
 
-				SignAndZip(doc, certificate, rolFirmante, xmlName, Path.Combine(await GetCloudDrivePath(context), zipName));
+				// The signed XML is kept beside its zip in the cloud drive folder (the documents must be
+				// kept), where a batch takes it from.
+				string drive = await GetCloudDrivePath(context);
+				SignAndZip(doc, certificate, rolFirmante, xmlName, Path.Combine(drive, zipName));
+				File.WriteAllBytes(Path.Combine(drive, xmlName), doc.XmlInfo);
 
 				queueInfo.NombreArchivoXML = xmlName;
 				queueInfo.NombreArchivoZip = zipName;
