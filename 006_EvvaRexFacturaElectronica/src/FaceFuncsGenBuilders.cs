@@ -30,10 +30,11 @@ namespace EvvaRex.FacturaElectronica
             EvvaRex_Sedes sede = doc.DocInfo.InfoSede;
             if (idCaja.HasValue && sede?.CajaDeLaSede != idCaja)
             {
+                int caja = idCaja.Value;
                 using (var dpCx = Cx.Clone(doc.Context))
                 {
                     sede = await dpCx.Select<EvvaRex_Sedes>().WithNoLock()
-                        .Where(x => x.CajaDeLaSede == idCaja.Value)
+                        .Where(x => x.CajaDeLaSede == caja)
                         .FirstOrDefaultAsync() ?? doc.DocInfo.InfoSede;
                 }
             }
