@@ -22,5 +22,16 @@ namespace EvvaRex.Helpers
             else
                 Messenger.Default.Send(message, listenerGuid, DifundirAOtrasSessiones.No, context);
         }
+
+        /// <summary>
+        /// Registers recipient for the GenericMessages sent in this program under token (a listener's guid), as
+        /// SendLocalMessage sends them.
+        /// </summary>
+        public static void RegisterByToken(object recipient, string token, System.Action<GenericMessage> action)
+            => Messenger.Default.Register(recipient, token, action);
+
+        /// <summary>RegisterByToken for the messages of type TMessage sent under token.</summary>
+        public static void RegisterByToken<TMessage>(object recipient, string token, System.Action<TMessage> action)
+            => Messenger.Default.Register(recipient, token, action);
     }
 }

@@ -18,6 +18,8 @@ namespace EvvaRex.BussinessObjects.Domilink
         NoSincronizado,
         Sincronizado,
         Eliminado,
+        /// <summary>The state of a product that no synchronization has set yet (NoSincronizado, the default).</summary>
+        Unknown = NoSincronizado,
     }
 
 }

@@ -1,4 +1,5 @@
 using EvvaRex.Helpers;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 using EvvaRex.Administrativo.BO.Items;
 using EvvaRex.BussinessObjects.Items;
 using EvvaRex.Common.Interfaces;
@@ -91,7 +92,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             {
                 // Built lazily so a binding read before any group is loaded still gets parameters;
                 // CargarGrupoCondiciones replaces them per group.
-                _BusqGrupoCond ??= SearchFuncs.GetSearchGrupoCondicionesServirParms(onChanged: OnGrupoCondChanged);
+                _BusqGrupoCond ??= SearchFuncs.GetSearchGrupoCondicionesServirParms(Context, (r, c) => OnGrupoCondChanged(r, c as DapperContext), null);
                 return _BusqGrupoCond;
             }
             set => SetProperty(ref _BusqGrupoCond, value);
@@ -99,12 +100,12 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarGrupoCondiciones()
         {
-            BusqGrupoCond = SearchFuncs.GetSearchGrupoCondicionesServirParms(onChanged: OnGrupoCondChanged);
+            BusqGrupoCond = SearchFuncs.GetSearchGrupoCondicionesServirParms(Context, (r, c) => OnGrupoCondChanged(r, c as DapperContext), null);
             BusqGrupoCond.ValidableObject = Item;
             BusqGrupoCond.CreateNewFunc = ItemFuncs.CrearGrupoCondiciones;
             // A null or zero condition-group id shows an empty selection instead of querying for
             // it.
-            BusqGrupoCond.SelectedItem = Item.IntIdGrupoCondiciones.IsZeroOrNull() ? new() : await SearchFuncs.GetGrupoCondicionesServirById(Item.IntIdGrupoCondiciones.Value);
+            BusqGrupoCond.SelectedItem = Item.IntIdGrupoCondiciones.IsZeroOrNull() ? new() : await SearchFuncs.GetGrupoCondicionesServirById(Item.IntIdGrupoCondiciones.Value, Context);
 
         }
 
@@ -163,7 +164,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
         {
             if (Item is not null)
             EtiquetableInfo = await EtiquetablesInfo.GetIEtiquetableEntity(Item.TagTipoEntidad,
-                Item.NumIdGrupoProducto, Credentials.DbNoDetectChanges);
+                Item.NumIdGrupoProducto, Cx.DapperContextFromEfFactory(Credentials.DbNoDetectChanges.Database.Connection.ConnectionString));
         }
         /// <summary>
         /// Applies the group's tags to each item in turn, awaiting each before the next; an empty

@@ -20,6 +20,8 @@ using EvvaRex.Modelos.Transaccional.Tags;
 using EvvaRex.Recursos.Lenguaje;
 using EvvaRex.Tools.Dapper;
 using Cache = EvvaRex.Helpers.Cache;
+using Merlin_BR_Tiempos = EvvaRex.Modelos.Shared.Transaccional.Merlin_BR_Tiempos;
+using EvvaRex.BussinessObjects.DataRepository.Tags;
 using System.Collections.Specialized;
 using System.ComponentModel;
 
@@ -107,7 +109,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             {
                 // This getter builds the search lazily, but each item load replaces it in
                 // CargarGrupo.
-                _BusqGrupo = _BusqGrupo ?? SearchFuncs.GetSearchGrupoItemParms(Context, null, GrupoEncontradoAsync);
+                _BusqGrupo = _BusqGrupo ?? SearchFuncs.GetSearchGrupoItemParms(Context, null, (r, c) => GrupoEncontradoAsync(r, c as DapperContext), null, null);
                 return _BusqGrupo;
             }
             set => this.SetProperty(ref _BusqGrupo, value);
@@ -286,11 +288,11 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarUM()
         {
-            BusqUM = SearchFuncs.GetSearchUnidadMedidaParms(null, OnUMChanged);
+            BusqUM = SearchFuncs.GetSearchUnidadMedidaParms(null, (r, c) => OnUMChanged(r, c as DapperContext), null, null, null);
             // An id of zero counts the same as no unit, and the search box stays empty.
             if (!Item.IntIdUM.IsZeroOrNull())
             {
-                BusqUM.SelectedItem = await SearchFuncs.GetUnidadMedidaById(Item.IntIdUM);
+                BusqUM.SelectedItem = await SearchFuncs.GetUnidadMedidaById(Item.IntIdUM, Context);
             }
         }
 
@@ -303,7 +305,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarGrupo()
         {
-            BusqGrupo = SearchFuncs.GetSearchGrupoItemParms(Context, null, GrupoEncontradoAsync);
+            BusqGrupo = SearchFuncs.GetSearchGrupoItemParms(Context, null, (r, c) => GrupoEncontradoAsync(r, c as DapperContext), null, null);
             if (!Item.NumIdgrupoProducto.IsZeroOrNull())
             {
                 BusqGrupo.SelectedItem = await SearchFuncs.GetGrupoItemById((decimal)Item.NumIdgrupoProducto, Context);
@@ -325,7 +327,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarEquivalenciaEmpaque()
         {
-            BusqEmpaques = SearchFuncs.GetSearchTipoEmpaqueParms(Context, OnEquivalenciaEmpaqueChanged);
+            BusqEmpaques = SearchFuncs.GetSearchTipoEmpaqueParms(Context, (r, c) => OnEquivalenciaEmpaqueChanged(r, c as DapperContext), null);
 
             // When IdTipoEmpaque is zero or null, an empty SearchResults is used as the selection
             // instead of null.
@@ -340,11 +342,11 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarCCostos()
         {
-            BusqCCosto = SearchFuncs.GetSearchCentroCostosParms(null, OnCCChanged);
+            BusqCCosto = SearchFuncs.GetSearchCentroCostosParms(null, (r, c) => OnCCChanged(r, c as DapperContext), null);
 
             // When there is no cost centre, an empty SearchResults is used as the selection
             // instead of null.
-            BusqCCosto.SelectedItem = Item.IntIdCentroDeCostos.IsZeroOrNull() ? new SearchResults() : await SearchFuncs.GetCentroCostosById(Item.IntIdCentroDeCostos);
+            BusqCCosto.SelectedItem = Item.IntIdCentroDeCostos.IsZeroOrNull() ? new SearchResults() : await SearchFuncs.GetCentroCostosById(Item.IntIdCentroDeCostos, Context);
         }
 
         private bool OnCCChanged(SearchResults arg1, DapperContext arg2)
@@ -376,7 +378,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
         {
             // Each load replaces the whole collection. Rows that already exist are hooked one by
             // one below, since CollectionChanged only reports rows added after this point.
-            OtrosCodBarras = new AsyncObservableCollection<Merlin_ConceptosFacturacion_Ean13>(await ItemFuncs.GetOtrosCodBarrasItemAsync(Item.NumIdConcepto));
+            OtrosCodBarras = new AsyncObservableCollection<Merlin_ConceptosFacturacion_Ean13>(await ItemFuncs.GetOtrosCodBarrasItemAsync(Item.NumIdConcepto, Context));
             OtrosCodBarras.CollectionChanged += OtrosCodBarras_CollectionChanged;
             foreach (var otroCodBarras in OtrosCodBarras)
             {
@@ -458,13 +460,13 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
         {
             #region Tiempos servir
             Item.Merlin_BR_Tiempos = Item.Merlin_BR_Tiempos ?? new Merlin_BR_Tiempos();
-            Item.Merlin_BR_Tiempos.QuickSearchParms = SearchFuncs.GetSearchTiemposServirParms(Context, null, null, OnTiempoSeleccionado, Item);
+            Item.Merlin_BR_Tiempos.QuickSearchParms = SearchFuncs.GetSearchTiemposServirParms(Context, null, null, (s, r, c) => OnTiempoSeleccionado(s, r, c as DapperContext), Item);
             Item.Merlin_BR_Tiempos.QuickSearchParms.SelectedItem = (Item.IntIdTiempo.IsZeroOrNull() ? null : await SearchFuncs.GetTiempoServirById((int)Item.IntIdTiempo, Context));
             #endregion
 
             #region Condiciones Servir
             Item.Merlin_BR_Condiciones_Item_Grupos = Item.Merlin_BR_Condiciones_Item_Grupos ?? new Merlin_BR_Condiciones_Item_Grupos();
-            Item.Merlin_BR_Condiciones_Item_Grupos.QuickSearchParms = SearchFuncs.GetSearchGrupoCondicionesServirParms(Context, null, OnCondicionSeleccionada);
+            Item.Merlin_BR_Condiciones_Item_Grupos.QuickSearchParms = SearchFuncs.GetSearchGrupoCondicionesServirParms(Context, null, (r, c) => OnCondicionSeleccionada(r, c as DapperContext));
             Item.Merlin_BR_Condiciones_Item_Grupos.QuickSearchParms.SelectedItem = (Item.IntIdGrupoCondiciones.IsZeroOrNull()
                 ? null
                 : await SearchFuncs.GetGrupoCondicionesServirById((int)Item.IntIdGrupoCondiciones, Context));
@@ -505,23 +507,23 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             OpcionSerialSeleccionado = OpcionesSeriales.Where(x => x.Key == Item.IntModoSerial).FirstOrDefault();
 
             Item.Merlin_INV_Bodegas = Item.Merlin_INV_Bodegas ?? new Merlin_INV_Bodegas();
-            Item.Merlin_INV_Bodegas.QuickSearchParms = SearchFuncs.GetSearchBodegaParms(Context, null, BodegaEncontrada);
+            Item.Merlin_INV_Bodegas.QuickSearchParms = SearchFuncs.GetSearchBodegaParms(Context, null, (r, c) => BodegaEncontrada(r, c as DapperContext));
             Item.Merlin_INV_Bodegas.QuickSearchParms.SelectedItem = (Item.IntIdBodegaPreferida.IsZeroOrNull() ? null : await SearchFuncs.GetBodegaById(Item.IntIdBodegaPreferida, Context));
             // This is true only when there is no id at all. Setting it raises PropertyChanged,
             // which the handler above watches.
             SinBodegaPreferida = Item.IntIdBodegaPreferida == null;
 
             Item.Merlin_UnidadesDeMedidaOpcional = Item.Merlin_UnidadesDeMedidaOpcional ?? new Merlin_UnidadesDeMedida();
-            Item.Merlin_UnidadesDeMedidaOpcional.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, UmOpcionalEncontrada, Item);
+            Item.Merlin_UnidadesDeMedidaOpcional.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, (s, r, c) => UmOpcionalEncontrada(s, r, c as DapperContext), Item);
             // These three units are checked against null only, not against zero.
             Item.Merlin_UnidadesDeMedidaOpcional.QuickSearchParms.SelectedItem = Item.IntIdUM_Opc == null ? null : await SearchFuncs.GetUnidadMedidaById(Item.IntIdUM_Opc, Context);
 
             Item.Merlin_UnidadesDeMedidaConsumo = Item.Merlin_UnidadesDeMedidaConsumo ?? new Merlin_UnidadesDeMedida();
-            Item.Merlin_UnidadesDeMedidaConsumo.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, UmConsumoEncontrada, Item);
+            Item.Merlin_UnidadesDeMedidaConsumo.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, (s, r, c) => UmConsumoEncontrada(s, r, c as DapperContext), Item);
             Item.Merlin_UnidadesDeMedidaConsumo.QuickSearchParms.SelectedItem = Item.IntIdUM_Consumo == null ? null : await SearchFuncs.GetUnidadMedidaById(Item.IntIdUM_Consumo, Context);
 
             Item.Merlin_UnidadesDeMedidaInterna = Item.Merlin_UnidadesDeMedidaInterna ?? new Merlin_UnidadesDeMedida();
-            Item.Merlin_UnidadesDeMedidaInterna.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, UmInternaEncontrada, Item);
+            Item.Merlin_UnidadesDeMedidaInterna.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, (s, r, c) => UmInternaEncontrada(s, r, c as DapperContext), Item);
             Item.Merlin_UnidadesDeMedidaInterna.QuickSearchParms.SelectedItem = Item.CantidadInternaUM == null ? null : await SearchFuncs.GetUnidadMedidaById(Item.CantidadInternaUM, Context);
         }
 
@@ -620,7 +622,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
         private async Task GetEtiquetableInfo()
         {
             EtiquetableInfo =
-             await EtiquetablesInfo.GetIEtiquetableEntity(Item.TagTipoEntidad, Item.NumIdConcepto, Credentials.DbNoDetectChanges);
+             await EtiquetablesInfo.GetIEtiquetableEntity(Item.TagTipoEntidad, Item.NumIdConcepto, Cx.DapperContextFromEfFactory(Credentials.DbNoDetectChanges.Database.Connection.ConnectionString));
         }
 
         private void EscucharMensajes(GenericMessage obj)

@@ -68,7 +68,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
         }
         private async Task CargarImpuestos() {
             // Only rows whose NumIdConcepto matches the current item are read.
-            var query = Context.Select<Merlin_Impuestos_x_Concepto>().Where(Item.NumIdConcepto, nameof(Merlin_Impuestos_x_Concepto.NumIdConcepto));
+            Query query = Context.Select<Merlin_Impuestos_x_Concepto>().Where(Item.NumIdConcepto, nameof(Merlin_Impuestos_x_Concepto.NumIdConcepto));
             Impuestos = new AsyncObservableCollection<Merlin_Impuestos_x_Concepto>(await query.QueryAsync<Merlin_Impuestos_x_Concepto>());
             // The handler is attached after the collection is filled, so loaded rows are
             // configured in the loop below and only rows added later go through the handler.
@@ -77,7 +77,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             {
                 // Each lookup is awaited in turn, so load time grows with the number of rows.
                 impuesto.Merlin_ConceptosFacturacion1 = await ItemFuncs.GetImpuestoInfo(impuesto.NumIdConcepto_Impuesto, Context);
-                impuesto.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Impuesto, null, null, ImpuestoEncontrado);
+                impuesto.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Impuesto, null, null, (s, r, c) => ImpuestoEncontrado(s, r, c as DapperContext));
                 // Sender ties the search result back to this row; ImpuestoEncontrado ignores any
                 // sender that is not a tax row.
                 impuesto.QuickSearchParms.Sender = impuesto;
@@ -92,7 +92,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                 retencion.Merlin_ConceptosFacturacionRetencion = await Cache.Get<Merlin_ConceptosFacturacion>(retencion.NumIdConcepto_Retencion, Context);
                 // Unlike taxes, loaded withholdings get no Sender here, so RetencionEncontrada
                 // receives whatever the search parameters carry.
-                retencion.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Retencion, null, null, RetencionEncontrada);
+                retencion.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Retencion, null, null, (s, r, c) => RetencionEncontrada(s, r, c as DapperContext));
             }
         }
 
@@ -112,7 +112,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                             if (_RetencionXConcepto.QuickSearchParms == null)
                             {
                                 _RetencionXConcepto.NumIdConcepto = Item.NumIdConcepto;
-                                _RetencionXConcepto.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Retencion, null, null, RetencionEncontrada);
+                                _RetencionXConcepto.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Retencion, null, null, (s, r, c) => RetencionEncontrada(s, r, c as DapperContext));
                                 _RetencionXConcepto.QuickSearchParms.Sender = _RetencionXConcepto;
                             }
                         }
@@ -150,7 +150,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                         if (impuesto.QuickSearchParms == null)
                         {
                             impuesto.NumIdConcepto = Item.NumIdConcepto;
-                            impuesto.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Impuesto, null, null, ImpuestoEncontrado);
+                            impuesto.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Impuesto, null, null, (s, r, c) => ImpuestoEncontrado(s, r, c as DapperContext));
                             impuesto.QuickSearchParms.Sender = impuesto;
                         }
                     }

@@ -14,6 +14,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Transaccional;
 using EvvaRex.Tools.Dapper;
+using EvvaRex_Tags = EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Tags;
 
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
@@ -155,7 +156,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                 material.AddToRefreshAndUpdateList(nameof(material.IntIdUM));
                 material.AddToRefreshAndUpdateList(nameof(material.IntIdUmPrincipal));
             }
-            material.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Maestra, null, null, ItemFound);
+            material.QuickSearchParms = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Maestra, null, null, (s, r, c) => ItemFound(s, r, c as DapperContext));
             material.QuickSearchParms.Sender = material;
             // New rows get max Id + 1, for example ids 3 and 7 give 8. The row must already be in
             // Materiales, or Max throws on an empty list.
@@ -164,12 +165,12 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             if (material.IntIdUM != 0) await CargarUnidadDeMedidaConsumoestandar(material);
             material.Merlin_UnidadesDeMedidaConsumoDelItem = material.Merlin_UnidadesDeMedidaConsumoDelItem ?? new Merlin_UnidadesDeMedida
             {
-                QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context,  null, null, UnidadDeMedidaEnContrada, material)
+                QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context,  null, null, (s, r, c) => UnidadDeMedidaEnContrada(s, r, c as DapperContext), material)
             };
             // Empty placeholders keep bindings from seeing null before a unit or tag is chosen.
             material.Merlin_UnidadesDeMedidaConsumoEstandar = material.Merlin_UnidadesDeMedidaConsumoEstandar ?? new Merlin_UnidadesDeMedida();
             material.EvvaRex_Tags = material.EvvaRex_Tags ?? new EvvaRex_Tags();
-            material.EvvaRex_Tags.QuickSearchParms = SearchFuncs.GetSearchcTagsParms(Context, EvvaRexTagsGroups.Individual_FTMateriales, null, null, TagEncontrado, material);
+            material.EvvaRex_Tags.QuickSearchParms = SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.Individual_FTMateriales, null, null, (s, r, c) => TagEncontrado(s, r, c as DapperContext), material);
             material.PropertyChanged += Material_PropertyChanged;
             material.ActualizandoGui = false;
         }
@@ -188,7 +189,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                     // If no tag matches, FirstOrDefaultAsync returns null and the next line
                     // throws.
                     material.EvvaRex_Tags = await dpCx.Select<EvvaRex_Tags>().Where(idTag, nameof(EvvaRex_Tags.IdTag)).FirstOrDefaultAsync();
-                    material.EvvaRex_Tags.QuickSearchParms = SearchFuncs.GetSearchcTagsParms(Context, EvvaRexTagsGroups.Individual_FTMateriales, null, null, TagEncontrado, material);
+                    material.EvvaRex_Tags.QuickSearchParms = SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.Individual_FTMateriales, null, null, (s, r, c) => TagEncontrado(s, r, c as DapperContext), material);
                }
             }
             return true;
@@ -203,7 +204,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             if(material.IntIdUM != 0)
             {
                 material.Merlin_UnidadesDeMedidaConsumoEstandar = await Cache.Get<Merlin_UnidadesDeMedida>(material.IntIdUM, Context) ?? new Merlin_UnidadesDeMedida();
-                material.Merlin_UnidadesDeMedidaConsumoEstandar.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, UnidadDeMedidaEnContrada, material);
+                material.Merlin_UnidadesDeMedidaConsumoEstandar.QuickSearchParms = SearchFuncs.GetSearchUnidadMedidaParms(Context, null, null, (s, r, c) => UnidadDeMedidaEnContrada(s, r, c as DapperContext), material);
                 // Later unit searches are limited to units of the same type as the current one.
                 material.Merlin_UnidadesDeMedidaConsumoEstandar.QuickSearchParms.WhereAdicional = $" IntIdTipo = {material.Merlin_UnidadesDeMedidaConsumoEstandar.IntIdTipo}";
             }

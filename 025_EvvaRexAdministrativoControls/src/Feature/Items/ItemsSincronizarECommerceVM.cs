@@ -20,6 +20,7 @@ using EvvaRex.Recursos.Lenguaje;
 using System.IO;
 using EvvaRex.Helpers;
 using EvvaRex.FileManager;
+using eCommerceFuncs = EvvaRex.BussinessObjects.Domilink.ECommerceFuncs;
 
 namespace EvvaRex.Administrativo.Controls.Feature.Items
 {
@@ -102,7 +103,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             {
                 // Each product gets its own search, with itself as sender, so the callback knows
                 // which product to pair.
-                prod.BuscarItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Item, null, null, ItemEncontradoSenderCallBack,prod);
+                prod.BuscarItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Item, null, null, (s, r, c) => ItemEncontradoSenderCallBack(s, r, c as DapperContext),prod);
                 prod.EstadoValidar.HandleError(prod.ItemLocal == null, Errors.ITEMS_SeRequiereUnItem);
             }
 
@@ -158,7 +159,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                     // Products already marked for sync keep their pairing; only the rest get a new
                     // search, since BuscarItem is not serialized.
                     if (!item.SePuedeSincronizar)
-                        item.BuscarItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Item, null, null, ItemEncontradoSenderCallBack, item);
+                        item.BuscarItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Item, null, null, (s, r, c) => ItemEncontradoSenderCallBack(s, r, c as DapperContext), item);
                 }
             }
             Integration.Progreso.FinalizarProgreso();
@@ -166,25 +167,25 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private string GetSyncFileName()
         {
-            var docsFolder = FileManager.FileHelper.DocumentsFolder("ECommerce");
+            var docsFolder = BussinessObjects.FilesBO.FileHelper.DocumentsFolder("ECommerce");
             return System.IO.Path.Combine(docsFolder, ArchivoSync ?? "");
         }
 
         private string GetPageFileName(int page)
         {
-            var docsFolder = FileManager.FileHelper.DocumentsFolder("ECommerce");
+            var docsFolder = BussinessObjects.FilesBO.FileHelper.DocumentsFolder("ECommerce");
             return System.IO.Path.Combine(docsFolder, $"Productos_{page}.txt");
         }
 
         private string GetImageFileName(int ecommerceImgID)
         {
-            var docsFolder = FileManager.FileHelper.DocumentsFolder("ECommerce");
+            var docsFolder = BussinessObjects.FilesBO.FileHelper.DocumentsFolder("ECommerce");
             return System.IO.Path.Combine(docsFolder, $"Image_{ecommerceImgID}.B64Img");
         }
 
         private string GetCategoriasFileName()
         {
-            var docsFolder = FileManager.FileHelper.DocumentsFolder("ECommerce");
+            var docsFolder = BussinessObjects.FilesBO.FileHelper.DocumentsFolder("ECommerce");
             return System.IO.Path.Combine(docsFolder, "Categorias.txt");
         }
 
