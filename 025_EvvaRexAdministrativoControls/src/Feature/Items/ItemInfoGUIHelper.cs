@@ -288,7 +288,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarUM()
         {
-            BusqUM = SearchFuncs.GetSearchUnidadMedidaParms(null, (r, c) => OnUMChanged(r, c as DapperContext), null, null, null);
+            BusqUM = SearchFuncs.GetSearchUnidadMedidaParms(Context, (r, c) => OnUMChanged(r, c as DapperContext), null, null, null);
             // An id of zero counts the same as no unit, and the search box stays empty.
             if (!Item.IntIdUM.IsZeroOrNull())
             {
@@ -342,7 +342,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         private async Task CargarCCostos()
         {
-            BusqCCosto = SearchFuncs.GetSearchCentroCostosParms(null, (r, c) => OnCCChanged(r, c as DapperContext), null);
+            BusqCCosto = SearchFuncs.GetSearchCentroCostosParms(Context, (r, c) => OnCCChanged(r, c as DapperContext), null);
 
             // When there is no cost centre, an empty SearchResults is used as the selection
             // instead of null.
