@@ -75,7 +75,7 @@ namespace EvvaRex.Administrativo.BO
                             {
 
                                 var pedidoOriginal = await (from x in db.Merlin_MovimientoDocumentosFacturacion_Enc where x.StrIdDocumento == IdDocumentoClonar select x).FirstOrDefaultAsync();
-                                DocManager = new DocumentsBO(db);
+                                DocManager = new DocumentsBO(db, ModoDelDocumento.Programatico);
                                 DocId = DocManager.NewDocId();
 
                                 // The copy takes the newly reserved id and number. Its document
@@ -113,7 +113,7 @@ namespace EvvaRex.Administrativo.BO
                                     movContrato.NumIdTransaccion = idx;
                                     // Reference and production links are dropped so the copy does
                                     // not point at the original's records.
-                                    movContrato.NumIdTransaccionReferencia = null;
+                                    movContrato.NumIdtransaccionreferencia = null;
                                     movContrato.IdProduccion = null;
 
 

@@ -518,7 +518,7 @@ namespace EvvaRex.Administrativo.BO
                                             // date format.
                                             string textValue = fecha.ToString();
 
-                                            excelRow.SetValue(colName, textValue, fecha, typeof(DateTime));
+                                            excelRow.SetValue(colName, textValue, fecha, typeof(DateTime), ColumnsList.FirstOrDefault(x => x.ColumnName == colName)?.ColumnLabel);
                                         }
                                     }
                                     else
@@ -532,7 +532,7 @@ namespace EvvaRex.Administrativo.BO
                                         // Non-date cells pass the same string both as text and as
                                         // value; the type only tells the consumer how to interpret
                                         // it.
-                                        excelRow.SetValue(colName, cellValue, cellValue, objValueType);
+                                        excelRow.SetValue(colName, cellValue, cellValue, objValueType, ColumnsList.FirstOrDefault(x => x.ColumnName == colName)?.ColumnLabel);
                                     }
                                 }
 
@@ -546,7 +546,7 @@ namespace EvvaRex.Administrativo.BO
 
                     // The document is closed once all rows are read; the catch below closes it too
                     // so a failed read does not keep the file open.
-                    Document.Close();
+                    Document.Dispose();
                     // Changes on a column refresh the commands, so matching or unmatching a column
                     // updates which actions are available.
                     foreach (ExcelColumnParms col in ColumnsList)
@@ -559,7 +559,7 @@ namespace EvvaRex.Administrativo.BO
             catch (Exception ex)
             {
                 EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, "", ex);
-                if (Document != null) Document.Close();
+                if (Document != null) Document.Dispose();
             }
             Ocupado = false;
         }
@@ -601,7 +601,7 @@ namespace EvvaRex.Administrativo.BO
             ConnectorArchivo.InfoArchivo = JsonConvert.SerializeObject(ImportarConfig.PropertiesList, Newtonsoft.Json.Formatting.None, new JsonSerializerSettings
             {
                 ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-                ContractResolver = new JSonContractResolver { IgnoreProperties = new string[] { nameof(ImportProperty.LimpiarEmparejamientoCommand), nameof(ImportProperty.ColParms) } }
+                ContractResolver = new JSonContractResolver { IgnoreProperties = new string[] { nameof(IImportProperty.LimpiarEmparejamientoCommand), nameof(IImportProperty.ColParms) } }
             });
             ConnectorArchivo.Mostrar = true;
         }
@@ -625,7 +625,7 @@ namespace EvvaRex.Administrativo.BO
                 {
                     switch (c.DataType.Value)
                     {
-                        case CellValues.SharedString:
+                        case var tipo when tipo == CellValues.SharedString:
 
                             // For shared strings, look up the value in the
                             // shared strings table.
@@ -639,7 +639,7 @@ namespace EvvaRex.Administrativo.BO
 
                         // For Boolean values, Excel uses 0 to represent FALSE,
                         // and 1 to represent TRUE.
-                        case CellValues.Boolean:
+                        case var tipo when tipo == CellValues.Boolean:
                             switch (value)
                             {
                                 case "0":
@@ -708,7 +708,7 @@ string sheetName, string addressName)
                     {
                         switch (theCell.DataType.Value)
                         {
-                            case CellValues.SharedString:
+                            case var tipo when tipo == CellValues.SharedString:
 
                                 // For shared strings, look up the value in the
                                 // shared strings table.
@@ -730,7 +730,7 @@ string sheetName, string addressName)
 
                             // For Boolean values, Excel uses 0 to represent FALSE,
                             // and 1 to represent TRUE.
-                            case CellValues.Boolean:
+                            case var tipo when tipo == CellValues.Boolean:
                                 switch (value)
                                 {
                                     case "0":

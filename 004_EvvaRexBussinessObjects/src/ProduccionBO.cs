@@ -77,5 +77,102 @@ namespace EvvaRex.BussinessObjects
                     new { IntIdBodega = Bodega?.IntIdBodega, IntIdMovimientoInv = TipoMovimientoInv?.IntIdMovimientoInv, StrIdDocumento = idDocumento });
             }
         }
+
+        /// <summary>Stored production rows (materials to consume) of the order that LoadOPDetail read.</summary>
+        public System.Collections.Generic.List<Merlin_Movimientos_Produccion> DetalleOP { get; private set; } = new System.Collections.Generic.List<Merlin_Movimientos_Produccion>();
+
+        /// <summary>Reads the stored production rows of the production order.</summary>
+        public async Task LoadOPDetail(string idDocumento)
+        {
+            using (var context = EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(Db.Database.Connection.ConnectionString))
+            {
+                DetalleOP = (await context.QueryAsync<Merlin_Movimientos_Produccion>(
+                    "select * from Merlin_Movimientos_Produccion with(nolock) where StrIdDocumento = @StrIdDocumento",
+                    new { StrIdDocumento = idDocumento })).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Deletes the stored production rows of the order line (by its IdProduccion) and empties its materials.
+        /// </summary>
+        public async Task EliminarDetalle(IDetalleMovimiento detalle)
+        {
+            if (detalle?.IdProduccion == null) return;
+            using (var context = EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(Db.Database.Connection.ConnectionString))
+            {
+                await context.ExecuteAsync("delete from Merlin_Movimientos_Produccion where IdProduccion = @IdProduccion", new { detalle.IdProduccion });
+            }
+            DetalleOP.RemoveAll(x => x.IdProduccion == detalle.IdProduccion);
+            detalle.Merlin_Movimientos_Produccion = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Produccion>();
+        }
+
+        /// <summary>
+        /// Takes an order line (the item to produce and its quantity) to production: the item must be
+        /// marked as produced and the production settings loaded (else EvvaRexException); the line gets its
+        /// production id, the production warehouse and movement, and its materials become those of the item's
+        /// technical sheet for the line's quantity (a material's quantity per the sheet's yield of the item),
+        /// consumed from the production warehouse with the materials consumption movement.
+        /// </summary>
+        public async Task ProducirActualizarItem(IDetalleMovimiento detalle)
+        {
+            if (detalle == null || detalle.NumIdConcepto == 0) return;
+            if (EstadoValidar.TieneInconsistencias)
+                throw new EvvaRex.Modelos.Shared.EvvaRexException(EstadoValidar.ListaInconsistencias.First().Descripcion);
+
+            using (var context = EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory(Db.Database.Connection.ConnectionString))
+            {
+                var item = (await context.QueryAsync<Merlin_ConceptosFacturacion>(
+                    "select * from Merlin_ConceptosFacturacion with(nolock) where NumIdConcepto = @NumIdConcepto",
+                    new { detalle.NumIdConcepto })).FirstOrDefault();
+                if (item == null || !item.BitProducido)
+                    throw new EvvaRex.Modelos.Shared.EvvaRexException(string.Format(Errors.PRODUCCION_ItemNoMarcadoComoProduccion.Descripcion, item?.StrDescripcionConcepto ?? detalle.NumIdConcepto.ToString()));
+
+                var ficha = (await context.QueryAsync<Merlin_vw_Produccion_FT_Materiales_Producir>(
+                    "select * from Merlin_vw_Produccion_FT_Materiales_Producir with(nolock) where NumIdConceptoPadre = @NumIdConcepto",
+                    new { detalle.NumIdConcepto })).ToList();
+
+                await EliminarDetalle(detalle);
+                detalle.IdProduccion = detalle.IdProduccion ?? System.Guid.NewGuid().ToString().Substring(0, 20);
+                detalle.IntIdBodega = Bodega?.IntIdBodega;
+                detalle.IntIdMovimientoInv = TipoMovimientoInv?.IntIdMovimientoInv;
+
+                // the sheet lists the item itself with the quantity it yields; without that row it yields one
+                var rendimiento = ficha.FirstOrDefault(x => x.NumIdConcepto == detalle.NumIdConcepto)?.NumCantidad ?? 0;
+                if (rendimiento == 0) rendimiento = 1;
+                var consumo = ProduccionBOParameters.TipoMovimientoInvConsumoMateriales;
+                foreach (var material in ficha.Where(x => x.NumIdConcepto != detalle.NumIdConcepto))
+                {
+                    var porUnidad = material.NumCantidad / rendimiento;
+                    var fila = new Merlin_Movimientos_Produccion
+                    {
+                        StrIdDocumento = detalle.StrIdDocumento,
+                        NumIdTransaccion = detalle.NumIdTransaccion,
+                        IdProduccion = detalle.IdProduccion,
+                        NumIdConcepto = detalle.NumIdConcepto,
+                        NumCantidadConcepto = detalle.NumCantidad,
+                        NumIdConceptoMaterial = material.NumIdConcepto,
+                        IntIdITEM = material.NumIdConcepto,
+                        IntIdItemPadre = detalle.NumIdConcepto,
+                        NumConsumoEstandar = porUnidad,
+                        IntIdUmConsumoEstandar = material.IntIdUMConsumoEstandar,
+                        IntIdUM = material.IntIdUmConsumoItem,
+                        NumCantidad = porUnidad * detalle.NumCantidad,
+                        NumCantidadUMConsumo = porUnidad * detalle.NumCantidad,
+                        NumCantidadAProducir = porUnidad * detalle.NumCantidad,
+                        NumCantidadFTPadre = rendimiento,
+                        IntIdBodega = consumo?.IntIdBodega ?? Bodega?.IntIdBodega ?? 0,
+                        Bodega = consumo?.IntIdBodega ?? Bodega?.IntIdBodega ?? 0,
+                        IntIdMovimientoInv = consumo?.IntIdMovimientoInv ?? 0,
+                        TipoMovimiento = consumo?.IntIdMovimientoInv ?? 0,
+                        IdFichatecnica = material.IntIdFichaTecnicaProduccion,
+                        IntIdFichaTecnicaProduccion = material.IntIdFichaTecnicaProduccion ?? 0,
+                        SecuenciaComponenteFT = material.SecuenciaComponenteFt,
+                        NivelArbol = 2,
+                    };
+                    detalle.Merlin_Movimientos_Produccion.Add(fila);
+                    DetalleOP.Add(fila);
+                }
+            }
+        }
     }
 }

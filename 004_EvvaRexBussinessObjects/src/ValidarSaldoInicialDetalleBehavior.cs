@@ -92,5 +92,17 @@ namespace EvvaRex.BussinessObjects
             det.EstadoValidar.Join(EstadoValidar);
             return EstadoValidar;
         }
+
+        public ValidarSaldoInicialDetalleBehavior()
+        {
+        }
+
+        /// <summary>
+        /// As the opening-balance header behavior: the module's GUI flags, and Module set.
+        /// </summary>
+        public ValidarSaldoInicialDetalleBehavior(Modules module) : base(module)
+        {
+            Module = module;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using EvvaRex.Administrativo.BO.ViewModel;
 using EvvaRex.BussinessObjects;
+using EvvaRex.BussinessObjects.Engine;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -9,7 +10,7 @@ namespace EvvaRex.Administrativo.Controls
     public partial class BatchProcessorForAdditionalDetailsView : UserControl
     {
         public static readonly DependencyProperty GestorDocumentoProperty =
-            DependencyProperty.Register("GestorDocumento", typeof(InteractiveDocumentsBO), typeof(BatchProcessorForAdditionalDetailsView),
+            DependencyProperty.Register("GestorDocumento", typeof(EngineDocument), typeof(BatchProcessorForAdditionalDetailsView),
             new PropertyMetadata(OnGestorChanged));
         public static readonly DependencyProperty ActivarProperty =
             DependencyProperty.Register("Activar", typeof(bool), typeof(BatchProcessorForAdditionalDetailsView),
@@ -50,9 +51,9 @@ namespace EvvaRex.Administrativo.Controls
         }
 
         public BatchProcessorForAdditionalDetailsVM ViewModel { get; set; }
-        public InteractiveDocumentsBO GestorDocumento
+        public EngineDocument GestorDocumento
         {
-            get { return (InteractiveDocumentsBO)GetValue(GestorDocumentoProperty); }
+            get { return (EngineDocument)GetValue(GestorDocumentoProperty); }
             set { SetValue(GestorDocumentoProperty, value); }
         }
         /// <summary>
@@ -62,7 +63,7 @@ namespace EvvaRex.Administrativo.Controls
         private static void OnGestorChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var p = (BatchProcessorForAdditionalDetailsView)d;
-            ((BatchProcessorForAdditionalDetailsVM)p.DataContext).GestorDocumento = (InteractiveDocumentsBO)e.NewValue;
+            ((BatchProcessorForAdditionalDetailsVM)p.DataContext).GestorDocumento = (EngineDocument)e.NewValue;
 
         }
         public bool Activar

@@ -10,5 +10,6 @@ namespace EvvaRex.Helpers
         ToCloseState = 2,
         ToPriorState = 3,
         ToNextState = 4,
+        ProgramacionPlanta = 5,
     }
 }

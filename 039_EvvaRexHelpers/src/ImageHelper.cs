@@ -88,5 +88,21 @@ namespace EvvaRex.Helpers
             return Convert.ToInt32(mido);
         }
 
+        /// <summary>
+        /// Removes each side's own percent of the width (left, right) or height (top, bottom):
+        /// a 1000 px width with left 10% and right 5% keeps the 850 px from x 100.
+        /// </summary>
+        public static string CropAsimetricPercent(string path, int leftPercent, int rightPercent, int topPercent, int bottomPercent, string targetPath)
+        {
+            var image = Image.NewFromFile(path, false, Enums.Access.Sequential);
+
+            int left = CalcSizeIntPercent(image.Width, leftPercent);
+            int top = CalcSizeIntPercent(image.Height, topPercent);
+            int nWidth = image.Width - left - CalcSizeIntPercent(image.Width, rightPercent);
+            int nHeight = image.Height - top - CalcSizeIntPercent(image.Height, bottomPercent);
+
+            image.Crop(left, top, nWidth, nHeight).WriteToFile(targetPath);
+            return targetPath;
+        }
     }
 }

@@ -7,5 +7,6 @@ namespace EvvaRex.Helpers
     {
         Interactivo = 0,
         Programatico = 1,
+        Interno = 2,
     }
 }

@@ -83,6 +83,8 @@ namespace EvvaRex.Administrativo.BO.Import
                     // This is a lazy query, evaluated when it is counted; only title cells that
                     // hold a value count toward ColumnasCount.
                     var CellTitles = Filas.First().Descendants<Cell>().Where(cell => cell.CellValue != null).Select(cell => cell.DataType != null && cell.DataType.HasValue && cell.DataType == CellValues.SharedString ? sharedstrings.ChildElements[int.Parse(cell.CellValue.InnerText)].InnerText : cell.CellValue.InnerText);
+                    // the title of each column, by its letters, names the cells of that column
+                    var titulos = Filas.First().Descendants<Cell>().Where(cell => cell.CellValue != null).ToDictionary(cell => new string(((string)cell.CellReference).Where(c => c < '0' || c > '9').ToArray()), cell => GetCellValue(cell, sharedstrings));
 
                     await Task.Factory.StartNew(() =>
                     {
@@ -149,7 +151,7 @@ namespace EvvaRex.Administrativo.BO.Import
                                         if (cell.CellValue != null)
                                         {
                                             DateTime dt = DateTime.FromOADate(Convert.ToDouble(cell.CellValue.InnerText.Replace(".", ",")));
-                                            excelRow.SetValue(key, dt.ToString(), dt, typeof(DateTime));
+                                            excelRow.SetValue(key, dt.ToString(), dt, typeof(DateTime), titulos.GetValueOrDefault(key));
                                         }
                                     }
                                     else
@@ -171,7 +173,7 @@ namespace EvvaRex.Administrativo.BO.Import
 
                                         var cellValue = GetCellValue(cell, sharedstrings);
 
-                                        excelRow.SetValue(key, cellValue, cellValue, type);
+                                        excelRow.SetValue(key, cellValue, cellValue, type, titulos.GetValueOrDefault(key));
                                     }
                                 }
 
@@ -184,7 +186,7 @@ namespace EvvaRex.Administrativo.BO.Import
 
                     });
 
-                    document.Close();
+                    document.Dispose();
                 }
             }
             catch(Exception ex)
@@ -211,7 +213,7 @@ namespace EvvaRex.Administrativo.BO.Import
                     {
                         // Shared string cells store an index into the table, so "3" resolves to
                         // the fourth entry.
-                        case CellValues.SharedString:
+                        case var tipo when tipo == CellValues.SharedString:
 
                             // For shared strings, look up the value in the shared strings table.
                             if (stringTable != null)
@@ -222,7 +224,7 @@ namespace EvvaRex.Administrativo.BO.Import
 
 
                         // Handle  Booleans 
-                        case CellValues.Boolean:
+                        case var tipo when tipo == CellValues.Boolean:
                             // Only "0" maps to FALSE; any other stored value, even empty, becomes
                             // TRUE.
                             switch (value)

@@ -526,7 +526,7 @@ namespace EvvaRex.Administrativo.BO.Import
                                 #region Cambiar estado del contrato
                                 await EvvaRex.BussinessObjects.ServiciosPublicosBO.EspFuncs.AplicarEstadoSaldoInicialAsync(tmpTercero
                                                                                                                             , tmpTercero.IntTipoAsociado
-                                                                                                                            , tmpTercero.EstadoContrato.ConstToEnum()
+                                                                                                                            , EvvaRex.Modelos.Shared.Enums.ConstantesESP.ConstToEnum(tmpTercero.EstadoContrato)
                                                                                                                             , Cx.Default());
                                 #endregion Cambiar estado del contrato
 
@@ -543,7 +543,7 @@ namespace EvvaRex.Administrativo.BO.Import
                                     await EvvaRex.BussinessObjects.ServiciosPublicosBO.EspFuncs.GenerarCBC(tmpTercero.NumIdContrato
                                                                              , tmpTercero.IntTipoAsociado
                                                                              , (int)tmpTercero.IntIdListaPrecios
-                                                                             , EvvaRex.Helpers.ListHelper.ComaSepToListString(tmpTercero.ListaItemsCBC, ',').Select(s=>decimal.Parse(s)).ToList()
+                                                                             , EvvaRex.Modelos.Shared.Helpers.ListHelper.ComaSepToListString(tmpTercero.ListaItemsCBC, ',').Select(s=>decimal.Parse(s)).ToList()
                                                                              ,Cx.Default());
                                 #endregion Generar Items configurados por contrato (CBC)
                             }
@@ -720,13 +720,13 @@ namespace EvvaRex.Administrativo.BO.Import
                             PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_MovimientoDocumentosFacturacion_Enc.DatFechaVencimiento)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(DateTime), IsOptional = false });
                             // The amount columns are required but default to "0", so an unmapped
                             // column does not fail the row and simply produces no movement.
-                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_MovimientoDocumentosFacturacion_Enc.NumValor)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(decimal), IsOptional = false, DefaultValue = "0" });
+                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_Movimientos.NumValor)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(decimal), IsOptional = false, DefaultValue = "0" });
                             // The "Intereses" and "Gastos" suffixes must match the case labels in
                             // ValidateRowStruct, which route these columns to the interest and
                             // expense movements.
-                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_MovimientoDocumentosFacturacion_Enc.NumValor)+"Intereses") { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(decimal), IsOptional = false, DefaultValue = "0" });
-                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_MovimientoDocumentosFacturacion_Enc.NumValor)+"Gastos") { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(decimal), IsOptional = false, DefaultValue = "0" });
-                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_MovimientoDocumentosFacturacion_Enc.NumCuotas)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(short), IsOptional = true, DefaultValue = "0" });
+                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_Movimientos.NumValor)+"Intereses") { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(decimal), IsOptional = false, DefaultValue = "0" });
+                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_Movimientos.NumValor)+"Gastos") { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(decimal), IsOptional = false, DefaultValue = "0" });
+                            PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_Movimientos.NumCuotas)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(short), IsOptional = true, DefaultValue = "0" });
                             PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_MovimientoDocumentosFacturacion_Enc.NumCuotasCuentaCorriente)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(int), IsOptional = true, DefaultValue = "0" });
                             PropertiesList.Add(new ImportPropertyTercero(nameof(Merlin_Movimientos.TipoSaldo)) { Group = (int)ImportTerceroGroup.SaldosInicialesDoc, ExpectedValueType = typeof(int), IsOptional = false, DefaultValue = "0" });
                             // "null" is a default given as text, to be turned into a null value

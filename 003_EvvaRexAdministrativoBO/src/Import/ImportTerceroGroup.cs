@@ -14,6 +14,11 @@ namespace EvvaRex.Administrativo.BO.Import
         DatosDelContrato = 5,
         DatosDelCliente = 6,
         DatosDelProveedor = 7,
-        DatosDelPaciente = 8
+        DatosDelPaciente = 8,
+        // the names the third-party import (ImportConfigTercero) gives these sections
+        ContactoTercero = Contacto,
+        DatosContrato = DatosDelContrato,
+        DatosCliente = DatosDelCliente,
+        DatosProveedor = DatosDelProveedor
     }
 }

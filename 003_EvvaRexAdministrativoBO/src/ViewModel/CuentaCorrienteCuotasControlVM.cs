@@ -456,7 +456,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                         PeriodoCuentaCorrienteSeleccionado = TipoPeriodoCuentaCorriente.Where(x => x.IdEnum == PeriodoCuentaCorriente.InicioMes).FirstOrDefault();
 
                     var totObj = new EngineTotals();
-                    await EngineFuncs.Totalizar(Documento.Header.StrIdDocumento, Cx.Default());
+                    totObj = await EngineFuncs.TotalizarDocumentoAsync(Documento.Header.StrIdDocumento, false, Cx.Default());
                     ValorFactura = totObj.ValorTotal;
                     var valorAComienzos = ValorFactura;
                     var iniCC = Documento.Header.ValorInicial;

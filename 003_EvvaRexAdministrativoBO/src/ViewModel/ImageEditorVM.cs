@@ -17,6 +17,8 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Cache = EvvaRex.BussinessObjects.CacheInfo.Cache;
+using ImageFuncs = EvvaRex.Helpers.ImageHelper;
 
 
 namespace EvvaRex.Administrativo.BO.ViewModel
@@ -462,9 +464,9 @@ namespace EvvaRex.Administrativo.BO.ViewModel
     {
       string newFileName = FileHelper.TemporalFile("Img_" + Guid.NewGuid().ToString(), "jpg").LocalPath;
       if(ModoAsimetrico)
-        ImagenPath = ImageFuncs.AsimetricCropByPercent(ImagenPath, CropLeftPercent, CropRightPercent, CropTopPercent, CropBottomPercent, newFileName);
+        ImagenPath = ImageFuncs.CropAsimetricPercent(ImagenPath, CropLeftPercent, CropRightPercent, CropTopPercent, CropBottomPercent, newFileName);
       else
-        ImagenPath = ImageFuncs.SimetricCropByPercent(ImagenPath, HCropPercent, VCropPercent, newFileName);
+        ImagenPath = ImageFuncs.CropSimetricPercent(ImagenPath, HCropPercent, VCropPercent, newFileName);
     }
     #endregion
 
@@ -645,15 +647,13 @@ namespace EvvaRex.Administrativo.BO.ViewModel
            $"https://www.googleapis.com/customsearch/v1?key={CustomSearchApiKey}&cx={SearchEngineID}&q={SearchString}&alt=json");
 
       //Deserialize searchResult from json.
-      var jsonSerialiser = new System.Web.Script.Serialization.JavaScriptSerializer();
-
-      Dictionary<string, object> searchResult = jsonSerialiser.Deserialize<Dictionary<string, object>>(SearchResultjson);
+      var searchResult = Newtonsoft.Json.Linq.JObject.Parse(SearchResultjson);
 
 
-      var items = (IEnumerable<object>)searchResult["items"];
+      var items = searchResult["items"];
 
       // Loop through the search result
-      foreach(Dictionary<string, object> item in items)
+      foreach(var item in items)
       {
         Console.WriteLine("Title: {0}", item["title"]);
         Console.WriteLine("Link: {0}", item["link"]);

@@ -130,7 +130,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     DocumentoProduccion.Totalizar(detalle.OrigenMov);
                     RefreshCommands();
                 }
-                catch (EvvaRexException ex)
+                catch (Modelos.Shared.EvvaRexException ex)
                 {
                     detalle.EstadoValidar.AddInconsistencia(Recursos.Lenguaje.Labels.PRODUCCION_Titulo, ex.Message);
                 }

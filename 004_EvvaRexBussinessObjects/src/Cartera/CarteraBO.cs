@@ -65,5 +65,28 @@ namespace EvvaRex.BussinessObjects.Cartera
                         new { compatibilidadFinal, idDocumento });
             }
         }
+
+        /// <summary>
+        /// For the callers that hold a Dapper context (the third-party import): Db stays empty and
+        /// the third party's reprocessing runs over this context.
+        /// </summary>
+        public CarteraBO(DapperContext context)
+        {
+            Context = context;
+            EstadoValidar = new EstadoProceso();
+        }
+
+        public DapperContext Context { get; }
+
+        /// <summary>
+        /// Reprocesses the receivables of one third party (CarteraFuncs.ReprocesarTerceroAsync) over
+        /// Context, or over a context on Db's connection; its problems go to EstadoValidar.
+        /// </summary>
+        public async Task ReprocesarCarteraByTercAsync(decimal idTercero)
+        {
+            var validable = new Validable { EstadoValidar = EstadoValidar };
+            using (var dpCx = Context == null ? Cx.DapperContextFromEfFactory(Db.Database.Connection.ConnectionString) : Context.Clone())
+                await validable.ReprocesarTerceroAsync(idTercero, dpCx);
+        }
     }
 }

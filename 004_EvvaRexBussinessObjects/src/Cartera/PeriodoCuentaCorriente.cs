@@ -9,5 +9,6 @@ namespace EvvaRex.BussinessObjects.Cartera
     {
         Dias,
         Meses,
+        InicioMes = 2,
     }
 }

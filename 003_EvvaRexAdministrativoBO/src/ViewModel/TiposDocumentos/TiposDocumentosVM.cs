@@ -54,8 +54,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
                 await LoadDocs();
                 // Permissions are resolved after loading, so the add and delete commands stay
                 // disabled until both calls return.
-                PuedoCrearDocumentos = await Funcs.IsAllowed(SecurityFlags.Crear, CloneOrDefault(null));
-                PuedoEliminarDocumentos = await Funcs.IsAllowed(SecurityFlags.Eliminar, CloneOrDefault(null));
+                PuedoCrearDocumentos = await BussinessObjects.Seguridad.SeguFuncs.IsPermissionAllowedAsync(SecurityFlags.Crear, CloneOrDefault(null));
+                PuedoEliminarDocumentos = await BussinessObjects.Seguridad.SeguFuncs.IsPermissionAllowedAsync(SecurityFlags.Eliminar, CloneOrDefault(null));
 
             }
             RefreshCommands();
