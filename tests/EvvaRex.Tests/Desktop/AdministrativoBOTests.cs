@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using EvvaRex.Administrativo.BO.Import;
+using EvvaRex.Administrativo.BO.PresupuestosPPS;
+using EvvaRex.Administrativo.BO.ViewModel;
+using EvvaRex.BussinessObjects.Behaviors;
+using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.Modelos.Shared.Base;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.Transaccional;
+using Xunit;
+
+namespace EvvaRex.Tests.Desktop
+{
+    public class AdministrativoBOTests
+    {
+        static EngineDocument Documento() => new EngineDocument(new EngineConfig { Behavior = new BehaviorBase() }, null)
+        {
+            Header = new Merlin_MovimientoDocumentosFacturacion_Enc { StrIdDocumento = "DOC-1" },
+            Detail = new AsyncObservableCollection<MovimientoBase>(),
+        };
+
+        [Fact]
+        public async Task A_budget_item_detailed_by_quantity_is_added_as_one_line_per_unit_in_its_warehouses()
+        {
+            var presupuesto = new PresupuestoBO(default, null) { Documento = Documento() };
+
+            var estado = await presupuesto.AddItemAsync(7, 2.5m, 1, 2, 3, true);
+
+            Assert.False(estado.TieneInconsistencias);
+            Assert.Equal(2, presupuesto.Documento.Detail.Count);
+            Assert.All(presupuesto.Documento.Detail, d =>
+            {
+                Assert.Equal(7, d.NumIdConcepto);
+                Assert.Equal(1, d.NumCantidad);
+                Assert.Equal((1, 2, 3), (d.IntIdBodega, d.IntIdBodegaPara, d.IntIdMovimientoInv));
+            });
+        }
+
+        [Fact]
+        public async Task The_batch_processor_consolidates_the_lines_that_lack_lots_and_saves_only_when_lots_cover_them()
+        {
+            var conLote = new Merlin_ConceptosFacturacion { NumIdConcepto = 5, RequiereLote = true };
+            var doc = Documento();
+            MovimientoBase Linea(decimal item, decimal cantidad, Merlin_ConceptosFacturacion concepto) => new MovimientoBase
+            {
+                NumIdConcepto = item, NumCantidad = cantidad, IntIdBodega = 1, IntIdMovimientoInv = 4, Merlin_ConceptosFacturacion = concepto,
+                EstadoControl = EstadoControlable.Nuevo, StrIdDocumento = "DOC-1",
+            };
+            doc.Detail.Add(Linea(5, 6, conLote));
+            doc.Detail.Add(Linea(5, 8, conLote));
+            var yaConLote = Linea(5, 3, conLote);
+            yaConLote.EvvaRex_inv_MovimientoLote = new List<EvvaRex_inv_MovimientoLote> { new EvvaRex_inv_MovimientoLote { Cantidad = 1 } };
+            doc.Detail.Add(yaConLote);
+            doc.Detail.Add(Linea(9, 4, new Merlin_ConceptosFacturacion { NumIdConcepto = 9 }));
+            var vm = new BatchProcessorForAdditionalDetailsVM { GestorDocumento = doc };
+
+            await vm.ConsolidarRegistros();
+
+            var agrupado = Assert.Single(vm.ListaItemsAgupada);
+            Assert.Equal(5, agrupado.NumIdConcepto);
+            Assert.Equal(16, agrupado.NumCantidad);
+            Assert.Equal("DOC-1", vm.IdDocumento);
+            Assert.Same(agrupado, vm.Registro);
+
+            Assert.False(vm.CanExecuteSave(null));
+            agrupado.EvvaRex_inv_MovimientoLote.Add(new EvvaRex_inv_MovimientoLote { IdLote = 1, Cantidad = 16 });
+            Assert.True(vm.CanExecuteSave(null));
+        }
+
+        [Fact]
+        public async Task An_import_sheet_is_read_with_each_cell_named_by_its_column_title()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"w6bo-{System.Guid.NewGuid():N}.xlsx");
+            using (var doc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
+            {
+                var wb = doc.AddWorkbookPart();
+                wb.Workbook = new Workbook();
+                var strings = wb.AddNewPart<SharedStringTablePart>();
+                strings.SharedStringTable = new SharedStringTable(new SharedStringItem(new Text("Nombre")), new SharedStringItem(new Text("Valor")), new SharedStringItem(new Text("Ana")));
+                var styles = wb.AddNewPart<WorkbookStylesPart>();
+                styles.Stylesheet = new Stylesheet(new CellFormats(new CellFormat { NumberFormatId = 0 }));
+                var ws = wb.AddNewPart<WorksheetPart>();
+                Cell Texto(string r, int i) => new Cell { CellReference = r, DataType = CellValues.SharedString, CellValue = new CellValue(i.ToString()) };
+                ws.Worksheet = new Worksheet(new SheetData(
+                    new Row(Texto("A1", 0), Texto("B1", 1)) { RowIndex = 1 },
+                    new Row(Texto("A2", 2), new Cell { CellReference = "B2", CellValue = new CellValue("12") }) { RowIndex = 2 }));
+                wb.Workbook.AppendChild(new Sheets(new Sheet { Id = wb.GetIdOfPart(ws), SheetId = 1, Name = "Hoja1" }));
+            }
+
+            var info = await ExcelHelper.ReadSheet(path, null, new ProgresoTarea());
+            File.Delete(path);
+
+            Assert.False(info.EstadoValidar.TieneInconsistencias);
+            var fila = Assert.Single(info.Rows);
+            Assert.Equal("Ana", fila.GetCellByHeader("Nombre").Value);
+            Assert.Equal("12", fila.GetCellByHeader("Valor").Value);
+        }
+    }
+}
