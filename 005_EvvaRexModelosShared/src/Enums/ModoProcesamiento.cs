@@ -49,7 +49,6 @@ namespace EvvaRex.Modelos.Shared.Enums
         Normal,
         /// <summary>Feature sets: validates only, saves nothing.</summary>
         Proactivo,
-        Session,
         Desatentido,
         // members the document engine (EngineFuncs) uses
         Replicado,
@@ -106,6 +105,8 @@ namespace EvvaRex.Modelos.Shared.Enums
         Edicion = Interactivo,
         ModoManual = Manual,
         Batch = Lotes,
+        /// <summary>The feature sets' default: the screen's edits are validated and saved, as in Normal.</summary>
+        Session = Normal,
         Alta = 60,
         Mixto = 61,
         Parametrizacion = 62,
