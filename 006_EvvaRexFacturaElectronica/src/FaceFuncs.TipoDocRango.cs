@@ -10,15 +10,15 @@ namespace EvvaRex.FacturaElectronica
         /// <summary>
         /// The document type that ActualizarRangos creates for a DIAN numbering range whose prefix
         /// has none yet: the range's prefix and numbers, with the first number issued being the
-        /// range's first. A range with a technical key is an electronic invoice; one without is an
-        /// electronic equivalent document (SetResolutionResponse gives its resolution type 8).
+        /// range's first. A range with a technical key is an electronic invoice's; one without is a
+        /// support document's (as FaceFuncs.15's NumberingRangeMapper names them).
         /// </summary>
         public static Task<Merlin_TiposDocumentos> GetTipoDocFromRango(NumberRangeResponse rango)
         {
             return Task.FromResult(new Merlin_TiposDocumentos
             {
                 StrPrefijoDocumento = rango.Prefix,
-                StrNombreDocumento = rango.TechnicalKey == null ? Labels.FACE_DocumentoEquivalentePOS : Labels.FACE_FacturaDeVentaElectronica,
+                StrNombreDocumento = rango.TechnicalKey == null ? Labels.FACE_DocumentoSoporte : Labels.FACE_FacturaDeVentaElectronica,
                 StrPiePagina = string.Empty,
                 NumConsecutivoInicial = rango.FromNumber,
                 NumConsecutivoActual = rango.FromNumber - 1,

@@ -13,8 +13,8 @@ namespace EvvaRex.Tests.FacturaElectronica
         {
             var factura = await FaceFuncs.GetTipoDocFromRango(new NumberRangeResponse
                 { Prefix = "SETP", FromNumber = 990000000, ToNumber = 995000000, TechnicalKey = "fc8eac422eba16e22ffd8c6f94b3f40a6e38162c" });
-            var equivalente = await FaceFuncs.GetTipoDocFromRango(new NumberRangeResponse
-                { Prefix = "EPOS", FromNumber = 1, ToNumber = 1000, TechnicalKey = null });
+            var soporte = await FaceFuncs.GetTipoDocFromRango(new NumberRangeResponse
+                { Prefix = "DS", FromNumber = 1, ToNumber = 1000, TechnicalKey = null });
 
             Assert.Equal("SETP", factura.StrPrefijoDocumento);
             Assert.Equal(990000000m, factura.NumConsecutivoInicial);
@@ -22,7 +22,7 @@ namespace EvvaRex.Tests.FacturaElectronica
             Assert.Equal(995000000m, factura.NumConsecutivoMaximo);
             Assert.True(factura.BitRequiereResolucion);
             Assert.Equal(Labels.FACE_FacturaDeVentaElectronica, factura.StrNombreDocumento);
-            Assert.Equal(Labels.FACE_DocumentoEquivalentePOS, equivalente.StrNombreDocumento);
+            Assert.Equal(Labels.FACE_DocumentoSoporte, soporte.StrNombreDocumento);
         }
     }
 }
