@@ -1,11 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.Nomina;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Extensions;
 using EvvaRex.Modelos.Shared.FACE;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
 
 namespace EvvaRex.FacturaElectronica
 {
@@ -39,6 +43,30 @@ namespace EvvaRex.FacturaElectronica
                 return 0;
             }
             return int.TryParse(tag.Codigo?.Trim(), out int codigo) ? codigo : 0;
+        }
+
+        /// <summary>
+        /// The employee's identification goes to DIAN as the third party's is kept: required, and
+        /// letters, digits and spaces only (TerceroFuncs.IdentificationData's rules).
+        /// </summary>
+        static Task ValidarStrNitUsuario(EvvaRex_NM_Contratos contrato, IValidable validable)
+        {
+            string nit = contrato.Merlin_Contratos?.StrNitUsuario;
+            validable.EstadoValidar.HandleError(nit.IsNullOrEmptyOrWhiteSpace(), Errors.VALIDATING_Ter_IdentificacionRequerida);
+            validable.EstadoValidar.HandleError(!Regex.IsMatch(nit ?? string.Empty, "^[a-zA-Z0-9 ]*$"), Errors.VALIDATING_Ter_IdentificacionCaracteresEspeciales, new object[] { nit });
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// True when every contract paid in the reporting month was in force in it: entered by the
+        /// month's last day and not retired before its first.
+        /// </summary>
+        static async Task<bool> ValidarFechasDeIngresoYRetiro(int anio, int mes, DapperContext dpCx)
+        {
+            var desde = new DateTime(anio, mes, 1);
+            var hasta = desde.AddMonths(1).AddDays(-1);
+            var contratos = await NominaFuncs.GetContratosPeriodoReporteAsync($"{anio}{mes:00}", dpCx);
+            return contratos.All(c => c.FechaIngreso.Date <= hasta && (c.FechaRetiro == null || c.FechaRetiro.Value.Date >= desde));
         }
     }
 }
