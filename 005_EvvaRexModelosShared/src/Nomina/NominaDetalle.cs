@@ -1,6 +1,7 @@
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace EvvaRex.Modelos.Shared.Nomina
 {
@@ -37,5 +38,32 @@ namespace EvvaRex.Modelos.Shared.Nomina
         public List<DetalleIncapacidades> Incapacidades { get; set; }
         public decimal ValorTotal { get; set; }
         public int TipoIncapacidad { get; set; }
+
+        /// <summary>
+        /// One detail line from the payroll movements of one contract and one electronic-payroll
+        /// concept type: hours, days and values summed, the percentage of the first movement that
+        /// has one; the concept's tag (the type's id), its code and name, and whether it is an
+        /// earning come from the type, the basic salary marked as such.
+        /// </summary>
+        public static NominaDetalle ConstructorDesdeGrupoMovimientoNomina(decimal idContrato, Transaccional.EvvaRex_NM_TiposDeConceptos tipoConcepto,
+            List<Transaccional.EvvaRex_NM_Nomina> movimientos, Transaccional.EvvaRex_NM_Contratos contrato, string identificacion)
+        {
+            var tag = EvvaRexTagsInfo.GetTagInfo((EvvaRexTags)tipoConcepto.Id);
+            var detalle = new NominaDetalle
+            {
+                Identificacion = identificacion,
+                CodigoConcepto = tag?.Codigo ?? tipoConcepto.IdTipoConcepto?.Trim(),
+                DescripcionConcepto = tag?.TagName ?? tipoConcepto.Descripcion?.Trim(),
+                EsDevengado = tipoConcepto.Devengado,
+                Horas = movimientos.Sum(x => x.CantidadHoras),
+                Dias = movimientos.Sum(x => x.CantidadDias),
+                Valor = System.Math.Round(movimientos.Sum(x => x.Valor), 2),
+                Porcentaje = movimientos.Select(x => x.Porcentaje).FirstOrDefault(x => x.HasValue) ?? 0m,
+                Basico = (EvvaRexTags)tipoConcepto.Id == Tags.NominaDevengados.SalarioBasico,
+                InfoConcepto = tag
+            };
+            detalle.ValorTotal = detalle.Valor + detalle.ValorIntereses;
+            return detalle;
+        }
     }
 }
