@@ -40,7 +40,7 @@ namespace EvvaRex.FacturaElectronica
         {
             using (var dpCx = context.Clone())
             {
-                var setPruebas = (await dpCx.GetTestSets(setId)).FirstOrDefault();
+                var setPruebas = (await FACERepository.GetTestSets(dpCx, setId)).FirstOrDefault();
                 if (setPruebas != null && setPruebas.Aprobado)
                 {
                     await notification.SavechangesWithNewDescription("Estamos limpiando el set de pruebas");
@@ -68,6 +68,9 @@ namespace EvvaRex.FacturaElectronica
         /// The table is lazily built once and shared by all callers. Times use the date 1899-12-30
         /// as a time-only base, so only the hour part is meaningful.
         /// </summary>
+        static List<InfoTurno> _TablaTurnos;
+        static List<ConceptosTable> _TablaConceptos;
+
         public static List<InfoTurno> TablaTurnos
         {
             get
@@ -495,9 +498,9 @@ namespace EvvaRex.FacturaElectronica
         public static async Task<FACEDocInfoComun> GetInfoComun(DapperContext context)
         {
             var docInfoComun = new FACEDocInfoComun();
-            docInfoComun.TiposDocumentos = await GetListaTiposDocumentos();
-            docInfoComun.MediosDePago = await GetListaDeMediosDePago();
-            docInfoComun.TiposIdentificacion = await GetListaTiposDeDocumentoDeIdentidad();
+            docInfoComun.TiposDocumentos = await GetTiposDocumentosNominaIndividualAsync(context);
+            docInfoComun.MediosDePago = await GetMediosPagoNominaIndividualAsync(context);
+            docInfoComun.TiposIdentificacion = await GetNominaTiposTerceroAsync(context);
             return docInfoComun;
         }
 

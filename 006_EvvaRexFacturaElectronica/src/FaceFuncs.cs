@@ -302,7 +302,7 @@ namespace EvvaRex.FacturaElectronica
             return statusCode;
         }        
 
-        public static async Task SendDocByMail(IValidable validable, string idDoc, DapperContext context, NotificationInfo notification, string buzones = null)
+        public static async Task SendDocByMail(IValidable validable, string idDoc, DapperContext context, NotificationInfo notification = null, string buzones = null)
         {            
             var timer = new TimeCounter();
             using var dpCx = Cx.CloneOrDefault(context);
