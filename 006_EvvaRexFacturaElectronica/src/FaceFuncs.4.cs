@@ -45,14 +45,14 @@ namespace EvvaRex.FacturaElectronica
                 {
                     await notification.SavechangesWithNewDescription("Estamos limpiando el set de pruebas");
                     var docs = await dpCx.Select<EvvaRex_FACE_SendQueue>().Where(x => x.SetPruebasId == setId).ToListAsync();
-                    var prefijos = docs.Select(s => s.StrIdDocumento.GetPrefijoDocFromId()).Distinct().ToList();
+                    var prefijos = docs.Select(s => TipoDocFuncs.GetPrefijoDocFromId(s.StrIdDocumento)).Distinct().ToList();
                     try
                     {
                         // The first deletion that fails stops the loop, so the documents before it
                         // stay deleted and the rest remain. The user only sees a generic message.
                         foreach (var doc in docs)
                         {
-                            await BorrarDocumento(doc.StrIdDocumento);
+                            await EliminarDocumentoAsync(dpCx, doc.StrIdDocumento);
                         }
                     }
                     catch (Exception)
