@@ -68,5 +68,23 @@ namespace EvvaRex.FacturaElectronica
             var contratos = await NominaFuncs.GetContratosPeriodoReporteAsync($"{anio}{mes:00}", dpCx);
             return contratos.All(c => c.FechaIngreso.Date <= hasta && (c.FechaRetiro == null || c.FechaRetiro.Value.Date >= desde));
         }
+
+        /// <summary>
+        /// Every payroll concept moved in the period must carry its electronic-payroll concept type
+        /// (IdNominaElectronica), or its lines cannot go to DIAN; each untyped concept is reported
+        /// once.
+        /// </summary>
+        static Task ValidarConceptosEnElem_T(IValidable validable, List<EvvaRex_NM_Nomina> movimiento)
+        {
+            var sinTipo = movimiento.Select(x => x.EvvaRex_NM_ConceptosDeNomina)
+                .Where(c => c != null && c.IdNominaElectronica == 0)
+                .GroupBy(c => c.Id).Select(g => g.First());
+            foreach (var concepto in sinTipo)
+            {
+                validable.EstadoValidar.HandleError(true, Errors.FACE_SinEtiquetar,
+                    new object[] { concepto.Nombre?.Trim(), concepto.Id, nameof(EvvaRex_NM_ConceptosDeNomina.IdNominaElectronica) });
+            }
+            return Task.CompletedTask;
+        }
     }
 }
