@@ -378,7 +378,7 @@ namespace EvvaRex.FacturaElectronica
 
             EvvaRex_Person newTerc = new EvvaRex_Person()
             {
-                IntTipoPersona = (int)TiposPersona.Natural,
+                IntTipoPersona = (int)TipoPersona.Natural,
                 IntIdTipoIdentificacion = (short)TiposIdentificacion.CC,
                 StrNitUsuario = i.NumeroDocumentoIdentidad,
                 PrimerApellido = i.PrimerApellido,
