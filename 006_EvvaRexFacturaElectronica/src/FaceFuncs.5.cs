@@ -286,6 +286,7 @@ namespace EvvaRex.FacturaElectronica
 
             // The transport element is emitted only when the transport-allowance flag applies.
             devengados.TransporteSpecified = detDevengados.Any(x => x.InfoConcepto.TagId == (int)Tags.NominaDevengados.AuxilioTransporte);
+            new DevengadosContext { doc = doc, detDevengados = detDevengados, devengados = devengados }.GeneraTransporte();
 
             #region Horas Extras Recargos
             devengados.HEDs = ProcesarHorasExtrasRecargos<NominaIndividualTypeDevengadosHED>(detDevengados.Where(x => x.InfoConcepto.TagId == (int)Tags.NominaDevengados.HorasExtrasDiurnas).ToList());
