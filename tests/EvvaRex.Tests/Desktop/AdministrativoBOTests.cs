@@ -14,6 +14,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Xunit;
+using Vips = NetVips.Image;
 
 namespace EvvaRex.Tests.Desktop
 {
@@ -74,7 +75,7 @@ namespace EvvaRex.Tests.Desktop
         }
 
         [Fact]
-        public async Task An_import_sheet_is_read_with_each_cell_named_by_its_column_title()
+        public async Task An_import_sheet_is_read_with_each_cell_named_by_its_column_title_and_mapped_by_column()
         {
             var path = Path.Combine(Path.GetTempPath(), $"w6bo-{System.Guid.NewGuid():N}.xlsx");
             using (var doc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
@@ -100,6 +101,26 @@ namespace EvvaRex.Tests.Desktop
             var fila = Assert.Single(info.Rows);
             Assert.Equal("Ana", fila.GetCellByHeader("Nombre").Value);
             Assert.Equal("12", fila.GetCellByHeader("Valor").Value);
+            // the import maps the row's column A onto the third party's first name
+            var nombre = new ImportPropertyTercero(nameof(Merlin_Contratos.PrimerNombre)) { ExcelColumn = "A", ExpectedValueType = typeof(string) };
+            Assert.Equal("Ana", ImportConfigBase.GetExcelValue(fila, nombre));
+        }
+
+        [Fact]
+        public void The_image_editor_crops_each_side_by_its_own_percent()
+        {
+            var origen = Path.Combine(Path.GetTempPath(), $"w6bo-{System.Guid.NewGuid():N}.png");
+            (Vips.Black(100, 50, 3) + new[] { 10, 20, 30 }).WriteToFile(origen);
+            var vm = new ImageEditorVM(EvvaRex.Tools.Dapper.Cx.DapperContextFromCxString("Data Source=127.0.0.1;Initial Catalog=EvvaRex")) { ImagenPath = origen };
+            vm.CropLeftPercent = 10;
+            vm.CropRightPercent = 20;
+            vm.CropBottomPercent = 50;
+
+            vm.ExecuteCortar(null);
+
+            using var cortada = Vips.NewFromFile(vm.ImagenPath);
+            Assert.Equal((70, 25), (cortada.Width, cortada.Height));
+            File.Delete(origen);
         }
     }
 }
