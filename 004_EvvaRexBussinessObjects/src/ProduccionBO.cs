@@ -133,6 +133,7 @@ namespace EvvaRex.BussinessObjects
 
                 await EliminarDetalle(detalle);
                 detalle.IdProduccion = detalle.IdProduccion ?? System.Guid.NewGuid().ToString().Substring(0, 20);
+                detalle.Merlin_Movimientos_Produccion = detalle.Merlin_Movimientos_Produccion ?? new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Produccion>();
                 detalle.IntIdBodega = Bodega?.IntIdBodega;
                 detalle.IntIdMovimientoInv = TipoMovimientoInv?.IntIdMovimientoInv;
 
