@@ -83,7 +83,7 @@ namespace EvvaRex.FacturaElectronica
 							"c",
 							y => new object[]
 							{
-								y.Column(x=>x.IntIdtipodocumento_Liquidar).Equal.Column(x.IntIdDocumento),
+								y.Column(x=>x.IntIdtipodocumento_Liquidar).Equal.Column(x => x.IntIdDocumento),
 								y.Column(x=>x.IntIdEmpresa).Equal.Column(x=>x.IntIdEmpresa),
 							})
 						);
@@ -112,9 +112,9 @@ namespace EvvaRex.FacturaElectronica
 							"mi",
 							y => new object[]
 							{
-								y.Column(nameof(x.NumIdMovInventario)).Equal.Column(nameof(x.NumIdMovInventario)),
-								y.Column(nameof(x.NumIdItem)).Equal.Column(nameof(x.NumIdItem)),
-								y.Column(nameof(x.NumIdMovimiento)).Equal.Column(nameof(x.NumIdMovimiento)),
+								y.Column(nameof(Merlin_Movimientos.NumIdMovInventario)).Equal.Column(nameof(Merlin_Movimientos.NumIdMovInventario)),
+								y.Column(nameof(Merlin_Movimientos.NumIdItem)).Equal.Column(nameof(Merlin_Movimientos.NumIdItem)),
+								y.Column(nameof(Merlin_Movimientos.NumIdMovimiento)).Equal.Column(nameof(Merlin_Movimientos.NumIdMovimiento)),
 							})
 						)
 						.Where(
@@ -148,12 +148,12 @@ namespace EvvaRex.FacturaElectronica
 								// The range runs from the earliest start date to the latest end
 								// date over all billing detail rows tied to this settlement
 								// balance.
-								x.Select(x.Column(nameof(x.DatFechaInicio)).As.DateMin(), x.Column(nameof(x.DatFechaFin)).As.DateMax())
+								x.Select(x.Column(nameof(Merlin_PeriodosFacturacion.DatFechaInicio)).As.DateMin(), x.Column(nameof(Merlin_PeriodosFacturacion.DatFechaFin)).As.DateMax())
 								.From
 								(
-									x.Inner.Join<Merlin_EncabezadosDocumentosDeFacturacion>(y => y.Column(nameof(x.NumIdLiquidacion)).Equal.Column(nameof(x.NumIdLiquidacion)))
-									.Inner.Join<Merlin_MovimientosDocumentosDeFacturacionSaldos>(y => y.Column(nameof(x.NumIdFacturacion)).Equal.Column(nameof(x.NumIdFacturacion_Movimientos)))
-									.Inner.Join<Merlin_DetallesDocumentosDeFacturacionSaldos>(y => y.Column(nameof(x.IntIdDocFactDetalle)).Equal.Column(nameof(x.IntIdDocFactDetalle)))
+									x.Inner.Join<Merlin_EncabezadosDocumentosDeFacturacion>(y => y.Column(nameof(Merlin_PeriodosFacturacion.NumIdLiquidacion)).Equal.Column(nameof(Merlin_PeriodosFacturacion.NumIdLiquidacion)))
+									.Inner.Join<Merlin_MovimientosDocumentosDeFacturacionSaldos>(y => y.Column(nameof(Merlin_PeriodosFacturacion.NumIdFacturacion)).Equal.Column(nameof(Merlin_PeriodosFacturacion.NumIdFacturacion_Movimientos)))
+									.Inner.Join<Merlin_DetallesDocumentosDeFacturacionSaldos>(y => y.Column(nameof(Merlin_PeriodosFacturacion.IntIdDocFactDetalle)).Equal.Column(nameof(Merlin_PeriodosFacturacion.IntIdDocFactDetalle)))
 									);
 
 								x.Where(
@@ -191,7 +191,7 @@ namespace EvvaRex.FacturaElectronica
 					{
 					x.Expressions.First(),
 					x.And,
-					x.Column(nameof(x.IntIdestado)),
+					x.Column(nameof(Merlin_LiquidacionesListadoResult.IntIdestado)),
 					x.Equal.Values((decimal)EstadoLiquidacion.Exportada)
 					};
 				});

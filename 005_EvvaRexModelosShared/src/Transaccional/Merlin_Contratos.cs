@@ -2371,5 +2371,12 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
         /// </summary>
         [SQLite.Ignore, JsonIgnore] public Nomina.ClasificacionesDeTercero GetClasificacionFromClasificacionesDeTercero
             => ClasificacionesDeTercero?.Where(c => c.Activa).OrderByDescending(c => c.Obligatoria).FirstOrDefault();
+
+        /// <summary>
+        /// Columns the electronic invoice's period lookup joins on (FaceFuncsGen.GetPeriodType): the
+        /// document type the contract settles with and its company. Read only; not written back.
+        /// </summary>
+        [SQLite.Ignore] public int? IntIdtipodocumento_Liquidar { get; set; }
+        [SQLite.Ignore] public int? IntIdEmpresa { get; set; }
     }
 } // END NAMESPACE

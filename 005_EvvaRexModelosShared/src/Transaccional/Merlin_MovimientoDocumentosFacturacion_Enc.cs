@@ -2560,5 +2560,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         int? _IntIdMonedaConvertida;
         /// <summary>Currency the document is reported in: the document's own unless converted.</summary>
         [Ignore] public int IntIdMonedaConvertida { get => _IntIdMonedaConvertida ?? IntIdmoneda; set => _IntIdMonedaConvertida = value; }
+
+        /// <summary>
+        /// The movement and the settlement the document bills, by which the electronic invoice's
+        /// period is looked up (FaceFuncsGen.GetPeriodType). Read only; not written back.
+        /// </summary>
+        [Ignore] public decimal? NumIdMovimiento { get; set; }
+        [Ignore] public decimal? NumIdLiquidacion { get; set; }
     }
 }

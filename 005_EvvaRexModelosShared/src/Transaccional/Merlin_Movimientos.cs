@@ -1038,5 +1038,15 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [Ignore] public string NumValorImpuestoConsumoPalabras { get; set; } = string.Empty;
         [Ignore] public string NumSubTotalPalabras { get; set; } = string.Empty;
         [Ignore] public string NumPrecioConsumidorFinalPalabras { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Columns the electronic invoice's period lookup (FaceFuncsGen.GetPeriodType) joins and
+        /// filters on, and the balance it reads from the inventory movement. Read only; not written back.
+        /// </summary>
+        [SQLite.Ignore] public decimal? NumIdMovInventario { get; set; }
+        [SQLite.Ignore] public decimal? NumIdItem { get; set; }
+        [SQLite.Ignore] public decimal? NumIdMovimiento { get; set; }
+        [SQLite.Ignore] public decimal? NumIdMovDocumentoAfectado { get; set; }
+        [SQLite.Ignore] public decimal? NumIdSaldo { get; set; }
     }
 }
