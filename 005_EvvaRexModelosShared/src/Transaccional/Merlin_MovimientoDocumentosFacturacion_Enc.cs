@@ -2562,5 +2562,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         [Ignore] public int IntIdMonedaConvertida { get => _IntIdMonedaConvertida ?? IntIdmoneda; set => _IntIdMonedaConvertida = value; }
         /// <summary>The table of the document headers, for the SQL that names it.</summary>
         public const string TableName = "Merlin_MovimientoDocumentosFacturacion_Enc";
+
+        /// <summary>
+        /// The movement and the settlement the document bills, by which the electronic invoice's
+        /// period is looked up (FaceFuncsGen.GetPeriodType). Read only; not written back.
+        /// </summary>
+        [Ignore] public decimal? NumIdMovimiento { get; set; }
+        [Ignore] public decimal? NumIdLiquidacion { get; set; }
     }
 }
