@@ -514,5 +514,34 @@ namespace EvvaRex.FacturaElectronica
             var rangos = await new NumberingRangeQuery { context = context, notification = notification, estado = estado }.GetNumberingRangesAsync();
             return await ActualizarRangos(rangos, notification, context);
         }
+
+        /// <summary>
+        /// Raised after a document was mailed to its customer (SendDocByMail).
+        /// </summary>
+        public static event Action<EvvaRex_FACE_SendQueue> EnviarCorreoDocumento;
+
+        static void OnEnviarCorreoDocumento(EvvaRex_FACE_SendQueue infoDoc) => EnviarCorreoDocumento?.Invoke(infoDoc);
+
+        /// <summary>
+        /// Prints the document to PDF with the server-side printer settings (ServerSidePrinter,
+        /// ServerSidePrinterPaperSize) and, when guardar, keeps it in the cloud drive folder as
+        /// &lt;idDoc&gt;.pdf beside its XML and zip. Returns what went wrong.
+        /// </summary>
+        static async Task<EstadoProceso> GeneraPDFAsync(string idDoc, bool guardar, DapperContext context, bool usePdfDefault)
+        {
+            var validable = new Validable();
+            using var dpCx = Cx.CloneOrDefault(context);
+            var settings = new Modelos.Shared.Printing.PrintSettings
+            {
+                Paper = await Cache.GetParmAsync<string>("ServerSidePrinterPaperSize", dpCx, false),
+                Printer = await Cache.GetParmAsync<string>("ServerSidePrinter", dpCx, false),
+                UsePdfDefault = usePdfDefault
+            };
+            byte[] pdf = await BussinessObjects.ReportsBO.ReportFuncs.PrintDocumentToPDFByIdAsync(validable, idDoc, settings, dpCx);
+            validable.EstadoValidar.HandleError(pdf is null, Errors.GENERAL_NoSePudoGenerarPdfDocumento);
+            if (pdf != null && guardar)
+                File.WriteAllBytes(Path.Combine(await GetCloudDrivePath(dpCx), idDoc.Trim() + ".pdf"), pdf);
+            return validable.EstadoValidar;
+        }
     }
 }
