@@ -468,7 +468,7 @@ namespace EvvaRex.FacturaElectronica
                     {
                         NominaInfo = info,
                         DocInfo = docInfo,
-                        FechaDocumentoUtf = info.Doc.Header.DatFechaDocumento.Value.UtfDate(docInfo.Empresa.FACE_ZonaHoraria.Trim())
+                        FechaDocumentoUtf = ((EngineDocument)info.Document).Header.DatFechaDocumento.Value.UtfDate(docInfo.Empresa.FACE_ZonaHoraria.Trim())
                     };
                     docSoporte = doc;
                 }
@@ -477,7 +477,7 @@ namespace EvvaRex.FacturaElectronica
                     var doc = new FACE_Doc_NominaIndividualDeAjuste(info.Doc.StrIdDocumento, ambiente, infoComun, tipoNota, dpCx)
                     {
                         NominaInfo = info,
-                        FechaDocumentoUtf = info.Doc.Header.DatFechaDocumento.Value.UtfDate(docInfo.Empresa.FACE_ZonaHoraria.Trim()),
+                        FechaDocumentoUtf = ((EngineDocument)info.Document).Header.DatFechaDocumento.Value.UtfDate(docInfo.Empresa.FACE_ZonaHoraria.Trim()),
                         DocInfo = docInfo,
                     };
                     docSoporte = doc;
