@@ -553,5 +553,29 @@ namespace EvvaRex.FacturaElectronica
             }
         }
         #endregion
+
+        /// <summary>
+        /// Every document of the period was sent and accepted: the period's notification ends and the
+        /// period is marked as sent.
+        /// </summary>
+        static async Task EnvioNominaElectronicaCorrectoAsync(string periodoReporte, DapperContext context)
+        {
+            await LocalNotificationFuncs.Get(Notification.NM005EnvioElectronico, periodoReporte, context)
+                .ChangeToEndedAndMarkToDelete(Labels.FACE_DocumentoEnviadoDian, 60).SaveChangesAsync();
+            await NominaFuncs.MarcarNominaElectronicaEnviadaAsync(periodoReporte, context);
+        }
+
+        /// <summary>
+        /// Some documents of the period were not sent or not accepted: the period's notification goes to
+        /// error with each one and DIAN's last answer.
+        /// </summary>
+        static async Task EnvioNominaElectronicaConErroresAsync(string periodoReporte, List<EvvaRex_FACE_SendQueue> conError, DapperContext context)
+        {
+            var detalle = new EstadoProceso();
+            foreach (var doc in conError)
+                detalle.AddInconsistencia(doc.StrIdDocumento, $"{Labels.NOMINA_ErrorEnviandoNomina}: {doc.Response}");
+            await LocalNotificationFuncs.Get(Notification.NM005EnvioElectronico, periodoReporte, context)
+                .ChangeToError(Errors.NOMINA_ErrorEnviandoNomina.Descripcion).AddInconsistences(detalle).SaveChangesAsync();
+        }
     }
 }
