@@ -786,6 +786,15 @@ namespace EvvaRex.Modelos.Shared.Base
         /// </summary>
         [JsonIgnore]
         public List<InfoEstado> ListaScope => ListaInconsistencias.Skip(_InicioScope).ToList();
+
+        /// <summary>
+        /// The warnings of the state; set, it adds the given (non-null) warnings to ListaInconsistencias.
+        /// </summary>
+        public List<Advertencia> Advertencias
+        {
+            get => ListaInconsistencias.OfType<Advertencia>().ToList();
+            set => value?.Where(x => x != null).ToList().ForEach(ListaInconsistencias.Add);
+        }
     }
 
     /// <summary>

@@ -100,5 +100,13 @@ namespace EvvaRex.Modelos.Shared.CentroDeNotificaciones
         {
             ExecutionInfo?.ForEach(x => x.Notification = this);
         }
+
+        private Advertencia _Advertencia;
+
+        /// <summary>A warning the process attaches to its notification, shown with its result.</summary>
+        public Advertencia Advertencia { get => _Advertencia; set => SetProperty(ref _Advertencia, value); }
+
+        /// <summary>The emission date as shown in the notification's texts.</summary>
+        public string DateString => EmitedDate.ToString("yyyy-MM-dd HH:mm:ss");
     }
 }

@@ -197,5 +197,18 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
         /// <summary>The table of the send queue, for the SQL that names it.</summary>
         public const string TableName = "EvvaRex_FACE_SendQueue";
+
+        private bool _EnviarCorreo;
+        private bool _EstadoSincronizar;
+        private bool _Sincronizado;
+
+        /// <summary>The approved document is mailed to its third party (FaceFuncs.SendDocByMail).</summary>
+        public bool EnviarCorreo { get => _EnviarCorreo; set => SetProperty(ref _EnviarCorreo, value); }
+
+        /// <summary>The row changed (the document was mailed) and waits to be synchronised.</summary>
+        public bool EstadoSincronizar { get => _EstadoSincronizar; set => SetProperty(ref _EstadoSincronizar, value); }
+
+        /// <summary>The row's last change has been synchronised.</summary>
+        public bool Sincronizado { get => _Sincronizado; set => SetProperty(ref _Sincronizado, value); }
     }
 }
