@@ -210,23 +210,20 @@ namespace EvvaRex.FacturaElectronica
                         // If no row comes back for the full-enablement parameter, an empty
                         // Face_NM_SetPruebas is used instead. The loop then skips the question
                         // block, but it still evaluates the inconsistency state below.
-                        var set = (await dpCx.GetParmTransaccionalNomina(Cache.GetCodeStr(ParmsList.Parms.Face_NM_HabilitacionCompleta), 0)).FirstOrDefault() ?? new Face_NM_SetPruebas();
+                        var habilitacionCompleta = await Cache.GetParmAsync<bool>("Face_NM_HabilitacionCompleta", dpCx, false);
                         var notificacion = LocalNotificationFuncs.Get(EvvaRex.Modelos.Shared.CentroDeNotificaciones.Notification.NM004HabilitacionElectronica, dpCx);
-                        if (set.Activo.ToSN() == SN.Si)
+                        if (habilitacionCompleta)
                         {
-                            var nmDS = (await dpCx.GetDocSetPruebasAsync(SetPruebasIdentificacion.PS5_CanalSoftware))
-                                .FirstOrDefault(x => x.FamiliaDocumento.CodNumDoc == EvvaRex.Modelos.Shared.Enums.TipoDocumentosFactura.Codigo.NominaElectronicaIndividualDeTrabajadoresDocumentoSoporteSetDePruebas);
-                            var nmDA = (await dpCx.GetDocSetPruebasAsync(SetPruebasIdentificacion.PS5_CanalSoftware))
-                                .FirstOrDefault(x => x.FamiliaDocumento.CodNumDoc == EvvaRex.Modelos.Shared.Enums.TipoDocumentosFactura.Codigo.NominaElectronicaIndividualDeTrabajadoresDocumentoSoporteSetDePruebasAjuste);
-                            var nmDEAF = (await dpCx.GetDocSetPruebasAsync(SetPruebasIdentificacion.PS5_CanalSoftware))
-                                .FirstOrDefault(x => x.FamiliaDocumento.CodNumDoc == EvvaRex.Modelos.Shared.Enums.TipoDocumentosFactura.Codigo.NominaElectronicaIndividualDeTrabajadoresDocumentoEliminacionAjuste);
+                            var nmDS = await DocumentsRepository.GetTipoDocByModuleAsync(Modules.FACE_NominaElectronicaIndividualSetDePruebas, dpCx);
+                            var nmDA = await DocumentsRepository.GetTipoDocByModuleAsync(Modules.FACE_NominaElectronicaIndividualSetDePruebasAjuste, dpCx);
+                            var nmDEAF = nmDA; // the deletion adjustment uses the adjustment's document type
                             // This indexes nmDS, nmDA and nmDEAF without null checks. All three
                             // test-set document families must exist for canal PS5, otherwise this
                             // throws inside the unobserved task.
                             var prefijos = new List<IValue>() {
-                            nmDS.TipoDocumento.Header.StrSigla,
-                            nmDA.TipoDocumento.Header.StrSigla,
-                            nmDEAF.TipoDocumento.Header.StrSigla,
+                            new ValorTexto(nmDS.StrPrefijoDocumento),
+                            new ValorTexto(nmDA.StrPrefijoDocumento),
+                            new ValorTexto(nmDEAF.StrPrefijoDocumento),
                         };
                             // Earlier enablement questions for these prefixes are removed before a
                             // fresh one is added. Without this, each ten-second pass would stack
@@ -246,13 +243,13 @@ namespace EvvaRex.FacturaElectronica
                                 StrNombrePadre = GrupoInconsistencias.Empresa.ToString(),
                                 StrPadreIdGrupo = null,
                                 StrNombrePadreId = null,
-                                StrDatoReferencia = validable.Id,
+                                StrDatoReferencia = (validable as EvvaRex.Common.Interfaces.ISearchable)?.Key?.ToString(),
                                 POSLINEA = 0,
                                 StrDocumentoPrefijo = prefijos.First().Valor.Value,
                                 EstadoRevision = (int)Logs.EstadoLog.FacturaElectronica_RevisadoXML,
                                 FechaAprobacion = DateTime.Now,
                                 UsaDatosReferencia = Logs.NoSI.No,
-                                NombreUsuario = ActualConfig.Usuario.SOLUSR,
+                                NombreUsuario = dpCx.UserName,
                                 Quitado = Logs.NoSI.No
                             };
                             preguntas.StrOpciones.Add(
@@ -266,9 +263,9 @@ namespace EvvaRex.FacturaElectronica
                                     StrIDOpcionFijo = Labels.NOMINA_Habilitacion_2,
                                     StrIDLenguajeOpcion = "NOMINA_Habilitacion_2",
                                     StrCampoIDResultado = "HabilitarNominaElectronica",
-                                    StrValorIDResultado = 1.ToStr(),
+                                    StrValorIDResultado = 1.ToString(),
                                     StrCampoTextoResultado = "HabilitarNominaElectronica",
-                                    StrValorTextoResultado = 1.ToStr(),
+                                    StrValorTextoResultado = 1.ToString(),
                                 }
                             );
                             preguntas.StrOpciones.Add(
@@ -282,9 +279,9 @@ namespace EvvaRex.FacturaElectronica
                                     StrIDOpcionFijo = Labels.NOMINA_Habilitacion_3,
                                     StrIDLenguajeOpcion = "NOMINA_Habilitacion_3",
                                     StrCampoIDResultado = "NoHabilitarNominaElectronica",
-                                    StrValorIDResultado = 1.ToStr(),
+                                    StrValorIDResultado = 1.ToString(),
                                     StrCampoTextoResultado = "NoHabilitarNominaElectronica",
-                                    StrValorTextoResultado = 1.ToStr(),
+                                    StrValorTextoResultado = 1.ToString(),
                                 }
                             );
 
@@ -343,7 +340,7 @@ namespace EvvaRex.FacturaElectronica
         {
             return new Task(async () =>
             {
-                if (await Cache.GetParmAsync(ParmsList.Parms.Face_NM_InternalTestEvvaRex, context))
+                if (await Cache.GetParmAsync<bool>("Face_NM_InternalTestEvvaRex", context, false))
                 {
                 }
             });
@@ -409,7 +406,7 @@ namespace EvvaRex.FacturaElectronica
                     throw new ArgumentException(info.EstadoValidar.ToString());
 
                 var timer = new TimeCounter();
-                EvvaRex_FACE_SendQueue docInfo = await GetDocumentInfo(dpCx, info.EstadoValidar, info.Doc.StrIdDocumento, tipoDocumento: tipoNota.ToString(), clasificacionDocumento: ClasificacionDocumento.DocumentoElectronico);
+                EvvaRex_FACE_SendQueue docInfo = await GetDocumentInfo(dpCx, info.EstadoValidar, info.Doc.StrIdDocumento);
                 // With justBuildDocs set, the queue entry is prepared but nothing is sent, and the
                 // method returns an empty string.
                 if (justBuildDocs) return string.Empty;
@@ -426,24 +423,8 @@ namespace EvvaRex.FacturaElectronica
                 }
                 else
                 {
-                    return await FACEFuncs_Base.PAQueueAsync( (int)TipoQueue.ProcesosNomina, FACEFuncs_Base.EvvaRex_INT, ParmsList.Parms.Face_UrlEvvaRex, dpCx, null, notification, async svc =>
-                    {
-                        timer.Start();
-                        // The queue row is refreshed just before sending so its timer and state
-                        // match this attempt. A missing row throws.
-                        var queue = (await dpCx.UpdateQueueInfoAsync(docInfo.Id, timer: timer)).ThrowIfDataNull();
-                        var claves = ClavesSoftwareEvenFac.Get(info.Empresa.Nit.Trim(), true);
-                        var response = await svc.RecibirFacturasAsync(new SolicitudNomina()
-                        {
-                            idSofNom = claves.Software,
-                            pinSofNom = claves.Pin,
-                            DocumentoElectronico = queue.As<ISolicitud>()
-                        });
-
-                        await response.MensajeRespuesta.ProcesarRespuesta(info.Doc.StrIdDocumento, queue, dpCx, null, notification, (int)TipoInconsistenciaFactura.RepuestaSendEvenArib, timer, statusCode);
-                        // The returned value is the service response code converted to an int.
-                        return response.CodigoRespuesta.ToInt();
-                    });
+                    docInfo = await ProcessNominaAsync(info, context, ambiente, tipoNota, dpCx, timer, notification);
+                    return await _SendNominaIndividualAsync(info, context, ambiente, docInfo, timer, notification);
                 }
             }
         }

@@ -795,6 +795,12 @@ namespace EvvaRex.Modelos.Shared.Base
             get => ListaInconsistencias.OfType<Advertencia>().ToList();
             set => value?.Where(x => x != null).ToList().ForEach(ListaInconsistencias.Add);
         }
+
+        /// <summary>The process waits on the user's answer (FaceFuncs.RevisarHabilitacionNominaElectronicaAsync polls while it does).</summary>
+        public bool EsPendientePorUsuario { get; set; }
+
+        /// <summary>The questions among the inconsistencies; adding or removing one changes ListaInconsistencias.</summary>
+        public Transaccional.PreguntasInconsistencias Inconsistencias => new Transaccional.PreguntasInconsistencias(ListaInconsistencias);
     }
 
     /// <summary>
