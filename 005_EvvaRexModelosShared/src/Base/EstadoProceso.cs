@@ -786,6 +786,21 @@ namespace EvvaRex.Modelos.Shared.Base
         /// </summary>
         [JsonIgnore]
         public List<InfoEstado> ListaScope => ListaInconsistencias.Skip(_InicioScope).ToList();
+
+        /// <summary>
+        /// The warnings of the state; set, it adds the given (non-null) warnings to ListaInconsistencias.
+        /// </summary>
+        public List<Advertencia> Advertencias
+        {
+            get => ListaInconsistencias.OfType<Advertencia>().ToList();
+            set => value?.Where(x => x != null).ToList().ForEach(ListaInconsistencias.Add);
+        }
+
+        /// <summary>The process waits on the user's answer (FaceFuncs.RevisarHabilitacionNominaElectronicaAsync polls while it does).</summary>
+        public bool EsPendientePorUsuario { get; set; }
+
+        /// <summary>The questions among the inconsistencies; adding or removing one changes ListaInconsistencias.</summary>
+        public Transaccional.PreguntasInconsistencias Inconsistencias => new Transaccional.PreguntasInconsistencias(ListaInconsistencias);
     }
 
     /// <summary>
