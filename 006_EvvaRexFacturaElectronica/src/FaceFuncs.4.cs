@@ -207,9 +207,9 @@ namespace EvvaRex.FacturaElectronica
                     // break in the else branch or when one of these conditions changes.
                     while (!validable.EstadoValidar.TieneInconsistencias && validable.EstadoValidar.EsPendientePorUsuario)
                     {
-                        // If no row comes back for the full-enablement parameter, an empty
-                        // Face_NM_SetPruebas is used instead. The loop then skips the question
-                        // block, but it still evaluates the inconsistency state below.
+                        // Without the full-enablement parameter (Face_NM_HabilitacionCompleta) the
+                        // loop skips the question block, but it still evaluates the inconsistency
+                        // state below.
                         var habilitacionCompleta = await Cache.GetParmAsync<bool>("Face_NM_HabilitacionCompleta", dpCx, false);
                         var notificacion = LocalNotificationFuncs.Get(EvvaRex.Modelos.Shared.CentroDeNotificaciones.Notification.NM004HabilitacionElectronica, dpCx);
                         if (habilitacionCompleta)
@@ -217,9 +217,9 @@ namespace EvvaRex.FacturaElectronica
                             var nmDS = await DocumentsRepository.GetTipoDocByModuleAsync(Modules.FACE_NominaElectronicaIndividualSetDePruebas, dpCx);
                             var nmDA = await DocumentsRepository.GetTipoDocByModuleAsync(Modules.FACE_NominaElectronicaIndividualSetDePruebasAjuste, dpCx);
                             var nmDEAF = nmDA; // the deletion adjustment uses the adjustment's document type
-                            // This indexes nmDS, nmDA and nmDEAF without null checks. All three
-                            // test-set document families must exist for canal PS5, otherwise this
-                            // throws inside the unobserved task.
+                            // This indexes nmDS, nmDA and nmDEAF without null checks. The test-set
+                            // document types must exist for both modules, otherwise this throws
+                            // inside the unobserved task.
                             var prefijos = new List<IValue>() {
                             new ValorTexto(nmDS.StrPrefijoDocumento),
                             new ValorTexto(nmDA.StrPrefijoDocumento),
