@@ -84,7 +84,7 @@ namespace EvvaRex.FacturaElectronica
 							y => new object[]
 							{
 								y.Column(x=>x.IntIdtipodocumento_Liquidar).Equal.Column(x => x.IntIdDocumento),
-								y.Column(x=>x.IntIdEmpresa).Equal.Column(x=>x.IntIdEmpresa),
+								y.Column(x=>x.IntIdempresa).Equal.Column(x=>x.IntIdEmpresa),
 							})
 						);
 

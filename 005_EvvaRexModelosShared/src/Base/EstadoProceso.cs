@@ -799,8 +799,6 @@ namespace EvvaRex.Modelos.Shared.Base
         /// <summary>The process waits on the user's answer (FaceFuncs.RevisarHabilitacionNominaElectronicaAsync polls while it does).</summary>
         public bool EsPendientePorUsuario { get; set; }
 
-        /// <summary>The questions among the inconsistencies; adding or removing one changes ListaInconsistencias.</summary>
-        public Transaccional.PreguntasInconsistencias Inconsistencias => new Transaccional.PreguntasInconsistencias(ListaInconsistencias);
     }
 
     /// <summary>

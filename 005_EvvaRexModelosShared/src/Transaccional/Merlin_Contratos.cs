@@ -2377,6 +2377,5 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
         /// document type the contract settles with and its company. Read only; not written back.
         /// </summary>
         [SQLite.Ignore] public int? IntIdtipodocumento_Liquidar { get; set; }
-        [SQLite.Ignore] public int? IntIdEmpresa { get; set; }
     }
 } // END NAMESPACE

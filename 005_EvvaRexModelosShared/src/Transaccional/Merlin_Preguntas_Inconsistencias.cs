@@ -155,6 +155,16 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
+    public static class PreguntasInconsistenciasExtensions
+    {
+        extension(EstadoProceso estado)
+        {
+            /// <summary>The questions among the state's inconsistencies; adding or removing one changes ListaInconsistencias
+            /// (an extension, so that the state's GraphQL and JSON shapes do not carry it).</summary>
+            public PreguntasInconsistencias Inconsistencias => new PreguntasInconsistencias(estado.ListaInconsistencias);
+        }
+    }
+
     public static class ValueExtensions
     {
         /// <summary>The value's text equals the given text, blanks and case aside.</summary>

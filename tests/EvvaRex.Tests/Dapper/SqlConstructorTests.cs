@@ -14,12 +14,12 @@ namespace EvvaRex.Tests.Dapper
             x.Select().From(x.Inner.Join<Merlin_Contratos>("c", y => new object[]
             {
                 y.Column(c => c.IntIdtipodocumento_Liquidar).Equal.Column(t => t.IntIdDocumento),
-                y.Column(c => c.IntIdEmpresa).Equal.Column(t => t.IntIdEmpresa),
+                y.Column(c => c.IntIdempresa).Equal.Column(t => t.IntIdEmpresa),
             }));
             x.Where(x.Values.Equal(77m, x.Column<Merlin_Contratos>(q => q.NumIdContrato)));
 
             Assert.Equal("SELECT c.* FROM Merlin_DefaultTipoDocumento INNER JOIN Merlin_Contratos c"
-                + " ON c.IntIdtipodocumento_Liquidar = Merlin_DefaultTipoDocumento.IntIdDocumento AND c.IntIdEmpresa = Merlin_DefaultTipoDocumento.IntIdEmpresa"
+                + " ON c.IntIdtipodocumento_Liquidar = Merlin_DefaultTipoDocumento.IntIdDocumento AND c.IntIdempresa = Merlin_DefaultTipoDocumento.IntIdEmpresa"
                 + " WHERE @p0 = c.NumIdContrato", x.Sql);
             Assert.Equal(77m, Assert.Single(x.Parameters).Value);
         }
