@@ -22,6 +22,7 @@ using EvvaRex.BussinessObjects.Cartera;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.DocEngine.Validations;
 using System.IO;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
@@ -408,45 +409,28 @@ namespace EvvaRex.FacturaElectronica
                 return null;
             }
 
-           // No contract id is passed, so the header's IdContrato ends up as 0.
+           // No contract id is passed, so the header's IdContratoNomina stays empty.
            return await GenerarDocumentoNomina(newTer, anio, mes, context, idModulo, (int)modulo.IntIdDocumento, null);
         }
 
         public async static Task<EngineDocument> GenerarDocumentoNomina(Merlin_Contratos newTer, int year, int mes, DapperContext context, Modules idModulo, int idTipoDocumento, decimal? idContratoNomina)
         {
-            NM_DocumentoNominaElectronica tmp = new NM_DocumentoNominaElectronica();
+            // The engine's payroll definition (as FaceFuncs.21's CreateNominaDocument) gives the config.
+            EngineConfig tmp = EngineFuncs.GetDocDefinitions().FirstOrDefault(x => x.Config.Module == Modules.LiquidacionDeNomina).Config;
+            tmp.ModoProcesamiento = ModoProcesamiento.CASO_GENERACION;
+            tmp.IdTercero = newTer.NumIdContrato;
+            tmp.IdTipoDocumento = idTipoDocumento;
+            tmp.Credentials = context.GetCredentials();
+            tmp.FlagsModule = Modules.NOMINA;
 
-            tmp.StrTerceroRsocial = newTer.StrNombreApellidos.Trim();
-            tmp.StrNitUsuario = newTer.StrNitUsuario.Trim();
+            EngineDocument doc = await EngineFuncs.CreateDocument(tmp, Cx.CloneCx(context), null);
+            doc.Header.NominaPeriodoReporte = $"{year}{mes.ToString().PadLeft(2, '0')}";
+            doc.Header.IdContratoNomina = idContratoNomina;
+            doc.Header.EstadoDocumentoNomina = 1;
 
-            EngineDocument doc = new EngineDocument(idModulo, idTipoDocumento, tmp, context)
-            {
-                Attributes = new DocKeyAttributes(NumeracionDocumento.DatFecha)
-                {
-                    IntIdExternoPerson = newTer.IntIdPerson,
-                    IntIdVendedor = newTer.IntIdVendedor,
-                    IntIdVendedorCataTag = newTer.IntIdVendedorCataTag,
-                    IntIdFormaPago = newTer.IntIdFormaPago,
-                    DatPlazo = newTer.IntPlazo,
-                    IntIdCausal = Cache.GetParm<int>(CONSTANTES.IDCausalPorDefecto, context),
-                    IntIdConcepto = Cache.GetParm<int>(CONSTANTES.IDConcepto, context),
-                    StrSerie = Cache.GetParm<string>(CONSTANTES.StrSerie, context)
-                },
-                Header = new NM_CalculoNominaIndividual()
-                {
-                    IntIdTipoNominaElectronica = year <= 2022 ? (int)TipoNomina.Individual : (int)TipoNomina.NIIF,
-                    DatFecPagoIni = new DateTime(year, mes, 1),
-                    DatFecPagoFin = new DateTime(year, mes, DateTime.DaysInMonth(year, mes)),
-                    IdContrato = idContratoNomina ?? default,
-                    StrNitUsuario = newTer.StrNitUsuario,
-                },
-                Host = Cache.GetParm<string>("StrMAC", context),
-                Version = Cache.GetParm<string>("DecVersion", context)
-            };
-
-            // Totals are summarized only after the header is filled in, so the pay dates and the
+            // Totals are summarized only after the header is filled in, so the period and the
             // contract are already set when the sums are computed.
-            await doc.Header.SumarizarNomina();
+            doc.Totals = await EngineFuncs.TotalizarDocumentoAsync(doc.Header.StrIdDocumento, false, context);
 
             return doc;
         }
