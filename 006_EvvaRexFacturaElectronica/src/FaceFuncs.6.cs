@@ -430,7 +430,7 @@ namespace EvvaRex.FacturaElectronica
 
             // Totals are summarized only after the header is filled in, so the period and the
             // contract are already set when the sums are computed.
-            doc.Totals = await EngineFuncs.TotalizarDocumentoAsync(doc.Header.StrIdDocumento, false, context);
+            await doc.TotalizarDocumentoInteractivo();
 
             return doc;
         }
