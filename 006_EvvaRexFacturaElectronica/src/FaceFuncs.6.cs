@@ -163,7 +163,7 @@ namespace EvvaRex.FacturaElectronica
                 List<Merlin_nm_CiclosDeNomina> ciclos = await NominaFuncs.GetCiclosPeriodoReporte(peridoReporte, dpCx);
                 List<EvvaRex_NM_Nomina> movimiento = await NominaFuncs.GetDetalleNominaPeriodoReporteAsync(peridoReporte, dpCx);
                 //Lista de contratos quedo ordenada por tercero
-                List<string> tercerosNomina = ObtenerTercerosElectronicos(movimiento);
+                List<string> tercerosNomina = ObtenerTercerosElectronicos(movimiento, contratos);
 
                 //valido si se calcularon las incapacidades de los empleados del periodo
                 if (!await ValidarIncapacidadesCalculadasAsync(peridoReporte, dpCx))
@@ -214,7 +214,7 @@ namespace EvvaRex.FacturaElectronica
                     var terceroActual = infoEmpleados.FirstOrDefault(x => x.NumeroDocumentoIdentidad == tercero);
 
                     var ter = await TerceroFuncs.GetByIdAsync<Merlin_Contratos>(contrato.IdTercero, dpCx);
-                    EngineDocument doc = await GenerarDocumentoNomina(ter, anio, mes, context, idModulo, (int)modulo.IntIdDocumento,contrato.Id);
+                    EngineDocument doc = await CreateNominaDocument(ter, anio, mes, context, idModulo, (int)modulo.IntIdDocumento,contrato.Id);
                         
 
                     FACENominaInfo tercerInfo = new FACENominaInfo()
@@ -410,29 +410,7 @@ namespace EvvaRex.FacturaElectronica
             }
 
            // No contract id is passed, so the header's IdContratoNomina stays empty.
-           return await GenerarDocumentoNomina(newTer, anio, mes, context, idModulo, (int)modulo.IntIdDocumento, null);
-        }
-
-        public async static Task<EngineDocument> GenerarDocumentoNomina(Merlin_Contratos newTer, int year, int mes, DapperContext context, Modules idModulo, int idTipoDocumento, decimal? idContratoNomina)
-        {
-            // The engine's payroll definition (as FaceFuncs.21's CreateNominaDocument) gives the config.
-            EngineConfig tmp = EngineFuncs.GetDocDefinitions().FirstOrDefault(x => x.Config.Module == Modules.LiquidacionDeNomina).Config;
-            tmp.ModoProcesamiento = ModoProcesamiento.CASO_GENERACION;
-            tmp.IdTercero = newTer.NumIdContrato;
-            tmp.IdTipoDocumento = idTipoDocumento;
-            tmp.Credentials = context.GetCredentials();
-            tmp.FlagsModule = Modules.NOMINA;
-
-            EngineDocument doc = await EngineFuncs.CreateDocument(tmp, Cx.CloneCx(context), null);
-            doc.Header.NominaPeriodoReporte = $"{year}{mes.ToString().PadLeft(2, '0')}";
-            doc.Header.IdContratoNomina = idContratoNomina;
-            doc.Header.EstadoDocumentoNomina = 1;
-
-            // Totals are summarized only after the header is filled in, so the period and the
-            // contract are already set when the sums are computed.
-            await doc.TotalizarDocumentoInteractivo();
-
-            return doc;
+           return await CreateNominaDocument(newTer, anio, mes, context, idModulo, (int)modulo.IntIdDocumento, null);
         }
     }
 }

@@ -109,13 +109,15 @@ namespace EvvaRex.FacturaElectronica
 
         /// <summary>
         /// The trimmed identity numbers of the employees with movements whose concept is reported
-        /// in the electronic payroll, in order and once each.
+        /// in the electronic payroll, in order and once each. The period's movements carry only their
+        /// contract id, so the employee of each comes from the period's contracts.
         /// </summary>
-        public static List<string> ObtenerTercerosElectronicos(List<EvvaRex_NM_Nomina> movimiento)
+        public static List<string> ObtenerTercerosElectronicos(List<EvvaRex_NM_Nomina> movimiento, List<EvvaRex_NM_Contratos> contratos)
         {
+            var empleados = contratos.GroupBy(c => c.Id).ToDictionary(g => g.Key, g => g.First().Merlin_Contratos?.StrNitUsuario?.Trim());
             return movimiento
                 .Where(x => x.EvvaRex_NM_ConceptosDeNomina == null || x.EvvaRex_NM_ConceptosDeNomina.IdNominaElectronica != 0)
-                .Select(x => x.EvvaRex_NM_Contratos?.Merlin_Contratos?.StrNitUsuario?.Trim())
+                .Select(x => empleados.TryGetValue(x.IdContrato, out var nit) ? nit : null)
                 .Where(x => !string.IsNullOrEmpty(x))
                 .Distinct()
                 .OrderBy(x => x)

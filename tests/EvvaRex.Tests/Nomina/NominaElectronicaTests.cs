@@ -1,10 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using EvvaRex.FacturaElectronica;
 using EvvaRex.FacturaElectronica.Nomina.Types;
+using EvvaRex.Modelos.Shared.Enums;
+using EvvaRex.Modelos.Shared.FACE;
+using EvvaRex.Modelos.Shared.Nomina;
+using EvvaRex.Tests.FacturaElectronica;
 using Xunit;
 
 namespace EvvaRex.Tests.Nomina
@@ -49,6 +57,35 @@ namespace EvvaRex.Tests.Nomina
             Assert.Null(periodo.Attribute("FechaRetiro"));
             Assert.Equal("2021-03-30", root.Element(ns + "FechasPagos").Element(ns + "FechaPago").Value);
             Assert.Equal("30", (string)root.Element(ns + "Devengados").Element(ns + "Basico").Attribute("DiasTrabajados"));
+        }
+
+        [Fact]
+        public async Task Payroll_cune_is_the_sha384_of_dians_fields_in_order_with_the_trimmed_employee_id()
+        {
+            var doc = FaceTestDoc.Invoice("700.085.371", "0", 0m, 0m);
+            doc.TipoDocumento = FACE_TipoDocumento.NominaIndividual;
+            doc.Ambiente = Ambiente.Pruebas;
+            doc.IdDocumentoFACE = "NE0001";
+            doc.FechaDocumentoUtf = new DateTime(2021, 3, 31, 10, 53, 10);
+            doc.DocInfo.Empresa.FACE_SoftwarePin = "12345 ";
+            doc.NominaInfo = new FACENominaInfo
+            {
+                Tercero = new NominaEmpleadoInfo { NumeroDocumentoIdentidad = " 1020304 " },
+                Detalle = new List<NominaDetalle>
+                {
+                    new NominaDetalle { EsDevengado = true, ValorTotal = 1000000.004m },
+                    new NominaDetalle { EsDevengado = true, ValorTotal = 117172m },
+                    new NominaDetalle { EsDevengado = false, Valor = 80000m },
+                },
+            };
+
+            var cune = await FaceFuncs.GetCune(doc);
+
+            // NumNE FecNE HorNE ValDev ValDed ValTolNE NitNE DocEmp TipoXML SoftwarePin TipAmb
+            var campos = "NE0001" + "2021-03-31" + "10:53:10-05:00" + "1117172.00" + "80000.00" + "1037172.00" + "700085371" + "1020304" + "102" + "12345" + "2";
+            var esperado = string.Concat(SHA384.Create().ComputeHash(Encoding.UTF8.GetBytes(campos)).Select(b => b.ToString("x2")));
+            Assert.Equal(esperado, cune);
+            Assert.Equal(cune, doc.UUID);
         }
     }
 }
