@@ -87,5 +87,25 @@ namespace EvvaRex.Tests.Nomina
             Assert.Equal(esperado, cune);
             Assert.Equal(cune, doc.UUID);
         }
+
+        [Fact]
+        public void Employees_of_a_period_come_from_the_contracts_of_their_movements_once_each_without_unreported_concepts()
+        {
+            var contratos = new List<EvvaRex.Modelos.Shared.Transaccional.EvvaRex_NM_Contratos>
+            {
+                new() { Id = 1, Merlin_Contratos = new EvvaRex.Modelos.Shared.Transaccional.Merlin_Contratos { StrNitUsuario = " 900 " } },
+                new() { Id = 2, Merlin_Contratos = new EvvaRex.Modelos.Shared.Transaccional.Merlin_Contratos { StrNitUsuario = "100" } },
+                new() { Id = 3, Merlin_Contratos = new EvvaRex.Modelos.Shared.Transaccional.Merlin_Contratos { StrNitUsuario = "500" } },
+            };
+            EvvaRex.Modelos.Shared.Transaccional.EvvaRex_NM_Nomina Mov(decimal contrato, int idNominaElectronica) => new()
+            {
+                IdContrato = contrato,
+                EvvaRex_NM_ConceptosDeNomina = new EvvaRex.Modelos.Shared.Transaccional.EvvaRex_NM_ConceptosDeNomina { IdNominaElectronica = idNominaElectronica },
+            };
+
+            var terceros = FaceFuncs.ObtenerTercerosElectronicos(new List<EvvaRex.Modelos.Shared.Transaccional.EvvaRex_NM_Nomina> { Mov(1, 7), Mov(2, 7), Mov(1, 8), Mov(3, 0) }, contratos);
+
+            Assert.Equal(new[] { "100", "900" }, terceros);
+        }
     }
 }
