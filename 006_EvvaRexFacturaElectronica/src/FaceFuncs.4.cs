@@ -423,8 +423,24 @@ namespace EvvaRex.FacturaElectronica
                 }
                 else
                 {
-                    docInfo = await ProcessNominaAsync(info, context, ambiente, tipoNota, dpCx, timer, notification);
-                    return await _SendNominaIndividualAsync(info, context, ambiente, docInfo, timer, notification);
+                    return await FACEFuncs_Base.PAQueueAsync( (int)TipoQueue.ProcesosNomina, FACEFuncs_Base.EvvaRex_INT, ConstantesFlex.Face_UrlEvvaRex, dpCx, null, notification, async svc =>
+                    {
+                        timer.StartDate = DateTime.Now;
+                        // The queue row is refreshed just before sending so its timer and state
+                        // match this attempt. A missing row throws.
+                        var queue = (await dpCx.UpdateQueueInfoAsync(docInfo.StrIdDocumento, timer: timer)).ThrowIfDataNull();
+                        var claves = ClavesSoftwareEvenFac.Get(info.Empresa, true);
+                        var response = await svc.RecibirFacturasAsync(new SolicitudNomina()
+                        {
+                            idSofNom = claves.Software,
+                            pinSofNom = claves.Pin,
+                            DocumentoElectronico = queue.As<ISolicitud>()
+                        });
+
+                        await response.MensajeRespuesta.ProcesarRespuesta(info.Doc.StrIdDocumento, queue, dpCx, null, notification, (int)TipoInconsistenciaFactura.RepuestaSendEvenArib, timer, statusCode);
+                        // The returned value is the service response code converted to an int.
+                        return response.CodigoRespuesta.ToInt();
+                    });
                 }
             }
         }

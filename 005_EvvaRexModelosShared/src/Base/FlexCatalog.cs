@@ -532,6 +532,7 @@ namespace EvvaRex.Modelos.Shared.Base
             FlexCatalogItems["VigenciaFitoSanitario"] = "VigenciaFitoSanitario";
             FlexCatalogItems["WebSite"] = "WebSite";
             FlexCatalogItems["WhatsAppContactNumber"] = "WhatsAppContactNumber";
+            FlexCatalogItems["Face_UrlEvvaRex"] = "Face_UrlEvvaRex";
         }
 
         public static Boolean IsFlex(String flexName)

@@ -871,5 +871,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         /// that pattern when adding entries so that nameof and the value remain interchangeable.
         /// </summary>
         public const string WhatsAppContactNumber = "WhatsAppContactNumber";
+        /// <summary>Address of the integration service that receives payroll documents (FACEFuncs_Base.PAQueueAsync).</summary>
+        public const string Face_UrlEvvaRex = "Face_UrlEvvaRex";
     }
 }
