@@ -22,6 +22,7 @@ using EvvaRex.BussinessObjects.Cartera;
 using EvvaRex.BussinessObjects.CacheInfo;
 
 using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.DocEngine.Validations;
 using System.IO;
 using EvvaRex.BussinessObjects.Notifications;
 using EvvaRex.Modelos.Shared.CentroDeNotificaciones;
@@ -162,7 +163,7 @@ namespace EvvaRex.FacturaElectronica
                 List<Merlin_nm_CiclosDeNomina> ciclos = await NominaFuncs.GetCiclosPeriodoReporte(peridoReporte, dpCx);
                 List<EvvaRex_NM_Nomina> movimiento = await NominaFuncs.GetDetalleNominaPeriodoReporteAsync(peridoReporte, dpCx);
                 //Lista de contratos quedo ordenada por tercero
-                List<string> tercerosNomina = ObtenerTercerosElectronicos(movimiento);
+                List<string> tercerosNomina = ObtenerTercerosElectronicos(movimiento, contratos);
 
                 //valido si se calcularon las incapacidades de los empleados del periodo
                 if (!await ValidarIncapacidadesCalculadasAsync(peridoReporte, dpCx))
@@ -213,7 +214,7 @@ namespace EvvaRex.FacturaElectronica
                     var terceroActual = infoEmpleados.FirstOrDefault(x => x.NumeroDocumentoIdentidad == tercero);
 
                     var ter = await TerceroFuncs.GetByIdAsync<Merlin_Contratos>(contrato.IdTercero, dpCx);
-                    EngineDocument doc = await GenerarDocumentoNomina(ter, anio, mes, context, idModulo, (int)modulo.IntIdDocumento,contrato.Id);
+                    EngineDocument doc = await CreateNominaDocument(ter, anio, mes, context, idModulo, (int)modulo.IntIdDocumento,contrato.Id);
                         
 
                     FACENominaInfo tercerInfo = new FACENominaInfo()
@@ -408,47 +409,8 @@ namespace EvvaRex.FacturaElectronica
                 return null;
             }
 
-           // No contract id is passed, so the header's IdContrato ends up as 0.
-           return await GenerarDocumentoNomina(newTer, anio, mes, context, idModulo, (int)modulo.IntIdDocumento, null);
-        }
-
-        public async static Task<EngineDocument> GenerarDocumentoNomina(Merlin_Contratos newTer, int year, int mes, DapperContext context, Modules idModulo, int idTipoDocumento, decimal? idContratoNomina)
-        {
-            NM_DocumentoNominaElectronica tmp = new NM_DocumentoNominaElectronica();
-
-            tmp.StrTerceroRsocial = newTer.StrNombreApellidos.Trim();
-            tmp.StrNitUsuario = newTer.StrNitUsuario.Trim();
-
-            EngineDocument doc = new EngineDocument(idModulo, idTipoDocumento, tmp, context)
-            {
-                Attributes = new DocKeyAttributes(NumeracionDocumento.DatFecha)
-                {
-                    IntIdExternoPerson = newTer.IntIdPerson,
-                    IntIdVendedor = newTer.IntIdVendedor,
-                    IntIdVendedorCataTag = newTer.IntIdVendedorCataTag,
-                    IntIdFormaPago = newTer.IntIdFormaPago,
-                    DatPlazo = newTer.IntPlazo,
-                    IntIdCausal = Cache.GetParm<int>(CONSTANTES.IDCausalPorDefecto, context),
-                    IntIdConcepto = Cache.GetParm<int>(CONSTANTES.IDConcepto, context),
-                    StrSerie = Cache.GetParm<string>(CONSTANTES.StrSerie, context)
-                },
-                Header = new NM_CalculoNominaIndividual()
-                {
-                    IntIdTipoNominaElectronica = year <= 2022 ? (int)TipoNomina.Individual : (int)TipoNomina.NIIF,
-                    DatFecPagoIni = new DateTime(year, mes, 1),
-                    DatFecPagoFin = new DateTime(year, mes, DateTime.DaysInMonth(year, mes)),
-                    IdContrato = idContratoNomina ?? default,
-                    StrNitUsuario = newTer.StrNitUsuario,
-                },
-                Host = Cache.GetParm<string>("StrMAC", context),
-                Version = Cache.GetParm<string>("DecVersion", context)
-            };
-
-            // Totals are summarized only after the header is filled in, so the pay dates and the
-            // contract are already set when the sums are computed.
-            await doc.Header.SumarizarNomina();
-
-            return doc;
+           // No contract id is passed, so the header's IdContratoNomina stays empty.
+           return await CreateNominaDocument(newTer, anio, mes, context, idModulo, (int)modulo.IntIdDocumento, null);
         }
     }
 }
