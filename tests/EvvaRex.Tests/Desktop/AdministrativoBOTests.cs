@@ -77,7 +77,7 @@ namespace EvvaRex.Tests.Desktop
         [Fact]
         public async Task An_import_sheet_is_read_with_each_cell_named_by_its_column_title_and_mapped_by_column()
         {
-            var path = Path.Combine(Path.GetTempPath(), $"w6bo-{System.Guid.NewGuid():N}.xlsx");
+            var path = Path.Combine(Path.GetTempPath(), $"evvarex-test-{System.Guid.NewGuid():N}.xlsx");
             using (var doc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
             {
                 var wb = doc.AddWorkbookPart();
@@ -109,7 +109,7 @@ namespace EvvaRex.Tests.Desktop
         [Fact]
         public void The_image_editor_crops_each_side_by_its_own_percent()
         {
-            var origen = Path.Combine(Path.GetTempPath(), $"w6bo-{System.Guid.NewGuid():N}.png");
+            var origen = Path.Combine(Path.GetTempPath(), $"evvarex-test-{System.Guid.NewGuid():N}.png");
             (Vips.Black(100, 50, 3) + new[] { 10, 20, 30 }).WriteToFile(origen);
             var vm = new ImageEditorVM(EvvaRex.Tools.Dapper.Cx.DapperContextFromCxString("Data Source=127.0.0.1;Initial Catalog=EvvaRex")) { ImagenPath = origen };
             vm.CropLeftPercent = 10;
