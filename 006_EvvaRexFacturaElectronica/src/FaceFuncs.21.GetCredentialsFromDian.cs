@@ -1,5 +1,3 @@
-// Moved out of FaceFuncs.21.cs unchanged and left out of the build (see the csproj): nothing calls
-// GetCredentialsFromDian, which reads an older third-party schema and a DIAN operation the service contract lacks.
 using NetVips;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.BussinessObjects.DocEngine.Validations;

@@ -1,5 +1,3 @@
-// Moved out of FaceFuncs.6.cs unchanged and left out of the build (see the csproj): the older copy of
-// FaceFuncs.21's CreateNominaDocument (same parameters), written against an older document engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,7 @@
 namespace EvvaRex.Modelos.Shared.Enums
 {
     /// <summary>
-    /// States of a settlement (Merlin_LiquidacionesListadoResult.IntIdestado). No file numbers
-    /// them: Exportada takes the first free number.
+    /// States of a settlement (Merlin_LiquidacionesListadoResult.IntIdestado).
     /// </summary>
     public enum EstadoLiquidacion
     {
