@@ -1,6 +1,8 @@
 // Stands in for WebActivatorEx, which no registry serves: the assembly attribute that names a
 // static method to run when the web application starts, and the call that runs them.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -32,8 +34,14 @@ namespace WebActivatorEx
         public static void Run()
         {
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
-                foreach (var attribute in assembly.GetCustomAttributes<PreApplicationStartMethodAttribute>().ToList())
+            {
+                List<PreApplicationStartMethodAttribute> attributes;
+                // An assembly whose attributes name a library the runtime lacks (WPF under Mono) names no start method.
+                try { attributes = assembly.GetCustomAttributes<PreApplicationStartMethodAttribute>().ToList(); }
+                catch (Exception e) when (e is FileNotFoundException || e is TypeLoadException) { continue; }
+                foreach (var attribute in attributes)
                     attribute.InvokeMethod();
+            }
         }
     }
 }
