@@ -19,7 +19,7 @@ namespace EvvaRex.FacturaElectronica
         /// <summary>
         /// Mails an approved document (SendDocByMail): its PDF, kept in the cloud drive by GeneraPDFAsync, and its
         /// attached document go to the third party's mailboxes, less those FACE_BuzonesQueNoSeNotificanPorCorreo
-        /// excludes, with the subject and body of FaceFuncs.15. The queue row is marked mailed and to be synchronised;
+        /// excludes, with the subject and body of FaceFuncs.Scopes. The queue row is marked mailed and to be synchronised;
         /// the caller saves it. Returns the mailboxes written to (none when every one was excluded or the mail failed).
         /// </summary>
         public static async Task<List<string>> EnviarCorreosElectronicos(EstadoProceso estado, Merlin_Contratos tercero, EvvaRex_FACE_SendQueue infoDoc, DapperContext dpCx)

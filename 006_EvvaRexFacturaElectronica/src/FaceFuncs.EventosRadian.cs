@@ -11,8 +11,8 @@ using UblSharp.CommonAggregateComponents;
 namespace EvvaRex.FacturaElectronica
 {
     /// <summary>
-    /// The steps of the RADIAN events that FaceFuncs.3 names, over the scopes of FaceFuncs.15 (the
-    /// ApplicationResponse) and FaceFuncs.16 (sending an event).
+    /// The steps of the RADIAN events that FaceFuncs.EventosCompra names, over the scopes of FaceFuncs.Scopes (the
+    /// ApplicationResponse) and FaceFuncs.EventContexts (sending an event).
     /// </summary>
     public static partial class FaceFuncs
     {

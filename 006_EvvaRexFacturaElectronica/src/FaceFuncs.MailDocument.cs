@@ -10,7 +10,7 @@ namespace EvvaRex.FacturaElectronica
     public static partial class FaceFuncs
     {
         /// <summary>
-        /// What mailing one approved document works on (FaceFuncs.15): the document, the caller's
+        /// What mailing one approved document works on (FaceFuncs.Scopes): the document, the caller's
         /// state and context, its notification (opened when null) and the mailboxes that replace
         /// the third party's e-mail when given.
         /// </summary>

@@ -16,7 +16,7 @@ namespace EvvaRex.FacturaElectronica
     public static partial class FaceFuncs
     {
         /// <summary>
-        /// The employee's workplace for the payroll document (FaceFuncs.6's GetInfoEmpleado): the
+        /// The employee's workplace for the payroll document (FaceFuncs.InfoNomina's GetInfoEmpleado): the
         /// geographic code of the contract's branch (sede laboral), or the company's when the
         /// contract names none. A branch without a geographic code is reported and gives null.
         /// </summary>

@@ -14,7 +14,7 @@ namespace EvvaRex.FacturaElectronica
     public static partial class FaceFuncs
     {
         /// <summary>
-        /// Sends the adjustments of a payroll test set (FaceFuncs.4): each employee's support document, already sent,
+        /// Sends the adjustments of a payroll test set (FaceFuncs.HabilitacionNomina): each employee's support document, already sent,
         /// is replaced by its adjustment; the employees whose identity number is in dontSendIds are skipped.
         /// </summary>
         public static async Task SendNominaIndividualDeAjusteAsync(IValidable validable, List<FACENominaInfo> nominaTotal, List<string> dontSendIds, DapperContext context, Ambiente ambiente)

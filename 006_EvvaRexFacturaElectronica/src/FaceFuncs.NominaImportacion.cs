@@ -14,7 +14,7 @@ using EvvaRex.Tools.Dapper;
 namespace EvvaRex.FacturaElectronica
 {
     /// <summary>
-    /// The payroll import steps FaceFuncs.6 calls: employees by identity number, the detail of an
+    /// The payroll import steps FaceFuncs.InfoNomina calls: employees by identity number, the detail of an
     /// employee's spreadsheet rows, the third parties of a period's movements and the check that the
     /// period's incapacities were calculated.
     /// </summary>

@@ -9,7 +9,7 @@ namespace EvvaRex.FacturaElectronica
     public static partial class FaceFuncs
     {
         /// <summary>
-        /// Signs and packs one document of a batch (FaceFuncs.15's SigningScope) and gives the path
+        /// Signs and packs one document of a batch (FaceFuncs.Scopes' SigningScope) and gives the path
         /// of its signed XML under the cloud drive folder; the queue entry keeps the file names.
         /// </summary>
         static async Task<string> SignDocAsync(EvvaRex_FACE_SendQueue docInfo, IFaceDoc doc, EstadoProceso estado, DapperContext context)

@@ -11,7 +11,7 @@ namespace EvvaRex.FacturaElectronica
         /// The document type that ActualizarRangos creates for a DIAN numbering range whose prefix
         /// has none yet: the range's prefix and numbers, with the first number issued being the
         /// range's first. A range with a technical key is an electronic invoice's; one without is a
-        /// support document's (as FaceFuncs.15's NumberingRangeMapper names them).
+        /// support document's (as FaceFuncs.Scopes' NumberingRangeMapper names them).
         /// </summary>
         public static Task<Merlin_TiposDocumentos> GetTipoDocFromRango(NumberRangeResponse rango)
         {

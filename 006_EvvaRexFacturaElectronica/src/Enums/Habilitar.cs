@@ -15,7 +15,7 @@ namespace EvvaRex.FacturaElectronica.Enums
 
     /// <summary>
     /// The prefixes of the enablement test documents: DIAN's test set numbers its invoices under
-    /// SETP (as FaceFuncs.16's set does); the notes go under their own prefixes.
+    /// SETP (as FaceFuncs.EventContexts' set does); the notes go under their own prefixes.
     /// </summary>
     public static class HabilitarSettings
     {

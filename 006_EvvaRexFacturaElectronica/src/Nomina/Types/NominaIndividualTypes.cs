@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace EvvaRex.FacturaElectronica.Nomina.Types
 {
     // The parts of DIAN's payroll documents NominaIndividual / NominaIndividualDeAjuste that the payroll
-    // builders fill (FaceFuncs.5/.7/.8/.9/.10/.13): element and attribute names of the schema, in its order.
+    // builders fill (FaceFuncs.NominaIndividual, .NominaDeAjuste, .EnvioFactura, .CalculoDevengados, .DevengadosNomina, .ReenvioNomina): element and attribute names of the schema, in its order.
     // Dates are xs:date and hours xs:time; optional values are left out while unset (the Specified pattern).
 
     public partial class NominaIndividualType
