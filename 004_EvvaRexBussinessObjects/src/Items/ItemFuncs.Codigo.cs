@@ -11,7 +11,7 @@ namespace EvvaRex.BussinessObjects.Items
     {
         /// <summary>
         /// The last step of ValidarCodigo, which clears ITEMS_CodigoDeItemEnUso first: a code that another item holds
-        /// gives that error again (the import in ItemFuncs.24 prefixes "~" until it is gone), as ValidarReferencia
+        /// gives that error again (the import in ItemFuncs.ImportarItems prefixes "~" until it is gone), as ValidarReferencia
         /// does for references.
         /// </summary>
         static async Task EsTasaCambio(Merlin_ConceptosFacturacion item, DapperContext context)

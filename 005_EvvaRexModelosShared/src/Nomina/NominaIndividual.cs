@@ -103,7 +103,7 @@ namespace EvvaRex.Modelos.Shared.Nomina
 
         private System.DateTime _FechaIngreso;
         /// <summary>
-        /// Entrada y salida del turno del empleado; su diferencia da las horas de un día (NominaFuncs.19).
+        /// Entrada y salida del turno del empleado; su diferencia da las horas de un día (NominaFuncs.CalcularConceptos).
         /// </summary>
         public System.DateTime FechaIngreso { get => _FechaIngreso; set => SetProperty(ref _FechaIngreso, value); }
 

@@ -349,7 +349,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private bool _CuentaContableDestinoEsOpcional;
         public bool CuentaContableDestinoEsOpcional { get => _CuentaContableDestinoEsOpcional; set => SetProperty(ref _CuentaContableDestinoEsOpcional, value); }
 
-        // minutes the payroll run works out for the concept (NominaFuncs.19/.20), copied to the payroll line; not a column
+        // minutes the payroll run works out for the concept (NominaFuncs.CalcularConceptos/.ReglasCalculo), copied to the payroll line; not a column
         private decimal _MinutosCalculados;
         [SQLite.IgnoreAttribute()]
         public decimal MinutosCalculados { get => _MinutosCalculados; set => SetProperty(ref _MinutosCalculados, value); }

@@ -6,7 +6,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     {
         /// <summary>
         /// Columns of the office/specialist tag row read when the RIPS consultation is built
-        /// (SaludFuncs.6): the third party the tag stands for and its identification type.
+        /// (SaludFuncs.RipsFuncsFacturar): the third party the tag stands for and its identification type.
         /// </summary>
         [Ignore]
         public decimal? N_TERCERO { get; set; }

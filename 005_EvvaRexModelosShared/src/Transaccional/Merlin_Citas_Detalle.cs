@@ -124,7 +124,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private Merlin_Citas_Encabezado _Merlin_Citas_Encabezado;
 
         /// <summary>
-        /// Columns of the RIPS appointment read when the consultation file is built (SaludFuncs.6):
+        /// Columns of the RIPS appointment read when the consultation file is built (SaludFuncs.RipsFuncsFacturar):
         /// appointment number, date and start time, office, service and specialist codes, purpose
         /// of the consultation and external cause.
         /// </summary>

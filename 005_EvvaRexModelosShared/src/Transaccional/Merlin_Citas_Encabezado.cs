@@ -367,7 +367,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         /// <summary>
-        /// Columns of the RIPS appointment read when the consultation file is built (SaludFuncs.6),
+        /// Columns of the RIPS appointment read when the consultation file is built (SaludFuncs.RipsFuncsFacturar),
         /// as on Merlin_Citas_Detalle, plus the diagnosis text that sets the principal diagnosis type.
         /// </summary>
         public DateTime? D_CITA { get; set; }

@@ -125,7 +125,7 @@ namespace EvvaRex.Modelos.Shared.Salud.Rips
             public string NomCodDiagnosticoRelacionado3Cie11 { get; set; }
 
             /// <summary>
-            /// Invoice the consultation belongs to (SaludFuncs.6); kept in memory only, like IdPaciente.
+            /// Invoice the consultation belongs to (SaludFuncs.RipsFuncsFacturar); kept in memory only, like IdPaciente.
             /// </summary>
             [JsonIgnore]
             public string NumeroFactura { get; set; }

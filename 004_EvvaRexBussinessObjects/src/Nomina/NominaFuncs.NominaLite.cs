@@ -506,7 +506,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // ran, so the displayed totals follow the latest detail lines.
             Totalizar(t);
 
-            // the concepts of the row, valued as the template scope and the NominaFuncs.13 helpers do
+            // the concepts of the row, valued as the template scope and the NominaFuncs.TotalesNomina helpers do
             Task CalcularConcepto(ConceptosNominaSys concepto, decimal cantidad) => HorasParcialesAsync(t, concepto, cantidad, horasDia);
             Task CalcularConceptoPorHoras(ConceptosNominaSys concepto, decimal horas) => HorasEmpleadorAsync(t, concepto, horas);
             Task CalcularConceptoPorHorasExtra(ConceptosNominaSys concepto, decimal horas) => new LiteTemplateScope { t = t }.CreaODesapareceConcepto(concepto, horas);
