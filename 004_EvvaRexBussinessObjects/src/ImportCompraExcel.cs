@@ -4,7 +4,7 @@ using EvvaRex.Modelos.Shared.Enums;
 namespace EvvaRex.BussinessObjects
 {
     /// <summary>
-    /// A purchase read from an Excel sheet (EngineFuncs.29-31, 44, 60-62, 76): its header, its lines and
+    /// A purchase read from an Excel sheet (EngineFuncs.CompraExcel, ValidarCompraExcel, CompraExcelCampos, FuncionesLocales, CrearImportacion, CrearClasificacion, ImportExcel, DocReferenciaCompras): its header, its lines and
     /// the engine document created from it. The pending imports are kept as JSON between sessions.
     /// </summary>
     public class ImportCompraExcel : BaseModel

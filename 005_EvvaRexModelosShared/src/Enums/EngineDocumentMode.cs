@@ -17,7 +17,7 @@ namespace EvvaRex.Modelos.Shared.Enums
         Dummie_Editable,
         CFDummyPedido,
         Pruebas,
-        // The same two modes as the engine definitions (EngineFuncs 9, 20-25) name them
+        // The same two modes as the engine definitions (EngineFuncs.AnularDocumento and the EngineFuncs.Definiciones pieces) name them
         NO_Dummie = Final,
         NoDummy = Final,
         ENGINEDOC_PROCESSOR = 10,

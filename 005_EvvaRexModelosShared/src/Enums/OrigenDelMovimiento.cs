@@ -33,10 +33,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         Undefined = SinEstablecer,
         SINDEFINIR = SinEstablecer,
         SinConfirmarOrigen = SinEstablecer,
-        // names the movement log (EngineFuncs.72) gives the purchase/sales and news movements
+        // names the movement log (EngineFuncs.LogMovimiento) gives the purchase/sales and news movements
         Posical = ComprasVentas,
         Novedad = Novedades,
-        // names the document log (EngineFuncs.33) gives the origins, by the movement table each reads
+        // names the document log (EngineFuncs.LogDocumento) gives the origins, by the movement table each reads
         Digitacion = ComprasVentas,
         ArchivoCargado = Novedades,
         ResultaDePedidos = Pedidos,

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     /// <summary>
-    /// Variable components of a produced item (EngineFuncs.36): the components chosen for the line
+    /// Variable components of a produced item (EngineFuncs.Producir): the components chosen for the line
     /// (Merlin_Movimientos_Produccion_ComponentesVariables of its production id) join the line's
     /// production rows flagged BitComponenteVariable, under the parent item, code and tree level given,
     /// so that each is then exploded as an item to produce. A component already there is not added again.

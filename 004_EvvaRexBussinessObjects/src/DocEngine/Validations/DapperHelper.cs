@@ -6,7 +6,7 @@ using System.Linq;
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     /// <summary>
-    /// Lists read through the context in one go (EngineFuncs.43): with one type, the rows as that type;
+    /// Lists read through the context in one go (EngineFuncs.DatosComanda): with one type, the rows as that type;
     /// with several, each row cut into those types at its '_SplitPoint_' columns and built by map.
     /// </summary>
     internal static class DapperHelper

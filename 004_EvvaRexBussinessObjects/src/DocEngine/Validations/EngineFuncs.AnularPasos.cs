@@ -5,8 +5,8 @@ using System.Threading.Tasks;
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     /// <summary>
-    /// The steps of AnularAux (EngineFuncs.10): each removes what one table holds of the voided document, on
-    /// the voiding transaction's context, before EliminarDocumento (EngineFuncs.51) clears the rest. None
+    /// The steps of AnularAux (EngineFuncs.RegistroCaja): each removes what one table holds of the voided document, on
+    /// the voiding transaction's context, before EliminarDocumento (EngineFuncs.EliminarDocumento) clears the rest. None
     /// touches the document's Merlin_Movimientos/Novedades lines, which EliminarDocumento still reads to
     /// find their third-party, commission and crossed-credit rows.
     /// </summary>

@@ -327,7 +327,7 @@ INNER JOIN TransFlags AS tf
 
 			// Implementaciones locales.
 			// Lines and deletions of the latest version (the version each was printed under, as
-			// EngineFuncs.7 filters the order lines).
+			// EngineFuncs.ConstruirComanda filters the order lines).
 			bool EsLineaPedidoActiva(Merlin_Movimientos_Pedidos linea) => linea.VersionImpresion == datos.VersionOperativa;
 			bool EsLineaPedidoEliminadoModificado(Merlin_Movimientos_Pedidos_EliminadosModificados linea) => linea.VersionImpresion == datos.VersionOperativa;
 

@@ -14,7 +14,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     /// <summary>
     /// The steps of the operator's collection at the parking exit (Parking.CollectPaymentAsync):
     /// the checks made before the transaction, and the POS invoice of the stay built, saved,
-    /// collected and printed with the pieces of EngineFuncs.47.
+    /// collected and printed with the pieces of EngineFuncs.ParkingRecaudo.
     /// </summary>
     public static partial class EngineFuncs
     {

@@ -6,7 +6,7 @@ using System.Linq;
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     /// <summary>
-    /// Follow-up tasks of the checks of an imported purchase line (EngineFuncs.30): an error is raised
+    /// Follow-up tasks of the checks of an imported purchase line (EngineFuncs.ValidarCompraExcel): an error is raised
     /// with the tasks the user may run on it (create the item, assign the one found), each task calling
     /// back with the parameters it was built with.
     /// </summary>

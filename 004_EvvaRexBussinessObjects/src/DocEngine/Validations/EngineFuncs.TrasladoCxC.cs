@@ -16,7 +16,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     /// <summary>
     /// The steps of a POS document taken to receivables (PrepareDocParaTrasladoaCxC), the partial
     /// payment collected on it afterwards (AplicarAbonoParcialPorTraslado), and the document its
-    /// print data is read from, built on the transfer and account-crossing pieces of EngineFuncs.63.
+    /// print data is read from, built on the transfer and account-crossing pieces of EngineFuncs.CruceDeCuentas.
     /// </summary>
     public static partial class EngineFuncs
     {
