@@ -137,11 +137,6 @@ namespace EvvaRex.Tools.Dapper
             if (!await UpdateAsync(entity)) await InsertAsync(entity);
         }
 
-        /// <summary>
-        /// Writes every stored column of the row found by its key.
-        /// </summary>
-        public Task<bool> UpdateAsync2<T>(T entity) => UpdateAsync(entity);
-
         public Task<bool> UpdateColsAsync<T>(T entity, Expression<Func<T, object>> fields) => UpdateAsync(entity, fields);
 
         public Task<bool> DeleteEntityAsync<T>(T entity) => DeleteAsync(entity);

@@ -443,7 +443,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // An existing tag keeps its old consecutive when the group has no consecutive row.
                 if(data!=null)
                 etiqueta.NumValorConsecutivo= data?.NumConsecutivoActual ?? 1; 
-                await context.UpdateAsync2(etiqueta);
+                await context.UpdateAsync(etiqueta);
             }
             
             if (data != null)
