@@ -180,15 +180,15 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static async Task<InformeRecepcionFactECompra> GetCompraFromZipAsync(BaseModel vld, string path, string nitEsperado,
             ProgresoTarea progreso, DapperContext context, bool loadInvoice = false)
         {
-            var lectura = new dmm
+            var lectura = new LecturaCompraXml
             {
                 invoice = new System.Xml.XmlDocument(),
                 dianResponse = new System.Xml.XmlDocument(),
                 informeCompra = new InformeRecepcionFactECompra { NitProveedorEsperado = nitEsperado, RutaArchivoImportado = path },
-                contexto = new dml
+                contexto = new LecturaCompraContexto
                 {
                     dpCx = context,
-                    parametros = new dmk { path = path, progreso = progreso, loadInvoice = loadInvoice }
+                    parametros = new LecturaCompraParametros { path = path, progreso = progreso, loadInvoice = loadInvoice }
                 }
             };
             try

@@ -27,7 +27,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
     /// Documents helpers
     /// </summary>
     public static partial class EngineFuncs {
-        private sealed partial class dmf
+        private sealed partial class DiaSinIvaCantidades
         {
             public List<ItemsEnDocumentoPorGenero> itemsOtrosDoc;
             public List<ItemsEnDocumentoPorGenero> itemsEsteDoc;
@@ -75,12 +75,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
         /// </summary>
         public static async Task RevisarCondicionesCarteraCxC(EngineDocument doc)
         {
-            var closure = new dmg { doc = doc };
+            var closure = new CondicionesCarteraCxC { doc = doc };
             await closure.ValidarVencimientoCarteraAsync();
             if (doc != null) closure.ValidarCupoCartera();
         }
 
-        private sealed class dmg
+        private sealed class CondicionesCarteraCxC
         {
             public EvvaRex.BussinessObjects.Engine.EngineDocument doc;
 
@@ -183,7 +183,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
             }
         }
 
-        private sealed class dmj
+        private sealed class CargaDocumento
         {
             public EvvaRex.BussinessObjects.Engine.EngineDocument doc;
             public EvvaRex.Modelos.Shared.Transaccional.Merlin_ParametrosEmpresa_Estaciones? estacion;
@@ -229,24 +229,24 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
             }
         }
 
-        private sealed class dmk
+        private sealed class LecturaCompraParametros
         {
             public string path;
             public EvvaRex.Modelos.Shared.Base.ProgresoTarea progreso;
             public bool loadInvoice;
         }
-        private sealed class dml
+        private sealed class LecturaCompraContexto
         {
             public EvvaRex.Tools.Dapper.DapperContext dpCx;
-            public EngineFuncs.dmk parametros;
+            public EngineFuncs.LecturaCompraParametros parametros;
         }
-        private sealed partial class dmm
+        private sealed partial class LecturaCompraXml
         {
             public System.Xml.XmlDocument invoice;
             public EvvaRex.Modelos.Shared.Engine.InformeRecepcionFactECompra informeCompra;
             public System.Xml.XmlDocument dianResponse;
             public bool isValidDocument;
-            public EngineFuncs.dml contexto;
+            public EngineFuncs.LecturaCompraContexto contexto;
 
             internal void LoadXmlDocumentsFromZip()
             {
