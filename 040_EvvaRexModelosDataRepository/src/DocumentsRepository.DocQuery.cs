@@ -1,4 +1,4 @@
-#region N9-Using
+#region Usings
 
 using AutoMapper;
 using EvvaRex.Modelos.Shared;
@@ -11,7 +11,7 @@ using EvvaRex.Tools.Dapper;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Transactions;
 
-#endregion N9-Using
+#endregion Usings
 
 namespace EvvaRex.Modelos.DataRepository
 {

@@ -18,7 +18,7 @@ namespace EvvaRex.BussinessObjects.ABH
 {
     
 	// Requerimiento: 
-	// IND-2021-04-15-001a Pedidos abiertos base produccion y consumos relacionados
+	// Pedidos abiertos base produccion y consumos relacionados
 	//  El siguiente codigo es parte de otra extension propia que no corresponde acá, pero 
 	//  dado que el requerimiento cruza varias extensiones la implementacion se divide por 
 	//  interconexión de funciones
@@ -458,7 +458,7 @@ namespace EvvaRex.BussinessObjects.ABH
             return await GetUbicacionInfo(idUbicacion, context, true);
         }
 
-		// IND-2021-05-31-001 - Optimización
+		// Optimización
 		//  Se alimentan los datos del historial de estado, del registro huesped y sus relacionados
 	     public static async Task<DetalleOcupacion> GetOcupacionGeneralAsync(DateTime desde, DateTime hasta, DapperContext context)
 	     {

@@ -336,7 +336,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             }
             set { SetProperty(ref _OrdenImpresion, value); }
         }
-        #region Impresión a través del Printer Handler (MERLIN-27778)
+        #region Impresión a través del Printer Handler
 
         /// <summary>
         /// Representa el manipulador de impresora
