@@ -26,7 +26,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // Works on a clone of the caller's context so that disposing it in the finally block
             // leaves the caller's context open.
-            DapperContext dpCx = null; dpCx = Cx.Clone(context);
+            DapperContext dpCx = Cx.Clone(context);
             try
             {
                 DnaObject dnaResult = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetNonDbObjectAsync<DnaObject>(DnaElements.IntegradorFacturaElectronica, dpCx);

@@ -25,7 +25,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task CantidadInterna(Merlin_ConceptosFacturacion item, DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.Clone(context))
+			using (var dpCx = Cx.Clone(context))
 			{
 				// The unit is loaded from the cache only when the caller did not supply it; the
 				// child description needs its code.
@@ -35,12 +35,12 @@ namespace EvvaRex.BussinessObjects.Items
 				{
 					try
 					{
-						const int ZERO = 1;
+						const int UNIDAD = 1;
 
 						// Both checks only record errors; ProcesarCantidadInterna reads
 						// TieneInconsistencias and skips the work when they are set.
 						item.EstadoValidar.HandleError(item.CantidadInternaUM.IsZeroOrNull(), Errors.ITEMS_CantidadInternaRequiereUnidadDeMedida);
-						item.EstadoValidar.HandleError(item.CantidadInterna < ZERO && (item.CantidadInterna != null && item.CantidadInternaUM != null), Errors.ITEMS_CantidadInternaRequiereUnidadDeMedida);
+						item.EstadoValidar.HandleError(item.CantidadInterna < UNIDAD && (item.CantidadInterna != null && item.CantidadInternaUM != null), Errors.ITEMS_CantidadInternaRequiereUnidadDeMedida);
 
 						await ProcesarCantidadInterna(item, dpCx);
 						transaction.Commit();
@@ -60,12 +60,12 @@ namespace EvvaRex.BussinessObjects.Items
 
 		static async Task ProcesarCantidadInterna(Merlin_ConceptosFacturacion item, DapperContext dpCx)
 		{
-			const int ZERO = 1;
+			const int UNIDAD = 1;
 
 			// A child is only made or updated when the pack size is above 1, a pack unit is set
 			// and validation passed; otherwise the method does nothing and the outer transaction
 			// commits with no changes.
-			if (item.CantidadInterna > ZERO && !item.CantidadInternaUM.IsZeroOrNull() && !item.EstadoValidar.TieneInconsistencias)
+			if (item.CantidadInterna > UNIDAD && !item.CantidadInternaUM.IsZeroOrNull() && !item.EstadoValidar.TieneInconsistencias)
 			{
 				// The child description puts the unit code of the parent's current unit in front
 				// of the parent's description, e.g. code "UN" and "Cola" give "(xUN) Cola".
@@ -123,7 +123,7 @@ namespace EvvaRex.BussinessObjects.Items
 		{
 			int idGrupo = 0;
 
-			using (var dpCx = (DapperContext)Cx.Clone((DapperContext)context))
+			using (var dpCx = Cx.Clone((DapperContext)context))
 			{
 				using (var transaction = dpCx.BeginTransaction())
 				{
@@ -165,7 +165,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task<List<T>> GetItemsBR_ByGrupoAsync<T>(decimal idGrupo, DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.CloneCx(context))
+			using (var dpCx = Cx.CloneCx(context))
 			{
 				var cmd = "select * from Merlin_vw_BR_ConceptosFacturacion ";
 
@@ -183,7 +183,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task<List<T>> ItemsQueSePuedenReservar<T>(DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.CloneOrDefault(context))
+			using (var dpCx = Cx.CloneOrDefault(context))
 			{
 				var cmd =
 						"select * " +
@@ -199,7 +199,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task<T> GetItemBRAsync<T>(decimal idItem, DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.CloneCx(context))
+			using (var dpCx = Cx.CloneCx(context))
 			{
 				var cmd = "select * from Merlin_vw_BR_ConceptosFacturacion where NumIdConcepto = @NumIdConcepto ";
 				return (await dpCx.QueryAsync<T>(cmd, new { NumIdConcepto = idItem })).FirstOrDefault();
@@ -208,7 +208,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task<List<T>> GetLineasAsync<T>(ItemsRequeridos itemsRequeridos, DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.Clone(context))
+			using (var dpCx = Cx.Clone(context))
 			{
 				var cmd = "select * from Merlin_vw_BR_ConceptosFacturacion_Lineas ";
 
@@ -230,7 +230,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task<List<T>> GetGruposAsync<T>(ItemsRequeridos itemsRequeridos, DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.Clone(context))
+			using (var dpCx = Cx.Clone(context))
 			{
 				var cmd = "select * from Merlin_vw_BR_ConceptosFacturacion_Grupos ";
 
@@ -257,7 +257,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 		public static async Task<List<EstadisticasCondiciones>> GetEstadisticasCondicionesAsync(DapperContext context)
 		{
-			using (var dpCx = (DapperContext)Cx.Clone(context))
+			using (var dpCx = Cx.Clone(context))
 			{
 				// For each item, its five most-used conditions. The ranking breaks ties on the
 				// condition id so the same five come back each time.
@@ -303,7 +303,7 @@ WHERE rn <= 5;
 			IReadOnlyList<EvvaRex.Modelos.Shared.Merlin_vw_BR_ConceptosFacturacion_Grupos> grupos,
 			bool limitarBusquedaItemsACarta = false)
 		{
-			using (var dpCx = (DapperContext)Cx.Clone(context))
+			using (var dpCx = Cx.Clone(context))
 			{
 				var months = await Cache.GetParmAsync<int>("ABH_QuickList_NumeroMesesEstadistica", dpCx);
 				var topN = await Cache.GetParmAsync<int>("ABH_QuickList_NumeroItems", dpCx);

@@ -164,7 +164,7 @@ namespace EvvaRex.BussinessObjects.Items
             /// <param name="clase">La clase de concepto de facturación para la cual se desean obtener los impuestos.</param>
             /// <returns>Una lista de objetos <see cref="Merlin_ConceptosFacturacion"/> que representan los impuestos aplicados a la
             /// clase especificada.</returns>
-            public static async Task<List<Merlin_ConceptosFacturacion>> GetImpuestosumentoEquivalenteAsync(Merlin_ConceptosFacturacion_Clases clase, DapperContext dpCx)
+            public static async Task<List<Merlin_ConceptosFacturacion>> GetImpuestosDeClaseAsync(Merlin_ConceptosFacturacion_Clases clase, DapperContext dpCx)
             {
                 // The _SplitPoint_ column tells Dapper where the concept columns end and the
                 // tax-per-concept columns begin. The query returns only concepts of the given
@@ -300,7 +300,7 @@ select
                 // are loaded.
                 var impuestosActualesAuxTask = QueryImpuestosXConceptoConTiposAsync(item, context);
                 // Obtener los impuestos disponibles para el concepto
-                var impuestosDisponibles = await GetImpuestosumentoEquivalenteAsync(item.Merlin_ConceptosFacturacion_Grupos.Merlin_ConceptosFacturacion_Lineas.Merlin_ConceptosFacturacion_Clases, context);
+                var impuestosDisponibles = await GetImpuestosDeClaseAsync(item.Merlin_ConceptosFacturacion_Grupos.Merlin_ConceptosFacturacion_Lineas.Merlin_ConceptosFacturacion_Clases, context);
                 // If the class has no available taxes, the item is returned untouched and no
                 // deletions are queued.
                 if (impuestosDisponibles == null || impuestosDisponibles.Count == 0) return;
