@@ -22,7 +22,7 @@ public static partial class SaludFuncs
 {
     public static partial class RipsFuncs
     {
-        #region LCS-54 — EnvioFevRips lifecycle helpers
+        #region EnvioFevRips lifecycle helpers
 
         /// <summary>
         /// Lists facturas de Salud (IntIdModulo=31) in EvvaRex_FACE_SendQueue
@@ -42,7 +42,7 @@ public static partial class SaludFuncs
 
             // 1) Approved Salud facturas in EvvaRex_FACE_SendQueue, joined to
             // Merlin_Citas_Encabezado so we ignore Salud payments that were NOT
-            // generated through the cita flow (LCS-54 spec: "Citas sin factura de
+            // generated through the cita flow ("Citas sin factura de
             // Salud vinculada se ignoran").
             const string cmdDocs = @"
 select distinct ltrim(rtrim(s.StrIdDocumento)) as StrIdDocumento
@@ -53,7 +53,7 @@ select distinct ltrim(rtrim(s.StrIdDocumento)) as StrIdDocumento
         and s.Aprobado = 1
     order by 1
 ";
-            var faceParams = new { IntIdModulo = 31 };
+            var faceParams = new { IntIdModulo = (int)Modules.CitasFactura };
             // SQL already trims and deduplicates, but distinct in SQL follows the column
             // collation; a second pass with OrdinalIgnoreCase keeps one entry per document
             // whatever the collation.

@@ -58,7 +58,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                     {
                         IdEntidad = sucursal.NumIdContrato.ToString(),
                         IdTag = tag.IdTag,
-                        IdTipoEntidad = 2
+                        IdTipoEntidad = (int)TipoEntidadEtiquetable.Merlin_Contratos
                     };
                     await dpCx.InsertAsync(t);
                 }

@@ -192,10 +192,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.Cartera_Compras).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			case ModosTesoreriaEnum.RecaudoSaldar:
-				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 997).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.AnticiposVentas).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			case ModosTesoreriaEnum.PagoSaldar:
-				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 996).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.AnticiposCompras).First<DocumentoCandidatoCruce>().TipoDocumento;
 				return;
 			default:
 				return;
@@ -208,7 +208,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// variant, First throws when the needed candidate is absent.
 			if (tesoreria.ValorNetoAplicado == decimal.Zero)
 			{
-				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => (int)x.Modulo == 1998).First<DocumentoCandidatoCruce>().TipoDocumento;
+				tesoreria.TipoDocumento = tesoreria.DocumentosCandidatos.Where((DocumentoCandidatoCruce x) => x.Modulo == Modules.CruceDeCuentas).First<DocumentoCandidatoCruce>().TipoDocumento;
 			}
 			else
 			{

@@ -23,7 +23,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
     public static partial class EngineFuncs
     {
         /// <summary>
-        /// Fills the payment method only when it is still 0. For module 1998 with a non-zero
+        /// Fills the payment method only when it is still 0. For the CruceDeCuentas module with a non-zero
         /// contract provider method, that method wins; otherwise the user's default POS
         /// payment-method preference for the invoice module is used, defaulting to 0.
         /// </summary>
@@ -31,7 +31,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             //Si no hay un medio de pago en detalle lo llenamos con el info del pdv.
             if (detalle.IntIdmedioPago == 0)
-                detalle.IntIdmedioPago = doc.Header.Merlin_Modulos.IntIdModulo == 1998
+                detalle.IntIdmedioPago = doc.Header.Merlin_Modulos.IntIdModulo == (int)Modules.CruceDeCuentas
                     && !doc.Header.Merlin_Contratos.IntIdmedioPagoProv.IsZeroOrNull() ?
                     (int)doc.Header.Merlin_Contratos.IntIdmedioPagoProv :
                     await Funcs.GetPreferenceValue(PreferenciasUsuarioEnum.PdvMedioPagoDefaultModuloFactura, 0, context);

@@ -287,9 +287,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             using (DapperContext dpCx = context.Clone())
             {
-                // Module 18 always takes the classic path, whatever the electronic mode parameter
+                // The VentasDevoluciones module always takes the classic path, whatever the electronic mode parameter
                 // says.
-                if (docModel.DocInfo.IntIdModulo == 18)
+                if (docModel.DocInfo.IntIdModulo == (int)Modules.VentasDevoluciones)
                     return await GenerarPOSClasico(docModel, dpCx);
 
                 // The stored integer is cast straight to the enum; a value matching no known mode

@@ -388,7 +388,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         ";
                 await context.ExecuteAsync(cmd, parms);
                 //Eliminando registro en BR Mesas_Comandas para el documento de la mesa
-                if (modulo.IntIdModulo == 33 || modulo.IntIdModulo == 32 || modulo.IntIdModulo == 27)
+                if (modulo.IntIdModulo == (int)Modules.ABHPedidoComanda || modulo.IntIdModulo == (int)Modules.ABHFactura || modulo.IntIdModulo == (int)Modules.TrasladoPosACxC)
                 {
                     cmd = @"delete from Merlin_BR_Documentos_Mesa
                     where StrIdDocumento = @StrIdDocumento
@@ -403,7 +403,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 }
                 // Module 60 releases its parking session through Parking instead of running SQL
                 // here.
-                if (modulo.IntIdModulo == 60) await Parking.LiberarSesionPorAnulacionDocumentoAsync(doc.StrIdDocumento, context);
+                if (modulo.IntIdModulo == (int)Modules.Parqueadero) await Parking.LiberarSesionPorAnulacionDocumentoAsync(doc.StrIdDocumento, context);
                 cmd = @"
                         delete from EvvaRex_Tags_EntidadesEtiquetadas where IdEntidad = @StrIdDocumento
                         delete from EvvaRex_Tags_EntidadesEtiquetadas where IdTipoEntidad = 10 and IdEntidad = @StrIdDocumento

@@ -282,8 +282,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         public static async Task MarcarItemPedidoFacturableAsync(EngineDocument doc, IDetalleMovimiento det)
         {
-            // Applies only to module 33.
-            if (doc.Header.IntIdModulo == 33)
+            // Applies only to the ABHPedidoComanda module.
+            if (doc.Header.IntIdModulo == (int)Modules.ABHPedidoComanda)
             {
                 using (var dpCx = doc.Context.Clone())
                 {
