@@ -111,7 +111,7 @@ namespace EvvaRex.BussinessObjects
                             "WHERE(E.StrIdDocumento = @StrIdDocumento)";
             using (var dpCx = Credentials.DapperCxFromEfFactory(Context))
             {
-                EsDummieStruct = (await dpCx.QueryAsync<IsDummieStruct>(cmd, new { StrIdDocumento = (string)idDocumento })).FirstOrDefault();
+                EsDummieStruct = (await dpCx.QueryAsync<IsDummieStruct>(cmd, new { StrIdDocumento = idDocumento })).FirstOrDefault();
                 // FirstOrDefault gives null when the document id is not found, so this line throws
                 // in that case.
                 return EsDummieStruct.TipoDocOrigen == EsDummieStruct.TipoDocDummie;

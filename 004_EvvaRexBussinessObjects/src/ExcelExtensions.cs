@@ -222,10 +222,7 @@ namespace EvvaRex.BussinessObjects
 
         public static string SaveExcelFile()
         {
-            string file = null;
-
-            file = PlatformObjects.FileHelper.SaveFile(PlatformObjects.FileHelper.ExcelFilter);
-            return file;
+            return PlatformObjects.FileHelper.SaveFile(PlatformObjects.FileHelper.ExcelFilter);
         }
 
         public static string GetExcelFile()

@@ -47,8 +47,8 @@ namespace EvvaRex.BussinessObjects
                     {
                         detalle.StrUsuarioGenera = Credentials.usuario;
                         detalle.DatFechaGenera = DateTime.Now;
-                        // Lines of module 22 are marked "D"; every other module gets "C".
-                        detalle.StrIdCr_Db = args.Doc.Merlin_Modulos.IntIdModulo == 22 ? "D" : "C";
+                        // Lines of module PedidoDeVenta are marked "D"; every other module gets "C".
+                        detalle.StrIdCr_Db = args.Doc.Merlin_Modulos.IntIdModulo == (int)Modules.PedidoDeVenta ? "D" : "C";
                         detalle.IntIdModulo = args.Doc.IntIdModulo;
                     }
 

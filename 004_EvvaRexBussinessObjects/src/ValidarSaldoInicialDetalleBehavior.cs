@@ -23,7 +23,7 @@ namespace EvvaRex.BussinessObjects
         public string IdCrDb { get; set; }
         public Merlin_ConceptosFacturacion Item { get; set; }
         public int? ConceptoTrans { get; set; }
-        public async Task<EstadoProceso> Validar2(ArgumentosValidarDetalle args)
+        public async Task<EstadoProceso> ValidarSaldoInicial(ArgumentosValidarDetalle args)
         {
             // The behavior's state is cleared first, so only this call's inconsistencies end up
             // merged into the line.

@@ -59,9 +59,9 @@ namespace EvvaRex.BussinessObjects
             doc.NumIdCiclo = Modelos.DataRepository.ESPRepository.GetClaveCicloByFecha(doc.DatFechaDocumento.Value);
 
 
-            // For module 997 the header is flagged as advances, which overrides the false set
+            // For module AnticiposVentas the header is flagged as advances, which overrides the false set
             // above.
-            if (doc.IntIdModulo == 997)
+            if (doc.IntIdModulo == (int)Modules.AnticiposVentas)
             {
                 doc.BitAnticipos = true;
             }

@@ -92,7 +92,7 @@ namespace EvvaRex.Administrativo.BO.Import
                             // The cast needs the detail behavior to be
                             // ValidarSaldoInicialDetalleBehavior; any other implementation set on
                             // these properties throws InvalidCastException.
-                            estado.Join(await ((ValidarSaldoInicialDetalleBehavior)BhDet).Validar2(args));
+                            estado.Join(await ((ValidarSaldoInicialDetalleBehavior)BhDet).ValidarSaldoInicial(args));
                         }
                     }).Unwrap();
 

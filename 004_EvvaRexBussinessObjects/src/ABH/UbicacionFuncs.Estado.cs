@@ -206,9 +206,9 @@ namespace EvvaRex.BussinessObjects.ABH
     FROM Merlin_MovimientoDocumentosFacturacion_Enc AS E LEFT OUTER JOIN 
     Merlin_BR_Documentos_Mesa AS Dm ON E.StrIdDocumentoReserva = Dm.StrIdDocumento 
     WHERE (Dm.IntIdMesa = @IdUbicacion ) AND (E.IntIdModulo = @IntIdModulo) ";
-                // Module 997 restricts the result to advance documents linked to this location
+                // Module AnticiposVentas restricts the result to advance documents linked to this location
                 // through their reservation document.
-                var valor = (await dpCx.QueryAsync<string>(cmd, new { IdUbicacion = idUbicacion,IntIdModulo = 997 })).ToList();
+                var valor = (await dpCx.QueryAsync<string>(cmd, new { IdUbicacion = idUbicacion,IntIdModulo = (int)Modules.AnticiposVentas })).ToList();
                 return valor;
             }
         }

@@ -242,7 +242,7 @@ namespace EvvaRex.BussinessObjects.ABH
         /// </summary>
         public static async Task ActualizarHistoricoEstados(int intIdHabitacion,decimal idRegistroHuesped,DapperContext context)
         {
-            using (var dpCx = (DapperContext)context.CloneOrDefault())
+            using (var dpCx = context.CloneOrDefault())
             {
                 string cmd = @"declare @max numeric
                 select @max = max(Id) 

@@ -889,11 +889,11 @@ from
 			return detalle.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS;
 		}
 		/// <summary>
-		/// Module 1998 marks a cross of accounts.
+		/// Module CruceDeCuentas marks a cross of accounts.
 		/// </summary>
 		static bool EsCruceDeCuentas(this DetalleCartera detalle)
 		{
-			return detalle.IntIdModulo == 1998;
+			return detalle.IntIdModulo == (int)Modules.CruceDeCuentas;
 		}
 
 		#endregion
@@ -1082,13 +1082,13 @@ from
 					}
 
 					// A type-1 line can also produce a type-2 entry against the original crossed
-					// document. For module 4 it keeps the side. For direct-receivable modules the
+					// document. For module ReciboDeCaja it keeps the side. For direct-receivable modules the
 					// side is swapped.
 					if (!registro.EsCxP())
 					{
 						if (registro.IntTipoRegistro == 1
 							&& !registro.BitAprovechamientoCartera
-							&& registro.IntIdModulo == 4)
+							&& registro.IntIdModulo == (int)Modules.ReciboDeCaja)
 						{
 							var tmpAsiento = Asiento(registro);
 							tmpAsiento.IntTipoRegistro = 2;

@@ -116,7 +116,7 @@ namespace EvvaRex.BussinessObjects.Cartera
             // the nearest whole number, so 1,000 at 300 gives 3 instalments. If no value is given
             // and the count is zero, the division by zero throws.
             cantidadCuotas = (valorCuota > 0) ? (int)Math.Round((valorTotalCuotas / valorCuota)) : cantidadCuotas;
-            valorCuota = (valorCuota > 0) ? valorCuota : Math.Round((decimal)valorTotalCuotas / (decimal)cantidadCuotas, DecimalesRedondeo);
+            valorCuota = (valorCuota > 0) ? valorCuota : Math.Round(valorTotalCuotas / (decimal)cantidadCuotas, DecimalesRedondeo);
             // The configured rounding is applied after the count has been fixed, so any difference
             // it causes is carried by the last instalment.
             valorCuota = AplicarFactorDeRedondeoPersonalizadoACuota(valorCuota);

@@ -578,7 +578,7 @@ where StrIdDocumento = @StrIdDocumento
 										  var mon = registro.Merlin_cajas.IntIdMoneda; //<----- MONEDA DE LA CAJA O BANCO
 										  var monOrigen = Cache.GetParm<int>("IntIdMoneda", context);  //<----- MONEDA ORIGEN (HISTORICO QUE VIENE EN PARAMETROS ADMINISTRATIVOS)
 
-										  if (!(mon == monOrigen || det.IntIdModulo == 1998)) //NO CARTERA DIFERIDA NO NECESITA CONVERTIR
+										  if (!(mon == monOrigen || det.IntIdModulo == (int)Modules.CruceDeCuentas)) //NO CARTERA DIFERIDA NO NECESITA CONVERTIR
 										  {
 												// Converts the posted amount to local currency by
 												// multiplying by the document's exchange rate and
@@ -1267,10 +1267,10 @@ select
 						  }
 
 
-						  // For module 4 the method returns here. For POS the later checks can
+						  // For module ReciboDeCaja the method returns here. For POS the later checks can
 						  // overwrite the earlier diagnosis, so an unpaid POS invoice ends up as
 						  // PosSinRecaudar.
-						  if (data.DiferenciaCaja> 0 && data.Modulo == 4 )
+						  if (data.DiferenciaCaja> 0 && data.Modulo == (int)Modules.ReciboDeCaja )
 						  {
 								inconsistencia.Diagnostico = Diagnostico.RecaudoMayorQueValorAplicado;
 								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";

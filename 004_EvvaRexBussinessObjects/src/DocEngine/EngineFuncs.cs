@@ -43,9 +43,9 @@ namespace EvvaRex.BussinessObjects.DocEngine
 
             public static DelegateCommandBase ComandoImportarCompraFactElectronica(EngineDocument doc)
             {
-                // Electronic purchase import is available only for module 13; any other module
+                // Electronic purchase import is available only for module ComprasComprobanteEntrada; any other module
                 // gets no button (null).
-                if (doc.Header.IntIdModulo != 13) return null;
+                if (doc.Header.IntIdModulo != (int)Modules.ComprasComprobanteEntrada) return null;
 
                 var cmd = new DelegateCommandBase(p =>
                 {
@@ -68,9 +68,9 @@ namespace EvvaRex.BussinessObjects.DocEngine
             public static async Task<DelegateCommandBase> ComandoIniciarConfirmacionCompraElectronica(EngineDocument doc)
             {
                 var eventos = await GetEventosPorDocumentoAsync(doc.Header.StrIdDocumento, doc.Context);
-                // The command is offered only in module 13 and only while the document has at most
+                // The command is offered only in module ComprasComprobanteEntrada and only while the document has at most
                 // one event recorded; with two or more events no button is created.
-                if (doc.Header.IntIdModulo != 13 || eventos.Count() > 1) return null;
+                if (doc.Header.IntIdModulo != (int)Modules.ComprasComprobanteEntrada || eventos.Count() > 1) return null;
 
                 var cmd = new DelegateCommandBase(p =>
                 {

@@ -395,11 +395,8 @@ namespace EvvaRex.BussinessObjects.Items
         {
             using (DapperContext dpCx = context.Clone())
             {
-                var empresa = new ParametrosCodificacion();
-
-                // Returns null when Merlin_ParametrosEmpresa has no rows, and the empty object
-                // made above is overwritten either way.
-                empresa = (await dpCx.Cx.QueryAsync<ParametrosCodificacion>(@"select IntDigitosClase,IntDigitosClaseHeredables,IntDigitosLinea,IntDigitosLineaHeredables,IntDigitosGrupo,IntDigitosGrupoHeredables,   IntDigitosReferencia,BitCodificarAutomaticamente from Merlin_ParametrosEmpresa")).FirstOrDefault();
+                // Returns null when Merlin_ParametrosEmpresa has no rows.
+                var empresa = (await dpCx.Cx.QueryAsync<ParametrosCodificacion>(@"select IntDigitosClase,IntDigitosClaseHeredables,IntDigitosLinea,IntDigitosLineaHeredables,IntDigitosGrupo,IntDigitosGrupoHeredables,   IntDigitosReferencia,BitCodificarAutomaticamente from Merlin_ParametrosEmpresa")).FirstOrDefault();
 
                 return empresa;
             }

@@ -1141,7 +1141,7 @@ order by StrIdDocumentoFinal, Orden
             {
                 // The pivot table source is the flattened aggregate data, not the original rows,
                 // so Excel re-aggregates sums of sums.
-                DataTable rsDataTable = ResultToDataTable2(pvtTbl.PivotData);
+                DataTable rsDataTable = ResultToDataTable(pvtTbl.PivotData);
                 ExcelRangeBase cells = wsData.Cells["A1"].LoadFromDataTable(rsDataTable, true);
 
                 // The pivot table is anchored at A1 of the summary sheet and always named
@@ -1178,7 +1178,7 @@ order by StrIdDocumentoFinal, Orden
                 {
                     foreach (var factory in ((CompositeAggregatorFactory)pvtTbl.PivotData.AggregatorFactory).Factories)
                     {
-                        // Data field names must match the column names ResultToDataTable2 created,
+                        // Data field names must match the column names ResultToDataTable created,
                         // which use the same naming function.
                         var fieldName = GetAggregatorName(factory);
                         var df = pivotTable.DataFields.Add(pivotTable.Fields[fieldName]);
@@ -1189,7 +1189,7 @@ order by StrIdDocumentoFinal, Orden
                 else
                 {
                     // Without a composite factory the single measure column is named "value",
-                    // matching ResultToDataTable2.
+                    // matching ResultToDataTable.
                     pivotTable.DataFields.Add(pivotTable.Fields["value"]).Function = SuggestFunction(pvtTbl.PivotData.AggregatorFactory);
                 }
 
@@ -1329,7 +1329,7 @@ order by StrIdDocumentoFinal, Orden
         /// Flattens pivot data into one row per key: dimension values first, then one column per
         /// aggregator in factory order.
         /// </summary>
-        internal static DataTable ResultToDataTable2(IPivotData pvtData)
+        internal static DataTable ResultToDataTable(IPivotData pvtData)
         {
             var table = new DataTable();
             foreach (var dimension in pvtData.Dimensions)

@@ -228,7 +228,7 @@ namespace EvvaRex.BussinessObjects.Tercero
         private static async Task ValidarTerceroContacto(Merlin_Terceros_OtrosContactos contacto, DapperContext context) =>
             contacto.EstadoValidar.HandleError((await contacto.Get(x => x.Merlin_Contratos
                                                                  , Merlin_Terceros_OtrosContactos.SchemaDef.NavigationProperties.FirstOrDefault(x => x.PropertyName == nameof(contacto.Merlin_Contratos)),
-                                                                 (DapperContext)context))
+                                                                 context))
                                                                  == null,
             Errors.CONTACTOS_TerceroNoExiste);
 

@@ -79,7 +79,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             EvvaRex_Tags tagTipoRespons, EvvaRex_Tags tagTipoRegimen, DapperContext context)
         {
    
-            if (tercero.IntTipoPersona == 1)
+            if (tercero.IntTipoPersona == (int)TipoPersona.Juridica)
             {
                 using (var dpCx = context.CloneOrDefault())
                 {
@@ -123,7 +123,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             EvvaRex_Tags tagTipoRespons, EvvaRex_Tags tagTipoRegimen, DapperContext context)
         {
    
-            if (tercero.IntTipoPersona == 2)
+            if (tercero.IntTipoPersona == (int)TipoPersona.Natural)
             {
                 using (var dpCx = context.CloneOrDefault())
                 {

@@ -305,7 +305,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 
 			// IntTipoPersona 1 takes the legal-entity path. Every other value, including 0, is
 			// handled as a natural person.
-			if (parent.IntTipoPersona == 1) //juridica
+			if (parent.IntTipoPersona == (int)TipoPersona.Juridica)
 				await NormalizarIdentificacionSuscursalesPersonaJuridica(estado, context, sucursales, parent);
 			else
 				await NormalizarIdentificacionSucursalesPersonaNatural(estado, context, sucursales, parent);

@@ -341,19 +341,19 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                     // Only a null value skips a tag slot. Empty or blank cells are still sent.
                     if (detail.Etiqueta1 is not null)
-                        await AddOrSetItemTageV2(detail, item, dpCx, detail.Etiqueta1, compra.Header.IdGrupoEtiquetas1, compra.Header.NombreEtiqueta1);
+                        await AddOrSetItemTag(detail, item, dpCx, detail.Etiqueta1, compra.Header.IdGrupoEtiquetas1, compra.Header.NombreEtiqueta1);
 
                     if (detail.Etiqueta2 is not null)
-                        await AddOrSetItemTageV2(detail, item, dpCx, detail.Etiqueta2, compra.Header.IdGrupoEtiquetas2, compra.Header.NombreEtiqueta2);
+                        await AddOrSetItemTag(detail, item, dpCx, detail.Etiqueta2, compra.Header.IdGrupoEtiquetas2, compra.Header.NombreEtiqueta2);
 
                     if (detail.Etiqueta3 is not null)
-                        await AddOrSetItemTageV2(detail, item, dpCx, detail.Etiqueta3, compra.Header.IdGrupoEtiquetas3, compra.Header.NombreEtiqueta3);
+                        await AddOrSetItemTag(detail, item, dpCx, detail.Etiqueta3, compra.Header.IdGrupoEtiquetas3, compra.Header.NombreEtiqueta3);
                     
                     if (detail.Etiqueta4 is not null)
-                        await AddOrSetItemTageV2(detail, item, dpCx, detail.Etiqueta4, compra.Header.IdGrupoEtiquetas4, compra.Header.NombreEtiqueta4);
+                        await AddOrSetItemTag(detail, item, dpCx, detail.Etiqueta4, compra.Header.IdGrupoEtiquetas4, compra.Header.NombreEtiqueta4);
 
                     if (detail.Etiqueta5 is not null)
-                        await AddOrSetItemTageV2(detail, item, dpCx, detail.Etiqueta5, compra.Header.IdGrupoEtiquetas5, compra.Header.NombreEtiqueta5);
+                        await AddOrSetItemTag(detail, item, dpCx, detail.Etiqueta5, compra.Header.IdGrupoEtiquetas5, compra.Header.NombreEtiqueta5);
                 }
 
                 // Prices are written only after every tag has been handled. Rows with a zero or
@@ -405,7 +405,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 }
             }
         }
-        internal static async Task AddOrSetItemTageV2(ImportComprasExcelDetail detail, Merlin_ConceptosFacturacion item,DapperContext context,string etiquetaValue,int idEtiquetaGrupo, string nombreEtiquetaGrupo)
+        internal static async Task AddOrSetItemTag(ImportComprasExcelDetail detail, Merlin_ConceptosFacturacion item,DapperContext context,string etiquetaValue,int idEtiquetaGrupo, string nombreEtiquetaGrupo)
         {
             // All five dimensions are cleared on every call, so after this method at most one of
             // them holds a value. A later tag call on the same item replaces the dimension set by

@@ -248,8 +248,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 var lst = await dpCx.Select<EvvaRex_DYP_Promociones>().Where<EvvaRex_DYP_Promociones>(x => x.Activa == true && x.ModoActivacion == "FECHA").ToListAsync<EvvaRex_DYP_Promociones>();
                 var fecha = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetAsync<Merlin_parametrosempresa_Fechas>((await EvvaRex.BussinessObjects.DataRepository.SrvFuncs.NowOnServerAsync(context: dpCx)).ToANSI(), dpCx);
                 // The tax-free day applies only when today's company date is flagged and the
-                // document belongs to module 1.
-                if (fecha != null && fecha.DiaSinIvaDecreto682 && doc.Header.Merlin_Modulos.IntIdModulo == 1)
+                // document belongs to module Ventas.
+                if (fecha != null && fecha.DiaSinIvaDecreto682 && doc.Header.Merlin_Modulos.IntIdModulo == (int)Modules.Ventas)
                 {
                     // This keeps the entry from being added twice.
                     if (DyPActivos.Where(x => x == DescuentosYPromociones.DIASINIVADECRETO682).FirstOrDefault() == DescuentosYPromociones.NINGUNO)

@@ -274,7 +274,7 @@ order by DatFechaDocumento desc
                     // Labels are numbered 1..n in TotalKey order, so a label's number depends on
                     // its position in this sorted list; e.g. three rows give 1, 2, 3. The counter
                     // is a short, so more than 32767 labels would wrap to negative numbers.
-                    etiqueta.NumIdCajaCustom = (short)empaque;
+                    etiqueta.NumIdCajaCustom = empaque;
                     // This counts the rows sharing this label's TotalKey, e.g. keys A, A, B give
                     // 2, 2, 1. It rescans the whole list for each label.
                     etiqueta.TotalByTotalKey = lstEtiquetas.Count(x => x.TotalKey == etiqueta.TotalKey);

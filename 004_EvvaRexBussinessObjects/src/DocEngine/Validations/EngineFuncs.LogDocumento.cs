@@ -334,9 +334,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// </summary>
         public static async Task<string> GetRowDetail<T>(decimal idTransaccion, DocumentLoggerDetails loggerDetails, DapperContext context)
         {
-            Task<string> taskModificacion = null;
-
-            taskModificacion = context.Select<T>().Where(x => ((IDetalleMovimiento)x).NumIdTransaccion == idTransaccion)
+            Task<string> taskModificacion = context.Select<T>().Where(x => ((IDetalleMovimiento)x).NumIdTransaccion == idTransaccion)
                         .FirstOrDefaultAsync().ContinueWith(row => JsonConvert.SerializeObject(row.Result));
 
             await Task.WhenAll(taskModificacion);

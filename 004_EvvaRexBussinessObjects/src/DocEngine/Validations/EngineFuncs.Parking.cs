@@ -210,9 +210,9 @@ OFFSET @Skip ROWS FETCH NEXT @Take ROWS ONLY";
 
                 var enc = await EngineFuncs.GetDocHeaderByIdAsync(strIdDocumento, dpCx);
                 // A missing header does not stop closing; only a header from a module other than
-                // 60 does.
+                // Parqueadero does.
                 if (enc != null
-                    && !(enc.IntIdModulo == 60))
+                    && !(enc.IntIdModulo == (int)Modules.Parqueadero))
                     return;
 
                 var pedido = await GetDoumentHeaderPedidoAuxAsync(strIdDocumento, dpCx);

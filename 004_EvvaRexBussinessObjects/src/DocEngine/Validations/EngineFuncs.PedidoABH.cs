@@ -566,10 +566,8 @@ select
         {
             using (var dpCx = Cx.Clone(context))
             {
-                DocModel docModel = null;
-
                 //Carga el pedido validando la ubicación esperada
-                docModel = await CargarPedidoABHAsync(docId, idUbicacionEsperada, dpCx);
+                DocModel docModel = await CargarPedidoABHAsync(docId, idUbicacionEsperada, dpCx);
 
                 //Se quita la marca de impresion para que el documento refleje el estado actual
                 if (docModel.IsValid)

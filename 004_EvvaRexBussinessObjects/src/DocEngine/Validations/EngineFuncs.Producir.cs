@@ -280,8 +280,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // without end.
                 if (explosionPath.Contains(newIdItem))
                 {
-                    var cmdRepedido = new Merlin_ConceptosFacturacion();
-                    cmdRepedido = doc.Context.SelectObject<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == newIdItem).FirstOrDefault();
+                    var cmdRepedido = doc.Context.SelectObject<Merlin_ConceptosFacturacion>().Where(x => x.NumIdConcepto == newIdItem).FirstOrDefault();
                     detalle.EstadoValidar.AddInconsistencia(Errors.BOMPRODUCCIONCICLADA.Descripcion, $"BOMPRODUCCIONCICLADA {cmdRepedido.StrIdCodigo}");
                     bomExplosionAborted = true;
                     return;
@@ -344,10 +343,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             decimal SecuenciaComponentDelPadre;
 
                             // cálculo de la cantidad en base a la ficha técnica
-                            material.NumCantidadIngreso = material.NumCantidad / (decimal)cantidadFTPadre;
+                            material.NumCantidadIngreso = material.NumCantidad / cantidadFTPadre;
                             // Scales the per-unit amount to the quantity requested. For example, 2
                             // per unit with 10 to produce gives 20.
-                            cantidadItemPorProducir = material.NumCantidadIngreso * (decimal)newCantIdaProducir; //Cálculo
+                            cantidadItemPorProducir = material.NumCantidadIngreso * newCantIdaProducir; //Cálculo
 
                             if (cantidadItemPorProducir == 0)
                             {
@@ -399,7 +398,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                         {
                                             IntNumCodigo = numCodigoPadre,
                                             IntIdITEM = (decimal)material.NumIdConcepto,
-                                            NumCantidad = (decimal)cantidadItemPorProducir,
+                                            NumCantidad = cantidadItemPorProducir,
 
                                             TipoMovimiento = (int)doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdMovimientoInv,
                                             Bodega = (int)doc.ParmsProduccion.TipoMovimientoInvConsumoMateriales.IntIdBodega,

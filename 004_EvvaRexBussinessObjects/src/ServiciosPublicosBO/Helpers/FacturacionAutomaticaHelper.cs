@@ -1720,7 +1720,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
             cmd += "drop table #tmp_InteresesMoraglobal \n\n";
             using (var context = Cx.Clone(Context))
             {
-                var mov = context.Query<Merlin_Movimientos>(cmd, new { m_IntIdModulo = 6 }).ToList();
+                var mov = context.Query<Merlin_Movimientos>(cmd, new { m_IntIdModulo = (int)Modules.VentasFacturaAutomatica }).ToList();
                 ProgresoTarea progreso = this.AddSubtareaProgreso("Interés moratorio", mov.Count);
                 this.MarcarRegistros(mov, RecordTag.InteresMora, progreso);
                 FacturasDetalle.AddRange(mov);

@@ -86,7 +86,7 @@ public class ContaPyme_Driver(decimal idLote) : BaseModel, IDriver
         {
             progreso.ActualizarProgreso("merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_ContaPyme");
             // Throws when no source row with IdOrigen 1 exists.
-            var originNits = Sources.First(x => x.IdOrigen == 1);
+            var originNits = Sources.First(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits);
             var configNits = FileGenerator.NewConfigFromOrigen(originNits, true);
             engine = new FileGenerator(configNits);
 
@@ -112,7 +112,7 @@ public class ContaPyme_Driver(decimal idLote) : BaseModel, IDriver
 
         progreso.ActualizarProgreso("merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_ContaPyme");
         // Throws when no source row with IdOrigen 2 exists.
-        var originMov = Sources.First(x => x.IdOrigen == 2);
+        var originMov = Sources.First(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento);
         var configMov = FileGenerator.NewConfigFromOrigen(originMov, true);
         engine = new FileGenerator(configMov);
 

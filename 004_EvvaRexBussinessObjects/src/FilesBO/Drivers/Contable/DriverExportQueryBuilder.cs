@@ -159,12 +159,12 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             {
                 // Types 206, 207 and the default case pass FieldSource through untrimmed; only 208
                 // trims it.
-                case 206:
-                case 207:
+                case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
+                case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                     return thisField.FieldSource;
                 // For type 208 FieldSource is a literal value; when FieldType is "string" it is
                 // wrapped in single quotes without escaping embedded quotes.
-                case 208:
+                case (int)DriverConstants.FIELDSOURCETYPE.Fijo:
                     if (string.IsNullOrWhiteSpace(thisField.FieldSource)) return null;
                     return thisField.FieldType == "string"
                         ? "'" + thisField.FieldSource.Trim() + "'"

@@ -117,13 +117,13 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 switch (field.FieldSourceType)
                 {
                     // Column and function sources are placed in the select list as written.
-                    case 207: // Tipo Columna
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna: // Tipo Columna
                         tmp = field.FieldSource;
                         break;
-                    case 206: // Tipo Funcion
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta: // Tipo Funcion
                         tmp = field.FieldSource;
                         break;
-                    case 208: // Tipo Valor
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo: // Tipo Valor
                         // Constants typed as string are wrapped in single quotes; other types are
                         // trimmed and inserted bare.
                         tmp = field.FieldType == "string" ? "'" + field.FieldSource.Trim() + "'" : field.FieldSource.Trim();

@@ -176,7 +176,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 // The Nits file is written only when requested, from origin 1. It uses the
                 // document key of origin 1 so the writer can split its output into files.
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits).First(), true);
 
                 engine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
@@ -208,7 +208,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             {
                 // The Movimiento file from origin 2 is always generated, whether or not the Nits
                 // file was requested.
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento).First(), true);
 
                 engine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext

@@ -83,7 +83,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 progreso.ActualizarProgreso("Merlin_vw_DriverContable_SiigoNube_Nits");
                 // True is passed to NewConfigFromOrigen here and again for the movement export
                 // below.
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits).First(), true);
                 exportEngine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
                 {
@@ -111,7 +111,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
             {
                 progreso.ActualizarProgreso("Merlin_vw_DriverContable_SiigoNube_Movimiento");
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento).First(), true);
                 exportEngine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
                 {
@@ -285,13 +285,13 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     // Types 206 and 207 copy FieldSource into the select list untouched, without
                     // trimming or quoting, so it must already be a valid column or expression of
                     // the source view.
-                    case 207:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                         fieldValue = field.FieldSource;
                         break;
-                    case 206:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
                         fieldValue = field.FieldSource;
                         break;
-                    case 208: //Hard code
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo: //Hard code
                         // A hard-coded value is emitted as a literal: string fields are trimmed
                         // and wrapped in single quotes, any other type is inlined bare, so "ABC"
                         // becomes 'ABC' and " 5 " becomes 5.

@@ -112,7 +112,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
                 // Origin 1 must be configured whenever generarNits is true, because First throws
                 // otherwise.
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits).First(), true);
 
                 engine = new FileGenerator(config);
 
@@ -150,7 +150,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
             {
                 // Origin 2 is always exported, so its source must always be configured.
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento).First(), true);
                 engine = new FileGenerator(config);
 
                 var writeContext = new DriverExportWriteContext

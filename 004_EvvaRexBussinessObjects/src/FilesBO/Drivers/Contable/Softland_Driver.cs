@@ -110,7 +110,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 progreso.ActualizarProgreso("Merlin_vw_NitsSoftland");
                 // This throws when no source row exists for origin 1. It is reached only when
                 // generarNits is true.
-                var configNits = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var configNits = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits).First(), true);
                 engine = new FileGenerator(configNits);
 
                 var writeContextNits = new DriverExportWriteContext
@@ -138,7 +138,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             // GENERACIÓN ARCHIVO DE MOVIMIENTOS
             // ----------------------------------------------------------------
             progreso.ActualizarProgreso("merlin_vw_LotesContabilizados_Detalle_Interfase_Consolidado_Softland");
-            var configMov = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+            var configMov = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento).First(), true);
             // A new engine is built so that the movement file uses origin 2's layout, not the Nits
             // configuration.
             engine = new FileGenerator(configMov);

@@ -70,7 +70,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 this.Lote = (await dpCx.QueryAsync<Merlin_LotesContabilizados>(
                             @"
                                 select * from Merlin_LotesContabilizados where NumIdLote = @NumIdLote
-                            ", new { NumIdLote = (decimal)IdLote })).FirstOrDefault();
+                            ", new { NumIdLote = IdLote })).FirstOrDefault();
                  
 
                 // GetData always ends here after loading settings, so it never returns normally
@@ -182,17 +182,17 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 {
                     // Types 207 and 206 insert FieldSource verbatim as a column expression; 208
                     // inserts it as a literal.
-                    case 207:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna:
                         {
                             s_fieldSource = item.FieldSource;
                             break;
                         }
-                    case 206:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta:
                         {
                             s_fieldSource = item.FieldSource;
                             break;
                         }
-                    case 208:
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo:
                         {
                             // For type 208 a "string" field is wrapped in single quotes, so "ABC"
                             // becomes 'ABC' in the select; any other FieldType is inserted bare.

@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 this.Lote = (await dpCx.QueryAsync<Merlin_LotesContabilizados>(
                             @"
                                 select * from Merlin_LotesContabilizados where NumIdLote = @NumIdLote
-                            ", new { NumIdLote = (decimal)IdLote })).FirstOrDefault();
+                            ", new { NumIdLote = IdLote })).FirstOrDefault();
 
 
                 try

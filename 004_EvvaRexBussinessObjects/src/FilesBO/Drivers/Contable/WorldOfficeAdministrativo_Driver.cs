@@ -101,7 +101,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 
                 // First() throws when the driver has no origin row with IdOrigen 1. The same holds
                 // for origin 2 below.
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits).First(), true);
                 engine = new FileGenerator(config);
 
                 var writeContext = new DriverExportWriteContext
@@ -133,7 +133,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
             progreso.ActualizarProgreso($"Merlin_vw_MovimWorldOfficeAdministrativo");
             
-            var cfg = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+            var cfg = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento).First(), true);
             engine = new FileGenerator(cfg);
 
             var movContext = new DriverExportWriteContext
@@ -196,13 +196,13 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 string sourceParse = null;
                 switch (item.FieldSourceType)
                 {
-                    case 207://Field
+                    case (int)DriverConstants.FIELDSOURCETYPE.Columna://Field
                         sourceParse = item.FieldSource;
                         break;
-                    case 206://Parameter
+                    case (int)DriverConstants.FIELDSOURCETYPE.Consulta://Parameter
                         sourceParse = item.FieldSource;
                         break;
-                    case 208://String
+                    case (int)DriverConstants.FIELDSOURCETYPE.Fijo://String
                         // Literal values are trimmed. They are quoted only when FieldType is
                         // "string", so numeric literals go into the SQL unquoted.
                         sourceParse = item.FieldType == "string" ? "'" + item.FieldSource.Trim() + "'" : item.FieldSource.Trim();

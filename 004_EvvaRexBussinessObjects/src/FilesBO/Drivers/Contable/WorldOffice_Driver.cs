@@ -94,7 +94,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
             if (generarNits)
             {
                 progreso.ActualizarProgreso("Merlin_vw_NitsWorldOffice");
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 1).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Nits).First(), true);
                 engine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
                 {
@@ -127,7 +127,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
             progreso.ActualizarProgreso("merlin_vw_LotesContabilizados_Detalle_Interfase_WorldOffice");
             {
-                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == 2).First(), true);
+                var config = FileGenerator.NewConfigFromOrigen(Sources.Where(x => x.IdOrigen == (int)DriverConstants.IDS_ORIGEN.Movimiento).First(), true);
                 engine = new FileGenerator(config);
                 var writeContext = new DriverExportWriteContext
                 {
