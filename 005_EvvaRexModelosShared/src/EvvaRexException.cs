@@ -27,7 +27,7 @@ namespace EvvaRex.Modelos.Shared
 
             // Reached only when an exception was given; with no exception the result is just
             // priorText plus a line break, or an empty string.
-            acc(e, ref sb);
+            AppendExceptionText(e, ref sb);
 
             return sb.ToString();
         }
@@ -36,7 +36,7 @@ namespace EvvaRex.Modelos.Shared
         /// Depth-first: each message comes before its inner ones, and the exception's own stack
         /// trace comes after all of them.
         /// </summary>
-        private static void acc(Exception ex, ref StringBuilder sb)
+        private static void AppendExceptionText(Exception ex, ref StringBuilder sb)
         {
             if (!string.IsNullOrWhiteSpace(ex.Message))
                 sb.AppendLine(ex.Message);
@@ -45,11 +45,11 @@ namespace EvvaRex.Modelos.Shared
                 // Flatten removes nested AggregateException layers so each leaf appears once, and
                 // the aggregate's own InnerException is not walked again.
                 foreach (var ii in agg.Flatten().InnerExceptions)
-                    acc(ii, ref sb);
+                    AppendExceptionText(ii, ref sb);
             }
             else if(ex.InnerException != null)
             {
-                acc(ex.InnerException, ref sb);
+                AppendExceptionText(ex.InnerException, ref sb);
             }
 
             if(!string.IsNullOrWhiteSpace(ex.StackTrace))

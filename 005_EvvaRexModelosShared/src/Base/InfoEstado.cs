@@ -105,11 +105,8 @@ namespace EvvaRex.Modelos.Shared.Base
             string msg = string.Empty;
             if (e != null)
             {
-                Exception ex = null;
-                Exception inner = null;
-                ex = e;
-
-                inner = ex.InnerException;
+                Exception ex = e;
+                Exception inner = ex.InnerException;
                 while (inner != null)
                 {
                     ex = inner;

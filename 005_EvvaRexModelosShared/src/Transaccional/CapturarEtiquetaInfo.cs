@@ -165,9 +165,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                             Grupo = item.Grupo
                         });
                         //se crea la colección de todas las etiquetas seleccionadas
-                        foreach (var item2 in grupoSeleccionados)
+                        foreach (var tag in grupoSeleccionados)
                         {
-                            seleccionados.SelectedTags.Add(item2);
+                            seleccionados.SelectedTags.Add(tag);
                         }
                     }
                 }

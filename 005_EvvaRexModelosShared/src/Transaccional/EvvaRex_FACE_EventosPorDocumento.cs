@@ -93,7 +93,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// tags that were already stored.
         /// </summary>
         [Ignore()]
-        public int TagTipoEntidad { get { return 14; } }
+        public int TagTipoEntidad { get { return (int)TipoEntidadEtiquetable.EvvaRex_FACE_EventosPorDocumento; } }
 
         [Ignore()]
         public string DescripcionEntidad { get { return StrIdDocumento; } }

@@ -463,7 +463,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// entities; changing it detaches existing tags.
         /// </summary>
         [SQLite.IgnoreAttribute]
-        public int TagTipoEntidad { get { return 13; } }
+        public int TagTipoEntidad { get { return (int)TipoEntidadEtiquetable.EvvaRex_NM_Contratos; } }
         /// <summary>
         /// Display text in tag screens; null when NumeroContrato is not set.
         /// </summary>

@@ -303,7 +303,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
             // Fixed entity-type code for appointments in tagging; changing it detaches existing
             // tags recorded under 16.
-            return 16;
+            return (int)TipoEntidadEtiquetable.Merlin_Citas_Encabezado;
         }
     }
 

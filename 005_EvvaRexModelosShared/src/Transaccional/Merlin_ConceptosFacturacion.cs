@@ -2533,7 +2533,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// The same value, 1, for every instance of this type.
         /// </summary>
         [SQLite.Ignore]
-        public int TagTipoEntidad => 1;
+        public int TagTipoEntidad => (int)TipoEntidadEtiquetable.Merlin_ConceptosFacturacion;
         /// <summary>
         /// The same text as Descripcion, and null when StrDescripcionConcepto is null.
         /// </summary>

@@ -486,7 +486,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// already saved under the old number.
         /// </summary>
         [IgnoreAttribute]
-        public int TagTipoEntidad => 12;
+        public int TagTipoEntidad => (int)TipoEntidadEtiquetable.Merlin_ConceptosFacturacion_Grupos;
 
         [IgnoreAttribute]
         public string DescripcionEntidad => StrDescripcion;

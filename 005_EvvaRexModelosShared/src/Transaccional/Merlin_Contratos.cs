@@ -2265,7 +2265,7 @@ ICaptureImages, IEntity, IImportable, IPerson, IInfoContratosBasica, IEtiquetabl
             {
                 // Fixed entity type code for this class in the tagging tables. Changing it
                 // separates the record from tags already stored under 2.
-                return 2;
+                return (int)TipoEntidadEtiquetable.Merlin_Contratos;
             }
         }
 

@@ -375,7 +375,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// tagged entity types.
         /// </summary>
         [Ignore]
-        public int TagTipoEntidad => 6;
+        public int TagTipoEntidad => (int)TipoEntidadEtiquetable.Merlin_MediosPago;
 
         [Ignore]
         public string DescripcionEntidad => StrDescripcionMedioPago;

@@ -2338,7 +2338,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
             {
                 // This is the same entity type for every instance, whatever the module or document
                 // kind.
-                return 10; //DOCUMENTOS DE VENTAS
+                return (int)TipoEntidadEtiquetable.Merlin_MovimientoDocumentosFacturacion_Enc; //DOCUMENTOS DE VENTAS
             }
         }
         [Ignore]

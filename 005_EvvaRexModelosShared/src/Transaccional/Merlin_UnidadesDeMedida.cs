@@ -258,7 +258,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// units.
         /// </summary>
         [SQLite.Ignore]
-        public int TagTipoEntidad => 7;
+        public int TagTipoEntidad => (int)TipoEntidadEtiquetable.Merlin_UnidadesDeMedida;
 
         /// <summary>
         /// Computed on each read, so it follows StrDescripcion and is null whenever that is null.

@@ -126,7 +126,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public int TagTipoEntidad
         {
             // Fixed code for the tag entity type; it must not be reused by another taggable class.
-            get { return 11; }
+            get { return (int)TipoEntidadEtiquetable.Merlin_parametrosempresa_Fechas; }
         }
         /// <summary>
         /// Descripcion que identifica el registro (Codigo-Nombre en la mayoria de los casos)

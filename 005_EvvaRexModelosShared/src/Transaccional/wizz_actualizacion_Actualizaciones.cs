@@ -136,7 +136,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
         #endregion
 
-        #region MyRegion
+        #region Constructor
 
         /// <summary>
         /// Both child collections start empty rather than null, so callers can add to them right
