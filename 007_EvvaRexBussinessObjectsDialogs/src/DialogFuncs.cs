@@ -40,7 +40,7 @@ namespace EvvaRex.BussinessObjects.Dialogs
                     {
                         // Changes raised while Validando is set are ignored, so validation's own
                         // property writes do not start another pass.
-                        if (!((BaseModel)tag).Validando)
+                        if (!tag.Validando)
                             await ValidateTagAsycn(tag, e.PropertyName, dpCx);
                     };
                 return tag;

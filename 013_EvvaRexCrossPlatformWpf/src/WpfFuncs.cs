@@ -16,28 +16,28 @@ namespace EvvaRex.CrossPlatform.Wpf
             string name = "EvvaRex.Launcher.exe";
 
             var direc = RegistryHelper.GetRegistry(RegistryPath.HKEY_LOCAL_MACHINE, "Directory");
-            string source0 = Path.Combine(direc, name);
+            string installed = Path.Combine(direc, name);
             string source = Path.Combine(direc, "Updates", name);
 
-            bool fileExists0 = File.Exists(source0);
+            bool installedExists = File.Exists(installed);
             bool fileExists = File.Exists(source);
             if (!fileExists) return;
             // If there is no installed launcher, the update copy is simply placed there.
-            if (!fileExists0 && fileExists)
-                File.Copy(source, source0);
+            if (!installedExists && fileExists)
+                File.Copy(source, installed);
             else
             {
                 
-                var info = FileVersionInfo.GetVersionInfo(source0);
-                var ver1 = info.FileVersion;
-                var info0 = FileVersionInfo.GetVersionInfo(source);
-                var ver0 = info0.FileVersion;
+                var installedInfo = FileVersionInfo.GetVersionInfo(installed);
+                var installedVersion = installedInfo.FileVersion;
+                var updateInfo = FileVersionInfo.GetVersionInfo(source);
+                var updateVersion = updateInfo.FileVersion;
                 // Any version difference, not only a higher one, triggers the replacement. The old
                 // file is deleted first because File.Copy here does not overwrite.
-                if (ver1!=ver0)
+                if (installedVersion!=updateVersion)
                 {
-                    File.Delete(source0);
-                    File.Copy(source, source0);
+                    File.Delete(installed);
+                    File.Copy(source, installed);
                 }
             }
         }

@@ -84,8 +84,7 @@ namespace EvvaRex.ReportsBO
                             Base64 = info.Base64File,
                             UpdatedDate = DateTime.Now.FinDelDia(999)
                         };
-                        var resultado = report;
-                        resultadoS = Newtonsoft.Json.JsonConvert.SerializeObject(resultado, new Newtonsoft.Json.JsonSerializerSettings()
+                        resultadoS = Newtonsoft.Json.JsonConvert.SerializeObject(report, new Newtonsoft.Json.JsonSerializerSettings()
                         {
                             ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore
                         });

@@ -72,10 +72,7 @@ namespace EvvaRex.ReportsBO
             if (info.Modo == ReportInfo.ModoProceso.Local || info.Modo == ReportInfo.ModoProceso.LocalWithLocalDataSources)
             {
                 string ZonaRemota = RegistryHelper.GetRegistry(RegistryPath.ReportDir, "Directory");
-                string SSRSPath1 = info.SSRSPath.Replace("/", "\\") ?? "";
-
-                var response = SSRSPath1;
-                return response;
+                return info.SSRSPath.Replace("/", "\\") ?? "";
             }
             else
             {

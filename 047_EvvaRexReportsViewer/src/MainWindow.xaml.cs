@@ -198,8 +198,7 @@ namespace EvvaRex.ReportsViewer
           ReportesActualizados = true;
 
           await Task.Factory.StartNew(() => {
-            double AnchoReporte = 0;
-            AnchoReporte = CalcularAnchoReporte();
+            double AnchoReporte = CalcularAnchoReporte();
 
             foreach (ReportsCollectionItem r in ListaParametrosReportes)
             {

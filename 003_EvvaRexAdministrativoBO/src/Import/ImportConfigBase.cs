@@ -334,24 +334,24 @@ namespace EvvaRex.Administrativo.BO.Import
                                     // Unknown text passes through unchanged, so ChangeType throws
                                     // and the catch below records it.
                                     string value_converted = this.TransformBoolValue(value);
-                                    pro_info.SetValue(myClass, Convert.ChangeType((object)value_converted, typeof(Boolean)), (object[])null);
+                                    pro_info.SetValue(myClass, Convert.ChangeType(value_converted, typeof(Boolean)), null);
                                     }
                                 else
                                     {
-                                    ((ExcelRow)(fila)).EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, this.Error(prop, fila, value), TipoInconsistencia.Fallo, GrupoInconsistencias.Aplicacion);
+                                    fila.EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, this.Error(prop, fila, value), TipoInconsistencia.Fallo, GrupoInconsistencias.Aplicacion);
                                     }
                                 }
                             }
                         catch (Exception inner)
                             {
-                            ((ExcelRow)(fila)).EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, Error(prop, fila, value), inner, TipoInconsistencia.Fallo, GrupoInconsistencias.Aplicacion);
+                            fila.EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, Error(prop, fila, value), inner, TipoInconsistencia.Fallo, GrupoInconsistencias.Aplicacion);
                             }
                         }
                     }
                 }
             catch (Exception ex)
                 {
-                ((ExcelRow)(fila)).EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, string.Format(Errores.IMPORTAR_ValorParaLaPropiedadNoEsValido, value, prop.ColumnName, prop.ExpectedValueType), ex, TipoInconsistencia.Fallo, GrupoInconsistencias.Aplicacion);
+                fila.EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, string.Format(Errores.IMPORTAR_ValorParaLaPropiedadNoEsValido, value, prop.ColumnName, prop.ExpectedValueType), ex, TipoInconsistencia.Fallo, GrupoInconsistencias.Aplicacion);
                 }
             return estado_operacion;
             }

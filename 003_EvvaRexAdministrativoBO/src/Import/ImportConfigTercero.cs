@@ -537,12 +537,12 @@ namespace EvvaRex.Administrativo.BO.Import
                                 // catch below.
                                 if (String.IsNullOrEmpty(tmpTercero.ListaItemsCBC))
                                 {
-                                    await EvvaRex.BussinessObjects.ServiciosPublicosBO.EspFuncs.GenerarCBC(tmpTercero.NumIdContrato, tmpTercero.IntTipoAsociado, (int)tmpTercero.IntIdListaPrecios, new ItemsCBC_AplicablesAlContrato[] { ItemsCBC_AplicablesAlContrato.All }, Cx.Default());
+                                    await EvvaRex.BussinessObjects.ServiciosPublicosBO.EspFuncs.GenerarCBC(tmpTercero.NumIdContrato, tmpTercero.IntTipoAsociado, tmpTercero.IntIdListaPrecios, new ItemsCBC_AplicablesAlContrato[] { ItemsCBC_AplicablesAlContrato.All }, Cx.Default());
                                 }
                                 else
                                     await EvvaRex.BussinessObjects.ServiciosPublicosBO.EspFuncs.GenerarCBC(tmpTercero.NumIdContrato
                                                                              , tmpTercero.IntTipoAsociado
-                                                                             , (int)tmpTercero.IntIdListaPrecios
+                                                                             , tmpTercero.IntIdListaPrecios
                                                                              , EvvaRex.Modelos.Shared.Helpers.ListHelper.ComaSepToListString(tmpTercero.ListaItemsCBC, ',').Select(s=>decimal.Parse(s)).ToList()
                                                                              ,Cx.Default());
                                 #endregion Generar Items configurados por contrato (CBC)

@@ -309,7 +309,7 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
         /// re-entering itself when it assigns IdPredio, or when the validation state raises
         /// PropertyChanged. While it is true, changes to any farm are dropped, not queued.
         /// </summary>
-        private async void Predios_PropertyChanged1(object sender, PropertyChangedEventArgs e)
+        private async void Predios_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (!GuardandoPredio)
             {
@@ -464,7 +464,7 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
                 Predios.Add(predio);
                 // The handler is attached after the object is built, so setting IdTercero above
                 // does not raise a save.
-                predio.PropertyChanged += Predios_PropertyChanged1;
+                predio.PropertyChanged += Predios_PropertyChanged;
                 
                 tercero.Merlin_Terceros_DatosPaciente.PropertyChanged += Merlin_Terceros_DatosPaciente_PropertyChanged;
 

@@ -227,10 +227,10 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
                 // The code is trimmed because the report compares it as an exact code, and padding
                 // would not match.
                 TipoIdentificacion = tercero.Merlin_Terceros_Tipos_De_Identificacion.StrCodigoTipoIdentificacion.Trim();
-                // Type 1 is formatted as the number split into groups of three with hyphens, then
+                // A legal person (Juridica) is formatted as the number split into groups of three with hyphens, then
                 // a final hyphen and the verification digit. Every other type is sent as the
                 // trimmed number alone.
-                if (tercero.IntTipoPersona == 1)
+                if (tercero.IntTipoPersona == (int)TipoPersona.Juridica)
                     Identificacion =
                         tercero.StrNitUsuario.StringSplitBySize(3, "-") + "-" +
                         tercero.IntDigitoVerificacion.ToString().Trim();

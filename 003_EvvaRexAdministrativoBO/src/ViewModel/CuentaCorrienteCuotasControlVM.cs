@@ -455,8 +455,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     else
                         PeriodoCuentaCorrienteSeleccionado = TipoPeriodoCuentaCorriente.Where(x => x.IdEnum == PeriodoCuentaCorriente.InicioMes).FirstOrDefault();
 
-                    var totObj = new EngineTotals();
-                    totObj = await EngineFuncs.TotalizarDocumentoAsync(Documento.Header.StrIdDocumento, false, Cx.Default());
+                    var totObj = await EngineFuncs.TotalizarDocumentoAsync(Documento.Header.StrIdDocumento, false, Cx.Default());
                     ValorFactura = totObj.ValorTotal;
                     var valorAComienzos = ValorFactura;
                     var iniCC = Documento.Header.ValorInicial;

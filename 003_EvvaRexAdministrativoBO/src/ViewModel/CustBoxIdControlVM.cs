@@ -122,9 +122,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                         // The edit panel is shown only after the whole run has been stored.
                         Visible = true;
                     }
-                    catch (Exception ez)
+                    catch (Exception)
                     {
-                        var errh3 = ez.Message;
                     }
                 }
             }

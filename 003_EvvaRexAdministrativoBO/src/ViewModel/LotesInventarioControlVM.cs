@@ -774,8 +774,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         }
         private void Validar()
         {
-            decimal? Q1 = 0;
-            decimal? Q2 = 0;
+            decimal? SumaCantOpcDetalleLotes = 0;
+            decimal? CantidadOpcRegistro = 0;
             ProcesandoEntrada = IntIdMovimientosInvEntrada.Contains((int)Registro.IntIdMovimientoInv);
 
             // Detalle inconsistencies, which are the stock warnings from CreateMov and UpdateMov,
@@ -796,13 +796,13 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 else
                 {
                     SumaCantDetalleLotes = Registro.EvvaRex_inv_MovimientoLote.Sum(x => x.Cantidad);
-                    Q1 = Registro.EvvaRex_inv_MovimientoLote.Sum(x => x.CantidadOpc);
-                    Q2 = Registro.NumCantidad_Opc;
+                    SumaCantOpcDetalleLotes = Registro.EvvaRex_inv_MovimientoLote.Sum(x => x.CantidadOpc);
+                    CantidadOpcRegistro = Registro.NumCantidad_Opc;
 
                     // Summed optional quantities can be null, so both sides are treated as 0.
-                    // Exits never set Q1 or Q2, so for exits only the main quantity is compared.
-                    if(Q1 == null) Q1 = 0;
-                    if (Q2 == null) Q2 = 0;
+                    // Exits never set SumaCantOpcDetalleLotes or CantidadOpcRegistro, so for exits only the main quantity is compared.
+                    if(SumaCantOpcDetalleLotes == null) SumaCantOpcDetalleLotes = 0;
+                    if (CantidadOpcRegistro == null) CantidadOpcRegistro = 0;
                 }
             }
             else
@@ -810,7 +810,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
             // The lot quantities must add up exactly to the line. For example, a line of 10 split
             // into 6 and 3 is flagged until the remaining 1 is assigned.
-            if (Registro.NumCantidad != SumaCantDetalleLotes || Q2 != Q1)
+            if (Registro.NumCantidad != SumaCantDetalleLotes || CantidadOpcRegistro != SumaCantOpcDetalleLotes)
             {
                 this.EstadoValidar.AddInconsistencia(Labels.INVENTARIO_Inventario, Errores.INVENTARIOS_ItemManejaLotesDetalleLoteDifCantidad, TipoInconsistencia.Error, GrupoInconsistencias.Ninguno);
             }

@@ -89,9 +89,8 @@ namespace EvvaRex.Infraestructure
                 Db = Credentials.Db;
                 TaskTypes = new AsyncObservableCollection<Merlin_Tasks_TaskType>(Db.Merlin_Tasks_TaskType.ToList());
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var x = e;
             }
             var dt = new SmartDispatcherTimer
             {

@@ -12,8 +12,7 @@ using EvvaRex.BussinessObjects.Options;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Recursos.Controles.Controls;
 using EvvaRex.Tools.Dapper;
-using DummiesFuncs = EvvaRex.BussinessObjects.Items.ItemFuncs;
-using DummiesAsserts = EvvaRex.Modelos.Shared.DummieEntity;
+using ItemFuncs = EvvaRex.BussinessObjects.Items.ItemFuncs;
 using EvvaRex.Modelos.Transaccional;
 using DummieEntity = EvvaRex.Modelos.Shared.DummieEntity;
 using EvvaRex.Recursos.Lenguaje;
@@ -167,25 +166,25 @@ namespace EvvaRex.Administrativo.Controls.Feature
             // The match is on the exact type, so a subclass of a listed entity falls through to
             // the exception.
             if (tipoEntidad == typeof(Merlin_ConceptosFacturacion))
-                return (IFeatureSet<TType>)DummiesFuncs.GetItemStandardFeatureSet(Context);
+                return (IFeatureSet<TType>)ItemFuncs.GetItemStandardFeatureSet(Context);
 
             if (tipoEntidad == typeof(Merlin_ConceptosFacturacion_Clases))
-                return (IFeatureSet<TType>)DummiesFuncs.GetClaseStandardFeatureSet(Context);
+                return (IFeatureSet<TType>)ItemFuncs.GetClaseStandardFeatureSet(Context);
 
             if (tipoEntidad == typeof(Merlin_ConceptosFacturacion_Lineas))
-                return (IFeatureSet<TType>)DummiesFuncs.GetLineaStandardFeatureSet(Context);
+                return (IFeatureSet<TType>)ItemFuncs.GetLineaStandardFeatureSet(Context);
 
             if (tipoEntidad == typeof(Merlin_ConceptosFacturacion_Grupos))
-                return (IFeatureSet<TType>)DummiesFuncs.GetGrupoStandardFeatureSet(Context);
+                return (IFeatureSet<TType>)ItemFuncs.GetGrupoStandardFeatureSet(Context);
 
-                if (tipoEntidad == typeof(DummiesAsserts))
+                if (tipoEntidad == typeof(DummieEntity))
             {
-                return (IFeatureSet < TType >) DummiesFuncs.GetDummieFeatureSet(Context);
+                return (IFeatureSet < TType >) ItemFuncs.GetDummieFeatureSet(Context);
             }
 
             throw new NotImplementedException($"{nameof(MaestroFeatured<TType, GIGuiHelper> )}.{nameof(GetFeatureSet)}({tipoEntidad.Name}). " +
                     $"Requiere implementar IFeatureSet<T> para {tipoEntidad.Name}" +
-                    $" , Ejemplo: EvvaRex.BussinessObjects.Items.{nameof(DummiesFuncs.GetItemStandardFeatureSet)}"
+                    $" , Ejemplo: EvvaRex.BussinessObjects.Items.{nameof(ItemFuncs.GetItemStandardFeatureSet)}"
                 );
         }
         /// <summary>

@@ -298,9 +298,9 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
                                                         "NumConsecutivoFinalResolucion");
             }
 
-            // For types 1 and 5 the technical key is required; it is checked on every validation
+            // For electronic invoicing and its test range the technical key is required; it is checked on every validation
             // pass, not only when ClaveTecnica changes.
-            if (TipoResolucionSeleccionado.Id == 5 || TipoResolucionSeleccionado.Id == 1)
+            if (TipoResolucionSeleccionado.Id == (int)TipoResolucionFacturacion.FacturacionElectronicaRangoDePruebas || TipoResolucionSeleccionado.Id == (int)TipoResolucionFacturacion.FacturacionElectronica)
             {
                 if (Resolucion.ClaveTecnica.IsNullOrEmptyOrWhiteSpace())
                     EstadoValidar.AddInconsistencia("", Errores.FACE_LlaveTecnicaResolucionNecesaria, "ClaveTecnica");

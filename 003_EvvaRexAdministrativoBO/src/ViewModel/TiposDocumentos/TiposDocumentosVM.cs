@@ -231,8 +231,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
                     var result = Newtonsoft.Json.JsonConvert.DeserializeObject<EvvaRexSoaResult>(Zipper.UnzipBase64String(respuesta));
                     EstadoValidar.JoinSimple(result.EstadoValidar, Modelos.Shared.Base.GrupoInconsistencias.Aplicacion);
 
-                    object o = result.Result;
-                    var resultS = o as string;
+                    var resultS = result.Result as string;
                     // The result flag is read only when the payload is a string holding JSON;
                     // otherwise it remains false.
                     if (resultS != null)
