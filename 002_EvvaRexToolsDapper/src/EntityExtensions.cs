@@ -111,14 +111,13 @@ namespace EvvaRex.Tools.Dapper
         }
 
         /// <summary>
-        /// Despite its name, the context parameter is a plain connection owned by the caller and is
-        /// not disposed here.
+        /// The connection is owned by the caller and is not disposed here.
         /// </summary>
-        public static bool Delete<T>(this T entity, IDbConnection context, IDbTransaction transaction = null, int? commandTimeout = null) where T : class
+        public static bool Delete<T>(this T entity, IDbConnection connection, IDbTransaction transaction = null, int? commandTimeout = null) where T : class
         {
             try
             {
-                return context.Delete<T>(entity, transaction, commandTimeout);
+                return connection.Delete<T>(entity, transaction, commandTimeout);
             }
             catch (Exception ex)
             {
@@ -146,11 +145,11 @@ namespace EvvaRex.Tools.Dapper
         /// <summary>
         /// The connection is left open or closed exactly as the caller handed it in.
         /// </summary>
-        public async static Task<bool> DeleteAsync<T>(this T entity, IDbConnection context, IDbTransaction transaction = null, int? commandTimeout = null) where T : class
+        public async static Task<bool> DeleteAsync<T>(this T entity, IDbConnection connection, IDbTransaction transaction = null, int? commandTimeout = null) where T : class
         {
             try
             {
-                return await context.DeleteAsync(entity, transaction, commandTimeout);
+                return await connection.DeleteAsync(entity, transaction, commandTimeout);
             }
             catch (Exception ex)
             {

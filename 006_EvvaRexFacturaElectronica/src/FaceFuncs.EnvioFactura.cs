@@ -216,9 +216,9 @@ namespace EvvaRex.FacturaElectronica
             var res = TipoDocFuncs.GetNewRes();
             res.DatFechaResolucion = DateTime.ParseExact(rango.ResolutionDate, "yyyy-MM-dd", CultureInfo.GetCultureInfo("en-US"));
             res.StrCodigoAutorizacion = rango.ResolutionNumber;
-            // A range without a technical key is stored as resolution type 8; one with a key is
-            // stored as type 1.
-            res.TipoResolucion = rango.TechnicalKey == null ? 8 : 1;
+            // A range without a technical key is stored as an electronic equivalent document
+            // resolution; one with a key as an electronic invoicing one.
+            res.TipoResolucion = rango.TechnicalKey == null ? (int)TipoResolucionFacturacion.DocumentoEquivalenteElectronico : (int)TipoResolucionFacturacion.FacturacionElectronica;
             res.DatFechaCaducidad = DateTime.ParseExact(rango.ValidDateTo, "yyyy-MM-dd", CultureInfo.GetCultureInfo("en-US"));
             res.NumConsecutivoInicialResolucion = rango.FromNumber;
             res.NumConsecutivoFinalResolucion = rango.ToNumber;

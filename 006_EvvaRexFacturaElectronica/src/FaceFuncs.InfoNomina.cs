@@ -268,12 +268,10 @@ namespace EvvaRex.FacturaElectronica
                         dpCx.Select<EvvaRex_NM_TiposDeConceptos>()
                             .WithNoLock()
                             .ToListAsync();
-                List<NominaDetalle> tmpMov = new List<NominaDetalle>();
-
                 // Concepts 22 and 23 are filtered out before grouping, so any movement carrying
                 // them never reaches the report detail from this path; the inline note says these
                 // are handled through the add-incapacity option.
-                tmpMov = movimiento
+                List<NominaDetalle> tmpMov = movimiento
                     .Where(x => x.IdConcepto != 22 && x.IdConcepto != 23)//excluyo vacaciones se realiza por la opcion de agregar incapacidad
                     .GroupBy(g =>
                     new

@@ -206,7 +206,7 @@ namespace EvvaRex.FacturaElectronica
                 return new Merlin_TiposDocumentos_Resoluciones
                 {
                     StrCodigoAutorizacion = codigoAutorizacion,
-                    TipoResolucion = 6,
+                    TipoResolucion = (int)TipoResolucionFacturacion.FacturacionPos,
                     NumConsecutivoInicialResolucion = 1,
                     NumConsecutivoFinalResolucion = 1000,
                     DatFechaResolucion = new DateTime(2019, 1, 19),
@@ -221,7 +221,7 @@ namespace EvvaRex.FacturaElectronica
                 return new Merlin_TiposDocumentos_Resoluciones
                 {
                     StrCodigoAutorizacion = codigoAutorizacion,
-                    TipoResolucion = 1,
+                    TipoResolucion = (int)TipoResolucionFacturacion.FacturacionElectronica,
                     NumConsecutivoInicialResolucion = 990000000,
                     NumConsecutivoFinalResolucion = 995000000,
                     ClaveTecnica = "CLAVE_TECNICA_PLACEHOLDER",

@@ -40,14 +40,14 @@ namespace EvvaRex.FacturaElectronica
         private static void AgregarRetenciones(IFaceDoc doc, List<AllowanceChargeType> allowanceCharges)
         {
             List<Merlin_ConceptosFacturacion> retenciones = doc.DocInfo.InfoComun.Items.Where(
-                (Func<Merlin_ConceptosFacturacion, bool>)(x => x.BitEsretencion.GetValueOrDefault())).ToList<Merlin_ConceptosFacturacion>();
+                x => x.BitEsretencion.GetValueOrDefault()).ToList<Merlin_ConceptosFacturacion>();
             List<Merlin_Movimientos> list = doc.DocInfo.Detalle.Where(
-                (Func<Merlin_Movimientos, bool>)(x => retenciones.Select<Merlin_ConceptosFacturacion, decimal>((Func<Merlin_ConceptosFacturacion, decimal>)(s => s.NumIdConcepto)).Contains<decimal>(x.NumIdConcepto))).ToList<Merlin_Movimientos>();
+                x => retenciones.Select<Merlin_ConceptosFacturacion, decimal>(s => s.NumIdConcepto).Contains<decimal>(x.NumIdConcepto)).ToList<Merlin_Movimientos>();
             foreach (Merlin_Movimientos merlinMovimientos in list)
             {
                 // First() always finds a match here, because the list above keeps only movements
                 // whose concept is in retenciones.
-                Merlin_ConceptosFacturacion item = retenciones.Where((Func<Merlin_ConceptosFacturacion, bool>)(x => x.NumIdConcepto == merlinMovimientos.NumIdConcepto)).First<Merlin_ConceptosFacturacion>();
+                Merlin_ConceptosFacturacion item = retenciones.Where(x => x.NumIdConcepto == merlinMovimientos.NumIdConcepto).First<Merlin_ConceptosFacturacion>();
                 
                 AllowanceChargeType allowanceChargeType = new AllowanceChargeType()
                 {
@@ -57,14 +57,14 @@ namespace EvvaRex.FacturaElectronica
                     MultiplierFactorNumeric = (NumericType)merlinMovimientos.NumValorFacturacion
                 };
 
-                AmountType amountType = new AmountType();
-                amountType.Value = merlinMovimientos.NumValor;
-                amountType.currencyID = (string)doc.Currency;
-                allowanceChargeType.Amount = amountType;
-                AmountType amountType2 = new AmountType();
-                amountType2.Value = merlinMovimientos.NumCantidad;
-                amountType2.currencyID = (string)doc.Currency;
-                allowanceChargeType.BaseAmount = amountType2;
+                AmountType amount = new AmountType();
+                amount.Value = merlinMovimientos.NumValor;
+                amount.currencyID = (string)doc.Currency;
+                allowanceChargeType.Amount = amount;
+                AmountType baseAmount = new AmountType();
+                baseAmount.Value = merlinMovimientos.NumCantidad;
+                baseAmount.currencyID = (string)doc.Currency;
+                allowanceChargeType.BaseAmount = baseAmount;
                 allowanceCharges.Add(allowanceChargeType);
             }
         }

@@ -403,9 +403,9 @@ CustomerPartyType customer = new CustomerPartyType
 				},
 			};
 
-			// Type 2 marks a natural person. The Person block is added only when both first name
+			// The Person block is added only for a natural person, and only when both first name
 			// and first surname passed validation.
-			if(tercero.IntTipoPersona == 2)
+			if(tercero.IntTipoPersona == (int)TipoPersona.Natural)
 			{
 				// Besides the first name, this check gives the error the tax id and contract
 				// number, so the record can be traced.

@@ -113,26 +113,24 @@ namespace EvvaRex.DbTools
                     scripter.Options.ScriptDrops = true;
                     UrnCollection urns = new UrnCollection();
                     urns.Add(Source.Urn);
-                    // Despite its name this holds the drop script, because ScriptDrops is still
-                    // on.
-                    IEnumerable<string> scriptObject = scripter.EnumScriptWithList(urns);
+                    // ScriptDrops is still on: the drop script.
+                    IEnumerable<string> dropScripts = scripter.EnumScriptWithList(urns);
 
                     scripter.Options.ScriptDrops = false;
-                    UrnCollection urns2 = new UrnCollection();
-                    urns2.Add(Source.Urn);
-                    // Despite its name this holds the create script, produced after ScriptDrops is
-                    // turned off.
-                    IEnumerable<string> scriptDrops = scripter.EnumScriptWithList(urns2);
+                    UrnCollection createUrns = new UrnCollection();
+                    createUrns.Add(Source.Urn);
+                    // ScriptDrops is off: the create script.
+                    IEnumerable<string> createScripts = scripter.EnumScriptWithList(createUrns);
 
                     if (dbObject.Operacion == DbOperation.Add || dbObject.Operacion == DbOperation.Modify)
                     {
                         // Drop then create, so an existing function is replaced; the existence
                         // checks let the drop pass when it is absent.
-                        AddToScriptCollection(tSqlCreateSP, scriptObject);
-                        AddToScriptCollection(tSqlCreateSP, scriptDrops);
+                        AddToScriptCollection(tSqlCreateSP, dropScripts);
+                        AddToScriptCollection(tSqlCreateSP, createScripts);
                     }
                     else
-                        AddToScriptCollection(tSqlCreateSP, scriptObject);
+                        AddToScriptCollection(tSqlCreateSP, dropScripts);
 
 
                 }

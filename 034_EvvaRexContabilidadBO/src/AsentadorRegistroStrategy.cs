@@ -232,8 +232,8 @@ namespace EvvaRex.ContabilidadBO
                 {
                     case nameof(Parent.ContabilizarCajaBancos):
                         // Cash/bank lines are converted only when the cash box currency differs
-                        // from the company currency and the module is not 1998.
-                        if (Registro.Merlin_cajas.IntIdMoneda != (int)ParametrosEmpresa.ParametroEmpresa("IntIdMoneda") && Det.IntIdModulo != 1998)
+                        // from the company currency and the module is not CruceDeCuentas.
+                        if (Registro.Merlin_cajas.IntIdMoneda != (int)ParametrosEmpresa.ParametroEmpresa("IntIdMoneda") && Det.IntIdModulo != (int)Modules.CruceDeCuentas)
                         {
                             // Rounded to 3 decimals. For example, 100.5 at a rate of 4000.1234
                             // gives 402012.40170.

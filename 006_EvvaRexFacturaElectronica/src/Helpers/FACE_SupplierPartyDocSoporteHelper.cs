@@ -78,8 +78,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
             };
 
 
-            // Only person type 2 gets Person data, and only when both required names are present.
-            if (tercero.IntTipoPersona == 2)
+            // Only person type Natural gets Person data, and only when both required names are present.
+            if (tercero.IntTipoPersona == (int)TipoPersona.Natural)
             {
                 Documento.EstadoValidar.HandleError(tercero.PrimerNombre.IsNullOrEmptyOrWhiteSpace(), Errors.VALIDATING_Ter_PrimerNombreRazonSocialRequerido);
                 Documento.EstadoValidar.HandleError(tercero.PrimerApellido.IsNullOrEmptyOrWhiteSpace(), Errors.VALIDATING_Ter_PrimerApellidoRequerido, new object[] { $"{tercero.StrNitUsuario.Trim()} ({tercero.NumContratoNumero})" });

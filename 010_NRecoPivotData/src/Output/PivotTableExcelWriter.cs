@@ -619,7 +619,7 @@ namespace NReco.PivotData.Output {
 				cell.Value = TotalsRowHeaderText;
 				ApplyRowTotalsHeaderStyles(cell);
 			}
-			// rendering totals row (#203)
+			// rendering totals row
 			if (TotalsRow) {
 				var column = col + totalTableRows;
 				var actualRow = (TotalsRowPosition == PivotTableTotalsPosition.First ? 0 : sD.layout.rowSpan) + row;

@@ -124,10 +124,9 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
 		{
 			var dbContext = (EvvaRexEntities)db;
 
-			Merlin_ConceptosFacturacion Item = null;
             // The main barcode on the item takes priority; the alternate barcode table is read
             // only when no item carries this code directly.
-            Item = await dbContext.Merlin_ConceptosFacturacion.FirstOrDefaultAsync(x => x.StrCodBarras == filtro);
+			Merlin_ConceptosFacturacion Item = await dbContext.Merlin_ConceptosFacturacion.FirstOrDefaultAsync(x => x.StrCodBarras == filtro);
 			if (Item == null)
 			{
 				var cod = await dbContext.Merlin_ConceptosFacturacion_Ean13.FirstOrDefaultAsync(x => x.StrCodBarras == filtro);
