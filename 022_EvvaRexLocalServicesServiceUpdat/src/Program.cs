@@ -131,10 +131,10 @@ namespace EvvaRex.LocalServices.ServiceUpdate
             {
                 string name = Path.GetFileName(fileName);
                 if (!Directory.Exists(targetFolder)) Directory.CreateDirectory(targetFolder);
-                string destFile = Path.Combine(sourceFolder, name);
-                string sourceFile = Path.Combine(targetFolder, name);
-                File.Delete(sourceFile);
-                File.Copy(destFile, sourceFile);
+                string sourceFile = Path.Combine(sourceFolder, name);
+                string destFile = Path.Combine(targetFolder, name);
+                File.Delete(destFile);
+                File.Copy(sourceFile, destFile);
             }
 
             if (childDirectories.Count() > 0)
@@ -142,9 +142,9 @@ namespace EvvaRex.LocalServices.ServiceUpdate
                 foreach (string childDirPath in childDirectories)
                 {
                     string name = Path.GetFileName(childDirPath);
-                    string destDir = Path.Combine(sourceFolder, name);
-                    string sourceDir = Path.Combine(targetFolder, name);
-                    MoveFolder(destDir, sourceDir);
+                    string sourceDir = Path.Combine(sourceFolder, name);
+                    string destDir = Path.Combine(targetFolder, name);
+                    MoveFolder(sourceDir, destDir);
                 }
             }
 

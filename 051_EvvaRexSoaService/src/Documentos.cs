@@ -102,8 +102,8 @@ namespace EvvaRex.Soa.Service
 
                         if (estado.TieneInconsistencias)
                         {
-                            var jj = new AnularDocument();
-                            estado.JoinSimple(await jj.AnularDocumentoAsync(docGenerado.StrIdDocumento, string.Format("No se pudo adjuntar el documento a la ubicación ({0}) ", idUbicacion), string.Empty));
+                            var anularDocument = new AnularDocument();
+                            estado.JoinSimple(await anularDocument.AnularDocumentoAsync(docGenerado.StrIdDocumento, string.Format("No se pudo adjuntar el documento a la ubicación ({0}) ", idUbicacion), string.Empty));
                         }
 
                         estado.ObjetoAnalizado = docGenerado.StrIdDocumento;
@@ -214,9 +214,7 @@ namespace EvvaRex.Soa.Service
 
                             if (detalle.Count > 0)
                             {
-                                var componentes = new List<Merlin_vw_SOA_Movimientos_Produccion_ComponentesVariables>();
-
-                                componentes = await ABHRepository.GetComponentesVariablesByDocAsync(idDocumento, context);
+                                var componentes = await ABHRepository.GetComponentesVariablesByDocAsync(idDocumento, context);
                                 
                                 foreach (var item in detalle)
                                 {

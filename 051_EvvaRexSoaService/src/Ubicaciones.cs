@@ -74,9 +74,9 @@ namespace EvvaRex.Soa.Service
             {
                 try
                 {
-                    var ubicacion1 = db.Merlin_BR_Mesas.Where(x => x.Merlin_BR_Ubicaciones.Merlin_br_ubicacionesTipos.StrTipoUbicacion == type && x.IntIdUbicacion == idUbicacion);
+                    var consultaMesas = db.Merlin_BR_Mesas.Where(x => x.Merlin_BR_Ubicaciones.Merlin_br_ubicacionesTipos.StrTipoUbicacion == type && x.IntIdUbicacion == idUbicacion);
 
-                    var ubicaciones = await ubicacion1.ToListAsync();
+                    var ubicaciones = await consultaMesas.ToListAsync();
                     Merlin_BR_Mesas ubicacion = ubicaciones.FirstOrDefault();
                     return JsonConvert.SerializeObject(ubicaciones, Formatting.Indented, new JsonSerializerSettings
                     {

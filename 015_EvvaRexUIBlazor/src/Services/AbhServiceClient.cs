@@ -293,7 +293,7 @@ public class AbhServiceClient : IAbhService
             StrObservacionConcepto = detalle.StrObservacionConcepto,
             NumCantidad = detalle.NumCantidad,
             NumCantidadDigitada = detalle.NumCantidadDigitada,
-            FieldsToUpdate = ((BaseModel)detalle).FieldsToUpdate
+            FieldsToUpdate = detalle.FieldsToUpdate
         };
     }
 

@@ -163,14 +163,13 @@ namespace EvvaRex.WebApi.Service.Controllers
                 {
                     var comp = Newtonsoft.Json.JsonConvert.DeserializeObject<Merlin_Movimientos_Produccion_ComponentesVariables>(compVariableInfo);
                     respuesta = await GrupoUbicacionFuncs.AdminComponentesVariables(comp, dpCx);
-                    var obj = respuesta;
                     var settings = new JsonSerializerSettings
                     {
                         ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                         ContractResolver = new IgnoreNavPropertiesJSonContract<Merlin_Movimientos_Produccion_ComponentesVariables>(await dpCx.SelectTop<Merlin_Movimientos_Produccion_ComponentesVariables>(1).FirstOrDefaultAsync())
                     };
 
-                    respuestaS = Newtonsoft.Json.JsonConvert.SerializeObject(obj, settings);
+                    respuestaS = Newtonsoft.Json.JsonConvert.SerializeObject(respuesta, settings);
                 }
                 catch (Exception ex)
                 {

@@ -254,10 +254,10 @@ namespace EvvaRex.WebApi.Service.Controllers {
             switch (operation) {
                 case CrudOperation.Delete: // Delete
                     var mapper = TransMapper.Mapper;
-                    var estado2 = await GrupoUbicacionFuncs.DeleteCondicionByIdAsync(cond.IntIdCondicion, dpCx);
+                    var estadoBorrado = await GrupoUbicacionFuncs.DeleteCondicionByIdAsync(cond.IntIdCondicion, dpCx);
                     // The delete returns a different state type, mapped here into EstadoProceso
                     // for the response.
-                    estado = mapper.Map<EstadoProceso>(estado2);
+                    estado = mapper.Map<EstadoProceso>(estadoBorrado);
                     break;
                 default:
                     break;

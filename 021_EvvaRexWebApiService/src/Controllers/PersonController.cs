@@ -181,10 +181,9 @@ namespace EvvaRex.WebApi.Service.Controllers
             case FormatoPersona.Evvarex:
               var p = Zipper.UnzipBase64String(jPerson);
               EvvaRex_Person person = JsonConvert.DeserializeObject<EvvaRex_Person>(p);
-              // A person type of 0 is treated as unset and defaulted to 2 before validation.
-              person.IntTipoPersona = person.IntTipoPersona == 0 ? 2 : person.IntTipoPersona;
-              var t = await TerceroFuncs.ValidatePerson(person, dpCx);
-              respuesta = t;
+              // A person type of 0 is treated as unset and defaulted to Natural before validation.
+              person.IntTipoPersona = person.IntTipoPersona == 0 ? (int)TipoPersona.Natural : person.IntTipoPersona;
+              respuesta = await TerceroFuncs.ValidatePerson(person, dpCx);
 
               // Only an empty result (no stored contract and no first name) falls back to the
               // e-invoicing registry; a partially filled result is returned as validated.

@@ -21,7 +21,7 @@ namespace EvvaRex.Common.API.CustomerCareClient
         {
             // Blocks the calling thread until the async call completes; GetAwaiter().GetResult()
             // rethrows the original exception rather than wrapping it in an AggregateException.
-            return ((IReports)operations).UpdateReportAsync(model).GetAwaiter().GetResult();
+            return operations.UpdateReportAsync(model).GetAwaiter().GetResult();
         }
 
                 /// <param name='operations'>
@@ -49,7 +49,7 @@ namespace EvvaRex.Common.API.CustomerCareClient
         {
             // Same blocking pattern as UpdateReport; no cancellation token can be passed here, so
             // the call runs until the service answers or fails.
-            return ((IReports)operations).GetReportAsync(model).GetAwaiter().GetResult();
+            return operations.GetReportAsync(model).GetAwaiter().GetResult();
         }
 
                 /// <param name='operations'>
@@ -78,7 +78,7 @@ namespace EvvaRex.Common.API.CustomerCareClient
                 public static string GetUpdatedReports(this IReports operations, string model)
         {
             // Blocking form of GetUpdatedReportsAsync; exceptions surface unwrapped.
-            return ((IReports)operations).GetUpdatedReportsAsync(model).GetAwaiter().GetResult();
+            return operations.GetUpdatedReportsAsync(model).GetAwaiter().GetResult();
         }
 
                 /// <summary>

@@ -330,7 +330,7 @@ public class ParkingCheckInFlowComp : ComponentBase
     {
         if (other is null) return;
 
-        var otherState = ((BaseModel)other!).EstadoValidar;
+        var otherState = other.EstadoValidar;
         // Only responses that have errors or warnings are merged, so a clean response leaves
         // lastResponse unchanged.
         if (!otherState.TieneInconsistencias && !otherState.TieneAdvertencias) return;
