@@ -148,15 +148,15 @@ namespace EvvaRex.BussinessObjects
         IDetalleMovimiento mov = (IDetalleMovimiento)item;
         // Item classification comes from a cache keyed by the concept id.
         var info = await Cache.GetAsync<InfoTotalizarItem>(mov.NumIdConcepto.ToString("G"), DapperContextFromEfFactory.Invoke(context.Database.Connection.ConnectionString), false); 
-        // A line is either a regular item, a deduction (special type 3) or a withholding;
-        // withholding wins over type 3.
-        if (info.IntTipoEspecialItem != 3 && info.BitEsretencion == false)
+        // A line is either a regular item, a deduction (special type DESCUENTOS) or a withholding;
+        // withholding wins over DESCUENTOS.
+        if (info.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS && info.BitEsretencion == false)
         {
           ValorItems += mov.NumValor;
           CostoTotal += mov.NumCostoTotal;
           Cantidad += mov.NumCantidad;
         }
-        if (info.IntTipoEspecialItem == 3 && info.BitEsretencion == false)
+        if (info.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS && info.BitEsretencion == false)
           ValorDeducciones += mov.NumValor;
 
         if (info.BitEsretencion) ValorRetenciones += mov.NumValor;
@@ -203,11 +203,11 @@ namespace EvvaRex.BussinessObjects
     {
       var _Items = Items.Where(x => x.Merlin_ConceptosFacturacion != null).ToList();
 
-      ValorItems = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem != 3 && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumValor).Sum();
-      ValorDeducciones = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem == 3 && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumValor).Sum();
+      ValorItems = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumValor).Sum();
+      ValorDeducciones = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumValor).Sum();
       ValorRetenciones = _Items.Where(i => (i.Merlin_ConceptosFacturacion.BitEsretencion == true)).Select(i => i.NumValor).Sum();
-      CostoTotal = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem != 3 && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumCostoTotal).Sum();
-      Cantidad = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem != 3 && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumCantidad).Sum();
+      CostoTotal = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumCostoTotal).Sum();
+      Cantidad = _Items.Where(i => (i.Merlin_ConceptosFacturacion.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS && i.Merlin_ConceptosFacturacion.BitEsretencion == false)).Select(i => i.NumCantidad).Sum();
 
       switch (Origen)
       {

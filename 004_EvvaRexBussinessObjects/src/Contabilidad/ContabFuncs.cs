@@ -443,7 +443,7 @@ where StrIdDocumento = @StrIdDocumento
 		  /// </summary>
 		  private static ModoContabilizarRegistro Clasificar(IMovimientoContable item)
 		  {
-				if (item.Merlin_ConceptosFacturacion.BitOtrosItms_Anticipos && item.Merlin_ConceptosFacturacion.IntTipoEspecialItem == 3)
+				if (item.Merlin_ConceptosFacturacion.BitOtrosItms_Anticipos && item.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS)
 				{
 					 return ModoContabilizarRegistro.DeduccionComoAnticipo;
 				}
@@ -456,7 +456,7 @@ where StrIdDocumento = @StrIdDocumento
 				{
 					 return ModoContabilizarRegistro.ProductoServicio;
 				}
-				else if (!item.Merlin_ConceptosFacturacion.BitOtrosItms_Anticipos && item.Merlin_ConceptosFacturacion.IntTipoEspecialItem == 3)
+				else if (!item.Merlin_ConceptosFacturacion.BitOtrosItms_Anticipos && item.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS)
 				{
 					 return ModoContabilizarRegistro.Deduccion;
 				}

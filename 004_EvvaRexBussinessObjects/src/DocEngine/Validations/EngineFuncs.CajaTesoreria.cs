@@ -402,7 +402,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // crossed against this same receivables document.
             var deducciones = doc.Detail.Cast<Merlin_Movimientos>()
                                  .Where(x => x.Merlin_ConceptosFacturacion != null
-                                             && (x.Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() || x.Merlin_ConceptosFacturacion.IntTipoEspecialItem == 3)
+                                             && (x.Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() || x.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS)
                                              && x.StrIdDocumentoCruce == detalle.StrIdDocumentoCruce)
                                  .Sum(s => s.NumValor);
 
@@ -457,7 +457,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Only receivables retentions and deductions are forced to the debit side. Payables
             // lines keep the side they already had.
             if (detalle != null && detalle.Tipo == TipoCartera.CuentasXCobrar
-                && (mov.Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() || mov.Merlin_ConceptosFacturacion.IntTipoEspecialItem == 3))
+                && (mov.Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() || mov.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS))
                 mov.StrIdCr_Db = "D";
         }
 

@@ -108,7 +108,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static void ValidarUnidadMedidaVentas(EngineDocument doc, IDetalleMovimiento detalle)
         {
             // Unit-of-measure checks apply only to modules with sales; withholdings and items with
-            // special type 3 are exempt.
+            // special type DESCUENTOS are exempt.
             if (!(doc.Header.Merlin_Modulos?.BitAplicaVentas ?? false))
                 return;
 
@@ -118,7 +118,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (detalle.Merlin_ConceptosFacturacion.BitEsretencion == true)
                 return;
 
-            if (detalle.Merlin_ConceptosFacturacion.IntTipoEspecialItem == 3)
+            if (detalle.Merlin_ConceptosFacturacion.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS)
                 return;
 
             detalle.HandleError(detalle.IntIdUM is null,

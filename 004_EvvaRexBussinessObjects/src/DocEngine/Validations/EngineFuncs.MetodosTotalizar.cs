@@ -176,9 +176,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         private static void TotalizarItems(ref TotalizarState state)
         {
-            // Retention lines and lines of special type 3 are always excluded here. Freight lines
+            // Retention lines and lines of special type DESCUENTOS are always excluded here. Freight lines
             // are excluded only when freight is totalled apart, so they are never counted twice.
-            var infotototaldetalle = state.totalizarFletes ? state.infoTot.Detalle.Where(y => y.BitEsretencion == false && y.IntTipoEspecialItem != 3 && !y.BitEsFlete).ToList() : state.infoTot.Detalle.Where(y => y.BitEsretencion == false && y.IntTipoEspecialItem != 3).ToList();
+            var infotototaldetalle = state.totalizarFletes ? state.infoTot.Detalle.Where(y => y.BitEsretencion == false && y.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS && !y.BitEsFlete).ToList() : state.infoTot.Detalle.Where(y => y.BitEsretencion == false && y.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS).ToList();
             state.totals.CostoTotal = infotototaldetalle.Sum(s => s.NumCostoTotal);
             state.totals.Cantidad = infotototaldetalle.Sum(s => s.NumCantidad);
             state.totals.ValorDescuentosComerciales = infotototaldetalle.Sum(s => s.NumValorDescuentoComercial);
@@ -197,9 +197,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         private static void TotalizarDeducciones(ref TotalizarState state)
         {
-            // Non-retention lines of special type 3 count as deductions; TotalizarItems excludes
+            // Non-retention lines of special type DESCUENTOS count as deductions; TotalizarItems excludes
             // the same lines, so the two sets never overlap.
-            var infoTotDetalle = state.infoTot.Detalle.Where(y => y.BitEsretencion == false && y.IntTipoEspecialItem == 3).ToList();
+            var infoTotDetalle = state.infoTot.Detalle.Where(y => y.BitEsretencion == false && y.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS).ToList();
             state.totals.ValorDeducciones = infoTotDetalle.Sum(s => s.NumValor);
         }
 
@@ -218,11 +218,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         private static void TotalizarEgresosRecibos(ref TotalizarState state)
         {
-            // In this mode, type 3 lines are reported as commercial discounts, not deductions.
+            // In this mode, DESCUENTOS lines are reported as commercial discounts, not deductions.
             // They are then added to the total, together with retentions, as stored.
-            state.totals.ValorDescuentosComerciales = state.infoTot.Detalle.Where(x => x.IntTipoEspecialItem == 3).Sum(s => s.NumValor);
+            state.totals.ValorDescuentosComerciales = state.infoTot.Detalle.Where(x => x.IntTipoEspecialItem == (int)TipoEspecialItem.DESCUENTOS).Sum(s => s.NumValor);
             state.totals.ValorRetenciones = state.infoTot.Detalle.Where(x => x.BitEsretencion).Sum(s => s.NumValor);
-            state.totals.ValorItems = state.infoTot.Detalle.Where(x => x.IntTipoEspecialItem != 3 && !x.BitEsretencion).Sum(s => s.NumValor);
+            state.totals.ValorItems = state.infoTot.Detalle.Where(x => x.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS && !x.BitEsretencion).Sum(s => s.NumValor);
             state.totals.ValorImpuestos = state.infoTot.Detalle.Sum(s => s.NumValorImpuesto);
             state.totals.ValorTotal = state.totals.ValorItems + state.totals.ValorImpuestos + state.totals.ValorRetenciones + state.totals.ValorDescuentosComerciales;
         }

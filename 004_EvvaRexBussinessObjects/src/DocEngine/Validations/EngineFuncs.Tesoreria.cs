@@ -237,7 +237,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// Retention lines and concepts with IntTipoEspecialItem 3 stay in the temporary list,
 			// so deductions already booked survive re-application of the payment. ToList copies
 			// the matches first, because removing inside the loop would break the enumeration.
-			foreach (var item in lista.Where(x => ((Merlin_Movimientos)x).StrIdDocumentoCruce == detalle.StrIdDocumentoCruce && !((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() && ((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.IntTipoEspecialItem != 3).ToList())
+			foreach (var item in lista.Where(x => ((Merlin_Movimientos)x).StrIdDocumentoCruce == detalle.StrIdDocumentoCruce && !((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() && ((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS).ToList())
 			{
 				lock (lista)
 				{
@@ -247,7 +247,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 			// The same filter is applied to the document's own detail, so the document and TmpMov
 			// stay in step.
-			List<MovimientoBase> detalleBorrar = ((EngineDocument)tesoreriaObject.Documento).Detail.Where(x => ((Merlin_Movimientos)x).StrIdDocumentoCruce == detalle.StrIdDocumentoCruce && !((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() && ((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.IntTipoEspecialItem != 3).ToList();
+			List<MovimientoBase> detalleBorrar = ((EngineDocument)tesoreriaObject.Documento).Detail.Where(x => ((Merlin_Movimientos)x).StrIdDocumentoCruce == detalle.StrIdDocumentoCruce && !((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault() && ((Merlin_Movimientos)x).Merlin_ConceptosFacturacion.IntTipoEspecialItem != (int)TipoEspecialItem.DESCUENTOS).ToList();
 
 			foreach (var det in detalleBorrar.ToList())
 			{
