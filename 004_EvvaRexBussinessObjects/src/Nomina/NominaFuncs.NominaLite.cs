@@ -104,12 +104,12 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             foreach (var tercero in tercerosRol)
             {
-                // IntTipoPersona 1 and IntIdTipoIdentificacion 4 are fixed for every imported
+                // IntTipoPersona Juridica and IntIdTipoIdentificacion 4 are fixed for every imported
                 // person, whatever the spreadsheet's TipoIdentificacion says. The address is set
                 // to "." so the person is not left empty.
                 var per = new EvvaRex_Person
                 {
-                    IntTipoPersona = 1,
+                    IntTipoPersona = (int)TipoPersona.Juridica,
                     StrNitUsuario = tercero.Nit,
                     PrimerNombre = tercero.Nombre,
                     StrDireccion = ".",

@@ -123,9 +123,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 await SetHeaderValue(doc, "IntIdDocumentoConfirmar", tmpIdTipoDoc.Value);
                 Merlin_TiposDocumentos_Resoluciones resolucion = await Cache.GetAsync<Merlin_TiposDocumentos_Resoluciones>(doc.Header.IntIdResolucion, dpCx);
 
-                // A matching resolution must exist and have TipoResolucion 8. Otherwise an error
+                // A matching resolution must exist and have TipoResolucion DocumentoEquivalenteElectronico. Otherwise an error
                 // is recorded on the model, not on the document.
-                model.HandleError(resolucion == null || resolucion.TipoResolucion != 8,
+                model.HandleError(resolucion == null || resolucion.TipoResolucion != (int)TipoResolucionFacturacion.DocumentoEquivalenteElectronico,
                     Errors.FACE_PosElectronicoResolucionDocEquivRequerida);
             }
         }
