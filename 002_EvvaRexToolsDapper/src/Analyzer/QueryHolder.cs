@@ -91,7 +91,14 @@ namespace EvvaRex.Tools.Dapper.Analyzer
         {
             Stopwatch sw = Stopwatch.StartNew();
 
-            using (var multi = await holder.Context.Cx.QueryMultipleAsync(string.Join(";\n", holder.Queries.ConvertAll(q => q.Sql)), holder.Parms, holder.Context.Transaction))
+            var multiParms = new DynamicParameters(holder.Parms);
+            foreach (QueryPart query in holder.Queries)
+            {
+                if (query.Param != null)
+                    multiParms.AddDynamicParams(query.Param);
+            }
+
+            using (var multi = await holder.Context.Cx.QueryMultipleAsync(string.Join(";\n", holder.Queries.ConvertAll(q => q.Sql)), multiParms, holder.Context.Transaction))
             {
                 foreach (QueryPart query in holder.Queries)
                 {
