@@ -167,9 +167,9 @@ namespace EvvaRex.Tools.Dapper
             // Uses ConnectionModel and the global Settings server and database, ignoring the
             // source context's server; Settings must be set or this throws.
             var cx = ConnectionModel.Replace(PConfiguracionApp.UserIdMask, user.Trim()).Replace(PConfiguracionApp.PwdMask, password.Trim()).Replace(PConfiguracionApp.ServerName, Settings.LocalServer.Trim()).Replace(PConfiguracionApp.DbName, Settings.DatabaseName.Trim());
-            // Only the string changes: newCx.Cx still wraps the cloned connection string, not this
-            // one.
+            // The connection is rebuilt over this string.
             newCx.ConnectionString = cx;
+            newCx.Cx = new SqlConnection(cx);
             return newCx;
         }
 
