@@ -234,7 +234,7 @@ namespace EvvaRex.Tools.Dapper
             s = (Segundos < 10) ? ("0" + Segundos.ToString().Trim()) : Segundos.ToString().Trim();
             a = Año.ToString().Trim();
 
-            return string.Format("{0}{1}{2} {3}:{4}:{5}.{6}",a ,m ,d,h, mt, s, Milisegundos);
+            return string.Format("{0}{1}{2} {3}:{4}:{5}.{6:000}",a ,m ,d,h, mt, s, Milisegundos);
 
         }
 
@@ -309,7 +309,8 @@ namespace EvvaRex.Tools.Dapper
         }
 
         /// <summary>
-        /// isNull only changes Equal and Diferent. Unlisted filter types fall back to equality.
+        /// isNull turns Equal and Diferent into is null / is not null and the other comparisons into a
+        /// comparison with null, which matches no row. Unlisted filter types fall back to equality.
         /// </summary>
         private static string GetSymbol(FilterType filterType, bool isNull = false)
         {
@@ -320,13 +321,13 @@ namespace EvvaRex.Tools.Dapper
                 case FilterType.Diferent:
                     return isNull ? "is not null" : "!=";
                 case FilterType.GreatherThan:
-                    return ">";
+                    return isNull ? "> null" : ">";
                 case FilterType.LessThan:
-                    return "<";
+                    return isNull ? "< null" : "<";
                 case FilterType.LessOrEqual:
-                    return "<=";
+                    return isNull ? "<= null" : "<=";
                 case FilterType.GreatherOrEqual:
-                    return ">=";
+                    return isNull ? ">= null" : ">=";
                 default:                   
                     return isNull ? "is null" : "="; 
             }
