@@ -35,6 +35,11 @@ namespace EvvaRex.Tools.Dapper
                     MethodCallExpression me = ue.Operand as MethodCallExpression;
                     if (me != null)
                         BuildWhere(me, obj, null);
+                    UnaryExpression uo = ue.Operand as UnaryExpression;
+                    if (uo != null)
+                        BuildWhere(uo, obj, null);
+                    if (ue.Operand is MemberExpression)
+                        BuildWhere((MemberExpression)ue.Operand, obj, null, ExpressionType.Equal);
                 return obj;
             }
 
@@ -72,13 +77,19 @@ namespace EvvaRex.Tools.Dapper
                 {
                     value = argument.Value.ToString();
                 }
+                else
+                {
+                    object argValue = GetValue(method.Arguments[0]);
+                    value = argValue is Ignorable ? null : argValue.ToString();
+                }
 
-                string columnName = method.ToString().Replace(value, "")
+                MemberExpression colExp = method.Object as MemberExpression;
+                string columnName = colExp != null && colExp.Expression is ParameterExpression ? colExp.Member.Name : method.ToString().Replace(value, "")
                             .Replace(".Contains", "")
                             .Replace("(\"\")", "")
                             .Replace("w.", "");
 
-                obj.SqlWhereClause += columnName + " like @" + obj.GetParmName();
+                obj.SqlWhereClause += (binSymbol ?? string.Empty) + columnName + " like @" + obj.GetParmName();
                 obj.ParmValues.Add("%" + value.Trim() + "%");
             }
         }
@@ -91,18 +102,33 @@ namespace EvvaRex.Tools.Dapper
             }
             if (binary.Left is BinaryExpression)
             {
-                BuildWhere((BinaryExpression)binary.Left, obj, null);
+                // A nested group keeps its connecting keyword and its parentheses; a left group
+                // gets an empty keyword so that it is known as nested.
+                obj.SqlWhereClause += binSymbol == null ? string.Empty : binSymbol + "(";
+                BuildWhere((BinaryExpression)binary.Left, obj, string.Empty);
                 if (binary.Right is BinaryExpression)
                     BuildWhere((BinaryExpression)binary.Right, obj, GetSymbol(binary.NodeType));
                     UnaryExpression uo = binary.Right as UnaryExpression;
                     if (uo != null)
                         BuildWhere(uo, obj, GetSymbol(binary.NodeType));
+                    MethodCallExpression mc = binary.Right as MethodCallExpression;
+                    if (mc != null)
+                        BuildWhere(mc, obj, GetSymbol(binary.NodeType));
+                    if (binary.Right is MemberExpression)
+                        BuildWhere((MemberExpression)binary.Right, obj, GetSymbol(binary.NodeType), ExpressionType.Equal);
+                obj.SqlWhereClause += binSymbol == null ? string.Empty : ")";
                             }
             else if (binary.Left is UnaryExpression)
             {
                 UnaryExpression uo = binary.Left as UnaryExpression;
-                obj.SqlWhereClause += (binSymbol ?? string.Empty) + "(" + (uo.Operand as MemberExpression).Member.Name + GetSymbol(binary.NodeType) + "@" + obj.GetParmName() + ")";
-                obj.ParmValues.Add(GetValue(binary.Right));
+                object uval = GetValue(binary.Right);
+                if (uval is Ignorable)
+                    obj.SqlWhereClause += (binSymbol ?? string.Empty) + "(" + (uo.Operand as MemberExpression).Member.Name + GetNullSymbol(GetSymbol(binary.NodeType)) + ")";
+                else
+                {
+                    obj.SqlWhereClause += (binSymbol ?? string.Empty) + "(" + (uo.Operand as MemberExpression).Member.Name + GetSymbol(binary.NodeType) + "@" + obj.GetParmName() + ")";
+                    obj.ParmValues.Add(uval);
+                }
             }
             else if (binary.Left is MethodCallExpression)
             {
@@ -115,8 +141,12 @@ namespace EvvaRex.Tools.Dapper
         {
             if (binary.Right is MethodCallExpression)
             {
-                object value = GetValue(binary.Right);
-                if (((MethodCallExpression)binary.Right).Method.Name == "ToString")
+                // A date from a local value or from DateTime.Now/Today is worked out here and sent
+                // as a parameter; only a column's own date becomes DATEADD.
+                MemberExpression callObj = ((MethodCallExpression)binary.Right).Object as MemberExpression;
+                bool local = callObj != null && !(callObj.Expression is ParameterExpression);
+                object value = local ? Expression.Lambda<Func<object>>(Expression.Convert(binary.Right, typeof(object))).Compile()() : GetValue(binary.Right);
+                if (local || ((MethodCallExpression)binary.Right).Method.Name == "ToString")
                 {
                     obj.SqlWhereClause += (binSymbol ?? string.Empty) + "(" + me.Member.Name + GetSymbol(binary.NodeType) + "@" + obj.GetParmName() + ")";
                     obj.ParmValues.Add(value);
