@@ -67,7 +67,7 @@ namespace EvvaRex.Administrativo.BO
                 var DocId = new Documento();
                 estado.ObjetoAnalizado = IdDocumentoClonar;
 
-                await Task.Factory.StartNew(async () =>
+                await await Task.Factory.StartNew(async () =>
                     {
                         try
                         {
