@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using DocumentFormat.OpenXml.Packaging;
@@ -58,12 +59,12 @@ namespace EvvaRex.Administrativo.BO.Import
         public static async Task<SheetInfo> ReadSheet(string path, string SheetName, ProgresoTarea progreso)
         {
             var info = new SheetInfo() { Rows = new List<ExcelRow>() };
+            SpreadsheetDocument document = null;
 
             try
             {
-                // The file is opened for editing, so a file that is read-only or locked by another
-                // program fails to open.
-                var document = SpreadsheetDocument.Open(path, true);
+                // The file is opened read-only and is not modified by the import.
+                document = SpreadsheetDocument.Open(path, false);
 
                 if (document != null)
                 {
@@ -150,7 +151,7 @@ namespace EvvaRex.Administrativo.BO.Import
                                         //date
                                         if (cell.CellValue != null)
                                         {
-                                            DateTime dt = DateTime.FromOADate(Convert.ToDouble(cell.CellValue.InnerText.Replace(".", ",")));
+                                            DateTime dt = DateTime.FromOADate(Convert.ToDouble(cell.CellValue.InnerText, CultureInfo.InvariantCulture));
                                             excelRow.SetValue(key, dt.ToString(), dt, typeof(DateTime), titulos.GetValueOrDefault(key));
                                         }
                                     }
@@ -194,6 +195,13 @@ namespace EvvaRex.Administrativo.BO.Import
                 // Any failure, including a missing file or sheet, is reported through
                 // EstadoValidar, and the rows read up to that point are still returned.
                 info.EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, "", ex, TipoInconsistencia.Error, GrupoInconsistencias.ProximamenteDelivery);
+            }
+            finally
+            {
+                if (document != null)
+                {
+                    document.Dispose();
+                }
             }
 
             return info;
