@@ -215,7 +215,7 @@ namespace EvvaRex.Administrativo.BO.Import
             // null. Other types keep the blank text.
             if (prop.ExpectedValueType == typeof(Decimal))            
                 {
-                if (String.IsNullOrEmpty(value.Trim()))
+                if (String.IsNullOrWhiteSpace(value))
                     return null;
                 }
             return value;
