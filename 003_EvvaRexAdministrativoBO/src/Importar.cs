@@ -68,7 +68,7 @@ namespace EvvaRex.Administrativo.BO
             // Only the warnings of the refresh group are cleared and rebuilt; warnings from other
             // groups survive.
             EstadoValidar.Clean(GrupoInconsistencias.ControlesRefrescar);
-            if (e.PropertyName == nameof(ImportarConfig))
+            if (e.PropertyName == nameof(ImportarConfig) && ImportarConfig != null)
             {
                 // Properties are loaded lazily the first time an import type is chosen; their own
                 // warnings are merged into this screen's.
@@ -93,7 +93,7 @@ namespace EvvaRex.Administrativo.BO
 
             // Only raised when a file is loaded but no property is matched to a column; the
             // null-conditional chain makes the comparison false when PropertiesList is null.
-            if (ImportarConfig.PropertiesList?.Where(x => x.ExcelColumn != null)?.Count() == 0 && Valores != null)
+            if (ImportarConfig?.PropertiesList?.Where(x => x.ExcelColumn != null)?.Count() == 0 && Valores != null)
             {
                 EstadoValidar.Clean(GrupoInconsistencias.ColumnasSinAsignar);
                 EstadoValidar.AddInconsistencia(Labels.GENERAL_Importar, Errores.IMPORTAR_ColumnasExcelSinAsignar, TipoInconsistencia.Error, GrupoInconsistencias.ControlesRefrescar);
@@ -315,7 +315,7 @@ namespace EvvaRex.Administrativo.BO
         {
             // Checking needs loaded rows and at least one matched column; PropertiesList must be
             // loaded or this throws.
-            return Valores != null && ImportarConfig.PropertiesList.Where(x => x.ExcelColumn != null).Count() > 0 && !ArchivoImportado;
+            return Valores != null && ImportarConfig != null && ImportarConfig.PropertiesList.Where(x => x.ExcelColumn != null).Count() > 0 && !ArchivoImportado;
         }
 
         /// <summary>
@@ -329,10 +329,9 @@ namespace EvvaRex.Administrativo.BO
             RefreshCommands();
             if (Valores != null)
             {
-                 // StartNew with an async lambda returns a Task of the inner task, so this await
-                 // finishes at the lambda's first await and the check can still be running when
-                 // ArchivoValidado is set.
-                 await Task.Factory.StartNew(async () =>
+                 // Task.Run unwraps the async lambda's task, so this await finishes only when the
+                 // whole check has ended and ArchivoValidado is set afterwards.
+                 await Task.Run(async () =>
                 {
 
                     Ocupado = true;
