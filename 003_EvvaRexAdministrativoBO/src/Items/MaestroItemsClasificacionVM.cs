@@ -48,15 +48,14 @@ namespace EvvaRex.Administrativo.BO.Items
             // view.
             Messenger.Default.Register<GenericMessage>(this, MyGuid, ListenedAsync, true);
 
-            // RunSynchronously only runs the lambda up to its first await; the rest continues
-            // later, so Clases and ClaseSeleccionada may still be null when the constructor
-            // returns.
-            new Task(async () =>
+            // The load runs on a worker thread and is waited for, so Clases and
+            // ClaseSeleccionada are set when the constructor returns.
+            Task.Run(async () =>
             {
                 Clases = new AsyncObservableCollection<Merlin_ConceptosFacturacion_Clases>(await ItemFuncs.GetItemClasesAsync(Context));
                 Model = Clases;
                 ClaseSeleccionada = Clases.FirstOrDefault();
-            }).RunSynchronously();
+            }).GetAwaiter().GetResult();
         }
 
         public override void ListenedAsync(GenericMessage msg)
@@ -274,11 +273,10 @@ namespace EvvaRex.Administrativo.BO.Items
             // without being awaited; the pauses give that load time to finish before the line and
             // group are looked up.
             if (tmpClase != null) ClaseSeleccionada = Clases.Where(x => x.NumIdClaseProducto == tmpClase.NumIdClaseProducto).FirstOrDefault();
-            Thread.Sleep(200);
-            // Lines are read from the old class object, not from the reloaded one, so they are the
-            // lines cached before the refresh.
-            if (tmpLinea != null) LineaSeleccionada = tmpClase.Lineas.Where(x => x.NumIdLineaProducto == tmpLinea.NumIdLineaProducto).FirstOrDefault();
-            Thread.Sleep(200);
+            await Task.Delay(200);
+            // Lines are read from the reloaded class object.
+            if (tmpLinea != null && ClaseSeleccionada != null) LineaSeleccionada = ClaseSeleccionada.Lineas.Where(x => x.NumIdLineaProducto == tmpLinea.NumIdLineaProducto).FirstOrDefault();
+            await Task.Delay(200);
             // The group is matched only if a line was found; otherwise the group stays as it was.
             if (tmpGrupo != null && LineaSeleccionada != null) GrupoSeleccionado = LineaSeleccionada.Grupos.Where(x => x.NumIdGrupoProducto == tmpGrupo.NumIdGrupoProducto).FirstOrDefault();
         }
