@@ -632,13 +632,12 @@ namespace EvvaRex.Administrativo.BO.Plugins
             await GenerarArchivoExcel();
         }
         /// <summary>
-        /// Asks for a save path only when Path is empty, and writes only when that file does not
-        /// exist yet. After a sheet is loaded, Path points at that existing file, so export writes
-        /// nothing until Path is cleared.
+        /// Asks for a save path on every export, and writes only when that file does not exist
+        /// yet.
         /// </summary>
         public async Task GenerarArchivoExcel()
         {
-            Path = Path ?? ExcelExtensions.SaveExcelFile();
+            Path = ExcelExtensions.SaveExcelFile();
             if (Path != null && !File.Exists(Path))
             {
 
