@@ -151,11 +151,10 @@ namespace EvvaRex.Administrativo.BO.Reports
         public async Task AplicarFiltro()
         {
             // The time of day is added in whole minutes (TotalMinutes), so seconds and
-            // milliseconds are kept as a fraction of a minute; FechaFinal already sits at
-            // 23:59:59.997, so adding HoraFinal pushes the end into the next day (roughly 24 hours
-            // later).
+            // milliseconds are kept as a fraction of a minute; FechaFinal is taken from the start
+            // of its day, so HoraFinal sets the end time within that same day.
             DateTime tmpFechaIni = FechaInicial.AddMinutes(HoraInicial.TotalMinutes);
-            DateTime tmpFechaFin = FechaFinal.AddMinutes(HoraFinal.TotalMinutes);
+            DateTime tmpFechaFin = FechaFinal.Date.AddMinutes(HoraFinal.TotalMinutes);
 
             Ocupado = true;
             EstadoValidar.Clean();
