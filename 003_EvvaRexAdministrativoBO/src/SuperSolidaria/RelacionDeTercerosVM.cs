@@ -565,7 +565,8 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
         /// </summary>
         private async Task ProcesarEtiqueta(string propertyName)
         {
-            if (this.PropiedadesEtiquetables.Contains(propertyName) && TerceroSeleccionado != null && !CargandoEtiquetas)
+            if (this.PropiedadesEtiquetables.Contains(propertyName) && TerceroSeleccionado != null && !CargandoEtiquetas
+                && GetType().GetProperty(propertyName)?.GetValue(this) != null)
             {
                 
                 CargandoEtiquetas = true;
@@ -573,8 +574,8 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
                 {
 
                     case "EstadoCivilSeleccionado":
-                        // The selection is dereferenced without a null check, so clearing a
-                        // category in the screen reaches here with a null value.
+                        // A cleared selection is skipped before the switch, so the value
+                        // here is never null.
                         await AgregarEtiqueta(TerceroSeleccionado, EstadoCivilSeleccionado.IdTag,
                             MetaTagsEnum.EstadoCivil);
                         break;
@@ -664,10 +665,12 @@ namespace EvvaRex.Administrativo.BO.SuperSolidaria
                 var tmpId = this.TerceroSeleccionado.NumIdContrato;
                 await LoadMetaTags();
                 // The reloaded object is a new instance and is not the one stored in Terceros, so
-                // the change handlers attached in InicializarListas are not attached to it.
+                // the change handlers are attached to it here.
                 TerceroSeleccionado = await TerceroFuncs.GetByIdAsync(tmpId, Context);
                 TerceroSeleccionado.Merlin_Terceros_DatosPaciente =
                     await TerceroFuncs.GetDatosPacienteByIdAsync(tmpId, Context, true);
+                TerceroSeleccionado.PropertyChanged += Tercero_PropertyChanged;
+                TerceroSeleccionado.Merlin_Terceros_DatosPaciente.PropertyChanged += Merlin_Terceros_DatosPaciente_PropertyChanged;
                 CargandoTercero = false;
             }
         }
