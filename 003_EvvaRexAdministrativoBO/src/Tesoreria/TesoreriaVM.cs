@@ -140,7 +140,7 @@ namespace EvvaRex.Administrativo.BO.Tesoreria
         private async void PagoConCruceCuentasVM_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Every time a new transaction is assigned, the header sync handler is attached to it;
-            // the previous one is detached in InicializarObjetos and CrearEngineDocumentTesoreria.
+            // the previous one is detached in InicializarObjetos and PrepararTransaccion.
             if (e.PropertyName == nameof(TransaccionTesoreria))
                 if (TransaccionTesoreria != null)
                     TransaccionTesoreria.PropertyChanged += TransaccionTesoreria_PropertyChanged;
@@ -393,6 +393,8 @@ namespace EvvaRex.Administrativo.BO.Tesoreria
                 // unguarded, so picking a currency before a counterparty throws and lands in the
                 // catch as an inconsistency. A null currency leaves the transaction null and
                 // nothing more is built.
+                if (TransaccionTesoreria != null)
+                    TransaccionTesoreria.PropertyChanged -= TransaccionTesoreria_PropertyChanged;
                 TransaccionTesoreria = MonedaSeleccionada != null ? await EngineFuncs.GetTesoreriaByTerceroAsync(TerceroSeleccionado.NumIdContrato, MonedaSeleccionada.IntIdMoneda, Context) : default;
                 // Inconsistencies from the load end the preparation before any engine document is
                 // created or any earlier draft is cancelled.
@@ -585,9 +587,8 @@ namespace EvvaRex.Administrativo.BO.Tesoreria
             if (TransaccionTesoreria != null)
             {
                 // Also cancels the document carried by the freshly loaded transaction when it is a
-                // draft, and removes the header sync handler from it.
+                // draft.
                 await EngineFuncs.AnularDocumentoSiEsDummie((EngineDocument)(object)TransaccionTesoreria.Documento, Context);
-                TransaccionTesoreria.PropertyChanged -= TransaccionTesoreria_PropertyChanged;
             }
         }
 
