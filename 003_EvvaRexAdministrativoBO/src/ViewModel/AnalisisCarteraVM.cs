@@ -233,16 +233,19 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
             TiposDeRangos = new ObservableCollection<Merlin_CxC_Rangos_Edades_Tipos>(await CarteraRepository.GetTiposEdadesAsync(Context));
 
-            // The last aging scheme the user picked is restored; this assumes the stored id is
-            // still among the loaded schemes, otherwise FirstOrDefault returns null and the
-            // assignment throws.
+            // The last aging scheme the user picked is restored; a stored id that is no longer
+            // among the loaded schemes is skipped.
             var PreferenciaRango = await Funcs.GetUserSettingByType<int?>(PreferenciasUsuarioEnum.UltimoRangoAnalisisCartera, Context);
             if (PreferenciaRango is int RangoPreferido)
             {
                 // Setting IsSelected on the scheme is what picks it here; TipoDeRango is not
                 // assigned directly in this method.
-                TiposDeRangos.Where(x => x.Id == RangoPreferido).FirstOrDefault().IsSelected = true;
-                await AsignarTitulos(TiposDeRangos.First(x => x.IsSelected));
+                var rango = TiposDeRangos.Where(x => x.Id == RangoPreferido).FirstOrDefault();
+                if (rango != null)
+                {
+                    rango.IsSelected = true;
+                    await AsignarTitulos(TiposDeRangos.First(x => x.IsSelected));
+                }
             }
 
             EstadoValidar = new EstadoProceso(this);
