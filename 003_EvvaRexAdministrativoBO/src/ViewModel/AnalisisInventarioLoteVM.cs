@@ -204,9 +204,19 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         public async void ExecuteReprocesar(object p)
         {
             Ocupado = true;
-            // The lot list is not reloaded after reprocessing; RefreshCommand does that.
-            await KardexLoteHelper.ProcesarKardexLote();
-            Ocupado = false;
+            try
+            {
+                // The lot list is not reloaded after reprocessing; RefreshCommand does that.
+                await KardexLoteHelper.ProcesarKardexLote();
+            }
+            catch (Exception ex)
+            {
+                EstadoValidar.AddInconsistencia("", "", ex);
+            }
+            finally
+            {
+                Ocupado = false;
+            }
 
         }
         #endregion
@@ -230,6 +240,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         async Task DoFilter()
         {
             Ocupado = true;
+            try
+            {
             // Each classification level stays 0 when nothing is selected there, and 0 is what the
             // repository receives for that level.
             decimal item;
@@ -260,7 +272,15 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             // The task Colorear returns is not awaited, so row flags may still be changing after
             // Ocupado goes false.
             Colorear();
-            Ocupado = false;
+            }
+            catch (Exception ex)
+            {
+                EstadoValidar.AddInconsistencia("", "", ex);
+            }
+            finally
+            {
+                Ocupado = false;
+            }
 
         }
         #endregion
