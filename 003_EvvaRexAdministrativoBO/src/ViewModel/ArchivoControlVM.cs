@@ -71,10 +71,10 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         void Archivo_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             //se suscribe a los cambios del conector
-            if (e.PropertyName == "Connector")
+            if (e.PropertyName == "Connector" && Connector != null)
                 Connector.PropertyChanged += Archivo_PropertyChanged;
             //se suscribe a los cambios del archivo dentro del conector
-            if (e.PropertyName == "Archivo")
+            if (e.PropertyName == "Archivo" && Connector?.Archivo != null)
                 Connector.Archivo.PropertyChanged += Archivo_PropertyChanged;
             // Each notification named Connector or Archivo adds another subscription, and earlier
             // instances are never unsubscribed, so they keep triggering this handler. Every change
