@@ -54,10 +54,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             }
             if (e.PropertyName == "Registro")
             {
-                // GestorLotes exists only after Activar has been set to true, so Registro is
-                // expected to change only after that.
-                GestorLotes.Registro = Registro;
-                if (Registro.EvvaRex_inv_MovimientoLote != null)
+                // GestorLotes exists only after Activar has been set to true, so the selection
+                // is passed to it only once it exists.
+                if (GestorLotes != null)
+                    GestorLotes.Registro = Registro;
+                if (Registro != null && Registro.EvvaRex_inv_MovimientoLote != null)
                 {
                 }
             }
