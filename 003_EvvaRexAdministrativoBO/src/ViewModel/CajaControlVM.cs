@@ -85,6 +85,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             DbCaja.Deatach();
             DbCaja = Credentials.Db;
             MovimientoCaja = new AsyncObservableCollection<Merlin_Movimientos_Caja>();
+            CajaInicializada = false;
         }
 
         public bool Ocupado1 { get; set; }
@@ -189,8 +190,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             MovimientoCaja = new AsyncObservableCollection<Merlin_Movimientos_Caja>();
             if (ConectorCaja != null)
             {
-                // The document's movements and lookup lists are loaded only once per view model;
-                // later calls keep CajaInicializada set and skip the repository.
+                // The document's movements and lookup lists are loaded once per cash context;
+                // CleanUpCaja clears CajaInicializada, and until then later calls skip the repository.
                 if (ConectorCaja.IdDocumento != null && !CajaInicializada)
                 {
                     CajaInicializada = true;
@@ -205,8 +206,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 // in the lists, otherwise 0.
                 if (MovimientoCaja.Count() == 0)
                 {
-                    Merlin_cajas CajaDelTercero = CajasBancos.Where(x => x.IntIdCaja == Beneficiario.IntIdEntidaFinancieraProv).FirstOrDefault();
-                    Merlin_MediosPago MedioPagotercero = MediosDePago.Where(x => x.IntIdmedioPago == Beneficiario.IntIdmedioPagoProv).FirstOrDefault();
+                    Merlin_cajas CajaDelTercero = CajasBancos?.Where(x => x.IntIdCaja == Beneficiario?.IntIdEntidaFinancieraProv).FirstOrDefault();
+                    Merlin_MediosPago MedioPagotercero = MediosDePago?.Where(x => x.IntIdmedioPago == Beneficiario?.IntIdmedioPagoProv).FirstOrDefault();
                     int IdCajaTercero = CajaDelTercero == null ? 0 : CajaDelTercero.IntIdCaja;
                     int IdMedioPtercero = MedioPagotercero == null ? 0 : MedioPagotercero.IntIdmedioPago;
 
@@ -293,11 +294,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                         mov.NumValor = ConectorCaja.ValorEsperado * ConectorCaja.Trm;
                         mov.NumValorMonedaTrans = ConectorCaja.ValorEsperado;
                         // NumValor is written three times in a row; only the last assignment,
-                        // ValorEsperado without the Trm factor, is the value left on the movement,
+                        // ValorEsperado times the Trm factor, is the value left on the movement,
                         // and each write may raise PropertyChanged and re-run validation through
                         // Movcaja_PropertyChanged.
                         mov.NumValor = 0;
-                        mov.NumValor = ConectorCaja.ValorEsperado ;
+                        mov.NumValor = ConectorCaja.ValorEsperado * ConectorCaja.Trm;
                         ValidarMovCaja(mov);
                     }
                 }
@@ -357,14 +358,14 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 if (mov.IntIdCaja == 0)
                 {
                     string estacion = ParametrosEmpresa.EstacionDeTrabajo;
-                    var b = CajasBancos.Where(x => x.StrEstacionAsociada == estacion).FirstOrDefault();
+                    var b = CajasBancos?.Where(x => x.StrEstacionAsociada == estacion).FirstOrDefault();
                     // The branch's cash box, when configured, overrides the workstation's box even
                     // if the branch box is not in CajasBancos, in which case b ends up null.
                     if (ParametrosEmpresa.ParametrosEstacion.IdSede !=null)
                     {
                         if (ParametrosEmpresa.SedeSettings.CajaDeLaSede != null)
                         {
-                            b = CajasBancos.Where(x => x.IntIdCaja == ParametrosEmpresa.SedeSettings.CajaDeLaSede).FirstOrDefault();
+                            b = CajasBancos?.Where(x => x.IntIdCaja == ParametrosEmpresa.SedeSettings.CajaDeLaSede).FirstOrDefault();
                         }
                     }
 
@@ -385,7 +386,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
                     // The default payment method is the one with the lowest positive IntOrdenPos;
                     // methods with 0 or less are never chosen automatically.
-                    Merlin_MediosPago md = MediosDePago.Where(x => x.IntOrdenPos > 0).OrderBy(o => o.IntOrdenPos).FirstOrDefault();
+                    Merlin_MediosPago md = MediosDePago?.Where(x => x.IntOrdenPos > 0).OrderBy(o => o.IntOrdenPos).FirstOrDefault();
 
                     if (md != null)
                     {
