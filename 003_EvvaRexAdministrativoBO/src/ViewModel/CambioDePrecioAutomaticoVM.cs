@@ -444,11 +444,12 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         /// </summary>
         async Task ActualizarPrecios()
         {
-            if (ItemActual != null && ItemActual.Precios == null)
+            var item = ItemActual;
+            if (item != null && item.Precios == null)
             {
-                ItemActual.Precios = ItemActual.Precios ?? new AsyncObservableCollection<Merlin_ListaPreciosdetalle>(await ItemFuncs.GetPreciosActualesByItemAsync(ItemActual.NumIdConcepto, Context));
-                await ItemFuncs.CalcularPrecioSugeridoAsync(ItemActual, Context);
-                foreach (var precio in ItemActual.Precios)
+                item.Precios = item.Precios ?? new AsyncObservableCollection<Merlin_ListaPreciosdetalle>(await ItemFuncs.GetPreciosActualesByItemAsync(item.NumIdConcepto, Context));
+                await ItemFuncs.CalcularPrecioSugeridoAsync(item, Context);
+                foreach (var precio in item.Precios)
                 {
                     precio.PropertyChanged += Precio_PropertyChanged;
                 }
