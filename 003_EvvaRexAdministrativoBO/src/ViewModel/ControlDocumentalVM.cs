@@ -96,7 +96,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
             // Changing any browse filter leaves direct-lookup mode, so later refreshes go back to
             // BuscarDocumentos.
-            if (this.EnBusquedaDirecta && EsCambioFiltroBrowse(e.PropertyName))
+            if (!_sincronizandoTipo && this.EnBusquedaDirecta && EsCambioFiltroBrowse(e.PropertyName))
             {
                 SalirBusquedaDirecta();
             }
@@ -356,14 +356,19 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 Modules modulo = (Modules)(this.Modulo == null ? 0 : (int)this.Modulo.Key);
                 decimal idTercero = this.Tercero != null && !this.TodosLosTerceros ? (decimal)this.Tercero.Key : 0m;
 
-                var tipoDoc = await ControlDocumentalFuncs.GetTiposDocumentos(
-                    idTercero, modulo,
-                    this.RangoFechas.StartDate, this.RangoFechas.EndDate, this.Context);
+                try
+                {
+                    var tipoDoc = await ControlDocumentalFuncs.GetTiposDocumentos(
+                        idTercero, modulo,
+                        this.RangoFechas.StartDate, this.RangoFechas.EndDate, this.Context);
 
-                this.TiposDocumentos = new AsyncObservableCollection<ResumenTiposDocumentos>(tipoDoc);
-
-                this.Progreso.FinalizarProgreso();
-                this.buscando = false;
+                    this.TiposDocumentos = new AsyncObservableCollection<ResumenTiposDocumentos>(tipoDoc);
+                }
+                finally
+                {
+                    this.Progreso.FinalizarProgreso();
+                    this.buscando = false;
+                }
             }
         }
 
@@ -445,16 +450,21 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 ? (int)this.TipoDocumentoSeleccionado.Key
                 : this.TipoDocSeleccionado?.IntIdDocumento ?? 0;
 
-            var lista = await ControlDocumentalFuncs.GetDocumentosAsync(this.Parms);
-            this.Documentos = new AsyncObservableCollection<ResumenDocumento>(lista);
-            // The type is synced only when exactly one document matches. With zero or several
-            // matches the type selection stays as it was.
-            if (this.Documentos.Count == 1)
-                SincronizarTipoTrasCargaDirecta(this.Documentos[0]);
-
-            this.Progreso.FinalizarProgreso();
-            ActualizarColumnasDocumentos();
-            this.buscando = false;
+            try
+            {
+                var lista = await ControlDocumentalFuncs.GetDocumentosAsync(this.Parms);
+                this.Documentos = new AsyncObservableCollection<ResumenDocumento>(lista);
+                // The type is synced only when exactly one document matches. With zero or several
+                // matches the type selection stays as it was.
+                if (this.Documentos.Count == 1)
+                    SincronizarTipoTrasCargaDirecta(this.Documentos[0]);
+            }
+            finally
+            {
+                this.Progreso.FinalizarProgreso();
+                ActualizarColumnasDocumentos();
+                this.buscando = false;
+            }
         }
 
         private void SincronizarTipoTrasCargaDirecta(ResumenDocumento doc)
@@ -523,16 +533,21 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 this.Parms.StartDate = this.RangoFechas.StartDate;
                 this.Parms.EndDate = this.RangoFechas.EndDate;
 
-                // Type 0 means no document type is chosen, so the list is emptied without
-                // querying.
-                this.Documentos = tipoDoc == 0
-                    ? new AsyncObservableCollection<ResumenDocumento>()
-                    : new AsyncObservableCollection<ResumenDocumento>(
-                        await ControlDocumentalFuncs.GetDocumentosAsync(this.Parms));
-
-                this.Progreso.FinalizarProgreso();
-                ActualizarColumnasDocumentos();
-                this.buscando = false;
+                try
+                {
+                    // Type 0 means no document type is chosen, so the list is emptied without
+                    // querying.
+                    this.Documentos = tipoDoc == 0
+                        ? new AsyncObservableCollection<ResumenDocumento>()
+                        : new AsyncObservableCollection<ResumenDocumento>(
+                            await ControlDocumentalFuncs.GetDocumentosAsync(this.Parms));
+                }
+                finally
+                {
+                    this.Progreso.FinalizarProgreso();
+                    ActualizarColumnasDocumentos();
+                    this.buscando = false;
+                }
             }
         }
 
