@@ -198,7 +198,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         private async void NuevaEtiqueta_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             NuevaEtiqueta.EstadoValidar.Clean();
-            if (string.IsNullOrEmpty(NuevaEtiqueta.NombreTag))
+            if (string.IsNullOrWhiteSpace(NuevaEtiqueta.NombreTag))
             {
                 NuevaEtiqueta.EstadoValidar.AddInconsistencia(Labels.TAGS_Tags, Errores.TAGS_NombreEtiquetaRequerido);
             }
