@@ -81,6 +81,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             {
                 if (Tipo != TipoEntidadEtiquetable.NoSeleccionado && IdEntidad != null)
                 {
+                    try
+                    {
                     Modelos.Shared.Base.Messaging.Messenger.Default.Send(new Modelos.Shared.Base.Messaging.GenericMessage(EvvaRex.Modelos.Shared.Enums.MessageType.ShowProgressPanel, null, null));
                         
                     EntidadEtiquetable = await EtiquetablesInfo.GetIEtiquetableEntity((int)Tipo, IdEntidad, Cx.Default());
@@ -93,6 +95,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     // Every tag selection change is saved at once through this subscription.
                     tmpEtiquetarInfo.SelectionChangedAsync += GuardarEtiquetasAsync;
                     EtiquetarInfo = tmpEtiquetarInfo;
+                    }
+                    catch (Exception ex)
+                    {
+                        EstadoValidar.AddInconsistencia("", "", ex);
+                    }
 
                 }
             }
