@@ -144,7 +144,6 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                         this.SetActual.BusqTercero.SelectedItem = await SearchFuncs.GetSearhPersonByIdAsync(this.SetActual.IdTercero, this.Context);
 
                         ArchivosDelSet =
-                            ArchivosDelSet ??
                             new AsyncObservableCollection<EvvaRex_FACE_SendQueue>(
                                 await FACERepository.GetSetPruebasFilesAsync(SetActual.Id, dpCx)
                                 );
@@ -155,6 +154,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
                 // The handler is attached only after the searches and selections are loaded, so
                 // filling them does not trigger ValidarSet, which saves the set.
+                SetActual.PropertyChanged -= SetActual_PropertyChanged;
                 SetActual.PropertyChanged += SetActual_PropertyChanged;
             }
 
@@ -522,6 +522,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                         catch (Exception ex)
                         {
                             SetActual.Status = oldTestState;
+                            SetActual.DontHandleOnPropertyChanged = false;
                             EstadoValidar.AddInconsistencia("", "", ex);
                         }
                     }
