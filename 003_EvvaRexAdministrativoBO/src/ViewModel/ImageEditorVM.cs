@@ -502,6 +502,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
     public void ExecuteExportar(object p)
     {
+      if(Entity == null) return;
 
       using(FolderBrowserDialog dlg = new FolderBrowserDialog())
       {
@@ -627,8 +628,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
     {
       if(this.Entity == null) return;
       // The parameter is a URL template with a <<QUERY>> marker. The description is escaped so
-      // spaces and '&' stay inside the query. A null Descripcion makes EscapeDataString throw.
-      Process.Start((await Cache.GetParmAsync<string>("UrlBusquedaImagenes", Context)).Replace("<<QUERY>>", Uri.EscapeDataString(Entity.Descripcion)));
+      // spaces and '&' stay inside the query. A null Descripcion is searched as an empty query.
+      Process.Start((await Cache.GetParmAsync<string>("UrlBusquedaImagenes", Context)).Replace("<<QUERY>>", Uri.EscapeDataString(Entity.Descripcion ?? string.Empty)));
     }
 
     public void GetImagesFromGoogle()
@@ -737,6 +738,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
     {
       try
       {
+        bool regenerar = ModoActual == ModoEditorImagenes.Edicion;
         // The mode is set before any await, so CortarCommand is disabled while the save runs.
         ModoActual = ModoEditorImagenes.Visor;
 
@@ -747,7 +749,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
           {
             // Only images whose Proposito belongs to the selected group are regenerated. The
             // others keep their stored file.
-            if (GrupoDeImagenesSeleccionado.Imagenes.Contains(imgInfo.Proposito))
+            if (regenerar && GrupoDeImagenesSeleccionado.Imagenes.Contains(imgInfo.Proposito))
             {
               string file = FileHelper.TemporalFile(ImagePrefixName + "_" + imgInfo.Name, "jpg").LocalPath;
               ImageFuncs.GetThumbNail(ImagenPath, file, imgInfo.Width, imgInfo.Height, 255, 255, 255);
