@@ -286,6 +286,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         public void ExecuteLimpiar(object p)
         {
             PreciosImportados.Clear();
+            ActualizarVistaFiltrada();
             VistaPrevia = false;
             RutaArchivoExcel = null;
             Titulo = "Importación de Precios";
