@@ -81,8 +81,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 if (!EstadoValidar.TieneInconsistencias)
                     await this.UpdateLoteInfo();
 
-                // The deadline is recomputed for any lot property except Fecha and IdLote.
-                if (e.PropertyName != nameof(EvvaRex_inv_MaestroLotes.Fecha))
+                // The deadline is recomputed for any lot property except FechaLimiteExportar and IdLote.
+                if (e.PropertyName != nameof(EvvaRex_inv_MaestroLotes.FechaLimiteExportar))
                     await this.UpdateFechaLimiteExportar(Lote);
             }
         }
@@ -521,6 +521,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             get => this._Registro;
             set
             {
+                if (this._Registro != null && !ReferenceEquals(this._Registro, value))
+                    this._Registro.PropertyChanged -= Registro_PropertyChanged;
                 this.SetProperty(ref this._Registro, value, "Registro");
             }
         }
@@ -685,10 +687,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                                 };
 
                                 tmpLote.EvvaRex_inv_MovimientoLote.Add(nuevoItem);
-                                // The existing lot, carrying the new movement, is written for each
-                                // movement of the unsaved lot so that the line points at the
-                                // existing lot.
-                                await dpCx.InsertAsync<EvvaRex_inv_MaestroLotes>(tmpLote);
+                                // Each movement of the unsaved lot is moved to the existing lot:
+                                // it is written anew on that lot and its own row is deleted, so
+                                // the line points at the existing lot only.
+                                await dpCx.InsertAsync<EvvaRex_inv_MovimientoLote>(nuevoItem);
+                                await dpCx.DeleteAsync<EvvaRex_inv_MovimientoLote>(item);
                             }
 
                             Registro.EvvaRex_inv_MovimientoLote = await LotesInventariosRepository.GetEvvaRex_inv_MovimientoLoteByIdProduccionAsync(Registro.IdProduccion, this.Context);
@@ -900,6 +903,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 }
 
                 lote.Saldo = tmpLote.Saldo - lote.NumCantidadAUsar;
+                MovimientoLotes.Add(mov);
             }
             else
             {
