@@ -266,7 +266,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                     // This copies the id from the navigation object. It runs after the zero check,
                     // so one pass can still report a missing frequency that the same pass then
                     // fills in.
-                    if (Orden.EvvaRex_Pedidos_OrdenesFijas_TipoFrecuencia != null)
+                    if (Orden.EvvaRex_Pedidos_OrdenesFijas_TipoFrecuencia != null && Orden.IdTipofrecuencia == 0)
                         Orden.IdTipofrecuencia = Orden.EvvaRex_Pedidos_OrdenesFijas_TipoFrecuencia.IdTipoFrecuencia;
 
                 }
