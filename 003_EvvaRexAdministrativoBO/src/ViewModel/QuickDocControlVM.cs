@@ -203,6 +203,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             {
                 MessengerInstance.Send(new GenericMessage(MsgEventTypes.DocumentoConfirmado, "", idDocumento), CallerGuid);
                 IsVisible = false;
+                DocumentoGenerado = false;
             }
             Ocupado = false;
         }
