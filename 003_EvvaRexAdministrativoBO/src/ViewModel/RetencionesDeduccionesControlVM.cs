@@ -88,6 +88,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             }
         }
         public bool CalculandoDeduccion { get; set; }
+        IDetalleMovimiento _DetalleDeduccion;
         /// <summary>
         /// Runs on every change of any tracked row; only rows with special item type 3 are
         /// recalculated as deductions. The two flags stop the handler from running again on the
@@ -112,6 +113,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
                 else
                 {
                     DescuentosBO _BoDescuento = new DescuentosBO();
+                    _DetalleDeduccion = _RetencionOrDescuento;
                     if (ConectorRetenciones.ModoProcesar == ModoProcesarRetencDesctos.Venta)
                         CalcularDeduccionEnPagoseRecaudos(e.PropertyName, _BoDescuento);
                     else CalcularDeduccionEnComprasVentas(e.PropertyName, _BoDescuento);
@@ -133,19 +135,19 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             if (propertyName == "NumValor")
             {
                 //Buscamos el porcentaje a aplicar de acuerdo al valor
-                DetalleSeleccionado.LockINPC_Propagation();
-                var _Porcentaje = Descuentos.CalcularPorcentaje(ConectorRetenciones.EstadoCartera, DetalleSeleccionado);
-                DetalleSeleccionado.NumValorFacturacionDigitado = _Porcentaje.PorcentajeOValorFijo;
-                DetalleSeleccionado.NumCantidad = _Porcentaje.Base;
-                DetalleSeleccionado.UnLockINPC_Propagation();
+                _DetalleDeduccion.LockINPC_Propagation();
+                var _Porcentaje = Descuentos.CalcularPorcentaje(ConectorRetenciones.EstadoCartera, _DetalleDeduccion);
+                _DetalleDeduccion.NumValorFacturacionDigitado = _Porcentaje.PorcentajeOValorFijo;
+                _DetalleDeduccion.NumCantidad = _Porcentaje.Base;
+                _DetalleDeduccion.UnLockINPC_Propagation();
             }
             if (propertyName == "NumValorFacturacionDigitado")
             {
-                var _Porcentaje = Descuentos.CalcularDeduccion(ConectorRetenciones.EstadoCartera, DetalleSeleccionado);
+                var _Porcentaje = Descuentos.CalcularDeduccion(ConectorRetenciones.EstadoCartera, _DetalleDeduccion);
                 // Locks the document manager's notification while base and value are written.
                 ConectorRetenciones.GestorDocumento.LockPropertyChanged = true;
-                DetalleSeleccionado.NumCantidad = _Porcentaje.Base;
-                DetalleSeleccionado.NumValor = _Porcentaje.Resultado;
+                _DetalleDeduccion.NumCantidad = _Porcentaje.Base;
+                _DetalleDeduccion.NumValor = _Porcentaje.Resultado;
                 ConectorRetenciones.GestorDocumento.LockPropertyChanged = false;
             }
         }
