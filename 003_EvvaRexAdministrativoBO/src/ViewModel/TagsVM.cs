@@ -89,6 +89,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel
         {
             DeleteCommand = new DelegateCommandBase(this.ExecuteDelete, this.CanExecuteDelete);
             PropertyChanged += TagsVM_PropertyChanged;
+            foreach (EvvaRex_Tags Tag in ListaTags)
+                Tag.PropertyChanged += TagsVM_PropertyChanged;
             ListaTags.CollectionChanged += ListaTags_CollectionChanged;
             BusqTag = SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.None, null, null, null, null);
         }
@@ -152,7 +154,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             {
                 EvvaRex_Tags Tag = (EvvaRex_Tags)sender;
 
-                if (!String.IsNullOrEmpty(Tag.NombreTag) && Tag.IdGrupoTag > 0)
+                if (!String.IsNullOrWhiteSpace(Tag.NombreTag) && Tag.IdGrupoTag > 0)
                 {
                     // Names longer than 150 characters after trimming are left unsaved; the flag
                     // is cleared first so later edits are still handled.
