@@ -19,7 +19,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
 {
     /// <summary>
     /// Access to this screen and to adding voucher types is controlled by these security
-    /// attributes; Validar checks AgregarComprobante before updating an existing voucher.
+    /// attributes; Validar checks AgregarComprobante before inserting or updating a voucher.
     /// </summary>
     [IsSecured("ComprobanteContableVM", SecurityModules.Admintivo, "Comprobante contable * Administra los comprobantes equivalentes para contabilidad.")]
     [SecurityFlag("ComprobanteContableVM", "Agregar comprobante* ", SecurityFlags.AgregarComprobante, true)]
@@ -155,9 +155,9 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
         }
 
         /// <summary>
-        /// Saves immediately on each edit. A voucher with id 0 is validated in full and inserted,
-        /// then takes the new id. An existing voucher updates only the changed column, and only
-        /// with permission.
+        /// Saves immediately on each edit, and only with permission. A voucher with id 0 is
+        /// validated in full and inserted, then takes the new id. An existing voucher updates only
+        /// the changed column.
         /// </summary>
         private async Task Validar(string propertyName)
         {
@@ -181,7 +181,9 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
                 }
                 else
                 {
-                    if (await ValidarPropiedad(default))
+                    if (!IsAllowed(SecurityFlags.AgregarComprobante))
+                        EstadoValidar.AddInconsistencia("", string.Format(Errores.GENERAL_SinPermisoEjecucion, Credentials.usuario, "ComprobanteContableVM.AgregarComprobante()"));
+                    else if (await ValidarPropiedad(default))
                     {
                         var insertId = await dpCx.InsertAsync(Comprobante);
                         Comprobante.IntIdComprobante = System.Convert.ToInt32(insertId);
