@@ -108,6 +108,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
                     // The snapshot must be taken before the change handler is attached, so it
                     // holds the values as loaded.
                     Clonar();
+                    TipoDocumento.PropertyChanged -= TipoDocumento_PropertyChanged;
                     TipoDocumento.PropertyChanged += TipoDocumento_PropertyChanged;
                     MostrarEditorResolucion = false;
                     MostrarEditorComprobante = false;
@@ -189,7 +190,11 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
 
         public Merlin_TiposDocumentos TipoDocumento {
             get => _TipoDocumento;
-            set => SetProperty(ref _TipoDocumento, value);
+            set {
+                if (_TipoDocumento != null && !ReferenceEquals(_TipoDocumento, value))
+                    _TipoDocumento.PropertyChanged -= TipoDocumento_PropertyChanged;
+                SetProperty(ref _TipoDocumento, value);
+            }
         }
 
         public Merlin_TiposDocumentos Clon
@@ -363,8 +368,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
 
             if (ProcesarPropiedad(propertyName, nameof(Merlin_TiposDocumentos.StrPrefijoDocumento))) {
                 // The prefix is trimmed before the uniqueness check, so "AB " and "AB" count as
-                // the same prefix. This assumes the prefix is not null.
-                TipoDocumento.StrPrefijoDocumento = TipoDocumento.StrPrefijoDocumento.Trim();
+                // the same prefix. A null prefix stays null.
+                TipoDocumento.StrPrefijoDocumento = TipoDocumento.StrPrefijoDocumento?.Trim();
                 // The current document id is passed so the document's own prefix is not counted as
                 // a duplicate.
                 EstadoValidar.Join(await DocumentsRepository.PrefijoEsValido(TipoDocumento.StrPrefijoDocumento, TipoDocumento.IntIdDocumento, Context));
