@@ -402,8 +402,10 @@ namespace EvvaRex.BussinessObjects.ABH
                cond = condiciones.FirstOrDefault();
             }
 
-            // cond can be null when the id is not found, and the lambda then throws when it reads
-            // cond.IntIdCondicion.
+            // cond can be null when the id is not found, and the result then carries no condition
+            // and nothing is read or written.
+            if (cond == null)
+               return new ResultadoAdminCondiciones() { Operation = operation };
             Merlin_BR_Condiciones_x_Pedido condicion = await dpCx.Select<Merlin_BR_Condiciones_x_Pedido>()
                                                    .Where<Merlin_BR_Condiciones_x_Pedido>(x => x.NumIdTransaccion == idTransaccion && x.IntIdCondicion == cond.IntIdCondicion).FirstOrDefaultAsync<Merlin_BR_Condiciones_x_Pedido>();
 
