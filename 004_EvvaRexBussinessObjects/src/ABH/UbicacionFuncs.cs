@@ -193,6 +193,7 @@ select *
 select * 
     from EvvaRex_Hotel_RegistroHuesped_Detalle as regDet 
         join  Merlin_BR_Mesas as ubi on regDet.IdRegsitroHuesped = ubi.IdRegistroHuesped
+    where ubi.IntIdMesa = @IntIdMesa
 ";
                 // The grids must be read in the same order as the SELECTs in the batch.
                 var gridResult = await dpCx.QueryMultipleAsync(cmd, new { IntIdMesa = idUbicacion });
@@ -233,9 +234,9 @@ select *
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
-                await dpCx.Select<EvvaRex_Hotel_RegistroHuesped>()
+                ubicacion.EvvaRex_Hotel_RegistroHuesped = await dpCx.Select<EvvaRex_Hotel_RegistroHuesped>()
                      .Where(x => x.IdRegistroHuesped == ubicacion.IdRegistroHuesped)
-                    .ToListAsync<EvvaRex_Hotel_RegistroHuesped>();
+                    .FirstOrDefaultAsync<EvvaRex_Hotel_RegistroHuesped>();
                 return ubicacion;
             }
         }
