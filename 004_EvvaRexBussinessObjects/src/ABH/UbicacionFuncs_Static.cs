@@ -159,16 +159,20 @@ namespace EvvaRex.BussinessObjects.ABH
                  // rethrown, so the caller gets it back as a validation state.
                  registro.EstadoValidar.AddInconsistencia("", "", ex); 
                 }
-                // Printing and reading the location info happen after the commit or rollback and
-                // read from doc, so they depend on doc having been created.
-                await PrintFacturaABH(doc.EstadoValidar, doc.Header.StrIdDocumento, registro.IntIdHabitacion, dpCx);
+                // Printing and reading the location info happen after the commit or rollback;
+                // both read from doc, so without a doc only the registration's state is returned.
+                if (doc != null)
+                    await PrintFacturaABH(doc.EstadoValidar, doc.Header.StrIdDocumento, registro.IntIdHabitacion, dpCx);
                 
-				infoUbic = await GetInfoUbicacion(registro.IntIdHabitacion, dpCx, doc);
+				infoUbic = doc != null ? await GetInfoUbicacion(registro.IntIdHabitacion, dpCx, doc) : new InfoUbicacion();
 				// The location result gathers the validation states of the document, its header
 				// and every detail line, so the caller sees all of them in one place.
+				if (doc != null)
 				infoUbic.EstadoValidar.JoinSimple(doc.EstadoValidar)
 				       .JoinSimple(doc.Header.EstadoValidar)
 					   .JoinSimple(doc.Detail.Cast<IValidable>().ToList());  					   
+				else
+					infoUbic.EstadoValidar.JoinSimple(registro.EstadoValidar);
                 return infoUbic;
             }
         }
