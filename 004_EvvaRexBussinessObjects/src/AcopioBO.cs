@@ -230,14 +230,13 @@ namespace EvvaRex.BussinessObjects
                                     string.Format(Mensajes.ACOPIO_ConfirmarPlanillaMensajeRemision,
                                     Planilla.Merlin_MovimientoDocumentosFacturacion_Enc1.StrIdDocumento,
                                     Planilla.Merlin_MovimientoDocumentosFacturacion_Enc1.DatFechaDocumento));
-                                    // Remision is used here before the null check below. A null
-                                    // return from NewDocumentAsync throws on this line.
-                                    Remision.DatFechaDocumento = FechasHelper.DateToDateTime(Planilla.DatFechaDocumento.Value);
-
+                                    // The document date is set once NewDocumentAsync has returned
+                                    // a document.
                                     if (Remision == null)
                                         InconsistenciasConfirmar.Join(DocManager.InconsistenciasDocumento);
                                     else
                                     {
+                                        Remision.DatFechaDocumento = FechasHelper.DateToDateTime(Planilla.DatFechaDocumento.Value);
                                         //Añadir item a la remision y definir bodega de acopio como origen de productos
                                         var Item = recogida.Merlin_ConceptosFacturacion;
                                         var ItemArgs = new AddItemArgs(Remision)
@@ -261,12 +260,16 @@ namespace EvvaRex.BussinessObjects
                                             //Se continua el proceso si el item fue añadido correctamente
                                             if (!InconsistenciasConfirmar.TieneInconsistencias)
                                             {
-                                                await DocManager.ConfirmarDocumento();
-                                                recogida.RecogidaConfirmada = true;
-                                                recogida.StrIdDocumentoRemision = DocManager.Doc.StrIdDocumento;
-                                                db.SetEntityState(recogida, EntityState.Modified);
-                                                await db.SaveChangesAsync();
-                                                CantidadConfirmadas++;
+                                                var EstadoConfirmarRemision = await DocManager.ConfirmarDocumento();
+                                                InconsistenciasConfirmar.Join(EstadoConfirmarRemision);
+                                                if (!EstadoConfirmarRemision.TieneInconsistencias)
+                                                {
+                                                    recogida.RecogidaConfirmada = true;
+                                                    recogida.StrIdDocumentoRemision = DocManager.Doc.StrIdDocumento;
+                                                    db.SetEntityState(recogida, EntityState.Modified);
+                                                    await db.SaveChangesAsync();
+                                                    CantidadConfirmadas++;
+                                                }
                                             }
                                         }
                                     }
@@ -281,12 +284,12 @@ namespace EvvaRex.BussinessObjects
                         }
                     }
 
-                    // Sets the flag on the related document Enc1 but marks the property modified
-                    // on Planilla. The flag is only written when every pickup is confirmed or was
+                    // Sets the flag on Planilla and marks the property modified. The flag is only
+                    // written when every pickup is confirmed or was
                     // already confirmed.
                     if (CantidadConfirmadas == Planilla.Acopio_Recogidas.Count)
                     {
-                        Planilla.Merlin_MovimientoDocumentosFacturacion_Enc1.PlanillaAcopioConfirmada = true;
+                        Planilla.PlanillaAcopioConfirmada = true;
                         db.Entry(Planilla).Property("PlanillaAcopioConfirmada").IsModified = true;
                         await db.SaveChangesAsync();
                     }
@@ -911,7 +914,7 @@ namespace EvvaRex.BussinessObjects
                         CantidadTotal = item.QProductor1 + item.QProductor2 + item.QProductor3 + item.QProductor4 + item.QProductor5;
 
                         //Obtencion de porcentaje faltante por item
-                        PorcentajeFalta = CantidadTotal / CantidadEntregada;
+                        PorcentajeFalta = CantidadTotal / TotalesPlanilla.Sum(x => x.Totalproductor);
 
                         if (DiferenciaAFaltante < 0 && CantidadTotal > 0)
                         {
