@@ -72,9 +72,9 @@ public class AgentCoordinator
     /// </summary>
     private async void JobsTimer_Elapsed(object sender, ElapsedEventArgs e)
     {
-        JobsTimer.Stop();
+        lock (_jobSync) { JobsTimer.Stop(); _jobInProgress = true; }
         // jlp runs even when jlq throws, because ContinueWith runs after a faulted task too.
-        await jlq().ContinueWith(a => { jlp(); });
+        await jlq().ContinueWith(a => { lock (_jobSync) { _jobInProgress = false; jlp(); } });
     }
     private async void DailyTimer_Elapsed(object sender, ElapsedEventArgs e)
     {
@@ -96,6 +96,8 @@ public class AgentCoordinator
     }
 
     private Schedule _currentJob;
+    private readonly object _jobSync = new object();
+    private bool _jobInProgress;
 
     /// <summary>
     /// Builds today's queue from scratch on every call, then arms the daily timer for the next
@@ -178,7 +180,7 @@ public class AgentCoordinator
             await SaveAgentTasks(agent);
         }
 
-        Jobs = new Queue<Schedule>(schedules.OrderBy(o=>o));
+        lock (_jobSync) Jobs = new Queue<Schedule>(schedules.OrderBy(o=>o));
         var now = DateTime.Now;
         // Midnight tomorrow. Example: at 22:30 the interval is 1.5 h = 5,400,000 ms.
         var next = now.Date.AddDays(1);
@@ -186,7 +188,7 @@ public class AgentCoordinator
         this.DailyTimer.Interval = span.TotalMilliseconds;
         this.DailyTimer.Start();
 
-        NextJobSchedule();
+        lock (_jobSync) { if (!_jobInProgress) NextJobSchedule(); }
     }
 
     /// <summary>
