@@ -123,6 +123,7 @@ namespace EvvaRex.BussinessObjects.Agents
                                         .AddInconsistences(ex)
                                         .SaveChangesAsync();
                             await Cache.UpdateParmAsync("FACE_ReportarNombreApellidos", false, dpCx);
+                            Cache.CleanCache(dpCx);
                         }
                     }
 
