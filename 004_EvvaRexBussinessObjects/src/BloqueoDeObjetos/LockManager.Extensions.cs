@@ -41,6 +41,11 @@ public static class LockManagerExtensions
 
         var contextUser =  dpCx.UserName.Trim().ToLower();
         var myObject = await GetObject<T>(obj!, dpCx);
+        if (myObject == null)
+        {
+            estado.HandleError(true, Errors.ABH_NoSePudoAbrir);
+            return status;
+        }
         // When nobody holds the lock, the current user is taken as the holder, so the comparison
         // below succeeds.
         myObject.LockedFor = myObject.LockedFor ?? contextUser;
@@ -63,7 +68,7 @@ public static class LockManagerExtensions
         {
             // Reports who holds the lock and from which machine.
             estado.HandleError(true, Errors.ABH_UbicacionBloqueadaPorOtroUsuario, new object[]{ myObject.LockedFor.Trim().ToUpper(),
-                myObject.LockedFrom.Trim().ToUpper() });
+                myObject.LockedFrom?.Trim().ToUpper() });
         }
 
         return status;
@@ -201,6 +206,11 @@ where " + myObject.KeyName + @" = @KeyValue
     public static async Task<bool> IsLockedBy<T>(T objectRef, UserCredentials info, EstadoProceso estado, DapperContext context) where T : ICanBeLocked
     {
         var myObject = await GetObject(objectRef, context);
+        if (myObject == null)
+        {
+            estado.HandleError(true, Errors.ABH_NoSePudoAbrir);
+            return false;
+        }
         var isLockedBy = myObject.IsLockedBy<T>(info, estado);
         return isLockedBy;
     }
@@ -260,8 +270,7 @@ where " + myObject.KeyName + @" = @KeyValue
         using (var dpCx = context.CloneOrDefault())
         {
             var cmd = "select * from " + objectRef.ClassName + " where " + objectRef.KeyName + " = @KeyValue ";
-            // Returns null when no row matches the key, and callers dereference the result without
-            // checking for it.
+            // Returns null when no row matches the key.
             ICanBeLocked myObject = (await dpCx.QueryAsync<T>(cmd, new { objectRef.KeyValue })).FirstOrDefault();
             return myObject;
         }
