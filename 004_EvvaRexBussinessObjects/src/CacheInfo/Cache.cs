@@ -130,8 +130,11 @@ namespace EvvaRex.BussinessObjects.CacheInfo
             var sKey = key.ToString().Trim();
             var tipo = typeof(T);
 
-            // This read of CacheInfo is not locked, unlike the writes below.
-            var myObject = grupo.CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == sKey).FirstOrDefault();
+            CacheHolder myObject;
+            lock (grupo.CacheInfo)
+            {
+                myObject = grupo.CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == sKey).FirstOrDefault();
+            }
 
             // forceUpdate evicts the cached entry so the loader runs again. The fresh result is
             // added afterwards as a new holder.
@@ -219,6 +222,11 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                     var column = CacheHelperExtensions.ColumnToUpdateInFlex(existe.StrTipo);
                     existeP = $"update Merlin_parametrosempresa_Flex    set {column} = @Value    where StrNombreParametro = @StrNombreParametro";
                     dpCx.Execute(existeP, new { column, Value = value, StrNombreParametro = parmName });
+                    var flexKey = new CacheHelperParms(parmName).GetKey();
+                    lock (grupo.CacheInfo)
+                    {
+                        grupo.CacheInfo.RemoveAll(x => x.Tipo == typeof(Merlin_parametrosEmpresa_Flex) && x.Key == flexKey);
+                    }
                 }
                 else
                 {
@@ -228,9 +236,9 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                     dpCx.Execute(existeP, new { parmName, Value = value, infoe.IntIdEmpresa });
                     
                 }
-                // Patches only the static-parameter cache in place. A cached
-                // Merlin_parametrosEmpresa_Flex entity for this name keeps its old value until
-                // forceUpdate or CleanCache.
+                // Patches the static-parameter cache in place. A cached
+                // Merlin_parametrosEmpresa_Flex entity for this name was evicted above, so the
+                // next read reloads it.
                 var p = grupo.StaticParms.FirstOrDefault(x => x.Name == parmName);
                 if (p != null)
                     p.Value = value;
@@ -259,6 +267,11 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                     var column = CacheHelperExtensions.ColumnToUpdateInFlex(existe.StrTipo);
                     existeP = $"update Merlin_parametrosempresa_Flex    set {column} = @Value    where StrNombreParametro = @StrNombreParametro";
                     await dpCx.ExecuteAsync(existeP, new { column, Value = value, StrNombreParametro = parmName });
+                    var flexKey = new CacheHelperParms(parmName).GetKey();
+                    lock (grupo.CacheInfo)
+                    {
+                        grupo.CacheInfo.RemoveAll(x => x.Tipo == typeof(Merlin_parametrosEmpresa_Flex) && x.Key == flexKey);
+                    }
                 }
                 else
                 {
@@ -312,7 +325,11 @@ namespace EvvaRex.BussinessObjects.CacheInfo
             var tmpKey = key.ToString();
             var tipo = typeof(T);
 
-            var myObject = grupo.CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
+            CacheHolder myObject;
+            lock (grupo.CacheInfo)
+            {
+                myObject = grupo.CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
+            }
 
             if (forceUpdate && myObject != null)
             {
@@ -478,8 +495,11 @@ namespace EvvaRex.BussinessObjects.CacheInfo
             var tmpKey = parms.GetKey();
             var tipo = typeof(T);
 
-            // Unlocked read, unlike GetAsync.
-            var myObject = grupo.CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
+            CacheHolder myObject;
+            lock (grupo.CacheInfo)
+            {
+                myObject = grupo.CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
+            }
 
             if (forceUpdate && myObject != null)
             {
@@ -558,7 +578,7 @@ namespace EvvaRex.BussinessObjects.CacheInfo
         /// <summary>
         /// Reads a typed setting with retries. Each failure waits 250 ms and tries again with
         /// forceUpdate. Once Intentos reaches 5, support is e-mailed with the parameter name,
-        /// connection string and machine name, and an exception is thrown. With noFallBack a
+        /// customer id and machine name, and an exception is thrown. With noFallBack a
         /// setting that is missing or unreadable gives default(T) at once (no retry, no mail), so
         /// the caller can fall back to another setting.
         /// </summary>
@@ -600,13 +620,13 @@ namespace EvvaRex.BussinessObjects.CacheInfo
             else
             {
                 var estado = new EstadoProceso();
-                estado.AddInconsistencia("", $"Cache.GetParm<{typeof(T).Name}>({nombreParm}) en {context.ConnectionString}.{Environment.MachineName}", myEx);
+                estado.AddInconsistencia("", $"Cache.GetParm<{typeof(T).Name}>({nombreParm}) en {context.Credentials.CustomerId}.{Environment.MachineName}", myEx);
                 var sEstado = JsonConvert.SerializeObject(estado);
 
                 // The counter is reset before mailing. The next call after a reported failure
                 // therefore starts a new round of up to 5 retries.
                 Intentos = 0;
-                await EvvaRex.BussinessObjects.Notifications.NotificationFuncs.SendMailToLanretixSupport(new Merlin_Modulos(), $"Cache.GetParm<{typeof(T).Name}>({nombreParm}) en {context.ConnectionString}.{Environment.MachineName}", sEstado);
+                await EvvaRex.BussinessObjects.Notifications.NotificationFuncs.SendMailToLanretixSupport(new Merlin_Modulos(), $"Cache.GetParm<{typeof(T).Name}>({nombreParm}) en {context.Credentials.CustomerId}.{Environment.MachineName}", sEstado);
 
                 throw myEx;
             }
@@ -685,8 +705,9 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                             Value = typeof(T) == typeof(object) ? ((IDictionary<string, object>)val)[nombreParm] : val
                         };
 
-                        // With forceUpdate a second ParametroEmpresa with the same name is
-                        // appended. Later lookups use FirstOrDefault and still find the older one.
+                        // With forceUpdate any earlier ParametroEmpresa with the same name is
+                        // replaced, so later lookups find the new value.
+                        grupo.StaticParms.RemoveAll(x => x.Name == nombreParm);
                         grupo.StaticParms.Add(parametro);
 
                     }
@@ -739,6 +760,7 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                         Value = typeof(T) == typeof(object) ? ((IDictionary<string, object>)val)[nombreParm] : val
                     };
 
+                    grupo.StaticParms.RemoveAll(x => x.Name == nombreParm);
                     grupo.StaticParms.Add(parametro);
 
                 }
@@ -1038,7 +1060,8 @@ namespace EvvaRex.BussinessObjects.CacheInfo
                 {
                     Tipo=typeof(EvvaRex.BussinessObjects.Engine.EngineDocument),
                     Query=null,
-                    GetAction=null
+                    GetAction= CacheHelperExtensions.GetEngineDoc,
+                    FuncParmType=typeof(string)
                 },
                  new CacheObject()
                 {
