@@ -53,7 +53,7 @@ public static class CacheHelperExtensions
                 // value such as 12.0 arrives as "12"; this line expects NumValue to be a decimal.
                 if ((typeDest == typeof(int)) || (typeDest == typeof(short))) return (T)Convert.ChangeType(((decimal)t).ToString("G0"), typeDest);
             }
-            return (T)Convert.ChangeType(t, typeof(T));
+            return (T)Convert.ChangeType(t, typeDest);
         }
         catch (InvalidCastException) { return default(T); }
     }
