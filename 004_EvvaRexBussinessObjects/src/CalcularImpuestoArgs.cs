@@ -36,9 +36,9 @@ namespace EvvaRex.BussinessObjects
         public IEvvaRex_vw_Documento_AddItemArgs Doc { get; set; }
         private bool _NoCapturarAiu = true;
         /// <summary>
-        /// The getter assigns true before returning, so this always reads true whatever was set.
+        /// The getter returns the value that was set; it defaults to true.
         /// </summary>
-        public bool NoCapturarAiu { get => _NoCapturarAiu=true; set => _NoCapturarAiu = value; }
+        public bool NoCapturarAiu { get => _NoCapturarAiu; set => _NoCapturarAiu = value; }
 
         public AIU aiu { get; set; }
         #endregion
@@ -49,9 +49,9 @@ namespace EvvaRex.BussinessObjects
         /// <param name="ForzarImpuestosIncluidos"></param>
         public CalcularImpuestoArgs(ForzarCalculoImpuestoIncluido ForzarImpuestosIncluidos)
         {
-            // The flag is true only for ForzarCalculoImpuestoIncluido.No, so any other value,
-            // including Si, gives false.
-            this.ForzarImpuestosIncluidos = (ForzarImpuestosIncluidos == ForzarCalculoImpuestoIncluido.No);
+            // The flag is true only for ForzarCalculoImpuestoIncluido.Si, so any other value,
+            // including No, gives false.
+            this.ForzarImpuestosIncluidos = (ForzarImpuestosIncluidos == ForzarCalculoImpuestoIncluido.Si);
         }
         #endregion
 
