@@ -75,7 +75,10 @@ namespace EvvaRex.BussinessObjects
       {
         int PlazasDecimales = 0;
         if (Moneda == 0)
+        {
+          InicializarCalculos();
           PlazasDecimales = PlazasDecimalesMonedaEmpresa;
+        }
         else
         {
           using (var Db = Credentials.Db)
