@@ -58,8 +58,7 @@ namespace EvvaRex.BussinessObjects.Cartera
 		{
 			using (var dpCx = context.CloneOrDefault())
 			{
-				// Rows flagged BitAutomatico = 1 pass the filter whatever the document, so
-				// FirstOrDefault can return one of their groups.
+				// Only rows of the requested document and concept pass the filter.
 				string cmd = @"select	StrIdDocumentoCruce , 
 									NumIdConcepto, 
 									NumIdContrato as NumIdTercero, 
@@ -78,7 +77,7 @@ namespace EvvaRex.BussinessObjects.Cartera
 										, sum(case StrIdCr_Db when 'D' then NumValorDoc else 0 end ) as Debitos 
 										, sum(case StrIdCr_Db when 'C' then NumValorDoc else 0 end ) as Creditos 
 										from Merlin_vw_IOKernel_CxP_Extracto_det 
-										where (StrIdDocumentoCruce = @StrIdDocumento and NumIdConcepto = @NumIdConcepto ) or (BitAutomatico = 1) 
+										where (StrIdDocumentoCruce = @StrIdDocumento and NumIdConcepto = @NumIdConcepto ) 
 										group by NumIdContrato , StrIdDocumentoCruce, NumIdConcepto 
 									) as P1 
 								group by StrIdDocumentoCruce , NumIdContrato , NumIdConcepto ";
@@ -142,7 +141,7 @@ namespace EvvaRex.BussinessObjects.Cartera
 										, sum(case StrIdCr_Db when 'D' then NumValorDoc else 0 end ) as Debitos 
 										, sum(case StrIdCr_Db when 'C' then NumValorDoc else 0 end ) as Creditos 
 										from Merlin_vw_IOKernel_CxC_Extracto_det 
-										where StrIdDocumentoCruce = @StrIdDocumento or(BitAutomatico = 1) 
+										where StrIdDocumentoCruce = @StrIdDocumento 
 										group by NumIdContrato , StrIdDocumentoCruce, NumIdConcepto 
 									) as P1 
 								group by StrIdDocumentoCruce , NumIdContrato , NumIdConcepto ";
@@ -313,7 +312,7 @@ from
 			(select sum(case StrIdCr_Db when 'D' then NumValorDoc else 0 end ) as Debitos 
 				,   sum(case StrIdCr_Db when 'C' then NumValorDoc else 0 end ) as Creditos  
 				from Merlin_vw_IOKernel_CxC_Extracto 
-				where NumIdContrato = @NumIdContrato or (BitAutomatico = 1) 
+				where NumIdContrato = @NumIdContrato 
 				group by NumIdContrato , StrIdDocumentoCruce, StrIdDocumento, StrObservacionDocumento, 
 						DatFechaDocumento , StrNombreDocumento , NumContratoNumero 
 			) as P1 
@@ -426,7 +425,10 @@ from
 						string cmdRegistros = "exec EvvaRex_SP_CarteraInfoDocumento @StrIdDocumento, @IntIdModulo ";
                         IEnumerable<DetalleCartera> registrosNoFull = await dpCx.QueryAsync<DetalleCartera>(cmdRegistros, new { StrIdDocumento = idDoc, IntIdModulo = mod.IntIdModulo });
                         var registros = registrosNoFull.ToList();
+						var modoPrueba = TestMode;
 						var calculado = await ProcesarRegistrosAsync(registros, notification, dpCx);
+						if (modoPrueba)
+							return;
 						
                         var parametros = new DynamicParameters();
                         string query = await GetConsultaActualizacion(parametros);
@@ -455,7 +457,7 @@ from
 							{
 								tmpQuery = @"select * 
   from Merlin_MovimientosCxC 
-  where StrIdDocumentoCruce = @IdDoc or StrIdDocumento = @IdDoc
+  where (StrIdDocumentoCruce = @IdDoc or StrIdDocumento = @IdDoc)
       and (NumValor + coalesce(NumValorImpuestos,0))> 0";
 							}
 							// Each type-2 row gets its own numbered parameters so the UNION ALL
@@ -595,7 +597,7 @@ from
 					{
 						// Example: a withholding of 100 spread over three lines of 1 each, with a
 						// total of 3, gives 33.33 per line. That sums to 99.99.
-						d.NumValReteProporcional = Math.Round(d.NumValor * vlrRte / vlrTot, decimalesMoneda);
+						d.NumValReteProporcional = vlrTot == 0 ? 0 : Math.Round(d.NumValor * vlrRte / vlrTot, decimalesMoneda);
 						ultimonozero = d;
 					}
 				}
@@ -698,8 +700,8 @@ from
 					IEnumerable<DetalleDeduccionesRetenciones> deducAntCruce = await dpCx.QueryAsync<DetalleDeduccionesRetenciones>(cmdDeducAntCruce, new { StrIdDocumento = doc.Header.StrIdDocumento });
 					deducAnticipo.ToList().ForEach(deduccion =>
 					{
-						// This assignment replaces the running total instead of adding to it.
-						tmpDeducc = deduccion.NumValor * IdCrDebCuentasxPagar();
+						// Each advance deduction is added to the running total.
+						tmpDeducc += deduccion.NumValor * IdCrDebCuentasxPagar();
 					});
 
 					deducAntCruce.ToList().ForEach(deduccion =>
@@ -1172,7 +1174,7 @@ from
 		/// <summary>
 		/// Reconciles the calculated entries with the stored ones. The match key is transaction,
 		/// document and crossed document. Matches are updated and new entries inserted. Stored
-		/// entries with no calculated match are deleted, but only when the two counts differ.
+		/// entries with no calculated match are deleted.
 		/// </summary>
 		static async Task GuardarAsiento(List<Merlin_MovimientosCxC> calculado, List<Merlin_MovimientosCxC> actuales, NotificationInfo notification, DapperContext context)
 		{
@@ -1199,8 +1201,8 @@ from
 						else
 							await dpCx.InsertAsync<Merlin_MovimientosCxC>(registro);
 					}
-					// When the counts are equal, no deletion pass runs.
-					if(calculado.Count != actuales.Count)
+					// Stored entries with no calculated match are deleted.
+					if(actuales.Count > 0)
 					{
 						foreach (Merlin_MovimientosCxC actual in actuales)
 						{
