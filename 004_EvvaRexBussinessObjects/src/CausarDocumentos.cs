@@ -45,6 +45,7 @@ namespace EvvaRex.BussinessObjects
             try
             {
                 dbContext.Database.ExecuteSqlCommand(sqlCommandOpciones);
+                dbContext.Database.ExecuteSqlCommand(sqlCommand);
 
             }
             catch (Exception ex)
