@@ -119,8 +119,8 @@ namespace EvvaRex.BussinessObjects.CitasCalendario
                 using (DapperContext dpCx = Cx.Clone(context))
                 {
                     string cmd = "select" + "\n";
-                    cmd += "     det.*, 'det' as _SplitPoint_," + "\n";
-                    cmd += "     act.*, 'act' as _SplitPoint_" + "\n";
+                    cmd += "     det.*, 'act' as _SplitPoint_," + "\n";
+                    cmd += "     act.*" + "\n";
                     cmd += " from Merlin_Citas_Detalle as det" + "\n";
                     cmd += "     left outer join Merlin_ConceptosFacturacion as act on det.NumIdConcepto = act.NumIdConcepto" + "\n";
                     cmd += " where det.NumIdDetCita = @NumIdDetCita" + "\n";
