@@ -112,9 +112,9 @@ namespace EvvaRex.BussinessObjects
             using (var dpCx = Credentials.DapperCxFromEfFactory(Context))
             {
                 EsDummieStruct = (await dpCx.QueryAsync<IsDummieStruct>(cmd, new { StrIdDocumento = idDocumento })).FirstOrDefault();
-                // FirstOrDefault gives null when the document id is not found, so this line throws
-                // in that case.
-                return EsDummieStruct.TipoDocOrigen == EsDummieStruct.TipoDocDummie;
+                // FirstOrDefault gives null when the document id is not found; that case is not
+                // treated as a draft.
+                return EsDummieStruct != null && EsDummieStruct.TipoDocOrigen == EsDummieStruct.TipoDocDummie;
             }
         }
 
@@ -239,14 +239,13 @@ namespace EvvaRex.BussinessObjects
                                 await PrepararNuevoTemporal(dpCx);
 
 
-                                // The draft id is passed as the final id and the generated id as
-                                // the draft id, so rows move from the draft id to the generated id
-                                // in this order.
+                                // The generated id is passed as the final id and the draft id as
+                                // the draft id, so rows move from the draft id to the generated id.
                                 await dpCx.ExecuteAsync(ScriptConfirmar(),
                                  new
                                  {
-                                     p_StrIdDocumentoFinal = IdDocumentoOrigen,
-                                     p_StrIdDocumentoDummie = InfoDocGenerado.StrIdDocumento,
+                                     p_StrIdDocumentoFinal = InfoDocGenerado.StrIdDocumento,
+                                     p_StrIdDocumentoDummie = IdDocumentoOrigen,
                                      p_IntIdDocumento = InfoDocGenerado.IntIdDocumento,
                                      p_numDocumentoNumero = InfoDocGenerado.NumDocumento,
                                      IdDocumentoTemporal,
@@ -269,6 +268,7 @@ namespace EvvaRex.BussinessObjects
                             else
                             {
                                 transaction.Rollback();
+                                return null;
                             }
                         }
                         catch (Exception ex)
@@ -276,11 +276,10 @@ namespace EvvaRex.BussinessObjects
                             EstadoValidar.AddInconsistencia("", "", ex);
 
                             transaction.Rollback();
+                            return null;
                         }
                     }
-                    // When an exception was caught, this still returns the generated id even
-                    // though the transaction was rolled back; InfoDocGenerado is null if the
-                    // failure came before numbering.
+                    // Only reached after a commit, so the generated id is final.
                     return InfoDocGenerado.StrIdDocumento;
                 }
                 else
@@ -436,7 +435,7 @@ namespace EvvaRex.BussinessObjects
             "   where StrIdDocumentoCruce = @DummieDoc " +
             "update Merlin_Movimientos_Novedades " +
             "   set StrIdDocumentoCruce = @FinalDoc " +
-            "   where StrIdDocumento = @DummieDoc " +
+            "   where StrIdDocumentoCruce = @DummieDoc " +
             "drop table #tmpDummie ";
 
             // The negated number tells the temporary header apart from real numbered ones.
