@@ -322,7 +322,7 @@ where StrIdDocumento = @StrIdDocumento
 								   // Taxes are loaded with a separate synchronous query for each
 								   // line, so the number of queries grows with the number of
 								   // lines.
-								   mm.Merlin_Movimientos_Impuestos = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Impuestos>(GetImpuestosMovimiento(mm.NumIdTransaccion));
+								   mm.Merlin_Movimientos_Impuestos = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Impuestos>(GetImpuestosMovimiento(mm.NumIdTransaccion, context));
 								   return mm;
 							}, new { StrIdDocumento = info.Documento.StrIdDocumento }, null, true, "_SplitPoint_")).Cast<IMovimientoContable>().ToList();
 
@@ -350,7 +350,7 @@ where StrIdDocumento = @StrIdDocumento
 
 				async Task GetCaja()
 				{
-					 using var dpCx = Cx.Default();
+					 using var dpCx = Cx.Clone(context);
 					 string cmd = @"select mv.*, '_' as _SplitPoint_, cj.*,  '_' as _SplitPoint_,de.* 
     from Merlin_Movimientos_Caja as mv with(nolock) 
         left outer join Merlin_cajas as cj with(nolock) on mv.IntIdCaja = cj.IntIdCaja 
@@ -368,7 +368,7 @@ where StrIdDocumento = @StrIdDocumento
 
 				async Task GetProbucciones()
 				{
-					 using var dpCx = Cx.Default();
+					 using var dpCx = Cx.Clone(context);
 					 string cmd = @"select * 
     from Merlin_Movimientos_Produccion as pr with(nolock) 
     where StrIdDocumento = @StrIdDocumento 
@@ -967,7 +967,7 @@ select coalesce(@NumValor,0) as IngresosBrutos, coalesce(@NumValorImpuestos,0) a
 
 		  public static async Task GetRetenciones(ConceptosExogena concepto, List<ExogenaDian> terceros, int year, DapperContext context)
 		  {
-				using var dpCx = Cx.Clone(context);
+				using var dpCx = Cx.CloneOrDefault(context);
 				// Gross income and account payments also count withholdings from more modules, so
 				// this list extends the concept's base list. Purchases use the base list as it is.
 				string listaModulos = ModulosPorConcepto(concepto);
@@ -1400,7 +1400,7 @@ select StrIdDocumentoCruce,  sum(NumValor) as ValorLegalizado
 
 				var docInfo = (await reader.ReadAsync<DocInfo>(true)).FirstOrDefault();
 
-				if (docInfo.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && inconsistencia.Diferencia < 0)
+				if (docInfo != null && docInfo.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && inconsistencia.Diferencia < 0)
 				{
 					 var docMov = (await reader.ReadAsync<DocMov>(true)).ToList();
 					 var valors = (await reader.ReadAsync<ValorLegalizadoPorAnticipo>(true)).ToList();
@@ -1439,7 +1439,7 @@ select *
 
 				var docInfo = (await reader.ReadAsync<DocInfo>(true)).FirstOrDefault();
 
-				if (docInfo.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && docInfo.BitLegalizarAnticipos == false && inconsistencia.Diferencia > 0)
+				if (docInfo != null && docInfo.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && docInfo.BitLegalizarAnticipos == false && inconsistencia.Diferencia > 0)
 				{
 					 var impuestos = (await reader.ReadAsync<Merlin_Movimientos_Impuestos>(true)).ToList();
 
@@ -1552,11 +1552,11 @@ select *
 		  #region Helpers jajaj!
 		  
 		  /// <summary>
-		  /// Synchronous query on the default connection, used inside the row mapper for each line.
+		  /// Synchronous query on the caller's database, used inside the row mapper for each line.
 		  /// </summary>
-		  internal static List<Merlin_Movimientos_Impuestos> GetImpuestosMovimiento(decimal idTrans)
+		  internal static List<Merlin_Movimientos_Impuestos> GetImpuestosMovimiento(decimal idTrans, DapperContext context)
 		  {
-				using var dpCx = Cx.Default();
+				using var dpCx = Cx.Clone(context);
 				string cmd = $"select m.*, '_' as _SplitPoint_,i.* " +
 					 "    from Merlin_Movimientos_Impuestos as m with (nolock) " +
 					 "        left outer join Merlin_ConceptosFacturacion as i with (nolock) on m.NumIdConcepto_Impuesto = i.NumIdConcepto " +
