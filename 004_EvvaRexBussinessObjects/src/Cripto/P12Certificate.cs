@@ -29,8 +29,8 @@ namespace EvvaRex.BussinessObjects.Cripto
         }
 
         /// <summary>
-        /// The file is loaded at once and any failure reaches the caller. A null password fails
-        /// inside LoadPkcs12Store, because ToCharArray is called on it.
+        /// The file is loaded at once and any failure reaches the caller. A null password is
+        /// taken as an empty one.
         /// </summary>
         public P12Certificate(string rutaCompletaDelPfx, string claveDelPfx = null)
         {
@@ -59,7 +59,7 @@ namespace EvvaRex.BussinessObjects.Cripto
             using (var file = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 Pkcs12Store store = new Pkcs12StoreBuilder().Build();
-                store.Load(file, password.ToCharArray());
+                store.Load(file, password?.ToCharArray() ?? new char[0]);
 
                 return store;
             }
@@ -106,7 +106,7 @@ namespace EvvaRex.BussinessObjects.Cripto
 
             // Guardar
             var outStream = new MemoryStream();
-            Store.Save(outStream, PfxPwd.ToCharArray(), new SecureRandom());
+            Store.Save(outStream, PfxPwd?.ToCharArray() ?? new char[0], new SecureRandom());
             File.WriteAllBytes(fileInfo, outStream.ToArray());
             return fileInfo;
         }
