@@ -766,6 +766,8 @@ namespace EvvaRex.BussinessObjects.DataRepository
                     }
                     catch (Exception ex)
                     {
+                        if (EstadoUltimaOperacion == null)
+                            EstadoUltimaOperacion = new EstadoProceso();
                         EstadoUltimaOperacion.AddInconsistencia("", "", ex,
                             TipoInconsistencia.Error,
                             GrupoInconsistencias.CodigoG);
