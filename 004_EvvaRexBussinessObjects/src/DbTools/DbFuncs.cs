@@ -221,10 +221,9 @@ namespace EvvaRex.BussinessObjects.DbTools
                         // may be deleted in this phase. Younger entries are skipped until Phase 2.
                         var entryIsImmutUtc = (nowUtc - entry.CreatedUtc) >= immutWindow;
                         if (!entryIsImmutUtc) continue;
-                        // Deleted entries are already removed from meta.Entries here and also
-                        // counted in deletions, so this count shrinks twice per deletion. The loop
-                        // stops at this floor, not at keepN.
-                        if ((meta.Entries.Count - deletions.Count) <= 1) break; // always keep at least one
+                        // Deleted entries are already removed from meta.Entries here, so the count
+                        // is the number remaining. The loop stops at this floor, not at keepN.
+                        if (meta.Entries.Count <= 1) break; // always keep at least one
 
                         if (TryDeleteFile(entry.FilePath))
                         {
@@ -243,7 +242,7 @@ namespace EvvaRex.BussinessObjects.DbTools
                         foreach (var entry in meta.Entries.OrderBy(e => e.CreatedUtc).ToList())
                         {
                             if (sizeNow <= maxBytes) break;
-                            if ((meta.Entries.Count - deletions.Count) <= 1) break; // keep at least one
+                            if (meta.Entries.Count <= 1) break; // keep at least one
                             if (TryDeleteFile(entry.FilePath))
                             {
                                 deletions.Add(entry);
@@ -325,31 +324,29 @@ namespace EvvaRex.BussinessObjects.DbTools
                 // The backup file is compressed into 7z volumes in a folder named after its base
                 // name, then moved to the configured directory. CompressAndCleanupBackup reports
                 // its own errors and does not throw, so the backup is still treated as successful.
-                await CompressAndCleanupBackup(notificationInfo, backupFile, context);
+                var manifestPath = await CompressAndCleanupBackup(notificationInfo, backupFile, context);
 
-                // Register metadata entry for archived .gz
+                // Register metadata entry for the archived chunk folder
                 try
                 {
                     var originalBackupDir = await Cache.GetParmAsync<string>("Agente_MantenimientoBD_RutaBackup", dpCx, false);
-                    // Looks for "<name>.bak.gz" in the backup directory. The compression step
-                    // produces a folder of .7z volumes, so this entry is added only if such a .gz
-                    // file exists there.
-                    var gzFile = Path.Combine(originalBackupDir, Path.GetFileName(backupFile) + ".gz");
-                    var gzInfo = new FileInfo(gzFile);
-                    if (gzInfo.Exists)
+                    // The compression step produces a folder of .7z volumes in the backup
+                    // directory; that folder is registered when it exists.
+                    var chunkFolder = manifestPath != null ? Path.GetDirectoryName(manifestPath) : null;
+                    if (chunkFolder != null && Directory.Exists(chunkFolder))
                     {
                         var meta = await LoadMetadataAsync(dpCx) ?? new BackupMetadata();
                         meta.Entries = meta.Entries ?? new List<BackupEntry>();
                         meta.Entries.Add(new BackupEntry
                         {
                             Id = Guid.NewGuid().ToString("N"),
-                            FilePath = gzInfo.FullName,
-                            SizeBytes = gzInfo.Length,
+                            FilePath = chunkFolder,
+                            SizeBytes = SafeGetLength(chunkFolder),
                             CreatedUtc = timestamp.ToUniversalTime(),
                             DbName = context.DatabaseName,
                             Instance = context.InstanceName,
                             BackupType = backupType.ToString(),
-                            CompressedGzip = true,
+                            CompressedGzip = false,
                             Notes = null,
                             BackupSeconds = Math.Round(sw.Elapsed.TotalSeconds, 3)
                         });
@@ -547,7 +544,7 @@ namespace EvvaRex.BussinessObjects.DbTools
             {
                 try
                 {
-                    if (string.IsNullOrWhiteSpace(e.FilePath) || !File.Exists(e.FilePath))
+                    if (string.IsNullOrWhiteSpace(e.FilePath) || (!File.Exists(e.FilePath) && !Directory.Exists(e.FilePath)))
                         missing.Add(e);
                 }
                 catch { missing.Add(e); }
@@ -567,6 +564,10 @@ namespace EvvaRex.BussinessObjects.DbTools
                 {
                     File.Delete(path);
                 }
+                else if (!string.IsNullOrWhiteSpace(path) && Directory.Exists(path))
+                {
+                    Directory.Delete(path, recursive: true);
+                }
                 return true;
             }
             catch
@@ -584,6 +585,7 @@ namespace EvvaRex.BussinessObjects.DbTools
             {
                 var fi = new FileInfo(path);
                 if (fi.Exists) return fi.Length;
+                if (Directory.Exists(path)) return new DirectoryInfo(path).EnumerateFiles("*", SearchOption.AllDirectories).Sum(f => f.Length);
             }
             catch
             {
@@ -773,6 +775,7 @@ namespace EvvaRex.BussinessObjects.DbTools
             process.WaitForExit();
             Console.WriteLine(output);
             if (!string.IsNullOrEmpty(error)) Console.WriteLine("Errors: " + error);
+            if (process.ExitCode != 0) throw new InvalidOperationException($"7z terminó con código {process.ExitCode}: {error}");
             int chunkCount = 0;
             foreach (var line in output.Split('\n'))
             {
