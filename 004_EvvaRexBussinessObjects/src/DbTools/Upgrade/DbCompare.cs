@@ -156,8 +156,8 @@ namespace EvvaRex.BussinessObjects.DbTools.Upgrade
                 // Source is passed in the target position on purpose. As a result, "added" means
                 // present only in source and gets added, and "removed" means present only in
                 // target and gets dropped.
-                CompareList("Columns", sourceColumns, targetColumns, table, changeScripts);
-                CompareList("Indexes", sourceIndexes, targetIndexes, table, changeScripts);
+                CompareList("Columns", targetColumns, sourceColumns, table, changeScripts);
+                CompareList("Indexes", targetIndexes, sourceIndexes, table, changeScripts);
             }
 
             /// <summary>
@@ -190,11 +190,16 @@ namespace EvvaRex.BussinessObjects.DbTools.Upgrade
 
                 try
                 {
-                    // Each column becomes a signature such as "Precio decimal NOT NULL DEFAULT
-                    // ((0))". Length and precision are not included, so a size change is not
-                    // detected.
+                    // Each column becomes a signature such as "Precio decimal(18,2) NOT NULL DEFAULT
+                    // ((0))". Length and precision of character, binary and decimal types are
+                    // included.
                     return conn.Query<string>(@"
                         SELECT COLUMN_NAME + ' ' + DATA_TYPE + 
+                               CASE WHEN DATA_TYPE IN ('varchar', 'nvarchar', 'char', 'nchar', 'varbinary', 'binary') THEN
+                                        '(' + CASE WHEN CHARACTER_MAXIMUM_LENGTH = -1 THEN 'max' ELSE CAST(CHARACTER_MAXIMUM_LENGTH AS varchar(10)) END + ')'
+                                    WHEN DATA_TYPE IN ('decimal', 'numeric') THEN
+                                        '(' + CAST(NUMERIC_PRECISION AS varchar(10)) + ',' + CAST(NUMERIC_SCALE AS varchar(10)) + ')'
+                                    ELSE '' END +
                                CASE WHEN IS_NULLABLE = 'NO' THEN ' NOT NULL' ELSE '' END +
                                COALESCE(' DEFAULT ' + COLUMN_DEFAULT, '')
                         FROM INFORMATION_SCHEMA.COLUMNS 
@@ -204,7 +209,7 @@ namespace EvvaRex.BussinessObjects.DbTools.Upgrade
                 catch (Exception ex)
                 {
                     Console.WriteLine($"Error in GetTableColumns for table {table}: {ex.Message}");
-                    return new List<string>();
+                    throw;
                 }
             }
 
@@ -232,7 +237,7 @@ namespace EvvaRex.BussinessObjects.DbTools.Upgrade
                 catch (Exception ex)
                 {
                     Console.WriteLine($"Error in GetTableIndexes for table {table}: {ex.Message}");
-                    return new List<string>();
+                    throw;
                 }
             }
 
