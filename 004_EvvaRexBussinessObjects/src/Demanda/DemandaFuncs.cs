@@ -154,9 +154,9 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
                         typeof(EvvaRex_DemandaFlujoDealle)
                     };
 
-                    // All joins are left outer, so obs[1] can be null when an order has no billing
-                    // header. Assigning Merlin_Contratos onto it would then throw, and the catch
-                    // below would turn that into an empty result.
+                    // All joins are left outer. Each group starts with a non-null '_SplitPoint_'
+                    // literal, so Dapper always builds obs[1]; an order with no billing header gets
+                    // one whose fields are empty.
                     var info = (await dpCx.QueryAsync<Merlin_MovimientoDocumentos_Pedidos_Enc>(cmd, types, (obs) =>
                     {
                         var ped = (Merlin_MovimientoDocumentos_Pedidos_Enc)obs[0];
