@@ -49,10 +49,10 @@ namespace EvvaRex.BussinessObjects.DocEngine
         {
             // The task is created without being started, so the caller has to start it. The
             // callback is invoked after the Excel file has been written.
-            return new Task(async () =>
+            return new Task(() =>
             {
                 FileGenerator fileGen = new FileGenerator();
-                await fileGen.EntityToExcel(parms.Documentos.Select(s => new
+                fileGen.EntityToExcel(parms.Documentos.Select(s => new
                 {
                     s.Id,
                     s.StrIdDocumento,
@@ -79,7 +79,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
                     s.StrObservacionDocumento
                 }).ToList(),
                 FileHelper.CreateExcelSheetPath("ResumenDoc", path), true,
-                null, parms.Progreso);
+                null, parms.Progreso).GetAwaiter().GetResult();
                 parms.CallBack?.Invoke();
             });
         }
@@ -105,7 +105,19 @@ namespace EvvaRex.BussinessObjects.DocEngine
                 ExecParms execParmsTer = dpCx.Select(SelectTerceros())
                                                 .AplicarFiltrosConsultaDocumentos(parms, busquedaDirecta)
                                                 .BuildQuery();
-                List<ResumenDocumento> docs = await GetDocumentos(execParmsDocs, execParmsMods, execParmsTer, dpCx);
+                List<ResumenDocumento> docs;
+                try
+                {
+                    docs = await GetDocumentos(execParmsDocs, execParmsMods, execParmsTer, dpCx);
+                }
+                catch (Exception ex)
+                {
+                    // A failed query is reported as such, not as "no documents".
+                    parms.EstadoValidar.AddInconsistencia("", "", ex);
+                    parms.Documentos = new List<ResumenDocumento>();
+                    parms.GranTotal = 0;
+                    return parms.Documentos;
+                }
                 parms.Documentos = docs;
                 bool sinResultados = docs.Count == 0;
                 // Exactly one of these two errors can apply: a missing id for a direct search, or
@@ -224,6 +236,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
             }
             catch (Exception)
             {
+                throw;
             }
             return docs;
         }
