@@ -85,10 +85,8 @@ namespace EvvaRex.BussinessObjects.DocEngine
                 {
                     bool can = true;
 
-                    // RunSynchronously runs the async lambda only until its first incomplete
-                    // await, so this check returns whatever value can has at that point; true is
-                    // returned if the lookup has not completed yet.
-                    new Task(async () => { can = !(await DocEsDummieAsync(doc)); }).RunSynchronously();
+                    // The dummy lookup runs synchronously, so can reflects its result.
+                    can = !DocEsDummieById(doc.Header.StrIdDocumento, doc.Context);
                     return can;
                 });
 
@@ -106,7 +104,7 @@ namespace EvvaRex.BussinessObjects.DocEngine
             public static DelegateCommandBase ComandoImprimirDocumento(EngineDocument doc)
             {
                 var cmd = new DelegateCommandBase(async p => { await PrintDocument(doc); },
-                    p => { return false; });
+                    p => { return true; });
 
                 cmd.Caption = "Imprimir";
                 cmd.ImageSource = "/EvvaRex.Recursos.Imagenes;component/Resources/Printer.png";

@@ -38,8 +38,16 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 return (await dpCx.QueryAsync<int>(DummieTipoDocSql, new { StrIdDocumento = idDocumento })).FirstOrDefault() == 1;
         }
 
+        /// <summary>
+        /// The same lookup run synchronously, so a command's CanExecute on the UI thread does not
+        /// wait on itself.
+        /// </summary>
         public static bool DocEsDummieById(string idDocumento, DapperContext context)
-            => DocEsDummieByIdAsync(idDocumento, context).GetAwaiter().GetResult();
+        {
+            if (idDocumento == null) return false;
+            using (var dpCx = Cx.CloneOrDefault(context))
+                return dpCx.Query<int>(DummieTipoDocSql, new { StrIdDocumento = idDocumento }).FirstOrDefault() == 1;
+        }
 
         /// <summary>
         /// Carga en HeaderAuxPedidos el encabezado auxiliar de pedidos del documento (fechas de
