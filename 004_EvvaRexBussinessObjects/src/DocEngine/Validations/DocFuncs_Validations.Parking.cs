@@ -286,7 +286,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         StrIdDocumento = extension.StrIdDocumento,
                         StrIdDocumentoFinal = enc?.StrIdDocumentoFinal?.Trim(),
                         StrPlaca = extension.StrPlaca,
-                        DatEntrada = pedido.DatFechaInicioEvento == DateTime.MinValue ? pedido.DatFechaEntrega : pedido.DatFechaInicioEvento,
+                        DatEntrada = pedido.DatFechaInicioEvento == null || pedido.DatFechaInicioEvento == DateTime.MinValue ? pedido.DatFechaEntrega : pedido.DatFechaInicioEvento,
                         Extension = extension,
                         Pedido = pedido,
                         Encabezado = enc
