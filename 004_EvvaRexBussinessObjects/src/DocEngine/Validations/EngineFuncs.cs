@@ -663,19 +663,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // then split per line.
                 List<DocumentoDetalleBaseProduccion> detProduccion = await GetDetalleProduccionByIdDocumento(doc.Header.StrIdDocumento, context);
                 List<Merlin_BR_Condiciones_x_Pedido> condiciones = await GetCondicionesPedidoByIdPedidoAsync(doc.Header.StrIdDocumento, context);
-                try
+                foreach (var det in doc.Detail)
                 {
-                    foreach (var det in doc.Detail)
-                    {
-                        // Each line gets only the production rows with its IdProduccion and the
-                        // conditions with its NumIdTransaccion. An exception stops the loop, and
-                        // the lines built so far are returned.
-                        detalle.Add(await GetDocumentoDetalleBaseFromMovimientoBase(det, doc.Totals, dpCx, detProduccion.Where(x => x.IdProduccion == det.IdProduccion).ToList(), condiciones.Where(x => x.NumIdTransaccion == det.NumIdTransaccion).ToList()));
-                    }
-                }
-                catch (Exception)
-                {
-
+                    // Each line gets only the production rows with its IdProduccion and the
+                    // conditions with its NumIdTransaccion. An exception goes to the caller, which
+                    // records it on the model it returns.
+                    detalle.Add(await GetDocumentoDetalleBaseFromMovimientoBase(det, doc.Totals, dpCx, detProduccion.Where(x => x.IdProduccion == det.IdProduccion).ToList(), condiciones.Where(x => x.NumIdTransaccion == det.NumIdTransaccion).ToList()));
                 }
             }
             return detalle;
