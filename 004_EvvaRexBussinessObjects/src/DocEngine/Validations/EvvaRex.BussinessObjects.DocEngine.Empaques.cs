@@ -378,10 +378,14 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         .Where(x => x.StrIdDocumento == idDocumento)
                         .ToListAsync();
 
+                    DetallePlanillaCRUD = DetallePlanilla.Count == 0 ? CrudOperation.Insert : CrudOperation.Update;
+                    if (DetallePlanilla.Count == 0)
+                        DetallePlanilla.Add(new EvvaRex_DetallePlanillaCarga { StrIdDocumento = idDocumento });
+
                     return new InfoDetallePlanilla
                     {
                         Registros = DetallePlanilla,
-                        CrudOperation = DetallePlanilla.Count == 0 ? CrudOperation.Insert : CrudOperation.Update
+                        CrudOperation = DetallePlanillaCRUD
                     };
                 }
 
