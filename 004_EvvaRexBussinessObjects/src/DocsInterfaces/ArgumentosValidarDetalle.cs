@@ -63,6 +63,8 @@ namespace EvvaRex.BussinessObjects.DocsInterfaces
             Doc = doc;
             Detalle = det;
             dbContext = db;
+            TipoMovimientoDigitado = Mov;
+            BodegaDigitada = Bod;
             // By default a line must carry a quantity, while a quantity in the smaller unit of
             // measure is optional. Callers that need other rules change these properties after
             // construction.
