@@ -149,7 +149,6 @@ namespace EvvaRex.BussinessObjects
             get
             {
                 var tempInc = _InconsistenciasDocumento;
-                _InconsistenciasDocumento.Clean();
                 return tempInc;
             }
             set
@@ -321,7 +320,7 @@ namespace EvvaRex.BussinessObjects
                 Doc.Merlin_TiposDocumentos = Db.Merlin_TiposDocumentos.Where(x => x.IntIdDocumento == IdDoc.IntIdDocumento).FirstOrDefault();
                 // A billing resolution is looked up only for document types that require one.
                 if (Doc.Merlin_TiposDocumentos.BitRequiereResolucion)
-                    Doc.IntIdResolucion = DocumentsRepository.GetResolucionFacturacionByIdTipoDoc(Doc.IntIdDocumento);
+                    Doc.IntIdResolucion = DocumentsRepository.GetResolucionFacturacionByIdTipoDoc(IdDoc.IntIdDocumento);
                 // A date set on this object earlier wins; otherwise the server date is used.
                 var fecha = this.FechaDocumento ?? FechasHelper.SrvDate();
                 Doc.OriginadoPorMerlin = false;
@@ -417,6 +416,7 @@ namespace EvvaRex.BussinessObjects
             // InconsistenciasDocumento.
             if (_InconsistenciasDocumento.TieneInconsistencias)
             {
+                Db.Entry(Doc).State = System.Data.Entity.EntityState.Detached;
                 return null;
             }
             try
@@ -471,10 +471,6 @@ namespace EvvaRex.BussinessObjects
         {
             bool saved = false;
             EstadoProceso EstadoTotalizarRegistro = new EstadoProceso(Registro);
-            // For an existing line the old order taxes are deleted first, so recomputing does not
-            // add them twice.
-            if (Registro.NumIdTransaccion != 0)
-                EstadoTotalizarRegistro.JoinSimple(await DocumentsRepository.DeleteImpuestosPedidoByIdTransaccion(Registro.NumIdTransaccion));
             var args = new AddItemArgs(Documento)
             {
                 Item = Registro.Merlin_ConceptosFacturacion ?? await ItemsRepository.GetItemByIdAsync(Registro.NumIdConcepto),
@@ -488,6 +484,10 @@ namespace EvvaRex.BussinessObjects
             args.ValorDescuento = Registro.NumValorDescuentoComercial;
             args.Cantidad = Registro.NumCantidad;
             EstadoTotalizarRegistro.Join(args.ValidarArgumentos());
+            // For an existing line that passed validation the old order taxes are deleted first,
+            // so recomputing does not add them twice.
+            if (Registro.NumIdTransaccion != 0 && !EstadoTotalizarRegistro.TieneInconsistencias && args.IsValid)
+                EstadoTotalizarRegistro.JoinSimple(await DocumentsRepository.DeleteImpuestosPedidoByIdTransaccion(Registro.NumIdTransaccion));
             // Both failed-validation branches record the same message, but only the !IsValid
             // branch returns early.
             if (EstadoTotalizarRegistro.TieneInconsistencias)
@@ -693,11 +693,10 @@ namespace EvvaRex.BussinessObjects
         {
             if (this.ModoAgregarItems == ModoDelDocumento.Interactivo)
             {
-                // The check is on the item's warehouse, but the lookup uses args.IdBodega, so the
-                // two are expected to match.
+                // The warehouse is loaded from the id already set on the item.
                 if (EsteItem.IntIdBodega != null)
                 {
-                    var IdBodega = args.IdBodega.Value;
+                    var IdBodega = EsteItem.IntIdBodega.Value;
                     EsteItem.Merlin_INV_Bodegas = Db.Merlin_INV_Bodegas.Where(b => b.IntIdBodega == IdBodega).First();
                 }
             }
@@ -870,8 +869,7 @@ namespace EvvaRex.BussinessObjects
                 NuevoItem = new Merlin_Movimientos();
 
             EstadoProceso e = new EstadoProceso(NuevoItem);
-            // A null BitEsretencion throws here, so the concept must have it set.
-            if (!Retencion.BitEsretencion.Value)
+            if (!(Retencion.BitEsretencion ?? false))
                 e.AddInconsistencia(nameof(AgregarRetencion), string.Format(Errores.DOCUMENTO_ErrorItemNoEsDelTipoRetencion, Retencion.StrDescripcionConcepto), default(TipoInconsistencia), GrupoInconsistencias.ProcesarRetenciones);
             else
             {
@@ -953,7 +951,7 @@ namespace EvvaRex.BussinessObjects
             EstadoProceso e = new EstadoProceso(NuevoItem);
 
             // Unlike the fixed-value overload, no credit/debit side check is made here.
-            if (!Retencion.BitEsretencion.Value)
+            if (!(Retencion.BitEsretencion ?? false))
                 e.AddInconsistencia(nameof(AgregarRetencion), string.Format(Errores.DOCUMENTO_ErrorItemNoEsDelTipoRetencion, Retencion.StrDescripcionConcepto));
             else
             {
@@ -1149,6 +1147,7 @@ namespace EvvaRex.BussinessObjects
                             impuesto.NumTasa = imp.NumTasa;
                             Db.SetEntityState(impuesto, System.Data.Entity.EntityState.Added);
                             Db.SaveChanges();
+                            impuestosList.Add(impuesto);
 
                         }
                         EsteDetalle.Merlin_Movimientos_Impuestos = new System.Collections.ObjectModel.ObservableCollection<Merlin_Movimientos_Impuestos>(impuestosList);
@@ -1250,9 +1249,8 @@ namespace EvvaRex.BussinessObjects
         public static string IdDocReducido(Merlin_MovimientoDocumentosFacturacion_Enc Doc, int Largo = 9)
         {
             string prefijoDocumento = Doc.Merlin_TiposDocumentos.StrPrefijoDocumento.Trim();
-            int espaciosRellenar = Largo - prefijoDocumento.Length;
-            // Throws when the prefix is longer than Largo, because the padding length would be
-            // negative.
+            // A prefix of Largo characters or more gives an empty mask.
+            int espaciosRellenar = Math.Max(0, Largo - prefijoDocumento.Length);
             string ceros = new string('0', espaciosRellenar);
             return $"{prefijoDocumento}{Doc.NumDocumentonumero.ToString(ceros)}";
         }
@@ -1383,8 +1381,8 @@ namespace EvvaRex.BussinessObjects
                         }
                     ConfirmarDocumento confirmarDocumento = new ConfirmarDocumento(doc.StrIdDocumento, (int)IdTipoDocumento, Db);
                     await confirmarDocumento.Validar();
-                    // When validation does not allow confirming, nothing is recorded here; the
-                    // validator's state holds the reason.
+                    // When validation does not allow confirming, a confirm inconsistency is
+                    // recorded.
                     if (confirmarDocumento.PuedeConfirmar == PuedeConfirmarDocumentoStatus.PuedeConfirmar)
                     {
                         string idDocumento = await confirmarDocumento.Confirmar();
@@ -1394,6 +1392,8 @@ namespace EvvaRex.BussinessObjects
                         // so later calls act on the confirmed document.
                         Doc = Db.Merlin_MovimientoDocumentosFacturacion_Enc.Where(d => d.StrIdDocumento == NewDoc.StrIdDocumento).FirstOrDefault();
                     }
+                    else
+                        estado.AddInconsistencia(doc.StrDescripcion, Errores.DOCUMENTO_NoSePudoConfirmar, default(TipoInconsistencia), GrupoInconsistencias.ConfirmarDocumento);
                 }
                 catch (Exception ex)
                 {
@@ -1456,7 +1456,7 @@ namespace EvvaRex.BussinessObjects
                         {
                             AddItemArgs argsGrabar = new AddItemArgs(Doc)
                             {
-                                Item = Db.Merlin_ConceptosFacturacion.First(x => x.NumIdConcepto == (decimal)IdItemAjustePeso),
+                                Item = Db.Merlin_ConceptosFacturacion.AsNoTracking().First(x => x.NumIdConcepto == (decimal)IdItemAjustePeso),
                                 IdBodega = null,
                                 PrecioDigitado = 0,
                                 Cantidad = 1,
