@@ -73,14 +73,14 @@ namespace EvvaRex.BussinessObjects.Domilink
 
         public async static Task ImportarCategorias(List<EcommerceCategory> categories, DapperContext context)
         {
-            // Sorting by Parent is meant to create parent tags before children, so the lookup in
-            // tagsCreados can find the parent's new IdTag. A parent whose id sorts after its
-            // child, or that already existed before this import, is not found and the child gets
-            // IdTagParent 0.
-            var tmpCats = categories.OrderBy(o => o.Parent).ToList();
+            // Parent categories are placed before their children, so the lookup in tagsCreados can
+            // find the parent's new IdTag; parents whose tag already existed are looked up in
+            // tagsExistentes. A parent outside this import gives IdTagParent 0.
+            var tmpCats = OrdenarPadresPrimero(categories);
 
 
             List<EvvaRex_Tags> tagsCreados = new();
+            Dictionary<string, EvvaRex_Tags> tagsExistentes = new();
             var cmd = "select*" +
                       "    from EvvaRex_Tags" +
                       "    where IdGrupoTag = 41" +
@@ -105,7 +105,8 @@ namespace EvvaRex.BussinessObjects.Domilink
                         var encontrado = (await dpCx.QueryAsync<EvvaRex_Tags>(cmd, new { NombreTag = cat.Nombre })).FirstOrDefault();
                         if (encontrado == null)
                         {
-                            var tagParent = tagsCreados.Where(x => x.IdExterno == cat.Parent.ToString()).FirstOrDefault();
+                            var tagParent = tagsCreados.Where(x => x.IdExterno == cat.Parent.ToString()).FirstOrDefault()
+                                ?? (tagsExistentes.TryGetValue(cat.Parent.ToString(), out var existente) ? existente : null);
                             var tag = new EvvaRex_Tags
                             {
                                 IdGrupoTag = 41,
@@ -117,6 +118,10 @@ namespace EvvaRex.BussinessObjects.Domilink
                             };
                             await dpCx.InsertAsync(tag);
                             tagsCreados.Add(tag);
+                        }
+                        else
+                        {
+                            tagsExistentes[cat.Id.ToString()] = encontrado;
                         }
 
                     }
@@ -136,6 +141,20 @@ namespace EvvaRex.BussinessObjects.Domilink
             }
 
         }
+        private static List<EcommerceCategory> OrdenarPadresPrimero(List<EcommerceCategory> categories)
+        {
+            var ordenadas = new List<EcommerceCategory>();
+            var pendientes = categories.OrderBy(o => o.Parent).ToList();
+            while (pendientes.Count > 0)
+            {
+                var listas = pendientes.Where(c => !pendientes.Any(p => p != c && p.Id.ToString() == c.Parent.ToString())).ToList();
+                if (listas.Count == 0) listas = pendientes.ToList();
+                ordenadas.AddRange(listas);
+                pendientes = pendientes.Where(c => !listas.Contains(c)).ToList();
+            }
+            return ordenadas;
+        }
+
         public async static Task EmparejarItemsConECommerce(List<EcommerceProduct> productos, DapperContext context, ProgresoTarea progreso)
         {
             using var dpCx = Cx.CloneOrDefault(context);
