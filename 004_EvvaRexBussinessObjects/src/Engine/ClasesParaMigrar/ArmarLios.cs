@@ -116,7 +116,7 @@ namespace EvvaRex.BussinessObjects.Engine.ClasesParaMigrar
                 // The concept is taken from the first package of the group. All packages in a
                 // group share NumIdConceptoEmpaque.
                 Merlin_ConceptosFacturacion esteEmpaque = Empaques.Where(x => x.NumIdConceptoEmpaque == empaque.TipoEmpaque).Select(x => x.Merlin_ConceptosFacturacion).FirstOrDefault();
-                EmbalajeTransporte Embalaje = EmpaquesTotalizado.Where(x => x.TipoEmpaque.IdTipoEmpaque == esteEmpaque.EvvaRex_TipoEmpaque.IdTipoEmpaque).FirstOrDefault();
+                EmbalajeTransporte Embalaje = EmpaquesTotalizado.Where(x => esteEmpaque.EvvaRex_TipoEmpaque != null && x.TipoEmpaque.IdTipoEmpaque == esteEmpaque.EvvaRex_TipoEmpaque.IdTipoEmpaque).FirstOrDefault();
                 
                 await ActualizarEmbalaje(esteEmpaque, empaque.Cantidad, liar);
             }
