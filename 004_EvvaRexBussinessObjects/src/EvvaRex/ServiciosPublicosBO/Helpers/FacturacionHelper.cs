@@ -25,6 +25,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
     {
         public FacturacionHelper(decimal ciclo, int tipoDoc, int idConceptoTrans, string piePagina, DateTime fechaFactura, DateTime fechaVence, DateTime fechaRecargo, DapperContext context)
         {
+            Context = context;
             EstadoValidar = new EstadoProceso();
             Ciclo = ciclo;
             Parametros = new FacturacionParms(ciclo, tipoDoc, idConceptoTrans, piePagina, fechaFactura, fechaVence,
@@ -35,6 +36,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
         public FacturacionHelper(ProgresoTarea progresoTarea, decimal ciclo, int tipoDoc, int idConceptoTrans, string piePagina, DateTime fechaFactura, DateTime fechaVence, DateTime fechaRecargo, DapperContext context)
         {
             Progreso = progresoTarea;
+            Context = context;
             EstadoValidar = new EstadoProceso();
             Ciclo = ciclo;
             Parametros = new FacturacionParms(ciclo, tipoDoc, idConceptoTrans, piePagina, fechaFactura, fechaVence, fechaRecargo);
@@ -293,7 +295,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
         private Task GetContratosSuspendidos()
         {
-            return new Task(async () =>
+            return new Task(() =>
             {
                 string cmd = @" select NumIdContrato , NumClaveCiclo , max(NumIdServicio) as NumIdServicio 
   from Merlin_vw_IOKernel_ServiciosEfectuadosXCiclo 
@@ -304,7 +306,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                 {
                     var progreso = AddSubtareaProgreso("Contratos suspendidos", 10);
                     DesconexionesEfecutadosCiclo =
-                        (await context.QueryAsync<DesconexionesEfectuadosCicloClass>(cmd)).ToList();
+                        context.Query<DesconexionesEfectuadosCicloClass>(cmd).ToList();
                     ActualizarProgresoSubTarea(progreso, 10);
                 }
             });
@@ -312,34 +314,36 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
         private Task GetCobrosReactivar()
         {
-            return new Task(async () =>
+            return new Task(() =>
             {
                 var cmd = "select " + Parametros.CamposBase + "  from Merlin_vw_IOKernel_FacturacionAutom_PreprocesoCiclicos_Reactivar"
                           + $" where NumIdCicloReactivar = {Parametros.IdCiclo}";
                 using (var context = Cx.Clone(Context))
                 {
-                    var mov = (await context.QueryAsync<Merlin_Movimientos>(cmd)).ToList();
+                    var mov = context.Query<Merlin_Movimientos>(cmd).ToList();
                     var progreso = AddSubtareaProgreso("Reactivar", mov.Count);
                     MarcarRegistros(mov, RecordTag.Ciclicos, progreso);
 
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
             });
         }
 
         private Task GetCobrosCiclicos()
         {
-            return new Task(async () =>
+            return new Task(() =>
             {
                 var cmd = "select " + Parametros.CamposBase +
                           "   from Merlin_vw_IOKernel_FacturacionAutom_PreprocesoCiclicos";
                 using (var context = Cx.Clone(Context))
                 {
-                    var mov = (await context.QueryAsync<Merlin_Movimientos>(cmd)).ToList();
+                    var mov = context.Query<Merlin_Movimientos>(cmd).ToList();
                     var progreso = AddSubtareaProgreso("Cobros ciclicos", mov.Count);
                     MarcarRegistros(mov, RecordTag.Ciclicos, progreso);
 
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -498,7 +502,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                     // NumIdLista in the base field list are swapped for the function call and the
                     // list id.
                     var cmdBN = Parametros.CamposBase.Replace("NumIdPrecio",
-                        $"dbo.dbo.fn_IdPrecio({idLista},NumIdConcepto) as NumIdPrecio").Replace("NumIdLista", $" {idLista} as NumIdLista");
+                        $"dbo.fn_IdPrecio({idLista},NumIdConcepto) as NumIdPrecio").Replace("NumIdLista", $" {idLista} as NumIdLista");
                     string fuente = "Merlin_vw_IOKernel_FacturacionAutom_PreprocesoProyecciones";
                     // Late interest projections come from a separate view. The rest of the query
                     // is the same.
@@ -513,7 +517,8 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                     var progreso = AddSubtareaProgreso("Financiaciones", mov.Count);
                     MarcarRegistros(mov, modo, progreso);
 
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -535,10 +540,11 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
                 using (var context = Cx.Clone(Context))
                 {
-                    var mov = context.Query<Merlin_Movimientos>(cmd).ToList();
+                    var mov = context.Query<Merlin_Movimientos>(cmd, new { m_IntIdModulo = 6 }).ToList();
                     var progreso = AddSubtareaProgreso("Interés moratorio", mov.Count);
                     MarcarRegistros(mov, RecordTag.InteresMoraGlobal, progreso);
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
 
             });
@@ -557,7 +563,8 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                     var mov = context.Query<Merlin_Movimientos>(cmd).ToList();
                     var progreso = AddSubtareaProgreso("Preproceso Interes mora", mov.Count);
                     MarcarRegistros(mov, RecordTag.InteresMoraGlobal, progreso);
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
 
                 });
@@ -614,6 +621,11 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                         // Taxes are matched to their delivery note by the original transaction id.
                         // That is why the ids are cleared only after this loop.
                         var movTmp = mov.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                        if (movTmp == null)
+                        {
+                            ActualizarProgresoSubTarea(progreso, 0, null);
+                            return;
+                        }
                         if (movTmp.Merlin_Movimientos_Impuestos == null) movTmp.Merlin_Movimientos_Impuestos = new ObservableCollection<Merlin_Movimientos_Impuestos>();
                         movTmp.Merlin_Movimientos_Impuestos.Add(imp);
 
@@ -628,7 +640,8 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                     // the documents are numbered.
                     mov.ForEach(tmpMov => tmpMov.NumIdTransaccion = 0);
                     ActualizarProgresoSubTarea(progreso, 0, null);
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
 
             });
@@ -924,8 +937,12 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                                 impIncluido = precio.BitImpuestosIncluidos;
                                 if (impIncluido)
                                 {
+                                    // Prorated charges keep their prorated share of the amount
+                                    // before taxes.
+                                    mov.NumValor = mov.IsSelected && mov.NumValorFacturacion != 0
+                                        ? Math.Round(mov.NumValor * precio.NumValorFacturacionAntesImpuestos / mov.NumValorFacturacion)
+                                        : mov.NumCantidad * precio.NumValorFacturacionAntesImpuestos;
                                     mov.NumValorFacturacion = precio.NumValorFacturacionAntesImpuestos;
-                                    mov.NumValor = mov.NumCantidad * precio.NumValorFacturacionAntesImpuestos;
                                     mov.NumValorMonedaTrans = mov.NumValor * Parametros.NumValorTrm;
                                 }
 
@@ -1107,6 +1124,8 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                     if (tmpDoc.BitRequiereResolucion)
                     {
                          rxd = ResolucionesActivas.Where(x => x.TipoDocumento.IntIdDocumento == tipoDoc).FirstOrDefault();
+                         if (rxd == null)
+                             return;
                          resolucion = rxd.GetResolucionValida();
                         // The resolution is checked once per document type before any numbering. A
                         // failure stops the whole generation.
@@ -1191,7 +1210,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                                 det.IdProduccion = $"M-{idTransaccion}";
                                 vlrTotal +=  det.NumValor;
                                 ultimoItem = det;
-                                if(det.Merlin_Movimientos_Impuestos.Count > 0 )
+                                if(det.Merlin_Movimientos_Impuestos != null && det.Merlin_Movimientos_Impuestos.Count > 0 )
                                     det.Merlin_Movimientos_Impuestos.ToList().ForEach(imp =>
                                     {
                                         FacturasImpuestos.Add(imp);
@@ -1561,19 +1580,22 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
             foreach (var pagina in paginas)
             {
                 string sentencia = string.Empty;
+                var valores = new Dictionary<string, object>();
                 foreach (var mov in pagina)
                 {
+                    int i = valores.Count / 2;
                     var tmpSentencia =
                         "update Merlin_ProyeccionPagos --Actualizacion de las proyecciones financieras \n" +
                         "  set StrIdDocumentoCausacion = '" + mov.StrIdDocumento?.Replace("'", "''") + "'" +
-                        "  from Merlin_Tmp_Movimientos as d  " +
-                        "  where Merlin_ProyeccionPagos.NumIdContrato = d.NumIdContrato " +
-                        "      and Merlin_ProyeccionPagos.NumIdConcepto = d.NumIdConcepto" +
+                        $"  where Merlin_ProyeccionPagos.NumIdContrato = @Contrato{i} " +
+                        $"      and Merlin_ProyeccionPagos.NumIdConcepto = @Concepto{i}" +
                         $"      and Merlin_ProyeccionPagos.NumClaveCiclo = {Parametros.IdCiclo} ";
+                    valores.Add("Contrato" + i, mov.NumIdContrato);
+                    valores.Add("Concepto" + i, mov.NumIdConcepto);
                     sentencia += "\n " + tmpSentencia;
 
                 }
-                await context.ExecuteAsync(sentencia, null, 0);
+                await context.ExecuteAsync(sentencia, valores, 0);
 
             }
 
@@ -1619,7 +1641,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                 {
                     IdTercero = s.First().NumIdContrato,
                     ValorItems = s.Sum(vlr => vlr.NumValor),
-                    ValorImpuestos = s.Sum(imp => imp.Merlin_Movimientos_Impuestos.Sum(imp2 => imp2.NumValorImpuesto))
+                    ValorImpuestos = s.Sum(imp => imp.Merlin_Movimientos_Impuestos == null ? 0 : imp.Merlin_Movimientos_Impuestos.Sum(imp2 => imp2.NumValorImpuesto))
 
                 })
                 .ToList();
