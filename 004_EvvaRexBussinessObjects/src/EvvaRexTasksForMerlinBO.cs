@@ -70,7 +70,14 @@ namespace EvvaRex.BussinessObjects
             AgregarParametros(MerlinTipoParametro.NumeroCopias, parms.IntNumeroCopiasFactura.ToString());
             // POS receipts go to the configured listener station, not to the caller's machine.
             var listener = await Cache.GetParmAsync<string>("StrEstacionGestionaTasks", context, false);
-            await AgregarTarea(MerlinTipoTarea.ImprimirFacturaPos, listener, context);
+            if (listener == null)
+            {
+                EstadoValidar = new EstadoProceso(ListaParametros);
+                EstadoValidar.AddInconsistencia("Imprimir", Errors.ABH_ImprimirComandaSinEscucha.Descripcion);
+                ListaParametros = "";
+            }
+            else
+                await AgregarTarea(MerlinTipoTarea.ImprimirFacturaPos, listener, context);
         }
         public async Task AgregarImprimirDocumento(string IdDocumento, string Impresora, DapperContext context)
         {
