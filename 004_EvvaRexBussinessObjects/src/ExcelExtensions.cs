@@ -26,15 +26,15 @@ namespace EvvaRex.BussinessObjects
             var sheetInfo = new WorkSheetInfo
             {
                 ExcelWorksheet = ws,
-                HeadersRow = ws.Dimension.Start.Row,
-                StartRow = ws.Dimension.Start.Row + 1,
-                EndRow = ws.Dimension.End.Row,
+                HeadersRow = ws.Dimension?.Start.Row ?? 1,
+                StartRow = (ws.Dimension?.Start.Row ?? 1) + 1,
+                EndRow = ws.Dimension?.End.Row ?? 1,
             };
             sheetInfo.DisposeWith(package);
             // Counts data rows only, end inclusive. For example, a used range of rows 1 to 10
             // gives StartRow 2 and TotalRows 9.
             sheetInfo.TotalRows = sheetInfo.EndRow - sheetInfo.StartRow + 1;
-            sheetInfo.Headers = Getheaders(ws);
+            sheetInfo.Headers = ws.Dimension == null ? new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) : Getheaders(ws);
             return sheetInfo;
         }
         /// <summary>
