@@ -40,8 +40,8 @@ namespace EvvaRex.BussinessObjects.FInjection
 		}
 
 		/// <summary>
-		/// Always returns NO_ACTION, whether the send succeeds or throws, so callers cannot tell a
-		/// failure from a success.
+		/// Returns NO_ACTION once the send succeeds; any exception, including a missing service
+		/// URL, is propagated to the caller.
 		/// </summary>
 		public static async Task<PostprocesoFaceAction> SendBillSyncAsync(string idDocumento, DapperContext context)
 		{
@@ -62,7 +62,7 @@ namespace EvvaRex.BussinessObjects.FInjection
 			}
 			catch (Exception)
 			{
-				return PostprocesoFaceAction.NO_ACTION;
+				throw;
 			}
 		}
 
