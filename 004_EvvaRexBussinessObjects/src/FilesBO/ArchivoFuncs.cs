@@ -63,6 +63,8 @@ namespace EvvaRex.BussinessObjects.FilesBO
             string ReturnPath = string.Empty;
 
             RelativePath = await context.Files.Select<Merlin_RutasActivas>("StrRutaActiva").Where(Id, "IntIdArchivo").FirstOrDefaultAsync<string>();
+            if (RelativePath == null)
+                return null;
            
             // The relative active path is resolved against SSRS_LocalReportsPath. GetFullPath
             // collapses segments such as ".\" into an absolute path.
@@ -312,6 +314,9 @@ namespace EvvaRex.BussinessObjects.FilesBO
                                 schema = JsonConvert.DeserializeObject<EvvaRexSchema>(schemaS);
                             else
                                 schema = EvvaRexSchemaConverter.XmlToSchema(schemaS,null,true,context);
+                            schema.Folio = 1;
+                            schema.Firmado = false;
+                            schema.IdArchivo = null; //una nueva plantilla no tiene archivo
                         }
                         else
                         {
@@ -1060,15 +1065,15 @@ namespace EvvaRex.BussinessObjects.FilesBO
         {            
             // Returns a task that has not been started. Nothing is imported until the caller calls
             // Start.
-            return new Task(async () =>
+            return new Task(() =>
             {                
                 var updateInfo = (Zipper.FromZJson<List<InfoArchivo>>(File.ReadAllText(path)));
 
                 foreach (var info in updateInfo)
                 {
-                    await SaveFileFromString(context,
+                    SaveFileFromString(context,
                       new Merlin_Archivos() { IntIdArchivo = info.IntIdArchivo, StrNombre = info.StrNombre, StrDescripcion = info.StrDescripcion, StrRuta = info.StrRuta },
-                      info.Base64File, true);
+                      info.Base64File, true).GetAwaiter().GetResult();
                 }
             });
            
