@@ -44,7 +44,7 @@ public class ContaPyme_Driver(decimal idLote) : BaseModel, IDriver
         // below reads it with ?. every time.
         Lote = (await dpCx.QueryAsync<Merlin_LotesContabilizados>($"select * from {nameof(Merlin_LotesContabilizados)} where " +
                                         $"{nameof(Merlin_LotesContabilizados.NumIdLote)} = @{nameof(Merlin_LotesContabilizados.NumIdLote)}",
-                                new { IdLote })).FirstOrDefault()!;
+                                new { NumIdLote = IdLote })).FirstOrDefault()!;
         // Query failures are recorded as inconsistencies and not rethrown, so GenerateFiles stops
         // at the IsValid check.
         try
