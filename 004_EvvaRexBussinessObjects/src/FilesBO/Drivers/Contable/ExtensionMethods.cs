@@ -12,7 +12,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
         #region "File Export"
 
         /// <summary>
-        /// Returns the value with its quoting decided in a fixed order: forced fields, then text
+        /// Returns the value with its quoting decided in a fixed order: values holding a quoter
+        /// (closing quoter doubled) or forced fields, then text
         /// fields, then separators, leading or trailing spaces, and line breaks. Each later check
         /// skips a value already wrapped. It returns early, unquoted, when QuoteFields is off. Trim
         /// is applied even then. A null conf or null s throws before any check.
@@ -55,7 +56,11 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
             #region “If field has been forced to quote, quote it and exit”
             // Matched against the field header that FormatCsvData passes, not the source name.
-            if (conf.FieldsForcedToQuote.Contains(fieldName))
+            // A value holding a quoter character has the closing quoter doubled and is always wrapped.
+            var hasQuoter = s.IndexOf(fieldQuoter[0]) >= 0 || s.IndexOf(fieldQuoter[1]) >= 0;
+            if (hasQuoter)
+                s = s.Replace(fieldQuoter[1].ToString(), new string(fieldQuoter[1], 2));
+            if (hasQuoter || conf.FieldsForcedToQuote.Contains(fieldName))
                     s = fieldQuoter[0] + s + fieldQuoter[1];
             #endregion
 
@@ -163,12 +168,9 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     return "";
                 }
 
-                // A type outside Numbertypes (for example bool or DateTime) throws
-                // InvalidCastException here. The exception is rethrown.
-                if (Numbertypes.Contains(s.GetType()))
-                    return s.ToString();
-                else
-                    return (string)s;
+                // Numbers and any other type, for example bool or DateTime, are written with
+                // ToString.
+                return s.ToString();
             }
             catch (Exception ex)
             {
@@ -273,7 +275,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 }
             }
             else
-                data = (string)s;
+                data = s.ToString();
 
 
             // The header, not the source name, is used to match FieldsForcedToQuote.
