@@ -47,8 +47,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 				// When a whitelist is given, it narrows the configured columns but keeps their
 				// configured order.
 				List<PropertyInfo> props = fieldsToExport == null ? FieldsToExport(entitySet.AsQueryable(),config) : FieldsToExport(entitySet.AsQueryable(), config).Where(x => fieldsToExport.Contains(x.Name)).ToList();
-				// NotMapped filtering runs after the column list is built, which also shifts
-				// positional metadata for any later columns.
+				// NotMapped filtering runs after the column list is built.
 				if (excludeNotMapped) props = props.Where(p => !Attribute.IsDefined(p, typeof(NotMappedAttribute))).ToList();
 
 				// Metadata formatting is turned on for the whole sheet as soon as any field
@@ -65,7 +64,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 					// add headers
 					if (config.IncludeHeaders)
 					{
-						WriteExcelHeaders(worksheet, row, ref col, props, config.FieldsList);
+						WriteExcelHeaders(worksheet, row, ref col, props, props.Select(p => FindFieldForProperty(p, config)).ToList());
 						row++;
 					}
 
@@ -77,11 +76,10 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 						{
 							PropertyInfo prop = props[i];
 							object rawVal = prop?.GetValue(item);
-							// Metadata is matched to columns by position: column i uses
-							// FieldsList[i]. This lines up only while every FieldsList entry
-							// produced a property. Columns past the end of FieldsList get no
-							// metadata and are written raw.
-							Field fm = metadataPath && i < fieldsList.Count ? fieldsList[i] : null;
+							// Metadata is matched to each column through the property it was
+							// built from. Columns without a matching field get no metadata and
+							// are written raw.
+							Field fm = metadataPath ? FindFieldForProperty(prop, config) : null;
 							bool colMeta = metadataPath && ColumnHasExcelMetadata(fm);
 							WriteEntityExcelCell(worksheet, row, col, rawVal, prop, fm, metadataPath, colMeta);
 							col++;
@@ -128,7 +126,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 					// add headers
 					if (config.IncludeHeaders)
 					{
-									WriteExcelHeaders(worksheet,row,ref col,props,config.FieldsList);
+									WriteExcelHeaders(worksheet,row,ref col,props,props.Select(p => FindFieldForProperty(p, config)).ToList());
 							row++;
 					}
 							int count = EntitySet.Count;
@@ -143,7 +141,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 							{
 								var prop = props[i];
 								object rawVal = prop?.GetValue(item);
-								Field fm = metadataPath && i < fieldsList.Count ? fieldsList[i] : null;
+								Field fm = metadataPath ? FindFieldForProperty(prop, config) : null;
 								bool colMeta = metadataPath && ColumnHasExcelMetadata(fm);
 								WriteEntityExcelCell(worksheet, row, col, rawVal, prop, fm, metadataPath, colMeta);
 								col++;
@@ -174,9 +172,9 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 			{
 				for (var i = 0; i < props.Count; i++)
 				{
-					// Header text comes from FieldsList by position. It falls back to the property
-					// name only for columns past the end of the list.
-					string headerText = i < fieldsList.Count ? fieldsList[i]?.FieldHeader : props[i]?.Name;
+					// Header text comes from the field at the same position as the property. It
+					// falls back to the property name when there is no such field.
+					string headerText = i < fieldsList.Count && fieldsList[i] != null ? fieldsList[i].FieldHeader : props[i]?.Name;
 					worksheet.Cells[row, col].Value = headerText;
 					col++;
 				}
@@ -235,7 +233,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 								.Select(ii => props[ii].GetValue(dr).TransformNull().ToString().QuoteName(Configuration, props[ii].Name)).ToArray());
 							else
 								line = string.Join(Configuration.FieldsSeparator, Enumerable.Range(0, nroProps).Cast<int>().
-								Select(ii => props[ii].GetValue(dr).FormatCsvData(Configuration.FieldsList[ii], Configuration)));
+								Select(ii => props[ii].GetValue(dr).FormatCsvData(FindFieldForProperty(props[ii], Configuration) ?? new Field(props[ii].Name, props[ii].Name), Configuration)));
 
 							sb.Append(line);
 						}
@@ -430,6 +428,23 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 			return !string.IsNullOrWhiteSpace(field.Format) || field.ExcelDataType != ExcelDataTypeAuto || field.TreatZeroAsNull;
 		}
 
+		private static Field FindFieldForProperty(PropertyInfo prop, FieldsToExportConfiguration config)
+		{
+			if (prop == null || config?.FieldsList == null) return null;
+			foreach (var item in config.FieldsList)
+			{
+				if (DriverExportSplitKey.IsSplitKeyField(item))
+					continue;
+				var sourceSelec = config.FieldExportSourceMode == FieldsToExportConfiguration.FieldExportSource.FieldHeader
+								  ? item.FieldHeader : item.FieldSource;
+				if (string.IsNullOrWhiteSpace(sourceSelec))
+					continue;
+				if (prop.Name.ToLower().Trim() == sourceSelec.StringToObjectName().ToLower())
+					return item;
+			}
+			return null;
+		}
+
 		/// <summary>
 		/// These values mirror the stored ExcelDataType codes. 0 means infer from the property
 		/// type.
@@ -568,10 +583,10 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 			}
 			string s = raw.ToString();
 			if (string.IsNullOrWhiteSpace(s)) return false;
-			// The invariant culture is tried first, so ISO-like text parses the same everywhere.
-			// The current culture handles local formats.
-			if (DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out dt)) return true;
+			// The current culture is tried first, so local formats keep their day and month
+			// order. The invariant culture handles the remaining text.
 			if (DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out dt)) return true;
+			if (DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out dt)) return true;
 			return false;
 		}
 
