@@ -126,9 +126,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
 
         /// <summary>
         /// Rebuilds the field lists from each origin's view columns. Existing field rows are first
-        /// re-inserted, then one row per view property is inserted with the property name as both
-        /// source and header. Orden restarts at 0 for each origin. Running it again adds
-        /// duplicates.
+        /// deleted, then one row per view property is inserted with the property name as both
+        /// source and header. Orden restarts at 0 for each origin.
         /// </summary>
         public async static Task<bool> InitializeFields()
         {
@@ -148,9 +147,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                 {
                     foreach (var field in driver.EvvaRex_ContabilidadDrivers_Fields.ToList())
                     {
-                        // Inserts the rows just read back, so each existing field is written a
-                        // second time.
-                        await dpCx.InsertAsync(field);
+                        // Removes the rows just read back before the lists are rebuilt.
+                        await dpCx.DeleteAsync(field);
                     }
                 }
 
