@@ -102,6 +102,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
         public virtual async Task<string> ObtenerArchivoMov(FieldsToExportConfiguration conf, decimal IdEscenario, decimal IdLote)
         {
             await GetConfig(IdLote);
+            if (Lote?.DatFechaIni == null || Lote.DatFechaFin == null)
+                return string.Empty;
             // Needs a loaded Lote with both dates set. Slashes in the description become dots so
             // they cannot act as path separators. The name has the form start_end_description-Mov.
             FileNameMov = $"{Lote.DatFechaIni.Value.ToANSI(true)}_{Lote.DatFechaFin.Value.ToANSI(true)}_{ Lote.StrDescripcion.Replace("/",".").Trim()}-Mov";
@@ -110,6 +112,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
         public virtual async Task<string> ObtenerArchivoNits(FieldsToExportConfiguration conf, decimal IdEscenario, decimal IdLote)
         {
             await GetConfig(IdLote);
+            if (Lote?.DatFechaIni == null || Lote.DatFechaFin == null)
+                return string.Empty;
             // Unlike the movement file, the parts are joined with hyphens and the batch
             // description is left out.
             FileNameNits = $"{Lote.DatFechaIni.Value.ToANSI(true)}-{Lote.DatFechaFin.Value.ToANSI(true)}-Nits";
