@@ -276,7 +276,7 @@ namespace EvvaRex.BussinessObjects.FilesBO
             if (!string.IsNullOrEmpty(destino))
                 result = destino;
             else
-                result = FileHelper.TemporalFile(RemoveSpecialFilenameChars(sheetName), "xlsx").AbsolutePath;
+                result = FileHelper.TemporalFile(RemoveSpecialFilenameChars(sheetName), "xlsx").LocalPath;
             return result;
         }
 
