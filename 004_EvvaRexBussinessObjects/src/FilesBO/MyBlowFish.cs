@@ -70,7 +70,7 @@ namespace EvvaRex.BussinessObjects.FilesBO
 
                 LngRealLen = mensaje.Length;
                 // Cada 16 caracteres se toman 8 y en otro metodo se le aplica el blowfish desencriptar
-                for (int i = 1; i < 16; i++)
+                for (int i = 1; i - 1 + 16 <= LngRealLen; i += 16)
                 {
                     ParXR = DecodificarPalabra(mensaje.Substring(i - 1, 8)); //DecodificarPalabra devuelve 8 caracteres
                     ParXL = DecodificarPalabra(mensaje.Substring(i - 1 + 8, 8)); //DecodificarPalabra devuelve 8 caracteres
