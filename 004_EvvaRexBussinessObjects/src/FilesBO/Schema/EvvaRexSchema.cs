@@ -45,14 +45,14 @@ namespace EvvaRex.BussinessObjects.FilesBO.Schema
         /// </summary>
         private async void EvvaRexSchema_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "TerceroAtiende")
+            if (e.PropertyName == "TerceroAtiende" && TerceroAtiende is not null)
             {
                 // Uses a separate default connection, not Context, so the lookup does not depend
                 // on the schema's context being open.
                 using (var context = Cx.Default())
                 {
-                    // Looks up the user by the attending contract's NumIdContrato; if
-                    // TerceroAtiende is set to null this line throws a NullReferenceException.
+                    // Looks up the user by the attending contract's NumIdContrato; a null
+                    // TerceroAtiende skips the lookup.
                     var result = await context.QueryAsync<string>("select StrUsuario from Segu_Usuarios_PropiedadesExtendidas where NumIdTercero = @NumIdTercero", new { NumIdTercero = TerceroAtiende.NumIdContrato });
                     // Null when no user row matches the contract.
                     UsuarioAsociadoAlTercero = result.FirstOrDefault();
@@ -209,9 +209,9 @@ namespace EvvaRex.BussinessObjects.FilesBO.Schema
         /// <returns>Task</returns>
         public virtual Task SaveChanges(EvvaRexSchemaItem item, DapperContext context)
         {
-            // The task is created unstarted and its body is an async lambda, so the Task finishes
-            // at the first await, not when the save and post-processing finish.
-            var task = new Task(async () =>
+            // The task is created unstarted; its result is the inner task of the save and
+            // post-processing, so the outer Task finishes at the first await, not when they finish.
+            var task = new Task<Task>(async () =>
             {
                 // Saves the whole schema before post-processing, so the diagnosis sync runs only
                 // after the save.
