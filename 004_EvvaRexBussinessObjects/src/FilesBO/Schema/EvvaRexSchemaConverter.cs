@@ -232,9 +232,9 @@ namespace EvvaRex.BussinessObjects.FilesBO.Schema
             // No resolver, so external entities and DTDs are not fetched while loading.
             doc.XmlResolver = null;
             if (cleanString)
-                doc.LoadXml(CleanRepeatedSpaces(File.ReadAllText(xmlPath, Encoding.UTF7)));
+                doc.LoadXml(CleanRepeatedSpaces(File.ReadAllText(xmlPath, Encoding.UTF8)));
             else
-                doc.LoadXml(File.ReadAllText(xmlPath, Encoding.UTF7));
+                doc.LoadXml(File.ReadAllText(xmlPath, Encoding.UTF8));
 
             XmlNodeList nodeList = GetNode(doc, nodeName);
             var listTipoLista = new List<T>();
