@@ -391,12 +391,13 @@ where arc.IntIdArchivo = @IntIdArchivo
                     arc.Merlin_Versiones = new List<Merlin_Versiones> { (Merlin_Versiones)obs[1] };
 
                     return arc;
-                }, new { IntIdArchivo = fileId }, null, true, "_SplitPoint_");
+                }, new { IntIdArchivo = fileId }, null, true, "_SplitPoint");
 
                 Merlin_Archivos arch = dtret.FirstOrDefault();
-                // The version with the highest IntIdVersion in the list is the one passed on to
-                // LanretixFileInfo.
-                var ver = arch.Merlin_Versiones.OrderBy(o => o.IntIdVersion).LastOrDefault();
+                if (arch == null) throw new EvvaRexException(string.Format(Errors.ARCHIVOS_ArchivoNoEncontrado.Descripcion, fileId, Errors.PregunteASoporte.Descripcion));
+                // The version with the highest IntIdVersion across all joined rows is the one passed
+                // on to LanretixFileInfo.
+                var ver = dtret.SelectMany(a => a.Merlin_Versiones).Where(v => v != null).OrderBy(o => o.IntIdVersion).LastOrDefault();
 
                 LanretixFileInfo finfo = new LanretixFileInfo(arch, ver, context);
 
