@@ -126,15 +126,15 @@ namespace EvvaRex.BussinessObjects
                     ActualizarDetalle(args.DetallePedidos, args);
                     break;
                 case OrigenDelMovimiento.ComprasVentas:
-                    // Movement lines update existing rows in place by tax concept; their old rows
-                    // are removed only when no tax applies, so rows for concepts that no longer
-                    // apply stay.
+                    // Movement lines update existing rows in place by tax concept; rows for
+                    // concepts that no longer apply are removed first.
                     if (ImpuestosCalculados.Count() == 0)
                     {
                         QuitarImpuestos(new AsyncObservableCollection<Merlin_Movimientos_Impuestos>(args.DetalleTablaMovimientos.Merlin_Movimientos_Impuestos.ToList()), OrigenDelMovimiento.ComprasVentas);
                     }
                     else
                     {
+                        QuitarImpuestos(new AsyncObservableCollection<Merlin_Movimientos_Impuestos>(args.DetalleTablaMovimientos.Merlin_Movimientos_Impuestos.Where(x => !ImpuestosCasteados.Any(y => y.NumIdConcepto_Impuesto == x.NumIdConcepto_Impuesto)).ToList()), OrigenDelMovimiento.Movimientos);
                         GuardarImpuestos(args.DetalleTablaMovimientos, ImpuestosCasteados);
                     }
                     ActualizarDetalle(args.DetalleTablaMovimientos, args);
@@ -599,10 +599,10 @@ namespace EvvaRex.BussinessObjects
                 int decimales = ParametrosEmpresa.ParametroEmpresaToInt("FactorRedondeoFinalImpuestos").Value;
                 decimal valorDescuento = args.ValorDescuento.Value;
                 decimal div = this.TasaTotal / 100;
-                decimal cant = (decimal)args.Cantidad;
+                decimal cant = Cantidad;
                 decimal valUnit = ((decimal)this.ValorUnitario);
-                // The gross uses the raw quantity, not the quantity net of gifts used elsewhere,
-                // and subtracts the whole line discount once.
+                // The gross uses the quantity net of gifts used elsewhere and subtracts the whole
+                // line discount once.
                 decimal valBruto = (cant * valUnit) - valorDescuento;
 
                 // Prices that include tax are split on the whole line rather than per unit, so the
@@ -616,9 +616,9 @@ namespace EvvaRex.BussinessObjects
                     MontoTotalRedondeoImpuesto = Math.Round(MontoTotalRedondeoImpuesto, decimales); // APLICA REDONDEO
 
                     ValorTotalCalc = valBruto - MontoTotalRedondeoImpuesto; // BASE IMPONIBLE PARA PROCESOS PRINCIPALES
-                    // This unit figure is the gross divided by quantity, which still includes tax;
-                    // it divides by the raw quantity, so a zero quantity throws here.
-                    ValorUnitarioAntesAmbasConstValorUnitaioAntesImpuestos = valBruto / cant; // PARA PROCESOS SECUNDARIOS
+                    // This unit figure is the base before tax divided by quantity; a zero or
+                    // negative quantity divides by 1.
+                    ValorUnitarioAntesAmbasConstValorUnitaioAntesImpuestos = ValorTotalCalc / (cant > 0 ? cant : 1); // PARA PROCESOS SECUNDARIOS
                 }
                 else
                 {
@@ -757,10 +757,10 @@ namespace EvvaRex.BussinessObjects
                         switch (Impuesto.StrTipoBase)
                         {
                             case "AIU":
-                                // AIU-based taxes add NumValorImpuesto to the rate while value
-                                // taxes add NumTasaImpuesto; taxes of any other base type add to
-                                // no total yet still get a row.
-                                this.TasaTotalConBaseAIU += Impuesto.NumValorImpuesto;
+                                // AIU-based and value taxes both add NumTasaImpuesto to their
+                                // rate; taxes of any other base type add to no total yet still
+                                // get a row.
+                                this.TasaTotalConBaseAIU += Impuesto.NumTasaImpuesto;
                                 break;
                             case "ValorItem":
                                 this.TasaTotal += Impuesto.NumTasaImpuesto;
@@ -838,10 +838,9 @@ namespace EvvaRex.BussinessObjects
                                 AjusteImpuesto = Math.Round(impuesto.Base * impuesto.Tasa, Decimales) - impuesto.ImpuestoDetalle;
                                 if (AjusteImpuesto != 0)
                                 {
-                                    // The difference for every rate is added to the first row with
-                                    // a positive rate, whatever its own rate, and that row can
-                                    // appear more than once in the result.
-                                    IImpuestos ImpTemp = ImpuestosRemovidosList.Where(x => x.NumTasa > 0).FirstOrDefault();
+                                    // The difference for each rate is added to the first row with
+                                    // that same rate.
+                                    IImpuestos ImpTemp = ImpuestosRemovidosList.Where(x => x.NumTasa / 100 == impuesto.Tasa).FirstOrDefault();
                                         ImpTemp.NumValorImpuesto += AjusteImpuesto;
                                         ListaAjuste.Add(ImpTemp);                                    
                                 }
@@ -855,13 +854,12 @@ namespace EvvaRex.BussinessObjects
 
         /// <summary>
         /// Loads the document without tracking, works out the rounding corrections and saves each
-        /// corrected tax row by its transaction id. Always returns true.
+        /// corrected tax row by its transaction id and tax concept. Always returns true.
         /// </summary>
         public static async Task<bool> AjustarImpuestosDocumento(string DocId)
         {
-            // StartNew with an async lambda returns the outer task, so the awaited task finishes
-            // when the lambda reaches its first await, not when the saves end.
-            await Task.Factory.StartNew(async () =>
+            // Task.Run unwraps the async lambda, so the awaited task finishes when the saves end.
+            await Task.Run(async () =>
             {
                 using (var db = Credentials.DbNoDetectChanges)
                 {
@@ -873,17 +871,17 @@ namespace EvvaRex.BussinessObjects
                         switch (origen)
                         {
                             case OrigenDelMovimiento.ComprasVentas:
-                                var detImp = db.Merlin_Movimientos_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                                var detImp = db.Merlin_Movimientos_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                                 detImp.NumValorImpuesto = imp.NumValorImpuesto;
                                 db.SaveEntity(detImp);
                                 break;
                             case OrigenDelMovimiento.Remisiones:
-                                var detImpNov = db.Merlin_Movimientos_Novedades_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                                var detImpNov = db.Merlin_Movimientos_Novedades_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                                 detImpNov.NumValorImpuesto = imp.NumValorImpuesto;
                                 db.SaveEntity(detImpNov);
                                 break;
                             case OrigenDelMovimiento.Pedidos:
-                                var detImpPed = db.Merlin_Movimientos_Pedidos_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                                var detImpPed = db.Merlin_Movimientos_Pedidos_Impuestos.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                                 detImpPed.NumValorImpuesto = imp.NumValorImpuesto;
                                 db.SaveEntity(detImpPed);
                                 break;
