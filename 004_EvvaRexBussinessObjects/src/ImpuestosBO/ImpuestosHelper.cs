@@ -291,8 +291,8 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                     // The original base uses only the billable units. The calculation base also
                     // counts free units when they are taxed. Example: price 10, 5 units, 1 free,
                     // discount 4 gives an original base of 36 and a calculation base of 46.
-                    ValorBaseOriginal = (Registro.NumValorFacturacionDigitado.Value * CantidadFacturable) - Registro.NumValorDescuentoComercial;
-                    ValorBaseCalculo = (Registro.NumValorFacturacionDigitado.Value * CantidadBaseCalculoImpuesto) - Registro.NumValorDescuentoComercial;
+                    ValorBaseOriginal = (Registro.NumValorFacturacionDigitado.GetValueOrDefault() * CantidadFacturable) - Registro.NumValorDescuentoComercial;
+                    ValorBaseCalculo = (Registro.NumValorFacturacionDigitado.GetValueOrDefault() * CantidadBaseCalculoImpuesto) - Registro.NumValorDescuentoComercial;
                     break;
                 case MomentoCalcularValorBase.CalculoValorFijo:
                     // The price leaves nothing after the fixed tax, so percentage taxes get a zero
@@ -533,9 +533,10 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                     }
                     if (impuestosDocumento.Count > 0)
                     {
-                        // Entries are grouped by rate. Groups whose rate is not positive are
-                        // ignored.
+                        // Entries with a base (fixed-amount taxes have none) are grouped by
+                        // rate. Groups whose rate is not positive are ignored.
                         var items = impuestosDocumento
+                            .Where(x => x.NumValor != 0)
                             .GroupBy(x => x.NumTasa)
                             .Select(x => new
                             {
@@ -559,10 +560,9 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                                 diferencia = Math.Round(impuesto, mfactor) - item.ImpuestoDetalle;
                                 if (diferencia != 0)
                                 {
-                                    // The difference goes to the first entry in the document with
-                                    // a positive rate, whichever group it came from. That entry
-                                    // can be added to the list once per group that differs.
-                                    var impuestoAjustar = impuestosDocumento.Where(x => x.NumTasa > 0).FirstOrDefault();
+                                    // The difference goes to the first entry of the rate group
+                                    // that differs.
+                                    var impuestoAjustar = impuestosDocumento.Where(x => x.NumValor != 0 && x.NumTasa / 100 == item.Tasa).FirstOrDefault();
                                     impuestoAjustar.NumValorImpuesto += diferencia;
                                     ListaAjuste.Add(impuestoAjustar);
                                 }
@@ -576,11 +576,11 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
 
         /// <summary>
         /// Loads the header without tracking and writes each adjusted amount to the tax row found
-        /// by its transaction id.
+        /// by its transaction id and tax concept.
         /// </summary>
         public async static Task<bool> AjustarImpuestosDocumento(string DocId)
         {
-            await Task.Factory.StartNew(async () =>
+            await await Task.Factory.StartNew(async () =>
             {
                 using var dbContext = Credentials.DbNoDetectChanges;
                 var Doc = dbContext.Merlin_MovimientoDocumentosFacturacion_Enc.AsNoTracking().Where(x => x.StrIdDocumento == DocId).FirstOrDefault();
@@ -592,19 +592,19 @@ namespace EvvaRex.BussinessObjects.ImpuestosBO
                     {
                         case OrigenDelMovimiento.ComprasVentas:
                             var impF = dbContext.Merlin_Movimientos_Impuestos.Where(
-                                x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                                x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                             impF.NumValorImpuesto = imp.NumValorImpuesto;
                             dbContext.SaveEntity(impF);
                             break;
                         case OrigenDelMovimiento.Novedades:
                             var impN = dbContext.Merlin_Movimientos_Novedades_Impuestos.Where(
-                                x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                                x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                             impN.NumValorImpuesto = imp.NumValorImpuesto;
                             dbContext.SaveEntity(impN);
                             break;
                         case OrigenDelMovimiento.Pedidos:
                             var impP = dbContext.Merlin_Movimientos_Pedidos_Impuestos.Where(
-                                x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                                x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefault();
                             impP.NumValorImpuesto = imp.NumValorImpuesto;
                             dbContext.SaveEntity(impP);
                             break;
