@@ -195,7 +195,7 @@ namespace EvvaRex.BussinessObjects.ABH
             using (var dpCx = Clone(context))
             {
                 // Lines are grouped per transaction; quantities and taxes are summed, while price
-                // and discounts are averaged because the tax join can repeat rows.
+                // and discounts are averaged. Taxes are totalled per transaction before the join.
                 var cmd = @"select 
     p.NumIdTransaccion, 
     p.NumIdConcepto, 
@@ -210,7 +210,7 @@ namespace EvvaRex.BussinessObjects.ABH
     avg(p.NumValorDescuentoComercial) as NumValorDescuentoComercial, 
     sum(pi.NumValorImpuesto) as NumValorImpuesto 
         from Merlin_Movimientos_Pedidos as p 
-            left outer join merlin_vw_movimientos_Pedidos_Impuestos_Trans as pi on p.NumIdTransaccion = pi.NumIdTransaccion 
+            left outer join (select NumIdTransaccion, sum(NumValorImpuesto) as NumValorImpuesto from merlin_vw_movimientos_Pedidos_Impuestos_Trans group by NumIdTransaccion) as pi on p.NumIdTransaccion = pi.NumIdTransaccion 
             left outer join Merlin_ConceptosFacturacion as c on p.NumIdConcepto = c.NumIdConcepto 
         where p.StrIdDocumento in @docIds 
         group by p.StrIdDocumento,p.NumIdTransaccion,p.NumIdConcepto,c.StrDescripcionConcepto,c.NumIdgrupoProducto,c.BitPermiteDesctoComercial 
