@@ -154,6 +154,7 @@ namespace EvvaRex.BussinessObjects.ABH
                     if (puedeCambiarEstado)
                     {
                         bool ok = await UpdateEstadoAsync(ubicacion.IntIdMesa, dpCx.UserName, idtagTarget, idtagPerfilAutorizado, dpCx);
+                        if (!ok) estado.AddInconsistencia("", Errors.ABH_NuevoEstadoNoEsUnEstadoValido.Descripcion);
                         // TagEstado changes in memory only when the update succeeded, so the
                         // object keeps matching the stored state.
                         ubicacion.TagEstado = ok ? (int)idtagTarget : ubicacion.TagEstado;
@@ -165,6 +166,7 @@ namespace EvvaRex.BussinessObjects.ABH
                             await dpCx.UpdateAsync(ubicacion, g => g.IdRegistroHuesped);
                         }
                     }
+                    else estado.AddInconsistencia("", Errors.ABH_NuevoEstadoNoEsUnEstadoValido.Descripcion);
                 }
             }
             else estado.AddInconsistencia("", Errors.ABH_NuevoEstadoNoEsUnEstadoValido.Descripcion);
