@@ -78,15 +78,15 @@ namespace EvvaRex.BussinessObjects.ABH
             using (var dpCx = Cx.Clone(context))
             {
                 // Grouping by StrIdCr_Db yields one row per debit/credit sign, each holding only
-                // its own sum. For debits of 100 and credits of 30 this gives rows 100 and -30.
+                // its own sum. For debits of 100 and credits of 30 this gives rows 100 and -30,
+                // which Sum() adds into the net advance of 70.
                 string cmd = $@"SELECT  case when StrIdCr_Db =  'D' then sum(NumValor) else 0 end - case when StrIdCr_Db =  'C' then sum(NumValor) else 0 end as ValorAnticipo
     FROM Merlin_MovimientoDocumentosFacturacion_Enc INNER JOIN
     Merlin_Movimientos_Caja ON Merlin_MovimientoDocumentosFacturacion_Enc.StrIdDocumento = Merlin_Movimientos_Caja.StrIdDocumento
    WHERE(Merlin_MovimientoDocumentosFacturacion_Enc.StrIdDocumentoReserva = @IdDocReserva) AND(Merlin_MovimientoDocumentosFacturacion_Enc.IntIdModulo = 997)
     GROUP BY StrIdCr_Db ";
-                // Only the first row is read, so with both signs present the result depends on row
-                // order; with no movements it is 0.
-                var valor = (await dpCx.QueryAsync<decimal>(cmd, new { IdDocReserva = idDocReserva })).FirstOrDefault();
+                // Both rows are added; with no movements the result is 0.
+                var valor = (await dpCx.QueryAsync<decimal>(cmd, new { IdDocReserva = idDocReserva })).Sum();
                 return valor;
             }
         }
