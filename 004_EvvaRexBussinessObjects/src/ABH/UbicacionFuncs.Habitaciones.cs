@@ -188,11 +188,9 @@ namespace EvvaRex.BussinessObjects.ABH
                             if (tiempoRecargo > 0)
                             {
                                 double max = Convert.ToDouble(await CacheInfo.Cache.GetParmAsync<decimal>("TiempoMaximoRecargoHotelCheckIn", dpCx));
-                                // A positive "TiempoMaximoRecargoHotelCheckIn" replaces the
-                                // computed minutes outright rather than capping them, so any
-                                // positive surcharge becomes exactly that value; zero or less
-                                // keeps the computed minutes.
-                                tiempoRecargo = max > 0 ? max : tiempoRecargo;
+                                // A positive "TiempoMaximoRecargoHotelCheckIn" caps the computed
+                                // minutes at that value; zero or less keeps the computed minutes.
+                                tiempoRecargo = max > 0 ? Math.Min(max, tiempoRecargo) : tiempoRecargo;
                             }
                             break;
                         //Calcular con Fecha Esperada
