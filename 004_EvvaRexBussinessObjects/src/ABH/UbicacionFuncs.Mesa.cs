@@ -16,6 +16,9 @@ namespace EvvaRex.BussinessObjects.ABH
                 #region 📌 BASIC INFO
                 mesa = await dbContext.Select<Merlin_BR_Mesas>().Where(mesa.WhereClause(x => x.IntIdMesa == idUbicacion)).FirstOrDefaultAsync();
 
+                if (mesa == null)
+                    return null;
+
                 // Uses the loaded row's IntIdUbicacion, not the idUbicacion argument, so this must
                 // run after the table query. The WhereClause is called on the location navigation
                 // property, so that property must already be non-null.
