@@ -131,9 +131,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 try
                 {
                     Boolean valido = await CorteXTieneDocumentosAbiertos(); //valido el error por separado 
-                    // The check above returns true when such open documents exist, yet the error
-                    // is raised on its negation; the resulting inconsistency gates the save below.
-                    cte.HandleError(!valido, //corteX
+                    // The check above returns true when such open documents exist, and the error
+                    // is raised on that result; the resulting inconsistency gates the save below.
+                    cte.HandleError(valido, //corteX
                         Errors.TESORERIA_CorteXTieneDocsAbiertos);
 
                     valido = await CajaTieneDocumentosParaCorte(); //valido el error por separado 
