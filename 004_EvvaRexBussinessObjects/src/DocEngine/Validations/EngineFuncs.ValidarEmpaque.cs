@@ -79,6 +79,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 detalle.Merlin_ConceptosFacturacion = detalle.NumIdConcepto == 0 ? null : await Cache.GetAsync<Merlin_ConceptosFacturacion>(detalle.NumIdConcepto, doc.Context);
                 // The rental unit of measure falls back to the base rental period parameter when
                 // the concept has none.
+                if (detalle.Merlin_ConceptosFacturacion != null)
+                {
                 var idUm = detalle.Merlin_ConceptosFacturacion.IntIdUM_Alquiler ?? await Cache.GetParmAsync<int>("IntIdUmPeriodoAlquilerBase", doc.Context);
                 var um = await Cache.GetAsync<Merlin_UnidadesDeMedida>(idUm, doc.Context);
                 detalle.Merlin_ConceptosFacturacion.Merlin_UnidadesDeMedidaAlquiler = um;
@@ -86,6 +88,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // and do not already hold one.
                 if (detalle.Merlin_ConceptosFacturacion.BitEsretencion == true && detalle.Merlin_ConceptosFacturacion.IntIdTipoRetencion != null && detalle.Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Retenciones_Tipos == null)
                     detalle.Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Retenciones_Tipos = await Cache.GetAsync<Merlin_ConceptosFacturacion_Retenciones_Tipos>((int?)detalle.Merlin_ConceptosFacturacion.IntIdTipoRetencion, doc.Context);
+                }
 
                 detalle.Merlin_INV_Bodegas = detalle.IntIdBodega == null ? null : await Cache.GetAsync<Merlin_INV_Bodegas>(detalle.IntIdBodega, doc.Context);
 
@@ -129,6 +132,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (!AjustandoGrupo)
             {
                 AjustandoGrupo = true;
+                try
+                {
                 if (doc.DetailFlags.CapturarCantidadXEmpaque && doc.DetailFlags.CapturarBoxType && !detalle.GrupoEmpaque.IsZeroOrNull())
                 {
                     // A line with no packaging concept or zero packages inherits its values from
@@ -155,6 +160,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             // Marks the document busy while changes spread to the other group
                             // lines.
                             doc.Ocupado = true;
+                            try
+                            {
                             var grupo = (Merlin_Movimientos)doc.Detail.Where(x => ((Merlin_Movimientos)x).GrupoEmpaque == detalle.GrupoEmpaque).FirstOrDefault();
                             
                                 // A line without an item takes the package count of the first line
@@ -196,7 +203,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     }
                                 }
                             }
+                            }
+                            finally
+                            {
                             doc.Ocupado = false;
+                            }
                         }
                     }
                 }
@@ -206,9 +217,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // Outside grouped capture, a zero package count defaults to 1.
                     detalle.NumCantidadEmpaques = detalle.NumCantidadEmpaques == 0 ? detalle.NumCantidadEmpaques = 1 : detalle.NumCantidadEmpaques;
                 }
-                // Cleared only on normal completion. If an awaited step throws, the flag stays set
-                // and later calls skip all group handling.
-                AjustandoGrupo = false;
+                }
+                finally
+                {
+                    // Cleared when the adjustment ends, whether it completes or throws.
+                    AjustandoGrupo = false;
+                }
             }
         }
         public static async Task ValidarCustCode(EngineDocument doc, IDetalleMovimiento detalle)
