@@ -193,7 +193,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     StrCodigoEmpresa = context.CurEnterprise,
                     StrNombreTabla = "Merlin_Movimientos_Pedidos_DetalleReserva",
-                    NumSecuencia = -999
+                    NumSecuencia = 1
                 };
 
                 context.Insert(sec);
