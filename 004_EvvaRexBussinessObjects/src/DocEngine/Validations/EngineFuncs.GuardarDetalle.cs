@@ -84,8 +84,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             List<MovimientoBase> resultado = new List<MovimientoBase>();
 
             // Each pass moves every line whose parent is absent, zero, or not among this
-            // document's ids. A moved parent's id stays in the set, so its children only qualify
-            // when their parent test passes on its own.
+            // document's ids. A moved parent's id is taken out of the set, so its children
+            // qualify on a later pass.
             while (ordenados.Count > 0)
             {
                 //De los que faltan por ordenar, busca los que no tienen padre dentro de este documento o su padre ya se guardo antes
@@ -105,6 +105,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     resultado.Add(item);
                     ordenados.Remove(item);
+                    ids.Remove(item.NumIdTransaccion);
                 }
             }
 
