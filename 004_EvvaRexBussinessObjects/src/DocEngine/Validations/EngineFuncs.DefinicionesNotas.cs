@@ -302,12 +302,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static EngineDocDefinition GetDocDefinitionAutoConsumoInventario()
         {
             // Self consumption takes the entry/exit definition as built and changes only guid,
-            // caption and module. It does not call SetEngineDocumentViewtaskId again, so what that
-            // call set inside GetDocDefinitionInventarioES is kept.
+            // caption and module. It calls SetEngineDocumentViewtaskId again so the view task
+            // follows the self consumption module.
             var docDef = GetDocDefinitionInventarioES();
             docDef.MyGuid = "74601b1c-83e0-4058-8c7a-6f194872d412";
             docDef.Caption = "Auto Consumo ";
             docDef.Config.Module = Modules.Autoconsumo;
+            SetEngineDocumentViewtaskId(docDef);
             return docDef;
         }
 
