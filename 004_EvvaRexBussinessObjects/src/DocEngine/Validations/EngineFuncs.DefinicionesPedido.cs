@@ -173,6 +173,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var returnVal = GetDocDefinitionFacturaVentaEstandar();
             returnVal.MyGuid = "178b67b3-ac20-11ee-b3a7-d7918f8021d0";
             returnVal.Config.CustomizationID = 37;
+            SetEngineDocumentViewtaskId(returnVal);
 
             // Removes the validation before adding it again so it is registered only once, now
             // bound to a field list that includes rental periods.
@@ -195,6 +196,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var returnVal = GetDocDefinitionRemisionVentas();
             returnVal.MyGuid = "178b67b3-ac20-11ee-b3a7-8e8f8e5d9b15";
             returnVal.Config.CustomizationID = 38;
+            SetEngineDocumentViewtaskId(returnVal);
             // Removes the validation before adding it again so it is registered only once, with
             // the rental period field included.
             returnVal.Config.Behavior.DetBehavior.Concept(IConceptTypes.DocumentDetail).RemoveValidation(ValidarCantidad);
@@ -318,8 +320,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Loads the list only on first use. After that, every document sees the same list.
             if (DyPActivos == null)
                 await GetDyPActivos(doc);
-            var activa = DyPActivos.Where(x => x == DescuentosYPromociones.Promocion_Empresa_Activa).FirstOrDefault();
-            return activa != default;
+            var activa = DyPActivos.Contains(idPromo);
+            return activa;
         }
 
         #endregion Shared
