@@ -491,7 +491,7 @@ public static partial class EngineFuncs
             Detalle = detalle,
             CantidadFacturable = (detalle.NumCantidad - detalle.NumCantidadObsequio) * factorAjusteAlquiler,
             CantidadBaseCalculoImpuesto = noCalcularImpuestosSobreObsequios
-                                        ? (detalle.NumCantidad * factorAjusteAlquiler) - detalle.NumCantidadObsequio
+                                        ? (detalle.NumCantidad - detalle.NumCantidadObsequio) * factorAjusteAlquiler
                                         : detalle.NumCantidad * factorAjusteAlquiler,
             Modo = (ModoCalculoImpuesto)doc.Header.Merlin_Modulos.DocMgr_ModoImpuestosVentasCompras
         };
