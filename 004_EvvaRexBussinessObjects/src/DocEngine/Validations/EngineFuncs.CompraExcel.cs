@@ -29,8 +29,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         /// <summary>
         /// Builds the per-rate tax rounding adjustment for a document already in memory. Nothing
         /// happens unless the ForzarRedondeoFinalImpuestos parameter is true, and then an empty
-        /// list is returned. The work runs in a task that is started and not awaited, so the
-        /// returned list can still be empty when the caller reads it.
+        /// list is returned. The work runs in a started task that is awaited in full before the
+        /// list is returned.
         /// </summary>
         public static async Task<List<IImpuestos>> AjustarImpuestosDocumento(Merlin_MovimientoDocumentosFacturacion_Enc Doc, OrigenDelMovimiento origen, DapperContext context) 
         {
@@ -40,7 +40,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (await Cache.GetParmAsync<bool>("ForzarRedondeoFinalImpuestos", context)) 
             {
 
-                await Task.Factory.StartNew(async () =>
+                await await Task.Factory.StartNew(async () =>
                 {
 
                     List<IImpuestos> ListaImpuestoDetallado = new();
@@ -114,12 +114,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                                 if (Diferencia != 0)
                                 {
-                                    // The whole difference is put on the first entry in the list
-                                    // that has a positive rate. That entry is taken from the full
-                                    // list, not from the rate group being processed. If several
-                                    // rates differ, the same entry can collect several
-                                    // corrections.
-                                    IImpuestos impuesto = ListaImpuestoDetallado.Where(x => x.NumTasa > 0).FirstOrDefault();
+                                    // The whole difference is put on the first entry of the rate
+                                    // group being processed.
+                                    IImpuestos impuesto = ListaImpuestoDetallado.Where(x => x.NumTasa / 100 == ImpuestoActual.Tasa).FirstOrDefault();
 
                                     // This changes the detail entry itself, so the in-memory
                                     // document shows the corrected value as well.
@@ -146,12 +143,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
         /// <summary>
         /// Same rounding rules as the in-memory overload, but the document is read by id and each
-        /// corrected entry is written back through the matching add procedure. The work is started
-        /// and not awaited, so true is returned right away and does not report success.
+        /// corrected entry is written back through the matching add procedure. The work is awaited
+        /// in full, so any error reaches the caller and true is returned only after it completes.
         /// </summary>
         public static async Task<bool> AjustarImpuestosDocumento(string DocId, DapperContext context)
         {
-            await Task.Factory.StartNew(async () =>
+            await await Task.Factory.StartNew(async () =>
             {
                 if (await Cache.GetParmAsync<bool>("ForzarRedondeoFinalImpuestos", context))
                 {
@@ -161,7 +158,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     using (var cn = new SqlConnection(context.MainConnectionString))
                     {
                         // If the procedure returns no row, Doc is null and the switch below throws
-                        // inside the started task, where the caller never sees it.
+                        // inside the started task, and the exception reaches the caller.
                         Doc = cn.Query<Merlin_MovimientoDocumentosFacturacion_Enc>("uspDocumentacion_Get",
                             new { IdDocumento = DocId }, commandType: CommandType.StoredProcedure).FirstOrDefault();
                     }
@@ -227,7 +224,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                                 if (Diferencia != 0)
                                 {
-                                    IImpuestos impuesto = ListaImpuestoDetallado.Where(x => x.NumTasa > 0).FirstOrDefault();
+                                    IImpuestos impuesto = ListaImpuestoDetallado.Where(x => x.NumTasa / 100 == ImpuestoActual.Tasa).FirstOrDefault();
 
                                     impuesto.NumValorImpuesto += Diferencia;
 
@@ -589,7 +586,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                         // Each line of the import gets the import's tag groups. The
                         // assignments run in parallel, and each one touches only its own element.
-                        compra.Detail.AsParallel().ForAll(e =>
+                        compra.Detail?.AsParallel().ForAll(e =>
                         {
                             e.IdGrupoTag1 = compra.Header.IdGrupoEtiquetas1;
                             e.IdGrupoTag2 = compra.Header.IdGrupoEtiquetas2;
@@ -601,7 +598,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                         // The document is opened only when no detail line has inconsistencies.
                         // Otherwise it keeps its updated fields and is left closed.
-                        if (compra.Detail.Where(x => x.TieneInconsistencias).Count() == 0)
+                        if ((compra.Detail?.Where(x => x.TieneInconsistencias).Count() ?? 0) == 0)
                         {
                             await Funcs.AbrirDocumento(doc.Header.StrIdDocumento, GetDocDefinition(compra).MyGuid, doc.Context);
                         }
