@@ -410,8 +410,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // no barcode. For example, class "A", line "B", group "C" and barcode 123 give "A
                 // B C (123)".
                 detail.NombreItemFinal = detail.NombreItem.IsNullOrEmptyOrWhiteSpace() ?
-                    $"{detail.Clase.Trim()} {detail.Linea.Trim()} {detail.Grupo.Trim()} {(incluirCodigoBarras ? $"({detail.CodigoBarras.Trim()})" : string.Empty)}".Trim() :
-                    $"{detail.NombreItem.Trim()} {(incluirCodigoBarras ? $"({detail.CodigoBarras.Trim()})" : string.Empty)}".Trim();
+                    $"{detail.Clase?.Trim()} {detail.Linea?.Trim()} {detail.Grupo?.Trim()} {(incluirCodigoBarras ? $"({detail.CodigoBarras?.Trim()})" : string.Empty)}".Trim() :
+                    $"{detail.NombreItem.Trim()} {(incluirCodigoBarras ? $"({detail.CodigoBarras?.Trim()})" : string.Empty)}".Trim();
             }
             else
                 detail.NombreItemFinal = detail.NombreItem;
