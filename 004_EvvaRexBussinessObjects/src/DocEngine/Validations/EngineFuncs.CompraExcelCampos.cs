@@ -284,11 +284,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 detalle.EstadoValidar.HandleError(detalle.NumIdConcepto == decimal.Zero, Modelos.Shared.Base.Errors.ITEMS_NoExiste);
                 detalle.EstadoValidar.HandleError(!detalle.IntIdBodega.HasValue, Modelos.Shared.Base.Errors.DOCUMENTO_BodegaRequerida);
 
-                // The rowlock hint holds the balance row for the rest of the transaction on this
+                // The updlock and holdlock hints hold the balance row for the rest of the transaction on this
                 // context, so concurrent documents cannot read the same balance before this one
                 // writes it back.
                 string cmd = @"select IntIdBodega,NumIdConcepto,NumCantidad,NumCostoPromedioUnitario,NumUltimoCosto,NumId
-    from Merlin_INV_MaestroInventarios with (rowlock)
+    from Merlin_INV_MaestroInventarios with (updlock, holdlock, rowlock)
     where IntIdBodega = @IntIdBodega
     and NumIdConcepto = @NumIdConcepto ";
                 return (await context.QueryAsync<EngineSaldoInventario>(cmd, new
