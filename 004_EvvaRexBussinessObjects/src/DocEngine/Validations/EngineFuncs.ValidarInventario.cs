@@ -257,6 +257,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                 e.AddInconsistencia("Inventario", Errors.INVENTARIOS_ItemManejaLotesDetalleLoteDifCantidad.Descripcion, TipoInconsistencia.Error, GrupoInconsistencias.INVENTARIO);
                                 Detalle.EstadoDetallesAdcionales.DetalleLoteStatus = false;
                             }
+                            else Detalle.EstadoDetallesAdcionales.DetalleLoteStatus = true;
                         }
                     }
                 }
