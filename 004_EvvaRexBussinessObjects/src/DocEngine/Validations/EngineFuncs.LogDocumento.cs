@@ -288,7 +288,16 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // A row-level diff is built only for a Modify event on a row that already has a
             // transaction id. New rows, with an id of zero, keep the full serialized row.
             if (idTransaccion > 0 && logEvent is LogEvents.Modify)
-                await GetRowDetail<T>(idTransaccion, loggerDetails, context);
+            {
+                if (type == typeof(Merlin_Movimientos))
+                    await GetRowDetail<Merlin_Movimientos>(idTransaccion, loggerDetails, context);
+                else if (type == typeof(Merlin_Movimientos_Novedades))
+                    await GetRowDetail<Merlin_Movimientos_Novedades>(idTransaccion, loggerDetails, context);
+                else if (type == typeof(Merlin_Movimientos_Pedidos))
+                    await GetRowDetail<Merlin_Movimientos_Pedidos>(idTransaccion, loggerDetails, context);
+                else
+                    await GetRowDetail<T>(idTransaccion, loggerDetails, context);
+            }
 
             EvvaRex_Log_Documentos ver = await context.Select<EvvaRex_Log_Documentos>().Where(x => x.StrIdDocumento == idDocumento && x.IdVersion == version)
                 .FirstOrDefaultAsync<EvvaRex_Log_Documentos>();
