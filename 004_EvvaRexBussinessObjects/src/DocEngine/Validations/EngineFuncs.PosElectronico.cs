@@ -50,10 +50,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // The header is written only when its confirmation type differs from the
                     // chosen electronic POS type. Value assumes RevisarTipoDocElectrAsync found a
                     // type, which TieneInconsistencias being false implies.
-                    if (doc.Header.IntIdDocumentoConfirmar != model.IdTipoDocPosElectronico.Value)
+                    if (doc.Header.IntIdDocumentoConfirmar != idTipoDoc.Value)
                     {
                         chProfiler = Log.Logger.ChildStep("EngineFuncs.SetHeaderValue");
-                        await SetHeaderValue(doc, nameof(Merlin_MovimientoDocumentosFacturacion_Enc.IntIdDocumentoConfirmar), model.IdTipoDocPosElectronico.Value);
+                        await SetHeaderValue(doc, nameof(Merlin_MovimientoDocumentosFacturacion_Enc.IntIdDocumentoConfirmar), idTipoDoc.Value);
                         chProfiler.CompleteStep();
                     }
 
@@ -156,10 +156,21 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     Task t;
                     // The task is started and never awaited, so a failure in sending is not seen
                     // here and the caller gets its print info without waiting for the tax
-                    // authority. The lambda captures dpCx, which is disposed when the using block
-                    // ends, possibly before the send runs.
+                    // authority. The send runs on its own cloned context, disposed when the send
+                    // ends.
+                    var sendCx = Cx.Clone(dpCx);
                     t = new Task(async () => {
-                        await SendBillSyncFuncAsync(doc.Header.StrIdDocumento, dpCx);
+                        using (sendCx)
+                        {
+                            try
+                            {
+                                await SendBillSyncFuncAsync(doc.Header.StrIdDocumento, sendCx);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.Logger.Error(ex, "Error enviando documento electrónico {IdDocumento}", doc.Header.StrIdDocumento);
+                            }
+                        }
                     });
                     t.Start();
                     child.CompleteStep();
@@ -190,12 +201,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     return info;
 
                 var idTipoDoc = await RevisarTipoDocElectrAsync(model, info, context);
+                var commited = false;
 
                 if (model.TieneInconsistencias == false)
                 {
                     var doc = await Cache.GetDocFromCache(model.DocInfo.StrIdDocumento, dpCx);
-                    if (doc.Header.IntIdDocumentoConfirmar != model.IdTipoDocPosElectronico.Value)
-                        await SetHeaderValue(doc, nameof(Merlin_MovimientoDocumentosFacturacion_Enc.IntIdDocumentoConfirmar), model.IdTipoDocPosElectronico.Value);
+                    if (doc.Header.IntIdDocumentoConfirmar != idTipoDoc.Value)
+                        await SetHeaderValue(doc, nameof(Merlin_MovimientoDocumentosFacturacion_Enc.IntIdDocumentoConfirmar), idTipoDoc.Value);
 
                     dpCx.BeginTransaction();
                     try
@@ -219,10 +231,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                             await NotificarEnviandoDian(doc, dpCx);
                             dpCx.Commit();
+                            commited = true;
 
                             // Runs after Commit and outside the transaction, so failures here
-                            // cannot undo the confirmed document; they are caught below, where
-                            // Rollback is called on a transaction that has already been committed.
+                            // cannot undo the confirmed document; they are caught below and
+                            // recorded without a Rollback.
                             await AplicarDocumentoEnCartera(doc, model);
 
                             // The partial payment uses the caller's context rather than dpCx; a
@@ -237,7 +250,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     }
                     catch (Exception ex)
                     {
-                        dpCx.Rollback();
+                        if (commited == false)
+                            dpCx.Rollback();
                         doc.Header.EstadoValidar.AddInconsistencia(ex);
                     }
 
@@ -270,11 +284,21 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     await PrepareBillForSendAsync(idDoc, dpCx);
                     Task t;
                     // Started and never awaited: this method returns as soon as the document is
-                    // prepared, and the send runs later on a context whose using block may already
-                    // have ended.
+                    // prepared, and the send runs later on its own cloned context.
+                    var sendCx = Cx.Clone(dpCx);
                     t = new Task(async () => { 
-                        await Task.Delay(500);
-                        await SendBillSyncFuncAsync(idDoc, dpCx); 
+                        using (sendCx)
+                        {
+                            try
+                            {
+                                await Task.Delay(500);
+                                await SendBillSyncFuncAsync(idDoc, sendCx); 
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.Logger.Error(ex, "Error enviando documento electrónico {IdDocumento}", idDoc);
+                            }
+                        }
                     });
                     t.Start();
                 }
