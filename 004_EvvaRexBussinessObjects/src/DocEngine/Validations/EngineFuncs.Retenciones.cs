@@ -145,7 +145,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
                 // This groups the VAT base by tax concept, adding each line's NumValor. For
                 // example, lines of 100 and 50 under the same VAT concept give a base of 150.
-                foreach (var registro in doc.Detail.ToList())
+                foreach (var registro in doc.Detail.Where(x => x.Merlin_ConceptosFacturacion != null).ToList())
                 {
                     List<Merlin_Impuestos_x_Concepto> impuestos = registro.Merlin_ConceptosFacturacion.Merlin_Impuestos_x_Concepto.ToList();
                     foreach (var imp in impuestos)
@@ -280,9 +280,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             var NuevoItem = existe ?? await CrearDetalleRetencion(doc, itemRete);
 
-            // BitEsretencion must be set. Concepts not flagged as withholdings are reported as an
+            // Concepts not flagged as withholdings, or with the flag unset, are reported as an
             // inconsistency and not posted.
-            if (!itemRete.BitEsretencion.Value)
+            if (!(itemRete.BitEsretencion ?? false))
                 doc.Header.EstadoValidar.AddInconsistencia("AgregarRetencion", string.Format(Errors.DOCUMENTO_ErrorItemNoEsDelTipoRetencion.Descripcion, itemRete.StrDescripcionConcepto), TipoInconsistencia.ERROR);
             else
             {
