@@ -243,7 +243,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			// Largo minus the trimmed prefix length is the zero count for the number's format
 			// mask. For example, prefix "FV" and Largo 9 give "0000000", so number 42 prints as
 			// "FV0000042". A prefix of Largo characters or more gives an empty mask.
-			int cerosPorAgregar = Largo - s.Length;
+			int cerosPorAgregar = Math.Max(0, Largo - s.Length);
 
 			string ceros = new string('0', cerosPorAgregar);
 			return $"{s}{numeroDocumento.ToString(ceros)}";
