@@ -103,7 +103,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 					NumIdConcepto = g.NumIdConcepto
 				}
 			})));
-			list.Add(new ValidateSetElementDet(5, new Action<EngineDocument, IDetalleMovimiento>(DeduccionesTesoreriaCalcularValor), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
+			list.Add(new ValidateSetElementDet(5, new Func<EngineDocument, IDetalleMovimiento, System.Threading.Tasks.Task>(DeduccionesTesoreriaCalcularValor), movimiento.GetMemberNames<IDetalleMovimiento>(new Expression<Func<IDetalleMovimiento, object>>[]
 			{
 				(IDetalleMovimiento g) => new
 				{

@@ -29,7 +29,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             var NuevoItem = existe ?? await CrearDetalleRetencion(doc, itemRete);
 
             // validar si el concepto digitado no es retencion
-            if (!itemRete.BitEsretencion.Value)
+            if (!(itemRete.BitEsretencion ?? false))
                 doc.Header.EstadoValidar.AddInconsistencia("AgregarRetencion", string.Format(EvvaRex.Modelos.Shared.Base.Errors.DOCUMENTO_ErrorItemNoEsDelTipoRetencion.Descripcion, itemRete.StrDescripcionConcepto), TipoInconsistencia.Error);
             // validar si el valor fijo de la retencion no es null o cero
             else if (!itemRete.ValorFijoRetencion.HasValue || itemRete.ValorFijoRetencion == 0)
@@ -134,7 +134,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             (
                                 det.Merlin_ConceptosFacturacion.IntModoSerial == 3 &&
                                 (cantidadSerialesIngresados != det.NumCantidadDigitada ||
-                                det.Merlin_Movimientos_Seriales.Where(x => x.Merlin_ConceptosFacturacion_Seriales.EstadoValidar.TieneInconsistencias).Count() > 0),
+                                (det.Merlin_Movimientos_Seriales != null && det.Merlin_Movimientos_Seriales.Where(x => x.Merlin_ConceptosFacturacion_Seriales.EstadoValidar.TieneInconsistencias).Count() > 0)),
                             Errors.DOCUMENTOS_ItemInconsistenciasConSerialesIngresados, new object[] { det.NumCantidadDigitada, cantidadSerialesIngresados });
 
                         // A serial-capture message is sent to the document's listeners (keyed by
@@ -178,7 +178,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // el documento de origen en cuentas por pagar contiene intereses de mora 
                     // debe recalcular el interes de mora para determinar nuevo valor x deduccion
                     if (detalle.Merlin_ConceptosFacturacion == null)
+                    {
+                        det.Validando = false;
                         return;
+                    }
                     break;
                 // establecer la base sobre la cual se calculara la deduccion
                 // este campo no tiene validaciones previas del servidor
@@ -193,7 +196,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     break;
                 // campo readonly en grilla, aqui se calcula el nuevo valor de la deduccion
                 case "NumValor":
-                    DeduccionesTesoreriaCalcularValor(doc, det);
+                    await DeduccionesTesoreriaCalcularValor(doc, det);
                     break;
                 // campo readonly en grilla, aqui se calcula el nuevo valor de la deduccion
                 case "NumValorFacturacion":
@@ -232,11 +235,10 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
-        /// Declared async void: the caller cannot await it, so the rounded NumValor and the
-        /// NumValor refresh entry may be set after AplicarDeduccionTesoreriaAsync has cleared the
-        /// Validando flag.
+        /// Returns a Task that the caller awaits, so the rounded NumValor and the NumValor refresh
+        /// entry are set before AplicarDeduccionTesoreriaAsync clears the Validando flag.
         /// </summary>
-        private static async void DeduccionesTesoreriaCalcularValor(EngineDocument doc, IDetalleMovimiento det)
+        private static async Task DeduccionesTesoreriaCalcularValor(EngineDocument doc, IDetalleMovimiento det)
         {
             // proceder a calcular el valor de la deduccion
             var tmpBase = det.NumCantidadDigitada ?? 0;
