@@ -39,7 +39,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         Mi.NumIdTransaccion,
         MAX(CASE WHEN TI.IntIdTipoImpuesto = 3 THEN 1 ELSE 0 END) AS HasType3,
         MAX(CASE WHEN TI.IntIdTipoImpuesto != 3 AND TI.BitTieneValorFijo = 0 THEN 1 ELSE 0 END) AS HasOther
-    FROM Merlin_Movimientos_Impuestos AS Mi WITH (NOLOCK)
+    FROM " + tablaImpuestos + @" AS Mi WITH (NOLOCK)
     INNER JOIN dbo.Merlin_ConceptosFacturacion AS I WITH (NOLOCK)
         ON Mi.NumIdConcepto_Impuesto = I.NumIdConcepto
     INNER JOIN dbo.Merlin_ConceptosFacturacionTipoImpuesto AS TI WITH (NOLOCK)
@@ -52,7 +52,7 @@ SELECT
         CASE WHEN tf.HasType3 = 1 THEN COALESCE(CAST(m.Aiu_U AS numeric(18,3)),0) ELSE 0 END
         + CASE WHEN tf.HasOther = 1 THEN COALESCE(CAST(m.NumValor AS numeric(18,3)),0) ELSE 0 END
     ), 0) AS NumBase
-FROM Merlin_Movimientos AS m WITH (NOLOCK)
+FROM " + tablaMovimientos + @" AS m WITH (NOLOCK)
 INNER JOIN TransFlags AS tf
     ON m.NumIdTransaccion = tf.NumIdTransaccion;
 
@@ -341,7 +341,7 @@ INNER JOIN TransFlags AS tf
 					EngineFuncs.LineasPedidoExecute(
 						"Merlin_Movimientos_Pedidos",
 						incluirCondiciones: false,
-						esLineaPedidoActiva: false
+						esLineaPedidoActiva: true
 					),
 					new { IdDoc = idDoc },
 					dpCxLocal,
@@ -366,8 +366,9 @@ INNER JOIN TransFlags AS tf
 						((Merlin_Movimientos_Pedidos)obs[0]).VersionImpresion = (int)obs[3];
 						((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos =
 							(Merlin_ConceptosFacturacion_Grupos)obs[6];
-						((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN =
-							(Merlin_BR_CEN)obs[7];
+						if (((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos != null)
+							((Merlin_Movimientos_Pedidos)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN =
+								(Merlin_BR_CEN)obs[7];
 						return ((Merlin_Movimientos_Pedidos)obs[0]);
 					}
 				);
@@ -406,8 +407,9 @@ INNER JOIN TransFlags AS tf
 						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).VersionImpresion = (int)obs[3];
 						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos =
 							(Merlin_ConceptosFacturacion_Grupos)obs[6];
-						((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN =
-							(Merlin_BR_CEN)obs[7];
+						if (((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos != null)
+							((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]).Merlin_ConceptosFacturacion.Merlin_ConceptosFacturacion_Grupos.Merlin_BR_CEN =
+								(Merlin_BR_CEN)obs[7];
 						return ((Merlin_Movimientos_Pedidos_EliminadosModificados)obs[0]);
 					}
 				);
