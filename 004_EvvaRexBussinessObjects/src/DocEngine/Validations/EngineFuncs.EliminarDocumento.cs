@@ -282,15 +282,16 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     update Acopio_Recogidas set StrIdDocumentoRemision = null
                     , RecogidaConfirmada = 0
                     where StrIdDocumentoRemision = @StrIdDocumento
-                    update Acopio_Recogidas 
-                    set StrIdDocumentoLiquida = null 
-                        , RecogidaLiquidada = 0
-                    where StrIdDocumentoLiquida = @StrIdDocumento
-
                     update Merlin_MovimientoDocumentosFacturacion_Enc
                     set PlanillaAcopioLiquidada = 0
                     , PlanillaAcopioAporteLiquidado = 0
                     where StrIdDocumento in (Select StrIdDocumento from Acopio_Recogidas where StrIdDocumentoLiquida = @StrIdDocumento)
+
+                    update Acopio_Recogidas 
+                    set StrIdDocumentoLiquida = null 
+                        , RecogidaLiquidada = 0
+                        , AporteLiquidado = 0
+                    where StrIdDocumentoLiquida = @StrIdDocumento
 
                     update Acopio_recogidas
 	                    set StrIdDocumentoLiquida = null
@@ -625,7 +626,10 @@ delete from EvvaRex_DocumentosReferenciados where DocumentoQueReferencia = @StrI
                         TTotal += pago.MnyValor;
                     
                     // A crossed document that is not found never raises this error.
-                    estado.HandleError(docCruce != null && TTotal > Math.Abs(docCruce.GetValorPorPagarDocumento()), Errors.DOCUMENTO_DocumentoAfectadoConProyeccionesDeMasEnLasNotasInternas, new object[] { codigoDocumento.StrIdDocumentoCruce });
+                    bool excede = docCruce != null && TTotal > Math.Abs(docCruce.GetValorPorPagarDocumento());
+                    estado.HandleError(excede, Errors.DOCUMENTO_DocumentoAfectadoConProyeccionesDeMasEnLasNotasInternas, new object[] { codigoDocumento.StrIdDocumentoCruce });
+                    if (excede)
+                        hayErrores = true;
                 }
 
             return hayErrores;
