@@ -270,7 +270,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 "select @m_NumIdCorteXAnterior = max(NumIdCorteX) \n" +
                 "    from Merlin_Movimientos_Caja_CteX_Enc \n" +
                 "    where IntIdcaja = @IntIdcaja \n" +
-                "select @m_FechaInicial = @DatFechaCrea \n" +
+                "select @m_FechaInicial = DatFechaCrea \n" +
                 "    from Merlin_Movimientos_Caja_CteX_Enc \n" +
                 "    where NumIdCorteX = @m_NumIdCorteXAnterior \n" +
                 "       and NumIdCorteX < @NumIdCorteX \n" +
