@@ -181,9 +181,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 decimal totalSaludables = det.Impuestos.Where(x => TiposImpSaludables.Contains(x.TipoImpuesto)).Sum(s => s.NumValorImpuesto);
                 // Per-unit health tax is the summed tax divided by the typed quantity; a null
-                // quantity makes the quotient null and the fallback is 1. Example: taxes 300 over
+                // quantity makes the quotient null and the fallback is 0. Example: taxes 300 over
                 // 3 units give 100 per unit, added to the billing value before the exchange rate.
-                totalSaludablesUnitario = (totalSaludables / det.NumCantidadDigitada) ?? 1;
+                totalSaludablesUnitario = (totalSaludables / det.NumCantidadDigitada) ?? 0;
             }
             // Unit cost in pesos is (billing value + per-unit health tax) times the header
             // exchange rate. Example: (10 + 2) × 4000 = 48000. The header must be set here.
