@@ -267,6 +267,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // The tax-free-day rule is found by its disable reason containing 'DIA SIN IVA',
                 // including the quotes.
                 var tagDiaSinIva = customValidations.Where(x => x.RazonDeshabilitar.Contains("'DIA SIN IVA'")).FirstOrDefault();
+                if (tagDiaSinIva == null)
+                    return;
                 var valorUVT = doc.Config.ParametrosDyP.ValorUVT;
 
                 // The range bounds are passed with the UVT value, so the check is made against the
