@@ -293,6 +293,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
                                         // check.
                                         if (!destino.StartsWith(baseDir, StringComparison.Ordinal))
                                             throw new IOException("La entrada del archivo zip apunta fuera de la carpeta temporal: " + entry.FullName);
+                                        Directory.CreateDirectory(Path.GetDirectoryName(destino)!);
+                                        closure.tmpPath = destino;
                                         ZipFileExtensions.ExtractToFile(entry, destino, true);
                                     }
                                     catch (Exception ex)
@@ -316,7 +318,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
             {
                 if (!informeCompra.EstadoValidar.TieneInconsistencias)
                 {
-                    System.Text.Encoding encoding = EvvaRex.BussinessObjects.FilesBO.FileHelper.GetEncoding(contexto.parametros.path);
+                    System.Text.Encoding encoding = EvvaRex.BussinessObjects.FilesBO.FileHelper.GetEncoding(closure.tmpPath);
                     try
                     {
                         informeCompra.HandleError(encoding.EncodingName != System.Text.Encoding.UTF8.EncodingName, Errors.FACE_ArchivoXML_CodificacionDiferenteUTF8, new object[] { encoding.EncodingName }, TipoInconsistencia.Informativo, null);
