@@ -217,10 +217,13 @@ order by DatFechaDocumento desc
 
             using (var dpCxSave = Cx.Clone(doc.Context))
             {
-                // A transaction id of zero marks a line not yet stored, so it is inserted; any
-                // other value means the line is updated.
+                // A transaction id of zero marks a line not yet stored, so it is given an id and
+                // inserted; any other value means the line is updated.
                 if (detalleActual.NumIdTransaccion == 0)
+                {
+                    detalleActual.NumIdTransaccion = (decimal)(await GetIdDetalleGuia(doc.Context));
                     await dpCxSave.InsertAsync(detalleActual);
+                }
                 else
                     await dpCxSave.UpdateAsync(detalleActual);
             }
