@@ -166,7 +166,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     if (doc.Header.EstadoValidar.TieneInconsistencias)
                         return new InfoUbicacion() { EstadoValidar = doc.Header.EstadoValidar };
 
-                    await AsociarDocumentoAUbicacion(docModel.IdUbicacion, doc, context);
+                    await AsociarDocumentoAUbicacion(docModel.IdUbicacion, doc, dpCx);
+                    if (doc.Header.EstadoValidar.TieneInconsistencias)
+                    {
+                        dpCx.Rollback();
+                        return new InfoUbicacion() { EstadoValidar = doc.Header.EstadoValidar };
+                    }
 
                     // Guardar propina
                     await ProcesarPropina(docModel.ValorPropinaABH, idItemPropina, doc, dpCx);
