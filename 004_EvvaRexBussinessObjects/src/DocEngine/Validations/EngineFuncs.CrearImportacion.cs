@@ -28,24 +28,24 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 var origen= DocumentsRepository.DeterminarOrigen((Modules)docMedic.IntIdModulo, dpCx);
                 var impuestos=await AjustarImpuestosDocumento(docMedic, origen,dpCx);
 
-                // Each recalculated tax updates only its value, matched by transaction id. Origins
+                // Each recalculated tax updates only its value, matched by transaction id and tax concept. Origins
                 // other than sales, adjustments and orders are not written.
                 foreach (var imp in impuestos)
                 {
                     switch (origen)
                     {
                         case OrigenDelMovimiento.Ventas:
-                            var ithis= await dpCx.Select<Merlin_Movimientos_Impuestos>().Where(x=>x.NumIdTransaccion==imp.NumIdTransaccion).FirstOrDefaultAsync();
+                            var ithis= await dpCx.Select<Merlin_Movimientos_Impuestos>().Where(x=>x.NumIdTransaccion==imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefaultAsync();
                             ithis.NumValorImpuesto = imp.NumValorImpuesto;
                             await dpCx.UpdateAsync(ithis);
                             break;
                         case OrigenDelMovimiento.Novedades:
-                            var ithisn = await dpCx.Select<Merlin_Movimientos_Novedades_Impuestos>().Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefaultAsync();
+                            var ithisn = await dpCx.Select<Merlin_Movimientos_Novedades_Impuestos>().Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefaultAsync();
                             ithisn.NumValorImpuesto = imp.NumValorImpuesto;
                             await dpCx.UpdateAsync(ithisn);
                             break;
                         case OrigenDelMovimiento.Pedidos:
-                            var ithisp = await dpCx.Select<Merlin_Movimientos_Pedidos_Impuestos>().Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefaultAsync();
+                            var ithisp = await dpCx.Select<Merlin_Movimientos_Pedidos_Impuestos>().Where(x => x.NumIdTransaccion == imp.NumIdTransaccion && x.NumIdConcepto_Impuesto == imp.NumIdConcepto_Impuesto).FirstOrDefaultAsync();
                             ithisp.NumValorImpuesto = imp.NumValorImpuesto;
                             await dpCx.UpdateAsync(ithisp);
                             break;
@@ -145,7 +145,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // The till is an int checked by range, not by HasValue. Any id below 1 counts as
             // unset. !(x >= 1) is also true for null, so a name that matches nothing is reported
             // as an error.
-            if (compra.Header.IdCaja < 1 && !string.IsNullOrWhiteSpace(compra.Header.NombreCaja))
+            if (!(compra.Header.IdCaja >= 1) && !string.IsNullOrWhiteSpace(compra.Header.NombreCaja))
             {
                 compra.Header.IdCaja = await context.Select<EvvaRex_ListasDetalle>()
                    .Where(x => x.NombreCodigo == compra.Header.NombreCaja)
@@ -473,9 +473,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // count is how many active purchase tag groups with control group 4 have at least one
             // non-blank tag value on any item, not only on this one. That count picks which of the
             // five dimension fields gets the group's new consecutive. With count 0, or above 5, no
-            // dimension is set. The cases read data.NumConsecutivoActual.Value, so they expect the
-            // group to have a consecutive row.
-            switch (count)
+            // dimension is set. When the group has no consecutive row, no dimension is set either.
+            switch (data != null ? count : 0)
             {
                 case 1:
                     item.NumIdDimension1 = data.NumConsecutivoActual.Value;
