@@ -274,8 +274,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         var compVariablesSeleccionados = await GetComponentesVariablesByIdProdAsync(explosion.detalle.IdProduccion, explosion.doc.Context);
                         // ToList takes a snapshot of the variable rows so that adding substitutes
                         // to listaMateriales inside the loop does not change the sequence being
-                        // walked. The original variable row stays in the list next to each chosen
-                        // option.
+                        // walked. A variable row with chosen options is replaced in the list by
+                        // those options.
                         foreach (var itemFicha in listaMateriales.Where(x => x.BitComponenteVariable).ToList())
                         {
                             var opciones = compVariablesSeleccionados.Where(x => x.IdFichaTecnica == itemFicha.Id).ToList();
@@ -311,6 +311,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                                     itemAModificar.MaterialSustituido = true;
                                     listaMateriales.Add(itemAModificar);
                                 }
+                                listaMateriales.Remove(itemFicha);
                             }
                         }
                     }
