@@ -137,6 +137,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         }
                         return idImpuesto;
                     };
+
+                    foreach (InformeRecepcionFactECompraImpuestos impuestoDet in det.Impuestos.ToList())
+                    {
+                        impuestoDet.NumIdConceptoImpuesto = (await buscarIdConceptoImpuesto(impuestoDet)) ?? 0M;
+                    }
                 }
 
                 Action agruparObsequios = delegate
