@@ -178,9 +178,6 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 		{
 
 			info.InventarioInfo.Total = await ItemFuncs.GetInventarioActivoByItemAsync(idItem, context);
-			// Available stock is worked out before any events are added, so it uses whatever
-			// Ocupado already held on entry.
-			info.InventarioInfo.Disponible = info.InventarioInfo.Total - info.InventarioInfo.Ocupado;
 
 			DateTime ahora = await SrvFuncs.NowOnServerAsync(context);
 			info.Events = new AsyncObservableCollection<TimeLineItem>();
@@ -190,8 +187,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 			{
 				var endDateOriginal = evento.DatFehaRecogida ?? evento.DatFechaEntrega;
 				// A pickup that is already past is drawn up to now, and every other event is drawn
-				// up to the requested end date.
-				var newEndDate = (evento.DatFehaRecogida ?? evento.DatFechaEntrega) < ahora ? ahora : endDate;
+				// up to its pickup date, or the requested end date when it has none.
+				var newEndDate = (evento.DatFehaRecogida ?? evento.DatFechaEntrega) < ahora ? ahora : (evento.DatFehaRecogida ?? endDate);
 
 
 				var leftBox = FormatDateOnBox(endDateOriginal, ahora);
@@ -216,6 +213,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
 				info.Events.Add(tlEvent);
 			}
+			// Available stock is worked out once all events have been added to Ocupado.
+			info.InventarioInfo.Disponible = info.InventarioInfo.Total - info.InventarioInfo.Ocupado;
 			//Se ponen todos los eventos que no tienen fecha inicial en la fecha inicial por mostrar
 			foreach (var infoOcupacion in info.Events.Where(x => x.StartDate.Year == 1))
 			{
