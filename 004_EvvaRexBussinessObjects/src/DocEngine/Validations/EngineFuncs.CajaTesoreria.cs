@@ -80,10 +80,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             if (doc.Totals == null) await TotalizarDocumentoInteractivo(doc);
 
             // The error is raised only when the document total is greater than the new payment
-            // methods plus the stored rows. Paying more than the total passes. Example: total 100,
-            // new methods 60 and stored rows 30 give 90, so the error is raised; with stored rows
-            // of 50 the sum is 110 and the check passes.
-            doc.Header.EstadoValidar.HandleError(doc.Totals.ValorTotal > mediosPago.Sum(s => s.NumValor) + actuales.Sum(s => s.NumValor),
+            // methods, which replace the stored rows. Paying more than the total passes. Example:
+            // total 100 and new methods 90 raise the error; new methods 110 pass the check.
+            doc.Header.EstadoValidar.HandleError(doc.Totals.ValorTotal > mediosPago.Sum(s => s.NumValor),
                                                  Errors.TESORERIA_ValorDocumentoDifiereCaja);
 
             return !doc.Header.EstadoValidar.HasError(Errors.TESORERIA_ValorDocumentoDifiereCaja);
@@ -122,10 +121,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 await AsignarCajaMedioPagoAsync(doc, newMov , context, false);
 
 
-                // Rows are matched by payment method id only. If two payment methods share an id,
-                // both new rows take the same transaction id and the same stored row is marked as
-                // kept.
-                var existe = actuales.Where(x => x.IntIdmedioPago == p.IntIdmedioPago).FirstOrDefault();
+                // Rows are matched by payment method id, and each stored row is taken by at most
+                // one new row.
+                var existe = actuales.Where(x => x.IntIdmedioPago == p.IntIdmedioPago && !x.IsSelected).FirstOrDefault();
                 if (existe != null)
                 {
                     // Reusing the stored transaction id makes the save update that row rather than
@@ -315,9 +313,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             // Registrar en tabla Merlin_MovimientoDocumentosFacturacion_Enc_Docs_x_Recaudar
             async Task RegistrarDocsXRecaudar(DapperContext cx)
             {
-                // This check-then-write runs on a clone of the transactional context, outside the
-                // transaction opened above, so it may not roll back with the rest.
-                using (var dpCx2 = Cx.Clone(cx))
+                // This check-then-write runs on the transactional context, inside the transaction
+                // opened above, so it rolls back with the rest.
+                var dpCx2 = cx;
                 {
                     string cmd = @"select * from Merlin_MovimientoDocumentosFacturacion_Enc_Docs_x_Recaudar
                         where StrIdDocumento = @StrIdDocumento ";
