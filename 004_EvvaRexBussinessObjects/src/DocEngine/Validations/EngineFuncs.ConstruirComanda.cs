@@ -355,7 +355,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 dpCx.BeginTransaction();
                 const string cmd = "delete from EvvaRex_ABH_Comanda where StrIdDocumento = @StrIdDocumento ";
-                await context.ExecuteAsync(cmd, new { StrIdDocumento = idDocumento.Trim() });
+                await dpCx.ExecuteAsync(cmd, new { StrIdDocumento = idDocumento.Trim() });
 
                 // Consultar en base de datos TL
                 var version = await GetLasVersionIdAsync(idDocumento, dpCx);
@@ -577,7 +577,9 @@ select ped.StrIdDocumento, ped.NumIdConcepto, ped.NumIdTransaccion, ped.IntIdTie
             using (var dpCx = context.Clone())
             {
                 var br = new EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados();
-                var parms = await dpCx.Select<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados>().Where(br.WhereClause(g => g.StrIdDocumento == idDoc && g.NumIdTransaccion == idTransaccion)).ToListAsync();
+                var parms = idTransaccion == 0
+                    ? await dpCx.Select<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados>().Where(br.WhereClause(g => g.StrIdDocumento == idDoc)).ToListAsync()
+                    : await dpCx.Select<EvvaRex_vw_ABH_SOA_DocumentoDetalle_Pedido_Eliminados>().Where(br.WhereClause(g => g.StrIdDocumento == idDoc && g.NumIdTransaccion == idTransaccion)).ToListAsync();
                 return parms;
             }
         }
