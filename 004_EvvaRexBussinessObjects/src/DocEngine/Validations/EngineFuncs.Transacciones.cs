@@ -77,7 +77,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 				if (IdCorteX != null)
 				{
 					// this mean the document is included in a corte "X"
-					bool BitEstado = await context
+					bool BitEstado = await dbContext
 						.Select<Merlin_Movimientos_Caja_CteX_Enc>("BitEstado")
 						.Where(x => x.NumIdCorteX == IdCorteX)
 						.FirstOrDefaultAsync<bool>();
