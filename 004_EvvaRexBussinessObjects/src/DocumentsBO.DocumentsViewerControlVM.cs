@@ -407,8 +407,11 @@ namespace EvvaRex.BussinessObjects
                 // by the module stored on its header.
                 Modulo = ModulosRepository.GetById((Modules)IdModulo);
                 //Escuchamos las configuraciones de cambio en el enca.
-                Documento.DocumentHeaderChanged += Documento_DocumentHeaderChanged;
-                Documento.DocumentDetailChanged += Documento_DocumentDetailChanged;
+                if (Documento != null)
+                {
+                    Documento.DocumentHeaderChanged += Documento_DocumentHeaderChanged;
+                    Documento.DocumentDetailChanged += Documento_DocumentDetailChanged;
+                }
             }
         }
 
