@@ -255,8 +255,8 @@ namespace EvvaRex.BussinessObjects
 						groupDictionary.Add(G.IdGrupoTag, groupEntry);
 					}
 
-					// Either way, add the Child to the Parent entry
-					groupEntry.EvvaRex_Tags.Add(T);
+					// Either way, add the Child (if any) to the Parent entry
+					if (T != null) groupEntry.EvvaRex_Tags.Add(T);
 
 					// We have to return the Parent.
 					// Dapper handles instantiating the full list of parents based on the return value here.
