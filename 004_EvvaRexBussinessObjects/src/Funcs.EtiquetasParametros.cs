@@ -95,10 +95,11 @@ public static partial class Funcs
                                                                                                             groupDictionary.Add(G.IdGrupoTag, grupEntry);
                                                                                                         }
                                                                                                         // Because of the left outer join, a group with no
-                                                                                                        // tags still yields one row. In that case T may be
-                                                                                                        // null or carry default values, and it is still
-                                                                                                        // added to the group's collection.
-                                                                                                        grupEntry.EvvaRex_Tags.Add(T);
+                                                                                                        // tags still yields one row. In that case T is
+                                                                                                        // null and nothing is added to the group's
+                                                                                                        // collection.
+                                                                                                        if (T != null)
+                                                                                                            grupEntry.EvvaRex_Tags.Add(T);
                                                                                                         return grupEntry;
                                                                                                     },
                                                                                                     new { IdEntidad = idTipoEntidad },
