@@ -44,8 +44,8 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
             DelegateCommands();
             // Setting -1 here raises the IdResolucion change, so the handler loads a fresh unsaved
             // resolution unless the caller assigns a real id afterwards.
-            IdResolucion = -1;
             PropertyChanged += ResolucionesDeFacturacionVM_PropertyChanged;
+            IdResolucion = -1;
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel.TiposDocumentos
 
             // For electronic invoicing and its test range the technical key is required; it is checked on every validation
             // pass, not only when ClaveTecnica changes.
-            if (TipoResolucionSeleccionado.Id == (int)TipoResolucionFacturacion.FacturacionElectronicaRangoDePruebas || TipoResolucionSeleccionado.Id == (int)TipoResolucionFacturacion.FacturacionElectronica)
+            if (TipoResolucionSeleccionado?.Id == (int)TipoResolucionFacturacion.FacturacionElectronicaRangoDePruebas || TipoResolucionSeleccionado?.Id == (int)TipoResolucionFacturacion.FacturacionElectronica)
             {
                 if (Resolucion.ClaveTecnica.IsNullOrEmptyOrWhiteSpace())
                     EstadoValidar.AddInconsistencia("", Errores.FACE_LlaveTecnicaResolucionNecesaria, "ClaveTecnica");
