@@ -279,7 +279,7 @@ namespace EvvaRex.Administrativo.BO.Import
         /// </summary>
         public override async Task<EstadoProceso> ValidateRowData(Object fila)
         {
-            await Task.Factory.StartNew(async () =>
+            await await Task.Factory.StartNew(async () =>
             {
                 using (var dpCx = Cx.Default())
                 {
