@@ -32,7 +32,7 @@ namespace EvvaRex.Helpers
                     typeDest = Nullable.GetUnderlyingType(typeDest);
                     if ((typeDest == typeof(int)) || (typeDest == typeof(short))) return (T)Convert.ChangeType(((decimal)t).ToString("G0"), typeDest);
                 }
-                return (T)Convert.ChangeType(t, typeof(T));
+                return (T)Convert.ChangeType(t, typeDest);
             }
             catch (InvalidCastException) { return default(T); }
         }
