@@ -225,7 +225,7 @@ namespace EvvaRex.BussinessObjects.FilesBO
                 });
 
             //guardamos el codigo .hist
-            var path = FileHelper.TemporalFile(info.StrNombre + "_" + Guid.NewGuid().ToString(), ".hist").AbsolutePath;
+            var path = FileHelper.TemporalFile(info.StrNombre + "_" + Guid.NewGuid().ToString(), ".hist").LocalPath;
             File.WriteAllText(path, schemaS);
             idArchivo = await SaveFileFromPath(info, path, context);
 
@@ -1221,8 +1221,8 @@ namespace EvvaRex.BussinessObjects.FilesBO
             if (checkVersion && !file.CopiarSiempre && file.Base64File != null && VersionedFileTypes.Contains(Path.GetExtension(file.StrRutaFisica)))
             {
                 var tmpPath = FileHelper.TemporalFile(Path.GetFileName(file.StrRutaFisica), null);
-                File.WriteAllBytes(tmpPath.AbsolutePath, Zipper.UnzipFileToBytes(file.Base64File));
-                string verBd = ArchivoFuncs.GetVersion(tmpPath.AbsolutePath);
+                File.WriteAllBytes(tmpPath.LocalPath, Zipper.UnzipFileToBytes(file.Base64File));
+                string verBd = ArchivoFuncs.GetVersion(tmpPath.LocalPath);
                 string verNuevo = ArchivoFuncs.GetVersion(file.StrRutaFisica);
 
                 // Two null versions count as equal, so the file is skipped.

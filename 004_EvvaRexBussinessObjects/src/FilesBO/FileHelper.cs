@@ -287,7 +287,7 @@ namespace EvvaRex.BussinessObjects.FilesBO
             if (!string.IsNullOrEmpty(destino))
                 result = destino;
             else
-                result = TemporalFile(RemoveSpecialFilenameChars(sheetName), "xlsx").AbsolutePath;
+                result = TemporalFile(RemoveSpecialFilenameChars(sheetName), "xlsx").LocalPath;
 
             // Any failure returns null instead of throwing. The document is left open, so the
             // caller owns disposal.

@@ -306,7 +306,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                     // The searched address, with special filename characters removed, becomes both
                     // the sheet name and the temporary file name.
                     var sheetName = FileHelper.RemoveSpecialFilenameChars(DireccionBuscada, true);
-                    var destino = FileHelper.TemporalFile(sheetName, "xlsx").AbsolutePath;
+                    var destino = FileHelper.TemporalFile(sheetName, "xlsx").LocalPath;
                     var document = FileHelper.CreateExcelSheetPath(sheetName, destino);
                     // If the sheet could not be created, nothing is exported and no folder is
                     // opened.
