@@ -22,6 +22,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
         public override async Task<String> ObtenerArchivoNits(FieldsToExportConfiguration conf, decimal IdEscenario, decimal IdLote)
         {
             String Success = await base.ObtenerArchivoNits(conf, IdEscenario, IdLote);
+            if (Lote?.DatFechaIni == null || Lote.DatFechaFin == null) return Success;
             string filename = string.Format("{2}_{0}-{1}_Nits", Lote.DatFechaIni.Value.ToANSI(true), Lote.DatFechaFin.Value.ToANSI(true), CacheInfo.Cache.GetParm<string>("StrNit", Cx.Default()).Trim());
 
             var document = FileHelper.CreateExcelSheetInterfacePath(ConfNits.Folder, IdLote, filename, FileNameNits);
@@ -56,6 +57,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
         public override async Task<String> ObtenerArchivoMov(FieldsToExportConfiguration conf, decimal IdEscenario, decimal IdLote)
         {
             String Success = await base.ObtenerArchivoMov(conf, IdEscenario, IdLote);
+            if (Lote?.DatFechaIni == null || Lote.DatFechaFin == null) return Success;
             string filename = string.Format("{2}_{0}-{1}_Mov", Lote.DatFechaIni.Value.ToANSI(true), Lote.DatFechaFin.Value.ToANSI(true), CacheInfo.Cache.GetParm<string>("StrNit", Cx.Default()).Trim());
 
             var document = FileHelper.CreateExcelSheetInterfacePath(ConfMov.Folder, IdLote, filename, FileNameMov);
