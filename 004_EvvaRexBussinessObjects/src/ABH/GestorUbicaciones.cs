@@ -487,6 +487,7 @@ namespace EvvaRex.BussinessObjects.ABH
                                                         LocalUserCredentials.Usuario,
                                                         idtagTarget,
                                                         idtagPerfilAutorizado, DapperContextFromEfFactory.Invoke(Context.Database.Connection.ConnectionString));
+                    if (!ok) estado.AddInconsistencia("", Errores.ABH_NuevoEstadoNoEsUnEstadoValido, TipoInconsistencia.Inconsistencia);
                     // The cached state changes only when the database update reports success.
                     Ubicacion.TagEstado = (ok) ? (int)idtagTarget : Ubicacion.TagEstado;
                     if (ok && idtagTarget == EvvaRexTags.ABH_UbicacionDisponible)
@@ -500,6 +501,7 @@ namespace EvvaRex.BussinessObjects.ABH
                         }
                     }
                 }
+                else estado.AddInconsistencia("", Errores.ABH_NuevoEstadoNoEsUnEstadoValido, TipoInconsistencia.Inconsistencia);
             }
             else
                 estado.AddInconsistencia("", Errores.ABH_NuevoEstadoNoEsUnEstadoValido,
