@@ -459,10 +459,10 @@ namespace EvvaRex.BussinessObjects.ABH
                         {
                             var max = await Cache.GetParmAsync<double>("TiempoMaximoRecargoHotelCheckIn", dpCx);
 
-                            // For early check-in, a positive configured maximum replaces the
-                            // computed minutes rather than just capping them.
+                            // For early check-in, a positive configured maximum caps the
+                            // computed minutes.
                             if (max > 0)
-                                tiempoRecargo = max;
+                                tiempoRecargo = Math.Min(max, tiempoRecargo);
                         }
                             
                         if (recargoPorHora)
