@@ -59,7 +59,7 @@ namespace EvvaRex.Modelos.DataRepository
                             G.EvvaRex_Tags = (G.EvvaRex_Tags ?? new System.Collections.ObjectModel.ObservableCollection<EvvaRex_Tags>());
                             groupDictionary.Add(g.IdGrupoTag, g);
                         }
-                       g.EvvaRex_Tags.Add(T);
+                       if (T != null) g.EvvaRex_Tags.Add(T);
                         return g;
                     }
                     
