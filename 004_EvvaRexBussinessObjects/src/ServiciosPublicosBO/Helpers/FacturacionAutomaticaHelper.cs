@@ -450,7 +450,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                     List<Merlin_Movimientos> mov = context.Query<Merlin_Movimientos>(cmd).ToList();
                     ProgresoTarea progreso = this.AddSubtareaProgreso("Reactivar", mov.Count);
                     this.MarcarRegistros(mov, RecordTag.Ciclicos, progreso);
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
 
             });
@@ -466,7 +467,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                     var mov = context.Query<Merlin_Movimientos>(cmd).ToList();
                     ProgresoTarea progreso = this.AddSubtareaProgreso("Cobros ciclicos", mov.Count);
                     this.MarcarRegistros(mov, RecordTag.Ciclicos, progreso);
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -685,6 +687,11 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                     imps.ForEach(imp =>
                     {
                         Merlin_Movimientos tmp = mov.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                        if (tmp == null)
+                        {
+                            ActualizarProgresoSubTarea(progreso, 0);
+                            return;
+                        }
                         if (tmp.Merlin_Movimientos_Impuestos == null) tmp.Merlin_Movimientos_Impuestos = new ObservableCollection<Merlin_Movimientos_Impuestos>();
                         tmp.Merlin_Movimientos_Impuestos.Add(imp);
                         imp.StrIdDocumento = null;
@@ -698,7 +705,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                         tmpMov.NumIdTransaccion = 0;
                     });
                     ActualizarProgresoSubTarea(progreso, 0);
-                    FacturasDetalle.AddRange(mov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -1113,6 +1121,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                     if (tmpDoc.BitRequiereResolucion)
                     {
                         tmpRes = this.ResolucionesActivas.Where(x => x.TipoDocumento.IntIdDocumento == tipoDoc).FirstOrDefault();
+                        if (tmpRes == null)
+                            return;
                         tmpResolucion = tmpRes.GetResolucionValida();
                         if (!tmpRes.ValidarConsecutivo(tmpResolucion, Context))
                         {
@@ -1177,7 +1187,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                                 det.IdProduccion = $"M-{idTransaccion}";
                                 vlrTotal += det.NumValor;
                                 ultimoItem = det;
-                                if (det.Merlin_Movimientos_Impuestos.Count > 0)
+                                if (det.Merlin_Movimientos_Impuestos != null && det.Merlin_Movimientos_Impuestos.Count > 0)
                                     det.Merlin_Movimientos_Impuestos.ToList().ForEach(imp =>
                                     {
 
@@ -1522,20 +1532,23 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
             foreach (var pagina in paginas)
             {
                 string sentencia = String.Empty;
+                var valores = new Dictionary<string, object>();
                 foreach (var mov in pagina)
                 {
-                    // The statement text does not depend on the line, so each page repeats the
-                    // same update once per financing line.
+                    // Each statement updates the projections of its own line's contract and
+                    // concept, passed as parameters.
+                    int i = valores.Count / 2;
                     string tmpSentencia = "update Merlin_ProyeccionPagos --Actualizacion de las proyecciones financieras \n" +
                                           " set StrIdDocumentoCausacion = '" + mov.StrIdDocumento?.Replace("'", "''") + "'" +
-                                          " from Merlin_Tmp_Movimientos as d " +
-                                          " where Merlin_ProyeccionPagos.NumIdContrato = d.NumIdContrato" +
-                                          "      and Merlin_ProyeccionPagos.NumIdConcepto = d.NumIdConcepto" +
+                                         $" where Merlin_ProyeccionPagos.NumIdContrato = @Contrato{i}" +
+                                         $"      and Merlin_ProyeccionPagos.NumIdConcepto = @Concepto{i}" +
                                          $"      and Merlin_ProyeccionPagos.NumClaveCiclo = {Parametros.IdCiclo} ";
+                    valores.Add("Contrato" + i, mov.NumIdContrato);
+                    valores.Add("Concepto" + i, mov.NumIdConcepto);
                     sentencia += "\n " + tmpSentencia;
                 }
                 // One batch of statements is sent per page.
-                await context.ExecuteAsync(sentencia);
+                await context.ExecuteAsync(sentencia, valores);
             }
         }
         /// <summary>
@@ -1593,7 +1606,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                 {
                     IdTercero = s.First().NumIdContrato,
                     ValorItems = s.Sum(vlr => vlr.NumValor),
-                    ValorImpuestos = s.Sum(imp => imp.Merlin_Movimientos_Impuestos.Sum(imp2 => imp2.NumValorImpuesto))
+                    ValorImpuestos = s.Sum(imp => imp.Merlin_Movimientos_Impuestos == null ? 0 : imp.Merlin_Movimientos_Impuestos.Sum(imp2 => imp2.NumValorImpuesto))
                 }).ToList();
                 ret.ForEach(doc =>
                 {
@@ -1654,7 +1667,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                 using (var context = Cx.Clone(Context))
                 {
                     int idListaSistema = context.Query<int>(" select IntIdLista from Merlin_ListasPrecios where BitListaSistema = 1 ").FirstOrDefault();
-                    string campos = Parametros.CamposBase.Replace("NumIdPrecio", $"dbo.dbo.fn_IdPrecio({idListaSistema},NumIdConcepto) as NumIdPrecio").Replace("IntIdLista", $" {idListaSistema} as IntIdLista");
+                    string campos = Parametros.CamposBase.Replace("NumIdPrecio", $"dbo.fn_IdPrecio({idListaSistema},NumIdConcepto) as NumIdPrecio").Replace("IntIdLista", $" {idListaSistema} as IntIdLista");
                     string proc = "Merlin_vw_IOKernel_FacturacionAutom_PreprocesoProyecciones";
                     if (modo == RecordTag.ExpectativaPagoConInteres) proc = "Merlin_vw_IOKernel_FacturacionAutom_PreprocesoProyecciones_Intereses";
                     string cmd = "  select " + campos +
@@ -1663,7 +1676,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                     var lstMov = context.Query<Merlin_Movimientos>(cmd).ToList();
                     var progreso = this.AddSubtareaProgreso("Financiaciones", lstMov.Count);
                     this.MarcarRegistros(lstMov, modo, progreso);
-                    FacturasDetalle.AddRange(lstMov);
+                    lock (FacturasDetalle)
+                        FacturasDetalle.AddRange(lstMov);
                 }
             }
             catch (Exception ex) { EstadoValidar.AddInconsistencia("Facturacion Ciclo", $"GetProyeccionesFinancieras", ex); }
@@ -1701,7 +1715,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                 var mov = context.Query<Merlin_Movimientos>(cmd).ToList();
                 ProgresoTarea progreso = this.AddSubtareaProgreso("Preproceso Interes mora", mov.Count);
                 this.MarcarRegistros(mov, RecordTag.InteresMora, progreso);
-                FacturasDetalle.AddRange(mov);
+                lock (FacturasDetalle)
+                    FacturasDetalle.AddRange(mov);
             }
         }
         /// <summary>
@@ -1723,7 +1738,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                 var mov = context.Query<Merlin_Movimientos>(cmd, new { m_IntIdModulo = (int)Modules.VentasFacturaAutomatica }).ToList();
                 ProgresoTarea progreso = this.AddSubtareaProgreso("Interés moratorio", mov.Count);
                 this.MarcarRegistros(mov, RecordTag.InteresMora, progreso);
-                FacturasDetalle.AddRange(mov);
+                lock (FacturasDetalle)
+                    FacturasDetalle.AddRange(mov);
             }
         }
         /// <summary>
