@@ -46,6 +46,9 @@ namespace EvvaRex.Tests.BOFiles
             Assert.Equal("3,46", 3.456m.FormatCsvData(new Field("Valor", "Valor") { DecimalPlaces = 2 }, conf));
             Assert.Equal("\"Cra 7; 12\"", "Cra 7; 12".FormatCsvData(new Field("Dir", "Direccion"), conf));
             Assert.Equal("Bogota", "Bogota".FormatCsvData(new Field("Ciudad", "Ciudad"), conf));
+            var fecha = new DateTime(2024, 3, 5);
+            Assert.Equal(fecha.ToString(), fecha.FormatCsvData(new Field("Fecha", "Fecha"), conf));
+            Assert.Equal("\"\"\"A\"\"; B\"", "\"A\"; B".FormatCsvData(new Field("Dir", "Direccion"), conf));
             conf.FieldsForcedToQuote.Add("Ciudad");
             Assert.Equal("\"Bogota\"", "Bogota".FormatCsvData(new Field("Ciudad", "Ciudad"), conf));
         }

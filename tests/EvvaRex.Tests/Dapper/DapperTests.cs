@@ -28,6 +28,26 @@ namespace EvvaRex.Tests.Dapper
         }
 
         [Fact]
+        public void Contains_takes_a_local_value_and_grouped_conditions_keep_their_keyword_and_parentheses()
+        {
+            string nombre = "Nor";
+            var built = new DapperContext().Select<Merlin_INV_Bodegas>().Where(x => x.StrNombreBodega.Contains(nombre)).BuildQuery();
+            Assert.Contains("StrNombreBodega like @T0", built.Command);
+            Assert.Equal("%Nor%", Parms(built)["T0"]);
+
+            built = new DapperContext().Select<Merlin_INV_Bodegas>()
+                .Where(x => (x.IntIdEmpresa == 1 || x.IntIdEmpresa == 2) && (x.StrNombreBodega == "A" || x.StrNombreBodega == "B")).BuildQuery();
+            Assert.Contains("where ((IntIdEmpresa=@T0) or (IntIdEmpresa=@T1)) and ((StrNombreBodega=@T2) or (StrNombreBodega=@T3))", built.Command);
+        }
+
+        [Fact]
+        public void A_date_filter_sends_its_milliseconds_zero_padded()
+        {
+            var built = new DapperContext().Select<Merlin_INV_Bodegas>().Where(new DateTime(2024, 3, 5, 7, 8, 9, 5), "DatFecha", FilterType.GreatherThan).BuildQuery();
+            Assert.Equal("20240305 07:08:09.005", Parms(built)["DatFecha"]);
+        }
+
+        [Fact]
         public void Null_values_compare_with_is_null_and_send_no_parameter()
         {
             string nombre = null;

@@ -20,5 +20,16 @@ namespace EvvaRex.Tests.Etiquetas
             Assert.Equal(Errores.ABH_NuevoEstadoNoEsUnEstadoValido, estado.ListaInconsistencias.Single().Descripcion);
             Assert.Null(gestor.Ubicacion);
         }
+
+        [Fact]
+        public async Task An_order_condition_that_is_not_found_gives_a_result_without_condition()
+        {
+            var db = new EvvaRex.Tests.DataRepos.RecordingConnection();
+#pragma warning disable CS0618
+            var result = await GrupoUbicacionFuncs.AdminCondicionesPedidoAsync("D-1", 1, 7, CrudOperation.Delete, 0, "", db.Context);
+#pragma warning restore CS0618
+            Assert.Null(result.Condicion);
+            Assert.Single(db.Log);
+        }
     }
 }

@@ -20,6 +20,11 @@ namespace EvvaRex.Tests.Helpers
 
         [Fact]
         public void FlexParameter_NumberAsNullableInt()
-            => Assert.Equal(12, new Merlin_parametrosEmpresa_Flex { StrTipo = "N", NumValue = 12.0m }.Value<int?>());
+        {
+            var flex = new Merlin_parametrosEmpresa_Flex { StrTipo = "N", NumValue = 12.0m };
+            Assert.Equal(12, flex.Value<int?>());
+            Assert.Equal(12L, flex.Value<long?>());
+            Assert.Equal(12L, EvvaRex.BussinessObjects.CacheInfo.CacheHelperExtensions.Value<long?>(flex));
+        }
     }
 }

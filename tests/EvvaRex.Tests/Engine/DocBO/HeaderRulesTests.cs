@@ -69,6 +69,22 @@ namespace EvvaRex.Tests.Engine.DocBO
         }
 
         [Fact]
+        public void A_short_document_id_pads_the_number_and_keeps_a_prefix_as_long_as_the_id()
+        {
+            Assert.Equal("FV0000042", EngineFuncs.IdDocReducido("FV", 42));
+            Assert.Equal("FACTURAS42", EngineFuncs.IdDocReducido("FACTURAS", 42, 5));
+        }
+
+        [Fact]
+        public async Task A_treasury_deduction_without_a_source_concept_leaves_the_line_free_for_the_next_change()
+        {
+            var doc = NewDoc(false, null);
+            var det = new MovimientoBase();
+            await EngineFuncs.AplicarDeduccionTesoreriaAsync(doc, det, "NumTasaFormaPago", new EvvaRex.Modelos.Shared.Tesoreria.DetalleCarteraBase());
+            Assert.False(det.Validando);
+        }
+
+        [Fact]
         public void Observations_longer_than_the_footer_are_refused_until_shortened()
         {
             var doc = NewDoc(false, null);
