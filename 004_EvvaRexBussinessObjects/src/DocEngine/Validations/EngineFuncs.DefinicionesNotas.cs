@@ -303,7 +303,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         {
             // Self consumption takes the entry/exit definition as built and changes only guid,
             // caption and module. It calls SetEngineDocumentViewtaskId again so the view task
-            // follows the self consumption module.
+            // follows this definition's guid.
             var docDef = GetDocDefinitionInventarioES();
             docDef.MyGuid = "74601b1c-83e0-4058-8c7a-6f194872d412";
             docDef.Caption = "Auto Consumo ";

@@ -39,8 +39,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         }
 
         /// <summary>
-        /// The same lookup run synchronously, so a command's CanExecute on the UI thread does not
-        /// wait on itself.
+        /// Igual que DocEsDummieByIdAsync, de forma sincrónica.
         /// </summary>
         public static bool DocEsDummieById(string idDocumento, DapperContext context)
         {
