@@ -649,12 +649,12 @@ namespace EvvaRex.BussinessObjects
                     return;
                 }
                 // A new concept reloads the concept entity, copies its description into the
-                // observation and resets quantity to 0. The concept must exist, because First
-                // throws when none matches.
+                // observation and resets quantity to 0. When no concept matches, the concept and
+                // observation are cleared.
                 if (e.PropertyName == nameof(Idet.NumIdConcepto))
                 {
-                    Idet.Merlin_ConceptosFacturacion = Db.Merlin_ConceptosFacturacion.First(x => x.NumIdConcepto == Idet.NumIdConcepto);
-                    Idet.StrObservacionConcepto = Idet.Merlin_ConceptosFacturacion.StrDescripcionConcepto;
+                    Idet.Merlin_ConceptosFacturacion = Db.Merlin_ConceptosFacturacion.FirstOrDefault(x => x.NumIdConcepto == Idet.NumIdConcepto);
+                    Idet.StrObservacionConcepto = Idet.Merlin_ConceptosFacturacion?.StrDescripcionConcepto;
                     Idet.NumCantidad = decimal.Zero;
                 }            
                 #region Validar
@@ -1086,7 +1086,7 @@ namespace EvvaRex.BussinessObjects
                             DocManager.Doc.NumIdTerceroVendedor = null;
                     }
                     if (e.PropertyName == nameof(DocManager.Doc.IntIdListaPrecios) && DocManager.Doc.IntIdListaPrecios.HasValue)
-                        await ItemsRepository.GetListaPreciosEncAsync(DocManager.Doc.IntIdListaPrecios.Value, Db);
+                        ListaDePrecios = await ItemsRepository.GetListaPreciosEncAsync(DocManager.Doc.IntIdListaPrecios.Value, Db);
                     // Portfolio inconsistencies survive revalidation. Every other group is cleared
                     // and rebuilt.
                     DocManager.Doc.EstadoValidar.CleanAllExcept(GrupoInconsistencias.Cartera);
@@ -1131,6 +1131,7 @@ namespace EvvaRex.BussinessObjects
                             DocManager.Doc.EstadoValidar = new EstadoProceso(DocManager.Doc);
                         DocManager.Doc.EstadoValidar.AddInconsistencia("", new EvvaRexException("", ex).Message, TipoInconsistencia.Validación);
                     }
+                    LockPropertyChanged = false;
                     ValidandoEnzabezado = false;
                 }
             }
@@ -1253,10 +1254,10 @@ namespace EvvaRex.BussinessObjects
             try
             {
                 MessengerInstance.Send(new GenericMessage(MsgEventTypes.NotificarInfoDoc, MyGuid), MsgEventTypes.NotificarInfoDoc, DifundirAOtrasSessiones.No, null);
-                LoadingDoc = true;
-                CreandoDocumento = true;
                 // A load is refused while the editor is protected.
                 if (IsProtected) return;
+                LoadingDoc = true;
+                CreandoDocumento = true;
                 Protect();
                 var oldDoc = DocManager.Doc;
                 if(oldDoc != null)
@@ -1307,6 +1308,10 @@ namespace EvvaRex.BussinessObjects
             catch (Exception ex)
             {
                 Estado.AddInconsistencia(Labels.DOCUMENTO_GestorDocumentos, ex.Message, ex, TipoInconsistencia.Validación);
+                LoadingDoc = false;
+                CreandoDocumento = false;
+                IsProtected = false;
+                OnDocumentProtectionChanged(new DocumentProtectionChangedEventArgs(IsProtected));
             }
         }
         /// <summary>
@@ -1406,6 +1411,7 @@ namespace EvvaRex.BussinessObjects
                 {
                     Idet.EstadoValidar.Clean();
                     Idet.EstadoValidar.Join(DocManager.Doc.EstadoValidar.Get(GrupoInconsistencias.Cartera));
+                    LockPropertyChanged = false;
                     return;
                 }
                 var ori = Idet.OrigenMov;
@@ -1464,8 +1470,9 @@ namespace EvvaRex.BussinessObjects
                 Totalizar(Idet.OrigenMov);
                 OnItemDeleted(new ItemDeletedEventArgs(Idet));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                EstadoValidar.AddInconsistencia("", "", ex);
                 // On failure the line's own change handling is switched back on.
                 try
                 {
