@@ -51,7 +51,13 @@ namespace EvvaRex.BussinessObjects.Inventario
         public Merlin_Inv_InventarioFisico_Detalle RegistroActualDetalle
         {
             get { return _RegistroActualDetalle; }
-            set { SetProperty(ref _RegistroActualDetalle, value); }
+            set
+            {
+                var anterior = _RegistroActualDetalle;
+                SetProperty(ref _RegistroActualDetalle, value);
+                if (anterior != null && !ReferenceEquals(anterior, _RegistroActualDetalle))
+                    anterior.PropertyChanged -= RegistroActualDetalle_PropertyChanged;
+            }
         }
         private short _ConteoActual;
         public short ConteoActual
@@ -191,7 +197,10 @@ namespace EvvaRex.BussinessObjects.Inventario
             // A null current row is allowed and simply gets no handler.
             if (e.PropertyName == nameof(RegistroActualDetalle))
                 if (RegistroActualDetalle != null)
+                {
+                    RegistroActualDetalle.PropertyChanged -= RegistroActualDetalle_PropertyChanged;
                     RegistroActualDetalle.PropertyChanged += RegistroActualDetalle_PropertyChanged;
+                }
             // Assigning ConteoActual loads that count round. The load runs without being awaited
             // by the setter, so the caller continues before the round's data is in place.
             if (e.PropertyName == nameof(ConteoActual))
