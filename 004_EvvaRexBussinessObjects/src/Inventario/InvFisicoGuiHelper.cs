@@ -60,7 +60,7 @@ namespace EvvaRex.BussinessObjects.Inventario
         /// </summary>
         private async void InvFisicoGuiHelper_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "SeleccionarTodo")
+            if (e.PropertyName == "SeleccionarTodo" && !_LimpiandoSeleccionarTodo)
             {
                 foreach (var clase in EstructuraClasificacion)
                 {
@@ -83,10 +83,11 @@ namespace EvvaRex.BussinessObjects.Inventario
                         // the search callbacks add or remove items.
                         InventarioActivo.ItemIncluidos = InventarioActivo.ItemIncluidos ?? new AsyncObservableCollection<InfoClasificacionItem>();
 
-                        // Clears the select-all flag for the newly active count; this raises the
-                        // SeleccionarTodo branch, which walks the tree still built for the
-                        // previous count.
+                        // Clears the select-all flag for the newly active count without walking
+                        // the tree still built for the previous count.
+                        _LimpiandoSeleccionarTodo = true;
                         SeleccionarTodo = false;
+                        _LimpiandoSeleccionarTodo = false;
                         await InvFuncs.RunHeaderValidationsAsync(InventarioActivo);
 
                         // The classification tree is rebuilt only while the count is not yet
@@ -108,6 +109,7 @@ namespace EvvaRex.BussinessObjects.Inventario
         bool _MostrarparametrosImpresion;
         public bool MostrarparametrosImpresion { get => _MostrarparametrosImpresion; set => SetProperty(ref _MostrarparametrosImpresion, value); }
 
+        bool _LimpiandoSeleccionarTodo;
         bool _SeleccionarTodo;
         public bool SeleccionarTodo { get => _SeleccionarTodo; set => SetProperty(ref _SeleccionarTodo, value); }
         AsyncObservableCollection<Merlin_INV_Bodegas> _Bodegas;
