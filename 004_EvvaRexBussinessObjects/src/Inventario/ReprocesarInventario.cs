@@ -105,8 +105,8 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
 
 
       #region Paralells
-      // Document classification and both deletes run at the same time. The deletes use their own
-      // cloned contexts, so each statement runs on its own connection.
+      // Document classification, the history delete and the master reset run at the same time.
+      // They use their own cloned contexts, so each statement runs on its own connection.
       using (DapperContext context = DapperCx.Clone())
       {
         //Paralell async
@@ -125,7 +125,7 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
         });
         tDelete.Start();
         tDoc.Start();
-        string deleteMaeI = " delete from Merlin_INV_MaestroInventarios " + GetItemsClause(ItemsClauseMode.Where) + " ";
+        string deleteMaeI = " update Merlin_INV_MaestroInventarios set NumCantidad = 0, NumCostoPromedioUnitario = 0, NumCostoPromedioTotal = 0 " + GetItemsClause(ItemsClauseMode.Where) + " ";
         Task tDeleteMaeI = new Task(() =>
         {
           using (DapperContext deleteContext = context.Clone())
@@ -137,12 +137,12 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
         await Task.Run(() =>
         {
           // All three tasks must finish before the master rows are read back, because the master
-          // delete has to be done first.
+          // reset has to be done first.
           Task.WaitAll(tDelete, tDoc, tDeleteMaeI);
         });
       }
 
-      // Master rows are read after the delete. They are reset to zero below so the replay starts
+      // Master rows are read after the reset. They are reset to zero below so the replay starts
       // from an empty balance.
       MaestroInventarios = DapperCx.Query<Merlin_INV_MaestroInventarios>(@"select * from Merlin_INV_MaestroInventarios " + GetItemsClause(ItemsClauseMode.Where) + " ").ToList();
       foreach (Merlin_INV_MaestroInventarios maestroInv in MaestroInventarios)
@@ -358,10 +358,18 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
                                 );
       }
       // Clearing the flag lets the queue loop end once the queue is empty. WaitAll then waits for
-      // that loop only, not for insert or update tasks it started that may still be running.
+      // that loop, and afterwards for the insert or update tasks it started.
       Reprocesando = false;
       //Esperar a que actualice
       await Task.Run(() => { Task.WaitAll(updateTask); });
+      try
+      {
+        await Task.Run(() => { Task.WaitAll(WriterTasks.ToArray()); });
+      }
+      catch (Exception ex)
+      {
+        EstadoValidar.AddInconsistencia("", "", ex);
+      }
       Thread.Sleep(2000);
       Progreso.NumeroTareasProcesadas++;
       DapperCx.Execute("update Merlin_parametrosEmpresa_Flex set BitValue = 0 where StrNombreParametro = 'ReprocesoInvIniciado'");
@@ -374,6 +382,7 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
     {
       Reprocesando = true;
       QueueId = 0;
+      WriterTasks = new List<Task>();
       UpdateQueue = new List<UpdateQueueItem>();
       updateTask.Start();
     }
@@ -411,9 +420,15 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
       {
         using (DapperContext cx = DapperCx.Clone())
         {
-          cx.Insert(data, commandTimeout: 0);
-          UpdateTasksCounter--;
-          Progreso.ActualizarSubTarea((int)SubProcesos.ActualizarKardex, data.Count);
+          try
+          {
+            cx.Insert(data, commandTimeout: 0);
+            Progreso.ActualizarSubTarea((int)SubProcesos.ActualizarKardex, data.Count);
+          }
+          finally
+          {
+            UpdateTasksCounter--;
+          }
         }
       });
       return task;
@@ -737,11 +752,11 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
                       UpdateQueue.Remove(updQueItem);
                     }
                     if (hist != null)
-                      SaveHist(hist).Start();
+                      StartWriter(SaveHist(hist));
                     else
                     {
                       if (!string.IsNullOrEmpty(script))
-                        UpdateMov(script).Start();
+                        StartWriter(UpdateMov(script));
                     }
                   }
                 }
@@ -754,6 +769,13 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
       return task;
     }
     public int QueueId { get; set; }
+    private List<Task> WriterTasks = new List<Task>();
+
+    private void StartWriter(Task writer)
+    {
+      WriterTasks.Add(writer);
+      writer.Start();
+    }
 
     private Task UpdateMov(string script)
     {
@@ -762,9 +784,15 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
       {
         using (DapperContext cx = DapperCx.Clone())
         {
-          cx.Execute(script);
-          UpdateTasksCounter--;
-          Progreso.ActualizarSubTarea((int)SubProcesos.ActualizarCostos, 1);
+          try
+          {
+            cx.Execute(script);
+            Progreso.ActualizarSubTarea((int)SubProcesos.ActualizarCostos, 1);
+          }
+          finally
+          {
+            UpdateTasksCounter--;
+          }
         }
       });
       return task;
