@@ -217,7 +217,7 @@ namespace EvvaRex.BussinessObjects
                 direccion = ReemplazarSinonimos(direccion);
 
                 //Realiza la busqueda de sufijos
-                direccion = SepararSufijos(direccion);
+                direccion = proposito == PropositoNormalizarDireccion.Almacenar ? SepararSufijos(direccion + " ").Trim() : SepararSufijos(direccion);
 
                 //Elimino los dobles espacios
                 direccion = EliminarEspaciosConsecutivos(direccion);
