@@ -49,15 +49,15 @@ public static partial class ItemFuncs
             // template do not trigger validation or a save.
             if (bindable)
             {
-                // The handler captures dpCx, which is disposed when this method returns, so later
-                // validations run on a disposed clone.
+                // The handler captures the caller's context; ValidarImpuestoAsync clones it for
+                // each validation.
                 impuesto.PropertyChanged += async (sender, e) =>
                 {
                     switch (e.PropertyName)
                     {
                         // Only a change of ModulosAplicaImpuestos validates and may save through
                         // this handler; other property changes are ignored here.
-                        case nameof(impuesto.ModulosAplicaImpuestos): await ValidarImpuestoAsync(impuesto, e.PropertyName, dpCx); return;
+                        case nameof(impuesto.ModulosAplicaImpuestos): await ValidarImpuestoAsync(impuesto, e.PropertyName, context); return;
 
                     }
                 };
