@@ -428,9 +428,10 @@ where c.NumIdConcepto = @NumIdConcepto and BitEsretencion = 1
         public static async Task AsignarUnidadDeMedidaDelMaterial(Merlin_Produccion_FT_Materiales material, DapperContext context) {
             using DapperContext dpCx = context.Clone();
 
-            // The consumption unit is copied only when no unit is set and the material item is
-            // loaded. .Value throws when the item has no IntIdUM_Consumo.
-            if (material.IntIdUM == 0 && material.Merlin_ConceptosFacturacionMaterial != null) {
+            // The consumption unit is copied only when no unit is set, the material item is
+            // loaded and the item has an IntIdUM_Consumo.
+            if (material.IntIdUM == 0 && material.Merlin_ConceptosFacturacionMaterial != null
+                && material.Merlin_ConceptosFacturacionMaterial.IntIdUM_Consumo.HasValue) {
                 material.IntIdUM = material.Merlin_ConceptosFacturacionMaterial.IntIdUM_Consumo
 
                                            .Value
@@ -530,9 +531,9 @@ where c.NumIdConcepto = @NumIdConcepto and BitEsretencion = 1
                 foreach (var r in rows) {
                     if (excludeRowId.HasValue && r.Id == excludeRowId.Value)
                         continue; // skip the edge being replaced (in-place update)
-                    // Only sub-assembly rows are followed. Plain raw materials cannot lead back to
-                    // the parent through further BOM rows.
-                    if (r.BitDeSubensamble && r.NumIdConcepto != default)
+                    // Sub-assembly rows are followed, and so is any row that is the parent itself.
+                    // Plain raw materials cannot lead back to the parent through further BOM rows.
+                    if ((r.BitDeSubensamble || r.NumIdConcepto == parentId) && r.NumIdConcepto != default)
                         stack.Push(r.NumIdConcepto);
                 }
             }
