@@ -285,6 +285,7 @@ namespace EvvaRex.BussinessObjects.MediosDePago
                 if (s == null) return false;
                 mediosFeatureSet.LoadingItem = true;
                 mediosFeatureSet.FeaturedElement = await GetByIdAsync((int)s.Key, context);
+                if (mediosFeatureSet.FeaturedElement == null) { mediosFeatureSet.LoadingItem = false; return false; }
                 mediosFeatureSet.SearchElementParms.SelectedItem = new SearchResults();
                 // The filter wraps the id in asterisks, so id 12 gives "*12*".
                 mediosFeatureSet.SearchElementParms.Filter = string.Format("*{0}*", mediosFeatureSet.FeaturedElement.IntIdmedioPago);
