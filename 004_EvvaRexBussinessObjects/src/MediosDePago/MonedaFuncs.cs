@@ -29,8 +29,8 @@ namespace EvvaRex.BussinessObjects.MediosDePago
                 // 3:00 PM and 9:00 AM on the same day update the same row.
                 trm.DatFechaTrm = trm.DatFechaTrm.TruncTime();
                 
-                // A blank creating user marks a new record and a filled one marks an update, but
-                // the MERGE below writes neither user column and skips DatFechaModifica.
+                // A blank creating user marks a new record and a filled one marks an update; the
+                // MERGE below writes the creation data on insert and the modification data on update.
                 if (trm.StrUsuarioCrea.IsNullOrEmptyOrWhiteSpace())
                 {
                     trm.StrUsuarioCrea = trm.StrUsuarioCrea.IsNullOrEmptyOrWhiteSpace() ? dpCx.UserName : trm.StrUsuarioCrea;
@@ -49,10 +49,10 @@ namespace EvvaRex.BussinessObjects.MediosDePago
                            + "@DatFechaTrm AS DatFechaTrm) AS source \n"
                            + "ON target.IntIdMoneda = source.IntIdMoneda AND target.DatFechaTrm = source.DatFechaTrm \n"
                            + "WHEN MATCHED THEN \n"
-                           + "    UPDATE SET NumValorTrm = @NumValorTrm \n"
+                           + "    UPDATE SET NumValorTrm = @NumValorTrm, StrUsuarioModifica = ISNULL(@StrUsuarioModifica, @StrUsuarioCrea), DatFechaModifica = ISNULL(@DatFechaModifica, @DatFechaCrea) \n"
                            + "WHEN NOT MATCHED THEN \n"
-                           + "    INSERT (IntIdMonedaBase,IntIdMoneda, DatFechaTrm, NumValorTrm, DatFechaCrea) \n"
-                           + "    VALUES (@IntIdMonedaBase, @IntIdMoneda, @DatFechaTrm, @NumValorTrm, @DatFechaCrea);";
+                           + "    INSERT (IntIdMonedaBase,IntIdMoneda, DatFechaTrm, NumValorTrm, StrUsuarioCrea, DatFechaCrea) \n"
+                           + "    VALUES (@IntIdMonedaBase, @IntIdMoneda, @DatFechaTrm, @NumValorTrm, @StrUsuarioCrea, @DatFechaCrea);";
                 return await dpCx.ExecuteAsync(cmd, trm) > 0;
             }
         }
