@@ -258,9 +258,6 @@ namespace EvvaRex.BussinessObjects.Nomina
                 ;
             cargo.EstadoValidar.HandleError(cargo.Descripcion.IsNullOrEmptyOrWhiteSpace(), Errors.NOMINA_CargoSindescripcion);
             cargo.EstadoValidar.HandleError(cargo.SalarioBasico == decimal.Zero, Errors.NOMINA_CargoSinSalario);
-            // The unit of measure is set to 41 before the check on the next line, so that check
-            // sees 41, not the caller's value.
-            cargo.UmSalarioBasico = 41;
             cargo.EstadoValidar.HandleError(cargo.UmSalarioBasico == 0, Errors.NOMINA_CargoSinUnidadDeMedidaSalario);
             // A risk level of 0 is replaced by 1 before saving.
             cargo.IdNivelDeRiesgo = cargo.IdNivelDeRiesgo == 0 ? 1 : cargo.IdNivelDeRiesgo;
