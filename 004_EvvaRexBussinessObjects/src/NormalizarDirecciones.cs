@@ -67,6 +67,7 @@ namespace EvvaRex.BussinessObjects
                         g.StrDireccionFacturacionEstructurada,
                         g.IdGrupoDireccionFact,
                     }));
+                    Progreso.NumeroTareasProcesadas++;
                 };
                 //El proximo paso entonces es recojer la comuna/ciudad de las direcciones y asignarla a las mismas.
                 //Lo anterior solo se hace cuando no se ha creado la orden de impresion de calle... casa
