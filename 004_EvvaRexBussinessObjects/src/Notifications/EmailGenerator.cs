@@ -113,13 +113,19 @@ namespace EvvaRex.BussinessObjects.Notifications
 
                         // Nothing is sent if any attachment or address failed, even when the rest
                         // are usable.
-                        if (!estado.TieneInconsistencias)
-                            await client.SendMailAsync(message);
-
-                        // Streams are closed only after the send has completed, because the
-                        // message reads them while it is being sent. If sending throws, this line
-                        // is skipped and the streams stay open.
-                        CleanAttachements();
+                        try
+                        {
+                            if (!estado.TieneInconsistencias)
+                                await client.SendMailAsync(message);
+                        }
+                        finally
+                        {
+                            // Streams are closed only after the send has completed, because the
+                            // message reads them while it is being sent. They are closed whether
+                            // or not sending throws.
+                            CleanAttachements();
+                            message.Dispose();
+                        }
                     }
                 }
             }
@@ -160,10 +166,16 @@ namespace EvvaRex.BussinessObjects.Notifications
                         estado.Join(AddAttachements(message));
                         estado.Join(AddRecipients(message));
 
-                        if (!estado.TieneInconsistencias)
-                            client.Send(message);
-
-                        CleanAttachements();
+                        try
+                        {
+                            if (!estado.TieneInconsistencias)
+                                client.Send(message);
+                        }
+                        finally
+                        {
+                            CleanAttachements();
+                            message.Dispose();
+                        }
                     }
                 }
             }
@@ -262,7 +274,7 @@ namespace EvvaRex.BussinessObjects.Notifications
         {
             // The stream stays open after this method returns because the Attachment reads from it
             // when sending; CleanAttachements closes it.
-            var fs = new FileStream(attach.Path, FileMode.Open);
+            var fs = new FileStream(attach.Path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             var attachment = new Attachment(fs, Path.GetFileName(attach.Path), AttachementType(attach.Path));
             ContentDisposition disposition = attachment.ContentDisposition;
             disposition.CreationDate = System.IO.File.GetCreationTime(attach.Path);
