@@ -7,6 +7,7 @@ namespace Google.Apis.Gmail.v1.Data
     public class ListMessagesResponse
     {
         [JsonProperty("messages")] public virtual IList<Message> Messages { get; set; }
+        [JsonProperty("nextPageToken")] public virtual string NextPageToken { get; set; }
     }
 
     public class Message

@@ -83,6 +83,9 @@ namespace Google.Apis.Gmail.v1
                 [RequestParameter("q", RequestParameterType.Query)]
                 public virtual string Q { get; set; }
 
+                [RequestParameter("pageToken", RequestParameterType.Query)]
+                public virtual string PageToken { get; set; }
+
                 public override string MethodName => "list";
                 public override string HttpMethod => "GET";
                 public override string RestPath => "gmail/v1/users/{userId}/messages";
@@ -91,6 +94,7 @@ namespace Google.Apis.Gmail.v1
                 {
                     base.InitParameters();
                     RequestParameters.Add("q", new Parameter { Name = "q", IsRequired = false, ParameterType = "query" });
+                    RequestParameters.Add("pageToken", new Parameter { Name = "pageToken", IsRequired = false, ParameterType = "query" });
                 }
             }
 

@@ -69,8 +69,9 @@ namespace EvvaRex.BussinessObjects.Notifications.GoogleMail
                 var listRequest = service.Users.Messages.List(userId);
                 listRequest.Q = query;
 
-                // Only the first page of results is read; messages past the API's page size are
-                // not requested.
+                // Every page of results is read by following NextPageToken until none is left.
+                do
+                {
                 var messageListResponse = await listRequest.ExecuteAsync();
 
                 if (messageListResponse.Messages != null && messageListResponse.Messages.Count > 0)
@@ -95,6 +96,8 @@ namespace EvvaRex.BussinessObjects.Notifications.GoogleMail
                         }
                     }
                 }
+                listRequest.PageToken = messageListResponse.NextPageToken;
+                } while (!string.IsNullOrEmpty(listRequest.PageToken));
             }
             catch (Exception ex)
             {
@@ -346,18 +349,19 @@ namespace EvvaRex.BussinessObjects.Notifications.GoogleMail
         private static async Task SendMessageAsync(GmailService service, string userId, MimeMessage email)
         {
             // Convert MimeMessage to Gmail API message format
+            var mimeStream = new MemoryStream();
+            email.WriteTo(mimeStream);
             var message = new Google.Apis.Gmail.v1.Data.Message
             {
-                Raw = Base64UrlEncode(email.ToString())
+                Raw = Base64UrlEncode(mimeStream.ToArray())
             };
 
             var request = service.Users.Messages.Send(message, userId);
             await request.ExecuteAsync();
         }
 
-        private static string Base64UrlEncode(string input)
+        private static string Base64UrlEncode(byte[] inputBytes)
         {
-            var inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
             // Base64url with no padding: "+" becomes "-", "/" becomes "_", and "=" is removed.
             return Convert.ToBase64String(inputBytes)
                 .Replace('+', '-')
