@@ -1276,13 +1276,13 @@ namespace EvvaRex.BussinessObjects.Notifications
 
         #region GET
         /// <summary>
-        /// Calls Get with GetTaskKey(type, null) as the key. Inside Get, GetTask wraps that value
-        /// again in "&lt;type&gt;(...)", so the UniqueId it looks up is not the bare
+        /// Calls Get with a null key. Inside Get, GetTask wraps it in "&lt;type&gt;(...)", so the
+        /// UniqueId it looks up is the bare
         /// "&lt;type&gt;(-)".
         /// </summary>
         public static NotificationInfo Get(this Notification type, DapperContext context)
         {
-            return Get(type, GetTaskKey(type, null), context);
+            return Get(type, null, context);
         }
         /// <summary>
         /// Loads the stored notification or, when there is none, creates it through Create.
