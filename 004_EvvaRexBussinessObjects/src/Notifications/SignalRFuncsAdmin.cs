@@ -29,7 +29,14 @@ namespace EvvaRex.BussinessObjects.Notifications
         /// </summary>
         private static async void SignalRListener_MessageReceived(object sender, SignalREventArgs e)
         {
-            await ProcesarMensaje(e.MessageType, e.MessageInfo, e.Source);
+            try
+            {
+                await ProcesarMensaje(e.MessageType, e.MessageInfo, e.Source);
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine($"Error procesando mensaje en administrativo: {ex}");
+            }
         }
 
         private static async Task ProcesarMensaje(MessageType messageType, string messageInfo, SignalRSource source)
