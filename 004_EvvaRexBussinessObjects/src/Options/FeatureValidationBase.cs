@@ -70,16 +70,22 @@ namespace EvvaRex.BussinessObjects.Options {
                 // Property-changed handling is suppressed during validation and saving so changes
                 // made there do not start a new cycle; the previous value is restored afterwards.
                 element.DontHandleOnPropertyChanged = true;
-                await element.ValidateObject(validationSet, context, field);
-                if (!element.Loading && featureSet.Modo == ModoProcesamiento.Normal && !element.EstadoValidar.TieneInconsistencias) {
-                    saved = await Save(element, field, featureSet, context);
-                    featureSet.RefreshCommands();
-                } else {
-                    // When no full save happens (loading, Proactive mode, or inconsistencies),
-                    // stale fields are still written if the element is valid.
-                    if (element.StaleFields.Any() && !element.EstadoValidar.TieneInconsistencias) {
-                        await SaveStaleFields(element, featureSet, context);
+                try {
+                    await element.ValidateObject(validationSet, context, field);
+                    if (!element.Loading && featureSet.Modo == ModoProcesamiento.Normal && !element.EstadoValidar.TieneInconsistencias) {
+                        saved = await Save(element, field, featureSet, context);
+                        featureSet.RefreshCommands();
+                    } else {
+                        // When no full save happens (loading, Proactive mode, or inconsistencies),
+                        // stale fields are still written if the element is valid.
+                        if (element.StaleFields.Any() && !element.EstadoValidar.TieneInconsistencias) {
+                            await SaveStaleFields(element, featureSet, context);
+                        }
                     }
+                } catch {
+                    element.DontHandleOnPropertyChanged = oldDontHandleInpc;
+                    element.Loading = false;
+                    throw;
                 }
                 element.DontHandleOnPropertyChanged = oldDontHandleInpc;
                 // Refresh runs after handling is re-enabled so the raised notifications reach the
