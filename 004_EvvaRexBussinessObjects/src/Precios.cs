@@ -167,13 +167,12 @@ namespace EvvaRex.BussinessObjects
                          // than DbNoDetectChanges.
                          using (var db = Credentials.Db)
                          {
-                             bool Crear = false;
+                             bool Crear = Idprecio == 0;
                              try
                              {
-                                 // With Idprecio equal to 0 neither branch runs, so the result
-                                 // carries no object and no inconsistency. Creation is reached
-                                 // only when a nonzero Idprecio with a positive Valor finds no
-                                 // row.
+                                 // With Idprecio equal to 0 the update branch is skipped and a new
+                                 // row is created. Creation is also reached when a nonzero Idprecio
+                                 // with a positive Valor finds no row.
                                  if ((Idprecio != 0) && (Valor > 0))
                                 
                                 {
