@@ -215,11 +215,11 @@ namespace EvvaRex.BussinessObjects.Printing
                             AddPageCounter();
 
                             AddInfoEmpresa(schema.Titulo.Trim(), true);
-                            // The values come from cached parameters. Trim runs before the ??
-                            // fallback, so a null parameter throws instead of printing empty.
-                            AddInfoEmpresa((await Cache.GetParmAsync<string>("StrRazonSocial", dpCx, false)).Trim() ?? "", true);
+                            // The values come from cached parameters. A null parameter prints
+                            // empty.
+                            AddInfoEmpresa((await Cache.GetParmAsync<string>("StrRazonSocial", dpCx, false))?.Trim() ?? "", true);
                             // Tax id and check digit are printed joined as "nit-digit".
-                            AddInfoEmpresa((await Cache.GetParmAsync<string>("StrNit", dpCx, false)).Trim() + "-" + (await Cache.GetParmAsync<string>("IntDigitoVerificacion", dpCx, false)).Trim(), false);
+                            AddInfoEmpresa((await Cache.GetParmAsync<string>("StrNit", dpCx, false))?.Trim() + "-" + (await Cache.GetParmAsync<string>("IntDigitoVerificacion", dpCx, false))?.Trim(), false);
                             AddInfoEmpresa("Tels: " + await Cache.GetParmAsync<string>("Strtelefono".Trim(), dpCx, false), false);
                             AddInfoEmpresa(await Cache.GetParmAsync<string>("StrDireccion".Trim(), dpCx, false), false);
 
