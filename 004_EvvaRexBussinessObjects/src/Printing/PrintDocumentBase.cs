@@ -75,20 +75,20 @@ namespace EvvaRex.BussinessObjects.Printing
                 if (docFinal == null) return;
                 docsFinales.Add(docFinal);
             }
-            foreach (var idDocumento in docsFinales)
+            foreach (var idDocumento in idDocumentos)
             {
-                // Preprocessing receives the final document values, not the keys passed in.
+                // Preprocessing receives the keys passed in.
                 await Preproceso(idDocumento);
             }
             
             ReportHolder rpt = new ReportHolder("Imprimir: " + Funcs.GetDocNumberWithPrefix(docsFinales.First()) + " ", PrintProccessMode.Preview);
             ParmsAllowed oparm = ParmsAllowed.StrIdDocumento_Param;
-            foreach (var idDocumento in docsFinales)
+            foreach (var idDocumento in idDocumentos)
             {
                 // Only the first four documents get distinct parameters; from the fifth on, the
                 // fourth parameter stays selected. IndexOf returns the first match, so a duplicate
                 // entry reuses the parameter of its first occurrence.
-                switch (docsFinales.IndexOf(idDocumento))
+                switch (idDocumentos.IndexOf(idDocumento))
                 {
                     case 0:
                         oparm = ParmsAllowed.StrIdDocumento_Param;
