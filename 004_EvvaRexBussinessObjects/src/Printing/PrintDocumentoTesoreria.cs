@@ -51,8 +51,8 @@ namespace EvvaRex.BussinessObjects.Printing
                         detalle.Cuenta = detalleItem.StrCuentaDestinoGastos;
                         detalle.Descripcion = detalleItem.StrObservacionConcepto;
                     }
-                    // BitEsretencion is read with .Value, so a null flag throws here.
-                    if ((detalleItem.BitEsretencion.Value || detalleItem.IntTipoEspecialItem == 3))
+                    // A null BitEsretencion is treated as false.
+                    if ((detalleItem.BitEsretencion == true || detalleItem.IntTipoEspecialItem == 3))
                     {
                         // es tema de retencion en la fuente
                         detalle.Cuenta = (mod.BitAplicaCompras) ? detalleItem.StrCuentaDestinoCompras : detalleItem.StrCuentaDestino;
