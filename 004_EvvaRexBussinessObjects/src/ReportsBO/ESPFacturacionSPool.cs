@@ -178,14 +178,16 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                 {
                     var merge = new PDFMerge(_PrintSettings, Context) { PDFPath = SpoolToPdfPath };
                     merge.MergeFiles(SpoolToPdfDocuments);
-                    // If the merge throws, Merging stays true and the next run reuses the old
-                    // paths and document list.
+                    // The run ends here, also when the merge throws (see the catch), so the next
+                    // run starts with fresh paths and document list.
                     Merging = false;
                 }
             }
             catch (Exception ex)
             {
                 estado.AddInconsistencia("", "", ex , TipoInconsistencia.Error , GrupoInconsistencias.Otros);
+                // A failed document write keeps the run open for the documents that follow.
+                if (mergeNow) Merging = false;
            
             }
 
