@@ -706,9 +706,9 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                 var endDate = report.Parametros.Where(x => x.NombreInterno == ParmsAllowed.RANGE_DATE_END).FirstOrDefault().GetParmValue<DateTime>().JustBeforeNextDay();
                 var incluirZeros = report.Parametros.Where(x => x.NombreInterno == ParmsAllowed.ComisionesMostrarTodo).FirstOrDefault().GetParmValue<bool>();
 
-                // Uses the builder's dpCx, which was disposed when the builder returned; these
-                // delegates run after that point.
-                var data = await AdminFuncs.GetOlapComisionesBaseAsync(startDate, endDate, incluirZeros, dpCx);
+                // Uses the outer context because the builder's dpCx was disposed when the builder
+                // returned; these delegates run after that point.
+                var data = await AdminFuncs.GetOlapComisionesBaseAsync(startDate, endDate, incluirZeros, context);
                 // The pivot layout is set only once; later queries only replace the data so user
                 // changes to rows and measures survive.
                 if (report.PivotHandler == null)
@@ -791,7 +791,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                 var startDate = report.Parametros.Where(x => x.NombreInterno == ParmsAllowed.RANGE_DATE_START).FirstOrDefault().GetParmValue<DateTime>().TruncTime();
                 var endDate = report.Parametros.Where(x => x.NombreInterno == ParmsAllowed.RANGE_DATE_END).FirstOrDefault().GetParmValue<DateTime>().JustBeforeNextDay();
 
-                var data = await AdminFuncs.GetOlapDocumentosElectronicosBaseAsync(startDate, endDate, dpCx);
+                var data = await AdminFuncs.GetOlapDocumentosElectronicosBaseAsync(startDate, endDate, context);
                 if (report.PivotHandler == null)
                 {
                     report.PivotHandler = new Pivot(new DocumentosElectronicosOlapModel(), data);
@@ -865,7 +865,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                 var startDate = report.Parametros.Where(x => x.NombreInterno == ParmsAllowed.RANGE_DATE_START).FirstOrDefault().GetParmValue<DateTime>().TruncTime();
                 var endDate = report.Parametros.Where(x => x.NombreInterno == ParmsAllowed.RANGE_DATE_END).FirstOrDefault().GetParmValue<DateTime>().JustBeforeNextDay();
 
-                var data = await AdminFuncs.GetOlapRetencionesBaseAsync(startDate, endDate, dpCx);
+                var data = await AdminFuncs.GetOlapRetencionesBaseAsync(startDate, endDate, context);
                 if (report.PivotHandler == null)
                 {
                     report.PivotHandler = new Pivot(new RetencionesOlapModel(), data);
@@ -912,8 +912,8 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                         ParmFuncs.CreateParm(TipoParmetro.RangeDate,ParmsAllowed.RANGE_DATE_START,"Fecha Inicial: ","Fecha Inicial: ",DateTime.Now,ParmFuncs.GetReferencedValue),
                         ParmFuncs.CreateParm(TipoParmetro.RangeDate,ParmsAllowed.RANGE_DATE_END,"Fecha Final: ","Fecha Final: ",DateTime.Now,ParmFuncs.GetReferencedValue)
                     };
-                // Captured by both the query and the export, so a second export reuses the first
-                // result even if the dates were changed.
+                // Captured by both the query and the export; each export queries it again with
+                // the current dates.
                 List<InformeVentas_Imp_Rete> detalleInforme = null;
                 var rpt = evvaRexReport;
                 async Task PrepareInfo(EvvaRexReport report, DapperContext tmpCotext)
@@ -1104,9 +1104,9 @@ order by StrIdDocumentoFinal, Orden
                 rpt.SendToExcel = async (report, tmpContext) =>
                 {
 
-                    // PrepareInfo is not attached to rpt.PrepareInfo here; the data is only loaded
-                    // on the first export.
-                    if (detalleInforme == null) await PrepareInfo(report, tmpContext);
+                    // PrepareInfo is not attached to rpt.PrepareInfo here; the data is loaded
+                    // on each export.
+                    await PrepareInfo(report, tmpContext);
 
                     report.Progreso.IniciarProgreso("Exportar a Excel");
                     var formats = new Dictionary<string, string>
@@ -1448,7 +1448,7 @@ order by StrIdDocumentoFinal, Orden
 
                 // The zero-values flag reuses the commissions parameter name, so both reports read
                 // the same internal key.
-                var data = await AdminFuncs.GetOlapUtilidadBaseAsync(startDate, endDate, incluirZeros, dpCx);
+                var data = await AdminFuncs.GetOlapUtilidadBaseAsync(startDate, endDate, incluirZeros, context);
                 if (report.PivotHandler == null)
                 {
                     report.PivotHandler = new Pivot(new UtilidadBrutaOlapModel(), data);
