@@ -111,9 +111,10 @@ namespace EvvaRex.BussinessObjects.ReportsBO
                            var localResultObject = JsonConvert.DeserializeObject<string>(resultS);
                         }
 
-                        // A chunk is marked Sent as soon as the call returns and the response
-                        // parses. The content of the result is not checked.
-                        report.Sent = true;
+                        // A chunk is marked Sent only when the call returns, the response
+                        // parses and the result is valid.
+                        if (result.IsValid)
+                           report.Sent = true;
 
                         // Every successful chunk adds a 200 ms wait, so a file in N parts takes at
                         // least N × 200 ms per round.
@@ -277,12 +278,14 @@ namespace EvvaRex.BussinessObjects.ReportsBO
             rptNumber++;
          }
 
-         // The date update and the finished message both depend on a run with no errors. The close
+         // The date update and the finished message both depend on a run with no errors, and the
+         // date update also needs at least one discovered report. The close
          // command is added and other commands removed in every case.
          if (!errors)
          {
             //Cambiamos la fecha de última actualización.
-            await Cache.UpdateParmAsync("SSRS_LastCloudUpdate", updatedDate.ToANSI(), context);
+            if (request.UpdatedReports.Count > 0)
+               await Cache.UpdateParmAsync("SSRS_LastCloudUpdate", updatedDate.ToANSI(), context);
 
             notification.ChangeDescriptionTo("Importar reportes finalizado!!!");
          }
