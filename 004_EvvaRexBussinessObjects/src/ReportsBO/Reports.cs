@@ -154,8 +154,7 @@ namespace EvvaRex.BussinessObjects.ReportsBO
 
         public async Task<bool> AddDocumentByIDAsync(string DocId,DapperContext context)
         {
-            await AddDocumentByID(DocId,context);
-            return true;
+            return await AddDocumentByID(DocId,context);
         }
 
         public static bool ZipListOfByteFiles(List<ByteFile> files, string ZipPath)
