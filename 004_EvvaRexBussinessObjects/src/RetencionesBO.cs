@@ -147,15 +147,16 @@ namespace EvvaRex.BussinessObjects
                     var metodo = Db.Merlin_ConceptosFacturacion_Retenciones_Tipos.Where(x => (int)x.IntIdTipoRetencion == (int?)TipoRete).Select(x => x.IntMetodoCalculo).FirstOrDefault();
                     // Reset per type so each withholding type with method 1 gets one highest-rate
                     // calculation, even when several of its concepts are candidates.
-                    ReteFuenteAplicada = false;
+                    bool ReteFuenteTipoAplicada = false;
                     foreach (var Retencion in ReteXAgregar)
                     {
                         switch (metodo)
                         {
                             case 1: //Metodo de Calculo Retefuente
                                 var ListaTest = ReteXAgregar.Where(x => x.Merlin_ConceptosFacturacion_Retenciones_Tipos.IntMetodoCalculo == 1).ToList();
-                                if (!ReteFuenteAplicada)
+                                if (!ReteFuenteTipoAplicada)
                                 {
+                                    ReteFuenteTipoAplicada = true;
                                     ReteFuenteAplicada = true;
                                     // All method 1 candidates of this type go in at once; only the
                                     // one with the highest rate is added, so later concepts in the
