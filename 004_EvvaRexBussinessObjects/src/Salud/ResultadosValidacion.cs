@@ -45,6 +45,9 @@ namespace EvvaRex.BussinessObjects.Salud
         public class SisproApiService : IDisposable
         {
         private static System.Net.Http.HttpClient? _HttpClient;
+        private static readonly object _HttpClientLock = new object();
+        private static int _HttpClientUsers;
+        private bool _disposed;
         public System.Net.Http.HttpClient HttpClient
         {
             get
@@ -80,6 +83,10 @@ namespace EvvaRex.BussinessObjects.Salud
         public SisproApiService(Uri url)
         {
             this.Url = url;
+            lock (_HttpClientLock)
+            {
+                _HttpClientUsers++;
+            }
         }
 
         public Client Client
@@ -109,10 +116,19 @@ namespace EvvaRex.BussinessObjects.Salud
 
         public void Dispose()
         {
-            if (_HttpClient != null)
+            lock (_HttpClientLock)
             {
-                _HttpClient.Dispose();
-                _HttpClient = null;
+                if (_disposed)
+                {
+                    return;
+                }
+                _disposed = true;
+                _HttpClientUsers--;
+                if (_HttpClientUsers == 0 && _HttpClient != null)
+                {
+                    _HttpClient.Dispose();
+                    _HttpClient = null;
+                }
             }
         }
     }
