@@ -85,9 +85,9 @@ namespace EvvaRex.BussinessObjects.Search
                                                ? string.Empty
                                                : ", " + parms.AditionalFieldName + " as AditionalField ";
                     var displayField = string.IsNullOrEmpty(parms.DisplayField) ? parms.SearchField : parms.DisplayField;
-                    // This query has no TOP, no nolock hint and no WhereAdicional, so it returns
-                    // the whole table regardless of the filters set on the parms.
-                    var command = "  select " + parms.KeyField + " as [Key] , " + displayField + " as DisplayField " + aditionalField + "      from " + parms.SearchType.Name + "       order by " + displayField;
+                    // This query goes through GetSearchQuery with an always-true predicate, so
+                    // WhereAdicional and the result cap set on the parms still apply.
+                    var command = GetSearchQuery(parms, " 1=1 ");
                     var result = (await dapContext.Cx.QueryAsync<SearchResults>(command)).ToList();
                     return result;
                 }
@@ -1733,7 +1733,7 @@ namespace EvvaRex.BussinessObjects.Search
                             severalFilter = "BitConceptoAporteCooperativas=1";
                             break;
                         case TipoDeItem.ManoDeObra:
-                            severalFilter = "BitEsManoDeObra=0";
+                            severalFilter = "BitEsManoDeObra=1";
                             break;
                         case TipoDeItem.Kit:
                             severalFilter = "BitEsKit=1";
