@@ -91,10 +91,10 @@ end
             // Create a new SqlConnection object
             using (var connection = new Microsoft.Data.SqlClient.SqlConnection(dpCx.ConnectionString))
             {
-                // With this flag, errors of low severity arrive as info messages instead of
-                // exceptions, so they do not reach the catch below and the user still counts as
+                // With this flag off, errors of low severity raise exceptions instead of info
+                // messages, so they reach the catch below and the user does not count as
                 // created.
-                connection.FireInfoMessageEventOnUserErrors = true;
+                connection.FireInfoMessageEventOnUserErrors = false;
                 // Open the connection
                 try
                 {
