@@ -35,7 +35,10 @@ where StrUsuario not in (select UgrnombreUsuario from segu_usuarios_grupo)
                 List<Segu_Usuarios_PropiedadesExtendidas> usuarios = (await dpCx.QueryAsync<Segu_Usuarios_PropiedadesExtendidas>(cmd, new[] { typeof(Segu_Usuarios_PropiedadesExtendidas), typeof(Merlin_Contratos) }, (obs) =>
                 {
                     Segu_Usuarios_PropiedadesExtendidas usr = (Segu_Usuarios_PropiedadesExtendidas)obs[0];
-                    usr.Merlin_Contratos = (Merlin_Contratos)obs[1];
+                    // Dapper builds a contract even when the left join found none, because the
+                    // split column maps to no contract member; such a user gets null.
+                    var ter = (Merlin_Contratos)obs[1];
+                    usr.Merlin_Contratos = ter != null && ter.NumIdContrato == usr.NumIdTercero ? ter : null;
                     return usr;
                 }, null, null, true, "_SplitPoint_")).ToList();
                 return usuarios;
@@ -97,9 +100,9 @@ select * from Segu_Usuarios_PropiedadesExtendidas
         {
             using (var dpCx = Cx.Clone(context))
             {
-                // Any existing group with the same description counts as a duplicate, the group
-                // being edited included, so saving an unchanged name also raises the error.
-                var query = dpCx.Select<segu_Grupos>().Where(w => w.GrpDescripcion == grupo.GrpDescripcion).WithNoLock();
+                // Any other existing group with the same description counts as a duplicate; the
+                // group being edited is excluded.
+                var query = dpCx.Select<segu_Grupos>().Where(w => w.GrpDescripcion == grupo.GrpDescripcion && w.GrpId != grupo.GrpId).WithNoLock();
                 var existingGroup = await query.FirstOrDefaultAsync();
                 grupo.HandleError(existingGroup != null, Modelos.Shared.Base.Errors.SEGURIDAD_NombreGrupoNoValida);
             }
