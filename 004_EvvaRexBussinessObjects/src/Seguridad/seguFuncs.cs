@@ -116,7 +116,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
                         logDetail = syUser.GetActivitiesLog(flag, null);
                     }
 
-                    var request = await GetAuthorizeRequestAsync(flag, model.MyGuid, keyValue, logDetail, dpCx);
+                    var request = await GetAuthorizeRequestAsync(flag, requesterId ?? model.MyGuid, keyValue, logDetail, dpCx);
                     model.Tickets.Add(request);
                     // Clearing OriginalData after adding a ticket changes the model's original
                     // snapshot.
@@ -186,6 +186,8 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 // changes the in-memory request.
                 await dpCx.WithTransactionAsync(async () =>
                 {
+                    authorized = permision.Allowed;
+                    logAction = authorized;
                     request.SetAuthorize(authorized);
                     // The task name is prefixed to the detail and surrounding spaces trimmed, so
                     // an empty detail becomes just the task name.
@@ -195,9 +197,9 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 // Graba en el log de actividades de los usuarios.
                 await RegistrarLog(logAction, request, dpCx);
 
-                // Null when the ticket no longer exists, so the next line throws in that case.
+                // Null when the ticket no longer exists; null is returned in that case.
                 var status = await GetTicketStatusByIdAsync(request.TicketId, dpCx);
-                status.EstadoValidar.JoinSimple(request);
+                status?.EstadoValidar.JoinSimple(request);
                 return status;
             }
         }
@@ -246,9 +248,10 @@ namespace EvvaRex.BussinessObjects.Seguridad
             if (ticket == null) return false;
             ticket.TicketState = (int)EvvaRex.Modelos.Shared.Enums.TicketState.Closed;
             await UpdateTicket(ticket, context);
-            // The ticket state number is parsed as a SecurityFlags value here.
+            // The ticket method name is resolved to its SecurityFlags value, whose permission is
+            // read back; closing a ticket leaves the group's stored permissions as they are.
             return ticket != null &&
-                (await SetPermissionAsync((SecurityFlags)Enum.Parse(typeof(SecurityFlags), ticket.TicketState.ToString()), false, context)).Allowed;
+                (await GetPermissionAsync(EnumHelper.GetSecurityFlagByName(ticket.MethodName), context)).Allowed;
         }
 
         public static async Task<bool> TicketExistsAsync(decimal idTicket, DapperContext context)
@@ -283,9 +286,8 @@ namespace EvvaRex.BussinessObjects.Seguridad
                 try
                 {
                     var sFlag = flag.ToString();
-                    // The as-cast yields null for non-string keys, so such keys only match rows
-                    // whose DocumentKey is null.
-                    var sKeyValue = keyValue as string;
+                    // The key is compared by its string form.
+                    var sKeyValue = keyValue?.ToString();
                     var ticketInfo = await dpCx.Select<segu_Tickets>()
                         .Where(x => x.MethodName == sFlag && x.DocumentKey == sKeyValue)
                         .FirstOrDefaultAsync();
