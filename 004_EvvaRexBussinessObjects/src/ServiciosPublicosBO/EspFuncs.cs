@@ -307,10 +307,9 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
             // during the save itself. It must not block saving a new contract.
             var camposPadreNoVal = contrato.EstadoValidar.TieneInconsistencias;
 
-            // Each row is checked on its Merlin_Configuracion_CBC, which must be loaded. Rows
-            // built by GetPlantillaCbcAsync and GetCbcContratoAsync set it, although the left join
-            // may leave it null.
-            var camposHijosNoVal = contrato.Merlin_CBC_Contrato.Where(x => x.Merlin_Configuracion_CBC.EstadoValidar.TieneInconsistencias).Count() > 0;
+            // Each selected row is checked on its own validation state, where the price, quantity
+            // and instalment rules record their errors.
+            var camposHijosNoVal = contrato.Merlin_CBC_Contrato.Where(x => x.IsSelected && x.EstadoValidar.TieneInconsistencias).Count() > 0;
 
             if (!(camposPadreNoVal || camposHijosNoVal))
             {
@@ -1224,13 +1223,22 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
                         if (!GuardandoTercero)
                         {
                             GuardandoTercero = true;
-                            using (var dpCx = Cx.Clone((DapperContext)ter.Context))
+                            try
                             {
-                                await dpCx.UpdateAsync(ter, e.PropertyName);
+                                using (var dpCx = Cx.Clone((DapperContext)ter.Context))
+                                {
+                                    await dpCx.UpdateAsync(ter, e.PropertyName);
+                                }
                             }
-                            // The flag is reset only after a normal return. If UpdateAsync throws,
-                            // it stays true and no further per-field saves happen.
-                            GuardandoTercero = false;
+                            catch (Exception ex)
+                            {
+                                ter.EstadoValidar.AddInconsistencia("", "EspFuncs.Ter_PropertyChanged()", ex, TipoInconsistencia.Advertencia);
+                            }
+                            finally
+                            {
+                                // The flag is reset whether or not UpdateAsync succeeds.
+                                GuardandoTercero = false;
+                            }
                         }
 
 
@@ -1459,7 +1467,7 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
                             .FirstOrDefaultAsync();
 
                         if (eventoExistente == null)
-                            await AplicarEstadoSaldoInicialAsync(tercero, tercero.IntTipoAsociado, EstadosContrato.Activo, context, fechaActivacion);
+                            await AplicarEstadoSaldoInicialAsync(tercero, tercero.IntTipoAsociado, EstadosContrato.Activo, dpCx, fechaActivacion);
                     }
 
                     dpCx.Commit();
