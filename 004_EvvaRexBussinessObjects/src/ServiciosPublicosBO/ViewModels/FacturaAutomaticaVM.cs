@@ -141,7 +141,14 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             if (e.PropertyName == "ImpresoraActiva")
             {
                 if (ImpresoraActiva != null)
+                {
                     PaperSizes = new AsyncObservableCollection<string>(PlatformObjects.PrinterHandler.GetPapers(ImpresoraActiva.Name));
+
+                    if (ModoGeneracionDocsActivo?.IdEnum == ModoGeneracionDocumentos.GenerarPDF)
+                        await ConsultarSectores();
+
+                    await ConsultarFacturasGrupoDirecciones(Context);
+                }
             }
 
 
@@ -953,9 +960,9 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
 
         public async void ExecuteEnviarPreprocesoExcel(object p)
         {
-            // The summary is queried only when none is loaded. This needs HelperFact, so a
-            // preprocess must have run on this instance.
-            if (ResumenPreproceso == null || ResumenPreproceso.Count() == 0)
+            // The summary is queried only when none is loaded. This needs HelperFact, so it is
+            // queried only after a preprocess has run on this instance.
+            if ((ResumenPreproceso == null || ResumenPreproceso.Count() == 0) && HelperFact != null)
                 await ConsultarResumenPreproceso();
 
             if (ResumenPreproceso != null)
@@ -1105,6 +1112,12 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
 
             if (ModoGeneracionDocsActivo?.IdEnum == ModoGeneracionDocumentos.GenerarPDF)
             {
+                if (ImpresoraActiva == null)
+                {
+                    Progreso.Ocupado = false;
+                    return;
+                }
+
                 using (DapperContext dpCx = Cx.Clone(Context))
                 {
                     // The PDF branch needs a selected printer because the spool is built from its
@@ -1161,6 +1174,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
             ClaveCiclo = 0;
             CicloSeleccionado = null;
             ClaveCiclo = 0;
+            HelperFact = null;
 
             ValidarRequisitos();
 
@@ -1698,6 +1712,9 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                 GruposDireccionSeleccionados = null;
                 return;
             }
+
+            if (ImpresoraActiva == null)
+                return;
 
             Progreso.Ocupado = true;
             Progreso.IniciarProgreso(GruposDireccionSeleccionados.Count());
