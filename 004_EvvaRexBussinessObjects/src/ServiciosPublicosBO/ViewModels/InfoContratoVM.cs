@@ -146,7 +146,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
         /// </summary>
         private async Task<bool> OnSelectedItemChanged(SearchResults arg1, object arg2)
         {
-            if (arg1!=null)
+            if (arg1!=null && Tercero != null && CBCContrato?.FirstOrDefault() != null)
             {
                 Ocupado = true;
                 // The result of the change is joined into the validation state, so any problem it
