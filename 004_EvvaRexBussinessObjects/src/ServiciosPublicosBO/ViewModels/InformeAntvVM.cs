@@ -151,6 +151,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
       
                 //Reseteo de la propiedad de progreso
                 Progreso.IniciarProgreso(10, 1);
+                try
+                {
                 //Información de datos
                 Datos = new ObservableCollection<InformeAntvStruct>();
                 // The data is only requested once the information is marked as processed.
@@ -162,9 +164,17 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                 }
                 else
                     EstadoValidar.AddInconsistencia("", Errors.SERVICIOSPUBLICOS_ANTV_NecesrioReprocesar.Descripcion);
-                // The progress is always finished after a query that completes, whether or not
+                }
+                catch (Exception ex)
+                {
+                    EstadoValidar.AddInconsistencia("", ex.Message);
+                }
+                finally
+                {
+                // The progress is always finished after a query, whether or not
                 // data was loaded.
                 Progreso.FinalizarProgreso();
+                }
             
         }
 
