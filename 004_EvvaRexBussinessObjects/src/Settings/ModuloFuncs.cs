@@ -62,20 +62,23 @@ namespace EvvaRex.BussinessObjects.Settings
         public static async Task<Merlin_ParametrosEmpresa_x_Modulo> GetParametrosEmpresaModuloAsync
             (int idModulo, DapperContext context, bool validable, bool ifValidableTrySave)
         {
-            // This is not a using block. The clone is disposed in finally, yet the PropertyChanged
-            // handlers below capture it and keep calling into it after this method returns.
+            // This is not a using block. The PropertyChanged handlers below capture the clone and
+            // keep calling into it after this method returns, so finally disposes it only when no
+            // handler was attached.
             var dpCx = Cx.Clone(context);
+            var cxEnUso = false;
 
             try
             {
                 // The left outer join keeps the module row even when the company has no settings
                 // yet. In that case Dapper maps the empty emp.* columns before _SplitPoint_ to a
                 // parameter whose keys are 0, which the checks below fill in.
+                var idEmpresa = await Cache.GetParmAsync<int>("IntIdEmpresa", dpCx, false);
                 var cmd = @"select 
     emp.* , '_SplitPoint_' as _SplitPoint_, 
     mod.* 
 from Merlin_Modulos as mod 
-    left outer join Merlin_ParametrosEmpresa_x_Modulo as emp on mod.IntIdModulo = emp.IntIdModulo 
+    left outer join Merlin_ParametrosEmpresa_x_Modulo as emp on mod.IntIdModulo = emp.IntIdModulo and emp.IntIdEmpresa = @IntIdEmpresa 
 where mod.IntIdModulo = @IntIdModulo 
 ";
                 var qry = await dpCx.QueryAsync<Merlin_ParametrosEmpresa_x_Modulo>
@@ -88,13 +91,13 @@ where mod.IntIdModulo = @IntIdModulo
                         return parametro;
 
                     }),
-                    new { IntIdModulo = idModulo },
+                    new { IntIdModulo = idModulo, IntIdEmpresa = idEmpresa },
                     null,
                     true,
                     "_SplitPoint_");
 
-                // The join filters only on the module id and not on the company, so when several
-                // companies hold settings for this module, the first row returned is taken.
+                // The join filters on the module id and the current company, so only this
+                // company's settings row for the module is taken.
                 var info = qry.FirstOrDefault();
 
                 if (validable == true)
@@ -133,6 +136,7 @@ where mod.IntIdModulo = @IntIdModulo
                     {
                         await ModuloFuncs.ValidarParametrosEmpresaModulo((Merlin_ParametrosEmpresa_x_Modulo)sender, e.PropertyName, dpCx, true);
                     };
+                    cxEnUso = true;
 
                     if (info.Merlin_Modulos != null)
                     {
@@ -178,7 +182,7 @@ where mod.IntIdModulo = @IntIdModulo
             }
             finally
             {
-                if (dpCx != null)
+                if (dpCx != null && !cxEnUso)
                     dpCx.Dispose();
             }
 
