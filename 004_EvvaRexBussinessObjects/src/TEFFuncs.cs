@@ -70,6 +70,7 @@ namespace EvvaRex.BussinessObjects
                 {
                     using (SerialPort port = GetPort(config))
                     {
+                        port.DataReceived += Port_DataReceived;
                         port.Open();
                         TefMessage lastTerminalMessage = null;
                         // Messages are processed in ascending DialogOrder. The dialog's own
@@ -85,9 +86,19 @@ namespace EvvaRex.BussinessObjects
                             }
                             else
                             { //Datafono
-                                // Checks whatever the port last delivered. The static ReadTimeOut
-                                // flag is checked afterwards and turns a late answer into a
-                                // TimeoutException.
+                                // Waits for the terminal's answer at most config.ReadTimeOut
+                                // milliseconds (as TefVM does); the static ReadTimeOut flag then
+                                // turns a missing answer into a TimeoutException.
+                                ReadTimeOut = false;
+                                using (var readTimer = new Timer(config.ReadTimeOut) { AutoReset = false })
+                                {
+                                    readTimer.Elapsed += ReadTimerCallBack;
+                                    readTimer.Start();
+                                    while (DataReceived == null && !ReadTimeOut)
+                                    {
+                                        await Task.Delay(50);
+                                    }
+                                }
                                 CheckCodigoRespuestaRecibido(dialog, config, port, lastTerminalMessage, msg);
                                 if (ReadTimeOut)
                                 {
