@@ -162,6 +162,7 @@ namespace EvvaRex.BussinessObjects
                     WriteToLog(MensajeActual);
 
                     Port.Write(msgBytes, 0, msgBytes.Length);
+                    ReadTimeOutTimer.Start();
 
                     // Blocks the calling thread for ReadDelay milliseconds before the dialog moves
                     // on.
