@@ -298,8 +298,13 @@ namespace EvvaRex.BussinessObjects.Tercero
 				.Where(strNit, "StrNitUsuario").ToListAsync();
 
 			// The parent is the record with BitParent set among those sharing the NIT. If there is
-			// none, parent is null and the next line throws.
+			// none, an inconsistency is recorded and nothing is changed.
 			var parent = (sucursales.Where(x => x.BitParent)).FirstOrDefault();
+			if (parent == null)
+			{
+				estado.AddInconsistencia("Normalizar", strNit + ", no tiene un registro marcado como principal");
+				return estado;
+			}
 
 			ConsoleFuncs.WriteLabeledInfo("Normalizando ", parent.StrNombreUsuario.Trim());
 
