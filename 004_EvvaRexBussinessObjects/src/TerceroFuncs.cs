@@ -58,8 +58,9 @@ namespace EvvaRex.BussinessObjects
 		#region Busqueda de terceros
 
 		/// <summary>
-		/// Returns the stored record that carries the same identification, or null when Existe
-		/// reports none. Existe also records a warning and may set ImportOperation on ter.
+		/// Returns the stored record that Existe matched (by contract number for contracts, otherwise
+		/// by identification), or null when Existe reports none. Existe also records a warning and
+		/// may set ImportOperation on ter.
 		/// </summary>
 		public async static Task<Merlin_Contratos> GetIfExists(Merlin_Contratos ter)
 		{
@@ -67,7 +68,7 @@ namespace EvvaRex.BussinessObjects
             bool existe = await Existe(ter, null);
 			Merlin_Contratos terExistente = null;
 			if (existe)
-				terExistente = await GetByIdentificacionAsync(ter.StrNitUsuario, db);
+				terExistente = ter.BitEsContrato ? await GetByContratNumberAsync(ter.NumContratoNumero, db) : await GetByIdentificacionAsync(ter.StrNitUsuario, db);
 
 			return terExistente;
 		}
@@ -149,9 +150,9 @@ namespace EvvaRex.BussinessObjects
                 ter.IntIdMoneda = await Cache.GetParm<int>("IntIdMoneda", db, false);
 
 			ter.EstadoValidar.HandleError(ter.StrNitUsuario.IsNullOrEmptyOrWhiteSpace(), Errors.VALIDATING_Ter_IdentificacionRequerida);
-            // This still runs when the identification is null or blank. Regex.IsMatch throws on a
-            // null input, so the first check alone does not guard null.
-            ter.EstadoValidar.HandleError(!Regex.IsMatch(ter.StrNitUsuario, "^[a-zA-Z0-9 ]*$"), Errors.VALIDATING_Ter_IdentificacionCaracteresEspeciales, ter.StrNitUsuario);
+            // This still runs when the identification is null or blank. A null value is checked as
+            // empty, so only the first check reports it.
+            ter.EstadoValidar.HandleError(!Regex.IsMatch(ter.StrNitUsuario ?? string.Empty, "^[a-zA-Z0-9 ]*$"), Errors.VALIDATING_Ter_IdentificacionCaracteresEspeciales, ter.StrNitUsuario);
 
 			if (!ter.EstadoValidar.TieneInconsistencias)
 			{
@@ -794,9 +795,9 @@ namespace EvvaRex.BussinessObjects
 		}
 
         /// <summary>
-        /// Splits on any whitespace, ignoring repeated separators. Only the first word is placed in
-        /// the result; the second slot is left null. An empty or blank input throws at the index
-        /// below.
+        /// Splits on any whitespace, ignoring repeated separators. The first word is placed in the
+        /// first slot and the remaining words, joined by single spaces, in the second; with one word
+        /// the second slot is left null. An empty or blank input throws at the index below.
         /// </summary>
         public static string[] SepararNombres(string nombres)
         {
@@ -816,6 +817,7 @@ namespace EvvaRex.BussinessObjects
                         v += v.IsNullOrEmptyOrWhiteSpace() ? cantCompleta[i] : " " + cantCompleta[i];
                     }
                 }
+                nombresSeparados[1] = v;
             }
             return nombresSeparados;
         }
