@@ -80,8 +80,8 @@ namespace EvvaRex.BussinessObjects.Tesoreria
             }
 
             /// <summary>
-            /// In interactive mode each item is bound to the cloned context and subscribed to the
-            /// change handler. That clone is disposed once this method returns.
+            /// In interactive mode each item is bound to the passed context and subscribed to the
+            /// change handler. The clone used for the query is disposed once this method returns.
             /// </summary>
             public static async Task<List<Merlin_MediosPago>> GetMediosPagoAsync(bool interactiveMode, DapperContext context)
             {
@@ -94,7 +94,7 @@ namespace EvvaRex.BussinessObjects.Tesoreria
                     {
                         foreach (var dr in medios)
                         {
-                            dr.Context = dpCx;
+                            dr.Context = context;
                             dr.PropertyChanged += medio_PropertyChanged;
                         }
                     }
