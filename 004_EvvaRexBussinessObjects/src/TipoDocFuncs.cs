@@ -535,13 +535,12 @@ namespace EvvaRex.BussinessObjects
                         };
                 }
 
-                // A blank format resets ModuloSeleccionado, not FormatoSeleccionado, so the module
-                // shown by AgregarModuloAsociado is replaced by "N/A".
+                // A blank format sets FormatoSeleccionado to "N/A".
                 async Task AgregarFormatoAsociado()
                 {
                     if (doc.StrIdFormatoImpresion.IsNullOrEmptyOrWhiteSpace())
                     {
-                        doc.ModuloSeleccionado = new SearchResults()
+                        doc.FormatoSeleccionado = new SearchResults()
                         {
                             DisplayField = "N/A"
                         };
