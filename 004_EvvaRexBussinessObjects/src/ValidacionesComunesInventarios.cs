@@ -148,6 +148,7 @@ namespace EvvaRex.BussinessObjects
                         if (Detalle.NumCantidad > 0)
                         {
                             await CalcularImpuestos(doc, Detalle, dbContext);
+                            estadoValidar.JoinSimple(Detalle.EstadoValidar);
                         }
                         else
                         {
@@ -225,7 +226,7 @@ namespace EvvaRex.BussinessObjects
                     ImpuestosHelper impHelper = new ImpuestosHelper(dbContext, true, ImpuestosModoGuardar.AutoSave);
 
 
-                    Detalle.EstadoValidar.JoinSimple(await impHelper.Calcular(Detalle, new ImpuestoArgs(false, doc.IntIdmoneda)));
+                    EstadoCalcImp.JoinSimple(await impHelper.Calcular(Detalle, new ImpuestoArgs(false, doc.IntIdmoneda)));
 
 
                 }
@@ -240,6 +241,8 @@ namespace EvvaRex.BussinessObjects
                 EstadoCalcImp.AddInconsistencia(Errores.IMPUESTOS_NoSePudoGuardarImpuestosAsociados, Errores.IMPUESTOS_NoSePudoActualizarElDetalle, e);
 
             }
+
+            Detalle.EstadoValidar = EstadoCalcImp;
 
 
 
