@@ -101,7 +101,7 @@ namespace EvvaRex.BussinessObjects
                         // caller demands a quantity.
                         if (detalle.NumCantidad > 0)
                         {
-                            await CalcularImpuestos(doc, detalle, dbContext);
+                            estado.Join(await CalcularImpuestos(doc, detalle, dbContext));
                         }
                         else
                         {
