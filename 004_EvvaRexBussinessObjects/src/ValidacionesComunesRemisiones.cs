@@ -115,7 +115,7 @@ namespace EvvaRex.BussinessObjects
                         if (Detalle.NumCantidad > 0)
                         {
                             ImpuestosHelper impHelper = new ImpuestosHelper(dbContext, true, ImpuestosModoGuardar.AutoSave);
-                            Detalle.EstadoValidar.JoinSimple(await impHelper.Calcular(Detalle, new ImpuestoArgs(false, doc.IntIdmoneda)));
+                            EstadoValidar.JoinSimple(await impHelper.Calcular(Detalle, new ImpuestoArgs(false, doc.IntIdmoneda)));
                         }
                         else
                         {
