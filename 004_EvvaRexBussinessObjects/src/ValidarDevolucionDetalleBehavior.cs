@@ -144,9 +144,9 @@ namespace EvvaRex.BussinessObjects
                             // unit.
                             NumValorVenta = ItemExistenteMembres[0].NumValorFacturacionDigitado.Value / ConceptoPresentacion.NumCantidadPresentacion;
                             NumCostoUnitario = ItemExistenteMembres[0].NumCostoUnitaro / ConceptoPresentacion.NumCantidadPresentacion;
-                            // The total uses the undivided movement cost times the returned
-                            // quantity, not NumCostoUnitario computed above.
-                            NumCostoTotal = ItemExistenteMembres[0].NumCostoUnitaro * Det.NumCantidad;
+                            // The total uses NumCostoUnitario computed above times the returned
+                            // quantity.
+                            NumCostoTotal = NumCostoUnitario * Det.NumCantidad;
                         }
                         // A price already typed on the line is kept; only a missing one is filled,
                         // and with the warning path it becomes 0.
