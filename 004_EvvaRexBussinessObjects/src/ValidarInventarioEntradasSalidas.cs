@@ -102,8 +102,8 @@ namespace EvvaRex.BussinessObjects
         }
 
         /// <summary>
-        /// Any exception is caught and swallowed here, so a failing common check returns whatever
-        /// EstadoValidar held when it was thrown.
+        /// Any exception from the common checks is recorded in EstadoValidar, so the line does not
+        /// pass as valid.
         /// </summary>
         public async Task<EstadoProceso> Validar(ArgumentosValidarDetalle args)
         {
@@ -121,7 +121,7 @@ namespace EvvaRex.BussinessObjects
             }
             catch (Exception e)
             {
-                var cc = e.Message;
+                EstadoValidar.AddInconsistencia("", "", e);
             }
 
 
