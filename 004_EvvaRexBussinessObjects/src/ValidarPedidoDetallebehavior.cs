@@ -202,7 +202,7 @@ namespace EvvaRex.BussinessObjects
 
             if (DetGuiFlags.CapturarCustCode)
             {
-                if (Detalle.CustCode != CustCode || Detalle.CustCode == null)
+                if (Detalle.CustCode != CustCode || Detalle.CustCode == null || Detalle.NumIdTercero == null)
                 {
                     var ParentId = args.Doc.Merlin_Contratos.NumIdTerceroParent;
                     // Customer codes resolve against contracts under the same parent party as the
