@@ -287,11 +287,13 @@ namespace EvvaRex.Modelos.Shared.Api
 
                     // campo names the field that the user changed, so the service can recalculate
                     // the dependent values from that field.
-                    tmpDetalle = ResultPack.GetResult<DocumentoDetalleBase>(tmpDetalle, (await svc.AlterItemFromDocAsync(model.ToZJson())));
+                    var resultado = ResultPack.GetResult<DocumentoDetalleBase>(tmpDetalle, (await svc.AlterItemFromDocAsync(model.ToZJson())));
+                    if (resultado != null && !tmpDetalle.EstadoValidar.TieneInconsistencias)
+                        tmpDetalle = resultado;
 
                     // The caller's detalle is updated only when the service reported no
                     // inconsistencies. On error it keeps the values the user typed.
-                    if (!tmpDetalle.EstadoValidar.TieneInconsistencias)
+                    if (tmpDetalle == resultado && !tmpDetalle.EstadoValidar.TieneInconsistencias)
                     {
                         detalle.NumCantidad = tmpDetalle.NumCantidad;
                         detalle.NumValor = tmpDetalle.NumValor;
@@ -312,9 +314,9 @@ namespace EvvaRex.Modelos.Shared.Api
                     tmpDetalle.EstadoValidar.AddInconsistencia("", "ApiFuncs[Docs.AddItemToDoc()]", ex);
                 }
                 DesOcupar();
-                // After an exception the recorded inconsistency stays on the local tmpDetalle, and
-                // the caller receives a new empty detail without it.
-                return new DocumentoDetalleBase();
+                // After an exception the caller receives tmpDetalle with the recorded
+                // inconsistency.
+                return tmpDetalle;
             }
         }
 
@@ -478,19 +480,25 @@ namespace EvvaRex.Modelos.Shared.Api
 
         /// <summary>
         /// There is no try/catch here, so exceptions from the service call propagate to the caller.
-        /// In that case the DesOcupar after the using block is not reached.
+        /// In that case the DesOcupar in the finally block still runs.
         /// </summary>
         public static async Task ActualizarEncabezadoAuxiliar(IValidable validable, Merlin_MovimientoDocumentos_Pedidos_Enc aux)
         {
             Ocupar();
-            using (EvvaRexWebApiService svcClient = await ServicesFactory.GetAPIService())
+            try
             {
-                var svc = new AppClient.Docs(svcClient);
-                // Errors reported by the service are unpacked onto validable. The returned pack is
-                // not used further.
-                EvvaRexSoaResult pack = ResultPack.Unpack(await svc.ActualizarEncabezadoAuxiliarAsync(new EncAuxModel() { Creds = UserCredentials.Serialized, IdDoc = aux.StrIdDocumento, EncAux = aux }.ToZJson()), validable);
+                using (EvvaRexWebApiService svcClient = await ServicesFactory.GetAPIService())
+                {
+                    var svc = new AppClient.Docs(svcClient);
+                    // Errors reported by the service are unpacked onto validable. The returned pack is
+                    // not used further.
+                    EvvaRexSoaResult pack = ResultPack.Unpack(await svc.ActualizarEncabezadoAuxiliarAsync(new EncAuxModel() { Creds = UserCredentials.Serialized, IdDoc = aux.StrIdDocumento, EncAux = aux }.ToZJson()), validable);
+                }
             }
-            DesOcupar();
+            finally
+            {
+                DesOcupar();
+            }
         }
 
 
@@ -841,7 +849,7 @@ namespace EvvaRex.Modelos.Shared.Api
 
                     // Only the quantity-dependent amounts are copied back. The billing fields that
                     // AlterItemFromDoc copies are left unchanged here.
-                    if (!tmpDetalle.EstadoValidar.TieneInconsistencias)
+                    if (tmpDetalle != null && !detalle.EstadoValidar.TieneInconsistencias)
                     {
                         detalle.NumCantidad = tmpDetalle.NumCantidad;
                         detalle.NumValor = tmpDetalle.NumValor;
