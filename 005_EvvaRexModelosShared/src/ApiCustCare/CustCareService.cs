@@ -82,7 +82,8 @@ namespace EvvaRex.Modelos.Shared.ApiCustCare
             }
 
             // Without a cached token the client goes out with no Authorization header.
-            if (GetTokenResponse(userName) != null) service.HttpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", GetTokenResponse(userName).AccessToken);
+            var token = GetTokenResponse(userName);
+            service.HttpClient.DefaultRequestHeaders.Authorization = token != null ? new AuthenticationHeaderValue("Bearer", token.AccessToken) : null;
             return service;
         }
 
