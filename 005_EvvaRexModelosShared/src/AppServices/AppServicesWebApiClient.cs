@@ -12,10 +12,17 @@ namespace EvvaRex.Modelos.Shared.AppServices
         /// Static, so every instance shares one HttpClient.
         /// </summary>
         private static HttpClient _HttpClient;
+        private static readonly object _InstanceLock = new object();
+        private static int _InstanceCount;
+        private bool _Disposed;
         private Uri Url { get; set; }
         public AppServicesWebApiClient(Uri url)
         {
             this.Url = url;
+            lock (_InstanceLock)
+            {
+                _InstanceCount++;
+            }
         }
 
         public HttpClient HttpClient
@@ -32,12 +39,20 @@ namespace EvvaRex.Modelos.Shared.AppServices
         public SecurityClient Security => new SecurityClient(HttpClient) { BaseUrl = Url.AbsoluteUri };
 
         /// <summary>
-        /// Disposing one wrapper disposes the shared client; the next access makes a new one.
+        /// Disposing the last live wrapper disposes the shared client; the next access makes a new one.
         /// </summary>
         public void Dispose()
         {
-            HttpClient.Dispose();
-            _HttpClient = null;
+            lock (_InstanceLock)
+            {
+                if (_Disposed)
+                    return;
+                _Disposed = true;
+                if (--_InstanceCount > 0)
+                    return;
+                HttpClient.Dispose();
+                _HttpClient = null;
+            }
         }
     }
 }
