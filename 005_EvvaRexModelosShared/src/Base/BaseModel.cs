@@ -19,7 +19,7 @@ namespace EvvaRex.Modelos.Shared.Base
     public abstract class BaseModel : BaseModelPrimario, IValidable, ISelectable, IControlable, ITab, ISecurable
     {
         private EstadoProceso _EstadoValidar;
-        private bool _IsValid;
+        private bool _IsValid = true;
         private decimal _TicketId = default(decimal);
         private List<AuthorizeRequest> _Tickets;
         private LockInfo _LockInfo;
@@ -85,7 +85,7 @@ namespace EvvaRex.Modelos.Shared.Base
                 SetProperty(ref _EstadoValidar, value);
                 // IsValid is reassigned so that listeners also get a change notification for
                 // IsValid when the validation state is replaced.
-                IsValid = !_EstadoValidar.TieneInconsistencias;
+                IsValid = !EstadoValidar.TieneInconsistencias;
             }
         }
 
