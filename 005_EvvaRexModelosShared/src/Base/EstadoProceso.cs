@@ -47,8 +47,8 @@ namespace EvvaRex.Modelos.Shared.Base
         public string ConnetionString { get; set; }
 
         /// <summary>
-        /// This constructor does not subscribe to CollectionChanged, so later additions neither
-        /// stamp FixedListenerGuid nor refresh IndicadorDeEstado or IsValid.
+        /// This constructor subscribes to CollectionChanged, so later additions stamp
+        /// FixedListenerGuid and refresh IndicadorDeEstado and IsValid.
         /// </summary>
         public EstadoProceso(MessageType evtType, string listenerGuid, string connString)
         {
@@ -57,6 +57,7 @@ namespace EvvaRex.Modelos.Shared.Base
             this.ConnetionString = connString;
             this.ListaInconsistencias = new AsyncObservableCollection<InfoEstado>();
             this.IsValid = true;
+            ListaInconsistencias.CollectionChanged += ListaInconsistencias_CollectionChanged;
             ObjetoAnalizado = null;
             this.ActualizarIndicadorDeEstado();
         }
@@ -208,12 +209,11 @@ namespace EvvaRex.Modelos.Shared.Base
         }
 
         /// <summary>
-        /// The tipo and grupoTexto parameters are not used; the entry is always built as
-        /// TipoInconsistencia.Inconsistencia.
+        /// The grupoTexto parameter is not used; the entry is built with the given tipo.
         /// </summary>
         private void AddInconsistenciaAux(string origen, string descripcion, Exception e, TipoInconsistencia tipo, GrupoInconsistencias Grupo, string grupoTexto = null)
         {
-            InfoEstado inconsistencia = new InfoEstado(origen, descripcion, Grupo, null, e, TipoInconsistencia.Inconsistencia);
+            InfoEstado inconsistencia = new InfoEstado(origen, descripcion, Grupo, null, e, tipo);
 
             if (!Exists(inconsistencia))
             {
@@ -499,13 +499,13 @@ namespace EvvaRex.Modelos.Shared.Base
         }
 
         /// <summary>
-        /// True when any entry is not Info, so it does not test for the presence of Info entries.
+        /// True when any entry is Info.
         /// </summary>
         public bool TieneInfo
         {
             get
             {
-                return (this.ListaInconsistencias.Where(x => x.Tipo != TipoInconsistencia.Info)).Count() > 0;
+                return (this.ListaInconsistencias.Where(x => x.Tipo == TipoInconsistencia.Info)).Count() > 0;
             }
         }
 
@@ -659,7 +659,7 @@ namespace EvvaRex.Modelos.Shared.Base
             {
                 // A null grupo removes every entry that has any GrupoTexto; entries without one
                 // stay.
-                if (gruposC.GrupoTexto == grupo || grupo == null && gruposC.GrupoTexto != null)
+                if (grupo != null && gruposC.GrupoTexto == grupo || grupo == null && gruposC.GrupoTexto != null)
                     ListaInconsistencias.Remove(gruposC);
             }
         }
@@ -679,6 +679,7 @@ namespace EvvaRex.Modelos.Shared.Base
         public EstadoProceso Get(GrupoInconsistencias grupo)
         {
             EstadoProceso e = new EstadoProceso(this.ObjetoAnalizado);
+            e.FixedListenerGuid = this.FixedListenerGuid;
             foreach (var x in ListaInconsistencias)
             {
                 if (x.Grupo == grupo)
