@@ -94,6 +94,7 @@ namespace EvvaRex.Modelos.Shared.Base
             Exception = e;
             Grupo = grupo;
             Fecha = DateTime.Now;
+            ConfigAsset();
         }
 
         /// <summary>
