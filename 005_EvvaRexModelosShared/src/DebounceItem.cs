@@ -119,8 +119,8 @@ namespace EvvaRex.Modelos.Shared
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread; async void, so an exception thrown by a delegate is not
-        /// caught by any caller.
+        /// Runs on a thread-pool thread; async void, so an exception thrown by a delegate is caught
+        /// and logged here, as no caller could catch it.
         /// </summary>
         private async void OnDebounceTimerElapsed(object state)
         {
@@ -177,6 +177,8 @@ namespace EvvaRex.Modelos.Shared
                      // Set for the length of the delivery so callers can tell a batch is being
                      // handled.
                      Debouncing = true;
+                 try
+                 {
                  
                  var uiPlatform = GetUIPlatform();
                  // Delivery happens on the interface thread when one is registered, otherwise on
@@ -213,7 +215,15 @@ namespace EvvaRex.Modelos.Shared
                      }
                  }
                  
-                 Debouncing = false;
+                 }
+                 catch (Exception ex)
+                 {
+                     System.Diagnostics.Debug.WriteLine(ex);
+                 }
+                 finally
+                 {
+                     Debouncing = false;
+                 }
              }
         }
 
@@ -261,7 +271,8 @@ namespace EvvaRex.Modelos.Shared
                 var asyncDelegate = AsyncDelegate;
                 var syncDelegate = Delegate;
                 Debouncing = true;
-                
+                try
+                {
                 var uiPlatform = GetUIPlatform();
                 if (uiPlatform != null)
                 {
@@ -293,8 +304,11 @@ namespace EvvaRex.Modelos.Shared
                         syncDelegate(itemsToProcess);
                     }
                 }
-                
-                Debouncing = false;
+                }
+                finally
+                {
+                    Debouncing = false;
+                }
             }
         }
 
