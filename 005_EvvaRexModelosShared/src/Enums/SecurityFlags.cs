@@ -34,11 +34,10 @@ namespace EvvaRex.Modelos.Shared.Enums
         [SecurityFlagGroup(SecurityModules.GestionDocumentos, "EVVAREX!", "Modificar documentos*")]
         TiposDocModificar,
         /// <summary>
-        /// This flag reuses the caption and description of RevisarEstadoContrato, so the two appear
-        /// alike in any listing built from these attributes; only the member name and module tell
-        /// them apart.
+        /// This flag has its own caption and description, distinct from RevisarEstadoContrato, so the
+        /// two can be told apart in any listing built from these attributes.
         /// </summary>
-        [SecurityFlagGroup(SecurityModules.Administrativo, "EVVAREX!", "Revisar estado contrato* Revisar estado contrato.")]
+        [SecurityFlagGroup(SecurityModules.Administrativo, "EVVAREX!", "Modificar consecutivos*Modificar el consecutivo de un tipo de documento.")]
         TiposDocCambiarConsecutivo,
         [SecurityFlagGroup(SecurityModules.Contratos, "EVVAREX!", "Revisar estado contrato* Revisar estado contrato.")]
         RevisarEstadoContrato,
