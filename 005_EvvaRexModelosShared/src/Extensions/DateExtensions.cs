@@ -438,9 +438,8 @@ namespace EvvaRex.Modelos.Shared.Extensions
             var sHour = (Hour < 10 ? string.Format("0{0}", Hour.ToString().Trim()) : Hour.ToString().Trim());
             var sMinute = (Minute < 10 ? string.Format("0{0}", Minute.ToString().Trim()) : Minute.ToString().Trim());
             var sSecond = (Second < 10 ? string.Format("0{0}", Second.ToString().Trim()) : Second.ToString().Trim());
-            // Pads based on Second instead of Millisecond, so the milliseconds text only gets a
-            // leading zero when the seconds are below 10.
-            var sMillisecond = (Second < 10 ? string.Format("0{0}", Millisecond.ToString().Trim()) : Millisecond.ToString().Trim());
+            // Milliseconds are always written with three digits, e.g. 5 ms gives "005".
+            var sMillisecond = Millisecond.ToString("000").Trim();
             var sYear = Año.ToString().Trim();
             //—————————————————————
             string sFecha = string.Empty;
@@ -910,8 +909,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
             int Hour = Fecha.Hour;
             int Minute = Fecha.Minute;
             int Second = Fecha.Second;
-            // Ticks formatted with "G3" is three significant digits in exponent form, not the
-            // milliseconds.
+            // Only the ticks within the current second are written, as a seven-digit fraction.
             long Tics = Fecha.Ticks;
 
             var sDia = (Dia < 10 ? string.Format("0{0}", Dia.ToString().Trim()) : Dia.ToString().Trim());
@@ -920,7 +918,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
             //—————————————————————
 
             return IncludeTime ?
-                tics ? string.Format("{0}/{1}/{2} {3}:{4}:{5}.{6}", sDia, sMes, sYear, Hour, Minute, Second, Tics.ToString("G3")) :
+                tics ? string.Format("{0}/{1}/{2} {3}:{4}:{5}.{6}", sDia, sMes, sYear, Hour, Minute, Second, (Tics % TimeSpan.TicksPerSecond).ToString("0000000")) :
                 string.Format("{0}/{1}/{2} {3}:{4}:{5}", sDia, sMes, sYear, Hour, Minute, Second)
             :
 
@@ -981,15 +979,16 @@ namespace EvvaRex.Modelos.Shared.Extensions
             Cumpleaños = fechaNacimiento.AddYears(Años);
 
 
-            // Months are counted from the last birthday, wrapping by 12 when the current month is
-            // earlier in the year.
-            int Meses = (FechaActual.Month - Cumpleaños.Month) < 0 ? 12 + (FechaActual.Month - Cumpleaños.Month) : (FechaActual.Month - Cumpleaños.Month);
+            // Months are the whole months completed since the last birthday, less one if the day
+            // of the month has not yet come.
+            int Meses = (FechaActual.Year - Cumpleaños.Year) * 12 + FechaActual.Month - Cumpleaños.Month;
+            if (Cumpleaños.AddMonths(Meses) > FechaActual) { Meses -= 1; }
             var diasAnoAs = FechaActual.Subtract(Cumpleaños);
 
             objEdad.Years = Años;
             objEdad.Months = Meses;
-            // Days holds the day of the month of FechaActual, not days since the last month mark.
-            objEdad.Days = FechaActual.Day;
+            // Days holds the whole days since the last month mark.
+            objEdad.Days = FechaActual.Subtract(Cumpleaños.AddMonths(Meses)).Days;
 
             // The unit is the largest one with a non-zero count: days under one month, months
             // under one year, otherwise years.
