@@ -61,7 +61,7 @@ namespace EvvaRex.Modelos.Shared.Extensions
                 return r;
             }
             // With 2 places, 3.05 gives zero count 1 and scaled "5", so the text is ".05 ".
-            var decimalPart = dc == 0 ? " " : "." + (new string('0', getNumberOfZeros()) + (decimalPartTmp * potenciaDecimales).ToString("F0")).PadRight(dc, '0') + " ";
+            var decimalPart = dc == 0 ? " " : "." + (new string('0', getNumberOfZeros()) + Math.Abs(decimalPartTmp * potenciaDecimales).ToString("F0")).PadRight(dc, '0') + " ";
             var integerPart = myDecimalValue - decimalPartTmp;
             return (integerPart, decimalPart);
         }
