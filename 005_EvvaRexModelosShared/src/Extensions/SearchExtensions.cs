@@ -25,16 +25,16 @@ namespace EvvaRex.Modelos.Shared.Extensions
             textToSeaerch = textToSeaerch.NormalizeForSearch();
             // Every space-separated word must appear somewhere in the key, in any order.
             var filtros = textToSeaerch.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            // The key is lowercased but not stripped of accents, so an accented key does not match
-            // the accent-free query term.
-            return availableItems.Where(i => filtros.All(c => i.SearchKey.ToLower().Contains(c)));
+            // The key is lowercased and stripped of accents like the query, so an accented key
+            // matches the accent-free query term.
+            return availableItems.Where(i => filtros.All(c => i.SearchKey.NormalizeForSearch().Contains(c)));
         }
         public static List<T> LocalSearch<T>(this List<T> availableItems, string textToSeaerch) where T : ISearchable
         {
             if (textToSeaerch.IsNullOrEmptyOrWhiteSpace()) return availableItems;
             textToSeaerch = textToSeaerch.NormalizeForSearch();
             var filtros = textToSeaerch.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            return availableItems.Where(i => filtros.All(c => i.SearchKey.ToLower().Contains(c))).ToList();
+            return availableItems.Where(i => filtros.All(c => i.SearchKey.NormalizeForSearch().Contains(c))).ToList();
         }
 
     }
