@@ -44,7 +44,7 @@ namespace EvvaRex.Modelos.Shared.ExternalObjects
                 StrTelefono = SecondPhoneNumber,
                 StrTeleFonoMoviltercero = PhoneNumber,
                 BitCliente = true,
-                FechaNacimiento = Convert.ToDateTime(BirthDate, new System.Globalization.CultureInfo("en-GB")),
+                FechaNacimiento = string.IsNullOrWhiteSpace(BirthDate) ? (DateTime?)null : Convert.ToDateTime(BirthDate, new System.Globalization.CultureInfo("en-GB")),
             };
         }
     }
