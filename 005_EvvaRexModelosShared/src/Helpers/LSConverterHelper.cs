@@ -20,8 +20,8 @@ namespace EvvaRex.Modelos.Shared.Helpers
 
 
         /// <summary>
-        /// Any string that is not in the exact "O" form yields the current time instead of failing,
-        /// which makes bad input indistinguishable from a real value.
+        /// Any string that is not in the exact "O" form makes the parse exception propagate
+        /// to the caller instead of yielding a substitute value.
         /// </summary>
         public static DateTime StringToDate(string strDate)
         {
@@ -32,7 +32,7 @@ namespace EvvaRex.Modelos.Shared.Helpers
             }
             catch 
             {
-                return DateTime.Now;
+                throw;
             }
         }
     }
