@@ -17,6 +17,13 @@ namespace EvvaRex.Modelos.Shared.ICS
 
         private static string Sep { get; set; } = "\r\n";
 
+        private static string EscapeText(string value)
+        {
+            if (value == null) return value;
+            return value.Replace("\\", "\\\\").Replace(";", "\\;").Replace(",", "\\,")
+                .Replace("\r\n", "\\n").Replace("\n", "\\n").Replace("\r", "\\n");
+        }
+
         /// <summary>
         /// Fixed header values for a published Gregorian calendar; only name, description and time
         /// zone change between calendars.
@@ -98,6 +105,7 @@ namespace EvvaRex.Modelos.Shared.ICS
             void FirstPart()
             {
                 sb.Append("BEGIN:VCALENDAR" + Sep);
+                sb.Append("PRODID:" + calendar.ProdId + Sep);
                 sb.Append("VERSION:" + calendar.Version + Sep);
                 sb.Append("CALSCALE:" + calendar.CalSacale + Sep);
                 sb.Append("METHOD:" + calendar.Method + Sep);
@@ -112,17 +120,18 @@ namespace EvvaRex.Modelos.Shared.ICS
                 sb.Append("BEGIN:VEVENT" + Sep);
                 // Start and end are converted from the Windows zone "SA Pacific Standard Time" to
                 // UTC; stamp and audit times always keep the hour.
-                sb.Append("DTSTART:" + (myEvent.DtStart.ToZulu(datePart, "SA Pacific Standard Time") + Sep));
-                sb.Append("DTEND:" + (myEvent.DtEnd.ToZulu(datePart, "SA Pacific Standard Time") + Sep));
+                var valueType = datePart == DatePart.Date ? ";VALUE=DATE" : "";
+                sb.Append("DTSTART" + valueType + ":" + (myEvent.DtStart.ToZulu(datePart, "SA Pacific Standard Time") + Sep));
+                sb.Append("DTEND" + valueType + ":" + (myEvent.DtEnd.ToZulu(datePart, "SA Pacific Standard Time") + Sep));
                 sb.Append("DTSTAMP:" + (myEvent.DtStamp.ToZulu(DatePart.DateAndHour, "SA Pacific Standard Time") + Sep));
                 sb.Append("UID:" + myEvent.Uid + Sep);
                 sb.Append("CREATED:" + (myEvent.Created.ToZulu(DatePart.DateAndHour, "SA Pacific Standard Time") + Sep));
-                sb.Append("DESCRIPTION:" + myEvent.Description + Sep);
+                sb.Append("DESCRIPTION:" + EscapeText(myEvent.Description) + Sep);
                 sb.Append("LAST-MODIFIED:" + (myEvent.LasModified.ToZulu(DatePart.DateAndHour, "SA Pacific Standard Time") + Sep));
-                sb.Append("LOCATION:" + myEvent.Location + Sep);
+                sb.Append("LOCATION:" + EscapeText(myEvent.Location) + Sep);
                 sb.Append($"SEQUENCE:{myEvent.Sequence}{Sep}");
                 sb.Append("STATUS:" + myEvent.Status + Sep);
-                sb.Append("SUMMARY:" + myEvent.Summary + Sep);
+                sb.Append("SUMMARY:" + EscapeText(myEvent.Summary) + Sep);
                 sb.Append("TRANSP:" + myEvent.Transp + Sep);
                 sb.Append("CATEGORIES:" + myEvent.Categories + Sep);
                 sb.Append("END:VEVENT" + Sep);
