@@ -21,7 +21,7 @@ namespace EvvaRex.Modelos.Shared.Logging
             {
                 // The folder is created before Serilog opens the file, so a missing log folder
                 // does not stop the logger from starting.
-                var directory = Path.GetDirectoryName(MySettings.Settings.LoggingPath);
+                var directory = Path.GetDirectoryName(Path.Combine(MySettings.Settings.LoggingPath, "Log.txt"));
                 if (!Directory.Exists(directory))
                 {
                     _ = Directory.CreateDirectory(directory);
