@@ -555,7 +555,7 @@ namespace EvvaRex.Modelos.Shared.Printing
 
         // Only the full ESC/POS command set gets a real QR row. Otherwise the QR content is
         // printed as text under a notice.
-        if (data.PosPrintingFormatInfo.PosPrintingCommandSet == EscPosCommandSet.FullCommandSet)
+        if ((data.PosPrintingFormatInfo ?? EvvaRex_InMemoryCatalog.PosPrintingParams)?.PosPrintingCommandSet == EscPosCommandSet.FullCommandSet)
           AddRow(resultado, new PrintingRow(info.UrlQrCode, OPosAlignments.Left, PrintFunction.QrCode));
         else
         {
