@@ -25,10 +25,18 @@ namespace EvvaRex.Modelos.Shared {
             // Runs on every property change, including the assignment of
             // OpcionesComponenteVariable itself. Only options added to the collection after that
             // point get hooked; items already inside a newly assigned collection do not.
-            if(OpcionesComponenteVariable!=null)
-                OpcionesComponenteVariable.CollectionChanged += OpcionesComponenteVariable_CollectionChanged;
+            if(_coleccionEnlazada!=OpcionesComponenteVariable)
+            {
+                if(_coleccionEnlazada!=null)
+                    _coleccionEnlazada.CollectionChanged -= OpcionesComponenteVariable_CollectionChanged;
+                _coleccionEnlazada = OpcionesComponenteVariable;
+                if(_coleccionEnlazada!=null)
+                    _coleccionEnlazada.CollectionChanged += OpcionesComponenteVariable_CollectionChanged;
+            }
 
         }
+
+        private EvvaRex.Modelos.Shared.Base.AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _coleccionEnlazada;
 
         private void OpcionesComponenteVariable_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
