@@ -137,21 +137,26 @@ namespace EvvaRex.Modelos.Shared.Salud.Rips
      /// on write; 2024-03-05 14:07:59 becomes "2024-03-05 14:07". Reading a value in any other
      /// layout throws.
      /// </summary>
-     public class CustomDateFormatConverter : JsonConverter<DateTime>
+     public class CustomDateFormatConverter : JsonConverter<DateTime?>
     {
         private readonly string _format = "yyyy-MM-dd HH:mm";
 
-        public override void WriteJson(JsonWriter writer, DateTime value, JsonSerializer serializer)
+        public override void WriteJson(JsonWriter writer, DateTime? value, JsonSerializer serializer)
         {
             // ToString runs with the current culture, so the date separators and digits follow the
             // running thread's culture settings.
-            writer.WriteValue(value.ToString(_format));
+            writer.WriteValue(value?.ToString(_format));
         }
 
-        public override DateTime ReadJson(JsonReader reader, Type objectType, DateTime existingValue, bool hasExistingValue, JsonSerializer serializer)
+        public override DateTime? ReadJson(JsonReader reader, Type objectType, DateTime? existingValue, bool hasExistingValue, JsonSerializer serializer)
         {
             // The null provider means the current culture is used for parsing, and a null JSON
-            // token makes reader.Value null, so ToString throws here.
+            // token, such as an open admission's discharge date, reads as null.
+            if (reader.TokenType == JsonToken.Null || reader.Value == null)
+            {
+                return null;
+            }
+
             return DateTime.ParseExact(reader.Value.ToString(), _format, null);
         }
     }
