@@ -36,7 +36,7 @@ namespace EvvaRex.Modelos.Shared.TEF
 			// Null value: the caller has to set it. Left fill with '0' keeps the field at exactly
 			// 19 characters.
 			MySegments.Add(new TefSegment(TefSegmentType.Pan,                     19, null, TefSegmentType.TipoDato95Pan, FillMode.Left, '0'));
-			MySegments.Add(new TefSegment(TefSegmentType.TipoDato96Serial,         4, "38 20 20 20", FillMode.Left, '0'));
+			MySegments.Add(new TefSegment(TefSegmentType.TipoDato96Serial,         4, "39 36 00 13", FillMode.Left, '0'));
 			MySegments.Add(new TefSegment(TefSegmentType.Serial,                  19, null, TefSegmentType.TipoDato96Serial, FillMode.Left, '0'));
 
 
