@@ -71,9 +71,13 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         {
             if(e.PropertyName == "DetalleGrupos" && DetalleGrupos != null)
             {
-                // Only items added after assignment get registered; groups already inside the
-                // assigned collection never get a Register call. Assigning the same collection
+                // Groups already inside the assigned collection are registered here; items added
+                // later register through CollectionChanged. Assigning the same collection
                 // twice attaches this handler twice.
+                foreach (var grupo in DetalleGrupos)
+                {
+                    Messenger.Default.Register<GenericMessage>(this, grupo.MyGuid, TmpEscucharMensajes);
+                }
                 DetalleGrupos.CollectionChanged += DetalleGrupos_CollectionChanged;
             }
         }
