@@ -13,11 +13,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public class EvvaRex_FACE_EventosPorDocumento : BaseModel, IEtiquetable
     {
         /// <summary>
-        /// Navigation to the send-queue entry. It has no [Ignore], unlike the other navigation
-        /// property, so SQLite-net sees it as a mapped member.
+        /// Navigation to the send-queue entry. Like the other navigation property it carries
+        /// [Ignore], so SQLite-net does not map it to a column.
         /// </summary>
         private EvvaRex_FACE_SendQueue _EvvaRex_FACE_SendQueue;
 
+        [Ignore]
         public EvvaRex_FACE_SendQueue EvvaRex_FACE_SendQueue
         {
             get { return _EvvaRex_FACE_SendQueue; }
