@@ -13,10 +13,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public class EvvaRex_NM_Cargos : BaseModel
     {
 		/// <summary>
-		/// Unlike the relation lists below, this property has no Ignore attribute and the
+		/// Like the relation lists below, this property is not stored with the row, and the
 		/// constructor leaves it null, so it must be filled before it is bound to a view.
 		/// </summary>
 		private ObservableCollection<EvvaRex_NM_NivelesDeRiesgoLaboral> _NivelesDeRiesgo;
+		[Ignore]
 		public ObservableCollection<EvvaRex_NM_NivelesDeRiesgoLaboral> NivelesDeRiesgo
 		{
 			get { return _NivelesDeRiesgo; }
