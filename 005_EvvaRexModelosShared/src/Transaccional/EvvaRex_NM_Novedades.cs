@@ -16,7 +16,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     {
         /// <summary>
         /// EnModoInteractivo and ModoCalculoEnCiclo have no IgnoreAttribute, so SQLite-net will try
-        /// to map them as columns along with the search and unit-list members.
+        /// to map them as columns.
         /// </summary>
         public bool EnModoInteractivo { get; set; }
 
@@ -26,6 +26,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private object _SearchParmsTer;
 
+        [SQLite.IgnoreAttribute]
         public object SearchParmsTer
         {
             get { return _SearchParmsTer; }
@@ -33,6 +34,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         private ObservableCollection<Merlin_UnidadesDeMedida> _UnidadesDeMedidaValidas;
+        [SQLite.IgnoreAttribute]
         public ObservableCollection<Merlin_UnidadesDeMedida> UnidadesDeMedidaValidas
         {
             get { return _UnidadesDeMedidaValidas; }
@@ -40,6 +42,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         private object _SearchParmsConc;
+        [SQLite.IgnoreAttribute]
         public object SearchParmsConc
         {
             get { return _SearchParmsConc; }
