@@ -23,9 +23,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         #region Propiedades
 
         /// <summary>
-        /// Unlike the other models this property carries no Ignore, so SQLite-net treats it as a
+        /// Like the other models this property carries Ignore, so SQLite-net does not treat it as a
         /// column candidate of an interface type.
         /// </summary>
+        [Ignore]
         public IEasySearchParms QuickSearchParms
         {
             get { return _QuickSearchParms; }
