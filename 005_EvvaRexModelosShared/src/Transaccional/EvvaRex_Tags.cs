@@ -69,8 +69,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         /// <summary>
-        /// No Ignore here, so SQLite-net sees this interface-typed property as a column candidate.
+        /// Ignore here, so SQLite-net does not map this interface-typed property as a column.
         /// </summary>
+        [Ignore]
         public IEasySearchParms QuickSearchParms
         {
             get { return _QuickSearchParms; }
