@@ -19,10 +19,9 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
         private decimal _ValorAAplicar;
         /// <summary>
-        /// Reading this throws InvalidOperationException while ValorItemsEstaTransaccion is null.
-        /// Assign a value here, or set ValorItemsEstaTransaccion, before binding or reading it.
+        /// Reading this returns zero while ValorItemsEstaTransaccion is null.
         /// </summary>
-        public decimal ValorAAplicar { get => this.ValorItemsEstaTransaccion.Value; set { SetProperty(ref _ValorAAplicar, value); this.ValorItemsEstaTransaccion = value; } }
+        public decimal ValorAAplicar { get => this.ValorItemsEstaTransaccion.GetValueOrDefault(); set { SetProperty(ref _ValorAAplicar, value); this.ValorItemsEstaTransaccion = value; } }
 
         private string _StrPrefijoDocumento;
         public string StrPrefijoDocumento { get => _StrPrefijoDocumento; set => SetProperty(ref _StrPrefijoDocumento, value); }
@@ -70,7 +69,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public int RubroCartera { get => _RubroCartera; set => SetProperty(ref _RubroCartera, value); }
         private decimal? _ValorItemsEstaTransaccion;
         /// <summary>
-        /// When this is null, the ValorAAplicar getter fails.
+        /// When this is null, the ValorAAplicar getter returns zero.
         /// </summary>
         public decimal? ValorItemsEstaTransaccion { get => _ValorItemsEstaTransaccion; set => SetProperty(ref _ValorItemsEstaTransaccion, value); }
         private decimal? _ValorRetencionesDeduccionesEstaTransaccion;
