@@ -10,10 +10,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public class Merlin_BR_Condiciones_Item_Grupos : BaseModel
     {
         /// <summary>
-        /// Not marked [Ignore], unlike the collections. Whether SQLite-net can map an
+        /// Marked [Ignore], like the collections. Whether SQLite-net can map an
         /// interface-typed column depends on that library's handling.
         /// </summary>
         private IEasySearchParms _QuickSearchParms;
+        [Ignore]
         public IEasySearchParms QuickSearchParms
         {
             get { return _QuickSearchParms; }
