@@ -7,10 +7,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public class Merlin_BR_Condiciones_x_Pedido : BaseModel
     {
         /// <summary>
-        /// Has no [Ignore], unlike the header reference below. SQLite-net will try to treat this
+        /// Marked [Ignore], like the header reference below, so SQLite-net does not treat this
         /// object-typed property as a column.
         /// </summary>
         private Merlin_BR_Condiciones_Item _Merlin_BR_Condiciones_Item;
+        [Ignore]
         public Merlin_BR_Condiciones_Item Merlin_BR_Condiciones_Item
         {
             get => _Merlin_BR_Condiciones_Item;
