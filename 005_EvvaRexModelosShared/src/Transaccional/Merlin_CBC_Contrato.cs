@@ -10,6 +10,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public class Merlin_CBC_Contrato : BaseModel
     {
         private Merlin_Configuracion_CBC _Merlin_Configuracion_CBC;
+        [SQLite.Ignore]
         public Merlin_Configuracion_CBC Merlin_Configuracion_CBC
         {
             get => this._Merlin_Configuracion_CBC;
