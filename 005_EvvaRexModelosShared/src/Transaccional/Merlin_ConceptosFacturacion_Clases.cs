@@ -21,6 +21,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		/// backing fields; filling one does not fill the other.
 		/// </summary>
 		private AsyncObservableCollection<Merlin_ConceptosFacturacion_Lineas> _Lineas;		
+		[IgnoreAttribute]
 		public AsyncObservableCollection<Merlin_ConceptosFacturacion_Lineas> Lineas
 		{
 			get
