@@ -17,6 +17,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 		/// created collection in the class model.
 		/// </summary>
 		private AsyncObservableCollection<Merlin_ListaPreciosdetalle> precios;
+		[IgnoreAttribute]
         public AsyncObservableCollection<Merlin_ListaPreciosdetalle> Precios
         {
             get { return precios; }
@@ -24,6 +25,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
 		private List<Merlin_Impuestos_x_Concepto> impuestos;
+		[IgnoreAttribute]
         public List<Merlin_Impuestos_x_Concepto> Impuestos
         {
             get { return impuestos; }
