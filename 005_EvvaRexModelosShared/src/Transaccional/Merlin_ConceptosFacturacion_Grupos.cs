@@ -26,6 +26,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private AsyncObservableCollection<Merlin_ConceptosFacturacion> _Items;
 
+        [IgnoreAttribute]
         public AsyncObservableCollection<Merlin_ConceptosFacturacion> Items
         {
             get
