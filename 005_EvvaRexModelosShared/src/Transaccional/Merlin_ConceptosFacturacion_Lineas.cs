@@ -24,6 +24,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private AsyncObservableCollection<Merlin_ConceptosFacturacion_Grupos> _Grupos;
 
+        [IgnoreAttribute]
         public AsyncObservableCollection<Merlin_ConceptosFacturacion_Grupos> Grupos
         {
             get
@@ -43,6 +44,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private ObservableCollection<Merlin_ConceptosFacturacion_ImpuestosxLinea> _Impuestos;
 
+        [IgnoreAttribute]
         public ObservableCollection<Merlin_ConceptosFacturacion_ImpuestosxLinea> Impuestos
         {
             get => _Impuestos;
@@ -51,6 +53,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
         private ObservableCollection<Merlin_ConceptosFacturacion_RetencionesxLinea> _Retenciones;
 
+        [IgnoreAttribute]
         public ObservableCollection<Merlin_ConceptosFacturacion_RetencionesxLinea> Retenciones
         {
             get => _Retenciones;
