@@ -18,6 +18,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private IEasySearchParms _QuickSearchParms;
 
+        [IgnoreAttribute]
         public IEasySearchParms QuickSearchParms
         {
             get => _QuickSearchParms;
