@@ -16,6 +16,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public object Key { get => IntIdBodega; set { } }
         public string DisplayField { get => StrNombreBodega; set { } }
         private IEasySearchParms _QuickSearchParms;
+        [SQLite.Ignore]
         public IEasySearchParms QuickSearchParms
         {
             get => _QuickSearchParms;
