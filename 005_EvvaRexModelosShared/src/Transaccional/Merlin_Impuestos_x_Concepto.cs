@@ -14,6 +14,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// bound screens refresh when it changes.
         /// </summary>
         private IEasySearchParms _QuickSearchParms;
+        [SQLite.Ignore]
         public IEasySearchParms QuickSearchParms
         {
             get => _QuickSearchParms;
