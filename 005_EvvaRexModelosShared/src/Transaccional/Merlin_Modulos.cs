@@ -20,9 +20,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// Unlike every other member, this is a plain auto-property with its own initializer.
         /// Replacing the whole collection does not go through SetProperty, so it raises no change
         /// notification; only adding or removing items is observable through the
-        /// ObservableCollection itself. It also carries no SQLite.Ignore attribute, unlike the
-        /// related collections further down.
+        /// ObservableCollection itself. Like the related collections further down, it carries the
+        /// SQLite.Ignore attribute.
         /// </summary>
+        [SQLite.Ignore]
         public System.Collections.ObjectModel.ObservableCollection<Merlin_Modulos> Children { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Merlin_Modulos>();
 
         /// <summary>
