@@ -22,6 +22,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         private ObservableCollection<Merlin_PedidosEstados> _Estados;
+        [IgnoreAttribute]
         public ObservableCollection<Merlin_PedidosEstados> Estados
         {
             get { return _Estados; }
@@ -29,6 +30,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         private ObservableCollection<DelegateCommandBase> _ComandosEstados;
+        [IgnoreAttribute]
         public ObservableCollection<DelegateCommandBase> ComandosEstados
         {
             get { return _ComandosEstados; }
@@ -36,6 +38,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         private ObservableCollection<DelegateCommandBase> _Comandos;
+        [IgnoreAttribute]
         public ObservableCollection<DelegateCommandBase> Comandos
         {
             get { return _Comandos; }
