@@ -34,6 +34,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         public TiposDeImpuestos TipoImpuesto { get; set; }
         #endregion Propiedades del Objeto IImpuestos
 
+        [SQLite.Ignore]
         public Merlin_ConceptosFacturacion Merlin_ConceptosFacturacion_Impuesto { get => _Merlin_ConceptosFacturacion_Impuesto; set => SetProperty(ref _Merlin_ConceptosFacturacion_Impuesto, value); }
         public decimal NumIdTransaccion { get => _NumIdTransaccion; set => SetProperty(ref _NumIdTransaccion, value); }
         public string StrIdDocumento { get => _StrIdDocumento; set => SetProperty(ref _StrIdDocumento, value); }
