@@ -17,6 +17,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private ObservableCollection<Merlin_Plantillas_Secciones> _Secciones;
 
+        [SQLite.IgnoreAttribute]
         public ObservableCollection<Merlin_Plantillas_Secciones> Secciones
         {
             get { return this._Secciones; }
