@@ -1,5 +1,6 @@
 using EvvaRex.Modelos.Shared.Base;
 using System.Collections.ObjectModel;
+using SQLite;
 
 namespace EvvaRex.Modelos.Shared.Transaccional
 {
@@ -9,11 +10,12 @@ namespace EvvaRex.Modelos.Shared.Transaccional
     public class Merlin_Plantillas_Secciones : BaseModel
     {
         /// <summary>
-        /// Objetos has no IgnoreAttribute, so SQLite-net will try to map it like any other public
-        /// property.
+        /// Objetos carries IgnoreAttribute, so SQLite-net does not map it like the other public
+        /// properties.
         /// </summary>
         private ObservableCollection<Merlin_PlantillasEncabezado> _Objetos;
 
+        [Ignore]
         public ObservableCollection<Merlin_PlantillasEncabezado> Objetos
         {
             get { return this._Objetos; }
