@@ -48,6 +48,7 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         /// </summary>
         private EvvaRex.Modelos.Shared.Search.IEasySearchParms _QuickSearchParms;
 
+        [SQLite.IgnoreAttribute]
         public EvvaRex.Modelos.Shared.Search.IEasySearchParms QuickSearchParms
         {
             get
