@@ -14,11 +14,11 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         private int _IntIdComensal;
         public int IntIdComensal
         {
-            // Always returns 0, whatever was assigned.
-            get { return 0; }
-            // Ignores the incoming value and stores 0. Reading IntIdComensal back therefore always
-            // gives 0.
-            set { SetProperty(ref _IntIdComensal, 0); }
+            // Returns the assigned diner id.
+            get { return _IntIdComensal; }
+            // Stores the incoming value. Reading IntIdComensal back therefore gives the assigned
+            // value.
+            set { SetProperty(ref _IntIdComensal, value); }
         }
 
         private int _IntIdMesa;
