@@ -54,9 +54,10 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         //solo para clientes - SQLite
         private ObservableCollection<Segu_FlagModule> _Modulos;
         /// <summary>
-        /// Client-side list of modules, which the constructor leaves null. Unlike the navigation
-        /// members below, it carries no SQLite.Ignore attribute.
+        /// Client-side list of modules, which the constructor leaves null. Like the navigation
+        /// members below, it carries the SQLite.Ignore attribute.
         /// </summary>
+        [SQLite.Ignore]
         public ObservableCollection<Segu_FlagModule> Modulos
         {
             get => _Modulos;
