@@ -78,7 +78,7 @@ namespace EvvaRex.FacturaElectronica.DianExtensions.InvoiceControl
             get
             {
                 CreateFields();
-                return (IdentifierType)__SoftwareSecurityCode.Value;
+                return __SoftwareSecurityCode;
             }
             // Only the text is stored into the existing element. The DIAN scheme attributes set by
             // CreateFields stay, and the attributes of the passed value are not stored.
