@@ -64,6 +64,8 @@ namespace EvvaRex.FacturaElectronica
 			if (EstadoValidar.TieneInconsistencias)
 				return;
 			await BuildRequisitos();
+			if (EstadoValidar.TieneInconsistencias)
+				return;
 
 			var doc = new CreditNoteType();
 			doc.UBLExtensions = new List<UblSharp.CommonExtensionComponents.UBLExtensionType>();
