@@ -57,16 +57,15 @@ namespace EvvaRex.FacturaElectronica
                 switch (doc.IntIdModulo)
                 {
                     case Modules.FacturaDeVenta:
-                        // All sale, health, capita, export and transport invoice modules, plus
-                        // plain sale credit and debit notes, go through CreateInvoice, which can
-                        // add a null entry.
+                        // All sale, health, capita, export and transport invoice modules go
+                        // through CreateInvoice, which can add a null entry.
                         Documentos.Add(await CreateInvoice(doc, infoComun));
                         break;
                     case Modules.NotaCreditoVenta:
-                        Documentos.Add(await CreateInvoice(doc, infoComun));
+                        Documentos.Add(new FACE_Doc_CreditNote(doc.StrIdDocumento, Ambiente, infoComun, Context));
                         break;
                     case Modules.NotaDebitoVenta:
-                        Documentos.Add(await CreateInvoice(doc, infoComun));
+                        Documentos.Add(new FACE_Doc_DebitNote(doc.StrIdDocumento, Ambiente, infoComun, Context));
                         break;
                     case Modules.FacturaDeVentaSalud:
                         Documentos.Add(await CreateInvoice(doc, infoComun));
