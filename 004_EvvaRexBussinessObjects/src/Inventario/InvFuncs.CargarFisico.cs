@@ -388,10 +388,10 @@ namespace EvvaRex.BussinessObjects.Inventario
                 }
                 else
                 {
-                    // When the typed quantity dropped, only the |countNuevos| newest unsaved
-                    // serials (NumIdSerial == 0) are removed; GetRange throws if fewer unsaved
-                    // entries exist than must be dropped, e.g. 3 unsaved and a drop of 5.
-                    var seriales = detalle.Merlin_Movimientos_Seriales.Where(s => s.NumIdSerial == 0).ToList().GetRange(0, (int)Math.Abs(countNuevos));
+                    // When the typed quantity dropped, up to |countNuevos| of the newest unsaved
+                    // serials (NumIdSerial == 0) are removed; if fewer unsaved entries exist than
+                    // must be dropped, only those are removed, e.g. 3 unsaved and a drop of 5.
+                    var seriales = detalle.Merlin_Movimientos_Seriales.Where(s => s.NumIdSerial == 0).Reverse().Take((int)Math.Abs(countNuevos)).ToList();
 
                     foreach (var serial in seriales)
                     {
