@@ -22,11 +22,11 @@ namespace EvvaRex.BussinessObjects.Inventario {
 				if (inv.Header.PermitirMultiplesRegistrosPorConteo) {
 					// With several registrations per count allowed, the lookup spans every count
 					// of the inventory; otherwise it is limited to the current count. Either way
-					// it reads NumCosto and returns only the first row, or 0 when none match.
-					decimal cantidadTotalEnConteo = await dpCx.Select<Merlin_Inv_InventarioFisico_Detalle>(det.GetMemberNames(g => g.NumCosto)).WithNoLock().Where(x => x.NumIdInventarioFisico == inv.Header.NumIdInventarioFisico && x.NumIdConcepto == det.NumIdConcepto).FirstOrDefaultAsync<decimal>();
+					// it sums NumCantidad over the matching rows, or returns 0 when none match.
+					decimal cantidadTotalEnConteo = (await dpCx.QueryAsync<decimal?>("select sum(NumCantidad) from Merlin_Inv_InventarioFisico_Detalle with (nolock) where NumIdInventarioFisico = @idInv and NumIdConcepto = @idItem", new { idInv = inv.Header.NumIdInventarioFisico, idItem = det.NumIdConcepto })).FirstOrDefault() ?? 0;
 					return cantidadTotalEnConteo;
 				} else {
-					decimal cantidadTotalEnConteo = await dpCx.Select<Merlin_Inv_InventarioFisico_Detalle>(det.GetMemberNames(x => x.NumCosto)).WithNoLock().Where(x => x.NumIdInventarioFisico == inv.Header.NumIdInventarioFisico && x.NumIdConcepto == det.NumIdConcepto && x.IntIdConteo == inv.ConteoActual).FirstOrDefaultAsync<decimal>();
+					decimal cantidadTotalEnConteo = (await dpCx.QueryAsync<decimal?>("select sum(NumCantidad) from Merlin_Inv_InventarioFisico_Detalle with (nolock) where NumIdInventarioFisico = @idInv and NumIdConcepto = @idItem and IntIdConteo = @idConteo", new { idInv = inv.Header.NumIdInventarioFisico, idItem = det.NumIdConcepto, idConteo = inv.ConteoActual })).FirstOrDefault() ?? 0;
 					return cantidadTotalEnConteo;
 				}
 			}
@@ -40,6 +40,7 @@ namespace EvvaRex.BussinessObjects.Inventario {
 
 			// A line already stored for this item in the current count is flagged as an error, so
 			// callers see the item as already counted.
+			bool existeEnBD = detalleActualBD != null;
 			if (detalleActualBD == null) {
 				detalleActualBD = await BuildNewModel();
 			} else {
@@ -50,8 +51,10 @@ namespace EvvaRex.BussinessObjects.Inventario {
 			// state are copied onto it so the in-memory line stays the one the caller edits.
 			if (detalleActualLocal != null) {
 				if (detalleActualBD != null) {
-					detalleActualLocal.NumCantidad = detalleActualBD.NumCantidad;
-					detalleActualLocal.NumCosto = detalleActualBD.NumCosto;
+					if (existeEnBD) {
+						detalleActualLocal.NumCantidad = detalleActualBD.NumCantidad;
+						detalleActualLocal.NumCosto = detalleActualBD.NumCosto;
+					}
 
 					detalleActualLocal.EstadoValidar.JoinSimple(detalleActualBD.EstadoValidar);
 				}
@@ -94,10 +97,11 @@ namespace EvvaRex.BussinessObjects.Inventario {
 			// The ledger sums OpCantidad 1 as stock in and 2 as stock out; other codes count as
 			// zero quantity but still enter the cost average as outflows. Example: in 10 at 5 and
 			// out 4 at 5 gives quantity 6 and unit cost (50 - 20) / 6 = 5. A net movement of zero
-			// makes the cost division divide by zero.
+			// gives a unit cost of zero.
 			var dpQuery = $@"select NumIdConcepto 
 	, NumCantidad = sum(case when OpCantidad = 1 then NumCantidad when OpCantidad = 2 then NumCantidad * -1 else 0 end)
-	, NumCostoPromedioUnitario = sum(case when OpCantidad = 1 then NumCantidad else NumCantidad * -1 end * NumCostoPromedioUnitario) / sum(case when OpCantidad = 1 then NumCantidad else NumCantidad * -1 end)
+	, NumCostoPromedioUnitario = isnull(sum(case when OpCantidad = 1 then NumCantidad else NumCantidad * -1 end * NumCostoPromedioUnitario) / nullif(sum(case when OpCantidad = 1 then NumCantidad else NumCantidad * -1 end), 0), 0)
+	, NumCostoPromedioTotal = sum(case when OpCantidad = 1 then NumCantidad else NumCantidad * -1 end * NumCostoPromedioUnitario)
 from Merlin_KardexInventario
 where IntIdBodega = @intIdBodega  and NumIdConcepto in @NumIdConcepto 
 group by NumIdConcepto ";
