@@ -186,7 +186,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                                     // The catalogue serial is deleted only for entry movements.
                                     if (det.Merlin_ConceptosFacturacion_Seriales.NumIdSerial > 0 &&
                                         GetTipoMovimiento(detalle.Merlin_INV_TipoMovimiento) == TipoMovimientoInventario.Entrada)
-                                        await dpCx.DeleteAsync(det.Merlin_ConceptosFacturacion_Seriales);
+                                        await dpCxEliminar.DeleteAsync(det.Merlin_ConceptosFacturacion_Seriales);
                                 }
                             }
                         }
@@ -303,7 +303,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                 // && binds tighter than ||, so the serial is a duplicate if any of these holds: it
                 // already has related movements, another line of the document uses it, or it
                 // appears twice in this line.
-                codigoSerial.EstadoValidar.HandleError(codigoSerialexiste != null && codigoSerialexiste.MovimientoRelacionadoCount > 0 || ExisteEn(codigoSerialexiste) || ExisteEnEstaTransaccion(codigoSerialexiste), Errors.ITEMS_SerialYaExiste, new object[] { codigoSerial.StrSerial }, default, null, true);
+                codigoSerial.EstadoValidar.HandleError(codigoSerialexiste != null && codigoSerialexiste.MovimientoRelacionadoCount > 0 || ExisteEn(codigoSerial) || ExisteEnEstaTransaccion(codigoSerial), Errors.ITEMS_SerialYaExiste, new object[] { codigoSerial.StrSerial }, default, null, true);
                 // A serial that exists in the catalogue but has no movements is reused by taking
                 // over its id.
                 if (codigoSerialexiste?.MovimientoRelacionadoCount == 0)
