@@ -33,7 +33,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                 // The progress total is the number of detail items, one task per item.
                 progreso.IniciarProgreso(result.Detalle.Count());
                 string sql = SqlCostoUltimoConceptoInventario(filtro);
-                var conn = context.Clone();
+                var conn = Cx.CloneOrDefault(context);
                 try
                 {
                     foreach (var item in result.Detalle)
