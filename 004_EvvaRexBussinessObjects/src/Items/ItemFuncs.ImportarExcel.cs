@@ -201,6 +201,7 @@ namespace EvvaRex.BussinessObjects.Items
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -245,6 +246,7 @@ namespace EvvaRex.BussinessObjects.Items
                             
 
                             dpCx.Commit();
+                            oldItemId = NextItemId;
 
                             // Price detail runs after the commit, so it is outside the
                             // transaction. A failure here is recorded on the item and the rollback
