@@ -200,7 +200,7 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
                     // The notification is started only after Commit, so the background work reads
                     // committed prices. Only the first price is passed, and First throws if
                     // Precios is empty after the loop.
-                    NotificarCambioPrecioAsync(costo.Precios.First(), dpCx);
+                    NotificarCambioPrecioAsync(costo.Precios.First(), context);
                 }
                 catch (Exception ex)
                 {
@@ -211,26 +211,31 @@ WHERE  (Imp.NumIdConcepto = @NumIdConcepto ) ";
         }
 
         /// <summary>
-        /// The work runs on a started Task that nobody awaits. An async lambda passed to Task makes
-        /// t complete at the first await, so exceptions from the e-commerce update are not observed
-        /// by the caller.
+        /// The work runs on a started Task; the unwrapped task is returned so a caller may await it.
+        /// Errors of the review or the e-commerce update are recorded on the price.
         /// </summary>
-        public static void NotificarCambioPrecioAsync(Merlin_ListaPreciosdetalle precio, DapperContext context)
+        public static Task NotificarCambioPrecioAsync(Merlin_ListaPreciosdetalle precio, DapperContext context)
         {
-            Task t = new Task(async () =>
+            var t = new Task<Task>(async () =>
             {
-                using (var dpCx = context.Clone())
+                try
                 {
-                    await ApiFuncs.RevisarCambioPreciosPendientes(precio);
-                    precio.Merlin_ConceptosFacturacion = precio.Merlin_ConceptosFacturacion ?? (await GetItemAsync(precio.NumIdConcepto, dpCx));
-                    // The e-commerce update uses the caller's context, not the clone opened above,
-                    // and that context may already be disposed when this runs.
-                    await ActualizarEnECommerce(precio.Merlin_ConceptosFacturacion, context);
+                    using (var dpCx = context.Clone())
+                    {
+                        await ApiFuncs.RevisarCambioPreciosPendientes(precio);
+                        precio.Merlin_ConceptosFacturacion = precio.Merlin_ConceptosFacturacion ?? (await GetItemAsync(precio.NumIdConcepto, dpCx));
+                        await ActualizarEnECommerce(precio.Merlin_ConceptosFacturacion, dpCx);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    precio.EstadoValidar.AddInconsistencia($"", $"ItemFuncs(Precios).NotificarCambioPrecioAsync()", ex);
                 }
 
             });
 
             t.Start();
+            return t.Unwrap();
         }
 
         public static async Task GuardarPrecioAsync(Merlin_ListaPreciosdetalle precio, DapperContext context, bool notificar)
