@@ -439,8 +439,9 @@ namespace EvvaRex.BussinessObjects.Items
 
             // idActual++ is a post-increment on a by-value parameter, so the code uses the value
             // passed in and the caller's counter is not advanced. A nonzero idActual wins; only
-            // zero falls back to counting the groups already under the line.
-            var tmpId = idActual != 0 ? idActual++ : (await reader.ReadAsync(typeof(int), true)).Cast<int>().First();
+            // zero falls back to the count of groups already under the line plus one.
+            var tmpId = idActual != 0 ? idActual++ : (await reader.ReadAsync(typeof(int), true)).Cast<int>().First() + 1;
+            reader.Dispose();
 
             // A group code is the line code sized to the inheritable class and line digits,
             // followed by the group number sized to IntDigitosGrupo.
@@ -474,7 +475,7 @@ namespace EvvaRex.BussinessObjects.Items
             // existing classes the first candidate is 4. A clash is handled by the loop below.
             var tmpId = idActual != 0 ? idActual++ : idConsultado;
 
-            var codigo = GetCodePart(tmpId.ToString().Trim(), parametros.IntDigitosLinea) ?? "";
+            var codigo = GetCodePart(tmpId.ToString().Trim(), parametros.IntDigitosClase) ?? "";
 
 
             string tmpCodigo = codigo;
