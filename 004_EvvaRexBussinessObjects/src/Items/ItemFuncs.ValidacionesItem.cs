@@ -205,14 +205,14 @@ namespace EvvaRex.BussinessObjects.Items
 
         /// <summary>
         /// A product with no recorded transactions has the classification checks run against it,
-        /// while an id of 0 counts as in use, so an unsaved product skips them and returns true
+        /// while an id of 0 is never in use, so an unsaved product has them run and returns false
         /// before any query.
         /// </summary>
         public static async Task<bool> ItemEnUso(decimal idItem, DapperContext context)
         {
             // Se valida si alguna variable encuentra el item para saber que está siendo usado
             // y así impedir que se cambie la clasificación.
-            if(idItem == 0) return true;
+            if(idItem == 0) return false;
             using (DapperContext dpCx = context.Clone())
             {
                 IEnumerable<decimal> forMov = await dpCx.SelectCount<Merlin_Movimientos>().Where(idItem, "NumIdConcepto").QueryAsync<decimal>();
