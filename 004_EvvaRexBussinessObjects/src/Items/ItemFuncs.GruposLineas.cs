@@ -70,7 +70,7 @@ namespace EvvaRex.BussinessObjects.Items
             // The description is trimmed before comparing, and the group's own id is excluded, so
             // renaming a group to its current name does not count as a clash.
             var tmpGrupo = await dpCx.Select<Merlin_ConceptosFacturacion_Grupos>()
-                .Where(grupo.StrDescripcion.Trim(), nameof(Merlin_ConceptosFacturacion_Grupos.StrDescripcion))
+                .Where((grupo.StrDescripcion ?? string.Empty).Trim(), nameof(Merlin_ConceptosFacturacion_Grupos.StrDescripcion))
                 .Where(grupo.NumIdGrupoProducto, nameof(Merlin_ConceptosFacturacion_Grupos.NumIdGrupoProducto), FilterType.Diferent)
                 .FirstOrDefaultAsync();
             s.HandleError(tmpGrupo != null, Errors.ITEMS_OtroGrupoConEsenombre);
