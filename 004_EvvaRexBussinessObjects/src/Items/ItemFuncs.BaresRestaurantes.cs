@@ -138,7 +138,7 @@ namespace EvvaRex.BussinessObjects.Items
 						if (existe == 0)
 						{
 							// The new group id is the current maximum plus one. The method returns
-							// that maximum, not the id just inserted.
+							// the id just inserted.
 							idGrupo = (await dpCx.QueryAsync<int>("select Max(IntIdGrupoCondiciones) from Merlin_BR_Condiciones_Item_Grupos ")).FirstOrDefault();
 							var nuevo = new Merlin_BR_Condiciones_Item_Grupos()
 							{
@@ -146,6 +146,7 @@ namespace EvvaRex.BussinessObjects.Items
 								StrDescripcionGrupo = nombre
 							};
 							await dpCx.InsertAsync(nuevo);
+							idGrupo = nuevo.IntIdGrupoCondiciones;
 						}
 
 						transaction.Commit();
