@@ -32,13 +32,19 @@ namespace EvvaRex.BussinessObjects.Items
                 // load runs, any other call returns at once without loading anything.
                 if (CargandoCandidatos)
                     return;
-                CargandoCandidatos = true;
                 // The loads use their own clone of the context rather than the caller's context.
                 // The clone is disposed when this method ends.
                 using var dpCx = Cx.Clone(context);
-                await CargarModulosAplicacionAsync();
-                await CargarTagsAsync();
-                CargandoCandidatos = false;
+                CargandoCandidatos = true;
+                try
+                {
+                    await CargarModulosAplicacionAsync();
+                    await CargarTagsAsync();
+                }
+                finally
+                {
+                    CargandoCandidatos = false;
+                }
 
                 async Task CargarModulosAplicacionAsync()
                 {
@@ -113,6 +119,7 @@ namespace EvvaRex.BussinessObjects.Items
                         return;
                 // The insert or update runs inside one transaction, so a failed write leaves the
                 // stored tax unchanged.
+                var esNuevo = impuesto.NumIdConcepto == 0;
                 using (var transaction = context.BeginTransaction())
                 {
                     try
@@ -125,6 +132,8 @@ namespace EvvaRex.BussinessObjects.Items
                         // The exception is not rethrown. It is recorded on the tax's validation
                         // state, and the caller sees it only there.
                         impuesto.EstadoValidar.AddInconsistencia(String.Empty, "TrySave", ex);
+                        if (esNuevo)
+                            impuesto.NumIdConcepto = 0;
                         transaction.Rollback();
                     }
                 }
@@ -322,7 +331,7 @@ select
                             impuestosActualesAux.Remove(indt);
                         }
                     }
-                    impuestosActualesPorIdConcepto = impuestosPorId.Select(x => x.NumIdConcepto).ToList();
+                    impuestosActualesPorIdConcepto = item.Merlin_Impuestos_x_Concepto?.Select(x => x.NumIdConcepto).ToList() ?? new List<decimal>();
                     // A leftover tax is kept for deletion only if it is also in the item's
                     // in-memory collection, where it is removed. Leftovers not present in memory
                     // are dropped and are not deleted.
@@ -361,7 +370,11 @@ select
                         item.Merlin_Impuestos_x_Concepto.Add(imp);
                     }
                 }
-                item.BitExento_Excluido = 0; // Si no quedan impuestos, aseguramos que no esté exento o excluido
+                // Con IVA queda gravado; sin IVA se conserva la clasificación existente o se asigna 2
+                if (item.Merlin_Impuestos_x_Concepto.Count > 0 && await TieneIvaAsync(item, context))
+                    item.BitExento_Excluido = 0;
+                else if (item.BitExento_Excluido.IsZeroOrNull())
+                    item.BitExento_Excluido = 2;
                 item.BitAplicanImpuestos = item.Merlin_Impuestos_x_Concepto.Count > 0;
                 // The merge is queued only when there is something to delete. It receives the
                 // collection name and the ids to remove.
