@@ -149,42 +149,49 @@ public static partial class ItemFuncs
                     {
                         using var dpCxEtiquetaChanged = Cx.Clone(context);
 
-                        var seleccionadaActual = await impuesto.GetTagByGroup(EvvaRexTagsGroups.EtiquetasRubroImpuesto, dpCxEtiquetaChanged);
-
-                        // Re-selecting the tag that is already stored is a no-op; without this
-                        // early return it would be removed and then set again.
-                        if (seleccionadaActual is not null && seleccionadaActual.IdTag == etiqueta.IdTag)
-                            return;
-
                         try
                         {
-                            impuesto.LockINPC_Propagation();
+                            var seleccionadaActual = await impuesto.GetTagByGroup(EvvaRexTagsGroups.EtiquetasRubroImpuesto, dpCxEtiquetaChanged);
 
-                            if (seleccionadaActual is not null)
+                            // Re-selecting the tag that is already stored is a no-op; without this
+                            // early return it would be removed and then set again.
+                            if (seleccionadaActual is not null && seleccionadaActual.IdTag == etiqueta.IdTag)
+                                return;
+
+                            try
                             {
-                                await impuesto.RemoveTag((EvvaRexTags)seleccionadaActual.IdTag, dpCxEtiquetaChanged);
+                                impuesto.LockINPC_Propagation();
+
+                                if (seleccionadaActual is not null)
+                                {
+                                    await impuesto.RemoveTag((EvvaRexTags)seleccionadaActual.IdTag, dpCxEtiquetaChanged);
+                                }
+
+                                // Unchecking a tag only removes the current one and leaves the tax
+                                // with no category; checking one also clears the missing-category
+                                // error.
+                                if (etiqueta.IsSelected)
+                                {
+                                    impuesto.RemoveError(IMPUESTO_FaltaRubroFacturacionElectronica);
+                                    await impuesto.SetTag(EvvaRexTagsGroups.EtiquetasRubroImpuesto, (EvvaRexTags)etiqueta.IdTag, dpCxEtiquetaChanged);
+                                }
                             }
-
-                            // Unchecking a tag only removes the current one and leaves the tax
-                            // with no category; checking one also clears the missing-category
-                            // error.
-                            if (etiqueta.IsSelected)
+                            catch (Exception ex)
                             {
-                                impuesto.RemoveError(IMPUESTO_FaltaRubroFacturacionElectronica);
-                                await impuesto.SetTag(EvvaRexTagsGroups.EtiquetasRubroImpuesto, (EvvaRexTags)etiqueta.IdTag, dpCxEtiquetaChanged);
+                                impuesto.EstadoValidar.AddInconsistencia(string.Empty, "Etiqueta_PropertyChanged", ex);
+                            }
+                            finally
+                            {
+                                impuesto.UnLockINPC_Propagation();
+                                // This notification is sent even when nothing changed or an error
+                                // occurred, so the bound tag list is always refreshed from the stored
+                                // state.
+                                impuesto.OnPropertyChanged(nameof(impuesto.EtiquetasRubroImpuesto));
                             }
                         }
                         catch (Exception ex)
                         {
                             impuesto.EstadoValidar.AddInconsistencia(string.Empty, "Etiqueta_PropertyChanged", ex);
-                        }
-                        finally
-                        {
-                            impuesto.UnLockINPC_Propagation();
-                            // This notification is sent even when nothing changed or an error
-                            // occurred, so the bound tag list is always refreshed from the stored
-                            // state.
-                            impuesto.OnPropertyChanged(nameof(impuesto.EtiquetasRubroImpuesto));
                         }
                     }
                 }
