@@ -38,7 +38,8 @@ namespace EvvaRex.BussinessObjects.Items
 
 						if (itemPrecio != null)
 						{
-							ItemFuncs.NotificarCambioPrecioAsync(itemPrecio, dpCtx);
+							await ItemFuncs.NotificarCambioPrecioAsync(itemPrecio, dpCtx);
+							informe.EstadoValidar.JoinSimple(itemPrecio);
 
 						}
 					}
@@ -104,9 +105,11 @@ namespace EvvaRex.BussinessObjects.Items
 					// runs once per price entry. With three prices it runs three times.
 					foreach (var registroCostos in item.UltimoCosto.Precios)
 					{
-						// This handler uses dpCx, the context this method disposes. It does not
-						// clone a new one, unlike the other handlers.
-						await ItemFuncs.CalcularPrecioSugeridoAsync(item.UltimoCosto, dpCx);
+						// This handler clones its own context, like the other handlers.
+						using (var dpCxCosto = Cx.Clone.Invoke(context))
+						{
+							await ItemFuncs.CalcularPrecioSugeridoAsync(item.UltimoCosto, dpCxCosto);
+						}
 					}
 				}
 			};
@@ -159,7 +162,7 @@ namespace EvvaRex.BussinessObjects.Items
 				DatFechaCosto = DateTime.Now
 			};
 
-			// This flag tells AplicarCosteo to insert the last-cost record rather than update it.
+			// The returned record tells AplicarCosteo to insert it rather than update the last cost.
 			calculadora.CrearCosto = true;
 			return costoInsert;
 		}
@@ -173,16 +176,17 @@ namespace EvvaRex.BussinessObjects.Items
 	{
 		using (var dpCx = Cx.Clone.Invoke(context))
 		{
-			// The insert or update is attempted only while the last-cost record reports itself as
-			// not valid.
-			if (!((BaseModel)item.UltimoCosto).IsValid)
+			// The insert or update is attempted only when the last-cost record exists and reports
+			// itself as valid.
+			if (item.UltimoCosto != null)
 			{
-				if (item.UltimoCosto != null)
+				if (((BaseModel)item.UltimoCosto).IsValid)
 				{
-					if (calculadora.CrearCosto)
+					if (calculadora.CrearCosto || costoInsert != null)
 					{
-						calculadora.Item.UltimoCosto.DatFechaCosto = DateTime.Now;
-						await dpCx.InsertAsync(calculadora.Item.UltimoCosto);
+						var nuevoCosto = costoInsert ?? calculadora.Item.UltimoCosto;
+						nuevoCosto.DatFechaCosto = DateTime.Now;
+						await dpCx.InsertAsync(nuevoCosto);
 					}
 					else
 					{
@@ -203,7 +207,7 @@ namespace EvvaRex.BussinessObjects.Items
 
 			// The standard cost is written only when the last-cost record is valid at this point.
 			// When it is not, the method returns false without saving it.
-			if (((BaseModel)calculadora.Item.UltimoCosto).IsValid)
+			if (calculadora.Item.UltimoCosto != null && ((BaseModel)calculadora.Item.UltimoCosto).IsValid)
 			{
 				await dpCx.UpdateAsync(calculadora.Item, calculadora.Item.GetMemberNames(x => new
 				{
@@ -358,14 +362,14 @@ namespace EvvaRex.BussinessObjects.Items
 						{
 							row.HandleError(item.NumIdgrupoProducto != grupo.NumIdGrupoProducto, Errors.GENERAL_GenericError,
 								new object[] { $"[{row.NumIdConcepto}] Grupo: REPLACE | FROM='{item.NumIdgrupoProducto}' TO='{grupo.NumIdGrupoProducto}'" }, TipoInconsistencia.Advertencia);
-
-							// The join and the log run only when the group exists. In the other
-							// cases the warnings stay on the row alone.
-							res.EstadoValidar.Join(row);
-							res.Logs.Add(row.EstadoValidar.ToString());
 						}
 					}
 				}
+
+				// The join and the log run once all checks are done, so errors and warnings from
+				// every level reach the result.
+				res.EstadoValidar.Join(row);
+				res.Logs.Add(row.EstadoValidar.ToString());
 			}
 		}
 	}
