@@ -54,7 +54,7 @@ select
         var impuestoExcel = excelVacio ? null : await BuscarImpuestoAsync(dpCx, raw);
 
         // Si existen múltiples impuestos tipo IVA (1), se eliminan excepto el que coincide con Excel (si se envió impuesto)
-        if (tipo1All.Count > 1)
+        if (tipo1All.Count > 1 && (excelVacio || impuestoExcel is not null))
         {
             row.HandleError(true, Errors.GENERAL_GenericError, new object[] { $"[{row.NumIdConcepto}] Impuesto: varios impuestos tipo IVA (1) en el ítem; corrija en base de datos antes de reclasificar." }, TipoInconsistencia.WARNING);
 
