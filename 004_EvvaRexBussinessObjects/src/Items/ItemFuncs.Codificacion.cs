@@ -25,6 +25,7 @@ namespace EvvaRex.BussinessObjects.Items
             // When idActual is 0, the line number is the count of lines already in the class.
             // Otherwise the value passed in is used as given.
             int lastId = (idActual == 0) ? (await reader.ReadAsync<int>()).Cast<int>().First() : idActual++;
+            reader.Dispose();
             decimal tmpId = lastId;
 
             // The code is the class code part followed by the line number part. The widths of the
@@ -242,7 +243,7 @@ namespace EvvaRex.BussinessObjects.Items
                 {
                     // The placeholder is swapped for one account column per query. Each query
                     // counts how many of the group's items use each value.
-                    var cmd = @"select ***Cuenta*** as Cuenta , count(*) as Veces
+                    var cmd = @"select ***Cuenta*** as Item , count(*) as Veces
                     from Merlin_ConceptosFacturacion
                     where NumIdgrupoProducto = @NumIdgrupoProducto
                     group by ***Cuenta*** ";
