@@ -28,10 +28,12 @@ namespace EvvaRex.BussinessObjects.Nomina
                 return; // "Contrato activo"
 
             // The position must match both description and basic salary. If no position matches,
-            // cargo is null and reading cargo.Id below throws.
+            // the row is skipped.
             EvvaRex_NM_Cargos cargo = cargos.Where(x => x.Descripcion == item.Cargo
                                                     && x.SalarioBasico == item.SalBasico)
                                             .FirstOrDefault();
+            if (cargo == null)
+                return;
             Merlin_MediosPago medio = mediosPago.Where(x => x.StrDescripcionMedioPago == item.MedioPago)
                                                 .FirstOrDefault();
             Merlin_Contratos banco = await TerceroFuncs.GetByNombreAsync(item.Banco, cxApp);
@@ -182,6 +184,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             if (t.BaseSeguridadSocial <= 0)
             {
                 await EliminarConceptosPrestacionPagadosSSAsync(t);
+                Totalizar(t);
                 return;
             }
 
@@ -242,11 +245,11 @@ namespace EvvaRex.BussinessObjects.Nomina
                                                                             .FirstOrDefault();
             if (existepension != null)
             {
-                // When pension is optional for the contract type, the contract must carry a
-                // pension concept row. FirstOrDefault returns null when there is none, and reading
-                // Activo on it throws.
+                // When pension is optional for the contract type, the contract must carry an
+                // active pension concept row. FirstOrDefault returns null when there is none, and
+                // then pension does not apply.
                 if (!existepension.Opcional
-                    || t.Contrato.EvvaRex_NM_Contratos_Conceptos.Where(x => x.IdConcepto == (int)ConceptosNominaSys.Pension).FirstOrDefault().Activo)
+                    || t.Contrato.EvvaRex_NM_Contratos_Conceptos.Where(x => x.IdConcepto == (int)ConceptosNominaSys.Pension).FirstOrDefault()?.Activo == true)
                 {
                     EvvaRex_NM_Nomina registro = await new LiteTemplateScope { t = t }.GetCrearConcepto(ConceptosNominaSys.Pension, (DapperContext)t.Context);
 
