@@ -33,7 +33,7 @@ public static partial class NominaFuncs
         List<ValidationItem<EvvaRex_NM_TiposDeContrato>> ReglasValidacion()
         {
             return [new ValidationItem<EvvaRex_NM_TiposDeContrato>(1, (g,cx)=> cx.ValidateShort(g.Nombre), tipoContrato.GetMemberNames(g => new {Nombre = g.Nombre})),
-                    new ValidationItem<EvvaRex_NM_TiposDeContrato>(2, (g,cx)=> cx.ValidateShort(g.Nombre), tipoContrato.GetMemberNames(g => new {HorasBaseMes = g.HorasBaseMes}))];
+                    new ValidationItem<EvvaRex_NM_TiposDeContrato>(2, (g,cx)=> ValidarHorasBaseMesTipoContrato(g, cx), tipoContrato.GetMemberNames(g => new {HorasBaseMes = g.HorasBaseMes}))];
         }
         tipoContrato.EstadoValidar.Validate(tipoContrato, dpCx, ReglasValidacion);
 
