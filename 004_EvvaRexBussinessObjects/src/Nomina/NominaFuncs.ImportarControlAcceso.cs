@@ -30,10 +30,10 @@ namespace EvvaRex.BussinessObjects.Nomina
 			using (var dpCx = Cx.Clone(context))
 			{
 				var fechas = list.Select(r => r.Fecha.TruncTime()).Distinct().ToList();
-				progreso.IniciarProgreso(fechas.Count() + 5, 5, "Fechas");
+				progreso?.IniciarProgreso(fechas.Count() + 5, 5, "Fechas");
 				foreach (var fecha in fechas)
 				{
-					progreso.ActualizarProgreso(fecha.ToAnsiPlain(DatePart.Date));
+					progreso?.ActualizarProgreso(fecha.ToAnsiPlain(DatePart.Date));
 					// A date-less record truncates to the default DateTime and is reported as
 					// missing its date rather than looked up.
 					if (fecha == new DateTime())
