@@ -267,10 +267,10 @@ where ContratoActivo = 1
                 var ciclo = await GetCicloNomimaPorClaveAsync(numClaveCiclo, context);
                 if(ciclo == null) return null;
 
-                // A contract counts for the cycle when it started strictly before the cycle end
+                // A contract counts for the cycle when it started on or before the cycle end
                 // and is not retired before the cycle start. Example: cycle 1 to 15, contract
                 // retired on day 10 is included; one retired before day 1 is excluded; one that
-                // started on day 15 itself is excluded.
+                // started on day 15 itself is included.
                 string cmd = @"select c.*,'split' as _SplitPoint_, 
     t.* , 'split' as _SplitPoint_, 
     g.* , 'split' as _SplitPoint_, 
@@ -279,7 +279,7 @@ from EvvaRex_NM_Contratos as c
     left outer join Merlin_Contratos as t on c.IdTercero = t.NumIdContrato 
     left outer join EvvaRex_NM_Cargos as g on c.IdCargo = g.Id 
     left outer join EvvaRex_NM_TiposDeContrato as tc on c.IdTipoContrato = tc.Id 
-where c.FechaIngreso < @FechaFinCiclo
+where c.FechaIngreso <= @FechaFinCiclo
     and (
            c.FechaRetiro is null 
            or (c.FechaRetiro between @FechaInicioCiclo and @FechaFinCiclo) 
