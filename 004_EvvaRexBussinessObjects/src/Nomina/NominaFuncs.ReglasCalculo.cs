@@ -81,7 +81,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             return new ReglaCalculoConcepto
             {
                 IdRegla = regla,
-                Calcular = async (doc, nomina, concepto, novedad, deduccion) =>
+                CalcularAsync = async (doc, nomina, concepto, novedad, deduccion) =>
                 {
                     (decimal, decimal) valor = await NominaFuncs.GetValorIncapacidadLaboralOProfesional(nomina.Contrato, novedad.Cantidad, dpCx);
                     var tmpConcepto = AgregarConcepto(concepto, nomina, doc, valor.Item2);
