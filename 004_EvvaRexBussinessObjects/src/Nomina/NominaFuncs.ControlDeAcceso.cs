@@ -301,8 +301,8 @@ order by StrNitUsuario, e.DatFechaDocumento
                 {
                     idDiaDeRegistroDelTercero = (
                       await dpCx.QueryAsync<Int32>(
-                         @"DATEDIFF(day, DatFechaIni, @p_DatFechaIngreso)+1 FROM Merlin_nm_CiclosDeNomina WHERE IntIdCiclo = @m_IntIdCiclo",
-                         new { m_DatFechaIngreso = turno.DatFechaIngreso }
+                         @"SELECT DATEDIFF(day, DatFechaIni, @p_DatFechaIngreso)+1 FROM Merlin_nm_CiclosDeNomina WHERE IntIdCiclo = @m_IntIdCiclo",
+                         new { p_DatFechaIngreso = turno.DatFechaIngreso, m_IntIdCiclo = ciclo.IntIdCiclo }
                          )).First();
                     // Days past the cycle length wrap to day 1. For example, with a 14-day cycle,
                     // day 15 becomes 1.
@@ -489,10 +489,10 @@ order by t.NumIdContrato,DatFechaIngreso ";
                         Hasta = hasta
                     },
                     splitOn: "_SplitPoint_")).ToList();
-                // Dereferenced unconditionally here, although the start of this method allows a
-                // null progress object.
-                progreso.IncreaseValue(turnos.Count());
-                progreso.ClearStatus();
+                // Progress updates are skipped when no progress object is given, as at the start
+                // of this method.
+                progreso?.IncreaseValue(turnos.Count());
+                progreso?.ClearStatus();
                 int progressCounter = 0;
                 bool stepsZero = false;
                 // Classifications are loaded once for all distinct contracts and then copied into
@@ -501,9 +501,9 @@ order by t.NumIdContrato,DatFechaIngreso ";
                 turnos.ForEach(turno =>
                 {
                     // The first item sets the step size to 0 and every later one to 20.
-                    if (!stepsZero) { progreso.Steps = 0; stepsZero = true; } else progreso.Steps = 20;
+                    if (progreso != null) { if (!stepsZero) { progreso.Steps = 0; stepsZero = true; } else progreso.Steps = 20; }
                     progressCounter++;
-                    progreso.UpdateProgressCounter(progressCounter);
+                    progreso?.UpdateProgressCounter(progressCounter);
                     turno.Merlin_Contratos.ClasificacionesDeTercero = terceros.Where(h => h.NumIdTercero == turno.NumIdContrato)
                         .Select(h => new ClasificacionesDeTercero()
                         {
