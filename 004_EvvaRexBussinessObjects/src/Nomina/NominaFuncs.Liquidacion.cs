@@ -230,10 +230,9 @@ namespace EvvaRex.BussinessObjects.Nomina
             decimal tiempoTotalAsignado = 0;
             foreach (var registroEntrada in info.RegistrosIncluidos)
             {
-                // The lookup always uses the first included record's IdMarcacion, not the current
-                // record's. When exactly two records share that mark, the one that is not the
-                // current record is flagged as overtime.
-                var _registroEntradaSalida = document.RegistrosControlDeAcceso.Where(x => x.IdMarcacion == info.RegistrosIncluidos.First().IdMarcacion).ToList();
+                // The lookup uses the current record's IdMarcacion. When exactly two records share
+                // that mark, the one that is not the current record is flagged as overtime.
+                var _registroEntradaSalida = document.RegistrosControlDeAcceso.Where(x => x.IdMarcacion == registroEntrada.IdMarcacion).ToList();
                 if (_registroEntradaSalida.Count == 2)
                 {
                     var registroSalida = _registroEntradaSalida.First() == registroEntrada ? _registroEntradaSalida[1] : _registroEntradaSalida[0];
