@@ -141,7 +141,7 @@ namespace EvvaRex.BussinessObjects.Nomina
         public static IFeatureSet<Merlin_nm_CiclosDeNomina> GetFeatureSetGestorNomina(DapperContext context)
         {
 
-            using DapperContext dpCx = Cx.Clone(context);
+            DapperContext dpCx = Cx.Clone(context);
             var  result = new FeatureSetBase<Merlin_nm_CiclosDeNomina>()
             {
                 FeaturesControl = OpcionesNominaControl,
