@@ -332,12 +332,21 @@ namespace EvvaRex.BussinessObjects.Nomina
                     return;
                 t.Ocupado = true;
 
-                await ProcesarRegistroNominaLiteAsync(t, e.PropertyName);
-
-                // Ocupado is cleared only after the recalculation completes. If
-                // ProcesarRegistroNominaLiteAsync throws, the flag stays true and later edits to
-                // this row are ignored.
-                t.Ocupado = false;
+                try
+                {
+                    await ProcesarRegistroNominaLiteAsync(t, e.PropertyName);
+                }
+                catch (Exception ex)
+                {
+                    // An error in the recalculation is recorded on the row, which stays editable.
+                    t.EstadoValidar.AddInconsistencia("", "NominaFuncs.ProcesarRegistroNominaLiteAsync()", ex);
+                }
+                finally
+                {
+                    // Ocupado is cleared when the recalculation ends, whether it completed or
+                    // threw, so later edits to this row are processed.
+                    t.Ocupado = false;
+                }
 
             }
         }
