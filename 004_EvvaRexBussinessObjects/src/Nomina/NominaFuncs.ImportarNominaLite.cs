@@ -35,7 +35,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 {
                     var contrato = await GetContratoByIdAsync(registro.Idcontrato, dpCx);
                     await CompletarPlantillaNominaLiteAsync(registro, registro.IdCiclo, contrato, dpCx);
-                    progreso.ActualizarProgreso(registro.Contrato.Merlin_Contratos.StrNombreUsuario);
+                    progreso.ActualizarProgreso(registro.Contrato?.Merlin_Contratos.StrNombreUsuario ?? registro.Nombre);
                     validable.EstadoValidar.HandleError(registro.Contrato == null, Errors.NOMINA_TerceroSinContratoActivo);
 
                     if (registro.Contrato != null)
@@ -66,6 +66,8 @@ namespace EvvaRex.BussinessObjects.Nomina
             // This clears DetalleNomina. The caller must reload the detail only after this method
             // runs, or the lines just loaded would be wiped.
             template.DetalleNomina = new List<EvvaRex_NM_Nomina>();
+            if (contrato == null)
+                return template;
             // Salary, hourly salary, daily hours, identification and name come from the contract
             // and replace whatever the spreadsheet row held for them.
             template.SalarioBasicoMes = await GetSalarioMensual(contrato, dpCx);
