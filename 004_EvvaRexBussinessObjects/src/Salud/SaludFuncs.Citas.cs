@@ -20,6 +20,8 @@ namespace EvvaRex.BussinessObjects.Salud
             using DapperContext _context = EvvaRex.Tools.Dapper.Cx.Clone(context);
 
             Merlin_Citas_Encabezado item = await _context.Select<Merlin_Citas_Encabezado>().Where(x => x.NumIdCita == idCita).FirstOrDefaultAsync();
+            if (item == null)
+                return null;
 
             item.Merlin_Citas_Detalle = new ObservableCollection<Merlin_Citas_Detalle>(await _context.Select<Merlin_Citas_Detalle>().Where(x => x.NumIdEncCita == idCita).ToListAsync());
             item.Merlin_Citas_HojaDeTrabajo = new ObservableCollection<Merlin_Citas_HojaDeTrabajo>(await _context.Select<Merlin_Citas_HojaDeTrabajo>().Where(x => x.NumIdCita == idCita).ToListAsync());
