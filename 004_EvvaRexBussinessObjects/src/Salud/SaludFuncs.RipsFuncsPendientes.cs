@@ -95,7 +95,10 @@ where ltrim(rtrim(isnull(c.StrIdDocumentoFacturacion, ''))) <> ''
                 // Keys are trimmed and case-insensitive on both sides, so " f-1" and "F-1" match
                 // the same envío row.
                 if (map.TryGetValue(docId, out var envio))
-                    result.Add(envio);
+                {
+                    if (envio.Generado != true && envio.Enviado != true && envio.Aprobado != true)
+                        result.Add(envio);
+                }
                 else
                 {
                     // Provisional in-memory envelope (NOT persisted): allows the ViewModel
