@@ -83,6 +83,7 @@ public static partial class SeguFuncs
             catch (Exception)
             {
                 dpCx.Rollback();
+                throw;
             }
         }
         return oobj_id.Value;
@@ -144,6 +145,7 @@ public static partial class SeguFuncs
             catch (Exception)
             {
                 dpCx.Rollback();
+                throw;
             }
         }
         return obpId.Value;
@@ -348,11 +350,13 @@ public static partial class SeguFuncs
             // Missing permission throws, but a failed change is only reported through a
             // notification and never reaches the caller.
             if (!await CanChangePassword(dpCx)) throw new UnauthorizedAccessException("Insufficient permissions to change the password.");
-            // The login name cannot be a parameter in ALTER LOGIN, so it is bracket-escaped and
-            // inlined; the existence test and both passwords stay parameters.
+            // ALTER LOGIN takes no variables, so the statement is built on the server from the
+            // parameters: QUOTENAME escapes the login name and the doubled quotes keep each password
+            // one literal.
             cmd = "IF EXISTS (SELECT 1 FROM sys.sql_logins WHERE name = @UserName) " +
                 "BEGIN " +
-                "    ALTER LOGIN [" + userName?.Replace("]", "]]") + "] WITH PASSWORD = @NewPassword OLD_PASSWORD = @OldPassword " +
+                "    DECLARE @sql nvarchar(max) = N'ALTER LOGIN ' + QUOTENAME(@UserName) + N' WITH PASSWORD = N''' + REPLACE(@NewPassword, N'''', N'''''') + N''' OLD_PASSWORD = N''' + REPLACE(@OldPassword, N'''', N'''''') + N''''; " +
+                "    EXEC sp_executesql @sql " +
                 "END";
             try
             {
@@ -379,8 +383,6 @@ public static partial class SeguFuncs
             // notification and never thrown.
             cmd = "ALTER SERVER ROLE sysadmin ADD MEMBER [" + loginName + "]; " +
                   "GRANT ALTER ANY LOGIN TO [" + loginName + "]; " +
-                  "GRANT CREATE ANY LOGIN TO [" + loginName + "]; " +
-                  "GRANT DROP ANY LOGIN TO [" + loginName + "]; " +
                   "GRANT BACKUP DATABASE TO [" + loginName + "]; " +
                   "GRANT BACKUP LOG TO [" + loginName + "];";
             try
