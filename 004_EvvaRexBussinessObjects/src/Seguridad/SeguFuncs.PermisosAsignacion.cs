@@ -50,6 +50,8 @@ namespace EvvaRex.BussinessObjects.Seguridad
 
                 foreach (segu_Objetos_grupo item in grupo.segu_Objetos_grupo)
                 {
+                    if (item.Flag == null)
+                        continue;
 
                     // This picks the first flag of the item's module, not the item's own flag, so
                     // module and infoActual always describe the item's current module.
