@@ -164,7 +164,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                         contrato,
                         GetVldSetContratoNomina(),
                         fieldName,
-                        context);
+                        dpCx);
                 }
                 catch (Exception e)
                 {
