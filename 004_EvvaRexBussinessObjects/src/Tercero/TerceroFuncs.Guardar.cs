@@ -712,7 +712,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 // The helper fragment ends in "AND", so the IdTag condition closes the WHERE
                 // clause. The query depends on the order of these pieces.
                 var command = @" Select IdTerceroBuy001 
-                                 from EvvaRex_Tags
+                                 from EvvaRex_Tags TAG
                                  where " + EvaluacionFechaAcctualyVencido() +
                                  " IdTag = @IdTag ";
 
@@ -724,17 +724,16 @@ namespace EvvaRex.BussinessObjects.Tercero
                 {
                     var commandBasico = @"
                                 select IdTerceroBuy001
-                                from EvvaRex_Tags
+                                from EvvaRex_Tags TAG
                                 where IdTipoTag = " + (int)EvvaRexTags.Basico +
                                     " AND ( ( TAG.BitVencido IS NULL OR TAG.BitVencido = 0 ) AND ( TAG.BitVencido2 IS NULL OR TAG.BitVencido2 = 0 )" +
                                     $" AND " + EvaluacionEnvioDIAN() + " ) ";
 
                     var recordBasico = (await context.QueryAsync<decimal>(commandBasico)).FirstOrDefault();
 
-                    // A basic tag with a non-zero IdTerceroBuy001 triggers the primary query
-                    // again.
+                    // A basic tag with a non-zero IdTerceroBuy001 becomes the result.
                     if ((int)recordBasico != 0)
-                        source = await context.QueryAsync<decimal>(command, new { parent.IdTag });
+                        source = new List<decimal>() { recordBasico };
 
                     else
                     {
@@ -781,13 +780,13 @@ namespace EvvaRex.BussinessObjects.Tercero
                 {
                     var commandInsert = @"  insert into Merlin_Terceros_Tags
                                             (IdTerceroBuy001, IdTag, NumIdTercero)
-                                            values (@IdTag, @Id, @NumIdContrato)";
+                                            values (@IdTerceroBuy001, @IdTag, @NumIdContrato)";
 
                     await context.ExecuteAsync(commandInsert, new 
                     { 
                         parent.NumIdContrato, 
-                        parent.Id,
-                        parent.IdTag, 
+                        record.IdTerceroBuy001,
+                        record.IdTag, 
                     });                
                 }
 
@@ -824,7 +823,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                 if (existeEnTercero == null)
                 {
-                    reteActuales.Add(new Merlin_Terceros_Tipos_de_Retencion()
+                    tercero.Merlin_Terceros_Tipos_de_Retencion.Add(new Merlin_Terceros_Tipos_de_Retencion()
                     {
                         NumIdTercero = tercero.NumIdContrato,
 
@@ -887,7 +886,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 
         private static string EvaluacionEnvioDIAN()
         {
-            return " ( TAQ.BitEnviarDatosDIAN = 1 OR TAG.IdTerceroBuy001 = 0 )";
+            return " ( TAG.BitEnviarDatosDIAN = 1 OR TAG.IdTerceroBuy001 = 0 )";
         }
 
         /// <summary>
