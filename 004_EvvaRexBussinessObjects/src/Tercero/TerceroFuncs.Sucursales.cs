@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using EvvaRex.Tools.Dapper;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Extensions;
@@ -168,6 +169,8 @@ namespace EvvaRex.BussinessObjects.Tercero
             }
         ;
 
+        private static readonly SemaphoreSlim ContactoIdLock = new(1, 1);
+
         static async Task InsertUpdateContacto(Merlin_Terceros_OtrosContactos contacto, DapperContext dpCx)
         {
             // A contact with outstanding validation errors is neither inserted nor updated, and
@@ -179,11 +182,19 @@ namespace EvvaRex.BussinessObjects.Tercero
             {
                 // A new id is the current highest IntIdContacto plus one, e.g. a highest id of 41
                 // gives 42; on an empty table the default 0 gives 1.
-                var ctdContactos = await dpCx.SelectMax<Merlin_Terceros_OtrosContactos>(s => s.IntIdContacto)
-                    .FirstOrDefaultAsync<int>();
-                contacto.IntIdContacto = ctdContactos;
-                contacto.IntIdContacto += 1;
-                await dpCx.InsertAsync<Merlin_Terceros_OtrosContactos>(contacto);
+                await ContactoIdLock.WaitAsync();
+                try
+                {
+                    var ctdContactos = await dpCx.SelectMax<Merlin_Terceros_OtrosContactos>(s => s.IntIdContacto)
+                        .FirstOrDefaultAsync<int>();
+                    contacto.IntIdContacto = ctdContactos;
+                    contacto.IntIdContacto += 1;
+                    await dpCx.InsertAsync<Merlin_Terceros_OtrosContactos>(contacto);
+                }
+                finally
+                {
+                    ContactoIdLock.Release();
+                }
                 contacto.AddToRefreshList(nameof(contacto.IntIdContacto));
                 return;
             }
@@ -324,6 +335,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 
                 foreach (var m in surcursales)
                 {
+                    m.TerceroInactivo = surcursales.FirstOrDefault(p => p.BitParent && p.StrNitUsuario == m.StrNitUsuario)?.TerceroInactivo ?? m.TerceroInactivo;
                     if (m.BitParent)
                     {
                         m.TerceroInactivoRazon = (await GetInvalidoRazonAnterior(m, m.TerceroInactivoRazonActual, m.TerceroInactivoRazon, true, dpCx))!;
@@ -333,7 +345,6 @@ namespace EvvaRex.BussinessObjects.Tercero
                         m.TerceroInactivoRazon = (await GetInvalidoRazonAnterior(m, Errors.TERCERO_SucursalInactivaPorSucursalPrincipal.Descripcion, m.TerceroInactivoRazon, true, dpCx))!;
                     }
 
-                    m.TerceroInactivo = m.TerceroInactivo;
                     var u = await dpCx.UpdateAsync(m, new
                     {
                         m.TerceroInactivo,
