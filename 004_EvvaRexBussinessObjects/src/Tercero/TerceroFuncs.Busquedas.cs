@@ -52,9 +52,8 @@ namespace EvvaRex.BussinessObjects.Tercero
                         http.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", Convert.ToBase64String(credenciales));
                     }
 
-                    // The identification is appended to the query string without escaping, so
-                    // characters such as '&' or '=' in it alter the request.
-                    var response = await http.GetAsync(urlExt + "/" + method + "?" + parametro + "=" + identification);
+                    // The identification is escaped before it is appended to the query string.
+                    var response = await http.GetAsync(urlExt + "/" + method + "?" + parametro + "=" + Uri.EscapeDataString(identification));
 
                     // Any status other than 200 OK, including other success codes, falls through
                     // and returns default (null) instead of throwing.
