@@ -41,8 +41,8 @@ namespace EvvaRex.BussinessObjects.Tercero
                 ter.EstadoValidar.HandleError(personOperation == TipoPersona.Natural && ter.PrimerApellido.IsNullOrEmptyOrWhiteSpace(), Errors.VALIDATING_Ter_PrimerApellidoRequerido);
                 ter.EstadoValidar.HandleError(personOperation == TipoPersona.Juridica && ter.PrimerNombre.IsNullOrEmptyOrWhiteSpace(), Errors.TERCERO_NombreRazonSocialRequerido);
                 // Build the display name only when none of the four person-type or name errors is
-                // present, including any recorded earlier on the same EstadoValidar. The unguarded
-                // PrimerNombre.Trim() below relies on this, because every selected type other than
+                // present, including any recorded earlier on the same EstadoValidar. PrimerNombre
+                // may still be null below, because every selected type other than
                 // Natural or Juridica passes the checks without requiring PrimerNombre.
                 if (!ter.EstadoValidar.HasAnyOfThisErrors(Errors.TERCERO_PrimerNombreRequerido, Errors.VALIDATING_Ter_PrimerApellidoRequerido, Errors.TERCERO_NombreRazonSocialRequerido, Errors.TERCERO_TipoDePersonaNoValido))
                 {
@@ -54,10 +54,10 @@ namespace EvvaRex.BussinessObjects.Tercero
                     // Si el parámetro "Ordenar nombres por apellido" está activado,
                     // StrNombreUsuario se arma con los apellidos primero (útil para listas alfabéticas por apellido)
                     if (parmValue)
-                        ter.StrNombreUsuario = $"{ter.PrimerApellido?.Trim()} {ter.SegundoApellido?.Trim()} {ter.PrimerNombre.Trim()} {ter.SegundoNombre?.Trim()}".Trim();
+                        ter.StrNombreUsuario = $"{ter.PrimerApellido?.Trim()} {ter.SegundoApellido?.Trim()} {ter.PrimerNombre?.Trim()} {ter.SegundoNombre?.Trim()}".Trim();
                     else
                         // De lo contrario, el nombre commpleto del tercero se arma con el nombre primero y los apeliidos después
-                        ter.StrNombreUsuario = $"{ter.PrimerNombre.Trim()} {ter.SegundoNombre?.Trim()} {ter.PrimerApellido?.Trim()} {ter.SegundoApellido?.Trim()}".Trim();
+                        ter.StrNombreUsuario = $"{ter.PrimerNombre?.Trim()} {ter.SegundoNombre?.Trim()} {ter.PrimerApellido?.Trim()} {ter.SegundoApellido?.Trim()}".Trim();
                     // The assembled name is registered so that the save and refresh include this
                     // derived column.
                     ter.AddToRefreshAndUpdateList(nameof(ter.StrNombreUsuario));
