@@ -416,7 +416,8 @@ where NumIdTercero = @NumIdTercero and BitTerceroProveedor = @ModoProveedor
     ter.*, tas.IntTipoAsociado as _SplitPoint_, 
     tas.*, tid.IntIdTipoIdentificacion as _SplitPoint_, 
     tid.*, geo.StrCodigoGeo as _SplitPoint_, 
-    geo.* 
+    geo.*, pac.NumIdTercero_DatosPaciente as _SplitPoint_, 
+    pac.* 
 from Merlin_Contratos as ter 
     left outer join Merlin_TipoAsociado as tas on ter.IntTipoAsociado = tas.IntTipoAsociado 
     left outer join Merlin_Terceros_Tipos_De_Identificacion as tid on ter.IntIdTipoIdentificacion = tid.IntIdTipoIdentificacion 
@@ -441,10 +442,11 @@ from Merlin_Contratos as ter
                     object1.Merlin_Geo_Ubicaciones = object4;
                     object1.Merlin_Terceros_DatosPaciente = object5;
 
-                    // Every contract gets a geo-location type object, so callers can read it
-                    // without checking for null. This assumes the geo join found a row; a contract
-                    // with no matching location would leave Merlin_Geo_Ubicaciones null here.
-                    if (object1.Merlin_Geo_Ubicaciones.Merlin_Geo_Ubicaciones_TipoCOP == null)
+                    // Every contract with a geo location gets a geo-location type object, so callers
+                    // can read it without checking for null. A contract with no matching location
+                    // keeps Merlin_Geo_Ubicaciones null here.
+                    if (object1.Merlin_Geo_Ubicaciones != null &&
+                        object1.Merlin_Geo_Ubicaciones.Merlin_Geo_Ubicaciones_TipoCOP == null)
                     {
                         object1.Merlin_Geo_Ubicaciones.Merlin_Geo_Ubicaciones_TipoCOP =
                             new Merlin_Geo_Ubicaciones_Tipos();
