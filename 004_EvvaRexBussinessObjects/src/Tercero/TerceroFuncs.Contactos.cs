@@ -77,9 +77,11 @@ namespace EvvaRex.BussinessObjects.Tercero
                    "   where NumIdContrato = @NumIdContrato ";
                 var res = await dpCx.QueryAsync<TerceroCondicionesComerciales>(cmd, new { NumIdContrato = idTercero });
                 var ter = res.FirstOrDefault();
+                if (ter == null) return null;
 
                 var lista = await dpCx.Select<Merlin_ListasPrecios>().Where(x => x.IntIdLista == ter.IdListaPrecios).FirstOrDefaultAsync();
 
+                if (lista != null)
                 ter.ListaPrecios = new SearchResults
                 {
                     Key = lista.IntIdLista,
@@ -100,7 +102,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 using (DapperContext dpCx = Clone(context))
                 {
                     string cmd = "select NumIdContacto,NumIdTercero,StrNombreContacto,StrEmail,IntTipo,StrTelefonoFijo," +
-                        "StrTelefonoMovil,StrArea       from Merlin_Terceros_OtrosContactos" +
+                        "StrTelefonoMovil,StrArea,StrDireccionContacto       from Merlin_Terceros_OtrosContactos" +
                         "    where NumIdTercero = @NumIdTercero";
                     var dat = await dpCx.QueryAsync<Merlin_Terceros_OtrosContactos>(cmd, new { NumIdTercero = idTercero });
 
@@ -131,7 +133,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                 else
                 {
                     var sql = "select NumIdContacto, NumIdTercero, StrNombreContacto, StrEmail, IntTipo, StrTelefonoFijo," +
-                        " StrTelefonoMovil, StrArea " +
+                        " StrTelefonoMovil, StrArea, StrDireccionContacto " +
                         "FROM Merlin_Terceros_OtrosContactos" +
                         "   WHERE NumIdcontacto = @NumIdContacto";
                     contacto = await dpCx.QueryFirstOrDefaultAsync<Merlin_Terceros_OtrosContactos>(sql, new { NumIdContacto = idContacto });
