@@ -48,24 +48,27 @@ namespace EvvaRex.BussinessObjects.Tercero
 
         }
 
-        private static bool ValidandoTituloProfesional { get; set; }
+        private static readonly List<Merlin_Terceros_TitulosProfesionales> TitulosEnValidacion = new List<Merlin_Terceros_TitulosProfesionales>();
 
         public static async Task ValidarTituloProfesionalAsync(Merlin_Contratos ter, Merlin_Terceros_TitulosProfesionales titulo, DapperContext context)
         {
 
-            if (ValidandoTituloProfesional)
-                return;
-            
             // Empty titles are skipped before any query or write, so nothing is saved and no error
             // is raised for them.
             if (titulo == null || titulo.DescripcionTitulo.IsNullOrEmptyOrWhiteSpace())
                 return;
 
-            // Set before the first await so a second call made while this one runs returns early
-            // instead of inserting the same title twice. The flag is a static shared by every
-            // caller, and an exception after this point leaves it true, so later calls would
-            // return without validating.
-            ValidandoTituloProfesional = true;
+            // Registered before the first await so a second call for the same title made while
+            // this one runs returns early instead of inserting it twice. Other titles are not held
+            // back, and the entry is removed even when an exception is thrown.
+            lock (TitulosEnValidacion)
+            {
+                if (TitulosEnValidacion.Any(t => ReferenceEquals(t, titulo)))
+                    return;
+                TitulosEnValidacion.Add(titulo);
+            }
+            try
+            {
             using (var dpCx = Cx.Clone(context))
             {
 
@@ -88,8 +91,12 @@ namespace EvvaRex.BussinessObjects.Tercero
                 }
             }
 
-            // Reset only on the normal path; see the note where the flag is set.
-            ValidandoTituloProfesional = false;
+            }
+            finally
+            {
+                lock (TitulosEnValidacion)
+                    TitulosEnValidacion.RemoveAll(t => ReferenceEquals(t, titulo));
+            }
 
 
         }
@@ -303,10 +310,10 @@ namespace EvvaRex.BussinessObjects.Tercero
         {
 
             // With no owner, or when the person is not a patient, no date error is raised; the age
-            // step below then calls Value on the date, so a null date there would throw.
+            // step below then sets the age to 0 when the date is null.
             tercero.Merlin_Terceros_DatosPaciente.HandleError(TerceroExiste(tercero) && tercero.BitPaciente && (tercero.Merlin_Terceros_DatosPaciente.DatFechaNacimiento == null || tercero.Merlin_Terceros_DatosPaciente.DatFechaNacimiento > DateTime.Now || tercero.Merlin_Terceros_DatosPaciente.DatFechaNacimiento == new DateTime()), Errors.SALUD_FechaNacimientoNoValida);
-            // The age is worked out only when the date passed the check; otherwise it is set to 0.
-            tercero.Merlin_Terceros_DatosPaciente.IntEdad = !tercero.Merlin_Terceros_DatosPaciente.HasError(Errors.SALUD_FechaNacimientoNoValida) ? tercero.Merlin_Terceros_DatosPaciente.DatFechaNacimiento.Value.CalcularEdad(DateTime.Now).Years : 0;
+            // The age is worked out only when a date is set and passed the check; otherwise it is set to 0.
+            tercero.Merlin_Terceros_DatosPaciente.IntEdad = tercero.Merlin_Terceros_DatosPaciente.DatFechaNacimiento.HasValue && !tercero.Merlin_Terceros_DatosPaciente.HasError(Errors.SALUD_FechaNacimientoNoValida) ? tercero.Merlin_Terceros_DatosPaciente.DatFechaNacimiento.Value.CalcularEdad(DateTime.Now).Years : 0;
         }
 
         public static void ValidarEstadoCivil(Merlin_Contratos tercero, DapperContext context)
