@@ -279,7 +279,7 @@ namespace EvvaRex.BussinessObjects.Tercero
 			// been inserted and every tab except those without a condition stays hidden.
 			var terceroExiste = featureSet.FeaturedElement.NumIdContrato > 0;
 
-			await featureSet.SetFeatureVisibleStatus(Features.TerceroInfoGeneral, terceroExiste);
+			await featureSet.SetFeatureVisibleStatus(Features.TerceroInfoGeneral, true);
 			// IdModo 0 is the only mode that shows branches, labels, employee data and service
 			// contracts; any other mode hides them even for stored records.
 			await featureSet.SetFeatureVisibleStatus(Features.TercerosBranches, terceroExiste && featureSet.IdModo == 0);
