@@ -143,6 +143,7 @@ namespace EvvaRex.FacturaElectronica
                         // 5,416.67 × 10 × 0.35 = 18,958. This overwrites the plain hours × rate
                         // value set by CreateDevengadoDetalleTiempo and rounds to whole units.
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
 
                         detalle.Add(horaDetalle);
                     }
@@ -159,6 +160,7 @@ namespace EvvaRex.FacturaElectronica
                         // 5,416.67 × 1.25 = 27,083. The other overtime and Sunday/holiday lines
                         // below use the same formula with their own percentages.
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (1 + horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
                         detalle.Add(horaDetalle);
                     }
                 }
@@ -170,6 +172,7 @@ namespace EvvaRex.FacturaElectronica
                         var horaDetalle = CreateDevengadoDetalleTiempo(registro.HEN, EvvaRexTagsInfo.GetTagInfo(Tags.NominaDevengados.HorasExtrasNocturnas));
                         horaDetalle.PorcentajeRecargo = 75.00m;
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (1 + horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
                         detalle.Add(horaDetalle);
                     }
                 }
@@ -181,6 +184,7 @@ namespace EvvaRex.FacturaElectronica
                         var horaDetalle = CreateDevengadoDetalleTiempo(registro.HRDDF, EvvaRexTagsInfo.GetTagInfo(Tags.NominaDevengados.HorasRecargoDominicalesDiurnasFestivas));
                         horaDetalle.PorcentajeRecargo = 75.00m;
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (1 + horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
                         detalle.Add(horaDetalle);
                     }
                 }
@@ -192,6 +196,7 @@ namespace EvvaRex.FacturaElectronica
                         var horaDetalle = CreateDevengadoDetalleTiempo(registro.HRNDF, EvvaRexTagsInfo.GetTagInfo(Tags.NominaDevengados.HorasRecargoNocturnoDominicalFestivo));
                         horaDetalle.PorcentajeRecargo = 110.00m;
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (1 + horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
                         detalle.Add(horaDetalle);
                     }
                 }
@@ -203,6 +208,7 @@ namespace EvvaRex.FacturaElectronica
                         var horaDetalle = CreateDevengadoDetalleTiempo(registro.HEDDF, EvvaRexTagsInfo.GetTagInfo(Tags.NominaDevengados.HorasExtrasDominicalesDiurnasFestivas));
                         horaDetalle.PorcentajeRecargo = 100.00m;
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (1 + horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
                         detalle.Add(horaDetalle);
                     }
                 }
@@ -214,6 +220,7 @@ namespace EvvaRex.FacturaElectronica
                         var horaDetalle = CreateDevengadoDetalleTiempo(registro.HENDF, EvvaRexTagsInfo.GetTagInfo(Tags.NominaDevengados.HorasExtrasNocturasDominicalesFestivas));
                         horaDetalle.PorcentajeRecargo = 150.00m;
                         horaDetalle.Valor = Math.Round(infoTercero.ValorHora * horaDetalle.Horas * (1 + horaDetalle.PorcentajeRecargo / 100));
+                        horaDetalle.ValorTotal = horaDetalle.Valor + horaDetalle.ValorIntereses;
                         detalle.Add(horaDetalle);
                     }
                 }
@@ -404,8 +411,8 @@ namespace EvvaRex.FacturaElectronica
                     Valor = Math.Round(horas * infoTercero.ValorHora, 2),
                     InfoConcepto = tag
                 };
-                // ValorTotal is computed once here. The hour functions reassign Valor after this
-                // call, so ValorTotal keeps the unsurcharged figure.
+                // ValorTotal is computed here. The hour functions reassign Valor after this
+                // call and compute ValorTotal again.
                 nuevoDetalle.ValorTotal = nuevoDetalle.Valor + nuevoDetalle.ValorIntereses;
                 return nuevoDetalle;
             }
