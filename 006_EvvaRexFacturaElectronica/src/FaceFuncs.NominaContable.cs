@@ -132,7 +132,7 @@ namespace EvvaRex.FacturaElectronica
 							Porcentaje = item.Average(x => x.Porcentaje.GetValueOrDefault()),
 							Horas = item.Sum(x => x.CantidadHoras),
 							Valor = item.Sum(x => x.Valor),
-                            ValorIntereses = item.Sum(x => x.Valor),
+                            ValorIntereses = 0,
 							EsDevengado = item.First().EvvaRex_NM_ConceptosDeNomina.Devengado,
 							Dias = item.Sum(x => x.CantidadDias),
 							Basico = tiposDeConceptos.Where(x => x.Id == item.Key.IdNominaElectronica).First().IdTipoConcepto == EvvaRexTagsInfo.GetTagInfo(Tags.NominaDevengados.SalarioBasico).Codigo,
