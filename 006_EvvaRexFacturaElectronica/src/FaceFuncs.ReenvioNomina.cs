@@ -135,7 +135,21 @@ namespace EvvaRex.FacturaElectronica
                                                 Recursos.Lenguaje.Labels.NOMINA_ReemplazandoNomina),
                                             $"{Recursos.Lenguaje.Labels.NOMINA_ReemplazandoNomina} ({docVigente.StrIdDocumento})"));
 
-                    var nomina = await GetNomina();
+                    FACENominaInfo nomina;
+                    try
+                    {
+                        nomina = await GetNomina();
+                    }
+                    catch (Exception e)
+                    {
+                        vld.EstadoValidar.AddInconsistencia("", "", null, e);
+
+                        await LocalNotificationFuncs.SaveChangesAsync(
+                                        LocalNotificationFuncs.AddInconsistences(
+                                            LocalNotificationFuncs.ChangeToErrorAndMarkToDelete(notification, 30),
+                                            vld));
+                        return;
+                    }
 
                     if (nomina != null)
                     {
