@@ -257,10 +257,14 @@ namespace EvvaRex.FacturaElectronica
                 try
                 {
                     using var dpCx = Cx.Clone(context);
-                    using var cl = await GetWcfClient(estado, dpCx, Ambiente.Produccion);
+                    // The client is built against its own state, so a failure of the other query
+                    // already recorded in estado does not skip this one.
+                    var estadoCliente = new EstadoProceso();
+                    using var cl = await GetWcfClient(estadoCliente, dpCx, Ambiente.Produccion);
+                    estado.JoinSimple(estadoCliente);
                     // If the client could not be built, the problem is already recorded in estado
                     // and no call is made; the method returns null.
-                    if (!estado.TieneInconsistencias)
+                    if (cl is not null)
                     {
                         // The NIT is sent as both arguments of the numbering-range call.
                         var nit = (await Cache.GetParmAsync<string>("StrNit", dpCx)).Trim();
