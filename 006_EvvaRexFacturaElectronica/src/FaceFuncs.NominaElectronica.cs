@@ -44,6 +44,8 @@ namespace EvvaRex.FacturaElectronica
         /// </summary>
         public static async void RevisarEnvioNominaElectronica(this DapperContext context, string periodoReporte, IValidable validable)
         {
+            try
+            {
             using (var dpCx = Cx.Clone(context))
             {
                 var notificacion = await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.ChangeDescriptionTo(LocalNotificationFuncs.SetWorkerBussy(LocalNotificationFuncs.Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx)), Labels.GENERAL_ConsultandoEstadoEnLaDian));
@@ -87,6 +89,11 @@ namespace EvvaRex.FacturaElectronica
                         LocalNotificationFuncs.ChangeToErrorAndRetry(LocalNotificationFuncs.Get(Notification.WorkerRevisarEnvioNominaElectronica, dpCx), 90), Errores.GENERAL_ErrorHabilitandoDian
                     ));
 
+            }
+            }
+            catch (Exception e)
+            {
+                validable.EstadoValidar.AddInconsistencia("", "FaceFuncs.RevisarEnvioNominaElectronica(" + periodoReporte + ")", e);
             }
         }
 
@@ -461,11 +468,15 @@ namespace EvvaRex.FacturaElectronica
                                                 if (docElect != null)
                                                     await dpCx.DeleteAsync(docElect);
 
-                                                febd.GuardarEnMerlinCore = false;
-                                                febd.EnviadoDIAN = false;
+                                                if (febd != null)
+                                                {
+                                                    febd.GuardarEnMerlinCore = false;
+                                                    febd.EnviadoDIAN = false;
+                                                }
 
                                                 await dpCx.UpdateAsync(docNom);
-                                                await dpCx.DeleteAsync(febd);
+                                                if (febd != null)
+                                                    await dpCx.DeleteAsync(febd);
 
                                                 // Generar nuevo sec
                                                 var nvoSec = await EngineFuncs.GenerateSecuenciaAsync(info.Nomina.StrIdDocumento, true, tipoNotaAjuste > 0, dpCx);
