@@ -82,10 +82,13 @@ namespace EvvaRex.FacturaElectronica
                                         await LocalNotificationFuncs.SavechangesAddingLineToDescription(notification, string.Format(Modelos.Shared.Base.Errors.DOCUMENTOS_NoPudeImportarElDocumento.Descripcion, rango.Prefix));
                                     }
                                 }
+                                else
+                                {
+                                    doc = existeDoc;
+                                }
                             }
                             // When doc was null and the second lookup found a document created by
-                            // another station, doc is still null here and this line throws; the
-                            // catch rolls back and the whole import stops.
+                            // another station, that document is used here.
                             if (doc.IsValid)
                             {
                                 var resoluciones = await TipoDocFuncs.GetResolucionesFactByDocAsync(doc.IntIdDocumento, dpCx);
@@ -397,9 +400,9 @@ namespace EvvaRex.FacturaElectronica
 
         public static Task EnviarDocumentosCiclo(FaceDocumentsContainer container)
         {
-            // The task is built cold; the caller must call Start, and because the delegate is
-            // async the returned task completes at its first await, not when the work ends.
-            return new Task(async () =>
+            // The task is built cold; the caller must call Start, and the returned task completes
+            // when the work ends.
+            return new Task(() => new Func<Task>(async () =>
             {
 
                 container.EstadoValidar.ListenerGuid = container.SenderGuid;
@@ -422,7 +425,7 @@ namespace EvvaRex.FacturaElectronica
 
                     }
                 }
-            });
+            })().GetAwaiter().GetResult());
         }
 
         /// <summary>
@@ -438,7 +441,7 @@ namespace EvvaRex.FacturaElectronica
 
         public static Task EnviarCorreosCiclo(FaceDocumentsContainer container)
         {
-            return new Task(async () =>
+            return new Task(() => new Func<Task>(async () =>
             {
                 container.EstadoValidar.ListenerGuid = container.SenderGuid;
                 EstadoProceso estado = new EstadoProceso {ListenerGuid = container.SenderGuid };
@@ -484,7 +487,7 @@ namespace EvvaRex.FacturaElectronica
                         }
                     }
                 }
-            });
+            })().GetAwaiter().GetResult());
         }
 
         static async Task GetFaceDocumentsCiclo(FaceDocumentsContainer holder, DapperContext dpCx)
