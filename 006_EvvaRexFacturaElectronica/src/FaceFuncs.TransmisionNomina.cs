@@ -107,7 +107,7 @@ namespace EvvaRex.FacturaElectronica
                 // When a status check is forced, or the document is already approved, the status
                 // is queried only if it has not been sent. The returned entry is the one read
                 // before that query.
-                if (!tmpDocInfo.Enviado)
+                if (tmpDocInfo != null && !tmpDocInfo.Enviado)
                 {
                     await SendNominaIndividualAsync(info, context, ambiente, dpCx, timer, notification);
                 }
