@@ -956,8 +956,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
             });
         }
         /// <summary>
-        /// The ForEach lambda is async, so the RedondearAMoneda awaits finish after this task
-        /// returns. The tax values may therefore still be arriving when this task completes.
+        /// Each RedondearAMoneda call is waited on inside the ForEach, so the tax values are
+        /// complete when this task completes.
         /// </summary>
         private Task ProcesarImpuestos(List<Merlin_Movimientos> lstMov)
         {
@@ -969,7 +969,7 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                 {
                     if (precio.NumTasaImpuesto > 0)
                     {
-                        lstMov.Where(x => x.NumIdprecio == precio.NumIdPrecio).ToList().ForEach(async mov =>
+                        lstMov.Where(x => x.NumIdprecio == precio.NumIdPrecio).ToList().ForEach(mov =>
                         {
                             // Delivery-note lines keep the tax rows they were loaded with, so they
                             // are not recalculated here.
@@ -978,12 +978,10 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                                 impIncluido = precio.BitImpuestosIncluidos;
                                 if (impIncluido)
                                 {
-                                    // When the tax is included, the line is first repriced at the
-                                    // pre-tax unit value; the net/tax split below then works from
-                                    // that amount.
+                                    // When the tax is included, the unit price is set to the
+                                    // pre-tax value; the net/tax split below works from the line
+                                    // amount, which may already be prorated.
                                     mov.NumValorFacturacion = precio.NumValorFacturacionAntesImpuestos;
-                                    mov.NumValor = mov.NumCantidad * precio.NumValorFacturacionAntesImpuestos;
-                                    mov.NumValorMonedaTrans = mov.NumValor * Parametros.NumValorTrm;
                                 }
                                 Merlin_Movimientos_Impuestos impuesto = new Merlin_Movimientos_Impuestos()
                                 {
@@ -1001,20 +999,21 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                                     // Price includes tax: the net amount is value / (1 + rate),
                                     // rounded to the local currency. Example: 11,900 at 19% gives
                                     // 10,000 net.
-                                    decimal vlrTemp = await Funcs.RedondearAMoneda(mov.NumValor / (1 + tasa), monedaLocal, Context);
+                                    decimal vlrTemp = Funcs.RedondearAMoneda(mov.NumValor / (1 + tasa), monedaLocal, Context).GetAwaiter().GetResult();
                                     decimal tmpValor = vlrTemp;
                                     mov.NumValor = tmpValor;
+                                    mov.NumValorMonedaTrans = mov.NumValor * Parametros.NumValorTrm;
                                     impuesto.NumValor = tmpValor;
-                                    // This is computed as net minus gross, so the tax amount is
-                                    // stored as a negative number when the tax is included in the
+                                    // This is computed as gross minus net, so the tax amount is
+                                    // stored as a positive number when the tax is included in the
                                     // price.
-                                    impuesto.NumValorImpuesto = tmpValor - valor;
+                                    impuesto.NumValorImpuesto = valor - tmpValor;
                                 }
                                 else
                                 {
                                     // Price excludes tax: the tax is value × rate, rounded.
                                     // Example: 10,000 at 19% gives 1,900.
-                                    impuesto.NumValorImpuesto = await Funcs.RedondearAMoneda(mov.NumValor * tasa, monedaLocal, Context);
+                                    impuesto.NumValorImpuesto = Funcs.RedondearAMoneda(mov.NumValor * tasa, monedaLocal, Context).GetAwaiter().GetResult();
                                 }
                                 mov.Merlin_Movimientos_Impuestos = new ObservableCollection<Merlin_Movimientos_Impuestos>() { impuesto };
                             }
