@@ -27,14 +27,13 @@ namespace EvvaRex.Modelos.Shared.Base
             }
             set
             {
-                // The value must not be null, because the next line reads the field directly
-                // rather than through the lazy getter.
+                // A null value is replaced by a new state through the lazy getter.
                 SetProperty(ref _EstadoValidar, value);
-                IsValid = !_EstadoValidar.TieneInconsistencias;
+                IsValid = !EstadoValidar.TieneInconsistencias;
             }
         }
 
-        private bool _IsValid;
+        private bool _IsValid = true;
 
         [IgnoreAttribute]
         [NotMapped]
