@@ -34,13 +34,12 @@ namespace EvvaRex.Apps.Modelos.Base
             set
             {
                 SetProperty(ref _EstadoValidar, value);
-                // Reads the backing field after SetProperty, so a non-null state must be stored
-                // there by then.
-                IsValid = !this._EstadoValidar.TieneInconsistencias;
+                // A null value is replaced by a new state through the lazy getter.
+                IsValid = !this.EstadoValidar.TieneInconsistencias;
             }
         }
 
-        bool _IsValid;
+        bool _IsValid = true;
         /// <summary>
         /// Esta propiedad es usada para controlar la inconsistenica del objeto. Estos
         /// estados son colocados manualmente por los servicios cuando se detectan errores
