@@ -69,15 +69,22 @@ namespace EvvaRex.Modelos.Shared.Transaccional
 
  
 
+        private AsyncObservableCollection<Merlin_vw_BR_ConceptosFacturacion> _coleccionEnlazada;
+
         /// <summary>
-        /// Every PropertyChanged event, whatever property it names, adds another CollectionChanged
-        /// subscription to the current collection. A collection that is replaced keeps its old
-        /// subscription.
+        /// Any PropertyChanged event moves the one CollectionChanged subscription to the current
+        /// collection; a collection that is replaced loses it.
         /// </summary>
         private void EvvaRex_vw_ABH_SOA_FichatecnicaProduccion_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (this.OpcionesComponenteVariable != null)
-                this.OpcionesComponenteVariable.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(OpcionesComponenteVariable_CollectionChanged);
+            if (this._coleccionEnlazada != this.OpcionesComponenteVariable)
+            {
+                if (this._coleccionEnlazada != null)
+                    this._coleccionEnlazada.CollectionChanged -= OpcionesComponenteVariable_CollectionChanged;
+                this._coleccionEnlazada = this.OpcionesComponenteVariable;
+                if (this._coleccionEnlazada != null)
+                    this._coleccionEnlazada.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(OpcionesComponenteVariable_CollectionChanged);
+            }
         }
 
         /// <summary>
