@@ -398,7 +398,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // the cycle start date gives 1 and the next day gives 2.
                 if (metodoAsignacionTurnos == 1)
                 {
-                    idDiaDeRegistroDelTercero = (await dpCx.QueryAsync<int>("DATEDIFF(day, DatFechaIni, @p_DatFechaIngreso)+1 FROM Merlin_nm_CiclosDeNomina WHERE IntIdCiclo = @m_IntIdCiclo", new { p_DatFechaIngreso = fecha }))
+                    idDiaDeRegistroDelTercero = (await dpCx.QueryAsync<int>("SELECT DATEDIFF(day, DatFechaIni, @p_DatFechaIngreso)+1 FROM Merlin_nm_CiclosDeNomina WHERE IntIdCiclo = @m_IntIdCiclo", new { p_DatFechaIngreso = fecha, m_IntIdCiclo = document.Ciclo!.IntIdCiclo }))
                         .First();
                     // An index past the cycle's length wraps back to 1.
                     idDiaDeRegistroDelTercero = idDiaDeRegistroDelTercero > GetDiasCiclo(document.Ciclo!) ? 1 : idDiaDeRegistroDelTercero;
