@@ -366,6 +366,7 @@ namespace EvvaRex.BussinessObjects.Items
                     if (s == null) return false;
                     featureSet.LoadingItem = true;
                     featureSet.FeaturedElement = await GetItemFullAsync((decimal)s.Key, context);
+                    if (featureSet.FeaturedElement == null) { featureSet.LoadingItem = false; return false; }
                     featureSet.SearchElementParms.SelectedItem = new SearchResults();
                     featureSet.SearchElementParms.Filter = string.Format("*{0}*", featureSet.FeaturedElement.NumIdConcepto);
                     featureSet.LoadingItem = false;
