@@ -165,7 +165,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     // The task is re-queued only while supervision is still required and the
                     // ticket has not reached Autorizado; a ticket that needs no supervision, or
                     // one already authorized, goes straight to saving.
-                    if (request.IsSupervisionRequired && !state.IsInState(TicketState.Authorized))
+                    if (request.IsSupervisionRequired && !(state?.IsInState(TicketState.Authorized) ?? false))
                     {
                         // The same task id as in TaskInfoSupervisarTiquete is used, and the task
                         // is broadcast to every session so any connected supervisor can act on the
