@@ -331,7 +331,7 @@ namespace EvvaRex.Modelos.DataRepository
         public static async Task<TerceroCondicionesComerciales> GetCondicionesComercialesAppAsync(
             decimal idTercero, EvvaRexEntities context)
         {
-            // The party must exist. If it does not, ter is null and the assignment below throws.
+            // A party that does not exist gives null.
             var ter = await context.Merlin_Contratos.Where(x => x.NumIdContrato == idTercero)
                 .Select(s =>
                     new TerceroCondicionesComerciales
@@ -341,12 +341,14 @@ namespace EvvaRex.Modelos.DataRepository
                         IdListaPrecios = s.IntIdListaPrecios
                     }).FirstOrDefaultAsync();
 
-            // The party's price list must exist too. If it does not, t.Result is null inside the
-            // continuation and the task faults.
+            if (ter == null) return null;
+
+            // A party whose price list does not exist gets a null ListaPrecios.
             ter.ListaPrecios = await context.Merlin_ListasPrecios
                 .Where(x => x.IntIdLista == ter.IdListaPrecios)
                 .Select(s => new {s.IntIdLista, s.StrNombreLista}).FirstOrDefaultAsync().ContinueWith(t =>
                 {
+                    if (t.Result == null) return null;
                     // Only the list's id and name are loaded, and they are wrapped as a key and
                     // display pair.
                     return new SearchResultsB
