@@ -351,7 +351,7 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
                             query = "BitConceptoAporteCooperativas=1";
                             break;
                         case TipoDeItem.ManoDeObra:
-                            query = "BitEsManoDeObra=0";
+                            query = "BitEsManoDeObra=1";
                             break;
                         case TipoDeItem.Kit:
                             query = "BitEsKit=1";
