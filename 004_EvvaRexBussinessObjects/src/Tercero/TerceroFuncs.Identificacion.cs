@@ -30,8 +30,8 @@ namespace EvvaRex.BussinessObjects.Tercero
         #region GetIfExists
 
         /// <summary>
-        /// Returns the stored party with the same identification, or null. For contracts, existence
-        /// is decided by contract number but the lookup still uses the identification.
+        /// Returns the stored party that ExisteInList matched (by contract number for contracts,
+        /// otherwise by identification), or null.
         /// </summary>
         public static async Task<Merlin_Contratos> GetIfExists(Merlin_Contratos ter
             , DapperContext context)
@@ -41,7 +41,7 @@ namespace EvvaRex.BussinessObjects.Tercero
             bool existe = await ExisteInList(ter: ter, terceros: null, context: dpCx);
             Merlin_Contratos terExistente = null;
             if (existe)
-                terExistente = await GetByIdentificacionAsync(ter.StrNitUsuario, dpCx);
+                terExistente = ter.BitEsContrato ? await GetByContratNumberAsync(ter.NumContratoNumero, dpCx) : await GetByIdentificacionAsync(ter.StrNitUsuario, dpCx);
             return terExistente;
         }
 
