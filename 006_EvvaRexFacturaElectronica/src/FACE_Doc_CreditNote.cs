@@ -112,6 +112,8 @@ namespace EvvaRex.FacturaElectronica
                 return;
 
             await BuildRequisitos();
+            if (EstadoValidar.TieneInconsistencias)
+                return;
 
 
             // Only the credit note sets CreditNoteTypeCode, and it uses LegalMonetaryTotal where
