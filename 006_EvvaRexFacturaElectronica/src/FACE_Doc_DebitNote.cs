@@ -96,6 +96,8 @@ namespace EvvaRex.FacturaElectronica
                 return;
 
             await BuildRequisitos();
+            if (EstadoValidar.TieneInconsistencias)
+                return;
 
             // The debit note carries RequestedMonetaryTotal in place of LegalMonetaryTotal and has
             // no type code, unlike the credit note.
