@@ -39,5 +39,11 @@ namespace EvvaRex.Tests.BOItems
             Assert.Equal(" IntIdTipoTransaccion = 1 and BitTransaccionCredito = 0 ", SearchFuncs.GetTipoTransFilter(TipoConceptoTransaccional.ConveVntaContado));
             Assert.Equal(string.Empty, SearchFuncs.GetTipoTransFilter(TipoConceptoTransaccional.Todos));
         }
+
+        [Fact]
+        public void The_labour_item_search_selects_labour_items()
+        {
+            Assert.Contains("BitEsManoDeObra=1", SearchFuncs.GetSearchItemParms(null, TipoDeItem.ManoDeObra, null, null, null).WhereAdicional);
+        }
     }
 }

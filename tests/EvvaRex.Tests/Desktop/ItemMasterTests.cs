@@ -49,5 +49,11 @@ namespace EvvaRex.Tests.Desktop
             Assert.Contains(ajena.EstadoValidar.ListaInconsistencias, x => x.ErrorCode == Errors.ITEMS_DescripcionExiste.ErrorCode);
             Assert.DoesNotContain(propia.EstadoValidar.ListaInconsistencias, x => x.ErrorCode == Errors.ITEMS_DescripcionExiste.ErrorCode);
         }
+
+        [Fact]
+        public async Task A_new_item_is_not_in_use()
+        {
+            Assert.False(await ItemFuncs.ItemEnUso(0m, new RecordingConnection().Context));
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.Engine;
+using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
@@ -263,6 +264,21 @@ namespace EvvaRex.Tests.Engine
             Assert.Equal(1m, tip.NumCantidadDigitada);
             Assert.Equal(5000m, tip.NumValorFacturacionDigitado);
             Assert.Equal(new string[] { null, null, null, nameof(MovimientoBase.NumCantidadDigitada), nameof(MovimientoBase.NumValorFacturacionDigitado) }, behavior.Det);
+        }
+
+        [Fact]
+        public async Task Lowering_the_quantity_drops_the_newest_unsaved_serials_and_keeps_the_saved_one()
+        {
+            var doc = new EngineDocument(new EngineConfig(), Cx.DapperContextFromCxString("Data Source=localhost;Initial Catalog=EvvaRex"));
+            Merlin_Movimientos_Seriales guardado = new() { NumIdSerial = 5 }, antiguo = new(), nuevo = new();
+            var line = new MovimientoBase { NumCantidadDigitada = 2, Merlin_Movimientos_Seriales = new() { guardado, antiguo, nuevo } };
+
+            await InvFuncs.AJustarCantidadSerialesAsync(doc, line);
+            Assert.Equal(new[] { guardado, antiguo }, line.Merlin_Movimientos_Seriales);
+
+            line.NumCantidadDigitada = 0;
+            await InvFuncs.AJustarCantidadSerialesAsync(doc, line);
+            Assert.Equal(new[] { guardado }, line.Merlin_Movimientos_Seriales);
         }
     }
 }

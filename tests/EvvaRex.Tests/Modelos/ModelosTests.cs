@@ -11,6 +11,7 @@ using EvvaRex.Modelos.Shared.Base.Messaging;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
 using Microsoft.Rest;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace EvvaRex.Tests.Modelos
@@ -113,6 +114,23 @@ namespace EvvaRex.Tests.Modelos
             messenger.Send("abierta", "caja");
             messenger.Send("cerrada");
             Assert.Equal(new[] { "caja:abierta", "todos:cerrada" }, got);
+        }
+
+        [Fact]
+        public void A_warning_with_its_exception_leaves_the_state_valid()
+        {
+            var estado = new EstadoProceso();
+            estado.AddInconsistencia("", "Imprimir factura", new Exception("sin impresora"), TipoInconsistencia.Advertencia);
+            Assert.True(estado.IsValid);
+            Assert.True(estado.TieneAdvertencias);
+        }
+
+        [Fact]
+        public void A_stored_open_admission_reads_back_without_a_discharge_date()
+        {
+            var ingreso = JsonConvert.DeserializeObject<EvvaRex.Modelos.Shared.Salud.Rips.Hospitalizacion>("{\"fechaInicioAtencion\":\"2024-03-05 14:07\",\"fechaEgreso\":null}");
+            Assert.Equal(new DateTime(2024, 3, 5, 14, 7, 0), ingreso.FechaInicioAtencion);
+            Assert.Null(ingreso.FechaEgreso);
         }
 
         private static int FreePort()

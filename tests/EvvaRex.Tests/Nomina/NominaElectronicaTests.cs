@@ -107,5 +107,16 @@ namespace EvvaRex.Tests.Nomina
 
             Assert.Equal(new[] { "100", "900" }, terceros);
         }
+
+        [Fact]
+        public void An_overtime_line_totals_its_surcharged_value()
+        {
+            var empleado = new NominaEmpleadoInfo { NumeroDocumentoIdentidad = "1", ValorHora = 10000m };
+            var horas = FaceFuncs.GetDetalleNominaTercerosNomina_x_NominaCalculada(empleado, new List<NominaExcelTemplate> { new NominaExcelTemplate { NumeroIdentificacion = "1", HED = 2 } })
+                .Single(x => x.Horas == 2);
+
+            Assert.Equal(25000m, horas.Valor);
+            Assert.Equal(horas.Valor, horas.ValorTotal);
+        }
     }
 }

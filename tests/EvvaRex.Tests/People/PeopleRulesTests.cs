@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.BussinessObjects;
 using EvvaRex.BussinessObjects.Salud;
 using EvvaRex.BussinessObjects.Seguridad;
 using EvvaRex.BussinessObjects.Tercero;
@@ -89,6 +90,14 @@ namespace EvvaRex.Tests.People
             Assert.Contains("from Merlin_Contratos", db.Last.Sql);
             Assert.Contains("(NumContratoNumero=@T0)", db.Last.Sql);
             Assert.Equal(0m, System.Convert.ToDecimal(db.Last.Parms["T0"]));
+        }
+
+        [Fact]
+        public void A_stored_address_and_its_search_give_the_same_key()
+        {
+            var normalizador = new NormalizarDireccion();
+            Assert.Equal(normalizador.TransformarDireccion("Calle 12A", PropositoNormalizarDireccion.Busqueda).DireccionEstructurada,
+                normalizador.TransformarDireccion("Calle 12A", PropositoNormalizarDireccion.Almacenar).DireccionEstructurada);
         }
     }
 }
