@@ -74,20 +74,20 @@ namespace EvvaRex.FacturaElectronica
                 {
                     if (!estado.TieneInconsistencias)
                     {
-                        // set is dereferenced here whenever trackId is null, before the null check
-                        // just below.
-                        var response = await cl.GetStatusZipAsync(trackId ?? set.TrackId);
+                        // set.TrackId is used only when trackId is null and set is present.
+                        var response = await cl.GetStatusZipAsync(trackId ?? set?.TrackId);
                         if (set != null)
                         {
                             set.Aprobado = response.First().IsValid;
                             set.Detalle = response.First().StatusDescription + ": " + response.First().StatusMessage;
                             set.StatusLog = LoggerHelper.WriteToLog(set.StatusLog, set.TrackId, DateTime.Now, response);
-                        }
-                        foreach (var dianResponse in response)
-                        {
-                            // Each response entry is processed, not just the first, so
-                            // per-document status codes are recorded for the whole zip.
-                            string statusCode = await FaceFuncs.ProcesarDianResponse(set, estado, context, new TimeCounter(), dianResponse, null);
+                            foreach (var dianResponse in response)
+                            {
+                                // Each response entry is processed, not just the first, so
+                                // per-document status codes are recorded for the whole zip. Without
+                                // a queue entry only the set's status below is reported.
+                                string statusCode = await FaceFuncs.ProcesarDianResponse(set, estado, context, new TimeCounter(), dianResponse, null);
+                            }
                         }
 
                         // Only one of these two fires: an error when the first entry is invalid,
@@ -99,8 +99,9 @@ namespace EvvaRex.FacturaElectronica
             }
             catch (Exception ex)
             {
-                // This handler reads set, so a null set here throws again out of the catch.
-                LoggerHelper.WriteToLog(set.StatusLog, set.TrackId, DateTime.Now, ex);
+                // This handler reads set only when it is present.
+                if (set != null)
+                    LoggerHelper.WriteToLog(set.StatusLog, set.TrackId, DateTime.Now, ex);
                 estado.AddInconsistencia("", "FaceSoapHelper.GetStatusZip()", ex);
             }
             return estado;
@@ -147,13 +148,21 @@ namespace EvvaRex.FacturaElectronica
         public async Task<EstadoProceso> SendBillAttachmentAsync(EvvaRex_FACE_SendQueue request)
         {
             var estado = new EstadoProceso();
-            using (var cl = await GetWcfClient(estado))
+            try
             {
-                if (!estado.TieneInconsistencias)
+                using (var cl = await GetWcfClient(estado))
                 {
-                    var ruta = Path.Combine(await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", Context), request.NombreArchivoZip);
-                    var response = await cl.SendBillAttachmentAsyncAsync(request.NombreArchivoZip, File.ReadAllBytes(ruta));
+                    if (!estado.TieneInconsistencias)
+                    {
+                        var ruta = Path.Combine(await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", Context), request.NombreArchivoZip);
+                        var response = await cl.SendBillAttachmentAsyncAsync(request.NombreArchivoZip, File.ReadAllBytes(ruta));
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                request.StatusLog = LoggerHelper.WriteToLog(request.StatusLog, request.StrIdDocumento, DateTime.Now, ex);
+                estado.AddInconsistencia("", "FaceSoapHelper.SendBillAttachmentAsync()", ex);
             }
             return estado;
         }
