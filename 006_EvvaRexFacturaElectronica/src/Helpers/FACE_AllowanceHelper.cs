@@ -60,11 +60,11 @@ namespace EvvaRex.FacturaElectronica.Helpers
             var descuentosItems = Documento.DocInfo.Detalle.Where(x => x.NumValorDescuentoComercial > 0).ToList();
 
             // Lines are grouped by discount percentage, so one entry goes out per distinct rate. A
-            // null percentage on a discounted line makes g.Key.Value throw.
+            // null percentage takes the rate from the group's discount and base amounts.
             var descuentos = descuentosItems.GroupBy(g => g.NumPorcentajeDescuento)
                                     .Select(g => new DescuentosStruct
                                     {
-                                        Tasa = g.Key.Value,
+                                        Tasa = g.Key ?? g.Sum(s => s.NumValorDescuentoComercial) * 100 / g.Sum(s => s.NumValorDescuentoComercial + s.NumValor),
                                         ValorDescuento = g.Sum(s => s.NumValorDescuentoComercial),
                                         BaseDescuento = g.Sum(s => s.NumValorDescuentoComercial + s.NumValor)
                                     }).ToList();
