@@ -189,12 +189,11 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 };
 
 
-                // RegistrationName here is the first name only, unlike the legal entity block,
-                // which uses the full user name.
+                // RegistrationName here is the full user name, as in the legal entity block.
                 List<PartyTaxSchemeType> partyTax = new List<PartyTaxSchemeType>();
                 partyTax.Add(new PartyTaxSchemeType
                 {
-                    RegistrationName = tercero.PrimerNombre.Trim(),
+                    RegistrationName = tercero.StrNombreUsuario.Trim(),
                     CompanyID = new IdentifierType
                     {
                         Value = tercero.StrNitUsuario.Trim(),
