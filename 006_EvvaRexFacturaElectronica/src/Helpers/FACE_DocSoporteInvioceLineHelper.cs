@@ -332,7 +332,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 TaxAmount = new UtSharp.AmountType { Value = imp.ValorImpuesto, currencyID = Documento.Currency },
                 BaseUnitMeasure = new UtSharp.MeasureType
                 {
-                    unitCode = (await FACE_CalcsHelper.GetTagUM(Documento, det)).Codigo,
+                    unitCode = (await FACE_CalcsHelper.GetTagUM(Documento, det))?.Codigo,
                     Value = 1
                 },
                 PerUnitAmount = new UtSharp.AmountType { Value = imp.Porcentaje, currencyID = Documento.Currency },
