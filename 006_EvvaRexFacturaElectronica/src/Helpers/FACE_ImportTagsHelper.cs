@@ -44,9 +44,10 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 {
                     try
                     {
-                        // First new id; it sits just above the upper bound of the selected range,
-                        // so the clones are never picked up by the range query.
-                        var newTagIdBase = 100000001;
+                        // First new id; it sits above the upper bound of the selected range and above
+                        // any earlier clone, so the clones are never picked up by the range query.
+                        var newTagIdBase = ((await dpCx.QueryAsync<int?>(
+                            "select max(IdTag) from EvvaRex_Tags where IdTag > 100000000 ")).First() ?? 100000000) + 1;
                         var cmd =
                             $@"select * 
                             from   EvvaRex_Tags
@@ -63,8 +64,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
                         var clons = new List<TagClon>();
                         foreach (var parent in parents)
                         {
-                            // The clone copies every listed column but gets a new IdTag; with
-                            // three parents the ids become 100000001, 100000002 and 100000003.
+                            // The clone copies every listed column but gets a new IdTag; on a first
+                            // run with three parents the ids become 100000001, 100000002 and 100000003.
                             var newClon = new TagClon
                             {
                                 Parent = parent,
