@@ -28,9 +28,9 @@ namespace EvvaRex.FacturaElectronica.Helpers
         private List<AllowanceChargeType> GetLineAllowanceCharge(Merlin_Movimientos line)
         {
 
-            // BitEsretencion.Value throws if any item has a null flag. A retention item only
+            // An item with a null flag counts as not a retention. A retention item only
             // records an inconsistency here; the returned list is always empty.
-            if (Documento.DocInfo.Items.Where(x => x.BitEsretencion.Value).Count() > 0)
+            if (Documento.DocInfo.Items.Where(x => x.BitEsretencion == true).Count() > 0)
             {
                 Documento.EstadoValidar.AddInconsistencia("", "Pag:69  FACE_InvoiceLineHelper.GetLineAllowanceCharge(); No implementado "); ;
             }
@@ -70,7 +70,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 GetLine(Merlin_Movimientos line, int lineId)
         {
             // A null unit-of-measure tag gives a null unit code here. The fixed-value tax path
-            // dereferences the same call without the null check.
+            // handles the same call the same way.
             var unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(Documento, line))?.Codigo;
 
             var lineType = new InvoiceLineType
@@ -246,7 +246,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 },
                 BaseUnitMeasure = new MeasureType
                 {
-                    unitCode = (await FACE_CalcsHelper.GetTagUM(Documento, det)).Codigo,
+                    unitCode = (await FACE_CalcsHelper.GetTagUM(Documento, det))?.Codigo,
                     Value = decimal.One
                 },
                 PerUnitAmount = new AmountType
