@@ -282,7 +282,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
             {
                 TaxableAmount = new AmountType
                 {
-                    Value = det.NumCantidad
+                    Value = det.NumCantidad,
+                    currencyID = Documento.Currency
                 },
                 TaxAmount = new AmountType
                 {
