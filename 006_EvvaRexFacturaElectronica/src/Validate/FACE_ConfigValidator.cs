@@ -80,11 +80,20 @@ namespace EvvaRex.FacturaElectronica.Validate
 
             // The licence check runs first; when the feature is off, the remaining checks are
             // skipped and only that inconsistency is reported.
-            await IsFaceActive();
-            if (!EstadoValidar.TieneInconsistencias)
-                await Validate();
-
-            Progreso.FinalizarProgreso();
+            try
+            {
+                await IsFaceActive();
+                if (!EstadoValidar.TieneInconsistencias)
+                    await Validate();
+            }
+            catch (Exception ex)
+            {
+                EstadoValidar.AddInconsistencia(string.Empty, "FACE_ConfigValidator.ExecuteValidar()", ex);
+            }
+            finally
+            {
+                Progreso.FinalizarProgreso();
+            }
         }
 
         #endregion
