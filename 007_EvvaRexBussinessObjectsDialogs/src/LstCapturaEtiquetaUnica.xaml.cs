@@ -66,12 +66,12 @@ namespace EvvaRex.BussinessObjects.Dialogs
             }
         }
         /// <summary>
-        /// Flags from SelectedTags are applied without single-selection enforcement. Several tags
-        /// can stay flagged until the next search result or click.
+        /// Flags from SelectedTags are applied and trimmed to one before the list's selected item
+        /// is chosen, so the stored selection is highlighted.
         /// </summary>
         static void OnGrupoChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            if (d is LstCapturaEtiquetaUnica t)
+            if (d is LstCapturaEtiquetaUnica t && t.GrupoCaptura != null)
             {
                 t.Tags = t.MostrarSoloSeleccionadas ? new ObservableCollection<EvvaRex_Tags>(t.GrupoCaptura.Tags.Where(x => (t.GrupoCaptura.SelectedTags ?? new List<EvvaRex_Tags_EntidadesEtiquetadas>()).Select(s => s.IdTag).Contains(x.IdTag)).ToList()) : t.GrupoCaptura.Tags;
                 t.TagsFilter = new TagsFilter((DapperContext)t.GrupoCaptura.Context, t.GrupoCaptura);
@@ -84,6 +84,8 @@ namespace EvvaRex.BussinessObjects.Dialogs
                     if (tag != null)
                         tag.IsSelected = true;
                 }
+                t.EnforceSingleSelectionInTodas();
+                t.LstRadio.SelectedItem = t.Tags?.Where(x => x.IsSelected).FirstOrDefault();
             }
         }
         /// <summary>
