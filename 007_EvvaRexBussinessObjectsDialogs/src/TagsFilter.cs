@@ -38,6 +38,7 @@ namespace EvvaRex.BussinessObjects.Dialogs
         private GrupoCapturaEtiqueta _CapturarInfo;
         private string _Filtro;
         private IEasySearchParms _ParmsBusqueda;
+        private int _VersionFiltro;
         #endregion
         #region Events
         public event EventHandler<SearchResultsEventArgs> SearchResultsChanged;
@@ -61,7 +62,16 @@ namespace EvvaRex.BussinessObjects.Dialogs
         private async void TagsFilter_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == nameof(Filtro))
-                await FiltrarEtiquetas();
+            {
+                try
+                {
+                    await FiltrarEtiquetas();
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
+                }
+            }
         }
 
         #region Properties
@@ -88,9 +98,12 @@ namespace EvvaRex.BussinessObjects.Dialogs
         {
             // If the text cannot be searched, an empty filter restores the group's Tags; other
             // unsearchable text leaves earlier results in place.
+            var version = ++_VersionFiltro;
             if (SearchFuncs.CanSearch(ParmsBusqueda, Filtro, null, Context))
             {
                 var results = await SearchFuncs.Buscar(ParmsBusqueda, Filtro, null, Context);
+                if (version != _VersionFiltro)
+                    return;
 
                 // Hits are mapped back to Todas entries by IdTag, keeping Todas order and at most
                 // 30, before selected tags are appended.
