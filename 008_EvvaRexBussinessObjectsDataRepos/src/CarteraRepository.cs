@@ -86,13 +86,13 @@ namespace EvvaRex.BussinessObjects.DataRepository
     from EvvaRex_vw_Cartera_Saldos 
     where NumIdTercero = @IdTercero and RubroCartera = @Rubro 
 ";
-                // SQL SUM over no rows yields NULL; FirstOrDefault is expected to give 0 for a
-                // tercero and rubro with no balance.
-                return (await cx.QueryAsync<decimal>(cmd, new
+                // SQL SUM over no rows yields NULL, which is read as 0 for a tercero and rubro
+                // with no balance.
+                return (await cx.QueryAsync<decimal?>(cmd, new
                 {
                     IdTercero = Idtercero,
                     Rubro = rubro
-                })).FirstOrDefault();
+                })).FirstOrDefault() ?? 0;
             }
         }
 
