@@ -25,11 +25,12 @@ namespace EvvaRex.BussinessObjects.DataRepository
             // context stays open after disposal.
             using (var dpCx = Cx.Clone(context))
             {
-                // The constant _SplitPoint_ column marks where the stock columns end and the batch
-                // columns begin. The contract columns start at their own NumIdContrato, which is
-                // Dapper's default split name in that position.
+                // Each constant _SplitPoint_ column opens the next mapped object: the batch
+                // columns follow the stock columns, then the contract columns.
                 var cmd = @"select 
-    inv.*, lot.IdLote as _SplitPoint_ 
+    inv.*, 'inv' as _SplitPoint_, 
+    lot.*, 'lot' as _SplitPoint_, 
+    ter.* 
 from EvvaRex_inv_MaestroInventarioLotes AS inv 
     INNER JOIN EvvaRex_inv_MaestroLotes AS lot ON inv.IdLote = lot.IdLote 
     INNER JOIN Merlin_Contratos AS ter ON lot.Tercero = ter.NumIdContrato 
@@ -372,17 +373,17 @@ where StrIdDocumento = @IdDocumento
             var whereClause = string.Empty;
             // Conditions are appended as raw text to the WHERE clause, so each one must start with
             // its own connector and be valid in the server's dialect.
-            if (SoloConBeneficioCI) whereClause += " && BienesAdquiridosBeneficioCI = true";
-            if (Item > 0) whereClause += " && NumIdConcepto = @Item";
-            if (grupo > 0) whereClause += " && NumIdGrupoProducto = @Grupo";
-            if (linea > 0) whereClause += " && NumIdLineaProducto = @Linea";
-            if (clase > 0) whereClause += " && NumIdClaseProducto = @Clase";
+            if (SoloConBeneficioCI) whereClause += " and BienesAdquiridosBeneficioCI = 1";
+            if (Item > 0) whereClause += " and NumIdConcepto = @Item";
+            if (grupo > 0) whereClause += " and NumIdGrupoProducto = @Grupo";
+            if (linea > 0) whereClause += " and NumIdLineaProducto = @Linea";
+            if (clase > 0) whereClause += " and NumIdClaseProducto = @Clase";
 
             using (var dpCx = Cx.Clone(context))
             {
                 // The optional filters are built only from fixed text with @-parameters, never
                 // from input values. A zero or negative id means "no filter" for that field.
-                var cmd = @"select *    from EvvaRex_vw_inv_MaestroInventarioLotes    where (Fecha >= @FechaInicial && Fecha <= @FechaFinal ) " + whereClause + @"    order by CodigoLote, DatFechaDocumento ";
+                var cmd = @"select *    from EvvaRex_vw_inv_MaestroInventarioLotes    where (Fecha >= @FechaInicial and Fecha <= @FechaFinal ) " + whereClause + @"    order by CodigoLote, DatFechaDocumento ";
 
                 // Every parameter is always sent, including ones whose filter was not added.
                 // Unused parameters are ignored by the query.
