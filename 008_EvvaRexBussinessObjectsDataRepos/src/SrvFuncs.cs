@@ -65,8 +65,8 @@ namespace EvvaRex.BussinessObjects.DataRepository
             TimeZoneInfo tzSrv = TimeZoneInfo.FindSystemTimeZoneById(idZona);
             var dateSrv = NowOnServer(context);
 
-            // The server time is converted from its DateTime Kind into the zone given by idZona.
-            return TimeZoneInfo.ConvertTime(dateSrv, tzSrv);
+            // The server time is read as a time in the zone given by idZona and converted to UTC.
+            return TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(dateSrv, DateTimeKind.Unspecified), tzSrv);
         }
 
         public static DateTime UtfDate(DateTime dateTime, string idZona)
