@@ -57,7 +57,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
             {
                 // Only the key and description columns are selected, so a record loaded through
                 // this query has just those two properties filled. The rest keep their defaults.
-                item.EntityQuery = "select " + item.CampoKey + ", " + item.CampoDescripcion + " from " + item.Tabla + " where " + item.CampoKey + "= @IdEntidad ";
+                item.EntityQuery = "select " + item.CampoKey + ", " + item.CampoDescripcion.Replace(".ToString()", "") + " from " + item.Tabla + " where " + item.CampoKey + "= @IdEntidad ";
             }
         }
 
