@@ -253,8 +253,9 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
                     "        and ltrim(rtrim(t.Codigo)) = @TagCode " +
                     "";
 
-                // The query matches only type, group and code, not IdEntidad. It can return a
-                // relation that belongs to another entity of the same type.
+                // The query matches only type, group and code, not IdEntidad: it finds which entity
+                // of the type carries the tag (EngineFuncs.ValidaMediosPago passes a blank entity and
+                // reads IdEntidad from the result).
                 var equiquetado = dpCx.Query<EvvaRex_Tags_EntidadesEtiquetadas>(cmd, new { IdTipoEntidad = etiquetable.TagTipoEntidad,
                     IdGrupoTag = (int)group, TagCode = tagCode.Trim() }).FirstOrDefault();
 
@@ -280,15 +281,15 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
             //Si el handler no es null, fueron llamadas desde los controles, si fueron llamadas desde el control CapturarEtiquetas, se actualizan solo las Etiquetas
             if (handlerINPC != null)
             {
-                foreach (EvvaRex_Tags_EntidadesEtiquetadas etiqueta in etiquetable.Etiquetas)
-                {
-                    etiqueta.PropertyChanged += handlerINPC;
-                }
-
                 // fromGroup stops the loop: ActualizarEstadisticasGrupo calls back into
                 // Refreshtags with fromGroup true.
                 if (!fromGroup)
                     await etiquetable.ActualizarEstadisticasGrupo(context); //Se actualizan las estadisticas de los grupos
+
+                foreach (EvvaRex_Tags_EntidadesEtiquetadas etiqueta in etiquetable.Etiquetas)
+                {
+                    etiqueta.PropertyChanged += handlerINPC;
+                }
             }
         }
 
@@ -341,7 +342,7 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
             //Si es una etiqueta nueva, traer la info de la tabla
             EvvaRex_Tags tag = await GetTagInfo(idTag, context);
 
-            return await AddNew(etiquetable, context, tag, valorAdjunto, null);
+            return await AddNew(etiquetable, context, tag, valorAdjunto, etiqueta);
         }
 
         /// <summary>
