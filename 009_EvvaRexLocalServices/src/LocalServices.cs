@@ -93,7 +93,7 @@ namespace EvvaRex.LocalServices;
 					" \n " + errorInfo + ".\n" + ex.Message + "\n" + ex.StackTrace, EventLogEntryType.Error);
 				// Nothing after a failed certificate test or customer load runs, so no timers are
 				// started.
-				throw ex;
+				return;
 			}
 
 			// The timers start only after CustomerInfo is loaded, because the update check passes
