@@ -65,6 +65,8 @@ namespace EvvaRex.LocalServices
             if (!ProcesandoRequests)
             {
                 ProcesandoRequests = true;
+                try
+                {
                 if (context != null){
                     SetLocalServicesUrl(context);
                     try
@@ -108,14 +110,18 @@ namespace EvvaRex.LocalServices
                                     EventLogStatic.WriteEntry("WorkerFuncs.CallWorkers(): " + ex.Message + "\n" + ex.StackTrace, EventLogEntryType.Error);
                                     await LocalNotificationFuncs.SaveChangesAsync(LocalNotificationFuncs.AddManualCloseCommand(
                                         LocalNotificationFuncs.AddToDescription(
-                                             LocalNotificationFuncs.Get(Notification.Excepcion, MessageType.Error.ToString(), context),
+                                             LocalNotificationFuncs.Get(Notification.Excepcion, MessageType.Error.ToString(), dpCx),
                                             EvvaRexException.ExceptionFormat("CallWorkers.()", ex))));
                                 }
                             }
                         }
                     }
                 }
-                ProcesandoRequests = false;
+                }
+                finally
+                {
+                    ProcesandoRequests = false;
+                }
             }
         }
 
@@ -417,6 +423,8 @@ namespace EvvaRex.LocalServices
                 ValidCustomers = new List<string>();
                 foreach (var customerId in customerIds)
                 {
+                    try
+                    {
                     using (var context = await Infraestructure.GetServiceContext(await Infraestructure.LoadWorkerCredentials(customerId)))
                     {
                         if (await RevisarDatabaseSql(context))
@@ -447,6 +455,10 @@ namespace EvvaRex.LocalServices
                                 }
                             }
                         }
+                    }
+                    }
+                    catch (Exception)
+                    {
                     }
                 }
             }
