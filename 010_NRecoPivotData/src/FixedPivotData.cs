@@ -199,8 +199,10 @@ namespace NReco.PivotData {
 				return valueAggr[valIdx];
 			}
 			IAggregator aggr;
-			if (aggrCache.TryGetValue(dimIdx, out aggr))
-				return aggr;
+			lock (aggrCache) {
+				if (aggrCache.TryGetValue(dimIdx, out aggr))
+					return aggr;
+			}
 
 			aggr = CalcSubTotalAggr(dimIdx);
 			lock (aggrCache)
