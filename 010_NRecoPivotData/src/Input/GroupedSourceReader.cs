@@ -364,13 +364,14 @@ namespace NReco.PivotData.Input {
 			public object GetAggregatorState(AggregatorFactoryConfiguration aggrCfg, object row, Func<object,string,object> getValue) {
 				object[] aggrState = innerComposer.GetAggregatorState(aggrCfg, row, getValue) as object[];
 				ulong cnt = Convert.ToUInt64(aggrState[0]);
-				// This cast checks that the average field came through as a double; a null or a
+				// This cast checks that the average field came through as a double when present; a
 				// value of another type makes it throw here.
-				_ = (double)aggrState[1];
-				double variance = (double)aggrState[2];
+				_ = (double?)aggrState[1];
+				double? variance = (double?)aggrState[2];
 				// The variance is scaled by the count so that groups can be merged as accumulated
-				// totals: a variance of 0.5 over 6 rows is stored as 3.
-				aggrState[2] = variance * cnt;
+				// totals: a variance of 0.5 over 6 rows is stored as 3. A null variance is left as read.
+				if (variance != null)
+					aggrState[2] = variance.Value * cnt;
 				return aggrState;
 			}
 		}
