@@ -115,7 +115,7 @@ namespace NReco.PivotData.Output {
 				// Every dimension adds one int column, so facts columns 0..N-1 are dimension ids
 				// and the measure columns begin at index N.
 				var dimFactField = factsTable.Columns.Add(dimFieldName, typeof(int) );
-				var dimFieldType = this.DefaultDimTypeResolver(dimKeys[i].Keys);
+				var dimFieldType = ResolveDimType != null ? ResolveDimType(dimName, dimKeys[i].Keys.ToArray()) : this.DefaultDimTypeResolver(dimKeys[i].Keys);
 				dimFieldTypes[i] = dimFieldType;
 				var dimTable = CreateDimensionTable(dimName, dimTableName, dimFieldType);
 				mapping.DimensionTables[i] = dimTable;
@@ -124,7 +124,7 @@ namespace NReco.PivotData.Output {
 				// already filled when the key columns are linked.
 				AddDimensionTableRows(dimTable, dimFieldType, dimKeys[i]);
 				// add relation
-				ds.Relations.Add(String.Format("{0}_FK", dimFieldName), dimFactField, dimTable.PrimaryKey[0], false);
+				ds.Relations.Add(String.Format("{0}_FK", dimFieldName), dimTable.PrimaryKey[0], dimFactField, false);
 			}
 
 			// Measure columns are added after every dimension column, which is why the measure
