@@ -65,7 +65,7 @@ namespace NReco.PivotData
             if (origKeys.Length <= limit && offset == 0)
                 return origKeys;
 
-            var lastPart = offset + limit;
+            var lastPart = (long)offset + limit;
             var hasPrev = offset > 0;
             var hasNext = lastPart < origKeys.Length;
             var partKeysCount = Math.Max(0, lastPart <= origKeys.Length ? limit : origKeys.Length - offset);
