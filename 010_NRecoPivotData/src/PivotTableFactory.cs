@@ -93,7 +93,7 @@ namespace NReco.PivotData {
 		/// Null or negative level returns the key unchanged, including a null key for grand totals.
 		/// </summary>
 		ValueKey GetValueKeyWithSubtotalLevel(ValueKey k, int? level) {
-			if (level!=null && level.Value>=0) {
+			if (k!=null && level!=null && level.Value>=0) {
 				var keys = new object[k.DimKeys.Length];
 				for (int i=0; i<keys.Length; i++) {
 					keys[i] = ( i<=level.Value ? k.DimKeys[i] : Key.Empty ) ;
