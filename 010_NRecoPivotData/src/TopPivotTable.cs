@@ -111,7 +111,7 @@ namespace NReco.PivotData {
 					groupDimKeys[idx] = lastTopKey.DimKeys[idx];
 				bool groupEnds = false;
 				for (idx = limit + 1; idx < keys.Length; idx++) {
-					if (!Key.Equals(levelKey, keys[idx].DimKeys[level])) {
+					if (!SharesPrefix(lastTopKey, keys[idx], level)) {
 						groupEnds = true;
 						break;
 					}
@@ -141,6 +141,14 @@ namespace NReco.PivotData {
 			for (int i = 0; i < otherKeys.Count; i++)
 				result[limit + i] = otherKeys[i];
 			return result;
+		}
+
+		bool SharesPrefix(ValueKey a, ValueKey b, int level) {
+			for (int i = 0; i <= level; i++) {
+				if (!Key.Equals(a.DimKeys[i], b.DimKeys[i]))
+					return false;
+			}
+			return true;
 		}
 
 		public string[] Columns {
