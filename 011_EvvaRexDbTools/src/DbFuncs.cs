@@ -53,8 +53,8 @@ namespace EvvaRex.DbTools
                 else
                 {
                     //Si la columna existe, preguntamos si hubo cambios
-                    if (!CompararConstraints(column, cExiste, sourceTable, targetTable,dbTargetCollation, changes))
-                        CompararColumnas(column, cExiste, sourceTable,dbTargetCollation, changes);
+                    CompararConstraints(column, cExiste, sourceTable, targetTable,dbTargetCollation, changes);
+                    CompararColumnas(column, cExiste, sourceTable,dbTargetCollation, changes);
                 }
             }
             return changes;
@@ -103,6 +103,7 @@ namespace EvvaRex.DbTools
                 // ALTER, hence ModifyAdvanced.
                 if (colOrigen.InPrimaryKey || (colOrigen.Identity && !colDestino.Identity))
                     change.Operation = DbOperation.ModifyAdvanced;
+                changes.Add(change);
             }
         }
         private static bool ValidateCollation(Column ColumnaDestino, string dbTargetCollation)
