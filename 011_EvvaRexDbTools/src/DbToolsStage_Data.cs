@@ -281,6 +281,9 @@ namespace EvvaRex.DbTools
         }
         private StringCollection CompareForInsert(Table SMOTable, DbToolsStage_DataXMLStructure tableParms)
         {
+            if (!tableParms.ForInsert)
+                return new StringCollection();
+
             // Identity insert is switched on around the INSERT so that key values from the source
             // are kept.
             bool HasIdentity = SMOTable.Columns.Cast<Column>().Where(x => x.Identity == true).FirstOrDefault() != null;
