@@ -220,6 +220,7 @@ namespace EvvaRex.DbTools
                                         Log.AddMessage("Sincronizar", "DbOperation.Add(" + TablaDestino.Name + "." + TmpColumn.Name + ")", ex, StageName + " -> " + TablaDestino.Name);
                                         Item.EstadoTarea = DbEstadoTarea.Error;
                                         Item.UpdateError = ex;
+                                        continue;
                                     }
                                     break;
                                 // Dependent indexes, foreign keys and the default are dropped
@@ -430,10 +431,15 @@ namespace EvvaRex.DbTools
                 if (ColumnaDestino.DataType.SqlDataType != ColumnaOrigen.DataType.SqlDataType)
                     ColumnaDestino.DataType.SqlDataType = ColumnaOrigen.DataType.SqlDataType;
 
-                // Only reached when the defaults differ. If the source has no default,
-                // DefaultConstraint is null and this line throws.
+                // Only reached when the defaults differ. If the source has no default, the
+                // target's default is dropped.
                 if (!IsDefaultOk(ColumnaOrigen, ColumnaDestino))
-                    ColumnaDestino.Default = ColumnaOrigen.DefaultConstraint.Text;
+                {
+                    if (ColumnaOrigen.DefaultConstraint != null)
+                        ColumnaDestino.Default = ColumnaOrigen.DefaultConstraint.Text;
+                    else
+                        ColumnaDestino.DefaultConstraint?.Drop();
+                }
 
                 if (ColumnaDestino.Nullable != ColumnaOrigen.Nullable)
                     ColumnaDestino.Nullable = ColumnaOrigen.Nullable;
@@ -478,6 +484,7 @@ namespace EvvaRex.DbTools
                 // Foreign keys in other tables that point here are also dropped, or the old table
                 // could not be dropped later.
                 this.DropTableConstraints(TabDestino);
+                this.ReRunRelatedStage = true;
             }
 
 
@@ -485,7 +492,7 @@ namespace EvvaRex.DbTools
 
             // The second argument asks CreateTableScript for the temporary name. It must match
             // ChangeTableNameToTemporalName below, or NewTable is null.
-            foreach (string str in this.CreateTableScript(TablaOrigen, true, false))
+            foreach (string str in this.CreateTableScript(TablaEnOrigen, true, false))
                 sc.Add(str);
 
             try
@@ -533,9 +540,11 @@ namespace EvvaRex.DbTools
             TablaOrigen = GetTable(ConnectionObject.SourceDb, TablaOrigen.Name);
             TablaOrigen.Indexes.Refresh();
 
-            // SingleOrDefault. If the source has no primary key, indexOrigen is null and the
-            // Script call throws outside any try.
+            // SingleOrDefault. If the source has no primary key, indexOrigen is null and there
+            // is nothing to recreate.
             Index indexOrigen = TablaOrigen.Indexes.Cast<Index>().SingleOrDefault(i => i.IndexKeyType == IndexKeyType.DriPrimaryKey);
+            if (indexOrigen == null)
+                return EP;
 
             StringCollection scIndexCreation = new StringCollection();
             scIndexCreation.Add(this.ContextScript());
@@ -717,12 +726,13 @@ namespace EvvaRex.DbTools
                     }
                     catch (Exception ex)
                     {
-                        // The error goes into a local EstadoProceso that is never returned, so a
-                        // failed add is not logged by the caller.
+                        // The error is recorded locally and rethrown, so the caller marks the
+                        // add as failed.
                         EP.AddInconsistencia(
                             "",
                             string.Format("{0}.{1}->{2}", "DbToolsStage_Tables", "CreateColumn", scColCreation),
                             ex, TipoInconsistencia.Error, GrupoInconsistencias.General);
+                        throw;
                     }
 
                 }
@@ -750,7 +760,7 @@ namespace EvvaRex.DbTools
             EstadoProceso EP = new EstadoProceso(TablaOrigen);
             Table TabOrigen = ConnectionObject.SourceDb.Tables.Cast<Table>().Where(x => x.Name == TablaOrigen.Name).FirstOrDefault();
             Table TabDestino = ConnectionObject.TargetDb.Tables.Cast<Table>().Where(x => x.Name == TablaOrigen.Name).FirstOrDefault();
-			var ListaCol = this.ChangesList.Where(x => x.TipoObjeto == DbObjectTypes.Column && ((Table)x.ObjetoParent).Name == TabOrigen.Name && x.Operacion == DbOperation.Modify).ToList();
+			var ListaCol = this.ChangesList.Where(x => x.TipoObjeto == DbObjectTypes.Column && ((Table)x.ObjetoParent).Name == TabOrigen.Name && x.Operacion == DbOperation.Modify && x.MarkForUpgrade == true).ToList();
 
             if (ListaCol.Count() > 0)
             {
