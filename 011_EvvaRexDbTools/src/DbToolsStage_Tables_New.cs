@@ -153,9 +153,9 @@ namespace EvvaRex.DbTools
                 var res = CompareColumn((Column)cambio.Source, (Column)cambio.Target);
                 if (res != DbOperation.NoChanges)
                 {
-                    // One entry per table: the first column change decides the table's Operacion,
-                    // so a later ModifyAdvanced column on a table already listed as Modify does
-                    // not raise it. The lookup is by source table name while the stored Tabla is
+                    // One entry per table: the first column change sets the table's Operacion,
+                    // and a later ModifyAdvanced column on a table already listed as Modify
+                    // raises it. The lookup is by source table name while the stored Tabla is
                     // the target table; both share the name here.
                     var tabla = TablesToModify.Where(x => x.Tabla.Name == TablaOrigen.Name).FirstOrDefault();
                     if (tabla == null)
@@ -166,6 +166,8 @@ namespace EvvaRex.DbTools
                             Operacion = res
                         });
                     }
+                    else if (res == DbOperation.ModifyAdvanced)
+                        tabla.Operacion = res;
 
                     var dbObject = AddToCambiosList(TablaDestino, (Column)cambio.Source, res, DbObjectTypes.Column);
                     dbObject.SourceScript = StringCollectionToString(ColumnHelper.AddColumnScript((Column)cambio.Source));
@@ -289,12 +291,15 @@ namespace EvvaRex.DbTools
                 List<DbObjectToModify> UpdateColumn = ChangesList.Where(x => x.TipoObjeto == DbObjectTypes.Column && x.MarkForUpgrade).ToList();
 
                 // Rebuilds run before simple alters and before column add, drop and rename, and
-                // every column change of a rebuilt table is then marked finished.
+                // every column change of a rebuilt table is then marked finished, or Error when
+                // the rebuild failed.
                 foreach (TableToModify Tabla in TablesToRecreate)
                 {
                     Tabla.Tabla.Refresh();
-                    ModifyTableDropCreate(Tabla.Tabla);
-                    SetTablesOfColumnAsUpgraded(Tabla.Tabla);
+                    if (ModifyTableDropCreate(Tabla.Tabla).TieneInconsistencias)
+                        ChangesList.Where(x => x.ObjetoParent != null && ((Table)x.ObjetoParent).Name == Tabla.Tabla.Name && x.TipoObjeto == DbObjectTypes.Column).ToList().ForEach(x => x.EstadoTarea = DbEstadoTarea.Error);
+                    else
+                        SetTablesOfColumnAsUpgraded(Tabla.Tabla);
                 }
 
                 foreach (TableToModify Tabla in TablesToModifySimple)
@@ -342,6 +347,7 @@ namespace EvvaRex.DbTools
                                         Log.AddMessage("Sincronizar", "DbOperation.Add(" + TablaTarget.Name + "." + TmpColumn.Name + ")", ex, StageName + " -> " + TablaTarget.Name);
                                         operation.EstadoTarea = DbEstadoTarea.Error;
                                         operation.UpdateError = ex;
+                                        continue;
                                     }
                                     break;
 
@@ -488,7 +494,7 @@ namespace EvvaRex.DbTools
             sCollection.Add(ContextScript(false));
             // The create script is built with the true flag; the copy step then expects a table
             // named by ChangeTableNameToTemporalName, so the two must agree.
-            foreach (string sc in CreateTableScript(TablaOrigen, true))
+            foreach (string sc in CreateTableScript(TableFrom, true))
             {
                 sCollection.Add(sc);
             }
@@ -534,6 +540,11 @@ namespace EvvaRex.DbTools
                 catch (Exception Ex)
                 {
                     Log.AddMessage("Sincronizar", "DbToolsStage_Tables.ModifyTableDropCreate", Ex, StageName);
+                    estado.AddInconsistencia("Sincronizar", "", Ex, default(TipoInconsistencia), default(GrupoInconsistencias));
+                    ConnectionObject.TargetDb.Tables.Refresh();
+                    if (ConnectionObject.TargetDb.Tables.Cast<Table>().Any(x => x.Name == TablaOrigen.Name))
+                        ConnectionObject.TargetDb.Tables.Cast<Table>().Where(x => x.Name == ChangeTableNameToTemporalName(TabDestino.Name)).FirstOrDefault()?.Drop();
+                    return estado;
                 }
             }
 
@@ -546,7 +557,7 @@ namespace EvvaRex.DbTools
             //Obtengo de la tabla origen el indice pk
             var index = TablaOrigen.Indexes.Cast<Index>().SingleOrDefault(i => i.IndexKeyType == IndexKeyType.DriPrimaryKey);
             var sCollection1 = new StringCollection { ContextScript(false) };
-            foreach (string sc in index.Script())
+            foreach (string sc in index?.Script() ?? new StringCollection())
             {
                 sCollection1.Add(sc);
             }
@@ -669,8 +680,8 @@ namespace EvvaRex.DbTools
             {
                 TablaTarget.Columns.Refresh();
                 // Exact-name check, so the column is only added when the target does not already
-                // have it. Script failures are recorded in a local state object that is then
-                // discarded.
+                // have it. Script failures are recorded in a local state object and rethrown to
+                // the caller.
                 if (TablaTarget.Columns.Cast<Column>().Where(x => x.Name == ColOrigen.Name).FirstOrDefault() == null)
                 {
                     StringCollection sc = new StringCollection { ContextScript(false) };
@@ -685,6 +696,7 @@ namespace EvvaRex.DbTools
                     catch (Exception Ex)
                     {
                         estado.AddInconsistencia("", $"DbToolsStage_Tables.{nameof(CreateColumn)}->{sc}", Ex, default(TipoInconsistencia), default(GrupoInconsistencias));
+                        throw;
                     }
                 }
             }
