@@ -180,8 +180,12 @@ namespace EvvaRex.DbTools
 
 		public async Task Sync()
 		{
-			await Compare();
-			await Upgrade();
+			var tCompare = Compare();
+			tCompare.Start();
+			await tCompare;
+			var tUpgrade = Upgrade();
+			tUpgrade.Start();
+			await tUpgrade;
 		}
 
 		public Task Compare()
@@ -190,8 +194,8 @@ namespace EvvaRex.DbTools
 			LogActual = new LogDbUpdateInfo() { DbName = DataBaseTarget, Ciclo = tmpTry };
 			Log.AddNewDbUpdate(LogActual);
 
-			// Compare returns a cold task: the caller must Start it. Sync awaits it without
-			// starting, so that await only completes if something else starts the task.
+			// Compare returns a cold task: the caller must Start it. Sync starts it before
+			// awaiting it.
 			var tarea = new Task((Action)delegate
 			{
 				Serilog.Log.Logger.Information("Compare iniciado - DB: {Database}, Intento: {Try}/{MaxTry}",
@@ -522,9 +526,10 @@ namespace EvvaRex.DbTools
 				catch (Exception ex)
 				{
 					Serilog.Log.Logger.Error(ex, "GetConnectionObject: Error al conectar con SMO");
-					// An exception is recorded on estadoCSource, but at this point that state is
-					// not joined into _oco.EstadoValidar.
+					// An exception is recorded on estadoCSource, which is then joined into
+					// _oco.EstadoValidar.
 					estadoCSource.AddInconsistencia("Actualizar base de datos", Errors.GENERAL_ErrorAlConectarSMO.Descripcion, ex);
+					_oco.EstadoValidar.Join(estadoCSource);
 				}
 
 				// Dapper contexts are created only when both servers connected and both databases
@@ -652,8 +657,8 @@ namespace EvvaRex.DbTools
 		}
 
 		/// <summary>
-		/// This overload returns an unstarted task, so the caller must Start it. Its result state
-		/// _e is local, and connection failures are not visible to the caller.
+		/// This overload returns an unstarted task, so the caller must Start it. Invalid
+		/// credentials or connection failures fault the task.
 		/// </summary>
 		public Task AutoUpdate(IProgreso progreso, string sourceServer, string sourceDb, string sourceUser, string sourcePassword, string targetServer, string targetDb, string targetUser, string targetPassword)
 		{
@@ -702,6 +707,9 @@ namespace EvvaRex.DbTools
 					}
 					else _e.AddInconsistencia("", "La conexion no es válida o no esta completamente configurada");
 				}
+				else _e.AddInconsistencia("", "La conexion no es válida o no esta completamente configurada");
+
+				if (_e.TieneInconsistencias) throw new InvalidOperationException(_e.ToString());
 			});
 			return tarea;
 		}
