@@ -44,7 +44,8 @@ namespace EvvaRex.Modelos.Transaccional
                         cfg.CreateMap<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion, EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion_Shared>();
                         // Declares the list-to-list conversion explicitly, alongside the element
                         // map above.
-                        cfg.CreateMap<List<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>, List<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion_Shared>>();
+                        cfg.CreateMap<List<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion>, List<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion_Shared>>()
+                           .ConvertUsing((src, dest, ctx) => src?.ConvertAll(x => ctx.Mapper.Map<EvvaRex_vw_JALSALIA_SOA_FichatecnicaProduccion_Shared>(x)));
 
                         cfg.CreateMap<EvvaRex_vw_TagsXItem, EvvaRex_vw_TagsXItem_Shared>();
                         cfg.CreateMap<EvvaRex_vw_BR_Tags, EvvaRex_vw_BR_Tags_Shared>();
