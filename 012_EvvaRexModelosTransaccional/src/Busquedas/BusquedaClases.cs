@@ -26,7 +26,7 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
             base.SelectItem(clave, MetodoLLama);
             // The key is unboxed as decimal, so it must arrive boxed as decimal, not int. No match
             // gives a null Clase.
-            Clase = ((EvvaRexEntities)db).Merlin_ConceptosFacturacion_Clases.Where(x => x.NumIdClaseProducto == (decimal)clave).FirstOrDefault();
+            Clase = clave == null ? null : ((EvvaRexEntities)db).Merlin_ConceptosFacturacion_Clases.Where(x => x.NumIdClaseProducto == (decimal)clave).FirstOrDefault();
             SelectedItem = Clase;
         }
 
