@@ -307,9 +307,9 @@ namespace EvvaRex.Modelos.Transaccional
             }
             else
             {
-                // TrustedConnection is true in both branches, so getUserPermissions always grants
-                // an empty permission list and an empty supervisor after this call.
-                TrustedConnection = true;
+                // SQL authentication clears TrustedConnection, so getUserPermissions queries the
+                // user's permissions after this call.
+                TrustedConnection = false;
                 connectionString = $@"metadata=res://*/Seguridad.csdl|res://*/Seguridad.ssdl|res://*/Seguridad.msl;provider=System.Data.SqlClient;provider connection string=""data source={trustedServer};initial catalog={dbName};Integrated Security=False;persist security info=True;user id={asUserName};password={asPassword};MultipleActiveResultSets=True;TrustServerCertificate=True;App=EntityFramework""";
                 // A non-null connString makes SetCredentialsAsync reuse connectionString, which
                 // was just assigned above.
@@ -364,7 +364,7 @@ namespace EvvaRex.Modelos.Transaccional
             var context = new EvvaRexEntities(tmpConnectionString, false);
             _Db = context;
 
-            getUserPermissions(_usuario, false);
+            getUserPermissions(_usuario, true);
             // getUserPermissions leaves the list null when its query fails, and this turns that
             // into an error.
             if (_PermissionsList == null) throw new EvvaRexException(Errores.SegNoSePudoConsultarPermisos, null);
@@ -443,7 +443,7 @@ namespace EvvaRex.Modelos.Transaccional
             var context = new EvvaRexEntities(tmpConnectionString, false);
             _Db = context;
             _DapperConString = context.Database.Connection.ConnectionString;
-            getUserPermissions(_usuario, false);
+            getUserPermissions(_usuario, true);
         }
 
         /// <summary>
