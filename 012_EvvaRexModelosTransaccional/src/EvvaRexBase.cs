@@ -174,10 +174,9 @@ namespace EvvaRex.Modelos.Transaccional
         /// <returns>False si la el proceso se ha interrumpido exitosamente, true si se debe continuar con el proceso.</returns>
         public Boolean ReportarInconsistencia(EvvaRexException e, TipoInconsistencia inconsitencia, bool NoProcesar = false)
         {
-            // The entry is recorded with an empty origin and TipoInconsistencia.Ninguno, whatever
-            // is passed as the type.
+            // The entry is recorded with an empty origin and the type that is passed.
             EstadoProceso EstadoProceso = new EstadoProceso();
-            EstadoProceso.AddInconsistencia("", e.Message, TipoInconsistencia.Ninguno);
+            EstadoProceso.AddInconsistencia("", e.Message, inconsitencia);
             return ReportarInconsistencia(EstadoProceso, NoProcesar);
         }
 
@@ -191,10 +190,10 @@ namespace EvvaRex.Modelos.Transaccional
         public Boolean ReportarInconsistencia(System.Exception e, TipoInconsistencia inconsitencia, bool NoProcesar = false)
         {
             // The exception is wrapped in a EvvaRexException so its Message gives the text, and
-            // it is recorded as TipoInconsistencia.Ninguno.
+            // it is recorded with the type that is passed.
             EstadoProceso EstadoProceso = new EstadoProceso();
             EvvaRexException newException = new EvvaRexException("", e);
-            EstadoProceso.AddInconsistencia("", newException.Message, TipoInconsistencia.Ninguno);
+            EstadoProceso.AddInconsistencia("", newException.Message, inconsitencia);
             return ReportarInconsistencia(EstadoProceso, NoProcesar);
         }
 
