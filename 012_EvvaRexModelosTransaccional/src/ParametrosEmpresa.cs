@@ -107,7 +107,7 @@ namespace EvvaRex.Modelos.Transaccional {
             // A terminal-server station gets its own per-user row named "station_user". The first
             // time that row is missing it is copied from the station row and saved, with the
             // terminal flag cleared so the copy is not treated as a shared station again.
-            if (parms.TerminalServicesStation) {
+            if (parms != null && parms.TerminalServicesStation) {
                 var tsName = EstacionDeTrabajo.Trim() + "_" + Credentials.usuario.Trim();
                 var tsParms = Credentials.Db.Merlin_ParametrosEmpresa_Estaciones.Where(x => x.StrNombreEstacion.Trim() == tsName.Trim()).FirstOrDefault();
                 if (tsParms == null) {
@@ -141,7 +141,7 @@ namespace EvvaRex.Modelos.Transaccional {
             var getParm = ParametroEmpresa(ParmName);
             // Picks the conversion by runtime type name. For example, a flex "N" value is a
             // decimal, so 12.7 becomes 12 because ToInt32 truncates. Any other type returns null.
-            var ParmType = (string)getParm.GetType().Name.ToLower();
+            var ParmType = (string)getParm?.GetType().Name.ToLower();
             switch (ParmType) {
                 case "decimal":
                     return decimal.ToInt32((decimal)ParametroEmpresa(ParmName));
