@@ -142,9 +142,9 @@ namespace EvvaRex.Modelos.Transaccional
             // thrown before any query runs.
             if (typeof(T).Name != etiquetable.ClassName) throw new Exception(string.Format(Errores.TAGS_GetTaggedEntitiesClassDoesNotMatch, typeof(T).Name, etiquetable.ClassName));
 
-            var cmd = @"select *
-                       from @NombreEntidad
-                       where @KeyName in (select IdEntidad
+            var cmd = $@"select *
+                       from {etiquetable.ClassName}
+                       where {etiquetable.KeyName} in (select IdEntidad
                                        from EvvaRex_Tags_EntidadesEtiquetadas
                                        where IdTipoEntidad = @TipoEntidad
                                           and IdTag = @IdTag) ";
@@ -195,13 +195,13 @@ namespace EvvaRex.Modelos.Transaccional
          etiquetable.Etiquetas = new ObservableCollection<EvvaRex_Tags_EntidadesEtiquetadas>(await GetTagsAsync(etiquetable, context));
          if (handlerINPC != null)
          {
+            // fromGroup stops the recursion: ActualizarEstadisticasGrupo calls back into
+            // Refreshtags with true.
+            if (!fromGroup) await etiquetable.ActualizarEstadisticasGrupo(context);
             foreach (EvvaRex_Tags_EntidadesEtiquetadas etiqueta in etiquetable.Etiquetas)
             {
                etiqueta.PropertyChanged += handlerINPC;
             }
-            // fromGroup stops the recursion: ActualizarEstadisticasGrupo calls back into
-            // Refreshtags with true.
-            if (!fromGroup) await etiquetable.ActualizarEstadisticasGrupo(context);
          }
       }
 
@@ -247,7 +247,7 @@ namespace EvvaRex.Modelos.Transaccional
                IdTag = t.IdTag,
                IdEntidad = t.IdEntidad
             })).FirstOrDefault();
-            if (existe == null) await context.InsertAsync(t, false);
+            if (existe == null) await dpCx.InsertAsync(t, false);
             return t;
          }
       }
@@ -591,7 +591,7 @@ namespace EvvaRex.Modelos.Transaccional
 
       private static bool IsTaggedQuery(this IEtiquetable etiquetable, int tag, EvvaRexEntities context = null)
       {
-         return etiquetable.IsTaggedQuery((int)tag, context.Database.Connection.ConnectionString.DapperContextFromEfFactory());
+         return etiquetable.IsTaggedQuery((int)tag, context == null ? null : context.Database.Connection.ConnectionString.DapperContextFromEfFactory());
       }
 
       private static bool IsTaggedQuery(this IEtiquetable etiquetable, int tag, DapperContext context = null)
@@ -730,7 +730,7 @@ namespace EvvaRex.Modelos.Transaccional
 
          // Only rows with a nonzero Id are counted, so an unsaved label that is compared against
          // itself in the collection does not count as already assigned.
-         if (etiquetable.Etiquetas.Where(x => x.IdTag == etiquetado.IdTag && x.Id != 0).Count() > 0)
+         if (etiquetable.Etiquetas.Where(x => x.IdTag == etiquetado.IdTag && x.Id != 0 && x.Id != etiquetado.Id).Count() > 0)
             estado.AddInconsistencia("", Errores.TAGS_EtiquetaYaFueAsignada, default(TipoInconsistencia), GrupoInconsistencias.ABM);
 
          // The count covers every label in the Etiquetas collection with the same group, including
