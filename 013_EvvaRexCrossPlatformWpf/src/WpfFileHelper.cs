@@ -9,7 +9,7 @@ namespace EvvaRex.CrossPlatform.Wpf
 {
     public class WpfFileHelper : IFileHelper
     {
-        [DllImport("kernel32.dll", PreserveSig = true)]
+        [DllImport("kernel32.dll", PreserveSig = true, SetLastError = true)]
         [return: MarshalAs(UnmanagedType.U4)]
         static extern uint GetCompressedFileSizeW([In, MarshalAs(UnmanagedType.LPWStr)] string lpFileName, [Out, MarshalAs(UnmanagedType.U4)] out uint lpFileSizeHigh);
         [DllImport("kernel32.dll", SetLastError = true)]
@@ -83,6 +83,7 @@ namespace EvvaRex.CrossPlatform.Wpf
             uint hosize;
             uint losize;
             losize = GetCompressedFileSizeW(file, out hosize);
+            if (losize == 0xFFFFFFFF && Marshal.GetLastWin32Error() != 0) throw new System.Exception("Archivo no localizado");
             long size;
             // The high and low 32-bit halves from the API are joined into one 64-bit size. The
             // cast comes before the shift so the high part is not lost.
@@ -180,7 +181,7 @@ namespace EvvaRex.CrossPlatform.Wpf
                     {
                         // The file URL is turned back into a lower-case backslash path for
                         // comparison.
-                        string folder = (window.LocationURL as string).Replace("file:///", "").Replace("/", "\\").ToLower();
+                        string folder = Uri.UnescapeDataString(window.LocationURL as string).Replace("file:///", "").Replace("/", "\\").ToLower();
                         // In partial mode, any open window at or below the given folder counts as
                         // a match.
                         retVal = partial ? folder.StartsWith(pathToCheck) : folder == pathToCheck;
