@@ -201,11 +201,12 @@ namespace EvvaRex.CrossPlatform.Wpf
                     try
                     {
                         // Writes to info.FilePath. Every export error, including a missing path,
-                        // is swallowed without any record.
+                        // is recorded on info.EstadoValidar.
                         report.Export(export, info.FilePath);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        info.EstadoValidar.AddInconsistencia(ex);
                     }
                 }
             }
@@ -513,7 +514,7 @@ namespace EvvaRex.CrossPlatform.Wpf
                 MyPath = version.StrRutaActiva;
                 // Rebuilds the stored path from its directory and file name joined by a backslash,
                 // so a stored "formatos/fac.frx" comes out as "formatos\fac.frx".
-                ReturnPath = string.Format("{0}\\{1}", Path.GetDirectoryName(MyPath), Path.GetFileName(MyPath));
+                ReturnPath = Path.Combine(Path.GetDirectoryName(MyPath) ?? string.Empty, Path.GetFileName(MyPath));
                 // Strips the first two characters when the path starts with "." so a leading ".\"
                 // is dropped. Example: ".\formatos\fac.frx" becomes "formatos\fac.frx", which
                 // GetFRReport then combines with the temporary directory.
