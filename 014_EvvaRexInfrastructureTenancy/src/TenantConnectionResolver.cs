@@ -103,12 +103,13 @@ namespace EvvaRex.Infrastructure.Tenancy
 
             conn = conn.TrimEnd();
 
-            if (conn.EndsWith("\"")) conn = conn.Substring(0, conn.Length - 1);
+            var quoted = conn.EndsWith("\"");
+            if (quoted) conn = conn.Substring(0, conn.Length - 1);
 
             if (!conn.EndsWith(";TrustServerCertificate=True", StringComparison.OrdinalIgnoreCase))
                 conn += ";TrustServerCertificate=True";
 
-            conn += "\"";
+            if (quoted) conn += "\"";
 
             return conn;
         }
