@@ -24,7 +24,7 @@ public partial class AdicionesListComp : ComponentBase
     private string FormatearCantidad(DocumentoDetalleBase item, int? decimales = null)
     {
         var valor = item.NumCantidadDigitada ?? 0;
-        // Example: 2.50 with two places gives "2.5", because G drops trailing zeros.
-        return valor.ToString($"G{decimales ?? item.QuantityDecimalPlaces}");
+        // F followed by the decimal places, for example 2 gives F2, so 2.5 shows as 2.50 and 123 as 123.00.
+        return valor.ToString($"F{decimales ?? item.QuantityDecimalPlaces}");
     }
 }
