@@ -218,7 +218,12 @@ namespace EvvaRex.UI.Blazor.Components.Abh
             manejaCondiciones = concepto is not null &&
                                 (concepto.IntIdGrupoCondiciones.HasValue || concepto.IntIdGrupoCondicionesDelGrupo.HasValue);
 
-            if (!manejaCondiciones || detalle.IntIdGrupoCondiciones is null) return;
+            if (!manejaCondiciones || detalle.IntIdGrupoCondiciones is null)
+            {
+                condicionesSeleccionadas = new();
+                top5Condiciones = new();
+                return;
+            }
 
             RefreshSelectionFromDetail();
             PrepararTop5();
