@@ -82,7 +82,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh
                                 __builder4.AddComponentParameter(20, "AlignItems", (object)global::Radzen.AlignItems.Center);
                                 __builder4.AddAttribute(21, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                                     __builder5.OpenComponent<global::Radzen.Blazor.RadzenText>(22);
-                                    // The header quantity uses the same G format as the input, so
+                                    // The header quantity uses the same F format as the input, so
                                     // both show the same digits; a null quantity shows as 0 here.
                                     __builder5.AddComponentParameter(23, "Text", (object)GetCantidad());
                                     __builder5.AddComponentParameter(24, "TextStyle", (object)global::Radzen.Blazor.TextStyle.H3);
@@ -290,12 +290,12 @@ namespace EvvaRex.UI.Blazor.Components.Abh
 			];
 
 		/// <summary>
-		/// G followed by the line's decimal places; for example 2 gives G2, which caps at two
-		/// significant digits, so 123 shows as 1.2E+02.
+		/// F followed by the line's decimal places; for example 2 gives F2, so 123 shows as
+		/// 123.00.
 		/// </summary>
 		private string GetFormat()
 		{
-			return $"G{Item.QuantityDecimalPlaces}";
+			return $"F{Item.QuantityDecimalPlaces}";
 		}
 		private string GetCantidad()
 		{
