@@ -11,7 +11,7 @@ namespace EvvaRex.UI.Blazor.Components.Abh;
 /// Small-screen order flow. OrderService.OrderStage decides which single screen is shown, and the
 /// component re-renders on every OnOrderChanged.
 /// </summary>
-public class PedidoSmallScreenComp : ComponentBase
+public class PedidoSmallScreenComp : ComponentBase, IDisposable
 {
     private bool loading = true;
 
@@ -110,6 +110,11 @@ public class PedidoSmallScreenComp : ComponentBase
     protected void OnOrderChanged()
     {
         StateHasChanged();
+    }
+
+    public void Dispose()
+    {
+        OrderService.OnOrderChanged -= OnOrderChanged;
     }
 
     private List<DocumentoDetalleBase> GetItems()
