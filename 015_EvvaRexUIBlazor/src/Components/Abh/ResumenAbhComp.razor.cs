@@ -5,6 +5,7 @@ using EvvaRex.Modelos.Shared.Transaccional;
 using EvvaRex.UI.Blazor.GraphQL;
 using EvvaRex.UI.Blazor.Services;
 using Radzen;
+using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using EvvaRex.Modelos.Shared.Abh;
@@ -15,7 +16,7 @@ using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.UI.Blazor.Services;
 namespace EvvaRex.UI.Blazor.Components.Abh
 {
-    public partial class ResumenAbhComp : ComponentBase
+    public partial class ResumenAbhComp : ComponentBase, IDisposable
     {
         [Inject] protected VldHelperService VldHelperService { get; set; } = null!;
         [Inject] protected ICatalogService CatalogService { get; set; } = null!;
@@ -32,9 +33,16 @@ namespace EvvaRex.UI.Blazor.Components.Abh
             if (firstRender)
             {
                 loading = false;
-                UbicacionService.OnUbicacionChanged += () => StateHasChanged();
+                UbicacionService.OnUbicacionChanged += HandleUbicacionChanged;
                 StateHasChanged();
             }
+        }
+
+        private void HandleUbicacionChanged() => StateHasChanged();
+
+        public void Dispose()
+        {
+            UbicacionService.OnUbicacionChanged -= HandleUbicacionChanged;
         }
         protected async Task OnEdit(DocModel pedido)
         {
