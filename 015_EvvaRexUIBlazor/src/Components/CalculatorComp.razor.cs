@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -96,8 +97,8 @@ public class CalculatorComp : ComponentBase
     private async void OnButtonClick(string value)
     {
         // A digit replaces the initial "0" instead of appending; "." always appends, so "0" then
-        // "." gives "0.". Repeated "." is not blocked, and that makes the later double.Parse
-        // throw.
+        // "." gives "0.". Repeated "." is not blocked; such a display is ignored by operators
+        // and "=".
         if (double.TryParse(value, out _) || value == ".")
             Display = Display == "0" && value != "." ? value : Display + value;
         else if (value == "C")
@@ -110,17 +111,17 @@ public class CalculatorComp : ComponentBase
         {
             if (value == "=")
             {
-                if (_firstValue.HasValue && _operator != null)
+                // Parsed with the invariant culture, so the "." decimal key parses under any
+                // culture.
+                if (_firstValue.HasValue && _operator != null
+                    && double.TryParse(Display, NumberStyles.Float, CultureInfo.InvariantCulture, out var second))
                 {
-                    // Parsed with the current culture, so the "." decimal key only parses where
-                    // the culture uses "." as separator.
-                    var second = double.Parse(Display);
                     Display = _operator switch
                     {
-                        "+" => (_firstValue + second).ToString(),
-                        "-" => (_firstValue - second).ToString(),
-                        "*" => (_firstValue * second).ToString(),
-                        "/" => second != 0 ? (_firstValue / second).ToString() : "Error",
+                        "+" => (_firstValue.Value + second).ToString(CultureInfo.InvariantCulture),
+                        "-" => (_firstValue.Value - second).ToString(CultureInfo.InvariantCulture),
+                        "*" => (_firstValue.Value * second).ToString(CultureInfo.InvariantCulture),
+                        "/" => second != 0 ? (_firstValue.Value / second).ToString(CultureInfo.InvariantCulture) : "Error",
                         _ => Display
                     };
 
@@ -136,10 +137,14 @@ public class CalculatorComp : ComponentBase
             else
             {
                 // Pressing an operator stores the current display as the first operand and clears
-                // the display; a second operator press overwrites the first without computing.
-                _firstValue = double.Parse(Display);
-                _operator = value;
-                Display = "0";
+                // the display; a second operator press replaces the pending operator without computing.
+                if (double.TryParse(Display, NumberStyles.Float, CultureInfo.InvariantCulture, out var first))
+                {
+                    if (_operator == null || Display != "0")
+                        _firstValue = first;
+                    _operator = value;
+                    Display = "0";
+                }
             }
         }
         // Raised after every key, including "C" and "=", with the display as it stands.
