@@ -152,9 +152,9 @@ public partial class ComandaComp : ComponentBase, IDisposable
 
     private string FormatearCantidad(DocumentoDetalleBase item, int? decimales = null)
     {
-        // The format is "G" plus the item's decimal places, for example 2 gives G2. A null
+        // The format is "F" plus the item's decimal places, for example 2 gives F2. A null
         // quantity prints as 0.
-        return item.NumCantidadDigitada.GetValueOrDefault().ToString($"G{decimales ?? item.QuantityDecimalPlaces}");
+        return item.NumCantidadDigitada.GetValueOrDefault().ToString($"F{decimales ?? item.QuantityDecimalPlaces}");
     }
 
     private string FormatearCantidad(decimal item, int? decimales = null)
