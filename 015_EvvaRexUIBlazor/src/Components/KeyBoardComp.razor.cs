@@ -177,7 +177,7 @@ namespace EvvaRex.UI.Blazor.Components
         /// Mostrar grid táctil. En Device mode (mobile/tablet con
         /// preferencia Device) el grid se oculta porque la entrada se hace por el teclado nativo.
         /// </summary>
-        private bool ShowKeyGrid => !NumericOnly && (!_isPhone || EffectiveMode == KeyboardUiMode.OnScreen);
+        private bool ShowKeyGrid => NumericOnly || !_isPhone || EffectiveMode == KeyboardUiMode.OnScreen;
 
         // En modo Device el textbox es editable; en el resto, sólo mientras tiene el foco.
         private bool TextBoxReadOnly => !UsesDeviceKeyboard && _textBoxReadOnly;
