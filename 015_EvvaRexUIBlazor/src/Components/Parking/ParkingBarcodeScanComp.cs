@@ -79,6 +79,8 @@ public class ParkingBarcodeScanComp : ComponentBase
             // Each keydown in the box goes to OnKeyDownAsync; only Enter starts a search, so a
             // reader that ends its input with Enter searches without a click.
             content.AddComponentParameter(13, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyDownAsync));
+            // Each typed character updates Value at once, so Enter searches with the full text.
+            content.AddComponentParameter(21, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnValueChangedAsync(e.Value?.ToString())));
             content.CloseComponent();
 
             if (ShowSearchButton)
