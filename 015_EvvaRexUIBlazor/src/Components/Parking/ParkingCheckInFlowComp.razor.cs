@@ -59,9 +59,9 @@ public class ParkingCheckInFlowComp : ComponentBase
             content.AddComponentParameter(18, "Icon", "check_circle");
             content.AddComponentParameter(19, "ButtonStyle", ButtonStyle.Primary);
             content.AddComponentParameter(20, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, SubmitCheckInAsync));
-            // Submission stays blocked while a check-in or print is running, which prevents a
-            // double entry from repeated taps.
-            content.AddComponentParameter(21, "Disabled", busy || printBusy || !CanSubmit);
+            // Submission stays blocked while a check-in, photo upload or print is running, which
+            // prevents a double entry from repeated taps.
+            content.AddComponentParameter(21, "Disabled", busy || printBusy || photoSaving || !CanSubmit);
             content.AddComponentParameter(22, "Style", "width: 100%; min-height: 3rem; font-size: 1rem;");
             content.CloseComponent();
 
@@ -177,6 +177,8 @@ public class ParkingCheckInFlowComp : ComponentBase
 
     private async Task SubmitCheckInAsync()
     {
+        if (busy || photoSaving) return;
+        busy = true;
         // Clearing the snapshot first hides the previous ticket's alert and reprint button, so a
         // failed submission never leaves an older ticket that looks like it belongs to this one.
         lastPrintSnapshot = null;
@@ -184,15 +186,13 @@ public class ParkingCheckInFlowComp : ComponentBase
 
         // The entry is recorded only when the server is reachable; when offline, the error is
         // shown and nothing is sent.
-        if (!await EnsureOnlineAsync(lastResponse)) return;
+        if (!await EnsureOnlineAsync(lastResponse)) { busy = false; return; }
 
         // The plate is trimmed and upper-cased before validation and sending, e.g. " abc123 "
         // becomes "ABC123".
         var plate = (draft.Plate ?? string.Empty).Trim().ToUpperInvariant();
         lastResponse.HandleError(string.IsNullOrWhiteSpace(plate), Errors.PARQUEADERO_PlacaRequerida);
-        if (!lastResponse.IsValid) return;
-
-        busy = true;
+        if (!lastResponse.IsValid) { busy = false; return; }
 
         try
         {
