@@ -67,8 +67,7 @@ public partial class ParkingOpenSessionsListComp : ComponentBase
 
     private async Task ReloadAsync(bool reset)
     {
-        if (reset)
-            skip = 0;
+        var requestSkip = reset ? 0 : skip;
 
         // A fresh response per load keeps errors from an earlier call off the validation summary.
         lastResponse = new AppServicesResponse();
@@ -91,7 +90,7 @@ public partial class ParkingOpenSessionsListComp : ComponentBase
                 ? null
                 : plateFilter.Trim().ToUpperInvariant();
 
-            var response = await ParkingService.ListOpenSessionsAsync(filter, skip, PageSize);
+            var response = await ParkingService.ListOpenSessionsAsync(filter, requestSkip, PageSize);
             lastResponse.EstadoValidar.JoinSimple(response);
 
             // On an invalid response the current rows, skip and hasMore are kept as they were.
