@@ -63,15 +63,17 @@ public class RzDivider : ComponentBase
         // other borders are reset to zero.
         builder.OpenElement(0, "hr");
         builder.AddAttribute(1, "class", CssClass);
-        builder.AddAttribute(2, "style", Style);
+        builder.AddAttribute(2, "style", composedStyle);
         builder.CloseElement();
     }
+
+    string composedStyle;
 
     /// <inheritdoc />
     protected override void OnParametersSet()
     {
         // The base border and margin come first so that rules in the caller's Style, appended
         // last, override them.
-        Style = $"border: 0; border-bottom: {Thickness} solid; margin: {Margin}; {Style}";
+        composedStyle = $"border: 0; border-bottom: {Thickness} solid; margin: {Margin}; {Style}";
     }
 }
