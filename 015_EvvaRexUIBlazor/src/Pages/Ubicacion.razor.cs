@@ -146,9 +146,9 @@ public partial class Ubicacion : ComponentBase, IDisposable
                 lastResponse = response;
                 if (response != null)
                 {
-                    // A response with null Data would make order null and throw on the IsValid
-                    // check below; that exception is caught and recorded on the null reference.
-                    order = response.Data;
+                    // A response with null Data is replaced by an empty order carrying the
+                    // response's errors, so the IsValid check below reports them.
+                    order = response.Data ?? new DocModel { EstadoValidar = response.EstadoValidar };
                     if (order.IsValid)
                     {
                         UbicacionService.RefreshOrder(order);
@@ -296,11 +296,11 @@ public partial class Ubicacion : ComponentBase, IDisposable
 
                 return lastResponse;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // On an exception this returns whatever lastResponse held before the call, which
-                // may be the result of an earlier operation.
-                return lastResponse;
+                // On an exception this returns a response carrying the exception, so the removal
+                // is not reported as accepted.
+                return new AppServicesResponse(ex);
             }
             finally
             {
