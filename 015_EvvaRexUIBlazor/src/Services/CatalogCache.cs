@@ -159,7 +159,7 @@ public sealed class CatalogTenantSlot
 
             IsLoading = true;
             LoadState = CatalogLoadState.Loading;
-            _loadWaiter = new TaskCompletionSource< bool >( TaskCreationOptions.RunContinuationsAsynchronously );
+            _loadWaiter ??= new TaskCompletionSource< bool >( TaskCreationOptions.RunContinuationsAsynchronously );
         }
 
         LoadStateChanged?.Invoke();
