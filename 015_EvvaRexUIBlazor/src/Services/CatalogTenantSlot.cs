@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using EvvaRex.Modelos.Shared;
 
@@ -33,6 +34,8 @@ public sealed class CatalogTenantSlot
     private Exception? _loadError;
     private readonly object _sync = new();
     private Task _loadTask = Task.CompletedTask;
+    private int _generation;
+    private readonly AsyncLocal<int?> _loadGeneration = new();
 
     /// <summary>
     /// The read happens without the lock. It relies on a single reference read, so it may briefly
@@ -54,7 +57,12 @@ public sealed class CatalogTenantSlot
 
         // The load factory calls this during a load. RunLoadAsync then checks afterwards whether
         // data arrived.
-        _data = data;
+        lock (_sync)
+        {
+            if (_loadGeneration.Value is int gen && gen != _generation)
+                return;
+            _data = data;
+        }
     }
 
     public void Invalidate()
@@ -73,6 +81,7 @@ public sealed class CatalogTenantSlot
         lock (_sync)
         {
             _data = null;
+            _generation++;
             _loadState = CatalogLoadState.Idle;
             _loadError = null;
             _loadTask = Task.CompletedTask;
@@ -110,7 +119,7 @@ public sealed class CatalogTenantSlot
             _loadError = null;
             // The task is assigned under the lock, so WaitForLoadAsync either sees Idle or this
             // exact task.
-            _loadTask = RunLoadAsync(loadFactory);
+            _loadTask = RunLoadAsync(loadFactory, _generation);
         }
 
         LoadStateChanged?.Invoke();
@@ -137,8 +146,9 @@ public sealed class CatalogTenantSlot
         }
     }
 
-    private async Task RunLoadAsync(Func<Task> loadFactory)
+    private async Task RunLoadAsync(Func<Task> loadFactory, int generation)
     {
+        _loadGeneration.Value = generation;
         try
         {
             // Any exception from the factory is caught below and stored, so the returned task
@@ -147,6 +157,8 @@ public sealed class CatalogTenantSlot
 
             lock (_sync)
             {
+                if (generation != _generation)
+                    return;
                 if (IsLoaded)
                     SetStateLocked(CatalogLoadState.Loaded);
                 else
@@ -162,6 +174,8 @@ public sealed class CatalogTenantSlot
         {
             lock (_sync)
             {
+                if (generation != _generation)
+                    return;
                 _loadError = ex;
                 SetStateLocked(CatalogLoadState.Failed);
             }
