@@ -10,9 +10,8 @@ public class LoaderRegistry
 
     public void Register<T,U>(Func<U, Task<List<T>>> loader)
     {
-        // Same key shape as the single-item overload, so for equal T and U the later registration
-        // overwrites the earlier one, and the cast in a getter of the other kind then fails.
-        _loaders[(typeof(T), typeof(U))] = loader;
+        // Keyed by the list type, so it is kept apart from a single-item loader of the same T and U.
+        _loaders[(typeof(List<T>), typeof(U))] = loader;
     }
 
     public void Register<T,U>(Func<U, Task<T>> loader)
@@ -31,7 +30,7 @@ public class LoaderRegistry
 
     public async Task<List<T>> GetListAsync<T,U>(U id)
     {
-        if (_loaders.TryGetValue((typeof(T), typeof(U)), out var loader))
+        if (_loaders.TryGetValue((typeof(List<T>), typeof(U)), out var loader))
         {
             return await ((Func<U, Task<List<T>>>)loader)(id);
         }
