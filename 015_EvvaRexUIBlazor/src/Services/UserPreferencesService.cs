@@ -40,9 +40,9 @@ namespace EvvaRex.UI.Blazor.Services
             // defaultValue, and that fallback is cached too, so later calls skip the server until
             // Invalidate.
             var value = !result.IsValid|| result.Data == null
+                || !TryReadValue<T>(result.Data, out var read)
                 ? defaultValue
-                : ReadValue<T>(result.Data)
-                ?? defaultValue;
+                : read;
 
             _cache[cacheKey] = value;
             return value;
@@ -90,11 +90,14 @@ namespace EvvaRex.UI.Blazor.Services
             }
             return input;
         }
-        private static T? ReadValue<T>(EvvaRex_PreferenciasUsuario row)
+        private static T? ReadValue<T>(EvvaRex_PreferenciasUsuario row) =>
+            TryReadValue<T>(row, out var value) ? value : default;
+        private static bool TryReadValue<T>(EvvaRex_PreferenciasUsuario row, out T value)
         {
+            value = default!;
             var t = typeof(T);
-            // Each supported type reads its own column; any other T reads nothing and returns
-            // default.
+            // Each supported type reads its own column; any other T reads nothing and reports no
+            // value.
             object? raw =
                 t == typeof(int) || t == typeof(int?) ? row.IntValue :
                 t == typeof(bool) || t == typeof(bool?) ? row.BitValue :
@@ -103,17 +106,18 @@ namespace EvvaRex.UI.Blazor.Services
                 t == typeof(DateTime) || t == typeof(DateTime?) ? row.DateValue :
                 (object?)null;
 
-            if (raw is null) return default;
-            if (raw is T typed) return typed;
+            if (raw is null) return false;
+            if (raw is T typed) { value = typed; return true; }
             try
             {
                 // Covers a column value whose runtime type differs from T; a failed conversion
-                // returns default instead of throwing.
-                return (T)Convert.ChangeType(raw, typeof(T));
+                // reports no value instead of throwing.
+                value = (T)Convert.ChangeType(raw, typeof(T));
+                return true;
             }
             catch
             {
-                return default;
+                return false;
             }
         }
     }
