@@ -47,7 +47,7 @@ internal static class ApiBaseUrlResolver
         var builder = new UriBuilder(baseUri)
         {
             Scheme = scheme,
-            Path = "graphql"
+            Path = baseUri.AbsolutePath + "graphql"
         };
 
         return builder.Uri;
