@@ -56,6 +56,11 @@ public class AbhMutationExtensions
             // party is used; any non-zero value from the caller is kept.
             docModel.PersonId = docModel.PersonId == decimal.Zero ? ubic.NumIdTercero : docModel.PersonId;
             await NewOrDummieDocument(docModel, dpCx);
+            if (docModel.DocInfo is null)
+            {
+                await AbhLockHelper.DesbloquearUbicacionAsync(ubic, eventSender, dpCx);
+                return docModel;
+            }
             // The document is linked to the location only after NewOrDummieDocument has set
             // DocInfo, so StrIdDocumento refers to the document just loaded or created.
             await UbicacionFuncs.AddDocument(ubic, docModel.DocInfo.StrIdDocumento, dpCx);
@@ -91,14 +96,19 @@ public class AbhMutationExtensions
         if (lockAcquired)
         {
             // te llega el idDoc al cual quieres confirmar
-            infoUbica = await EngineFuncs.ConfirmarPedidoAbhAsync(docModel, context);
+            try
+            {
+                infoUbica = await EngineFuncs.ConfirmarPedidoAbhAsync(docModel, context);
 
-            // Validation issues abort with an exception before the unlock call below, so on this
-            // path the location stays locked and no print is queued.
-            if (infoUbica?.EstadoValidar is { TieneInconsistencias: true })
-                throw new DomainValidationException(infoUbica.EstadoValidar);
-
-            await AbhLockHelper.DesbloquearUbicacionAsync(ubic, eventSender, context);
+                // Validation issues abort with an exception; the location is still unlocked below
+                // and no print is queued.
+                if (infoUbica?.EstadoValidar is { TieneInconsistencias: true })
+                    throw new DomainValidationException(infoUbica.EstadoValidar);
+            }
+            finally
+            {
+                await AbhLockHelper.DesbloquearUbicacionAsync(ubic, eventSender, context);
+            }
 
             // Queue the print after the confirm transaction has committed. The job keeps connection settings
             // but does not retain this request-scoped DapperContext.
@@ -437,8 +447,8 @@ public class AbhMutationExtensions
         // assumes one such definition always exists.
         EngineDocDefinition? docDef = EngineFuncs.GetDocDefinitions().FirstOrDefault(x =>
             x.Config.Module == docModel.Module && x.Config.CustomizationID == docModel.CustomizationId);
-        // The shared definition's Config is changed in place with this request's person and
-        // processing mode before the document is created from it.
+        // GetDocDefinitions builds every definition anew on each call, so this request's person and
+        // processing mode are set on its own copy before the document is created from it.
         docDef!.Config.IdTercero = docModel.PersonId;
         docDef.Config.ModoProcesamiento = ModoProcesamiento.PermitirDummies;
         EngineDocument? doc = await CrearCargarElDocumento(docModel, dpCx, user, docDef, docModel.IdUbicacion);
