@@ -177,7 +177,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 {
                     docModel.EstadoValidar.AddInconsistencia("", "DocsController.NewDocUbicacionAsync()", ex);
                 }
-                return ResultPack.Pack(docModel, docModel.DocInfo.EstadoValidar);
+                return ResultPack.Pack(docModel, docModel.DocInfo?.EstadoValidar ?? docModel.EstadoValidar);
             }
         }
         #region NewDocument
@@ -191,7 +191,7 @@ namespace EvvaRex.WebApi.Service.Controllers
 
             await NewOrDummieDocument(docModel);
 
-            return ResultPack.Pack(docModel, docModel.DocInfo.EstadoValidar);
+            return ResultPack.Pack(docModel, docModel.DocInfo?.EstadoValidar ?? docModel.EstadoValidar);
         }
 
         private static async Task<EngineDocument> CrearCargarElDocumento(DocModel docModel, DapperContext dpCx,
@@ -255,7 +255,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 EngineDocument doc = await CrearCargarElDocumento(docModel, dpCx,
                     user, docDef, docModel.IdUbicacion);
 
-                if (!doc.Header.EstadoValidar.TieneInconsistencias)
+                if (doc != null && !doc.Header.EstadoValidar.TieneInconsistencias)
                 {
                     doc.RequestSource = RequestSource.DesdePos;
                     Cache.AddDocToCache(doc);
@@ -326,6 +326,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 }
                 catch (Exception ex)
                 {
+                    resSOA ??= new();
                     resSOA.EstadoValidar.AddInconsistencia("",
                         "SvcName.AddItemToPedidoAbhDocument(" + ex.StackTrace + ")", ex);
                 }
@@ -497,7 +498,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 {
                     docModel.EstadoValidar.AddInconsistencia("", "SvcName.AlterDocHeaderField()", ex);
                 }
-                return ResultPack.Pack(docModel, estado);
+                return ResultPack.Pack(docModel, docModel.EstadoValidar);
             }
         }
 
@@ -672,7 +673,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 }
                 catch (Exception ex)
                 {
-                    estado.AddInconsistencia("", "Docs.ConfirmarDocPos()", ex);
+                    docModel.EstadoValidar.AddInconsistencia("", "Docs.ConfirmarDocPos()", ex);
                     Serilog.Log.Error(ex, "Error confirmando documento POS");
                 }
 
