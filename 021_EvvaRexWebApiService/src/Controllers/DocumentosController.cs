@@ -324,12 +324,13 @@ namespace EvvaRex.WebApi.Service.Controllers
                     var cred = Infraestructure.GetUserCredentials(creds);
                     try
                     {
-                        Task t = new Task(async () =>
+                        // Not awaited: the caller is told the mail is scheduled, and SendDocByMail reports
+                        // its outcome on the document's EmailDocFact notification.
+                        Task t = Task.Run(async () =>
                         {
                             Merlin_MovimientoDocumentosFacturacion_Enc doc = new Merlin_MovimientoDocumentosFacturacion_Enc { StrIdDocumento = docId };                        
                             await EngineFuncs.SendDocByMail(docId, senderGuid, dpCx);
                         });
-                        t.Start();
                     }
                     catch (Exception ex)
                     {
