@@ -83,15 +83,16 @@ namespace EvvaRex.WebApi.Service.Controllers
                         await actualizarSetDePruebasAsync(status);
                     }
                 }
-                await dpCx.UpdateAsync(setPruebas,
-                                    setPruebas.Fields(
-                                        g => g.StatusLog));
+                if (setPruebas != null)
+                    await dpCx.UpdateAsync(setPruebas,
+                                        setPruebas.Fields(
+                                            g => g.StatusLog));
 
                 async Task actualizarSetDePruebasAsync(EstadoProceso status)
                 {
-                    if (estado.ListaInconsistencias.Where(x => x.Descripcion.Contains($"Set de prueba con identificador {setPruebas.Id} se encuentra Aceptado.")).Count() > 0)
+                    if (status.ListaInconsistencias.Where(x => x.Descripcion.Contains($"Set de prueba con identificador {setPruebas.Id} se encuentra Aceptado.")).Count() > 0)
                     {
-                        foreach (var inconsistencia in estado.ListaInconsistencias)
+                        foreach (var inconsistencia in status.ListaInconsistencias)
                         {
                             inconsistencia.Tipo = TipoInconsistencia.Info;
                         }
@@ -302,12 +303,13 @@ namespace EvvaRex.WebApi.Service.Controllers
                     {
                         Task t = new Task(async () =>
                         {
+                            using var taskCx = await Infraestructure.GetServiceContext(creds);
                             string docPath;
                             docPath = FileHelper.TemporalFile(info.StrNombreFisico).LocalPath;
                             ArchivoFuncs.UnZipFileToPath(info, docPath);
                             await FaceFuncs.HabilitarNominaElectronicaAsync(info, 2021, 11, docPath,
-                                await Cache.GetParmAsync<string>("FACE_NM_IdSetPruebasNomina", dpCx),
-                                dpCx, new List<DateTime> { { new DateTime(2021, 11, 1 ) }, { new DateTime(2021, 11, 30) } });
+                                await Cache.GetParmAsync<string>("FACE_NM_IdSetPruebasNomina", taskCx),
+                                taskCx, new List<DateTime> { { new DateTime(2021, 11, 1 ) }, { new DateTime(2021, 11, 30) } });
                         });
                         t.Start();
                         returnName = info.StrNombreFisico;
@@ -434,7 +436,7 @@ namespace EvvaRex.WebApi.Service.Controllers
                 try
                 {
                     returnName = await FaceFuncs.GetInfoValidacionByDocumentAsync(docId, dpCx);
-                    estado.AddInconsistencia("", "Consulta realizada", "", TipoInconsistencia.Error);
+                    estado.AddInconsistencia("", "Consulta realizada", "", TipoInconsistencia.Info);
                 }
                 catch (Exception ex)
                 {
@@ -617,12 +619,14 @@ namespace EvvaRex.WebApi.Service.Controllers
             using var dpCx = await Infraestructure.GetServiceContext(creds);
             Task t = new Task(async () =>
             {
-                var action = await FaceFuncs.SendBillSync(idDocumento, dpCx);
+                // The request's context is disposed when it returns, so the task works on its own copy.
+                using var taskCx = dpCx.Clone();
+                var action = await FaceFuncs.SendBillSync(idDocumento, taskCx);
                 if (action == PostprocesoFaceAction.None)
                 {
-                    if (await Cache.GetParmAsync<bool>("FACE_ImprimirAlEnviar", dpCx))
+                    if (await Cache.GetParmAsync<bool>("FACE_ImprimirAlEnviar", taskCx))
                     {
-                        await SignalRServerFuncs.RequestPrintDocumentById(idDocumento, dpCx);
+                        await SignalRServerFuncs.RequestPrintDocumentById(idDocumento, taskCx);
                     }
                 }
             });
