@@ -74,9 +74,9 @@ namespace EvvaRex.WebApi.Service.Controllers
         catch (Exception ex)
         {
           estado.AddInconsistencia("", "PersonController.GetPersonById()", ex);
+          return ResultPack.Pack((EvvaRex_Person)null, estado);
         }
-        // Reached for unhandled formats and after an exception, so the recorded inconsistency is
-        // never returned to the caller.
+        // Reached for unhandled formats only.
         return null;
       }
     }
