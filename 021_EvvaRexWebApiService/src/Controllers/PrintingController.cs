@@ -232,13 +232,14 @@ namespace EvvaRex.WebApi.Service.Controllers {
                 try {
                     // The request does not wait for this task; true in the response only means the
                     // refresh was started, and cloud reports are updated before desktop report
-                    // files are fetched.
-                    Task t = new Task(async () => {
+                    // files are fetched. The task works on its own copy of the context, which the
+                    // request disposes when it returns.
+                    Task t = Task.Run(async () => {
+                        using var taskCx = dpCx.Clone();
                         var timer = new TimeCounter();
-                        await ReportFuncs.UpdteCloudReports(notification, dpCx, tmpCredentials.CustomerId);
-                        await ArchivoFuncs.GetFrReportsForDesktopAsync(true, dpCx, notification);
+                        await ReportFuncs.UpdteCloudReports(notification, taskCx, tmpCredentials.CustomerId);
+                        await ArchivoFuncs.GetFrReportsForDesktopAsync(true, taskCx, notification);
                     });
-                    t.Start();
                     returnName = true;
                 } catch (Exception e) {
                     estado.AddInconsistencia("", "PrintingController.UpdateReportDefinitions()", e);
