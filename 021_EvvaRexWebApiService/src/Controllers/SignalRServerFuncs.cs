@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNet.SignalR.Client;
 using EvvaRex.Modelos.Shared;
@@ -26,6 +27,8 @@ namespace EvvaRex.WebApi.Service.Controllers
         public static event EventHandler<SignalREventArgs> MessageReceived;
 
         private static HubInfo hub { get; set; }
+
+        private static readonly SemaphoreSlim _hubLock = new SemaphoreSlim(1, 1);
 
         static SignalRServerFuncs()
         {
@@ -66,13 +69,20 @@ namespace EvvaRex.WebApi.Service.Controllers
         /// <returns></returns>
         private static async Task GetServerHub()
         {
-            // The hub is shared static state with no lock, so concurrent first calls can each
-            // build a connection.
-            if (hub == null)
-                await InitializeHubInfo();
-            // This runs even after a fresh initialize. If initialize failed and left hub null,
-            // ReconnectHub dereferences null.
-            await ReconnectHub();
+            // The hub is shared static state, so building or rebuilding it is serialized.
+            await _hubLock.WaitAsync();
+            try
+            {
+                if (hub == null)
+                    await InitializeHubInfo();
+                // This runs even after a fresh initialize. If initialize failed and left hub null,
+                // ReconnectHub tries to initialize again.
+                await ReconnectHub();
+            }
+            finally
+            {
+                _hubLock.Release();
+            }
         }
 
         private static void WriteTolog(String text)
@@ -150,8 +160,8 @@ namespace EvvaRex.WebApi.Service.Controllers
         /// <returns></returns>
         internal async static Task ReconnectHub()
         {
-            // Assumes hub is non-null. Callers must run InitializeHubInfo first.
-            if (hub.Connection == null || !_validStates.Contains(hub.Connection.State))
+            // A null hub is rebuilt like a missing or broken connection.
+            if (hub?.Connection == null || !_validStates.Contains(hub.Connection.State))
                 await InitializeHubInfo();
         }
 
