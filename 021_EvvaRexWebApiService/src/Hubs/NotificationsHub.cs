@@ -15,7 +15,7 @@ namespace EvvaRex.WebApi.Service.Hubs
         {
             this.Clients.All.broadcastMessage(name, message);
 
-            this.Clients.All.SendAsync("ReceiveMessage", message);
+            this.Clients.All.ReceiveMessage(message);
         }
 
         public void SendMessage(string userId, string message)
