@@ -80,19 +80,39 @@ namespace EvvaRex.LocalServices.ServiceUpdate
             UpdateTimer.Stop();
             // Exactly four arguments are needed: service name, source folder, target folder, file
             // to delete. With any other count only the self-stop below runs.
-            if ((Args != null) && (Args.Length == 4))
+            try
             {
-                LogEvents.WriteEntry("Actualizando servicios locales " + Args[0] + ", " + Args[1] + " ");
-                // Order matters: the service is stopped before its files are overwritten, then
-                // started only after the copy and delete finish. An exception in any step skips
-                // the restart and the self-stop.
-                HandleService(HandleServiceMode.Stop, Args[0]);
-                MoveFolder(Args[1], Args[2]);
-                File.Delete(Args[3]);
-                HandleService(HandleServiceMode.Start, Args[0]);
+                if ((Args != null) && (Args.Length == 4))
+                {
+                    LogEvents.WriteEntry("Actualizando servicios locales " + Args[0] + ", " + Args[1] + " ");
+                    // Order matters: the service is stopped before its files are overwritten, then
+                    // started only after the copy and delete finish. An exception in any step is
+                    // logged and the service is started again.
+                    HandleService(HandleServiceMode.Stop, Args[0]);
+                    using (ServiceController stopped = new ServiceController(Args[0]))
+                    {
+                        stopped.WaitForStatus(ServiceControllerStatus.Stopped);
+                    }
+                    MoveFolder(Args[1], Args[2]);
+                    File.Delete(Args[3]);
+                    HandleService(HandleServiceMode.Start, Args[0]);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogEvents.WriteEntry(ex.ToString(), EventLogEntryType.Error);
+                try
+                {
+                    if ((Args != null) && (Args.Length == 4))
+                        HandleService(HandleServiceMode.Start, Args[0]);
+                }
+                catch (Exception restartEx)
+                {
+                    LogEvents.WriteEntry(restartEx.ToString(), EventLogEntryType.Error);
+                }
             }
 
-            // Always reached when no step throws, so the updater ends itself after one attempt,
+            // Always reached, so the updater ends itself after one attempt,
             // whether or not it updated anything.
             HandleService(HandleServiceMode.Stop, "EvvaRexUpdateService");
 
