@@ -154,9 +154,9 @@ public class RawPrinterHelper
 		pBytes = Marshal.StringToCoTaskMemAnsi(szString);
 		// Send the converted ANSI string to the printer.
 
-		SendBytesToPrinter(szPrinterName, pBytes, dwCount);
+		bool bSuccess = SendBytesToPrinter(szPrinterName, pBytes, dwCount);
 		Marshal.FreeCoTaskMem(pBytes);
-		// Returns true whatever SendBytesToPrinter reports.
-		return true;
+		// Returns what SendBytesToPrinter reports.
+		return bSuccess;
 	}
 }
