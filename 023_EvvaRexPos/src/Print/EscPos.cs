@@ -46,8 +46,8 @@ namespace EvvaRex.Pos.Print
         }
 
         /// <summary>
-        /// Only this constructor sets CashDrawer; with the others it stays null, and opening the
-        /// drawer through JustOpenDrawer then throws.
+        /// Only this constructor sets CashDrawer; with the others it stays null, and JustOpenDrawer
+        /// then takes the pin from Settings.OposPrinterOpenChashPin2.
         /// </summary>
         public PosPrintingInfo(OposDevicesInfo devicesInfo, int copies, bool openDrawer = false)
         {
@@ -363,8 +363,21 @@ namespace EvvaRex.Pos.Print
 
         private static void JustOpenDrawer(PosPrintingInfo printingInfo)
         {
-            // The pulse always goes over the serial port, even when the printer is set up for LAN.
-            OpenDrawer(printingInfo.OposPrinter.Port, printingInfo.OposPrinter.BaudRate, printingInfo.CashDrawer.OpenUsingPin2);
+            // The pulse goes over the network for a LAN printer and over the serial port otherwise.
+            var openPin2 = printingInfo.CashDrawer?.OpenUsingPin2 ?? Settings.OposPrinterOpenChashPin2;
+            if (printingInfo.OposPrinter.ConectionMode == OposPrinterConnetionMode.Lan)
+            {
+                var e = new ESCPOS_NET.Emitters.EPSON();
+                try
+                {
+                    Task.Run(() => Send(printingInfo, openPin2 ? e.CashDrawerOpenPin2() : e.CashDrawerOpenPin5())).GetAwaiter().GetResult();
+                }
+                catch
+                {
+                }
+                return;
+            }
+            OpenDrawer(printingInfo.OposPrinter.Port, printingInfo.OposPrinter.BaudRate, openPin2);
         }
 
         public static void OpenDrawer(string port, int baudRate, bool openPin2)
@@ -438,6 +451,10 @@ namespace EvvaRex.Pos.Print
                     {
                         Logger.Error($"Error printing on COM {printingInfo.OposPrinter.Port} at {printingInfo.OposPrinter.BaudRate}");
                         Logger.Error(e);
+                        printingInfo.EstadoValidar.AddInconsistencia(string.Empty,
+                            $"EvvaRex.Pos.EscPos.PrintDocument(portname:{printingInfo.OposPrinter.Port},baudrate:{printingInfo.OposPrinter.BaudRate})",
+                            e
+                            );
                     }
                     break;
                 case OposPrinterConnetionMode.Lan:
