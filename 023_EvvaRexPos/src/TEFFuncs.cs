@@ -35,6 +35,7 @@ namespace EvvaRex.Pos
                 {
                     using (SerialPort port = GetPort(config))
                     {
+                        port.DataReceived += Port_DataReceived;
                         port.Open();
                         TefMessage lastTerminalMessage = null;
 
