@@ -154,6 +154,7 @@ namespace EvvaRex.Pos
             MensajeActual = null;
             UltimoMensajeEmitido = null;
             Dialog = null;
+            _NexMessageIndex = 0;
         }
 
         public void Dispose()
@@ -252,6 +253,7 @@ namespace EvvaRex.Pos
                 {
                     EstadoValidar.AddInconsistencia("", "TefVM.SendActualMessage()", exception);
                     AwaitingMessage = exception.Message;
+                    if (State != TefDialogState.Error) ActualizarEstado(TefDialogState.Error);
                 }
 
             }
@@ -323,6 +325,9 @@ namespace EvvaRex.Pos
             {
                 EstadoValidar.AddInconsistencia("", "TefVM.ConfigurarEIniciar()", exception);
                 AwaitingMessage = exception.Message;
+                Port?.Close();
+                State = TefDialogState.Error;
+                RevisarTransaccion();
             }
 
         }
