@@ -136,6 +136,11 @@ namespace EvvaRex.Infraestructure
             if (!Monitor.TryEnter(this)) return;
             try
             {
+                if (TaskTypes == null)
+                {
+                    Db = Credentials.Db;
+                    TaskTypes = new AsyncObservableCollection<Merlin_Tasks_TaskType>(Db.Merlin_Tasks_TaskType.ToList());
+                }
                 var machineName = ParametrosEmpresa.EstacionDeTrabajo.ToLower();
                 var userName = Credentials.usuario.ToLower();
                 using (var dpCx = Db.Database.Connection.ConnectionString.DapperContextFromEfFactory())
