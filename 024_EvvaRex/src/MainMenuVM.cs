@@ -105,6 +105,10 @@ namespace EvvaRex
                     this.FavoriteTasks = new AsyncObservableCollection<Merlin_vw_Menu>(myFavs.ToList().OrderByDescending(o => o.Clicks).ToList());
                     this.FilteredTasks = new AsyncObservableCollection<Merlin_vw_Menu>(this.Tasks);
                 }
+                else
+                {
+                    this.FavoriteTasks = new AsyncObservableCollection<Merlin_vw_Menu>(new List<Merlin_vw_Menu>());
+                }
             }
         }
 
