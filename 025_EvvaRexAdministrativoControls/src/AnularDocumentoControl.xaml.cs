@@ -49,6 +49,7 @@ namespace EvvaRex.Administrativo.Controls
             // Commands must exist before InitializeComponent, so that XAML bindings to them find
             // non-null instances.
             DelegateCommands();
+            TabGuid = Guid.NewGuid().ToString();
             InitializeComponent();
         }
         public bool ShutDown
@@ -236,8 +237,8 @@ namespace EvvaRex.Administrativo.Controls
             set { SetValue(HeaderProperty, value); }
         }
         /// <summary>
-        /// The default Guid is created once when the property is registered, so every instance
-        /// shares it unless TabGuid is set. Two open void tabs would then send the same close key.
+        /// The default Guid is created once when the property is registered; the constructor
+        /// gives each instance its own TabGuid, so open void tabs send distinct close keys.
         /// </summary>
         public static readonly DependencyProperty TabGuidProperty =
             DependencyProperty.Register("TabGuid", typeof(string), typeof(AnularDocumentoControl), new PropertyMetadata(Guid.NewGuid().ToString()));
