@@ -31,6 +31,8 @@ namespace EvvaRex.Administrativo.Controls
             List<EvvaRex.Common.Interfaces.ICapturaAdicional> capturas = thisControl.Capturas;
             // Clearing first keeps panels from an earlier list from piling up in the same cell.
             thisControl.GrdCapturasAdicionales.Children.Clear();
+            if (capturas == null)
+                return;
             // Holds the last assembly name, so an assembly is loaded only when the name differs
             // from the previous entry's.
             string pAssembly = string.Empty;
@@ -104,7 +106,7 @@ namespace EvvaRex.Administrativo.Controls
 
         private void ThisCapturasAdicionales_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (ThisCapturasAdicionales.Visibility == Visibility.Visible)
+            if (ThisCapturasAdicionales.Visibility == Visibility.Visible && Capturas != null)
             {
                 // Only the first entry whose connector has ShowGui set decides the layout. The
                 // break skips the rest.
