@@ -11,15 +11,15 @@ namespace EvvaRex.Administrativo.Controls
     {
         public CriteriosClasificacionItems()
         {
+            SetCurrentValue(ContextProperty, new CriteriosClasificacionItemsVM());
             InitializeComponent();
         }
 
         /// <summary>
-        /// The default view model is created once at registration. Every control that never sets
-        /// Context shares that one instance.
+        /// Each control creates its own view model in the constructor. Context can replace it.
         /// </summary>
         public static readonly DependencyProperty ContextProperty =
-DependencyProperty.Register("Context", typeof(CriteriosClasificacionItemsVM), typeof(CriteriosClasificacionItems), new PropertyMetadata(new CriteriosClasificacionItemsVM()));
+DependencyProperty.Register("Context", typeof(CriteriosClasificacionItemsVM), typeof(CriteriosClasificacionItems), new PropertyMetadata(null));
 
         public CriteriosClasificacionItemsVM Context
         {
