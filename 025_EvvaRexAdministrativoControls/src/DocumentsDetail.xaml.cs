@@ -109,13 +109,19 @@ namespace EvvaRex.Administrativo.Controls
             // values and cannot be typed directly.
             if (flags.CapturarCantidadXEmpaque) ColumnaCantidad.IsReadOnly = true; else ColumnaCantidad.IsReadOnly = false;
 
-            // Hiding price also hides taxes and total; these columns are never made visible again
-            // here, so a later type that allows prices keeps them hidden.
+            // Hiding price also hides taxes and total; a later type that allows prices shows
+            // them again.
             if (!flags.CapturarPrecioVenta)
             {
                 ColumnaValorUnitario.Visibility = Visibility.Hidden;
                 ColumnaImpuestos.Visibility = Visibility.Hidden;
                 ColumnaValorTotal.Visibility = Visibility.Hidden;
+            }
+            else
+            {
+                ColumnaValorUnitario.Visibility = Visibility.Visible;
+                ColumnaImpuestos.Visibility = Visibility.Visible;
+                ColumnaValorTotal.Visibility = Visibility.Visible;
             }
 
 
@@ -322,7 +328,7 @@ namespace EvvaRex.Administrativo.Controls
                 var item = (IDetalleMovimiento)GridDetalle.SelectedItem;
                 // Failures are attached to the line as an inconsistency under the document's
                 // module description instead of being shown to the user.
-                item.EstadoValidar.AddInconsistencia(GestorInteractivo.DocManager.Doc.Merlin_Modulos.StrDescripcion, "", ex);
+                if (item != null) item.EstadoValidar.AddInconsistencia(GestorInteractivo.DocManager.Doc.Merlin_Modulos.StrDescripcion, "", ex);
             }
         }
 
