@@ -83,7 +83,7 @@ namespace EvvaRex.Administrativo.Controls
             var docDetail = (IDetalleMovimiento)GrdDetalle.CurrentItem;
             // Previous item-search inconsistencies on this line are cleared before the search's
             // current state is merged in, so stale errors do not pile up.
-            docDetail.EstadoValidar.Clean(Modelos.Shared.Base.GrupoInconsistencias.DetalleMovimiento);
+            docDetail.EstadoValidar.Clean(Modelos.Shared.Base.GrupoInconsistencias.Default);
             docDetail.EstadoValidar.JoinSimple(BusqItems.EstadoValidar, EvvaRex.Modelos.Shared.Base.GrupoInconsistencias.Default);
 
             if (e.SelectedItem != null)
