@@ -311,7 +311,30 @@ namespace EvvaRex.Administrativo.Controls
         {
             var ctrl = (DocumentsHeader)d;
             if (ctrl != null)
-                ctrl.BusqTercero.ProcearRol((RolDelTercero)e.NewValue);
+                ctrl.AplicarRolesTercero();
+        }
+
+        private void AplicarRolesTercero()
+        {
+            if (BusqTercero == null || RolesPermitidosTercero == null)
+                return;
+            // ProcearRol overwrites WhereAdicional, so, as BusquedaTerceros' roles constructor does,
+            // each role's filter is taken from an empty one and the filters are joined with " or ";
+            // a role with no filter lets every third party through.
+            var rolesBusqueda = string.Empty;
+            var sinFiltro = false;
+            foreach (RolDelTercero rol in RolesPermitidosTercero)
+            {
+                BusqTercero.WhereAdicional = string.Empty;
+                var found = BusqTercero.ProcearRol(rol);
+                if (string.IsNullOrEmpty(found))
+                    sinFiltro = true;
+                else if (string.IsNullOrEmpty(rolesBusqueda))
+                    rolesBusqueda = found;
+                else
+                    rolesBusqueda += " or " + found;
+            }
+            BusqTercero.WhereAdicional = sinFiltro || rolesBusqueda.Length == 0 ? string.Empty : $"({rolesBusqueda})";
         }
 
         /// <summary>
@@ -321,7 +344,10 @@ namespace EvvaRex.Administrativo.Controls
         private void IniTerceros()
         {
             if (BusqTercero == null)
+            {
                 BusqTercero = new BusquedaTerceros(GestorInteractivo.DocManager.Db, RolDelTercero.Tercero);
+                AplicarRolesTercero();
+            }
 
             if (BusqVendedor == null)
                 BusqVendedor = new BusquedaTerceros(GestorInteractivo.DocManager.Db, RolDelTercero.Vendedor);
