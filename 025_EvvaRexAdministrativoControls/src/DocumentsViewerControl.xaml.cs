@@ -64,12 +64,14 @@ namespace EvvaRex.Administrativo.Controls
         {
             // Only this constructor creates the close command, bound to the Escape key.
             SalirCommand = new DelegateCommand(ExecuteSalir, CanExecuteSalir, Key.Escape);
+            TabGuid = Guid.NewGuid().ToString();
             InitializeComponent();
         }
         public DocumentsViewerControl(string IdModulo,string IdDocumento)
         {
-            ViewModel = new DocumentsViewerControlVM(IdModulo,IdDocumento);
+            TabGuid = Guid.NewGuid().ToString();
             InitializeComponent();
+            ViewModel = new DocumentsViewerControlVM(IdModulo,IdDocumento);
         }
 
         public System.Windows.Input.ICommand SalirCommand { get; set; }
