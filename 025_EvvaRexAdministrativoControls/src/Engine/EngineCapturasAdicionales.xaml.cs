@@ -132,7 +132,7 @@ namespace EvvaRex.Administrativo.Controls.Engine
         {
             EngineCapturasAdicionales caps = d as EngineCapturasAdicionales;
 
-            if(caps is not null)
+            if(caps is not null && caps.CapturaActiva is not null)
             {
                 // Captures are told apart by MyGuid rather than by reference; every capture except
                 // the active one is collapsed, so only one shows in the shared grid cell at a
