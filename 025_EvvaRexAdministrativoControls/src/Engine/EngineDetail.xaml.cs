@@ -93,6 +93,12 @@ namespace EvvaRex.Administrativo.Controls.Engine
                     ColumnaImpuestos.Visibility = Visibility.Hidden;
                     ColumnaValorTotal.Visibility = Visibility.Hidden;
                 }
+                else
+                {
+                    ColumnaValorUnitario.Visibility = Visibility.Visible;
+                    ColumnaImpuestos.Visibility = Visibility.Visible;
+                    ColumnaValorTotal.Visibility = Visibility.Visible;
+                }
 
                 // Runs after the price block on purpose: it re-shows the total and tax columns
                 // hidden just above and makes the total editable. The unit price column stays
