@@ -33,7 +33,7 @@ namespace EvvaRex.Administrativo.Controls.Feature
         public static readonly DependencyProperty LabelProperty =
         DependencyProperty.Register("Label", typeof(string), typeof(FeatureLabel), new PropertyMetadata("------"));
         public static readonly DependencyProperty LabelBackGroundColorProperty =
-        DependencyProperty.Register("LabelBackGroundColor", typeof(System.Drawing.Color), typeof(FeatureLabel), new PropertyMetadata(null));
+        DependencyProperty.Register("LabelBackGroundColor", typeof(System.Drawing.Color), typeof(FeatureLabel), new PropertyMetadata(default(System.Drawing.Color)));
         public FeatureLabel()
         {
             InitializeComponent();
