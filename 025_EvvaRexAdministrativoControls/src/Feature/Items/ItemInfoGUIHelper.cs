@@ -212,13 +212,13 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             }
 
 
-            if (e.PropertyName == "ClasificacionSeleccionada" && Item != null) Item.IntTipoEspecialItem = (int)ClasificacionSeleccionada.Key;
+            if (e.PropertyName == "ClasificacionSeleccionada" && Item != null && ClasificacionSeleccionada != null) Item.IntTipoEspecialItem = (int)ClasificacionSeleccionada.Key;
             // A null selection falls back to the first option's key, so Item.BitExento_Excluido
             // ends up holding 1 or 2.
             if (e.PropertyName == "ExcentoExcluidoSeleccionado" && Item != null) Item.BitExento_Excluido = (ExcentoExcluidoSeleccionado == null ? OpcionesExcentoExcluido.FirstOrDefault().Key : ExcentoExcluidoSeleccionado.Key);
-            // This fires on any change of SinBodegaPreferida, in either direction. Each time it
+            // This fires when SinBodegaPreferida changes to true. Each time it
             // clears the preferred warehouse and resets NoExclusivoParaBodPreferida.
-            if (e.PropertyName == "SinBodegaPreferida") {
+            if (e.PropertyName == "SinBodegaPreferida" && SinBodegaPreferida) {
                 Item.IntIdBodegaPreferida = null;
                 Item.NoExclusivoParaBodPreferida = false;
             }
