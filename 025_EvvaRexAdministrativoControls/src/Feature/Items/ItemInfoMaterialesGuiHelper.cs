@@ -71,8 +71,8 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             }
         }
         /// <summary>
-        /// A change of NumIdConcepto prepares the row again and attaches the handler once more, so
-        /// later events can run more than once per row.
+        /// A change of NumIdConcepto prepares the row again; the handler stays attached once per
+        /// row.
         /// </summary>
         private async void Material_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -116,9 +116,12 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
         {
             using (var dpCx = Cx.CloneOrDefault(Context))
             {
-                Materiales = Item.BitProducido ?
-                    new AsyncObservableCollection<Merlin_Produccion_FT_Materiales>(await ItemFuncs.GetMaterialesByItemAsync(Item, dpCx)) :
+                var item = Item;
+                var materiales = item.BitProducido ?
+                    new AsyncObservableCollection<Merlin_Produccion_FT_Materiales>(await ItemFuncs.GetMaterialesByItemAsync(item, dpCx)) :
                     new AsyncObservableCollection<Merlin_Produccion_FT_Materiales>();
+                if (!ReferenceEquals(item, Item)) return;
+                Materiales = materiales;
                  
                 // The handler is attached before the existing rows are prepared, but they were
                 // added in the constructor, so the loop below prepares them instead.
@@ -142,10 +145,10 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             // quantity of 1 in both units.
             if (material.Merlin_ConceptosFacturacion == null && material.NumIdConcepto != 0)
             {
-                // IntIdUM_Consumo is cast to int, so a null value on the loaded item throws here.
+                // A null IntIdUM_Consumo on the loaded item leaves unit 0, which means none.
                 material.Merlin_ConceptosFacturacion = await ItemFuncs.GetItemAsync(material.NumIdConcepto, Context);
-                material.IntIdUM = (int)material.Merlin_ConceptosFacturacion.IntIdUM_Consumo;
-                material.IntIdUmPrincipal = (int)material.Merlin_ConceptosFacturacion.IntIdUM_Consumo;
+                material.IntIdUM = (int)(material.Merlin_ConceptosFacturacion.IntIdUM_Consumo ?? 0);
+                material.IntIdUmPrincipal = (int)(material.Merlin_ConceptosFacturacion.IntIdUM_Consumo ?? 0);
                 material.NumCantidad = 1;
                 material.NumCantidadPrincipal = 1;
 
@@ -171,6 +174,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             material.Merlin_UnidadesDeMedidaConsumoEstandar = material.Merlin_UnidadesDeMedidaConsumoEstandar ?? new Merlin_UnidadesDeMedida();
             material.EvvaRex_Tags = material.EvvaRex_Tags ?? new EvvaRex_Tags();
             material.EvvaRex_Tags.QuickSearchParms = SearchFuncs.GetSearchTagsParms(Context, EvvaRexTagsGroups.Individual_FTMateriales, null, null, (s, r, c) => TagEncontrado(s, r, c as DapperContext), material);
+            material.PropertyChanged -= Material_PropertyChanged;
             material.PropertyChanged += Material_PropertyChanged;
             material.ActualizandoGui = false;
         }
