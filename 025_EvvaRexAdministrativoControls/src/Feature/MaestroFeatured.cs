@@ -62,6 +62,7 @@ namespace EvvaRex.Administrativo.Controls.Feature
         public List<FeatureBaseControl<TType, GIGuiHelper>> Pages { get; set; } = new List<FeatureBaseControl<TType, GIGuiHelper>>();
 
         private FeatureValidationBase<TType> _validator = new FeatureValidationBase<TType>();
+        private TType _elementoSuscrito;
         private List<IFeature<DummieEntity>> FeaturesWithError { get; set; } = new List<IFeature<DummieEntity>>();
         #endregion
 
@@ -83,11 +84,13 @@ namespace EvvaRex.Administrativo.Controls.Feature
                 // works when GIGuiHelper is a value type.
                 GIGuiHelper helper = GuiHelper;
                 helper.Item = FeatureSet.FeaturedElement;
-                // The handler is attached for each new record but never detached from the previous
-                // one. A record that is selected again gets one more subscription and is validated
-                // more than once per edit.
-                if (FeatureSet.FeaturedElement != null)
-                    FeatureSet.FeaturedElement.PropertyChanged += FeaturedElement_PropertyChanged;
+                // The handler is detached from the previous record before it is attached to the
+                // new one, so each record has at most one subscription.
+                if (_elementoSuscrito != null)
+                    _elementoSuscrito.PropertyChanged -= FeaturedElement_PropertyChanged;
+                _elementoSuscrito = FeatureSet.FeaturedElement;
+                if (_elementoSuscrito != null)
+                    _elementoSuscrito.PropertyChanged += FeaturedElement_PropertyChanged;
             }
         }
         private async void FeaturedElement_PropertyChanged(object sender, PropertyChangedEventArgs e)
