@@ -15,8 +15,9 @@ namespace EvvaRex.Administrativo.Controls
         public InkControl()
         {
             InitializeComponent();
-            // Replacing Content discards the Grid and InkCanvas loaded from XAML just above.
-            this.Content = MyInkPresenter;
+            // Replacing Content discards the Grid and InkCanvas loaded from XAML just above, so only do it when a presenter exists.
+            if (MyInkPresenter != null)
+                this.Content = MyInkPresenter;
         }
 
         private void InkCanvas_StylusDown(object sender, System.Windows.Input.StylusDownEventArgs e)
