@@ -128,12 +128,11 @@ namespace EvvaRex.Apps.Modelos.Base
         }
 
         /// <summary>
-        /// Only IsValid follows list changes here. IndicadorDeEstado is recomputed only by the add
-        /// and Join methods, so removals leave it as it was.
+        /// IsValid and IndicadorDeEstado both follow every list change here, including removals.
         /// </summary>
         private void ListaInconsistencias_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            this.IsValid = !this.TieneInconsistencias;
+            ActualizarIndicadorDeEstado();
         }
 
         private void ActualizarIndicadorDeEstado()
@@ -258,7 +257,7 @@ namespace EvvaRex.Apps.Modelos.Base
 
         /// <summary>
         /// Returns a new state that shares the matching entry instances. They are added straight to
-        /// its list, so its IndicadorDeEstado keeps the value set by its constructor.
+        /// its list, and its IndicadorDeEstado follows them.
         /// </summary>
         public EstadoProceso Get(GrupoInconsistencias grupo)
         {
