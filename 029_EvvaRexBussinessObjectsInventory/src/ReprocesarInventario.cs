@@ -20,6 +20,8 @@ namespace EvvaRex.BussinessObjects.Inventory
         private ProgresoTarea _Progreso;
         public EvvaRexEntities Context { get; set; } = Credentials.DbNoDetectChanges;
         private System.Data.Common.DbConnection DapperCx = Credentials.DapperConnectionFactory();
+        private readonly object QueueLock = new object();
+        private List<Task> WriteTasks = new List<Task>();
         public int PasosParaGuardar { get; set; } = 2000;
         public int UpdateMovItemsCounter { get; set; } = 0;
 
@@ -121,7 +123,8 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
                 var deleteMaeI = " delete from Merlin_INV_MaestroInventarios " + GetItemsClause(ItemsClauseMode.Where) + " ";
                 var tDeleteMaeI = new Task(() =>
                 {
-                    context.Execute(deleteMaeI, commandTimeout: 0);
+                    using (var cxMaeI = Credentials.DapperConnectionFactory())
+                        cxMaeI.Execute(deleteMaeI, commandTimeout: 0);
                 });
                 tDeleteMaeI.Start();
                 await Task.Run(() => { Task.WaitAll(tDelete, tDoc, tDeleteMaeI); });
@@ -329,9 +332,11 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
             // Setting this to false lets the queue loop finish once the items already waiting have
             // been written.
             Reprocesando = false;
-            // Waits for the queue loop to empty. It does not wait for the write tasks it started
-            // to complete.
+            // Waits for the queue loop to empty, then for the write tasks it started to
+            // complete.
             await Task.Run(() => { Task.WaitAll(updateTask); });
+            try { await Task.WhenAll(WriteTasks); }
+            catch (Exception ex) { EstadoValidar.AddInconsistencia("", "", ex); }
             System.Threading.Thread.Sleep(2000); //Esperar 2 segundos a que escriban los ultimos mensajes.
             Progreso.NumeroTareasProcesadas++;
             DapperCx.Execute("update Merlin_parametrosEmpresa_Flex set BitValue = 0 where StrNombreParametro = 'ReprocesoInvIniciado'", commandTimeout: 0);
@@ -344,6 +349,7 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
             Reprocesando = true;
             QueueId = 0;
             UpdateQueue = new List<UpdateQueueItem>();
+            WriteTasks = new List<Task>();
             updateTask.Start();
         }
 
@@ -361,13 +367,16 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
 
         private void AddToupdateQueue(string script, List<Merlin_Inv_HistoricoInventario> hist)
         {
-            QueueId++;
-            UpdateQueue.Add(new UpdateQueueItem()
+            lock (QueueLock)
             {
-                Id = QueueId,
-                Script = script,
-                HistData = hist
-            });
+                QueueId++;
+                UpdateQueue.Add(new UpdateQueueItem()
+                {
+                    Id = QueueId,
+                    Script = script,
+                    HistData = hist
+                });
+            }
         }
 
         /// <summary>
@@ -380,13 +389,20 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
             UpdateTasksCounter++;
             var task = new Task(() =>
             {
-                using (var context = ConnectionHelper.CloneOrDefault(null))
+                try
                 {
-                    context.Insert(data, false, 0);
+                    using (var context = ConnectionHelper.CloneOrDefault(null))
+                    {
+                        context.Insert(data, false, 0);
+                        Progreso.ActualizarSubTarea(4, data.Count, 0);
+                    }
+                }
+                finally
+                {
                     UpdateTasksCounter--;
-                    Progreso.ActualizarSubTarea(4, data.Count, 0);
                 }
             });
+            WriteTasks.Add(task);
             return task;
         }
 
@@ -727,7 +743,8 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
                         if (UpdateTasksCounter < 5)
                         {
                             Queuing = true;
-                            var Working = UpdateQueue.ToList();
+                            List<UpdateQueueItem> Working;
+                            lock (QueueLock) Working = UpdateQueue.ToList();
                             if (Working.Count() > 0)
                             {
                                 int nextId = 0;
@@ -740,7 +757,7 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
                                     {
                                         var HistData = Task.HistData;
                                         var UMovTxt = Task.Script;
-                                        UpdateQueue.Remove(Task);
+                                        lock (QueueLock) UpdateQueue.Remove(Task);
                                         if (HistData != null)
                                         {
                                             SaveHist(HistData).Start();
@@ -765,14 +782,21 @@ order by DatFechaDocumento , StrIdDocumento , IntOrden
             UpdateTasksCounter++;
             var task = new Task(() =>
             {
-                using (var context = Credentials.DapperConnectionFactory())
+                try
                 {
-                    context.Execute(script, commandTimeout: 0);
-                    context.Close();
+                    using (var context = Credentials.DapperConnectionFactory())
+                    {
+                        context.Execute(script, commandTimeout: 0);
+                        context.Close();
+                        Progreso.ActualizarSubTarea(3, 1, 0);
+                    }
+                }
+                finally
+                {
                     UpdateTasksCounter--;
-                    Progreso.ActualizarSubTarea(3, 1, 0);
                 }
             });
+            WriteTasks.Add(task);
             return task;
         }
 
