@@ -163,7 +163,7 @@ namespace EvvaRex.BussinessObjects.Inventory
                 {
                     if (tMov == TipoMovimientoInventario.Salida || tMov == TipoMovimientoInventario.Traslado)
                     {
-                        List<EvvaRex_inv_MovimientoLote> lstLote = Detalle.EvvaRex_inv_MovimientoLote.ToList();
+                        List<EvvaRex_inv_MovimientoLote> lstLote = Detalle.EvvaRex_inv_MovimientoLote == null ? new List<EvvaRex_inv_MovimientoLote>() : Detalle.EvvaRex_inv_MovimientoLote.ToList();
                         foreach (EvvaRex_inv_MovimientoLote mov in lstLote)
                         {
 
@@ -173,7 +173,8 @@ namespace EvvaRex.BussinessObjects.Inventory
                             decimal NetoAplicar = mov.Cantidad - CantidadAnterior;
                             EvvaRex_inv_MaestroInventarioLotes LoteDB = LotesInventariosRepository.GetEvvaRex_inv_MaestroInventarioLotesById(mov.IdLote, (int)Detalle.IntIdBodega, Detalle.NumIdConcepto);
                             EstadoValidarInv.ObjetoAnalizadoAdjunto = LoteDB;
-                            // A missing batch balance row is not substituted with zero here.
+                            // A missing batch balance row is treated as zero stock.
+                            if (LoteDB == null) LoteDB = new EvvaRex_inv_MaestroInventarioLotes() { Saldo = 0 };
                             if (LoteDB.Saldo - NetoAplicar < 0)
                             {
                                 string QDisp = String.Format("{0:#,#.00}", LoteDB.Saldo);
