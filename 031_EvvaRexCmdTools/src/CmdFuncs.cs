@@ -42,7 +42,7 @@ namespace EvvaRex.CmdTools
             ConsoleFuncs.WriteLabeledInfo("Base Dat", ParmsInfo.DbName);
             ConsoleFuncs.WriteLabeledInfo("Servidor", ParmsInfo.Server);
             ConsoleFuncs.WriteLabeledInfo("Usuario.", ParmsInfo.User);
-            ConsoleFuncs.WriteLabeledInfo("Clave  .", ParmsInfo.Password);
+            ConsoleFuncs.WriteLabeledInfo("Clave  .", string.IsNullOrEmpty(ParmsInfo.Password) ? "" : "********");
 
             Console.WriteLine();
 
