@@ -99,9 +99,6 @@ namespace EvvaRex.ContabilidadBO
             movimiento.NumDocumentonumero = item.NumDocumentonumero;
             movimiento.StrIdDocumento = item.StrIdDocumento;
             movimiento.DatFechaGenera = item.DatFechaGenera;
-            // This second assignment overwrites the contract id set a few lines above with the
-            // concept id, so the stored value is the concept id.
-            movimiento.NumIdContrato = item.NumIdConcepto;
             movimiento.StrDetalleTransaccion = item.StrObservacionConcepto;
             movimiento.NumValorImpuestos = item.Merlin_Movimientos_Impuestos.Sum(x => x.NumValorImpuesto);
             movimiento.IntTipoRegistro = item.IntTipoRegistro;
