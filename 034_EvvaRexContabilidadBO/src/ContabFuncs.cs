@@ -115,8 +115,8 @@ namespace EvvaRex.ContabilidadBO
                     var enc = await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>().Where(inconsistencia.Documento, "StrIdDocumento").FirstOrDefaultAsync();
 
                     // FirstOrDefaultAsync can return null when the document is not in the header
-                    // table, and that null would throw on IntIdModulo.
-                    if (enc.IntIdModulo == 996 && enc.BitLegalizarAnticipos)
+                    // table, and such a document is skipped.
+                    if (enc != null && enc.IntIdModulo == 996 && enc.BitLegalizarAnticipos)
                     {
                         var cmd = @"declare @TotalImpuestos numeric(18,3)
     , @TotalItems numeric(18, 3)
@@ -197,7 +197,7 @@ select @TotalImpuestos +@TotalItems as AplicadoItems, @TotalAplicadoAnticipo as 
                     // The credit flag is read here but plays no part in the decision that follows.
                     var credito = (await dpCx.QueryAsync<bool>(cmd, new { StrIdDocumento = inconsistencia.Documento })).FirstOrDefault();
 
-                    if ((enc.IntIdModulo == 1 || enc.IntIdModulo == 17) && inconsistencia.Debito == 0)
+                    if (enc != null && (enc.IntIdModulo == 1 || enc.IntIdModulo == 17) && inconsistencia.Debito == 0)
                     {
                         inconsistencia.Diagnostico = Diagnostico.VentaContadoSinRecaudo;
                         inconsistencia.ScriptCorregir = "-- No se puede corregir automáticamente, Podrías: 1. Recaudar el documento 2. Anular el documento, 3. Trasladar a Cxc";
@@ -258,10 +258,9 @@ select
                     if (data.DiferenciaCaja > 0 && data.Modulo == 17)
                     {
                         inconsistencia.Diagnostico = Diagnostico.PosMayorValorCaja;
-                        // G0 keeps every significant digit and uses the current culture's decimal
-                        // separator. A fractional difference may therefore come out with a comma
-                        // inside the SQL.
-                        inconsistencia.ScriptCorregir = "update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + " where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
+                        // The difference is written in SQL number format, independent of the
+                        // current culture.
+                        inconsistencia.ScriptCorregir = "update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.TransformToSqlStringNumber(3) + " where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
                     }
 
                     // This check comes after the excess-cash check, so when a POS document has no
@@ -275,7 +274,7 @@ select
                     if (data.DiferenciaCaja > 0 && data.Modulo == 4)
                     {
                         inconsistencia.Diagnostico = Diagnostico.RecaudoMayorQueValorAplicado;
-                        inconsistencia.ScriptCorregir = "update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + " where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
+                        inconsistencia.ScriptCorregir = "update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.TransformToSqlStringNumber(3) + " where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
                         // Module 4 returns at once. Module 17 falls through, and true is returned
                         // only for excess cash, so a PosSinRecaudar diagnosis returns false and
                         // later rules still run.
@@ -307,7 +306,7 @@ select
                         // For legalising advances (996 with the flag set) and for module 16 the
                         // sign is reversed, so the adjustment runs the other way on those
                         // documents.
-                        switch (enc.IntIdModulo)
+                        switch (enc?.IntIdModulo)
                         {
                             case 996:
                                 if (enc.BitLegalizarAnticipos)
@@ -406,7 +405,7 @@ select StrIdDocumentoCruce,  sum(NumValor) as ValorLegalizado
                 var docInfo = (await reader.ReadAsync<DocInfo>()).FirstOrDefault();
 
                 // When the module test fails, the two remaining result sets are left unread.
-                if (docInfo.IntIdModulo == 996 && inconsistencia.Diferencia < 0)
+                if (docInfo != null && docInfo.IntIdModulo == 996 && docInfo.BitLegalizarAnticipos && inconsistencia.Diferencia < 0)
                 {
                     var docMov = (await reader.ReadAsync<DocMov>()).ToList();
                     var valors = (await reader.ReadAsync<ValorLegalizadoPorAnticipo>()).ToList();
@@ -442,7 +441,7 @@ select *
                 var reader = await dpCx.QueryMultipleAsync(cmd, new { StrIdDocumento = inconsistencia.Documento });
                 var docInfo = (await reader.ReadAsync<DocInfo>()).FirstOrDefault();
 
-                if (docInfo.IntIdModulo == 996 && !docInfo.BitLegalizarAnticipos && inconsistencia.Diferencia > 0)
+                if (docInfo != null && docInfo.IntIdModulo == 996 && !docInfo.BitLegalizarAnticipos && inconsistencia.Diferencia > 0)
                 {
                     var impuestos = (await reader.ReadAsync<Merlin_Movimientos_Impuestos>()).ToList();
                     var impEncontrado = impuestos.Where(x => x.NumValorImpuesto == inconsistencia.Diferencia).FirstOrDefault();
@@ -487,7 +486,9 @@ select *
                     {
                         var movCruce = movimientosCoincidenDocCruce.Where(x => x.NumIdTransaccion == impuesto.NumIdTransaccion).FirstOrDefault();
                         // movCruce is null when no crossing movement has the tax's transaction id,
-                        // and this lambda would then throw.
+                        // and that tax is then skipped.
+                        if (movCruce == null)
+                            continue;
                         var movs = movimientosCoincidenDocCruce.Where(x => x.NumIdConcepto== movCruce.NumIdConcepto && x.StrIdDocumentoCruce == movCruce.StrIdDocumento && x.StrIdDocumento == inconsistencia.Documento).ToList();
 
                         foreach (var mov in movs)
