@@ -191,6 +191,8 @@ namespace EvvaRex.ContabilidadBO
                 deduccion.StrCuenta = deduccion.Merlin_ConceptosFacturacion.StrCuentaDestino;
                 deduccion.StrTipoDetalleTotal = "D";
                 deduccion.StrIdCrDb = "C";
+                if (Devolucion)
+                    deduccion.StrIdCrDb = "D";
                 deduccion.NumValorContable = deduccion.NumValor;
                 deduccion.NumValorBase = 0;
                 deduccion.IntPlazo = PlazoCartera;
