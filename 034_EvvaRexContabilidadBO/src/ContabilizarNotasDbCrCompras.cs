@@ -96,7 +96,7 @@ namespace EvvaRex.ContabilidadBO
                     if (ClaseCFAct.BitControlOtrosConceptosIngresoEgreso || ClaseCFAct.Bit_AF_EsActivoFijo)
                         StrCuentaContable = Anticipo.Merlin_ConceptosFacturacion.StrCuentaDestinoCompras;
                 }
-                Anticipo.StrCuenta = Anticipo.Merlin_ConceptosFacturacion.StrCuentaDestinoGastos;
+                Anticipo.StrCuenta = StrCuentaContable;
                 Anticipo.StrTipoDetalleTotal = "D";
                 Anticipo.StrIdCrDb = ConstantesContabilidad.ContraPartida(Anticipo.StrIdCr_Db);
                 Anticipo.NumValorContable = Anticipo.NumValor;
