@@ -329,7 +329,7 @@ namespace EvvaRex.FileManager
                 string structFileId = parts.Container.GetElementsByTagName("strestruct").Item(0).InnerText.Trim();
                 string xmlSchema = (await binaryHandler.GetSchemaStringAsync(structFileId, context)).XMLString;
                 EvvaRexSchema schema = EvvaRexSchemaConverter.XmlToSchema(xmlSchema, parts.Data, true, context);
-                schema.RequiereFirma = parts.Container.GetElementsByTagName("strestruct").Item(0).InnerText.GetBoolFromString();
+                schema.RequiereFirma = parts.Container.GetElementsByTagName("bitrequierefirma").Item(0)?.InnerText.GetBoolFromString() ?? false;
                 schema.ModoEncriptar = parts.Container.GetElementsByTagName("intmodoencriptar").Item(0).InnerText.GetIntFromString();
                 schema.Folio = parts.Container.GetElementsByTagName("numfolio").Item(0).InnerText.GetIntFromString();
                 schema.Firmado = parts.Container.GetElementsByTagName("bitfirmado").Item(0).InnerText.GetBoolFromString();
