@@ -138,12 +138,12 @@ namespace EvvaRex.FileManager
                             string originalExt = Path.GetExtension(rutaAjustada);
                             // Replace swaps every occurrence of the extension text, not just the
                             // ending, e.g. "a.doc\b.doc" becomes "a.TmpZip\b.TmpZip".
-                            string tmpPath = rutaAjustada.Replace(originalExt, TmpExt);
+                            string tmpPath = originalExt.Length == 0 ? rutaAjustada + TmpExt : rutaAjustada.Replace(originalExt, TmpExt);
                             using (ZipFile file = new ZipFile())
                             {
                                 file.AddFile(rutaAjustada, "");
-                                // Output is split into 1 MB segments when it grows past that size.
-                                file.MaxOutputSegmentSize = 1024 * 1024; //1 MB
+                                // Output is kept as a single file so the whole archive is stored.
+                                file.MaxOutputSegmentSize = 0; //no splitting
                                 file.Save(tmpPath);
                                 info.Archivo.AlmacenadoDotNet = true;
                                 info.Version.Base64File = Zipper.ZipFileToBase64(tmpPath);
@@ -179,13 +179,13 @@ namespace EvvaRex.FileManager
                             string originalExt = Path.GetExtension(rutaAjustada);
                             string tmpPath = rutaAjustada.Replace(originalExt, TmpExt);
                             // The companion file name swaps X for T in the extension, e.g. ".FRX"
-                            // becomes ".FRT"; only an uppercase X is replaced.
-                            string datapath = rutaAjustada.Replace(originalExt, originalExt.Replace("X", "T"));
+                            // becomes ".FRT"; an X in either case is replaced.
+                            string datapath = rutaAjustada.Replace(originalExt, originalExt.Replace("X", "T").Replace("x", "t"));
                             using (ZipFile file = new ZipFile())
                             {
                                 file.AddFile(rutaAjustada, "");
                                 file.AddFile(datapath, "");
-                                file.MaxOutputSegmentSize = 1024 * 1024; //1 MB
+                                file.MaxOutputSegmentSize = 0; //no splitting
                                 file.Save(tmpPath);
                                 info.Archivo.AlmacenadoDotNet = true;
                                 info.Version.Base64File = Zipper.ZipFileToBase64(tmpPath);
