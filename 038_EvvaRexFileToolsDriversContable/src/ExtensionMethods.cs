@@ -232,7 +232,7 @@ namespace EvvaRex.FileTools.Drivers.Contable
                     result = s.ToString();
             }
             else
-                result = (string) s;
+                result = s.ToString();
 
             // Aplicar las comillas que se tengan que poner
             result = QuoteName(result, conf, field.FieldHeader);
