@@ -49,6 +49,7 @@ namespace EvvaRex.FileTools.Drivers.Contable
         {
             // The workbook is built and closed inside a task, so the caller must not touch
             // exceldoc until the returned task completes.
+            bool success = true;
             await Task.Factory.StartNew(() =>
             {
                 // The fieldsToExport names narrow the properties chosen by FieldsToExport. They do
@@ -130,6 +131,7 @@ namespace EvvaRex.FileTools.Drivers.Contable
                 catch (Exception ex)
                 {
                     string d = ex.Message;
+                    success = false;
                 }
 
                 workbook.Save();
@@ -140,12 +142,13 @@ namespace EvvaRex.FileTools.Drivers.Contable
                     progreso.FinalizarProgreso();
                 }
             });
-            // Returns true once the task finishes, whatever happened inside it.
-            return true;
+            // Returns false when writing the rows failed inside the task.
+            return success;
         }
 
         public async Task<bool> EntityToExcel<T>(List<T> EntitySet, DocumentFormat.OpenXml.Packaging.SpreadsheetDocument exceldoc, bool excludeNotMapped = false, List<string> fieldsToExport = null, EvvaRex.Modelos.Transaccional.ProgresoTarea progreso = null)
         {
+            bool success = true;
             await Task.Factory.StartNew(() =>
             {
                 var props = (fieldsToExport != null) ? FieldsToExport(EntitySet.AsQueryable()).Where(x => fieldsToExport.Contains(x.Name)).ToList() : FieldsToExport(EntitySet.AsQueryable());
@@ -223,6 +226,7 @@ namespace EvvaRex.FileTools.Drivers.Contable
                 catch (Exception ex)
                 {
                     string d = ex.Message;
+                    success = false;
                 }
 
                 workbook.Save();
@@ -233,7 +237,7 @@ namespace EvvaRex.FileTools.Drivers.Contable
                     progreso.FinalizarProgreso();
                 }
             });
-            return true;
+            return success;
         }
 
         /// <summary>
@@ -288,7 +292,7 @@ namespace EvvaRex.FileTools.Drivers.Contable
                             if (Configuration.QuoteFields)
                                 all_record_fields = string.Join(Configuration.FieldsSeparator, (from ii in Enumerable.Range(0, propsCount) select props[ii].GetValue(dr).TransformNull().ToString().QuoteName(Configuration, props[ii].Name)).ToArray());
                             else
-                                all_record_fields = string.Join(Configuration.FieldsSeparator, from ii in Enumerable.Range(0, propsCount) select props[ii].GetValue(dr).FormatCsvData(Configuration.FieldsList[ii], Configuration));
+                                all_record_fields = string.Join(Configuration.FieldsSeparator, from ii in Enumerable.Range(0, propsCount) select (Configuration.FieldsList.Count > 0 ? (object)props[ii].GetValue(dr).FormatCsvData(Configuration.FieldsList[ii], Configuration) : props[ii].GetValue(dr).TransformNull()));
 
                             sb.Append(all_record_fields);
                         }
