@@ -30,9 +30,8 @@ namespace  EvvaRex.FileTools.Drivers.Contable
                 {
                     string fullClassName = driver.Libreria.Trim() + "." + driver.Clase.Trim();
 
-                    // Libreria is loaded untrimmed but trimmed in the class name, so stray spaces
-                    // make the assembly load fail.
-                    Assembly assembly = System.Reflection.Assembly.Load(driver.Libreria);
+                    // Libreria is trimmed both for the assembly load and in the class name.
+                    Assembly assembly = System.Reflection.Assembly.Load(driver.Libreria.Trim());
                     Type MyType = assembly.GetType(fullClassName);
                     // ReSharper disable once PossibleNullReferenceException
                     if (MyType != null)
