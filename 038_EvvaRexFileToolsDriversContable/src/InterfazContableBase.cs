@@ -104,6 +104,8 @@ namespace EvvaRex.FileTools.Drivers.Contable
         public virtual async Task<string> ObtenerArchivoMov(FieldsToExportConfiguration conf, decimal IdEscenario, decimal IdLote)
         {
             await GetConfig(IdLote);
+            if (Lote == null)
+                return string.Empty;
             // Name is start date, end date and description with "/" changed to "." so it is usable
             // as a file name.
             FileNameMov =
@@ -117,6 +119,8 @@ namespace EvvaRex.FileTools.Drivers.Contable
         public virtual async Task<string> ObtenerArchivoNits(FieldsToExportConfiguration conf, decimal IdEscenario, decimal IdLote)
         {
             await GetConfig(IdLote);
+            if (Lote == null)
+                return string.Empty;
             FileNameNits =
                 $"{Lote.DatFechaIni.Value.ToANSI()}-{Lote.DatFechaFin.Value.ToANSI()}-Nits";
             return string.Empty;
