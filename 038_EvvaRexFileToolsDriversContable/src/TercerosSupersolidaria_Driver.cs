@@ -37,7 +37,11 @@ namespace EvvaRex.FileTools.Drivers.Contable
                 Sources = (await dpCx.QueryAsync<EvvaRex_ContabilidadDrivers_Origenes>("select * from EvvaRex_ContabilidadDrivers_Origenes where IdDriver = @IdDriver", new { IdDriver = 9 })).ToList();
                 // QueryBuilder reads Fields and Sources, so it must run after both lists are
                 // loaded.
-                Otros = (await dpCx.QueryAsync<Otros_Struct>(QueryBuilder(3))).ToList();
+                DynamicParameters parameters = new DynamicParameters();
+                EvvaRex_ContabilidadDrivers_Origenes otrosSource = Sources.Where(x => x.IdOrigen == 3).First();
+                if (otrosSource.QueryKey != null)
+                    parameters.Add(otrosSource.QueryKey.Trim(), IdLote);
+                Otros = (await dpCx.QueryAsync<Otros_Struct>(QueryBuilder(3), parameters)).ToList();
             }
         }
         /// <summary>
