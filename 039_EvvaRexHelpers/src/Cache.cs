@@ -31,6 +31,7 @@ namespace EvvaRex.Helpers
     public static class Cache
     {
         private static List<ParametroEmpresa> StaticParms { get; set; } = new List<ParametroEmpresa>();
+        private static readonly object CacheLock = new object();
         static Cache()
         {
             // Fills the registry and empty lists before any member can be used, so Cacheables and
@@ -127,7 +128,7 @@ new CacheObject{ Tipo = typeof(ArgsImpuestoEmpresaModulo), Query = @"SELECT Merl
   Merlin_Monedas.IntPlazasDecimales, Merlin_Monedas.StrFuncionredondeo 
 FROM Merlin_Modulos WITH(nolock) CROSS JOIN 
    Merlin_Monedas WITH(nolock) 
-WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1) 
+WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key2) 
 "} ,
 new CacheObject { Tipo = typeof(Merlin_Ciclos), Query = @"select *    from Merlin_Ciclos    where @Key between DatFechaDesde and DatFechaHasta "} ,
 new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmtp_Server') as Host    ,   dbo.gep('StrSmtp_User') as SmtpUser    ,   dbo.gep('StrSmtp_Password') as SmtpPassword    ,   dbo.gep('StrSmtp_MailFrom') as SmtpSender    ,   dbo.gep('Smtp_EnableSSL') as EnableSSL    ,   dbo.gep('IntSmtp_Port') as Port "
@@ -166,14 +167,18 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
             // Trimmed so keys that differ only by surrounding spaces map to the same entry.
             var sKey = key.ToString().Trim();
             var tipo = typeof(T);
-            var myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == sKey).FirstOrDefault();
-
-            // Forcing an update drops the cached entry, so the value below is produced again and
-            // re-added.
-            if (forceUpdate && myObject != null)
+            CacheHolder myObject;
+            lock (CacheLock)
             {
-                CacheInfo.Remove(myObject);
-                myObject = null;
+                myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == sKey).FirstOrDefault();
+
+                // Forcing an update drops the cached entry, so the value below is produced again and
+                // re-added.
+                if (forceUpdate && myObject != null)
+                {
+                    CacheInfo.Remove(myObject);
+                    myObject = null;
+                }
             }
 
             if (myObject != null)
@@ -189,7 +194,8 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
 
                 // The result is cached even when it is null, so later calls return it without
                 // invoking GetAction again.
-                CacheInfo.Add(new CacheHolder { Tipo = tipo, Key = sKey, Object = tmpV, CachedDate = DateTime.Now });
+                lock (CacheLock)
+                    CacheInfo.Add(new CacheHolder { Tipo = tipo, Key = sKey, Object = tmpV, CachedDate = DateTime.Now });
                 return (T)tmpV;
             }
             // A type with no registry entry gives the default and nothing is cached.
@@ -243,7 +249,9 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
                 // Only the StaticParms copy is refreshed here. A cached
                 // Merlin_parametrosEmpresa_Flex record in CacheInfo keeps its earlier value until
                 // it is read with forceUpdate or the cache is cleaned.
-                var p = StaticParms.FirstOrDefault(x => x.Name == parmName);
+                ParametroEmpresa p;
+                lock (CacheLock)
+                    p = StaticParms.FirstOrDefault(x => x.Name == parmName);
                 if (p != null)
                     p.Value = value;
             }
@@ -278,12 +286,16 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
             // The cache key is the text from GetKey, matched together with the exact type T.
             var tmpKey = parms.GetKey();
             var tipo = typeof(T);
-            var myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
-
-            if (forceUpdate && myObject != null)
+            CacheHolder myObject;
+            lock (CacheLock)
             {
-                CacheInfo.Remove(myObject);
-                myObject = null;
+                myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
+
+                if (forceUpdate && myObject != null)
+                {
+                    CacheInfo.Remove(myObject);
+                    myObject = null;
+                }
             }
 
             if (myObject != null)
@@ -303,7 +315,8 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
                         var obj = (await dpCx.Cx.QueryAsync<T>(tmpObj.Query, new { Key = parms.Key, Key2 = parms.Key2, Key3 = parms.Key3, Key4 = parms.Key4 }, commandTimeout: 0)).FirstOrDefault();
                         // A null result for a missing row is cached as well, so that key is not
                         // queried again until a forced update or a clean.
-                        CacheInfo.Add(new CacheHolder { Tipo = tipo, Key = tmpKey, Object = (object)obj, CachedDate = DateTime.Now });
+                        lock (CacheLock)
+                            CacheInfo.Add(new CacheHolder { Tipo = tipo, Key = tmpKey, Object = (object)obj, CachedDate = DateTime.Now });
                         return obj;
                     }
                     catch (Exception)
@@ -345,7 +358,9 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
 
         private static async Task<T> GetStaticParm<T>(string nombreParm, DapperContext context, bool forceUpdate = false)
         {
-            var parametro = StaticParms.Where(x => x.Name == nombreParm).FirstOrDefault();
+            ParametroEmpresa parametro;
+            lock (CacheLock)
+                parametro = StaticParms.Where(x => x.Name == nombreParm).FirstOrDefault();
             // A forced update re-reads the column even when a cached copy exists.
             if (parametro == null | forceUpdate)
             {
@@ -364,7 +379,11 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
                         Value = typeof(T) == typeof(object) ? ((IDictionary<string, object>)resultado)[nombreParm] : resultado
                     };
 
-                    StaticParms.Add(parametro);
+                    lock (CacheLock)
+                    {
+                        StaticParms.RemoveAll(x => x.Name == nombreParm);
+                        StaticParms.Add(parametro);
+                    }
                 }
             }
 
@@ -385,9 +404,12 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
             // Replaces any entry with the same type and key. When there is no such entry, Remove
             // receives null and simply returns false. The stored copy gets a fresh CachedDate
             // rather than the caller's.
-            CacheInfo = CacheInfo ?? new List<CacheHolder>();
-            CacheInfo.Remove(CacheInfo.Where(x => x.Tipo == myCacheObject.Tipo && x.Key == myCacheObject.Key).FirstOrDefault());
-            CacheInfo.Add(new CacheHolder { Tipo = myCacheObject.Tipo, Key = myCacheObject.Key, Object = myCacheObject.Object, CachedDate = DateTime.Now });
+            lock (CacheLock)
+            {
+                CacheInfo = CacheInfo ?? new List<CacheHolder>();
+                CacheInfo.Remove(CacheInfo.Where(x => x.Tipo == myCacheObject.Tipo && x.Key == myCacheObject.Key).FirstOrDefault());
+                CacheInfo.Add(new CacheHolder { Tipo = myCacheObject.Tipo, Key = myCacheObject.Key, Object = myCacheObject.Object, CachedDate = DateTime.Now });
+            }
         }
 
     }
