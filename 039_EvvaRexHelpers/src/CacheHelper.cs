@@ -24,7 +24,7 @@ namespace EvvaRex.Helpers
     /// <summary>
     /// Static cache keyed by type and string key. Entries never expire on their own; they are
     /// dropped only by CleanCache, by forceUpdate, or by replacement through AddToCache. The lists
-    /// are plain List instances with no locking.
+    /// are plain List instances; access to CacheInfo and StaticParms is serialized by CacheLock.
     /// </summary>
     public static class CacheHelper
     {
@@ -45,8 +45,7 @@ namespace EvvaRex.Helpers
         public static void CleanCache()
         {
             // Each query receives @Key, param2, param3 and param4 from Get, but only the names it
-            // references are used; ArgsImpuestoEmpresaModulo refers to @Key1, which Get never
-            // supplies.
+            // references are used; ArgsImpuestoEmpresaModulo takes the currency from param2.
             Cacheables = new List<CacheObject>()
             {
                 new CacheObject(){ Tipo = typeof(FACE_InfoEmpresa) , Query = @"select dbo.gep('IntIdEmpresa') as IntIdEmpresa ,
@@ -112,7 +111,7 @@ namespace EvvaRex.Helpers
   Merlin_Monedas.IntPlazasDecimales, Merlin_Monedas.StrFuncionredondeo 
 FROM Merlin_Modulos WITH(nolock) CROSS JOIN 
    Merlin_Monedas WITH(nolock) 
-WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1) 
+WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @param2) 
 " },
                 new CacheObject(){ Tipo = typeof(Merlin_Ciclos ) , Query = @"select *    from Merlin_Ciclos    where @Key between DatFechaDesde and DatFechaHasta "},
                 new CacheObject(){ Tipo = typeof(EmailSettings) , Query = "select\tdbo.gep('StrSmtp_Server') as Host    ,   dbo.gep('StrSmtp_User') as SmtpUser    ,   dbo.gep('StrSmtp_Password') as SmtpPassword    ,   dbo.gep('StrSmtp_MailFrom') as SmtpSender    ,   dbo.gep('Smtp_EnableSSL') as EnableSSL    ,   dbo.gep('IntSmtp_Port') as Port "}
@@ -182,12 +181,13 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
             var tipo = typeof(T);
 
             // Ubico si está en el cache
-            var myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == sKey).FirstOrDefault();
+            CacheHolder myObject;
+            lock (CacheLock) myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == sKey).FirstOrDefault();
 
             // forceUpdate only drops an existing entry, and the fetch below re-adds it.
             if (forceUpdate && myObject is object)
             {
-                CacheInfo.Remove(myObject);
+                lock (CacheLock) CacheInfo.Remove(myObject);
                 myObject = null;
             }
 
@@ -205,7 +205,7 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
                 var dc = await tmpObj.GetAction(key, creds, context);
 
                 // lo agrego al cache
-                CacheInfo.Add(new CacheHolder() { Tipo = tipo, Key = sKey, Object = dc, CachedDate = DateTime.Now });
+                lock (CacheLock) CacheInfo.Add(new CacheHolder() { Tipo = tipo, Key = sKey, Object = dc, CachedDate = DateTime.Now });
 
                 // Direct cast; a null result for a value type T throws here.
                 return (T)dc;
@@ -220,6 +220,7 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
         /// </summary>
         private static List<CacheObject> Cacheables { get; set; }
         private static List<CacheHolder> CacheInfo { get; set; }
+        private static readonly object CacheLock = new object();
         /// <summary>
         /// When true, the next list or parms Get flushes everything before looking up.
         /// </summary>
@@ -317,14 +318,15 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
             string tmpKey = parms.GetKey();
 
             // Ubico si está en el cache
-            var myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
+            CacheHolder myObject;
+            lock (CacheLock) myObject = CacheInfo.Where(x => x.Tipo == typeof(T) && x.Key == tmpKey).FirstOrDefault();
             var tipo = typeof(T);
 
             // With forceUpdate the entry is removed first so a failed refetch leaves nothing
             // cached rather than the old value.
             if (forceUpdate && myObject is object)
             {
-                CacheInfo.Remove(myObject);
+                lock (CacheLock) CacheInfo.Remove(myObject);
                 myObject = null;
             }
 
@@ -347,7 +349,7 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
                         var obj = (await dpCx.Cx.QueryAsync<T>(tmpObj.Query, new { parms.Key, param2 = parms.Key2, param3 = parms.Key3, param4 = parms.Key4 }, commandTimeout: 0)).FirstOrDefault();
 
                         // lo agrego al cache
-                        CacheInfo.Add(new CacheHolder() { Tipo = tipo, Key = tmpKey, Object = obj, CachedDate = DateTime.Now });
+                        lock (CacheLock) CacheInfo.Add(new CacheHolder() { Tipo = tipo, Key = tmpKey, Object = obj, CachedDate = DateTime.Now });
 
                         return obj;
                     } catch (Exception)
@@ -383,7 +385,8 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
         private static async Task<T> GetStaticParm<T>(string nombreParm, DapperContext context, bool forceUpdate = false)
         {
             // Ubico si es un parámetro estático
-            var parametro = StaticParms.Where(x => x.Name == nombreParm).FirstOrDefault();
+            ParametroEmpresa parametro;
+            lock (CacheLock) parametro = StaticParms.Where(x => x.Name == nombreParm).FirstOrDefault();
 
             // Non-short-circuit "|" evaluates both sides; the result is the same as "||" here.
             if (parametro is null | forceUpdate)
@@ -394,11 +397,12 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
 
                 var valor = (await dpCx.Cx.QueryAsync<T>(cmd)).First();
 
-                if (parametro is object) StaticParms.Remove(parametro);
-
-                parametro = new ParametroEmpresa() { Name = nombreParm, Value = valor };
-
-                StaticParms.Add(parametro);
+                lock (CacheLock)
+                {
+                    if (parametro is object) StaticParms.Remove(parametro);
+                    parametro = new ParametroEmpresa() { Name = nombreParm, Value = valor };
+                    StaticParms.Add(parametro);
+                }
             }
             // The stored value is cast directly, so requesting the same name with a different T
             // than the first call throws InvalidCastException.
@@ -418,13 +422,16 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @Key1)
         /// </summary>
         public static void AddToCache(CacheHolder myCacheObject)
         {
-            CacheInfo = CacheInfo ?? new List<CacheHolder>();
+            lock (CacheLock)
+            {
+                CacheInfo = CacheInfo ?? new List<CacheHolder>();
 
-            // Lo remueve si hubiera (por si desde mantemimiento se grabó)
-            CacheInfo.Remove(CacheInfo.Where(x => x.Tipo == myCacheObject.Tipo && x.Key == myCacheObject.Key).FirstOrDefault());
+                // Lo remueve si hubiera (por si desde mantemimiento se grabó)
+                CacheInfo.Remove(CacheInfo.Where(x => x.Tipo == myCacheObject.Tipo && x.Key == myCacheObject.Key).FirstOrDefault());
 
-            // Lo agrega al cache
-            CacheInfo.Add(new CacheHolder() { Tipo = myCacheObject.Tipo, Key = myCacheObject.Key, Object = myCacheObject.Object, CachedDate = DateTime.Now });
+                // Lo agrega al cache
+                CacheInfo.Add(new CacheHolder() { Tipo = myCacheObject.Tipo, Key = myCacheObject.Key, Object = myCacheObject.Object, CachedDate = DateTime.Now });
+            }
         }
     }
 }
