@@ -135,12 +135,18 @@ namespace EvvaRex.Helpers
                 // Validation is turned off while both dates change, because setting StartDate
                 // first can briefly leave it after the old EndDate.
                 LockChanges();
-                SetProperty(ref _RangoPredeterminado, value);
-                // A null preset throws here.
-                var Fechas = FechasHelper.CalcDateRange(RangoPredeterminado.IdEnum);
-                StartDate = Fechas.StartDate;
-                EndDate = Fechas.EndDate;
-                UnLockChanges();
+                try
+                {
+                    SetProperty(ref _RangoPredeterminado, value);
+                    // A null preset throws here.
+                    var Fechas = FechasHelper.CalcDateRange(RangoPredeterminado.IdEnum);
+                    StartDate = Fechas.StartDate;
+                    EndDate = Fechas.EndDate;
+                }
+                finally
+                {
+                    UnLockChanges();
+                }
                 // After the two per-date events, one combined event is raised for the whole
                 // change.
                 RangeChangedEventArgs e = new RangeChangedEventArgs(StartDate, EndDate, DateRangeChanges.StartDateAndEndDate);
