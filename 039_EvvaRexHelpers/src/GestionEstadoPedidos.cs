@@ -53,8 +53,8 @@ namespace EvvaRex.Helpers
                 EstadoInicial = EstadoInicial = dbContext.Merlin_PedidosEstados.Where(x => x.BitEstadoInicial == true).FirstOrDefault();
             }
 
-            // A denied permission only adds a message here. SetState then clears it and still
-            // applies EstadoInicial.
+            // A denied permission adds a message here, and SetState then throws without
+            // applying EstadoInicial.
             if (IsAllowed("MoveToInitialState"))
             {
                 // Pedido is already read a few lines above, so a null order fails before this
@@ -123,7 +123,7 @@ namespace EvvaRex.Helpers
                     }
                 }
                 else
-                    EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoActual.StrNombreEstadoPedido));
+                    EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoActual?.StrNombreEstadoPedido));
             }
             return await SetState(NuevoEstado);
         }
@@ -142,21 +142,21 @@ namespace EvvaRex.Helpers
             {
                 using (var dbContext = Credentials.Db)
                 {
-                    // The current state comes from the in-memory order, unlike MoveToNextState. It
-                    // must not be null here.
-                    if (!EstadoActual.BitPermiteCambioInteractivoAtras && modo == ModoCambioEstado.Interactivo)
+                    // The current state comes from the in-memory order, unlike MoveToNextState. If
+                    // it is null, no prior state is resolved.
+                    if (EstadoActual != null && !EstadoActual.BitPermiteCambioInteractivoAtras && modo == ModoCambioEstado.Interactivo)
                         EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, Errores.PEDIDOS_EstadoActualNoPermiteInteractivoAtras);
                     else
                     {
                         //Cambio de estado
-                        if (EstadoActual.IntIdEstadoPedidoAtras != null)
+                        if (EstadoActual?.IntIdEstadoPedidoAtras != null)
                             NuevoEstado = dbContext.Merlin_PedidosEstados.Where(x => x.IntIdEstadoPedido == EstadoActual.IntIdEstadoPedidoAtras).FirstOrDefault();
                     }
                 }
             }
             else
             {
-                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoActual.StrNombreEstadoPedido));
+                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoActual?.StrNombreEstadoPedido));
             }
             return await SetState(NuevoEstado);
         }
@@ -179,7 +179,7 @@ namespace EvvaRex.Helpers
             }
             else
             {
-                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoActual.StrNombreEstadoPedido));
+                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoActual?.StrNombreEstadoPedido));
             }
             return await SetState(NuevoEstado);
         }
@@ -191,9 +191,13 @@ namespace EvvaRex.Helpers
         [SecurityOptions("GestionEstadoPedidos", "Mover a un estado específico\x2apermite mover el pedido al estado siguiente dentro del flujo programado (si fuera posible)", "MoveToState")]
         public async Task<Merlin_PedidosEstados> MoveToState(Merlin_PedidosEstados EstadoDeseado)
         {
-            // It does not clear EstadoValidar or check permission first. The lookup by id gives a
+            // It clears EstadoValidar and checks permission first. The lookup by id gives a
             // fresh copy of the requested state.
-            Merlin_PedidosEstados NuevoEstado;
+            EstadoValidar.Clean();
+            Merlin_PedidosEstados NuevoEstado = null;
+            if (!IsAllowed("MoveToState"))
+                EstadoValidar.AddInconsistencia(Labels.PEDIDOS_TituloClientes, string.Format(Errores.PEDIDOS_SinPermiso, EstadoDeseado?.StrNombreEstadoPedido));
+            else
             using (var dbContext = Credentials.Db)
             {
                 NuevoEstado = dbContext.Merlin_PedidosEstados.Where(x => x.IntIdEstadoPedido == EstadoDeseado.IntIdEstadoPedido).FirstOrDefault();
@@ -245,10 +249,8 @@ namespace EvvaRex.Helpers
             await Task.Factory.StartNew(() =>
             {
             });
-            // Clears whatever the calling Move method recorded. Only the null-state check below
-            // can stop the change, so a denied permission or a flow rule alone does not block the
-            // save when a target state was found.
-            EstadoValidar.Clean();
+            // Keeps whatever the calling Move method recorded, so a denied permission or a flow
+            // rule blocks the save even when a target state was found.
             // Removes only the Modelo-group messages from the order, so a failure from an earlier
             // attempt does not stay attached while other groups are kept.
             Pedido.EstadoValidar.Clean(GrupoInconsistencias.Modelo);
@@ -268,6 +270,7 @@ namespace EvvaRex.Helpers
 
             //Asignado
             Pedido.IntIdEstadoPedido = estado.IntIdEstadoPedido;
+            Pedido.Merlin_PedidosEstados = estado;
             // Informational notes added after the error check, so they never cause the throw.
             ListaAdvertencias(estado);
 
