@@ -253,7 +253,13 @@ namespace EvvaRex.Helpers
             // The operation must be set before LockOperationAllowed, because the handler reads it
             // when the change event fires.
             LockOperation = LockOperations.Release;
-            if (Locked)
+            bool lockedDb;
+            using (var dbState = Credentials.Db)
+            {
+                lockedDb = dbState.Merlin_MovimientoDocumentosFacturacion_Enc.Where(x => x.StrIdDocumento == IdDocumento)
+                    .Select(x => x.Locked).FirstOrDefault();
+            }
+            if (lockedDb)
             {
                 using (var db = Credentials.Db)
                 {
@@ -272,7 +278,7 @@ namespace EvvaRex.Helpers
                     if (
                             (LockBy == Credentials.usuario && LockId == Doc.LockId)
                             ||
-                            (FechasHelper.SrvDate() > LockExpiration)
+                            (FechasHelper.SrvDate() > Doc.LockExpiration)
                         )
                     {
                         LockOperationAllowed = true;
