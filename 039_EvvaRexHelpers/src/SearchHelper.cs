@@ -114,7 +114,7 @@ namespace EvvaRex.Helpers
                         items = filteredList2.ToList();
 
                     }
-                    catch (System.Data.Entity.Core.EntityException x)
+                    catch (Exception x) when (x is System.Data.Entity.Core.EntityException || (x is AggregateException && ((AggregateException)x).Flatten().InnerExceptions.Any(e => e is System.Data.Entity.Core.EntityException)))
                     {
                         var exception = new EvvaRexException(Errores.TERCERO_ErrorBuscando, x);
                         var respuestaObjetoError = new Merlin_Contratos();
