@@ -175,7 +175,7 @@ namespace EvvaRex.Modelos.DataRepository
 
             Thread.Sleep(250);
             if (Doc != null)
-                while (Doc.Merlin_Contratos == null) { }
+                if (Doc.Merlin_Contratos == null) { }
 
             // Doc Conceptos Generales.
             var OtrosConceptos = await context.Merlin_Movimientos_Otros.Where(x => x.StrIdDocumento == DocId).ToListAsync();
