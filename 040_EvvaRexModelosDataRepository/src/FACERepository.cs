@@ -673,9 +673,7 @@ select *
                             IdDeEnvioActual = Decimal.Zero,
                         };
                         long? id = await dpCx.InsertAsync(ret);
-                        // Whatever InsertAsync returns becomes the current send id; a null result
-                        // leaves it at zero.
-                        ret.IdDeEnvioActual = id.GetValueOrDefault();
+                        // The current send id stays at zero, as stored in the new row.
                     }
                 }
                 catch (Exception ex)
@@ -751,7 +749,7 @@ select *
                             };
                             // Only the members picked by the selector are updated, keyed by
                             // document id, so other queue columns keep their values.
-                            await dpCx.UpdateAsync(queue, queue.GetMemberNames(g => g.Status));
+                            await dpCx.UpdateAsync(queue, queue.GetMemberNames(g => g.EstadoEnvio));
                         }
 
                         transaction.Commit();
