@@ -301,11 +301,12 @@ namespace EvvaRex.Modelos.DataRepository
             var diasProceso = 30;
 
             DateTime FechaMin = fechafin.Value;
+            DateTime FechaTope = FechasHelper.FinDelDia(FechaMin);
             DateTime Fecha = FechasHelper.IncioDelDia(fecha);
 
             DateTime Hasta = FechasHelper.FinDelDia(Fecha.AddDays(diasProceso));
-            // The loop checks only each window's start against the end date. The last window still
-            // runs its full length, so documents up to 30 days after fechafin can be included. If
+            // The loop checks only each window's start against the end date. The query also caps
+            // every window at the end of the day of fechafin. If
             // fecha is after fechafin, the loop never runs and the list is empty.
             while (Fecha <= FechaMin)
             {
@@ -316,7 +317,7 @@ namespace EvvaRex.Modelos.DataRepository
                .Include(i => i.Merlin_Movimientos_Novedades.Select(k => k.Merlin_Movimientos_Kit_Componentes_Novedades))
                .Include(i => i.Merlin_Movimientos_Produccion)
                .AsNoTracking()
-               .Where(x => x.DatFechaDocumento >= Fecha && x.DatFechaDocumento <= Hasta && x.Merlin_Modulos.BitAfectaInventario == true)
+               .Where(x => x.DatFechaDocumento >= Fecha && x.DatFechaDocumento <= Hasta && x.DatFechaDocumento <= FechaTope && x.Merlin_Modulos.BitAfectaInventario == true)
                .OrderBy(x => x.DatFechaDocumento)
                .ToList();
 
@@ -352,9 +353,10 @@ namespace EvvaRex.Modelos.DataRepository
         /// <param name="fechafin">Fecha final a optener documentos, si es nula toma la fecha inferior</param>
         public static async Task<List<Merlin_MovimientoDocumentosFacturacion_Enc>> GetInventoryInfoForReprocessingByDateAsync(EvvaRexEntities context, DateTime fecha, DateTime? fechafin = null)
         {
-            // Unlike the sync version, fechafin is ignored here. Every inventory-affecting
-            // document from the start of fecha onward is loaded in a single query.
+            // Every inventory-affecting document from the start of fecha through the end of the
+            // day of fechafin is loaded in a single query; with no fechafin, there is no upper bound.
             var Fecha = FechasHelper.IncioDelDia(fecha);
+            DateTime? Hasta = fechafin.HasValue ? FechasHelper.FinDelDia(fechafin.Value) : (DateTime?)null;
 
             var tmpMov = await context.Merlin_MovimientoDocumentosFacturacion_Enc
             .Include(i => i.Merlin_Movimientos)
@@ -363,7 +365,7 @@ namespace EvvaRex.Modelos.DataRepository
             .Include(i => i.Merlin_Movimientos_Novedades.Select(k => k.Merlin_Movimientos_Kit_Componentes_Novedades))
             .Include(i => i.Merlin_Movimientos_Produccion)
             .AsNoTracking()
-            .Where(x => x.DatFechaDocumento >= Fecha && x.Merlin_Modulos.BitAfectaInventario == true)
+            .Where(x => x.DatFechaDocumento >= Fecha && (Hasta == null || x.DatFechaDocumento <= Hasta) && x.Merlin_Modulos.BitAfectaInventario == true)
             .OrderBy(x => x.DatFechaDocumento)
             .ToListAsync();
 
