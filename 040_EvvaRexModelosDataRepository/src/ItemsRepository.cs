@@ -185,7 +185,7 @@ namespace EvvaRex.Modelos.DataRepository
                     "        from Merlin_vw_ImpuestosTasaTotalPorModulo" +
                     "        where NumIdConcepto = @NumIdConcepto" +
                     "    if @m_NumTasaMaxima is null set @m_NumTasaMaxima = 0" +
-                    "        select @m_NumCostoImpIncluidos = NumCostoUltimo * (1 + (@m_NumTasaMaxima / 100)), @m_DatFechaCosto = DatFechaCosto" +
+                    "        select top 1 @m_NumCostoImpIncluidos = NumCostoUltimo * (1 + (@m_NumTasaMaxima / 100)), @m_DatFechaCosto = DatFechaCosto" +
                     "            from Merlin_ConceptosFacturacion_Costos" +
                     "            where NumIdConcepto = @NumIdConcepto" +
                     "            order by DatFechaCosto desc" +
