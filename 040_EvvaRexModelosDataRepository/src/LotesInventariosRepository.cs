@@ -418,7 +418,9 @@ namespace EvvaRex.Modelos.DataRepository
         {
             using (EvvaRexEntities context = Credentials.DbNoDetectChanges)
             {
-                return DeleteEvvaRex_inv_MovimientoLoteByIdProduccion(Id, context);
+                var result = DeleteEvvaRex_inv_MovimientoLoteByIdProduccion(Id, context);
+                context.SaveChanges();
+                return result;
             }
         }
 
