@@ -285,18 +285,21 @@ namespace EvvaRex.Modelos.DataRepository
             r.Subtotales = new ObservableCollection<Subtotal>(await GetSubtotalesAsync(invoiceId,context));
             // The copy count query can match several tables' locations and returns only the first
             // row's value; when nothing matches or the column is null, one copy is printed.
-            r.NumeroCopiasUbicacion = (await Cx.CloneOrDefault(context).QueryAsync<int?>(GetScript(IdScript.NumeroDeCopias), new { StrIdDocumento = invoiceId })).FirstOrDefault() ?? 1;
-            // The footer messages take no document parameter: the same three message codes are
-            // read for every invoice, with the suggested tip rate placeholder replaced by the
-            // current rate.
-            r.Mensajes = (await Cx.CloneOrDefault(context).QueryAsync<Mensajes>(GetScript(IdScript.Mensajes))).ToList();
+            using (var dpCx = Cx.CloneOrDefault(context))
+            {
+                r.NumeroCopiasUbicacion = (await dpCx.QueryAsync<int?>(GetScript(IdScript.NumeroDeCopias), new { StrIdDocumento = invoiceId })).FirstOrDefault() ?? 1;
+                // The footer messages take no document parameter: the same three message codes are
+                // read for every invoice, with the suggested tip rate placeholder replaced by the
+                // current rate.
+                r.Mensajes = (await dpCx.QueryAsync<Mensajes>(GetScript(IdScript.Mensajes))).ToList();
+            }
             List<FacturaDetalleMateriales> materiales = new List<FacturaDetalleMateriales>(await GetMaterialesAsync(invoiceId, context));
             foreach (var detalle in r.Detalle)
             {
                 // Each line gets the materials whose production id equals its order's production
-                // id, compared after trimming; a null IdProduccionComanda or IdProduccion throws
-                // here, outside any try block.
-                detalle.Materiales = new ObservableCollection<FacturaDetalleMateriales>(materiales.Where(x => x.IdProduccion.Trim() == detalle.IdProduccionComanda.Trim()).ToList());
+                // id, compared after trimming; a line with no IdProduccionComanda gets no
+                // materials.
+                detalle.Materiales = new ObservableCollection<FacturaDetalleMateriales>(materiales.Where(x => detalle.IdProduccionComanda != null && x.IdProduccion?.Trim() == detalle.IdProduccionComanda.Trim()).ToList());
             }
             // Marking as printed happens only after every read has finished, so each call of this
             // method counts as one more printed copy, even if an earlier read failed and returned
