@@ -35,7 +35,7 @@ namespace EvvaRex.Modelos.DataRepository
         {           
                 using (DbConnection dpCx = Credentials.DapperCxFromEfFactory(context))
                 {
-                    string cmd = @"SELECT G.*,T.*
+                    string cmd = @"SELECT G.*, T.IdTag AS SplitTag, T.*
                                     FROM EvvaRex_GrupoTag AS G LEFT OUTER JOIN
                                         EvvaRex_Tags AS T ON G.IdGrupoTag = T.IdGrupoTag
                                     WHERE(G.IdTag = @IdTag) ";
@@ -63,7 +63,7 @@ namespace EvvaRex.Modelos.DataRepository
                         return g;
                     }
                     
-                    , new { IdTag = (int)tag }, splitOn: "IdGrupoTag")).Distinct().ToList();
+                    , new { IdTag = (int)tag }, splitOn: "SplitTag")).Distinct().ToList();
 
 
                 return tags; 
