@@ -35,7 +35,8 @@ namespace EvvaRex.Modelos.SearchHelper
             {
                 // An empty key yields a blank group rather than null, so consumers can bind to it
                 // without null checks.
-                SelectedItem = new Merlin_ConceptosFacturacion_Grupos();
+                Grupo = new Merlin_ConceptosFacturacion_Grupos();
+                SelectedItem = Grupo;
             }
             else
             {
