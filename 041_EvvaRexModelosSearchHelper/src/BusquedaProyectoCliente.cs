@@ -74,6 +74,7 @@ namespace EvvaRex.Modelos.SearchHelper
                 catch (Exception e)
                 {
                     string err = e.Message;
+                    throw;
                 }
             }
         }
