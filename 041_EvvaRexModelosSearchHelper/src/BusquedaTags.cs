@@ -47,7 +47,7 @@ namespace EvvaRex.Modelos.SearchHelper
             // The first row only serves as a sample instance of the searched type; a null here
             // means the table is empty.
             SearchClass = Credentials.Db.EvvaRex_Tags.FirstOrDefault();
-            ReturnType = typeof(Merlin_INV_TipoMovimiento);
+            ReturnType = typeof(EvvaRex_Tags);
             ProcesarObjectName(objectName);
         }
 
@@ -58,7 +58,7 @@ namespace EvvaRex.Modelos.SearchHelper
             SearchField = GetSearchField();
             KeyField = "IdTag";
             SearchClass = Credentials.Db.EvvaRex_Tags.FirstOrDefault();
-            ReturnType = typeof(Merlin_INV_TipoMovimiento);
+            ReturnType = typeof(EvvaRex_Tags);
             ProcesarGrupoTag(IdGrupo);
         }
 
@@ -69,7 +69,7 @@ namespace EvvaRex.Modelos.SearchHelper
             SearchField = GetSearchField();
             KeyField = "IdTag";
             SearchClass = Credentials.Db.EvvaRex_Tags.FirstOrDefault();
-            ReturnType = typeof(Merlin_INV_TipoMovimiento);
+            ReturnType = typeof(EvvaRex_Tags);
             ProcesarMetaTag(meta);
         }
         #endregion
