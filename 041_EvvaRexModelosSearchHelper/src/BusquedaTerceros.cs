@@ -47,23 +47,28 @@ namespace EvvaRex.Modelos.SearchHelper
             ReturnType = typeof(Merlin_Contratos);
 
             var rolesBusqueda = string.Empty;
+            var whereInicial = WhereAdicional;
+            var sinFiltro = false;
 
             foreach (var item in Roles)
             {
                 // ProcearRol also overwrites WhereAdicional and ImageSource on each pass, so the
                 // last role decides the icon and the filter is reset after the loop.
+                WhereAdicional = whereInicial;
                 var found = ProcearRol(item);
                 // Joins each role filter with " or ", e.g. Cliente and Proveedor give "(BitCliente
                 // = 1 or BitProveedor = 1)".
-                if (string.IsNullOrEmpty(rolesBusqueda))
+                if (found == whereInicial)
+                    sinFiltro = true;
+                else if (string.IsNullOrEmpty(rolesBusqueda))
                     rolesBusqueda += found;
                 else
                     rolesBusqueda += " or " + found;
             }
 
             // Parentheses keep the OR group intact when the base search adds further conditions.
-            // Roles that set no filter leave an empty term in the joined text.
-            WhereAdicional = $"({rolesBusqueda})";
+            // A role that sets no filter lists every third party, so no extra condition is kept.
+            WhereAdicional = sinFiltro ? whereInicial : $"({rolesBusqueda})";
 
             // Lets a typed code be resolved straight to one third party by tax ID or number.
             SearchByCode = FiltrarIdentificacion;
@@ -114,17 +119,22 @@ namespace EvvaRex.Modelos.SearchHelper
             ReturnType = typeof(Merlin_Contratos);
 
             var rolesBusqueda = string.Empty;
+            var whereInicial = WhereAdicional;
+            var sinFiltro = false;
 
             foreach (var item in Roles)
             {
+                WhereAdicional = whereInicial;
                 var found = ProcearRol(item);
-                if (string.IsNullOrEmpty(rolesBusqueda))
+                if (found == whereInicial)
+                    sinFiltro = true;
+                else if (string.IsNullOrEmpty(rolesBusqueda))
                     rolesBusqueda += found;
                 else
                     rolesBusqueda += " or " + found;
             }
 
-            WhereAdicional = $"({rolesBusqueda})";
+            WhereAdicional = sinFiltro ? whereInicial : $"({rolesBusqueda})";
         }
         #endregion
 
