@@ -22,7 +22,7 @@ namespace EvvaRex.Modelos.SearchHelper
             SearchField = "StrDescripcion";
             KeyField = "IntIdUM";
             SearchClass = Credentials.Db.Merlin_UnidadesDeMedida.FirstOrDefault();
-            ReturnType = typeof(BusquedaUnidadDemedida);
+            ReturnType = typeof(Merlin_UnidadesDeMedida);
             ProcesarGrupoUM(IdTipoUnidadDemedida);
         }
         #endregion
