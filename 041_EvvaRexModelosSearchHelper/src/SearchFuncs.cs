@@ -1004,7 +1004,7 @@ namespace EvvaRex.Modelos.SearchHelper
                             where = "BitConceptoAporteCooperativas=1";
                             break;
                         case TipoDeItem.OtrosMantoDeObra:
-                            where = "BitEsManoDeObra=0";
+                            where = "BitEsManoDeObra=1";
                             break;
                         case TipoDeItem.Kit:
                             where = "BitEsKit=1";
