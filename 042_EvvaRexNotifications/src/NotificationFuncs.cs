@@ -127,8 +127,10 @@ namespace EvvaRex.BussinessObjects.Notifications
                     // handshake.
                     client.CheckCertificateRevocation = checkCrtRev;
                     // Auto lets MailKit choose SSL or STARTTLS from the port, e.g. STARTTLS on
-                    // 587; EnableSSL is only reported, not applied.
+                    // 587; with EnableSSL an unsecured connection is refused before authenticating.
                     client.Connect(settings.Host, settings.Port, SecureSocketOptions.Auto);
+                    if (settings.EnableSSL && !client.IsSecure)
+                        throw new InvalidOperationException("El servidor no estableció una conexión segura (SSL/TLS).");
                     client.Authenticate(settings.SmtpUser, settings.SmtpPassword);
                     await client.SendAsync(msg);
                     // Disconnect with quit=true sends QUIT so the server closes the session
@@ -278,7 +280,7 @@ namespace EvvaRex.BussinessObjects.Notifications
 
         /// <summary>
         /// Despite the name, idTercero is matched against NumIdContrato. If no contract matches,
-        /// mailBoxInfo is null and the next access throws.
+        /// or it has no email, an empty list is returned.
         /// </summary>
         public static async Task<List<MailboxAddress>> GetMailBoxAddressForPersonById(decimal idTercero, DapperContext context)
         {
@@ -292,7 +294,8 @@ namespace EvvaRex.BussinessObjects.Notifications
                         .FirstOrDefaultAsync();
 
                 // Every address from the contract gets the same display name, StrNombreUsuario.
-                GetMailsFromString(mailBoxInfo.StrEmail).ForEach(m => { boxes.Add(new MailboxAddress(mailBoxInfo.StrNombreUsuario, m)); });
+                if (mailBoxInfo != null && mailBoxInfo.StrEmail != null)
+                    GetMailsFromString(mailBoxInfo.StrEmail).ForEach(m => { boxes.Add(new MailboxAddress(mailBoxInfo.StrNombreUsuario, m)); });
             }
             return boxes;
         }
