@@ -70,7 +70,7 @@ namespace EvvaRex.Recursos.Controles.Controls.Esquemas
         private static void OnShcemaItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             SchemaControlBase me = d as SchemaControlBase;
-            if (me != null)
+            if (me != null && me.SchemaItem != null)
             {
                 me.Title = me.SchemaItem.Encabezado;
                 me.Value = me.SchemaItem.Value;
@@ -105,7 +105,7 @@ namespace EvvaRex.Recursos.Controles.Controls.Esquemas
         public static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             SchemaControlBase me = d as SchemaControlBase;
-            if (me != null)
+            if (me != null && me.SchemaItem != null)
             {
                 me.SchemaItem.Value = me.Value;
                 me.OnValueChanged(new SchemaValueChangedEventArgs(me.SchemaItem));
