@@ -95,7 +95,7 @@ namespace EvvaRex.Recursos.Controles.Controls.Esquemas
                 // when it starts with "[".
                 if (!string.IsNullOrWhiteSpace(jsonSt) && jsonSt.Substring(0, 1) != "[" ||  jsonSt.Contains("~"))
                 {
-                    // With a TipoObjeto other than "image" or "pdfholder" Files is left unassigned
+                    // With a TipoObjeto other than "image" or "pdfholder" Files is left empty
                     // here.
                     switch (SchemaItem.TipoObjeto)
                     {
@@ -104,6 +104,9 @@ namespace EvvaRex.Recursos.Controles.Controls.Esquemas
                             break;
                         case "pdfholder":
                             GetPdfFiles();
+                            break;
+                        default:
+                            Files = new AsyncObservableCollection<FileGalleryHolder>();
                             break;
                     }
 
