@@ -27,6 +27,7 @@ namespace EvvaRex.Recursos.Controles.Controls
         #region Inicializar componentes
         public ItabControlBase()
         {
+            TabGuid = Guid.NewGuid().ToString();
         }
         #endregion
 
