@@ -14,8 +14,9 @@ namespace EvvaRex.Recursos.Controles.Controls
         public Numeric3DecimalPlaces()
         {
             InitializeComponent();
-            // Lets RealValue's binding find Value on this control itself.
-            this.DataContext = this;
+            // Lets the inner bindings find Value on this control itself, while the control keeps
+            // the DataContext inherited from its parent.
+            ((FrameworkElement)Content).DataContext = this;
             Value = 0;
         }
 
