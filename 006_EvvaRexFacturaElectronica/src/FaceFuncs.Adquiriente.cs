@@ -67,8 +67,9 @@ namespace EvvaRex.FacturaElectronica
 
                                 // With three or more parts the buyer is set as a natural person.
                                 // Three parts give name, second name and surname. Four parts use
-                                // the last part as the surname. Five join parts 2 and 3 as the
-                                // second name. Six also join parts 4 and 5 as the surname. Parts
+                                // the last part as the surname. Four join parts 1 and 2, five and
+                                // six join parts 1 to 3, as the second name. Six also join parts
+                                // 4 and 5 as the surname. Parts
                                 // beyond six are left out.
                                 if (resultCompuesto.Length > 2)
                                 {
@@ -80,13 +81,13 @@ namespace EvvaRex.FacturaElectronica
                                     switch (resultCompuesto.Length)
                                     {
                                         case 3: break;
-                                        case 4: tercero.SegundoNombre = resultCompuesto[2];
+                                        case 4: tercero.SegundoNombre = resultCompuesto[1] + " " + resultCompuesto[2];
                                                 tercero.PrimerApellido = resultCompuesto[3];
                                                 break;
-                                        case 5: tercero.SegundoNombre = resultCompuesto[2] + " " + resultCompuesto[3];
+                                        case 5: tercero.SegundoNombre = resultCompuesto[1] + " " + resultCompuesto[2] + " " + resultCompuesto[3];
                                                 tercero.PrimerApellido = resultCompuesto[4];    
                                                 break;
-                                        case 6: tercero.SegundoNombre = resultCompuesto[2] + " " + resultCompuesto[3];
+                                        case 6: tercero.SegundoNombre = resultCompuesto[1] + " " + resultCompuesto[2] + " " + resultCompuesto[3];
                                                 tercero.PrimerApellido = resultCompuesto[4] + " " + resultCompuesto[5];
                                                 break;
                                     }                                    
