@@ -162,8 +162,11 @@ namespace EvvaRex.FacturaElectronica {
                     container.EstadoValidar.JoinSimple(estadoEsteDocumento);
                     // Each step runs only while this document's own state has no inconsistencies,
                     // so one bad document does not block the others in the cycle.
-                    if(!estadoEsteDocumento.TieneInconsistencias)
+                    if(!estadoEsteDocumento.TieneInconsistencias) {
                         await SignAndPackDocAsync(docInfo, doc, estadoEsteDocumento, dpCx);
+                        if(estadoEsteDocumento.TieneInconsistencias)
+                            container.EstadoValidar.JoinSimple(estadoEsteDocumento);
+                    }
                     if(!estadoEsteDocumento.TieneInconsistencias) {
                         await SendBillSync(docInfo, estadoEsteDocumento, dpCx);
                         container.EstadoValidar.JoinSimple(estadoEsteDocumento);
@@ -175,12 +178,11 @@ namespace EvvaRex.FacturaElectronica {
             }
         }
         /// <summary>
-        /// The returned Task is constructed but not started; the caller must call Start(). The body
-        /// is an async lambda bound to Action, so the Task completes at the first await and does
-        /// not wait for the event to be sent.
+        /// The returned Task is constructed but not started; the caller must call Start(). The Task
+        /// completes when the event has been sent, and any exception surfaces through it.
         /// </summary>
         public static Task GenerarEventoFacturaCompra(string idDocumento, EventoFacturaElectronica evento, CapturarEtiquetaInfo etiquetaInfo, DapperContext context) {
-            return new Task(async () => {
+            return new Task(() => Task.Run(async () => {
                 CapturarEtiquetaInfo etiqueta = etiquetaInfo.GetEtiquetasSeleccionadas();
                 IValidable vld = new Validable();
                 using(DapperContext dpCx = context.Clone()) {
@@ -188,7 +190,7 @@ namespace EvvaRex.FacturaElectronica {
                     EvvaRex_FACE_EventosPorDocumento documentoEvento = await vld.GetEvento(idDocumento, evento, etiqueta, dpCx);
                     await SendEventUpdateStatusSync(documentoEvento, ambiente, dpCx);
                 }
-            });
+            }).GetAwaiter().GetResult());
         }
         /// <summary>
         /// Maps the local event enum to the authority's event descriptor. Any value outside the
@@ -283,9 +285,9 @@ namespace EvvaRex.FacturaElectronica {
                 if(await GenerarDocumentoEvento(infoEvento, queueInfo, eventType, estadoCliente, notification, ambiente, dpCx) && queueInfo.NombreArchivoXML != null && queueInfo.NombreArchivoZip != null) {
                     try {
                         await notification.ChangeDescriptionTo(Labels.FACE_EnviandoDocumento).ChangeToStarted().SaveChangesAsync();
-                        // Always uses the DianProd client for events, whatever ambiente was
-                        // passed; ambiente is used only to generate the document.
-                        using(WcfDianCustomerServicesClient cl = await GetWcfClient(estadoCliente, context, Ambiente.DianProd)) {
+                        // Uses the client for the ambiente that was passed, the same one used
+                        // to generate the document.
+                        using(WcfDianCustomerServicesClient cl = await GetWcfClient(estadoCliente, context, ambiente)) {
                             if(!estadoCliente.TieneInconsistencias) {
                                 // The zip is read from the cloud drive path plus the stored name,
                                 // so NombreArchivoZip must be a relative file name.
