@@ -168,9 +168,8 @@ namespace EvvaRex.FacturaElectronica
             perido.FechaLiquidacionInicio = doc.NominaInfo.Mes.FirstMonthDay(doc.NominaInfo.Anio);
             perido.FechaLiquidacionFin = doc.NominaInfo.Mes.LastMonthDay(doc.NominaInfo.Anio);
 
-            // Time worked is measured from the hire date up to the start of the period, not its
-            // end.
-            perido.TiempoLaborado = FaceFuncsGen.GetTiempoLaborado(perido.FechaLiquidacionInicio.Value, doc.NominaInfo.Tercero.FechaIngreso);
+            // Time worked is measured from the hire date up to the end of the period.
+            perido.TiempoLaborado = FaceFuncsGen.GetTiempoLaborado(perido.FechaLiquidacionFin.Value, doc.NominaInfo.Tercero.FechaIngreso);
 
             perido.FechaGen = doc.DocInfo.EncabezadoDoc.DatFechaDocumento.Value;
 
