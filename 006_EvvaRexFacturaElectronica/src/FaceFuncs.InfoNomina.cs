@@ -104,9 +104,10 @@ namespace EvvaRex.FacturaElectronica
 
                     foreach (var tercero in tercerosNomina)
                     {
-                        // When the identity number has no employee record this is null, and it is
-                        // still passed on to be created below.
+                        // When the identity number has no employee record this is null, and the
+                        // identity number is skipped.
                         var terceroActual = infoEmpleados.FirstOrDefault(x => x.NumeroDocumentoIdentidad == tercero);
+                        if (terceroActual == null) continue;
 
                         // The context passed here is the caller's own context, not the cloned
                         // dpCx, so the person creation and document generation run on the caller's
