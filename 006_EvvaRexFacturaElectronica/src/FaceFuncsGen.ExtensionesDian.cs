@@ -476,10 +476,10 @@ namespace EvvaRex.FacturaElectronica
                             , (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
                     ,
                     ChargeTotalAmount =
-                        Math.Round(doc.Totales.PayableAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
+                        Math.Round(doc.Totales.ChargeTotalAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
                     ,
                     PrePaidAmount =
-                        Math.Round(doc.Totales.PayableAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
+                        Math.Round(doc.Totales.PrePaidAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero)
                     ,
                     PayableRoundingAmount =
                         ObtenerValorRedondeoFaltanteSobrante(doc)
@@ -510,9 +510,9 @@ namespace EvvaRex.FacturaElectronica
                     AllowanceTotalAmount =
                         Math.Round(doc.Totales.AllowanceTotalAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
                     ChargeTotalAmount =
-                        Math.Round(doc.Totales.PayableAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
+                        Math.Round(doc.Totales.ChargeTotalAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
                     PrePaidAmount =
-                        Math.Round(doc.Totales.PayableAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
+                        Math.Round(doc.Totales.PrePaidAmount, (int) doc.DecimalDigits, MidpointRounding.AwayFromZero),
                     PayableRoundingAmount =
                         ObtenerValorRedondeoFaltanteSobrante(doc),
 
