@@ -33,7 +33,7 @@ namespace EvvaRex.FacturaElectronica
 
 			// Lines whose concept is marked as a withholding are not counted, so the result is the
 			// number of billable lines. With 5 detail lines, 2 of them withholdings, it returns 3.
-			var lineCount = doc.DocInfo.Detalle.Where(x => !x.Merlin_ConceptosFacturacion.BitEsretencion.GetValueOrDefault()).Count();
+			var lineCount = doc.DocInfo.Detalle.Where(x => !(x.Merlin_ConceptosFacturacion?.BitEsretencion).GetValueOrDefault()).Count();
 
 			return lineCount;
 		}
@@ -166,6 +166,9 @@ namespace EvvaRex.FacturaElectronica
 									});
 							},
 							primaryTables: "");
+
+						if (facturacion?.DatFechaInicio == null || facturacion.DatFechaFin == null)
+							continue;
 
 						Period.Add(new PeriodType()
 						{
@@ -459,7 +462,7 @@ CustomerPartyType customer = new CustomerPartyType
 					string codiInco = tagInco is null ? null : tagInco.Codigo.Trim();
 					// The place name comes from the location whose trimmed geo code equals the
 					// header's Incoterm geo code.
-					string geoInco = doc.DocInfo.EncabezadoDoc.StrCodigoGeoIncoterm is null ? null : doc.DocInfo.GeoUbicaciones.Where(x => x.StrCodigoGeo.Trim() == doc.DocInfo.EncabezadoDoc.StrCodigoGeoIncoterm.Trim()).FirstOrDefault().StrNombregeografico.Trim();
+					string geoInco = doc.DocInfo.EncabezadoDoc.StrCodigoGeoIncoterm is null ? null : doc.DocInfo.GeoUbicaciones.Where(x => x.StrCodigoGeo.Trim() == doc.DocInfo.EncabezadoDoc.StrCodigoGeoIncoterm.Trim()).FirstOrDefault()?.StrNombregeografico?.Trim();
 
 					var factura = doc.DocInfo.EncabezadoDoc;
 
@@ -479,8 +482,8 @@ CustomerPartyType customer = new CustomerPartyType
 						//</cac:DeliveryTerms>
 						ID = "1",
 						SpecialTerms = new List<UblSharp.UnqualifiedDataTypes.TextType> { new UblSharp.UnqualifiedDataTypes.TextType() { Value = "" } },
-						LossRiskResponsibilityCode = new UblSharp.UnqualifiedDataTypes.CodeType { Value = codiInco.Trim() },
-						LossRisk = new List<UblSharp.UnqualifiedDataTypes.TextType> {new UblSharp.UnqualifiedDataTypes.TextType() { Value = geoInco.Trim() } },
+						LossRiskResponsibilityCode = new UblSharp.UnqualifiedDataTypes.CodeType { Value = codiInco?.Trim() },
+						LossRisk = new List<UblSharp.UnqualifiedDataTypes.TextType> {new UblSharp.UnqualifiedDataTypes.TextType() { Value = geoInco?.Trim() } },
 					};
 				}
 			// This path is reached only when the Incoterm error is recorded.
