@@ -305,7 +305,7 @@ namespace EvvaRex.FacturaElectronica
         {
             // Whatever the totals leave unexplained after conversion becomes the rounding
             // adjustment; AjusteAlPeso keeps its previous value when the difference is zero.
-            decimal diff = c.totales.ValorTotal - c.totales.ValorItems - c.totales.ValorImpuestos + c.totales.ValorDescuentosComerciales;
+            decimal diff = c.totales.ValorTotal - c.totales.ValorItems - c.totales.Fletes - c.totales.ValorImpuestos + c.totales.ValorDescuentosComerciales + c.totales.ValorRetenciones;
 
             if (diff != 0)
             {
