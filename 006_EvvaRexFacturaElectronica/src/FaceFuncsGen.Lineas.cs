@@ -88,7 +88,7 @@ namespace EvvaRex.FacturaElectronica
                 ? "Contrato de servicios AIU por concepto de: " + line.StrObservacionConcepto.Trim()
                 : line.StrObservacionConcepto.Trim();
             // The null-conditional leaves unitCode null when no unit-of-measure tag is found. The
-            // credit and debit note lines read Codigo directly instead.
+            // credit and debit note lines do the same.
             string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(doc, line))?.Codigo;
             // With a commercial discount, the unit price is rebuilt as gross: (net + discount) /
             // quantity, rounded to 2 places. For example, NumValor 90, discount 10 and quantity 3
@@ -158,7 +158,7 @@ namespace EvvaRex.FacturaElectronica
 
         private static async Task<CreditNoteLineType> GetCreditNoteLine(IFaceDoc doc, int lineId, Merlin_Movimientos line)
         {
-            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(doc, line)).Codigo;
+            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(doc, line))?.Codigo;
             CreditNoteLineType lineType = new CreditNoteLineType()
             {
                 ID = (IdentifierType)lineId.ToString().Trim(),
@@ -179,7 +179,7 @@ namespace EvvaRex.FacturaElectronica
 
         private static async Task<DebitNoteLineType> GetDebitNoteLine(IFaceDoc doc, int lineId, Merlin_Movimientos line)
         {
-            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(doc, line)).Codigo;
+            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(doc, line))?.Codigo;
             DebitNoteLineType lineType = new DebitNoteLineType()
             {
                 ID = (IdentifierType)lineId.ToString().Trim(),
