@@ -112,10 +112,11 @@ namespace EvvaRex.FacturaElectronica {
     /// base measure is always one unit of the line's measure.
     /// </summary>
     async static Task<TaxSubtotalType> ApplyValueFijo(IFaceDoc doc, Merlin_Movimientos det, RubroImpuesto imp, Merlin_ConceptosFacturacionTipoImpuesto tipoImpuesto) {
-      doc.EstadoValidar.AddInconsistencia("", $"FACE_TaxHelper.BaseUnitMeasure():  Con valor fijo 1 ");
+      var umTag = await FACE_CalcsHelper.GetTagUM(doc, det);
+      doc.EstadoValidar.HandleError(umTag is null, Modelos.Shared.Base.Errors.FACE_UnidadDeMedidaSinEtiquetar, new object[] { det.IntIdUM });
       var tax = new TaxSubtotalType {
         TaxAmount = new AmountType { Value = imp.ValorImpuesto, currencyID = doc.Currency },
-        BaseUnitMeasure = new MeasureType { unitCode = (await FACE_CalcsHelper.GetTagUM(doc, det)).Codigo, Value = 1 },
+        BaseUnitMeasure = new MeasureType { unitCode = umTag?.Codigo, Value = 1 },
         PerUnitAmount = new AmountType { Value = imp.Porcentaje, currencyID = doc.Currency },
         TaxCategory = new TaxCategoryType {
           TaxScheme = new TaxSchemeType {
@@ -243,14 +244,14 @@ namespace EvvaRex.FacturaElectronica {
 
     public async static Task GetPeriodDates(IFaceDoc doc, List<PeriodType> Period) {
       var range = await FACERepository.GetPeridoFactByDocIdAsync(doc.DocInfo.EncabezadoDoc.StrIdDocumento, doc.Context);
-      // The period is added only when a start date exists; the end date is then dereferenced
-      // unconditionally for EndTime, so a start without an end throws.
+      // The period is added only when a start date exists; EndTime is left empty when there is
+      // no end date.
       if (range.StartDate != null) 
         Period.Add(new PeriodType {
           StartDate = range.StartDate != null ? (DateType)range.StartDate.Value : null,
           StartTime = (TimeType)range.StartDate!.Value.UtfDate(doc.DocInfo.Empresa.FACE_ZonaHoraria),
           EndDate = range.EndDate != null ? (DateType)range.EndDate.Value : null,
-          EndTime = (TimeType)range.EndDate.Value.UtfDate(doc.DocInfo.Empresa.FACE_ZonaHoraria)
+          EndTime = range.EndDate != null ? (TimeType)range.EndDate.Value.UtfDate(doc.DocInfo.Empresa.FACE_ZonaHoraria) : null
         });
     }
 
