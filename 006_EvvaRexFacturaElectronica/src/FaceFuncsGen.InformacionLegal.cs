@@ -58,10 +58,10 @@ namespace EvvaRex.FacturaElectronica
                 {
                     new PartyTaxSchemeType
                     {
-                        // This name is taken from PrimerNombre, while the legal entity block takes
-                        // StrNombreUsuario. Each Trim throws if its field is null, so these fields
+                        // This name is taken from StrNombreUsuario, as in the legal entity block.
+                        // Each Trim throws if its field is null, so these fields
                         // must be filled before the document is generated.
-                        RegistrationName = tercero.PrimerNombre.Trim(),
+                        RegistrationName = tercero.StrNombreUsuario.Trim(),
                         CompanyID = new IdentifierType
                         {
                             Value = tercero.StrNitUsuario.Trim(),
