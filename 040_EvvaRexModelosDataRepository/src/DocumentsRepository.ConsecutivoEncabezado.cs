@@ -63,7 +63,10 @@ namespace EvvaRex.Modelos.DataRepository
         public static decimal NumDoc(int IntIdDocumento)
         {
             using (var db = Credentials.Db)
+            using (var tx = db.Database.BeginTransaction())
             {
+                // Takes the row lock first so concurrent reservations of the same type run one at a time.
+                db.Database.ExecuteSqlCommand("update Merlin_TiposDocumentos set NumConsecutivoActual = NumConsecutivoActual where IntIdDocumento = {0}", IntIdDocumento);
                 var toUpdate = db.Merlin_TiposDocumentos.Where(d => d.IntIdDocumento == IntIdDocumento).First();
                 var retNum = toUpdate.NumConsecutivoActual + 1;
                 toUpdate.NumConsecutivoActual = retNum;
@@ -71,6 +74,7 @@ namespace EvvaRex.Modelos.DataRepository
                 // column.
                 db.Entry(toUpdate).Property(p => p.NumConsecutivoActual).IsModified = true;
                 db.SaveChanges();
+                tx.Commit();
 
                 return retNum;
             }
@@ -108,12 +112,16 @@ namespace EvvaRex.Modelos.DataRepository
         private static async Task<decimal> GetNumDocAsync(int IntIdDocumento)
         {
             using (var localDb = Credentials.Db)
+            using (var tx = localDb.Database.BeginTransaction())
             {
+                // Takes the row lock first so concurrent reservations of the same type run one at a time.
+                await localDb.Database.ExecuteSqlCommandAsync("update Merlin_TiposDocumentos set NumConsecutivoActual = NumConsecutivoActual where IntIdDocumento = {0}", IntIdDocumento);
                 var doc = await localDb.Merlin_TiposDocumentos.Where(d => d.IntIdDocumento == IntIdDocumento).FirstOrDefaultAsync();
                 var NumDoc = doc.NumConsecutivoActual + 1;
                 doc.NumConsecutivoActual = NumDoc;
                 localDb.Entry(doc).Property(p => p.NumConsecutivoActual).IsModified = true;
                 localDb.SaveChanges();
+                tx.Commit();
 
                 return NumDoc;
             }
