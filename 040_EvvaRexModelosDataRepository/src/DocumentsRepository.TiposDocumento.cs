@@ -256,15 +256,15 @@ namespace EvvaRex.Modelos.DataRepository
                                 catch (Exception ex)
                                 {
                                     // An error in the delete is caught here and does not reach the
-                                    // outer catch. Execution then goes on to Commit, so it is the
-                                    // state, not an exception, that reports the failure.
+                                    // outer catch. The transaction is then rolled back below, and
+                                    // it is the state, not an exception, that reports the failure.
                                     estado.AddInconsistencia("", "DocumentsRepository.EliminarTipoDocumentoAsync()", ex);
                                 }
                             }
                         }
                         // The transaction is committed in preview mode too, where it holds only
-                        // the count query.
-                        transaction.Commit();
+                        // the count query. Any recorded inconsistency rolls it back instead.
+                        if (!estado.TieneInconsistencias) transaction.Commit(); else transaction.Rollback();
                     }
                     catch (Exception ex)
                     {
