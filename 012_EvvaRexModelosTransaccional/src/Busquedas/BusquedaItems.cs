@@ -82,10 +82,12 @@ namespace EvvaRex.Modelos.Transaccional.Busquedas
 			{
 				case EuristicaBusquedaReferencia.Item:
 					// Only a length check routes here, so non-numeric text of item-number length
-					// throws a FormatException inside an async void method, where the caller
-					// cannot catch it.
-					decimal item = decimal.Parse(filtro);
-					x = x.Where(x2 => x2.NumIdConcepto == item);
+					// matches no item number and goes on to the barcode try below.
+					decimal item;
+					if (decimal.TryParse(filtro, out item))
+						x = x.Where(x2 => x2.NumIdConcepto == item);
+					else
+						x = x.Where(x2 => false);
 					break;
 				case EuristicaBusquedaReferencia.Referencia:
 					x = x.Where(x2 => x2.StrItemCodigo == filtro);
