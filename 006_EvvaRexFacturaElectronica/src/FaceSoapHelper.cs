@@ -206,13 +206,21 @@ namespace EvvaRex.FacturaElectronica
         public async Task<EstadoProceso> SendEventUpdateStatus(EvvaRex_FACE_SendQueue request)
         {
             var estado = new EstadoProceso();
-            using (var cl = await GetWcfClient(estado))
+            try
             {
-                if (!estado.TieneInconsistencias)
+                using (var cl = await GetWcfClient(estado))
                 {
-                    var ruta = Path.Combine(await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", Context), request.NombreArchivoZip);
-                    var response = await cl.SendEventUpdateStatusAsync(File.ReadAllBytes(ruta));
+                    if (!estado.TieneInconsistencias)
+                    {
+                        var ruta = Path.Combine(await Cache.GetParmAsync<string>("RutaFisicaCloudDrive", Context), request.NombreArchivoZip);
+                        var response = await cl.SendEventUpdateStatusAsync(File.ReadAllBytes(ruta));
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                request.StatusLog = LoggerHelper.WriteToLog(request.StatusLog, request.StrIdDocumento, DateTime.Now, ex);
+                estado.AddInconsistencia("", "FaceSoapHelper.SendEventUpdateStatus()", ex);
             }
             return estado;
         }
