@@ -263,7 +263,7 @@ namespace EvvaRex.FacturaElectronica {
           StartDate = range.StartDate != null ? (DateType)range.StartDate.Value : null,
           StartTime = (TimeType)range.StartDate!.Value.UtfDate(doc.DocInfo.Empresa.FACE_ZonaHoraria),
           EndDate = range.EndDate != null ? (DateType)range.EndDate.Value : null,
-          EndTime = (TimeType)range.EndDate.Value.UtfDate(doc.DocInfo.Empresa.FACE_ZonaHoraria)
+          EndTime = range.EndDate != null ? (TimeType)range.EndDate.Value.UtfDate(doc.DocInfo.Empresa.FACE_ZonaHoraria) : null
         });
       return Period;
     }
