@@ -55,8 +55,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
             // The period comes from the document's own dates, used for sales and furniture
             // documents.
             var range = await FACERepository.GetPeridoFactByDocIdAsync(Documento.DocInfo.EncabezadoDoc.StrIdDocumento, Documento.Context);
-            // The start date decides whether a period is added at all. The end time uses .Value,
-            // which throws when the end date is null even though EndDate itself allows null.
+            // The start date decides whether a period is added at all; the end time is left empty
+            // when there is no end date.
             if ( range.StartDate != null)
             {
                 Period.Add(new PeriodType
@@ -64,7 +64,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                     StartDate = range.StartDate.HasValue ? (DateType)range.StartDate.GetValueOrDefault() : null,
                     StartTime = (TimeType)range.StartDate.Value.UtfDate(Documento.DocInfo.Empresa.FACE_ZonaHoraria),
                     EndDate = range.EndDate.HasValue ? (DateType)range.EndDate.GetValueOrDefault() : null,
-                    EndTime = (TimeType)range.EndDate.Value.UtfDate(Documento.DocInfo.Empresa.FACE_ZonaHoraria)
+                    EndTime = range.EndDate.HasValue ? (TimeType)range.EndDate.Value.UtfDate(Documento.DocInfo.Empresa.FACE_ZonaHoraria) : null
                 });
             }
         }
