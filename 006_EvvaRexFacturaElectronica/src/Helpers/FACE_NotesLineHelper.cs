@@ -70,7 +70,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
         {
             // The unit code is resolved once and shared by the quantity and by the price's base
             // quantity of 1. This keeps PriceAmount a per-unit price in that same unit.
-            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(Documento, line)).Codigo;
+            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(Documento, line))?.Codigo;
             DebitNoteLineType lineType = new DebitNoteLineType()
             {
                 ID = lineId.ToString().Trim(),
@@ -92,7 +92,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
         // Segmmentos del detalle
         private async Task<CreditNoteLineType> GetLine(Merlin_Movimientos line, int lineId)
         {
-            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(Documento, line)).Codigo;
+            string unidadDeMedida = (await FACE_CalcsHelper.GetTagUM(Documento, line))?.Codigo;
             CreditNoteLineType lineType = new CreditNoteLineType()
             {
                 ID = lineId.ToString().Trim(),
@@ -292,7 +292,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
                 },
                 BaseUnitMeasure = new MeasureType
                 {
-                    unitCode = (await FACE_CalcsHelper.GetTagUM(Documento, det)).Codigo,
+                    unitCode = (await FACE_CalcsHelper.GetTagUM(Documento, det))?.Codigo,
                     Value = 1
                 },
                 PerUnitAmount = new AmountType
