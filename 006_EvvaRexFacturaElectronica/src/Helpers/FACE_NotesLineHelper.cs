@@ -114,9 +114,8 @@ namespace EvvaRex.FacturaElectronica.Helpers
         private List<AllowanceChargeType> GetLineAllowanceCharge(Merlin_Movimientos line)
         {
             // When the document has any withholding item, this logs an error inconsistency and
-            // still returns an empty list. BitEsretencion.Value throws if any item has a null
-            // flag.
-            if (Documento.DocInfo.Items.Where(x => x.BitEsretencion.Value).Count() > 0)
+            // still returns an empty list. An item with a null flag counts as not a withholding.
+            if (Documento.DocInfo.Items.Where(x => x.BitEsretencion == true).Count() > 0)
             {
                 Documento.EstadoValidar.AddInconsistencia("", "Pag:69  FACE_InvoiceLineHelper.GetLineAllowanceCharge(); No implementado ", TipoInconsistencia.Error);
             }
