@@ -18,13 +18,13 @@ namespace EvvaRex.FacturaElectronica.Helpers
 
         /// <summary>
         /// Withholding totals are not built. Any item flagged as withholding records an E
-        /// inconsistency, and the result is always an empty list. Every item needs BitEsretencion
-        /// set, since Value on a null flag throws.
+        /// inconsistency, and the result is always an empty list. An item with a null flag counts
+        /// as not a withholding.
         /// </summary>
         internal List<TaxTotalType> GetWithholdingTaxTotal()
         {
             if (Documento.DocInfo.Items
-                .Where(x => x.BitEsretencion.Value)
+                .Where(x => x.BitEsretencion == true)
                 .Count() > 0)
             {
                 Documento.EstadoValidar.AddInconsistencia(
