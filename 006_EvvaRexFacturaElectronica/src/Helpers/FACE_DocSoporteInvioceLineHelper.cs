@@ -323,8 +323,6 @@ namespace EvvaRex.FacturaElectronica.Helpers
         }
         private async Task<TaxSubtotalType> ImpuestoValorFijo(Merlin_Movimientos det, RubroImpuesto imp)
         {
-            // Every fixed-value tax adds a non-critical finding to the document.
-            Documento.EstadoValidar.AddInconsistencia($"", "FACE_TaxHelper.BaseUnitMeasure():  Con valor fijo 1 ", TipoInconsistencia.ErrorNoCritico, GrupoInconsistencias.FElectronica, null);
             // For fixed-value taxes, Porcentaje holds the amount per unit, reported against a base
             // measure of 1 in the line's unit of measure, and no taxable amount is set.
             TaxSubtotalType taxSubtotal = new TaxSubtotalType
