@@ -231,11 +231,6 @@ namespace EvvaRex.FacturaElectronica.Helpers
             var tagInfo = EvvaRexTagsInfo.GetTagInfo((EvvaRexTags)tag);
 
 
-            // Every fixed-value tax adds this inconsistency to the validation state, regardless of
-            // the data.
-            Documento.EstadoValidar.AddInconsistencia("", $"FACE_TaxHelper.BaseUnitMeasure():  Con valor fijo 1 ");
-
-
             var fixedTax = new TaxSubtotalType
             {
                 TaxableAmount = new AmountType { Value = det.NumCantidad },
