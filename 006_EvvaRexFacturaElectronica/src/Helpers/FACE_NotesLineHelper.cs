@@ -274,9 +274,6 @@ namespace EvvaRex.FacturaElectronica.Helpers
         {
             int tag = Documento.DocInfo.ClasificacionImpuestos.Where(x => System.Convert.ToDecimal(x.IdEntidad) == imp.NumIdConcepto_Impuesto).Select(s => s.IdTag).First();
             var tagInfo = EvvaRexTagsInfo.GetTagInfo((EvvaRexTags)tag);
-            // This error is logged for every fixed-value tax, even though the subtotal is still
-            // built.
-            Documento.EstadoValidar.AddInconsistencia("", "FACE_TaxHelper.BaseUnitMeasure():  Con valor fijo 1 ", TipoInconsistencia.Error);
             TaxSubtotalType tax = new TaxSubtotalType
             {
                 TaxableAmount = new AmountType
