@@ -233,7 +233,7 @@ namespace EvvaRex.FacturaElectronica.Helpers
 
             var fixedTax = new TaxSubtotalType
             {
-                TaxableAmount = new AmountType { Value = det.NumCantidad },
+                TaxableAmount = new AmountType { Value = det.NumCantidad, currencyID = Documento.Currency },
                 TaxAmount = new AmountType
                 {
                     Value = imp.NumValorImpuesto,
