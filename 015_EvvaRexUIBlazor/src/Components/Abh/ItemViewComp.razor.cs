@@ -60,10 +60,10 @@ public class ItemViewComp : ComponentBase
     }
 
     /// <summary>
-    /// The G format counts significant digits, not decimals. For example, 2.5 with precision 2
-    /// gives "2.5". A null quantity shows as 0, and the precision comes from QuantityDecimalPlaces
-    /// unless decimales is passed.
+    /// The F format gives that many decimals. For example, 2.5 with two places gives "2.50". A
+    /// null quantity shows as 0, and the places come from QuantityDecimalPlaces unless decimales
+    /// is passed.
     /// </summary>
     private string FormatearCantidad(DocumentoDetalleBase item, int? decimales = null) =>
-        (item.NumCantidadDigitada ?? 0).ToString("G" + (decimales ?? item.QuantityDecimalPlaces));
+        (item.NumCantidadDigitada ?? 0).ToString("F" + (decimales ?? item.QuantityDecimalPlaces));
 }
