@@ -159,7 +159,7 @@ public partial class ComandaComp : ComponentBase, IDisposable
 
     private string FormatearCantidad(decimal item, int? decimales = null)
     {
-        return item.ToString($"G{decimales ?? 2}");
+        return item.ToString($"F{decimales ?? 2}");
     }
 
     private string GetClass()
