@@ -85,8 +85,8 @@ public class OrderService : IOrderService
         ClearAdicionPickerState();
         CurrentOrder = await Registry.GetAsync<DocModel, string, int>(documentId, idUbcacion);
         // An empty order opens the product picker directly; an order with items starts with no
-        // picker open.
-        OrderStage = CurrentOrder.Detalle.Count == 0 ? OrderStage.SelectingItem : OrderStage.None;
+        // picker open. The loader's empty stand-in order has no Detalle list.
+        OrderStage = (CurrentOrder.Detalle?.Count ?? 0) == 0 ? OrderStage.SelectingItem : OrderStage.None;
         NotifyStateChanged();
     }
 
