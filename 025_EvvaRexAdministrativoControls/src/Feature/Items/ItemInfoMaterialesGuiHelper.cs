@@ -235,8 +235,8 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
                 var idMaterial = (decimal)resultado.Key;
                 material.NumIdConcepto = idMaterial;
                 material.Merlin_ConceptosFacturacionMaterial = await ItemFuncs.GetItemAsync(idMaterial, Context);
-                material.IntIdUmPrincipal =(int) material.Merlin_ConceptosFacturacionMaterial.IntIdUM_Consumo;
-                material.IntIdUM = (int)material.Merlin_ConceptosFacturacionMaterial.IntIdUM_Consumo;
+                material.IntIdUmPrincipal =(int)(material.Merlin_ConceptosFacturacionMaterial.IntIdUM_Consumo ?? 0);
+                material.IntIdUM = (int)(material.Merlin_ConceptosFacturacionMaterial.IntIdUM_Consumo ?? 0);
                 await CargarUnidadDeMedidaConsumoestandar(material);
             }
             return true;
