@@ -267,9 +267,10 @@ namespace EvvaRex.Administrativo.Controls
             {
                 var itemMovimiento = (IDetalleMovimiento)GridDetalle.CurrentItem;
 
-                // Clears the previous detail validation before merging the search helper's own
-                // validation state, so stale errors from an earlier item do not stay on the line.
+                // Clears the previous detail validation and search errors before merging the search
+                // helper's own validation state, so stale errors from an earlier item do not stay on the line.
                 itemMovimiento.EstadoValidar.Clean(GrupoInconsistencias.ValidacionDetalle);
+                itemMovimiento.EstadoValidar.Clean(GrupoInconsistencias.Busqueda);
                 itemMovimiento.EstadoValidar.JoinSimple(BusqItems.EstadoValidar, GrupoInconsistencias.Busqueda);
 
                 // A null selection keeps the current concept and only refreshes validation.
