@@ -690,10 +690,8 @@ namespace EvvaRex.BussinessObjects.DataRepository
                     if (ret == null)
                     {
                         ret = new EvvaRex_FACE_SendControl { Id = (int)tipoDocumentoEnvio, Anio = year, TipoDocumentoFace = tipoDocumentoEnvio.ToString(), IdDeEnvioActual = 0 };
-                        var id = await dpCx.InsertAsync<EvvaRex_FACE_SendControl>(ret);
-                        // IdDeEnvioActual takes the value InsertAsync returns for the new row, not
-                        // the 0 set just above.
-                        ret.IdDeEnvioActual = (decimal)id;
+                        await dpCx.InsertAsync<EvvaRex_FACE_SendControl>(ret);
+                        // The current send id stays at zero, as stored in the new row.
                     }
                 }
                 catch (Exception ex)
