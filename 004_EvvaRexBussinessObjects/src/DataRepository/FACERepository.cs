@@ -758,7 +758,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                             // update is keyed by the members GetMemberNames returns for the
                             // selector.
                             var queue = new EvvaRex_FACE_SendQueue() { StrIdDocumento = doc, EstadoEnvio = (int)state };
-                            await dpCx.UpdateAsync(queue, fields: queue.GetMemberNames(g => g.Status));
+                            await dpCx.UpdateAsync(queue, fields: queue.GetMemberNames(g => g.EstadoEnvio));
                         }
                         transaction.Commit();
                     }
