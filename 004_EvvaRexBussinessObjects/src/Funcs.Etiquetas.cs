@@ -236,7 +236,7 @@ namespace EvvaRex.BussinessObjects
 		{
 			using (var dpCx = Cx.CloneOrDefault(context))
 			{
-				string cmd = @"SELECT G.*,T.*    FROM EvvaRex_GrupoTag AS G LEFT OUTER JOIN        EvvaRex_Tags AS T ON G.IdGrupoTag = T.IdGrupoTag    WHERE(G.IdTag = @IdTag) ";
+				string cmd = @"SELECT G.*, T.IdTag AS SplitTag, T.*    FROM EvvaRex_GrupoTag AS G LEFT OUTER JOIN        EvvaRex_Tags AS T ON G.IdGrupoTag = T.IdGrupoTag    WHERE(G.IdTag = @IdTag) ";
 				var groupDictionary = new Dictionary<int, EvvaRex_GrupoTag>();
 				var tags = (await dpCx.QueryAsync<EvvaRex_GrupoTag, EvvaRex_Tags, EvvaRex_GrupoTag>(
 				cmd,
@@ -263,7 +263,7 @@ namespace EvvaRex.BussinessObjects
 					return groupEntry;
 				},
 				new { IdTag = (int)tag },
-				"IdGrupoTag" )).Distinct().ToList();
+				"SplitTag" )).Distinct().ToList();
 
 				return tags;
 			}
