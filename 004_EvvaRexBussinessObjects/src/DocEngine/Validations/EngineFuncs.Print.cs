@@ -78,13 +78,12 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                     };
 
                     // When the copies query returns no row or a null value, one copy is assumed.
-                    documentPrintingData.NumeroCopiasUbicacion = (await Cx
-                            .CloneOrDefault(context)
+                    documentPrintingData.NumeroCopiasUbicacion = (await dpCx
                             .QueryAsync<int?>
                             (await GetScript(IdScript.NumeroDeCopias, dpCx)
                             , new { vrstrIdFactura = tesoreriaId })).FirstOrDefault() ?? 1;
 
-                    documentPrintingData.Mensajes = (await Cx.CloneOrDefault(context)
+                    documentPrintingData.Mensajes = (await dpCx
                         .QueryAsync<Mensajes>(await GetScript(IdScript.Mensajes, dpCx))).ToList();
 
                 return documentPrintingData; 
@@ -131,11 +130,11 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             , dpCx));
                 StepProfiler.CompleteStep(newchild);
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetNumeroCopiasUbicacionAsync()");
-                facturaPrintingData.NumeroCopiasUbicacion = (await Cx.CloneOrDefault(context)
+                facturaPrintingData.NumeroCopiasUbicacion = (await dpCx
                             .QueryAsync<int?>(await GetScript(IdScript.NumeroDeCopias, dpCx), new { vrstrIdFactura = invoiceId })).FirstOrDefault() ?? 1;
                 child.CompleteStep();
                 child = Log.Logger.ChildStep(parentId, "GetFacturaDataAsync.GetMensajesAsync()");
-                facturaPrintingData.Mensajes = (await Cx.CloneOrDefault(context)
+                facturaPrintingData.Mensajes = (await dpCx
                             .QueryAsync<Mensajes>(await GetScript(IdScript.Mensajes, dpCx)))
                             .ToList();
                 child.CompleteStep();
