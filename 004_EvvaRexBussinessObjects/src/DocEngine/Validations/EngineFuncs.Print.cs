@@ -158,10 +158,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 if(detalle.IdProduccionComanda != null)
                 {
                     // Ids are compared after Trim on both sides, so trailing padding in either
-                    // column still matches; a null IdProduccion in the materials list would throw
-                    // here.
+                    // column still matches; a material without IdProduccion matches no line.
                     detalle.Materiales = new ObservableCollection<FacturaDetalleMateriales>
-                        (materiales.Where(x => x.IdProduccion.Trim()==detalle.IdProduccionComanda.Trim()).ToList());
+                        (materiales.Where(x => x.IdProduccion?.Trim()==detalle.IdProduccionComanda.Trim()).ToList());
                 }
             }
 
