@@ -175,6 +175,8 @@ namespace EvvaRex.BussinessObjects.Notifications.SmtpMail
             {
                 client.CheckCertificateRevocation = checkCrtRev;
                 client.Connect(settings.Host, settings.Port, SecureSocketOptions.Auto);
+                if (settings.EnableSSL && !client.IsSecure)
+                    throw new InvalidOperationException("El servidor no estableció una conexión segura (SSL/TLS).");
                 client.Authenticate(settings.SmtpUser, settings.SmtpPassword);
                 await client.SendAsync(msg);
                 await client.DisconnectAsync(true);
