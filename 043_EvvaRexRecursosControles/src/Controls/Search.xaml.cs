@@ -509,7 +509,8 @@ namespace EvvaRex.Recursos.Controles.Controls
         {
             Application.Current.Dispatcher.Invoke(() =>
             {
-                SearchParms.AddNew(SearchParms.Filtro);
+                try { SearchParms.AddNew(SearchParms.Filtro); }
+                catch (Exception exc) { InError = true; ErrorMessage = exc.Message; return; }
                 string Filtro = SearchParms.Filtro;
                 // Sets a shorter value and then restores the original, so Filtro changes twice and
                 // its handlers fire. Throws if the trimmed text is shorter than two characters.
