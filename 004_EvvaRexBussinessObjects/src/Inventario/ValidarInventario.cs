@@ -54,7 +54,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                     // checked.
                     if (tMov == TipoMovimientoInventario.Salida || tMov == TipoMovimientoInventario.TrasladoEntreBodegas)
                     {
-                        var lotes = Detalle.EvvaRex_inv_MovimientoLote.ToList();
+                        var lotes = Detalle.EvvaRex_inv_MovimientoLote?.ToList() ?? new List<EvvaRex_inv_MovimientoLote>();
                         foreach (var lote in lotes)
                         {
                             var loteActual = InventariosRepository.GetEvvaRex_inv_MovimientoLoteById(lote.Id);
