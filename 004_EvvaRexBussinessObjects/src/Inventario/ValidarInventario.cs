@@ -76,6 +76,7 @@ namespace EvvaRex.BussinessObjects.Inventario
                             // Overwritten for each lot; after the loop it holds the last lot's
                             // master record.
                             estado.ObjetoAnalizadoAdjunto = EvvaRex_inv_MaestroInventarioLotes;
+                            if (EvvaRex_inv_MaestroInventarioLotes == null) EvvaRex_inv_MaestroInventarioLotes = new EvvaRex_inv_MaestroInventarioLotes { Saldo = 0 };
                             
                             // Example: a balance of 2 with 3 to validate gives -1, so it is
                             // reported and the detail is flagged negative.
