@@ -1106,7 +1106,7 @@ from
 					 using var dpCx = Cx.CloneOrDefault(context);
 
 					 var enc = await dpCx.Select<Merlin_MovimientoDocumentosFacturacion_Enc>().Where(inconsistencia.Documento, "StrIdDocumento").FirstOrDefaultAsync<Merlin_MovimientoDocumentosFacturacion_Enc>();
-					 if(enc.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && enc.BitLegalizarAnticipos)
+					 if(enc != null && enc.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && enc.BitLegalizarAnticipos)
 					 {
 						  
 
@@ -1193,7 +1193,7 @@ select @TotalImpuestos +@TotalItems as AplicadoItems, @TotalAplicadoAnticipo as 
 
 					 var credito = (await dpCx.QueryAsync<bool>(cmd, new { StrIdDocumento = inconsistencia.Documento })).FirstOrDefault();
 
-					 if ((enc.IntIdModulo == (int)Modules.Facturacion_Plus || enc.IntIdModulo == (int)Modules.FacturacionPOS) && inconsistencia.Debito == 0)
+					 if (enc != null && (enc.IntIdModulo == (int)Modules.Facturacion_Plus || enc.IntIdModulo == (int)Modules.FacturacionPOS) && inconsistencia.Debito == 0)
 					 {
 						  inconsistencia.Diagnostico = Diagnostico.VentaContadoSinRecaudo;
 						  inconsistencia.ScriptCorregir = $"-- No se puede corregir automáticamente, Podrías: 1. Recaudar el documento 2. Anular el documento, 3. Trasladar a Cxc";
@@ -1303,7 +1303,7 @@ select
 
 
 						  var diferencia = inconsistencia.Diferencia.TransformToSqlStringNumber();
-						  switch (enc.IntIdModulo)
+						  switch (enc?.IntIdModulo)
 						  {
 								// For legalized supplier documents and for collections, the sign
 								// is reversed so the adjustment moves in the opposite direction.
