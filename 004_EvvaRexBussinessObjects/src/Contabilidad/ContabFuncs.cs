@@ -1251,13 +1251,13 @@ select
 						  if (data.DiferenciaCaja > 0 && data.Modulo == (int)Modules.FacturacionPOS)
 						  {
 								inconsistencia.Diagnostico = Diagnostico.PosMayorValorCaja;
-								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
+								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.TransformToSqlStringNumber() + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
 						  }
 
 						  if (data.DiferenciaCaja < 0 && data.Modulo==(int)Modules.FacturacionPOS)
 						  {
 								inconsistencia.Diagnostico = Diagnostico.PosMenorValorCaja;
-								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor + " + Math.Abs(data.DiferenciaCaja).ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
+								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor + " + Math.Abs(data.DiferenciaCaja).TransformToSqlStringNumber() + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
 						  }
 
 						  if (data.ValorItems + data.ValorImpuestos > 0 && data.Modulo == (int)Modules.FacturacionPOS && data.ValorCaja == 0)
@@ -1273,7 +1273,7 @@ select
 						  if (data.DiferenciaCaja> 0 && data.Modulo == (int)Modules.ReciboDeCaja )
 						  {
 								inconsistencia.Diagnostico = Diagnostico.RecaudoMayorQueValorAplicado;
-								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.ToString("G0") + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
+								inconsistencia.ScriptCorregir = $"update Merlin_Movimientos_Caja set NumValor = NumValor - " + data.DiferenciaCaja.TransformToSqlStringNumber() + $" where NumIdTransaccion = " + data.Transaccion.ToString("G0") + " ";
 								return inconsistencia.Diagnostico == Diagnostico.RecaudoMayorQueValorAplicado;
 						  }
 					 }
