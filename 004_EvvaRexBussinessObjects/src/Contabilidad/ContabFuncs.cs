@@ -1400,7 +1400,7 @@ select StrIdDocumentoCruce,  sum(NumValor) as ValorLegalizado
 
 				var docInfo = (await reader.ReadAsync<DocInfo>(true)).FirstOrDefault();
 
-				if (docInfo != null && docInfo.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && inconsistencia.Diferencia < 0)
+				if (docInfo != null && docInfo.IntIdModulo == (int)Modules.Proveedores_OtrosIngresos_Egresos && docInfo.BitLegalizarAnticipos && inconsistencia.Diferencia < 0)
 				{
 					 var docMov = (await reader.ReadAsync<DocMov>(true)).ToList();
 					 var valors = (await reader.ReadAsync<ValorLegalizadoPorAnticipo>(true)).ToList();
