@@ -1479,6 +1479,8 @@ select *
 					 foreach (var impuesto in impuestosCoinciden)
 					 {
 						  var movCruce = movimientosCoincidenDocCruce.Where(x => x.NumIdTransaccion == impuesto.NumIdTransaccion).FirstOrDefault();
+						  if (movCruce == null)
+								continue;
 						  List<Merlin_Movimientos> movs = movimientosCoincidenDocCruce
 								.Where(x => x.NumIdConcepto == movCruce.NumIdConcepto 
 								&& x.StrIdDocumentoCruce == movCruce.StrIdDocumento
