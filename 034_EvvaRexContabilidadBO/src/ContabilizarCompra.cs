@@ -57,8 +57,8 @@ namespace EvvaRex.ContabilidadBO
 
         public override EstadoProceso ContabilizarDeduccionesComoAnticipos(List<IMovimientoContable> Anticipos)
         {
-            // Advances taken as deductions are credited to the concept's destination account.
-            // Unlike items, they are not flipped on a return.
+            // Advances taken as deductions are credited to the concept's destination account and,
+            // like deductions, debited on a return.
             var Resultado = new EstadoProceso(Anticipos);
 
             foreach (var anticipo in Anticipos)
@@ -66,6 +66,8 @@ namespace EvvaRex.ContabilidadBO
                 anticipo.StrCuenta = anticipo.Merlin_ConceptosFacturacion.StrCuentaDestino;
                 anticipo.StrTipoDetalleTotal = "D";
                 anticipo.StrIdCrDb = "C";
+                if (Devolucion)
+                    anticipo.StrIdCrDb = "D";
                 anticipo.NumValorContable = anticipo.NumValor;
                 anticipo.NumValorBase = 0;
                 anticipo.IntPlazo = PlazoCartera;
