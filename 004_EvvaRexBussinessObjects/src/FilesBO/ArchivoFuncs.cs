@@ -382,7 +382,7 @@ namespace EvvaRex.BussinessObjects.FilesBO
                 
                 EvvaRexSchema schema = EvvaRexSchemaConverter.XmlToSchema(xmlSchema, parts.Data,true,context);
 
-                schema.RequiereFirma = parts.Container.GetElementsByTagName("strestruct").Item(0).InnerText.StringToBool() ?? false;
+                schema.RequiereFirma = parts.Container.GetElementsByTagName("bitrequierefirma").Item(0)?.InnerText.StringToBool() ?? false;
                 schema.ModoEncriptar = parts.Container.GetElementsByTagName("intmodoencriptar").Item(0).InnerText.GetIntFromString();
                 schema.Folio = parts.Container.GetElementsByTagName("numfolio").Item(0).InnerText.GetIntFromString();
                 schema.Firmado = parts.Container.GetElementsByTagName("bitfirmado").Item(0).InnerText.StringToBool() ?? false;
