@@ -74,7 +74,7 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     // as an assembly. The type needs a parameterless constructor and must
                     // implement IInterfazContable. A missing type returns null.
                     var fullClassName = driver.Libreria.Trim() + "." + driver.Clase.Trim();
-                    var assembly = System.Reflection.Assembly.Load(driver.Libreria);
+                    var assembly = System.Reflection.Assembly.Load(driver.Libreria.Trim());
 
                     var MyType = assembly.GetType(fullClassName);
                     if (MyType != null)
