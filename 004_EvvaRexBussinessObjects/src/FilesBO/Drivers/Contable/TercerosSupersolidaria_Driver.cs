@@ -63,7 +63,8 @@ namespace EvvaRex.BussinessObjects.FilesBO.Drivers.Contable
                     // Origen 3 is the TERCEROS source; a failure here is recorded as an
                     // inconsistency instead of thrown, so GenerateFiles returns it early through
                     // EstadoValidar.
-                    this.Otros = (await dpCx.QueryAsync<Otros_Struct>(QueryBuilder(3))).ToList();
+                    var otrosKey = Sources.Where(x => x.IdOrigen == 3).First().QueryKey?.Trim();
+                    this.Otros = (await dpCx.QueryAsync<Otros_Struct>(QueryBuilder(3), string.IsNullOrEmpty(otrosKey) ? null : new Dictionary<string, object> { [otrosKey] = IdLote })).ToList();
                 }
                 catch (Exception ex)
                 {
