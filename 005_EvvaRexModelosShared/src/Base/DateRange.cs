@@ -117,13 +117,19 @@ namespace EvvaRex.Modelos.Shared.Base
                 // The lock keeps the check from running while the new start is paired with the old
                 // end. Each date setter still raises its own RangeChanged, so subscribers get
                 // three events per selection: start, end, then both.
-                LockChanges();                
-                var EnumChoosen = value.IdEnum;
-                DateRange TempDates = EnumChoosen.CalcDateRange();
-                StartDate = TempDates.StartDate;
-                EndDate = TempDates.EndDate;               
-                SetPropertyNocheckChange(ref this._RangoPredeterminado, value);
-                UnLockChanges();
+                LockChanges();
+                try
+                {
+                    var EnumChoosen = value.IdEnum;
+                    DateRange TempDates = EnumChoosen.CalcDateRange();
+                    StartDate = TempDates.StartDate;
+                    EndDate = TempDates.EndDate;
+                    SetPropertyNocheckChange(ref this._RangoPredeterminado, value);
+                }
+                finally
+                {
+                    UnLockChanges();
+                }
                 // Raised after unlocking, so handlers reacting to it see LockPropertyChanged
                 // false.
                 RangeChangedEventArgs e = new RangeChangedEventArgs(StartDate,EndDate, DateRangeChanges.StartDateAndEndDate);
