@@ -31,7 +31,7 @@ namespace EvvaRex.Modelos.SearchHelper
             base.SelectItem(clave, MetodoLLama);
             // The key is unboxed with (decimal), so clave must arrive as a boxed decimal; an int
             // or another numeric type throws InvalidCastException.
-            Linea = ((EvvaRexEntities)db).Merlin_ConceptosFacturacion_Lineas.Where(x => x.NumIdLineaProducto == (decimal)clave).FirstOrDefault();
+            Linea = clave == null ? null : ((EvvaRexEntities)db).Merlin_ConceptosFacturacion_Lineas.Where(x => x.NumIdLineaProducto == (decimal)clave).FirstOrDefault();
             SelectedItem = Linea;
         }
 
