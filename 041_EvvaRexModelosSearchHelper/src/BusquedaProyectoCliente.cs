@@ -42,7 +42,7 @@ namespace EvvaRex.Modelos.SearchHelper
         {
             base.SelectItem(clave, MetodoLLama);
             // The key is unboxed with (decimal), so it must arrive as a boxed decimal.
-            Proyecto = ((EvvaRexEntities)db).Merlin_ProyectosDelCliente.Where(x => x.NumIdProyectoCliente == (decimal)clave).FirstOrDefault();
+            Proyecto = clave == null ? null : ((EvvaRexEntities)db).Merlin_ProyectosDelCliente.Where(x => x.NumIdProyectoCliente == (decimal)clave).FirstOrDefault();
             SelectedItem = Proyecto;
         }
 
