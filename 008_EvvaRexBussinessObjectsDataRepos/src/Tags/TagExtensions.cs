@@ -1195,9 +1195,9 @@ namespace EvvaRex.BussinessObjects.DataRepository.Tags
 
             await GetEtiquetas(etiquetable, context);
 
-            // Only rows with Id other than 0 count as already assigned. A new, unsaved relation
-            // with the same IdTag is not reported as a duplicate.
-            estado.HandleError(etiquetable.Etiquetas.Where(x => x.IdTag == etiquetado.IdTag && x.Id != 0).Count() > 0,
+            // Only other rows with Id other than 0 count as already assigned. A new, unsaved relation
+            // with the same IdTag is not reported as a duplicate, nor is a saved one against its own row.
+            estado.HandleError(etiquetable.Etiquetas.Where(x => x.IdTag == etiquetado.IdTag && x.Id != 0 && x.Id != etiquetado.Id).Count() > 0,
                 Errors.TAGS_EtiquetaYaFueAsignada, grupo: GrupoInconsistencias.Etiquetado.ToString());
 
             // The count comes from the in-memory Etiquetas. GetEtiquetas only loads from the
