@@ -424,8 +424,8 @@ namespace EvvaRex.BussinessObjects
                 // Must run first; it throws when the template station is missing.
                 await GetTerminalServicesWSInfoAsync();
                 var parms = await dpCx.SelectTop<Merlin_ParametrosEmpresa_Estaciones>(1).Where(x => x.StrNombreEstacion == name).FirstOrDefaultAsync();
-                // parms is null when the station name is not registered, and that throws here.
-                if (parms.TerminalServicesStation)
+                // parms is null when the station name is not registered, and null is returned.
+                if (parms != null && parms.TerminalServicesStation)
                 {
                     //Preguntar si en esta estacion está clonada o agregarla
                     var tsName = (dpCx.MachineName.Trim() + "_" + context.UserName.Trim()).Trim().ToLower();
