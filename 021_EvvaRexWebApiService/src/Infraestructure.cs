@@ -330,13 +330,14 @@ namespace EvvaRex.WebApi.Service
 
             conn = conn.TrimEnd();
 
-            if (conn.EndsWith("\""))
+            var quoted = conn.EndsWith("\"");
+            if (quoted)
                 conn = conn.Substring(0, conn.Length - 1);
 
             if (!conn.EndsWith(";TrustServerCertificate=True", StringComparison.OrdinalIgnoreCase))
                 conn += ";TrustServerCertificate=True";
 
-            conn += "\"";
+            if (quoted) conn += "\"";
 
             return conn;
         }
