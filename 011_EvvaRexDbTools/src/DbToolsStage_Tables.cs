@@ -163,11 +163,13 @@ namespace EvvaRex.DbTools
                 var ItemToModify = ChangesList.Where(x => x.TipoObjeto == DbObjectTypes.Column && x.MarkForUpgrade == true).ToList();
 
                 // A rebuild drops and recreates the table. After it, every column change of that
-                // table is marked Finished.
+                // table is marked Finished, or Error when the rebuild failed.
                 foreach (var TableToAddDeleteColumn in CopyTablesToModify )
                 {
-                    this.ModifyTableDropCreate(TableToAddDeleteColumn.Tabla);
-                    this.SetTablesOfColumnAsUpgraded(TableToAddDeleteColumn.Tabla);
+                    if (this.ModifyTableDropCreate(TableToAddDeleteColumn.Tabla).TieneInconsistencias)
+                        this.ChangesList.Where(x => x.ObjetoParent != null && ((Table)x.ObjetoParent).Name == TableToAddDeleteColumn.Tabla.Name && x.TipoObjeto == DbObjectTypes.Column).ToList().ForEach(x => x.EstadoTarea = DbEstadoTarea.Error);
+                    else
+                        this.SetTablesOfColumnAsUpgraded(TableToAddDeleteColumn.Tabla);
                 }
 
                 // After ModifyTableSimple, every column change of the table is marked Finished,
@@ -523,14 +525,19 @@ namespace EvvaRex.DbTools
                     
                     ConnectionObject.TargetServer.ConnectionContext.ExecuteNonQuery(NewScript);
 
-                    // Old table dropped only after the copy succeeded. If the copy throws, both
-                    // tables stay and the rename is skipped.
+                    // Old table dropped only after the copy succeeded. If the copy throws, the
+                    // temporary table is dropped and the rename is skipped.
                     ConnectionObject.TargetDb.Tables.Cast<Table>().Where(x => x.Name == TablaOrigen.Name).FirstOrDefault().Drop();
                     NewTable.Rename(TablaOrigen.Name);
                 }
                 catch (Exception ex)
                 {
                     this.Log.AddMessage("Sincronizar", "DbToolsStage_Tables.ModifyTableDropCreate", ex, StageName);
+                    EP.AddInconsistencia("Sincronizar", "", ex, TipoInconsistencia.Error, GrupoInconsistencias.General);
+                    ConnectionObject.TargetDb.Tables.Refresh();
+                    if (ConnectionObject.TargetDb.Tables.Cast<Table>().Any(x => x.Name == TablaOrigen.Name))
+                        ConnectionObject.TargetDb.Tables.Cast<Table>().Where(x => x.Name == this.ChangeTableNameToTemporalName(TabDestino.Name)).FirstOrDefault()?.Drop();
+                    return EP;
                 }
                
 
