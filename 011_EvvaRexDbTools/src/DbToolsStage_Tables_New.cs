@@ -488,6 +488,7 @@ namespace EvvaRex.DbTools
 
                 // Quito las relaciones de las FK en tabla destino
                 DropTableConstraints(TabDestino);
+                ReRunRelatedStage = true;
             }
 
             //Creación de la tabla según la tabla de Origen
