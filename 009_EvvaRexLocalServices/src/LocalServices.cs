@@ -139,7 +139,14 @@ namespace EvvaRex.LocalServices;
 			// The first run waits 25 seconds; after that, each run starts 1.5 seconds after the
 			// previous one finishes.
 			WorkersTimer.Interval = 1500;
-			await WorkersFuncs.CallWorkers(null);
+			try
+			{
+				await WorkersFuncs.CallWorkers(null);
+			}
+			catch (Exception ex)
+			{
+				LogEventesHandler.WriteEntry(ex.Message, EventLogEntryType.Error);
+			}
 			WorkersTimer.Start();
 		}
 
