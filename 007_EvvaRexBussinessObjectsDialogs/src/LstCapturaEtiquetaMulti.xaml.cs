@@ -123,7 +123,7 @@ namespace EvvaRex.BussinessObjects.Dialogs
         /// </summary>
         static void OnGrupoChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            if (d is LstCapturaEtiquetaMulti t)
+            if (d is LstCapturaEtiquetaMulti t && t.GrupoCaptura != null)
             {
                 t.Tags = t.MostrarSoloSeleccionadas ? new ObservableCollection<EvvaRex_Tags>(t.GrupoCaptura.Tags.Where(x => (t.GrupoCaptura.SelectedTags ?? new List<EvvaRex_Tags_EntidadesEtiquetadas>()).Select(s => s.IdTag).Contains(x.IdTag)).ToList()) : t.GrupoCaptura.Tags;
                 t.TagsFilter = new TagsFilter((DapperContext)t.GrupoCaptura.Context, t.GrupoCaptura);
