@@ -631,19 +631,19 @@ namespace EvvaRex.Modelos.DataRepository
             string whereClause = string.Empty;
 
             if (SoloConBeneficioCI)
-                whereClause += " && BienesAdquiridosBeneficioCI = true";
+                whereClause += " and BienesAdquiridosBeneficioCI = 1";
 
             if (Item > 0)
-                whereClause += " && NumIdConcepto = @Item";
+                whereClause += " and NumIdConcepto = @Item";
 
             if (grupo > 0)
-                whereClause += " && NumIdGrupoProducto = @Grupo";
+                whereClause += " and NumIdGrupoProducto = @Grupo";
 
             if (linea > 0)
-                whereClause += " && NumIdLineaProducto = @Linea";
+                whereClause += " and NumIdLineaProducto = @Linea";
 
             if (clase > 0)
-                whereClause += " && NumIdClaseProducto = @Clase";
+                whereClause += " and NumIdClaseProducto = @Clase";
 
             // Conectarse
 
@@ -654,7 +654,7 @@ namespace EvvaRex.Modelos.DataRepository
                 // order.
                 var cmd = "select *"
                          + "    from EvvarexN_vw_Inv_MovimientoLote"
-                         + "    where (Fecha >= @FechaInicial && Fecha <= @FechaFinal ) "
+                         + "    where (Fecha >= @FechaInicial and Fecha <= @FechaFinal ) "
                          + whereClause
                          + "    order by CodigoLote, DatFechaDocumento ";
                 // All parameters are always sent, even the ones whose condition was not appended;

@@ -108,7 +108,7 @@ namespace EvvaRex.Tests.DataRepository
             }
             finally { EvvaRex.Tools.Dapper.Cx.DapperContextFromEfFactory = factory; }
 
-            Assert.Contains("BienesAdquiridosBeneficioCI = true && NumIdConcepto = @Item && NumIdClaseProducto = @Clase", db.Last.Sql);
+            Assert.Contains("BienesAdquiridosBeneficioCI = 1 and NumIdConcepto = @Item and NumIdClaseProducto = @Clase", db.Last.Sql);
             Assert.DoesNotContain("NumIdGrupoProducto", db.Last.Sql);
             Assert.Equal(new System.DateTime(2024, 1, 31, 23, 59, 59, 997), db.Last.Parms["FechaFinal"]);
         }
