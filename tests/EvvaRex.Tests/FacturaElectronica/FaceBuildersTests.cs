@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
 using EvvaRex.BussinessObjects.DataRepository;
 using EvvaRex.FacturaElectronica;
@@ -85,6 +86,42 @@ namespace EvvaRex.Tests.FacturaElectronica
             Assert.Equal(238.01m, total.PayableAmount.Value);
             Assert.Null(total.AllowanceTotalAmount);
             Assert.Equal("COP", total.PayableAmount.currencyID);
+        }
+
+        [Fact]
+        public void Legal_monetary_total_reports_no_charges_or_prepayment_the_document_lacks()
+        {
+            var doc = FaceTestDoc.Invoice("700085371", "800199436", 0m, 0m);
+            doc.Totales.PayableAmount = 119m;
+            doc.DocInfo.Detalle = new List<Merlin_Movimientos> { new Merlin_Movimientos { NumCantidad = 1m, NumValorFacturacion = 100m } };
+
+            var total = doc.GetLegalMonetaryTotal();
+
+            Assert.Equal(0m, total.ChargeTotalAmount.Value);
+            Assert.Equal(0m, total.PrepaidAmount.Value);
+            Assert.Equal(119m, total.PayableAmount.Value);
+        }
+
+        [Fact]
+        public async Task Credit_note_line_of_an_item_whose_unit_has_no_dian_code_is_built_without_a_unit_code()
+        {
+            var doc = FaceTestDoc.Invoice("700085371", "800199436", 100m, 100m);
+            doc.DocInfo.InfoComun = new FACEDocInfoComun
+            {
+                Items = new List<Merlin_ConceptosFacturacion> { new Merlin_ConceptosFacturacion { NumIdConcepto = 1, IntIdUM = 9, StrItemCodigo = "A1" } },
+                UnidaesDeMedida = new List<Merlin_UnidadesDeMedida>(),
+            };
+            doc.DocInfo.Impuestos = new List<Merlin_Movimientos_Impuestos>();
+            doc.DocInfo.Detalle = new List<Merlin_Movimientos>
+            {
+                new Merlin_Movimientos { NumIdConcepto = 1, NumCantidad = 2m, NumValorFacturacion = 50m, NumValor = 100m, StrObservacionConcepto = "Devolución " }
+            };
+
+            var linea = (await doc.GetCreditNoteDetail()).Single();
+
+            Assert.Null(linea.CreditedQuantity.unitCode);
+            Assert.Equal(2m, linea.CreditedQuantity.Value);
+            Assert.Equal(100m, linea.LineExtensionAmount.Value);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
 using System.IO;
 using System.Linq;
@@ -12,11 +13,13 @@ using System.Threading.Tasks;
 using EvvaRex.Infrastructure.Tenancy;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.WebApi.LocalHost;
+using EvvaRex.WebApi.LocalHost.Configuration;
 using HotChocolate;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using Xunit;
@@ -179,6 +182,15 @@ namespace EvvaRex.Tests.LocalHost
                 ErrorBuilder.New().SetMessage("boom").SetException(new UnauthorizedAccessException("no session")).Build());
             Assert.Equal("UNAUTHORIZED", unauthorized.Code);
             Assert.True(((EstadoProceso)unauthorized.Extensions["estadoValidar"]).TieneInconsistencias);
+        }
+
+        [Fact]
+        public void GraphQlWebSocketEndpointKeepsThePathOfTheApiBaseUrl()
+        {
+            var configuration = new ConfigurationBuilder()
+                .AddInMemoryCollection(new Dictionary<string, string> { [ApiBaseUrlResolver.ConfigurationKey] = "https://erp.example/tienda" }).Build();
+
+            Assert.Equal("wss://erp.example/tienda/graphql", ApiBaseUrlResolver.GetGraphQlWebSocketUri(configuration).ToString());
         }
     }
 }

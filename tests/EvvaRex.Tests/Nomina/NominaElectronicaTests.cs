@@ -118,5 +118,17 @@ namespace EvvaRex.Tests.Nomina
             Assert.Equal(25000m, horas.Valor);
             Assert.Equal(horas.Valor, horas.ValorTotal);
         }
+
+        [Fact]
+        public void Time_worked_runs_from_the_hire_date_to_the_end_of_the_settled_month()
+        {
+            var doc = FaceTestDoc.Invoice("700085371", "0", 0m, 0m);
+            doc.DocInfo.EncabezadoDoc.DatFechaDocumento = new DateTime(2021, 3, 31);
+            doc.NominaInfo = new FACENominaInfo { Mes = 3, Anio = 2021, Tercero = new NominaEmpleadoInfo { FechaIngreso = new DateTime(2021, 1, 1) } };
+
+            var periodo = FaceFuncs.GetPeriodo(doc);
+
+            Assert.Equal("89.00", periodo.TiempoLaborado);
+        }
     }
 }

@@ -126,5 +126,18 @@ namespace EvvaRex.Tests.Pivot
             Assert.Equal(0m, cube["FAC"].Value);
             Assert.Throws<ArgumentException>(() => new PivotColumnAttribute("Margen", PivotPosition.Measure, PivotCalculationFuncs.PercentOf, ValidFormulaParms.Numerator, "Utilidad"));
         }
+
+        [Fact]
+        public void The_partial_other_row_of_a_top_table_sums_only_the_hidden_rows_of_its_own_group()
+        {
+            var csv = "Pais,Tienda,Producto,Valor\nCO,Centro,A,1\nCO,Centro,B,2\nCO,Centro,C,3\nMX,Centro,D,4\n";
+            var dims = new[] { "Pais", "Tienda", "Producto" };
+            var cube = new SourceReader(new CsvSource(new StringReader(csv)), CountAndSum(dims)).Read();
+            var top = new TopPivotTable(new PivotTableFactory().Create(cube, new PivotTableConfiguration { Rows = dims }), 2, 10);
+
+            Assert.Equal(new object[] { "CO", "Centro" }, top.RowKeys[2].DimKeys.Take(2));
+            Assert.Equal(3m, ((CompositeAggregator)top.GetValue(top.RowKeys[2], null)).Aggregators[1].Value);
+            Assert.Equal(4m, ((CompositeAggregator)top.GetValue(top.RowKeys[3], null)).Aggregators[1].Value);
+        }
     }
 }
