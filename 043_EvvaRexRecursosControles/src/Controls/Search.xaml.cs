@@ -513,8 +513,8 @@ namespace EvvaRex.Recursos.Controles.Controls
                 catch (Exception exc) { InError = true; ErrorMessage = exc.Message; return; }
                 string Filtro = SearchParms.Filtro;
                 // Sets a shorter value and then restores the original, so Filtro changes twice and
-                // its handlers fire. Throws if the trimmed text is shorter than two characters.
-                SearchParms.Filtro = SearchParms.Filtro.Trim().Substring(0, SearchParms.Filtro.Trim().Length - 2);
+                // its handlers fire. Text shorter than two characters is shortened to empty.
+                SearchParms.Filtro = (Filtro ?? string.Empty).Trim().Substring(0, Math.Max(0, (Filtro ?? string.Empty).Trim().Length - 2));
                 SearchParms.Filtro = Filtro;
             });
         }
@@ -584,7 +584,7 @@ namespace EvvaRex.Recursos.Controles.Controls
             }
             // More results are offered only when the capped query came back full. With TopN = 50,
             // exactly 50 rows enable it and 49 do not.
-            Application.Current.Dispatcher.Invoke(() => { MoreResultsAllowed = FilteredList.Count >= SearchParms.TopN; });
+            Application.Current.Dispatcher.Invoke(() => { MoreResultsAllowed = FilteredList != null && FilteredList.Count >= SearchParms.TopN; });
             return FilteredList;
         }
         #endregion
@@ -608,6 +608,13 @@ namespace EvvaRex.Recursos.Controles.Controls
 
         public static Key TeclaAbsorvidaEnGrid { get; set; } 
 
+        private static string TextoDeTecla(Key tecla)
+        {
+            if (tecla >= Key.D0 && tecla <= Key.D9) return ((int)(tecla - Key.D0)).ToString();
+            if (tecla >= Key.NumPad0 && tecla <= Key.NumPad9) return ((int)(tecla - Key.NumPad0)).ToString();
+            return tecla.ToString();
+        }
+
         /// <summary>
         /// Used when the control is edited inside a grid. Focus is sent to the text box, and the
         /// key that started the edit is typed into it unless it is a navigation or behavior key,
@@ -621,7 +628,7 @@ namespace EvvaRex.Recursos.Controles.Controls
                 FocusManager.SetFocusedElement(this, DatoABuscar);
                 if (!Keys.IsInKeysGroup(TeclaAbsorvidaEnGrid, IsInKeyGroup.NavigationAndBehaviorKeys))
                 {
-                    DatoABuscar.Text = TeclaAbsorvidaEnGrid.ToString();
+                    DatoABuscar.Text = TextoDeTecla(TeclaAbsorvidaEnGrid);
                     DatoABuscar.CaretIndex += DatoABuscar.Text.Length;
                     DatoABuscar.SelectionLength = 0;
                     TeclaAbsorvidaEnGrid = Key.None;
