@@ -53,13 +53,17 @@ namespace EvvaRex.Recursos.Controles.Controls
             ServiceStatus senderControl = d as ServiceStatus;
             if (senderControl != null)
             {
+                AsyncObservableCollection<InfoEstado> oldList = e.OldValue as AsyncObservableCollection<InfoEstado>;
+                if (oldList != null)
+                {
+                    oldList.CollectionChanged -= senderControl.StatusList_CollectionChanged;
+                }
                 if (senderControl.StatusList != null)
                 {
                     senderControl.ObjInProc.Visibility = Visibility.Visible;
                     senderControl.BtnCerrar.Visibility = Visibility.Hidden;
-                    // The handler is attached to the new list and is never detached from the
-                    // previous one. If a list is replaced, the earlier list can still drive this
-                    // control.
+                    // The handler is detached from the previous list and attached to the new one,
+                    // so only the current list drives this control.
                     senderControl.StatusList.CollectionChanged += senderControl.StatusList_CollectionChanged;
                 }
             }
