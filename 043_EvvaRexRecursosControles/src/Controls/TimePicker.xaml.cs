@@ -11,8 +11,8 @@ namespace EvvaRex.Recursos.Controles.Controls
     public partial class TimePicker : System.Windows.Controls.UserControl
     {
         /// <summary>
-        /// The default value is captured once, when the type is first used, and is shared by every
-        /// instance. It is not the time at which a given control is created.
+        /// The default value is captured once, when the type is first used; the constructor sets
+        /// each control's Hour to the time at which it is created and shows it in its parts.
         /// </summary>
         public static readonly DependencyProperty HourProperty = DependencyProperty.Register("Hour", typeof(TimeSpan),
             typeof(TimePicker), new PropertyMetadata(new TimeSpan(0, DateTime.Now.Hour, DateTime.Now.Minute,DateTime.Now.Second), OnHourChanged));
@@ -152,6 +152,9 @@ namespace EvvaRex.Recursos.Controles.Controls
         public TimePicker()
         {
             IncrementarCommand = new DelegateCommand(ExecuteIncrementar, CanExecuteIncrementar, System.Windows.Input.Key.Escape);
+            DateTime ahora = DateTime.Now;
+            SetCurrentValue(HourProperty, new TimeSpan(0, ahora.Hour, ahora.Minute, ahora.Second));
+            OnHourChanged(this, new DependencyPropertyChangedEventArgs());
             InitializeComponent();
         }
 
