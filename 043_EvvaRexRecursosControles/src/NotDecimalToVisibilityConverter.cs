@@ -37,7 +37,7 @@ namespace EvvaRex.Recursos.Controles
                 return retVisibility;
             else
                 // si se envia un parametro
-                return ((byte)retVisibility == 0 ? Visibility.Visible : Visibility.Collapsed);
+                return ((byte)retVisibility == 0 ? Visibility.Collapsed : Visibility.Visible);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
