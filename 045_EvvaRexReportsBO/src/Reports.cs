@@ -610,14 +610,13 @@ namespace EvvaRex.ReportsBO
             {
                 Warning[] warnings;
                 // The true argument overwrites any existing report with the same name. Warnings
-                // and failures are discarded, so the caller gets no sign of whether the upload
-                // worked.
+                // are discarded, and failures are recorded as inconsistencies.
                 CatalogItem reportItem = _Service.CreateCatalogItem("Report", ReportName, RutarelativaTransformada, true, ReportDefinition, null, out warnings);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                EstadoValidar.AddInconsistencia("", ex.Message, ex);
             }
 
         }
