@@ -279,9 +279,8 @@ namespace EvvaRex.ReportsBO
             catch (Exception ex)
             {
 
-                // Non-SOAP failures are also recorded only as information, so they never make the
-                // process report inconsistencies.
-                estado.AddInconsistencia("", ex.Message, TipoInconsistencia.Informacion);
+                // Non-SOAP failures are recorded as real inconsistencies.
+                estado.AddInconsistencia("", ex.Message);
             }
 
             return estado;
@@ -404,9 +403,9 @@ namespace EvvaRex.ReportsBO
             }
             catch (Exception ex)
             {
-                // Any failure is swallowed and an empty viewer is returned, so callers cannot tell
-                // an error from an empty report.
+                // Any failure is recorded as an inconsistency and an empty viewer is returned.
                 var mbj = ex.Message;
+                EstadoValidar.AddInconsistencia(Labels.REPORTES_Reportes, mbj, ex);
             }
 
             return new ReportViewer();
@@ -812,11 +811,12 @@ namespace EvvaRex.ReportsBO
             try
             {
                 // Overwrite is true, so an existing report with the same name is replaced; any
-                // failure is ignored.
+                // failure is recorded as an inconsistency.
                 var errores = _Service.CreateCatalogItem("Report", ReportName, RutarelativaTransformada, true, ReportDefinition, null, out _);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                EstadoValidar.AddInconsistencia(Labels.REPORTES_Reportes, ex.Message, ex);
             }
         }
 
