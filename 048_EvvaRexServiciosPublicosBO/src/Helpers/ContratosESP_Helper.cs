@@ -175,9 +175,9 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
 
         /// <summary>
-        /// Picks configured items by whether they are cyclic. For example, PagoUnico alone takes
-        /// every item with BitCiclico false; both values take all items. An empty array produces an
-        /// empty list and saves nothing.
+        /// Picks the items configured for intTipoAsociado by whether they are cyclic. For example,
+        /// PagoUnico alone takes each of them with BitCiclico false; both values take all of them. An
+        /// empty array produces an empty list and saves nothing.
         /// </summary>
         public static async Task<EstadoProceso> GenerarCBC(decimal idTercero, int intTipoAsociado, int listaPrecios, ItemsCBC_AplicablesAlContrato[] itemsAplicables, EvvaRexEntities context = null)
         {
@@ -188,13 +188,13 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
             List<Merlin_Configuracion_CBC> itemsCBC = new List<Merlin_Configuracion_CBC>();
 
-            // Unlike the overload that takes concept ids, this one does not filter by
-            // intTipoAsociado, so items set up for other associate types are included.
+            // Like the overload that takes concept ids, this one keeps only items set up for
+            // intTipoAsociado.
             if (incluirItemsPagoUnico)
-                itemsCBC.AddRange(ItemsCBC.Where(x => !x.BitCiclico).ToList());
+                itemsCBC.AddRange(ItemsCBC.Where(x => x.IntTipoAsociado == intTipoAsociado && !x.BitCiclico).ToList());
 
             if (incluirItemsPagoCiclico)
-                itemsCBC.AddRange(ItemsCBC.Where(x => x.BitCiclico).ToList());
+                itemsCBC.AddRange(ItemsCBC.Where(x => x.IntTipoAsociado == intTipoAsociado && x.BitCiclico).ToList());
 
             return await GenerarCBC(idTercero, intTipoAsociado, listaPrecios, itemsCBC);
         }
