@@ -278,7 +278,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
                     this.MarcarRegistros(mov, RecordTag.ConceptoCiclico, progreso);
 
-                    this.FacturasDetalle.AddRange(mov);
+                    lock (this.FacturasDetalle) this.FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -298,7 +298,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
                     this.MarcarRegistros(mov, RecordTag.ConceptoCiclico, progreso);
 
-                    this.FacturasDetalle.AddRange(mov);
+                    lock (this.FacturasDetalle) this.FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -531,7 +531,7 @@ order by NumIdContrato , DatFechaEfectuado
 
                     // System-list proyections get their price id and list id computed in SQL,
                     // replacing the plain columns of the base field list.
-                    string campos = this.Parametros.CamposBase.Replace("NumIdPrecio", $"dbo.dbo.fn_IdPrecio({IntIdLista},NumIdConcepto) as NumIdPrecio")
+                    string campos = this.Parametros.CamposBase.Replace("NumIdPrecio", $"dbo.fn_IdPrecio({IntIdLista},NumIdConcepto) as NumIdPrecio")
                         .Replace("IntIdLista", $" {IntIdLista} as IntIdLista");
 
                     var vista = @"Merlin_vw_IOKernel_FacturacionAutom_PreprocesoProyecciones";
@@ -550,7 +550,7 @@ order by NumIdContrato , DatFechaEfectuado
 
                     this.MarcarRegistros(fact, modo, pgSubT);
 
-                    this.FacturasDetalle.AddRange(fact);
+                    lock (this.FacturasDetalle) this.FacturasDetalle.AddRange(fact);
                 }
             });
         }
@@ -585,7 +585,7 @@ IntIdEmpresa, NumIdContrato, IntIdDocumento, NumDocumentonumero, StrIdDocumento,
 
                     this.MarcarRegistros(intMoraMov, RecordTag.FinancierosInter, pgSubT);
 
-                    this.FacturasDetalle.AddRange(intMoraMov);
+                    lock (this.FacturasDetalle) this.FacturasDetalle.AddRange(intMoraMov);
                 }
             });
         }
@@ -605,7 +605,7 @@ IntIdEmpresa, NumIdContrato, IntIdDocumento, NumDocumentonumero, StrIdDocumento,
 
                     this.MarcarRegistros(intMoraMov, RecordTag.FinancierosInter, pgSubT);
 
-                    this.FacturasDetalle.AddRange(intMoraMov);
+                    lock (this.FacturasDetalle) this.FacturasDetalle.AddRange(intMoraMov);
                 }
             });
         }
@@ -658,11 +658,12 @@ $"      {this.Parametros.DiasEnServicio} as IntDiasEnServicio, NumIdTransaccion 
 
                     var movImp = context.Query<DbModels.Merlin_Movimientos_Impuestos>(cmd, commandTimeout: 0).ToList();
                     progreso.NumeroTareasAProcesar = progreso.NumeroTareasAProcesar + movImp.Count;
-                    // Each remission tax row is attached to its detail line by the original
-                    // transaction id. This must happen before the ids are cleared below.
+                    // Each remission tax row with a matching detail line is attached to it by the
+                    // original transaction id. This must happen before the ids are cleared below.
                     movImp.ForEach(imp =>
                     {
                         var det = mov.Where(x => x.NumIdTransaccion == imp.NumIdTransaccion).FirstOrDefault();
+                        if (det == null) { this.ActualizarProgresoSubTarea(progreso); return; }
                         if (det.Merlin_Movimientos_Impuestos == null) det.Merlin_Movimientos_Impuestos = new List<DbModels.Merlin_Movimientos_Impuestos>();
                         det.Merlin_Movimientos_Impuestos.Add(imp);
                         // The document and transaction id are cleared, so GenerarDocumentos can
@@ -682,7 +683,7 @@ $"      {this.Parametros.DiasEnServicio} as IntDiasEnServicio, NumIdTransaccion 
 
                     this.ActualizarProgresoSubTarea(progreso);
 
-                    this.FacturasDetalle.AddRange(mov);
+                    lock (this.FacturasDetalle) this.FacturasDetalle.AddRange(mov);
                 }
             });
         }
@@ -1255,6 +1256,7 @@ $"  {this.Parametros.IdCiclo} as IdCicloFacturaESP," + @"
                         // ResolActiva exists here only if GetTipoDocumento found at least one
                         // non-obsolete resolution for this type. Otherwise it logged an
                         // inconsistency instead.
+                        if (ResolActiva == null) return;
                         Resolucion = ResolActiva.GetResolucionValida();
 
                         if (!ResolActiva.ValidarConsecutivo(Resolucion))
@@ -1343,10 +1345,10 @@ $"  {this.Parametros.IdCiclo} as IdCicloFacturaESP," + @"
                                 vlrTotal += det.NumValor;
                                 ultimoItem = det;
 
-                                // This reads Count directly, so every line must have a tax list by
-                                // now. ProcesarImpuestos and GetRemisiones create one only for
+                                // Lines without a tax list are skipped here, because
+                                // ProcesarImpuestos and GetRemisiones create one only for
                                 // some lines.
-                                if (det.Merlin_Movimientos_Impuestos.Count > 0) det.Merlin_Movimientos_Impuestos.ToList().ForEach(imp =>
+                                if (det.Merlin_Movimientos_Impuestos?.Count > 0) det.Merlin_Movimientos_Impuestos.ToList().ForEach(imp =>
                                 {
                                     this.FacturasImpuestos.Add(imp);
                                     imp.StrIdDocumento = idDoc;
@@ -1819,20 +1821,23 @@ $"  {this.Parametros.IdCiclo} as IdCicloFacturaESP," + @"
             foreach (var pagina in paginas)
             {
                 string sentencia = string.Empty;
+                var valores = new Dictionary<string, object>();
                 foreach (var mov in pagina)
                 {
-                    // Each statement marks this cycle's financing projections with the invoice
-                    // document.
+                    // Each statement marks this cycle's financing projections of the line's
+                    // contract, passed as a parameter, with the invoice document.
                     var tmpSentencia = @"update Merlin_ProyeccionPagos --Actualizacion de las proyecciones financieras
   set StrIdDocumentoCausacion = '" + TextoSql(mov.StrIdDocumento) +
   @"' from Merlin_Tmp_Movimientos as d
   where Merlin_ProyeccionPagos.NumIdContrato = d.NumIdContrato
       and Merlin_ProyeccionPagos.NumIdConcepto = d.NumIdConcepto" +
-     $"      and Merlin_ProyeccionPagos.NumClaveCiclo = {this.Parametros.IdCiclo} ";
+     $"      and Merlin_ProyeccionPagos.NumClaveCiclo = {this.Parametros.IdCiclo} " +
+     $"      and Merlin_ProyeccionPagos.NumIdContrato = @Contrato{valores.Count} ";
+                    valores.Add($"Contrato{valores.Count}", mov.NumIdContrato);
                     sentencia += "\n " + tmpSentencia;
                 }
 
-                await context.ExecuteAsync(sentencia);
+                await context.ExecuteAsync(sentencia, valores);
             }
             
         }
@@ -1885,7 +1890,7 @@ $"  {this.Parametros.IdCiclo} as IdCicloFacturaESP," + @"
             {
                 IdTercero = s.First().NumIdContrato,
                 ValorItems = s.Sum(vlr => vlr.NumValor),
-                ValorImpuestos = s.Sum(imp => imp.Merlin_Movimientos_Impuestos.Sum(imp2 => imp2.NumValorImpuesto))
+                ValorImpuestos = s.Sum(imp => imp.Merlin_Movimientos_Impuestos?.Sum(imp2 => imp2.NumValorImpuesto) ?? 0)
             }).ToList();
 
             docs.ForEach(doc =>
