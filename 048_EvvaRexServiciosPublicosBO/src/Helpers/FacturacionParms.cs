@@ -70,16 +70,17 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                     return;
                 }
 
-                // Direct casts throw if a company option comes back null or as another type. Only
-                // IntDiasGraciaAntesDeCorte tolerates null, which it turns into 0.
+                // Direct casts throw if a company option comes back null or as another type.
+                // IntDiasGraciaAntesDeCorte tolerates null, which it turns into 0, and the global
+                // interest concept and rate tolerate null, which they keep as null.
                 NoFacturarSuspendidosEnElMes = (bool)ParametrosEmpresa.ParametroEmpresa("NoFacSuspendidosMes");
                 ProRateaFraccionDeMes = (bool)ParametrosEmpresa.ParametroEmpresa("BitProRateaFraccionDeMes");
                 UsarTasaInteresGlobal = (bool)ParametrosEmpresa.ParametroEmpresa("BitUsarTasaInteresGlobal");
 
                 ProRateaFraccionDeMesDiasGracia = (int)ParametrosEmpresa.ParametroEmpresa("BitProRateaFraccionDeMesDiasGracia");
                 DiasGraciaAntesDeCorte = ((int?)ParametrosEmpresa.ParametroEmpresa("IntDiasGraciaAntesDeCorte")).GetValueOrDefault();
-                IdConceptoInteresGlobal = (decimal)ParametrosEmpresa.ParametroEmpresa("NumIdConceptoInteresGlobal");
-                TasaInteresMoraGlobal = (decimal)ParametrosEmpresa.ParametroEmpresa("NumTasaInteresMoraGlobal");
+                IdConceptoInteresGlobal = (decimal?)ParametrosEmpresa.ParametroEmpresa("NumIdConceptoInteresGlobal");
+                TasaInteresMoraGlobal = (decimal?)ParametrosEmpresa.ParametroEmpresa("NumTasaInteresMoraGlobal");
 
                 LimitarCortesPorValor = (bool)ParametrosEmpresa.ParametroEmpresa("LimitarCortesPorValor");
                 CorteAlVencimiento = (bool)ParametrosEmpresa.ParametroEmpresa("BitCorteAlVencimiento");
@@ -95,7 +96,7 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
                 // Highest existing transaction id. New ids are handed out from memory starting
                 // here, so ids are unique only if nothing else inserts into Merlin_Movimientos
                 // during the run.
-                IdTransaccionEnBD = connection.Query<decimal>("select max(NumIdTransaccion) as NumIdTransaccion from Merlin_Movimientos").FirstOrDefault();
+                IdTransaccionEnBD = connection.Query<decimal?>("select max(NumIdTransaccion) as NumIdTransaccion from Merlin_Movimientos").FirstOrDefault().GetValueOrDefault();
                 IdTransaccionActual = IdTransaccionEnBD;
                 // .Value throws if the cycle has no start or end date.
                 FechaDesde = Ciclo.DatFechaDesde.Value;
