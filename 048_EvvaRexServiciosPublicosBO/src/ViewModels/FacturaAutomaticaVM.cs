@@ -703,7 +703,7 @@ namespace EvvaRex.ServiciosPublicosBO.ViewModels
 						q = q.Where(x => x.BitEstadoImpreso == false);
 						break;
 					case ModoSeleccionEnum.Todos:
-						return;
+						break;
 				}
 				foreach (var documento in q.ToList<Merlin_vw_IOKernel_FacturacionAutom_Confirmacion_Resumen>())
 				{
@@ -1001,9 +1001,15 @@ namespace EvvaRex.ServiciosPublicosBO.ViewModels
 							{
 								ReportInfo repParams = new ReportInfo(false);
 								repParams.UsarFormatoAlterno = false;
+								repParams.PrintToPdf = true;
 								await ReportFuncs.PrintFacturaAutomatica(IdFacturasPaginaActual, repParams, Cx.DapperContextFromEfFactory(context.Database.Connection.ConnectionString));
-								var pdfInfo = spool.SpoolToPdfFile(string.Format("FacturaCiclo{0}_{1}", ClaveCiclo, FechasHelper.ToANSI(FechasHelper.SrvDate(), false)), ultimoIdDocImpreso.StrIdDocumento, FormatearNombreDoc(ultimoIdDocImpreso), ultimoIdDocImpreso.NombreGrupo, repParams.PdfObject);
-								this.EstadoValidar.Join(await pdfInfo);
+								if (!repParams.EstadoValidar.TieneInconsistencias)
+								{
+									var pdfInfo = spool.SpoolToPdfFile(string.Format("FacturaCiclo{0}_{1}", ClaveCiclo, FechasHelper.ToANSI(FechasHelper.SrvDate(), false)), ultimoIdDocImpreso.StrIdDocumento, FormatearNombreDoc(ultimoIdDocImpreso), ultimoIdDocImpreso.NombreGrupo, repParams.PdfObject);
+									this.EstadoValidar.Join(await pdfInfo);
+								}
+								else
+									this.EstadoValidar.JoinSimple(repParams.EstadoValidar);
 								repParams = null;
 							}
 							catch (Exception ex)
