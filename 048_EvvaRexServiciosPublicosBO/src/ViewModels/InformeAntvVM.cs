@@ -182,13 +182,22 @@ namespace EvvaRex.ServiciosPublicosBO.ViewModels
             // Datos is emptied first, so until data has been reprocessed the grid shows no rows
             // and never keeps the previous result.
             Datos = new ObservableCollection<InformeAntvStruct>();
-            if(InfoProcesada)
-                Datos = new ObservableCollection<InformeAntvStruct>(await ESPRepository.GetInformeAntvInfoAsync(Fecha, ParametrosConsulta, Credentials.Db));
-            else
-                EstadoValidar.AddInconsistencia("", Errores.SERVICIOSPUBLICOS_ANTV_NecesrioReprocesar, TipoInconsistencia.Bloqueante, GrupoInconsistencias.ANTV);
-
-            // If the repository call throws, this line is not reached and the progress stays open.
-            Progreso.FinalizarProgreso();
+            try
+            {
+                if(InfoProcesada)
+                    Datos = new ObservableCollection<InformeAntvStruct>(await ESPRepository.GetInformeAntvInfoAsync(Fecha, ParametrosConsulta, Credentials.Db));
+                else
+                    EstadoValidar.AddInconsistencia("", Errores.SERVICIOSPUBLICOS_ANTV_NecesrioReprocesar, TipoInconsistencia.Bloqueante, GrupoInconsistencias.ANTV);
+            }
+            catch (Exception ex)
+            {
+                EstadoValidar.AddInconsistencia("", ex.Message, TipoInconsistencia.Bloqueante, GrupoInconsistencias.ANTV);
+            }
+            finally
+            {
+                // The progress is closed whether or not the repository call succeeds.
+                Progreso.FinalizarProgreso();
+            }
         }
         #endregion
     }
