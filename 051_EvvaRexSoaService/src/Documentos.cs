@@ -356,13 +356,15 @@ namespace EvvaRex.Soa.Service
                     if (esDummie)
                     {
                         var resultado = await documentsBO.ConfirmarDocumento(docHeader);
+                        estado.JoinSimple(resultado);
                         docFinal = (Documento)resultado.ObjetoAnalizadoAdjunto;
                     }
 
 
                     var procesoImprPlatos = new ProduccionBO(ModoDelDocumento.Documentos, context);
 
-                    estado.JoinSimple(await procesoImprPlatos.ProcesarComanda(docFinal.StrIdDocumento));
+                    if (!estado.TieneInconsistencias)
+                        estado.JoinSimple(await procesoImprPlatos.ProcesarComanda(docFinal.StrIdDocumento));
 
 
                     // Proceso de ubicaciones, liberamos el documento
