@@ -170,8 +170,7 @@ namespace EvvaRex.Soa.Service
 				{
 					EstadoValidar = new EvvaRex.Modelos.Shared.Base.EstadoProceso(string.Empty)
 				};
-				// Stays empty if any step fails, so a failure still returns a compressed empty
-				// string.
+				// If any step fails, this holds a catalogue carrying only the recorded error.
 				string catalogS = string.Empty;
 				try
 				{
@@ -245,13 +244,22 @@ namespace EvvaRex.Soa.Service
 				}
 				catch (Exception e)
 				{
-					// The error is recorded on EstadoValidar, but catalogS stays empty, so the
-					// client receives no catalogue and not this error either.
+					// The error is recorded on EstadoValidar and returned to the client without
+					// any partial catalogue data.
 					respuesta.EstadoValidar.AddInconsistencia
 					(
 						Labels.ABH_Titulo,
 						$"{Errores.ABH_NoSePudoCargarElCatalogENMemoria}",
 						e
+					);
+					catalogS = Newtonsoft.Json.JsonConvert.SerializeObject(new EvvaRex.Modelos.Shared.EvvaRex_ABH_InMemoryCatalogAux()
+					  {
+						  EstadoValidar = respuesta.EstadoValidar
+					  }, Newtonsoft.Json.Formatting.Indented,
+					  new Newtonsoft.Json.JsonSerializerSettings()
+					  {
+						  ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore
+					  }
 					);
 				}
                 return EvvaRex.Modelos.Shared.Zipper.Zip(catalogS);
