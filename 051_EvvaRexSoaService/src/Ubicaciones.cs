@@ -111,8 +111,7 @@ namespace EvvaRex.Soa.Service
                     if (idDocsMesa.Count() > 0)
                     {
                         // .Value throws when the parameter cannot be read as an int; the outer
-                        // catch then swallows it and the response carries whatever lists were
-                        // filled by then, possibly both empty.
+                        // catch then returns the exception message instead of the order lists.
                         int idDocDummie = ParametrosEmpresa.ParametroEmpresaToInt("StrDummieDoc").Value;
 
                         var results = await db.Merlin_MovimientoDocumentos_Pedidos_Enc.Where(x => idDocsMesa.Contains(x.StrIdDocumento))
@@ -151,12 +150,13 @@ namespace EvvaRex.Soa.Service
             catch (Exception e2)
             {
                 var msg = e2.Message;
+                return msg;
             }
 
             try
             {
-                // The server date is always set, even when the queries failed, so clients can
-                // still compare their clock against it.
+                // The server date is always set when the queries succeed, so clients can
+                // compare their clock against it.
                 DetalleMesaServiceReponse toRet = new DetalleMesaServiceReponse();
                 toRet.Pedidos = pedidos;
                 toRet.Detalle = detallePedido;
