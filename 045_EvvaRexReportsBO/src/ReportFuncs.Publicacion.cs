@@ -143,10 +143,10 @@ namespace EvvaRex.ReportsBO
                 }
                 catch (Exception ex)
                 {
-                    // This error goes to a throwaway status object, so the caller's estado never
-                    // sees it.
-                    EstadoProceso EstadoValidar = new EstadoProceso();
-                    EstadoValidar.AddInconsistencia("", $"ReportiFuncs.DiscoverUpdatedReports()", ex);
+                    // The error is recorded on the caller's estado and rethrown, so no import runs
+                    // and the last-update marker stays.
+                    estado.AddInconsistencia("", $"ReportiFuncs.DiscoverUpdatedReports()", ex);
+                    throw;
                 }
 
 
@@ -479,8 +479,8 @@ namespace EvvaRex.ReportsBO
         /// </summary>
         public static async Task<string> CheckSSRSFolder(string discRelativePath, DapperContext context)
         {
-            discRelativePath = discRelativePath.Replace(".\\", "/");
             discRelativePath = discRelativePath.Replace("..\\", "/");
+            discRelativePath = discRelativePath.Replace(".\\", "/");
             discRelativePath = discRelativePath.Replace("\\", "/");
             EstadoProceso estadoFolders = new EstadoProceso(discRelativePath);
             char[] sep = { '/' };
