@@ -197,8 +197,8 @@ namespace EvvaRex.ReportsViewer
           // report a second time.
           ReportesActualizados = true;
 
+          double AnchoReporte = CalcularAnchoReporte();
           await Task.Factory.StartNew(() => {
-            double AnchoReporte = CalcularAnchoReporte();
 
             foreach (ReportsCollectionItem r in ListaParametrosReportes)
             {
