@@ -241,8 +241,8 @@ namespace EvvaRex.ReportsBO
             catch (Exception ex)
             {
 
-                // Non-SOAP failures are also recorded as informative only.
-                estadoResp.AddInconsistencia("", ex.Message, TipoInconsistencia.INFORMATIVA);
+                // Non-SOAP failures are recorded as errors too.
+                estadoResp.AddInconsistencia("", ex.Message, TipoInconsistencia.ERROR);
 
             }
 
