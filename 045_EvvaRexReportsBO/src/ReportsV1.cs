@@ -823,11 +823,11 @@ namespace EvvaRex.ReportsBO
         EstadoProceso TestSSRSFolder(string RutaRelativa)
         {
 
-            // The ".\" replacement runs before "..\" so both relative prefixes collapse to "/";
-            // for example "..\Informes\Ventas" becomes "//Informes/Ventas", and the empty segments
+            // The "..\" replacement runs before ".\" so both relative prefixes collapse to "/";
+            // for example "..\Informes\Ventas" becomes "/Informes/Ventas", and the empty segments
             // are skipped below.
-            RutaRelativa = RutaRelativa.Replace(@".\", "/");
             RutaRelativa = RutaRelativa.Replace(@"..\", "/");
+            RutaRelativa = RutaRelativa.Replace(@".\", "/");
             RutaRelativa = RutaRelativa.Replace(@"\", "/");
             var estadoTest = new EstadoProceso(RutaRelativa);
 
