@@ -1236,7 +1236,7 @@ $"  {this.Parametros.IdCiclo} as IdCicloFacturaESP," + @"
                     // Transaction ids continue from the current maximum in Merlin_Movimientos and
                     // are assigned in memory. This is why Confirmar turns IDENTITY_INSERT on
                     // before inserting the detail rows.
-                    idTransaccion = context.Query<decimal>(@"select max(NumIdTransaccion) as NumIdTransaccion from Merlin_Movimientos").FirstOrDefault();
+                    idTransaccion = context.Query<decimal?>(@"select max(NumIdTransaccion) as NumIdTransaccion from Merlin_Movimientos").FirstOrDefault().GetValueOrDefault();
                 }
 
                 // Each contract's document type comes from the database function in the header
