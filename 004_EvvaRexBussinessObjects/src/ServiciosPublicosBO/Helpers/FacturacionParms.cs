@@ -63,8 +63,8 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.Helpers
                         // after a successful load.
                         DiasGraciaAntesDeCorte = await Cache.GetParmAsync<int?>("IntDiasGraciaAntesDeCorte", dpCx) ?? 0;
 
-                        IdConceptoInteresGlobal = await Cache.GetParmAsync<Decimal>("NumIdConceptoInteresGlobal", dpCx);
-                        TasaInteresMoraGlobal = await Cache.GetParmAsync<Decimal>("NumTasaInteresMoraGlobal", dpCx);
+                        IdConceptoInteresGlobal = await Cache.GetParmAsync<Decimal?>("NumIdConceptoInteresGlobal", dpCx);
+                        TasaInteresMoraGlobal = await Cache.GetParmAsync<Decimal?>("NumTasaInteresMoraGlobal", dpCx);
                         LimitarCortesPorValor = await Cache.GetParmAsync<bool>("LimitarCortesPorValor", dpCx);
 
                         CorteAlVencimiento = await Cache.GetParmAsync<bool>("BitCorteAlVencimiento", dpCx);
