@@ -868,17 +868,17 @@ where ter.StrDireccionEstructurada like @StrDireccionEstructurada
         {
             await LoadDefaults(context);
 
-            // _PagoUnico selects the non-cyclic rows and Ciclico the cyclic rows. Both flags
-            // together give all rows. This overload does not filter by contract type.
+            // _PagoUnico selects the non-cyclic rows and Ciclico the cyclic rows of intTipoAsociado.
+            // Both flags together give all rows of that contract type.
             bool incluirItemsPagoUnico = itemsAplicables.Contains(ItemsCBC_AplicablesAlContrato._PagoUnico);
             bool incluirItemsPagoCiclico = itemsAplicables.Contains(ItemsCBC_AplicablesAlContrato.Ciclico);
 
             var itemsCBC = new List<Merlin_Configuracion_CBC>();
 
             if (incluirItemsPagoUnico)
-                itemsCBC.AddRange((ItemsCBC.Where(x => x.BitCiclico == false).ToList()));
+                itemsCBC.AddRange((ItemsCBC.Where(x => x.IntTipoAsociado == intTipoAsociado && x.BitCiclico == false).ToList()));
             if (incluirItemsPagoCiclico)
-                itemsCBC.AddRange((ItemsCBC.Where(x => x.BitCiclico).ToList()));
+                itemsCBC.AddRange((ItemsCBC.Where(x => x.IntTipoAsociado == intTipoAsociado && x.BitCiclico).ToList()));
 
             return await GenerarCBC(idTercero, intTipoAsociado, listaPrecios, itemsCBC, context);
         }
