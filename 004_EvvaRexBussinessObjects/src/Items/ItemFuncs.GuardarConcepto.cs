@@ -69,14 +69,16 @@ namespace EvvaRex.BussinessObjects.Items
 
             precio.Merlin_ConceptosFacturacion = informe.Item;
 
-            // The price is saved before the permission check, so the new value is written even
-            // when the check below fails and the report is marked as not updated.
-            await GuardarPrecioAsync(precio, contexto, true);
-
-            // With the permission the note records the old and new price in currency format;
-            // without it the validation state is copied to the report and Actualizar is set to
-            // false.
+            // The import permission is requested first so the check below can see its ticket;
+            // the price is saved only with it.
+            await precio.GetAuthorizeRequestAsync(SecurityFlags.APPLY_SUGGESTED_PRICE_IMPORT_ITEMS, null, precio.NumIdConcepto, null, contexto);
             if (SeguFuncs.HasValidTicket(precio, SecurityFlags.APPLY_SUGGESTED_PRICE_IMPORT_ITEMS))
+                await GuardarPrecioAsync(precio, contexto, true);
+
+            // With both permissions (GuardarPrecioAsync saves only under the price-change one) the
+            // note records the old and new price in currency format; without them the validation
+            // state is copied to the report and Actualizar is set to false.
+            if (SeguFuncs.HasValidTicket(precio, SecurityFlags.APPLY_SUGGESTED_PRICE_IMPORT_ITEMS) && precio.HasValidTicket(SecurityFlags.CambioDePrecio))
             {
                 informe.Observaciones =
                     $"Precio actualizado de {informe.PrecioActual:C}" +
