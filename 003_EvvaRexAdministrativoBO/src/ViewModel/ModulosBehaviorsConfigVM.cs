@@ -315,12 +315,18 @@ namespace EvvaRex.Administrativo.BO.ViewModel
 
         /// <summary>
         /// Validates again before writing, so a stale button state cannot store an incomplete
-        /// order. The panel closes even when nothing was saved.
+        /// order. An order already stored (IdOrdenFija not zero) is updated, a new one inserted.
+        /// The panel closes even when nothing was saved.
         /// </summary>
         public void ExecuteGuardarOrden(object p)
         {
             if (Validar().TieneInconsistencias == false)
-                Context.Insert<EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Pedidos_OrdenesFijas>(Orden);
+            {
+                if (Orden.IdOrdenFija == 0)
+                    Context.Insert<EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Pedidos_OrdenesFijas>(Orden);
+                else
+                    Context.Update<EvvaRex.Modelos.Shared.Transaccional.EvvaRex_Pedidos_OrdenesFijas>(Orden);
+            }
 
             Visible = false;
         }

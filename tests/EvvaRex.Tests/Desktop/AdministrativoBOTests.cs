@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Dapper;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -13,6 +15,8 @@ using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
+using Microsoft.Data.Sqlite;
 using Xunit;
 using Vips = NetVips.Image;
 
@@ -121,6 +125,28 @@ namespace EvvaRex.Tests.Desktop
             using var cortada = Vips.NewFromFile(vm.ImagenPath);
             Assert.Equal((70, 25), (cortada.Width, cortada.Height));
             File.Delete(origen);
+        }
+
+        [Fact]
+        public void Saving_a_standing_order_already_stored_updates_its_row_instead_of_adding_another()
+        {
+            using var cx = new SqliteConnection("Data Source=:memory:");
+            cx.Open();
+            cx.CreateFunction("scope_identity", () => (long?)null);
+            var columnas = DapperModel.ColumnsOf(typeof(EvvaRex_Pedidos_OrdenesFijas)).Select(c => c.ColumnName + " numeric");
+            cx.Execute($"create table EvvaRex_Pedidos_OrdenesFijas ({string.Join(", ", columnas)})");
+            cx.Execute("insert into EvvaRex_Pedidos_OrdenesFijas (IdOrdenFija, Detalle, IdTipofrecuencia, Lunes) values (5, 'Antes', 1, 1)");
+            lock (DapperModel._PrimaryKeys)
+                if (!DapperModel._PrimaryKeys.Any(k => k.TableName == nameof(EvvaRex_Pedidos_OrdenesFijas)))
+                    DapperModel._PrimaryKeys.Add(new DapperEntityProperty(nameof(EvvaRex_Pedidos_OrdenesFijas), nameof(EvvaRex_Pedidos_OrdenesFijas.IdOrdenFija)));
+            var vm = (OrdenesFijasControlVM)RuntimeHelpers.GetUninitializedObject(typeof(OrdenesFijasControlVM));
+            vm.DelegateCommands();
+            vm.Context = new DapperContext(cx);
+            vm.Orden = new EvvaRex_Pedidos_OrdenesFijas { IdOrdenFija = 5, Detalle = "Despues", IdTipofrecuencia = 1, Lunes = true };
+
+            vm.ExecuteGuardarOrden(null);
+
+            Assert.Equal(new[] { "Despues" }, cx.Query<string>("select Detalle from EvvaRex_Pedidos_OrdenesFijas"));
         }
     }
 }
