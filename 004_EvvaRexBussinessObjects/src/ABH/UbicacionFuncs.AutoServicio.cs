@@ -91,14 +91,17 @@ namespace EvvaRex.BussinessObjects.ABH
             while (intentando)
             {
 
-                var solicitando = await Cache.GetParmAsync<bool>("SolicitandoAutoServicio", context,true);
+                // The flag is tested and raised in one statement, so of two stations asking at
+                // once only one finds it down and takes it.
+                using var flagCx = Clone(context);
+                var solicitando = await flagCx.ExecuteAsync("update Merlin_parametrosEmpresa_Flex set BitValue = 1 where StrNombreParametro = @nombre and isnull(BitValue, 0) = 0", new { nombre = "SolicitandoAutoServicio" }) == 0;
                 if (!solicitando)
                 {
                     // The flag is raised before reading the counter and lowered after writing it,
                     // so two stations never hand out the same turn; a station that waits past 2000
-                    // ms clears the flag itself, assuming the holder is gone.
-                    await Cache.UpdateParmAsync("SolicitandoAutoServicio", true, context);
-                    var autoservicioActual = await Cache.GetParmAsync<int>("IntOtbrAutoServicioTurnoActual",context,false);
+                    // ms clears the flag itself, assuming the holder is gone. The counter is read
+                    // from the database, as another station may have moved it since it was cached.
+                    var autoservicioActual = await Cache.GetParmAsync<int>("IntOtbrAutoServicioTurnoActual",context,true);
                     nuevoIdAutoservicio = autoservicioActual + 1;
                     // The turn number cycles from 1 to the maximum parameter; reaching the maximum
                     // restarts at 1 instead of growing without bound.
