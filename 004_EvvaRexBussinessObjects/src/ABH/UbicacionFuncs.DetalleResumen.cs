@@ -59,34 +59,33 @@ namespace EvvaRex.BussinessObjects.ABH
                     foreach (var idDoc in facs)
                     {
                         // Electronic documents cannot be cancelled from here. Each one adds an
-                        // inconsistency, and from then on the reset below is skipped for every
-                        // remaining invoice, because the state accumulates across iterations.
+                        // inconsistency, and the reset below is then skipped, because the state
+                        // accumulates across iterations.
                         if (await EngineFuncs.EsDocElectronicoAsync(idDoc, dpCx))
                             estado.AddInconsistencia(Errors.FACE_DocumentoPosABHNoAnulable.Descripcion);
                         else
                             estado.JoinSimple(await EngineFuncs.AnularDocumentoAsync(ubicacion, idDoc, motivoAnular, null, dpCx));
+                    }
 
-                        // The reset sits inside the loop, so it runs after every successful
-                        // cancellation, not once at the end. With three open invoices the table is
-                        // updated three times as long as no inconsistency has appeared.
-                        if (!estado.TieneInconsistencias)
+                    // The reset runs once, after every open invoice was cancelled, and only when
+                    // none of them left an inconsistency.
+                    if (!estado.TieneInconsistencias)
+                    {
+                        ubicacion.BitFacturada = false;
+                        ubicacion.StrIdDocumentoFactura = null;
+                        
+                        // Only these three columns are written, so other fields loaded with
+                        // the table are not overwritten.
+                        await dpCx.UpdateAsync(ubicacion, ubicacion.GetMemberNames(x => new
                         {
-                            ubicacion.BitFacturada = false;
-                            ubicacion.StrIdDocumentoFactura = null;
-                            
-                            // Only these three columns are written, so other fields loaded with
-                            // the table are not overwritten.
-                            await dpCx.UpdateAsync(ubicacion, ubicacion.GetMemberNames(x => new
-                            {
-                                x.BitFacturada,
-                                x.StrIdDocumentoFactura,
-                                x.TagEstado
-                            }));
+                            x.BitFacturada,
+                            x.StrIdDocumentoFactura,
+                            x.TagEstado
+                        }));
 
-                            // This step runs after the direct update of the table, so the tag
-                            // change is applied on top of the billed flag already set to false.
-                            await CambiarEstadoAsync(idUbicacion, EvvaRexTags.MESA_FACTURADA, dpCx);
-                        }
+                        // This step runs after the direct update of the table, so the tag
+                        // change is applied on top of the billed flag already set to false.
+                        await CambiarEstadoAsync(idUbicacion, EvvaRexTags.MESA_FACTURADA, dpCx);
                     }
                 }
                
