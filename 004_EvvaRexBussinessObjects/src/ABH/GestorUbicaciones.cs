@@ -424,20 +424,20 @@ namespace EvvaRex.BussinessObjects.ABH
                     AnularDocument anularDocument = new AnularDocument(Context);
                     estado.JoinSimple(
                         await anularDocument.AnularDocumentoAsync(idDoc, motivoAnular, null));
-                    // The state accumulates across iterations, so after the first failed voiding
-                    // no later invoice clears the location's billed flag.
-                    if (!estado.TieneInconsistencias)
+                }
+                // The state accumulates across iterations, so the location's billed flag is
+                // cleared once, only when every invoice was voided.
+                if (!estado.TieneInconsistencias)
+                {
+                    using (DapperContext dpCx = DapperContextFromEfFactory.Invoke(Context.Database.Connection.ConnectionString))
                     {
-                        using (DapperContext dpCx = DapperContextFromEfFactory.Invoke(Context.Database.Connection.ConnectionString))
-                        {
-                            // Quitar ubicacion
-                            Ubicacion.BitFacturada = false;
-                            Ubicacion.StrIdDocumentoFactura = null;
-                            // TagEstado is written with its current value before the state change,
-                            // which then writes the open state itself.
-                            await dpCx.UpdateAsync(Ubicacion, Ubicacion.GetMemberNames(g => new { g.BitFacturada, g.StrIdDocumentoFactura, g.TagEstado }));
-                            await CambiarEstadoAsync(EvvaRexTags.ABH_UbicacionAbierta);
-                        }
+                        // Quitar ubicacion
+                        Ubicacion.BitFacturada = false;
+                        Ubicacion.StrIdDocumentoFactura = null;
+                        // TagEstado is written with its current value before the state change,
+                        // which then writes the open state itself.
+                        await dpCx.UpdateAsync(Ubicacion, Ubicacion.GetMemberNames(g => new { g.BitFacturada, g.StrIdDocumentoFactura, g.TagEstado }));
+                        await CambiarEstadoAsync(EvvaRexTags.ABH_UbicacionAbierta);
                     }
                 }
                 #endregion
