@@ -146,16 +146,13 @@ namespace EvvaRex.BussinessObjects.Cartera
 
                                 // Compatibility mode delegates withholdings to the stored
                                 // procedure inside this transaction; otherwise CarteraBO processes
-                                // the document through its own context, outside this transaction.
-                                if ((Boolean)await ParametrosEmpresa.GetFlexAsync("ModoCompatibilidadCarteraMerlin", Context))
+                                // the document through its own context once this transaction is
+                                // committed, so it neither waits on its locks nor outlives a rollback.
+                                bool modoCompatibilidad = (Boolean)await ParametrosEmpresa.GetFlexAsync("ModoCompatibilidadCarteraMerlin", Context);
+                                if (modoCompatibilidad)
                                 {
                                     cmd = " exec Merlin_Sp_IOKernel_ProporcionarRetenciones @StrIdDocumento , 1 ";
                                     await dpCx.ExecuteAsync(cmd, new { StrIdDocumento = IdDocumento }, transaction);
-                                }
-                                else
-                                {
-                                    CarteraBO cartera = new CarteraBO(Context);
-                                    await cartera.ProcesarDocumentoAsync(IdDocumento, 0, ActualizarCompatibilidadCartera.Todo);
                                 }
 
                                 // Read through the EF context, not the open transaction, so rows
@@ -179,6 +176,12 @@ namespace EvvaRex.BussinessObjects.Cartera
                                 }
 
                                 transaction.Commit();
+                                if (!modoCompatibilidad)
+                                {
+                                    CarteraBO cartera = new CarteraBO(Context);
+                                    await cartera.ProcesarDocumentoAsync(IdDocumento, 0, ActualizarCompatibilidadCartera.Todo);
+                                    EstadoValidar.JoinSimple(cartera.EstadoValidar);
+                                }
                             }
                             catch (Exception ex)
                             {
