@@ -197,8 +197,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             {
                 using (var dpCx = Cx.Clone(context))
                 {
-                    // The header, detail, cash cut link, cash deletions, receivables record and
-                    // ledger sync all run in one transaction, so on failure none of them stay.
+                    // The header, detail, cash cut link, cash deletions and receivables record
+                    // run in one transaction, so on failure none of them stay. The ledger sync
+                    // works on its own connection, so it runs once they are committed.
                     dpCx.BeginTransaction();
 
                     try
@@ -209,13 +210,13 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                         await EliminarMovimientosCaja(dpCx);
                         await RegistrarDocsXRecaudar(dpCx);
 
+                        // Done!!!
+                        dpCx.Commit();
+
                         //
                         // Y sincronizar en tabla especializada de cuentas por cobrar para que quede disponible en modulo de tesoreria.
                         //
                         await CarteraFuncs.AplicarDocumentoEnCarteraAsync(idDoc, Modules.TRASLADOS_POS, context: dpCx);
-
-                        // Done!!!
-                        dpCx.Commit();
                     }
                     catch (Exception exc)
                     {
