@@ -505,7 +505,7 @@ where StrIdDocumento = @StrIdDocumento
 		  /// into an equal existing movement, and adds it to the debit or credit total. Any
 		  /// exception is stored on the movement and never thrown.
 		  /// </summary>
-		  private static void GenerarRegistroContable(ContabilizarDocInfo info, IMovimientoContable registro, decimal? valorCartera, ModoContabilizarRegistro modo, DapperContext context)
+		  internal static void GenerarRegistroContable(ContabilizarDocInfo info, IMovimientoContable registro, decimal? valorCartera, ModoContabilizarRegistro modo, DapperContext context)
 		  {
 				// The inconsistency holder is created on first use, so repeated calls for the same
 				// movement share one EstadoProceso.

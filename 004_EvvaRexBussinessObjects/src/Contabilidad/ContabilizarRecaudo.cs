@@ -81,7 +81,8 @@ namespace EvvaRex.BussinessObjects.Contabilidad
             }
         }
         /// <summary>
-        /// Both sides use the full line value with zero base and zero tax rate.
+        /// Both sides use the full line value with zero base and zero tax rate. The debit is
+        /// posted here; the item then carries the credit, which the caller posts.
         /// </summary>
         public void ContabilizarDeduccion(IMovimientoContable item)
         {
@@ -95,6 +96,7 @@ namespace EvvaRex.BussinessObjects.Contabilidad
             item.StrDetalle = item.StrObservacionConcepto;
             item.StrIdDocContableCruce = ContabFuncs.IdDocCruceContable(item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce);
             item.NumPorcentajeImpuesto = decimal.Zero;
+            ContabFuncs.GenerarRegistroContable(Info, item, item.NumValor, ContabFuncs.ModoContabilizarRegistro.Deduccion, null);
             //CREDITO
             item.StrCuenta = item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce.Merlin_ConceptosTransaccionales.StrCuentaContable;
             item.StrTipoDetalleTotal = "D";
@@ -107,6 +109,9 @@ namespace EvvaRex.BussinessObjects.Contabilidad
             item.NumPorcentajeImpuesto = decimal.Zero;
         }
 
+        /// <summary>
+        /// The debit is posted here; the item then carries the credit, which the caller posts.
+        /// </summary>
         public void ContabilizarRetencion(IMovimientoContable item)
         {
             //DEBITO
@@ -121,6 +126,7 @@ namespace EvvaRex.BussinessObjects.Contabilidad
             item.StrIdDocContableCruce = ContabFuncs.IdDocCruceContable(item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce);
             item.StrDetalle = item.Merlin_ConceptosFacturacion.StrDescripcionConcepto;
             item.NumPorcentajeImpuesto = item.NumValorFacturacion;
+            ContabFuncs.GenerarRegistroContable(Info, item, item.NumValor, ContabFuncs.ModoContabilizarRegistro.Retencion, null);
 
             //CREDITO
             item.StrCuenta = item.Merlin_MovimientoDocumentosFacturacion_EncDocCruce.Merlin_ConceptosTransaccionales.StrCuentaContable;
