@@ -326,9 +326,9 @@ select M.NumIdConcepto, sum(M.NumCantidad) as NumCantidad , Tm.StrSentido, AVG(M
                     await dpCx.Select<Merlin_ConceptosTransaccionales>()
                         .Where(x => x.IntIdConceptoTransaccional == idConctrans).FirstOrDefaultAsync();
 
-                // The missing-concept error is recorded but execution continues, so existe must be
-                // found for the assignments below.
+                // A missing concept is recorded on the header and nothing is assigned.
                 doc.Header.HandleError(existe == null, Errors.DOCUMENTO_FaltaConceptoTransaccional);
+                if (existe == null) return;
                 // The header update and its save happen between LockInpc and UnLockInpc, and only
                 // then is the header validated again for the changed field.
                 LockInpc(doc);
