@@ -340,9 +340,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations {
 			var def = GetDocDefinitionFacturaVentaEstandar();
 			def.Config.ModoDummie = EngineDocumentMode.Dummie_Editable;
 			def.Config.ModoProcesamiento = ModoProcesamiento.Procesar;
-			// This Guid is the same one used by GetDocDefinitionTrasladoPosACxC; since that one is
-			// listed later, a Guid lookup resolves to this definition.
-			def.MyGuid = "16c9a396-e3e3-47c6-8c3e-3083b02661f0";
+			def.MyGuid = "d83f368e-aa92-4b53-aec7-271d4aee623c";
 			def.Config.Module = Modules.WHM_RESERVA;
 			// Module and FlagsModule differ here: the document belongs to WHM_RESERVA but takes
 			// its flags from FACTURAS.
