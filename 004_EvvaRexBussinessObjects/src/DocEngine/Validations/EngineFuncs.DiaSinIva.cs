@@ -222,18 +222,18 @@ WHERE  (M.IntIdModulo = 1) AND (M.StrIdDocumento IN
                 // how many, otherwise 51 is used.
                 double valoresUVT = (tagDiaSinIva.AuxTag != null && tagDiaSinIva.AuxTag.ExisteAuxiliar) ? tagDiaSinIva.AuxTag.GetAuxiliar<TagDiaSinIvaAuxiliar>().ValoresUVTPermitidos : 51.0;
                 // Example: a UVT value of 40000 times 51 gives 2040000; the cast to int truncates
-                // any fraction, and the result is compared against summed quantities, not money.
-                var cantidadPermitidoDiaSinIva = (int)((double)valorUVT * valoresUVT);
+                // any fraction, and the result caps the line's unit price.
+                var valorPermitidoDiaSinIva = (int)((double)valorUVT * valoresUVT);
 
                 // The cap counts this line's quantity plus every line of the same tax-free tag
                 // group in the customer's other documents for that date and in the rest of this
                 // document; lines without a tag group carry 0 and never match a real tag.
                 var cantidadDetalle = detalle.NumCantidad + itemsOtrosDoc.Where(i => i.IdTagGenero == tagDiaSinIva.IdTag).Sum(i => i.Cantidad) + itemsEsteDoc.Where(i => i.IdTagGenero == tagDiaSinIva.IdTag).Sum(i => i.Cantidad);
 
-                // At or under the cap, every IVA line of the detail is zeroed and its value moved
-                // into ValorImpuestoDescontado; over the cap the detail keeps its taxes and no
-                // error is raised here.
-                if (cantidadDetalle <= cantidadPermitidoDiaSinIva)
+                // At or under the tag's maximum quantity and the price cap, every IVA line of the
+                // detail is zeroed and its value moved into ValorImpuestoDescontado; over either
+                // the detail keeps its taxes and no error is raised here.
+                if (cantidadDetalle <= tagDiaSinIva.CantidadMaxima && detalle.NumValorFacturacion <= valorPermitidoDiaSinIva)
                 {
                     // With an independent promotion the discount is carried by the promotion, so
                     // the line's own percentage is cleared to avoid discounting twice.

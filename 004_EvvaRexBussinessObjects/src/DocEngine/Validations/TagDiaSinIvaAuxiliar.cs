@@ -1,8 +1,8 @@
 namespace EvvaRex.BussinessObjects.DocEngine.Validations
 {
     /// <summary>
-    /// Auxiliary data of a tax-free-day (POS_DiaSinIVA) tag: how many UVT units a customer may buy
-    /// tax free of the tag's goods.
+    /// Auxiliary data of a tax-free-day (POS_DiaSinIVA) tag: how many UVT units the unit price of
+    /// the tag's goods may reach to be sold tax free.
     /// </summary>
     public class TagDiaSinIvaAuxiliar
     {
