@@ -155,9 +155,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
 
             var ciclo = await Cache.GetAsync<Merlin_Ciclos>(fecha.ToANSI(true), context);
 
-            // The loop ends only when an insert succeeds; a failed insert (for example another
-            // session inserting the same cycle first) clears the cache and builds the record
-            // again.
+            // A failed insert (for example another session inserting the same cycle first) clears
+            // the cache and reads the cycle again; when it is still missing the error is thrown.
             while (ciclo == null)
             {
                 try
@@ -192,7 +191,8 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 {
                     Cache.CleanCache(context);
 
-                    ciclo = null;
+                    ciclo = await Cache.GetAsync<Merlin_Ciclos>(fecha.ToANSI(true), context);
+                    if (ciclo == null) throw;
                 }
             }
 
