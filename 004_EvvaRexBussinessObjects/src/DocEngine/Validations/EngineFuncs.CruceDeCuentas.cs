@@ -313,7 +313,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                             ModoFacturacionElectronica = "FACTURA ELECTRONICA EMITIDA A NOMBRE PROPIO",
                             NombreSoftwareFacturacionElectronica = await Cache.GetParmAsync<string>("FACE_NombreDelSoftware", dpCx),
                             StrNitRepresentanteLegal = await Cache.GetParmAsync<string>("StrNitrepresentantelegal", dpCx),
-                            StrRepresentanteLegal = await Cache.GetParmAsync<string>("StrNitrepresentantelegal", dpCx),
+                            StrRepresentanteLegal = await Cache.GetParmAsync<string>("StrRepresentanteLegal", dpCx),
                             InfoProveedorSoftware = "Software por Proveedor Ejemplo SAS, Nit: 900000000-0"
                         };
                         return info;
