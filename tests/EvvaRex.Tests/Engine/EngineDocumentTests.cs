@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EvvaRex.BussinessObjects.DocEngine.Validations;
 using EvvaRex.BussinessObjects.Engine;
 using EvvaRex.BussinessObjects.Inventario;
 using EvvaRex.Modelos.Shared.Base;
 using EvvaRex.Modelos.Shared.Engine;
 using EvvaRex.Modelos.Shared.Enums;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tests.DataRepos;
 using EvvaRex.Tools.Dapper;
 using Xunit;
 
@@ -279,6 +281,22 @@ namespace EvvaRex.Tests.Engine
             line.NumCantidadDigitada = 0;
             await InvFuncs.AJustarCantidadSerialesAsync(doc, line);
             Assert.Equal(new[] { guardado }, line.Merlin_Movimientos_Seriales);
+        }
+
+        [Fact]
+        public async Task An_address_that_is_not_the_third_partys_own_is_refused()
+        {
+            // Address 5 is on file, but not under the document's third party 7.
+            var db = new RecordingConnection().Answer("Id", 5m);
+            var doc = NewDoc(out _);
+            doc.Context = db.Context;
+            doc.Header.Merlin_Contratos = new Merlin_Contratos { StrNombreUsuario = "Ana" };
+            doc.Header.NumIdContrato = 7;
+            doc.Header.IdDireccion = 5;
+
+            await doc.ValidarOtraDireccion();
+
+            Assert.True(doc.Header.HasError(Errors.TERCERO_OtraDireccionNoPertenece));
         }
     }
 }

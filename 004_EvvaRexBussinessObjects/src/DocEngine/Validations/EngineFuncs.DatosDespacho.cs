@@ -132,10 +132,9 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 // follow require HasValue, so its result is ignored in that case.
                 EvvaRex_Terceros_OtrasDirecciones dir = await TerceroFuncs.GetDireccionByIdAsync(doc.Header.IdDireccion.GetValueOrDefault(), Cx);
                 doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir == null, Errors.TERCERO_OtraDireccionNoExiste);
-                // The owner check compares IdDireccion with the loaded row's Id, so it only fires
-                // when the lookup returns a row under a different Id; the not-found case is
-                // reported by the line before.
-                doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir != null && doc.Header.IdDireccion != dir.Id, Errors.TERCERO_OtraDireccionNoPertenece, [doc.Header.Merlin_Contratos.StrNombreUsuario]);
+                // The owner check compares the document's third party with the loaded row's owner;
+                // the not-found case is reported by the line before.
+                doc.Header.HandleError(doc.Header.IdDireccion.HasValue && dir != null && doc.Header.NumIdContrato != dir.IdTercero, Errors.TERCERO_OtraDireccionNoPertenece, [doc.Header.Merlin_Contratos.StrNombreUsuario]);
 
 
             }
