@@ -176,7 +176,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 }
             }
         }
-        internal static async void ValidarItemEquivalente(InformeRecepcionFactECompra info, InformeRecepcionFacECompraDetalle det, DapperContext context1)
+        internal static async Task ValidarItemEquivalente(InformeRecepcionFactECompra info, InformeRecepcionFacECompraDetalle det, DapperContext context1)
         {
 
             // A missing item match is an error only when no item was chosen by hand; a manual
