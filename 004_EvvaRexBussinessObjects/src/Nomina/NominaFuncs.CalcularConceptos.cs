@@ -187,7 +187,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             #region CONCEPTOS POR NOVEDADES
 
             var novedades = await GetNovedadesByCicloAsync(document.Ciclo.NumClaveCiclo, false, new EvvaRex.Tools.Dapper.DapperContext(dpCx));
-            foreach (var novedad in novedades)
+            foreach (var novedad in novedades.Where(x => x.IdContrato == nomina.Contrato.Id))
             {
                 // If the event carries no loaded concept, the concept is fetched by id. A missing
                 // concept fails on the next line.
