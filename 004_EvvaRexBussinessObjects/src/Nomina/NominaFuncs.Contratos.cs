@@ -108,9 +108,9 @@ where c.Id = @Id
         {
             using (DapperContext dpCx = Cx.Clone(context))
             {
-                // The type id is matched against the Id column, and only rows flagged Opcional = 1
-                // are returned. An unknown id gives an empty list.
-                string cmd = @"select *    from EvvaRex_NM_ConceptosDeLeyPorTipoDeContrato    where Id = @IdTipoContrato and Opcional = 1 ";
+                // The type id is matched against the IdTipoContrato column, and only rows flagged
+                // Opcional = 1 are returned. An unknown id gives an empty list.
+                string cmd = @"select *    from EvvaRex_NM_ConceptosDeLeyPorTipoDeContrato    where IdTipoContrato = @IdTipoContrato and Opcional = 1 ";
 
                 List<EvvaRex_NM_ConceptosDeLeyPorTipoDeContrato> conceptos = (await dpCx.QueryAsync<EvvaRex_NM_ConceptosDeLeyPorTipoDeContrato>(cmd, new { IdTipoContrato = idTipoContrato })).ToList();
 
