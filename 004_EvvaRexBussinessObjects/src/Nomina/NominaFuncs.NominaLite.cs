@@ -468,10 +468,19 @@ namespace EvvaRex.BussinessObjects.Nomina
             if (field == nameof(t.ValorOtrosIngresos) || field == null)
                 await CalcularConceptoPorValor(ConceptosNominaSys.OtrosIngresos, t.ValorOtrosIngresos);
 
-            // DiasLicenciaNoRemunerada edits re-run the OtrosIngresos calculation with
-            // ValorOtrosIngresos, so the days entered here never reach any concept of their own.
+            // Unpaid leave records only its days, with no value, so its line is kept while it has
+            // days (a zero value would make CreaODesapareceConceptoAsync delete it) and removed
+            // when they drop to zero.
             if (field == nameof(t.DiasLicenciaNoRemunerada) || field == null)
-                await CalcularConceptoPorValor(ConceptosNominaSys.OtrosIngresos, t.ValorOtrosIngresos);
+            {
+                var scope = new LiteTemplateScope { t = t };
+                var registro = await scope.GetCrearConcepto(ConceptosNominaSys.LicenciaNoRemunerada, (DapperContext)t.Context);
+                registro.CantidadDias = t.DiasLicenciaNoRemunerada;
+                using var cx = Cx.Clone((DapperContext)t.Context);
+                if (registro.CantidadDias <= 0) await scope.CreaODesapareceConceptoAsync(registro);
+                else if (registro.Id == 0) await cx.InsertAsync(registro);
+                else await cx.UpdateAsync(registro);
+            }
 
                 #endregion
 
