@@ -26,8 +26,8 @@ public static partial class ItemFuncs
         var estado = codBarras.EstadoValidar;
         // NotEqualsSafe excludes the record itself, so re-saving an existing barcode row does not
         // report it as a duplicate of itself.
-        var codigoDeBarras = await dpCx.Select<Merlin_ConceptosFacturacion_Ean13>().Where(codBarras.NumidConcepto, "NumIdConcepto").Where(codBarras.StrCodBarras, nameof(Merlin_ConceptosFacturacion_Ean13.StrCodBarras)).Where(codBarras.Id, nameof(Merlin_ConceptosFacturacion_Ean13.Id), FilterType.Diferent).FirstOrDefaultAsync();
-        // A duplicate only counts within the same item, since the lookup also filters on
+        var codigoDeBarras = await dpCx.Select<Merlin_ConceptosFacturacion_Ean13>().Where(codBarras.NumidConcepto, "NumIdConcepto", FilterType.Diferent).Where(codBarras.StrCodBarras, nameof(Merlin_ConceptosFacturacion_Ean13.StrCodBarras)).Where(codBarras.Id, nameof(Merlin_ConceptosFacturacion_Ean13.Id), FilterType.Diferent).FirstOrDefaultAsync();
+        // Only a row of another item counts as a duplicate, since the lookup excludes this
         // NumIdConcepto.
         estado.HandleError(codigoDeBarras != null, Errors.ITEMS_CodigoDeBarrasAsociadoAOtroItem);
         codBarras.EstadoValidar.HandleError(codBarras.StrCodBarras.IsNullOrEmptyOrWhiteSpace(), Errors.ITEMS_DebesAgregarUnCodigoDeBarras);
