@@ -266,9 +266,9 @@ WHERE (C.NumIdConcepto = @NumIdConcepto )
 
         internal static decimal CalcularMargenSobreCosto(decimal costo, decimal precioVenta)
         {
-            // Markup on cost: cost 80 and price 100 give 0.25. A zero cost throws
-            // DivideByZeroException because the operands are decimal.
-            return (precioVenta - costo) / costo;
+            // Markup on cost: cost 80 and price 100 give 0.25. A zero cost has no markup, so it
+            // gives 0.
+            return costo == 0 ? 0 : (precioVenta - costo) / costo;
         }
 
         internal static decimal CalcularMargenSobrePrecio(decimal costo, decimal precioVenta)

@@ -26,5 +26,15 @@ namespace EvvaRex.Tests.Items
             Assert.Matches(@"NumIdConcepto\s*(<>|!=)", db.Last.Sql);
         }
 
+        [Fact]
+        public void The_margin_on_cost_of_an_item_without_cost_is_zero()
+        {
+            // The margin of the cost-based price method: cost 80 and price 100 give 0.25.
+            var margen = typeof(ItemFuncs).GetMethod("CalcularMargenSobreCosto", BindingFlags.NonPublic | BindingFlags.Static);
+
+            Assert.Equal(0.25m, margen.Invoke(null, new object[] { 80m, 100m }));
+            Assert.Equal(0m, margen.Invoke(null, new object[] { 0m, 100m }));
+        }
+
     }
 }
