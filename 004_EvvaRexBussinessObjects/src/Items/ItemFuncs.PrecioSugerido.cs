@@ -29,7 +29,7 @@ namespace EvvaRex.BussinessObjects.Items
                 using (var dpCx = EvvaRex.Tools.Dapper.Cx.CloneOrDefault(context))
                 {
                     var tmpLinea = await dpCx.Select<Merlin_ConceptosFacturacion_Lineas>()
-                        .Where<Merlin_ConceptosFacturacion_Lineas>(x => x.StrDescripcion == info.Linea)
+                        .Where<Merlin_ConceptosFacturacion_Lineas>(x => x.StrDescripcion == info.Linea && x.NumIdClaseProducto == clase.NumIdClaseProducto)
                         .FirstOrDefaultAsync<Merlin_ConceptosFacturacion_Lineas>() ?? NuevaLinea(clase, context, info.Linea);
                     // An id of 0 means the line came from NuevaLinea and not from the database, so
                     // only newly built lines go through validation.
@@ -54,7 +54,7 @@ namespace EvvaRex.BussinessObjects.Items
                 using (var dpCx = EvvaRex.Tools.Dapper.Cx.CloneOrDefault(context))
                 {
                     var tmpGrupo = await dpCx.Select<Merlin_ConceptosFacturacion_Grupos>()
-                        .Where<Merlin_ConceptosFacturacion_Grupos>(x => x.StrDescripcion == info.Grupo)
+                        .Where<Merlin_ConceptosFacturacion_Grupos>(x => x.StrDescripcion == info.Grupo && x.NumIdLineaProducto == linea.NumIdLineaProducto)
                         .FirstOrDefaultAsync<Merlin_ConceptosFacturacion_Grupos>() ?? NuevoGrupo(linea, context, info.Grupo);
                     if (tmpGrupo.NumIdGrupoProducto == 0) await Options.FeatureValidationBase<Merlin_ConceptosFacturacion_Grupos>.ValidateAsync(tmpGrupo, GetGrupoStandardFeatureSet(context), null, context);
                     // The group is cached on the line in the same way, for the rows that follow.

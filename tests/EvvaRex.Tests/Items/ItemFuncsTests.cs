@@ -36,5 +36,20 @@ namespace EvvaRex.Tests.Items
             Assert.Equal(0m, margen.Invoke(null, new object[] { 0m, 100m }));
         }
 
+        [Fact]
+        public async Task An_imported_line_and_group_are_looked_up_under_their_own_class_and_line()
+        {
+            // The line found in the database is line 7; its group is then looked up under it.
+            var db = new RecordingConnection().Answer("NumIdLineaProducto", 7m).Answer("NumIdGrupoProducto", 11m);
+            var clase = new Merlin_ConceptosFacturacion_Clases { NumIdClaseProducto = 3, Merlin_ConceptosFacturacion_Lineas = new ObservableCollection<Merlin_ConceptosFacturacion_Lineas>() };
+            var info = new InfoBaseImportarItem { Linea = "Bebidas", Grupo = "Gaseosas" };
+
+            var linea = await ItemFuncs.GetOrCreateLineaProducto(info, db.Context, clase);
+            Assert.Contains(3m, db.Last.Parms.Values);
+            await ItemFuncs.GetOrCreateGrupoProducto(info, db.Context, linea);
+
+            Assert.Contains(7m, db.Last.Parms.Values);
+        }
+
     }
 }
