@@ -307,19 +307,20 @@ namespace EvvaRex.BussinessObjects.Items
     /// <param name="activo"></param>
     /// <param name="cantidadClones"></param>
     /// <param name="context"></param>
-    /// <returns></returns>
-    public static async Task ClonarActivoFijoAsync(this Merlin_AF_ActivosFijos activo, int cantidadClones, DapperContext context)
+    /// <returns>Los clones, sin identificador, placa ni serie</returns>
+    public static async Task<List<Merlin_AF_ActivosFijos>> ClonarActivoFijoAsync(this Merlin_AF_ActivosFijos activo, int cantidadClones, DapperContext context)
     {
-
+      var clones = new List<Merlin_AF_ActivosFijos>();
       for (int i = 0; i < cantidadClones; i++)
       {
 
-        Merlin_AF_ActivosFijos newActivo = activo.CloneObject();
+        Merlin_AF_ActivosFijos newActivo = CrearClonActivoFijo(activo);
         // Each clone is reset to state 1 so it counts as active inventory.
         newActivo.IntEstado = 1;
         await newActivo.MakeActivoFijoManipulableAsync(context);
-
+        clones.Add(newActivo);
       }
+      return clones;
     }
     /// <summary>
     /// Asigna consecutivo y convierte en nuevo un activo fijo 

@@ -51,5 +51,15 @@ namespace EvvaRex.Tests.Items
             Assert.Contains(7m, db.Last.Parms.Values);
         }
 
+        [Fact]
+        public async Task Cloning_a_fixed_asset_gives_new_assets_without_its_id_tag_or_serial()
+        {
+            var activo = new Merlin_AF_ActivosFijos { NumIdActivo = 42, StrPlaca = "P-42", StrSerie = "S-42", NumIdConcepto = 5, IntEstado = 2 };
+
+            var clones = await activo.ClonarActivoFijoAsync(2, new RecordingConnection().Context);
+
+            Assert.Equal(2, clones.Count);
+            Assert.All(clones, c => Assert.Equal((0m, "", "", 5m, (int?)1), (c.NumIdActivo, c.StrPlaca, c.StrSerie, c.NumIdConcepto, c.IntEstado)));
+        }
     }
 }
