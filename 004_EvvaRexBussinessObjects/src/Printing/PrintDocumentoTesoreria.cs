@@ -31,8 +31,8 @@ namespace EvvaRex.BussinessObjects.Printing
         }
         public override async Task Preproceso(string idDocumento)
         {
-            // Deletes and queries run on the cloned connection, while AddItem inserts through
-            // Context.
+            // Deletes and queries run on the cloned connection, while AddItem inserts and updates
+            // through Context.
             using (var cx = Cx.Clone(Context))
             {
                 var mod = await Funcs.GetModuleByDocId(idDocumento, this.Context);
@@ -138,18 +138,22 @@ namespace EvvaRex.BussinessObjects.Printing
 
             detalle.Orden = orden;
             // Rows merge on equal description, account and reference; amounts are added only when
-            // both rows carry a value on the same side.
+            // both rows carry a value on the same side, and the stored row is updated with the sum.
             var xItem = detalleTesoreria.Where(x => x.Descripcion == detalle.Descripcion && x.Cuenta == detalle.Cuenta && x.DocReferencia == detalle.DocReferencia).FirstOrDefault();
             if (xItem != null)
             {
                 if (xItem.ValorCredito > 0 && detalle.ValorCredito > 0)
                 {
                     xItem.ValorCredito += detalle.ValorCredito;
+                    Context.Execute("update EvvaRex_Printing_Tesoreria set ValorCredito = @ValorCredito where StrIdDocumento = @StrIdDocumento and Orden = @Orden", xItem);
                 }
                 else
                 {
                     if (xItem.ValorDebito > 0 && detalle.ValorDebito > 0)
+                    {
                         xItem.ValorDebito += detalle.ValorDebito;
+                        Context.Execute("update EvvaRex_Printing_Tesoreria set ValorDebito = @ValorDebito where StrIdDocumento = @StrIdDocumento and Orden = @Orden", xItem);
+                    }
                     else
                     {
                         // Opposite sides, or zero amounts, are stored as a separate row rather
