@@ -356,7 +356,7 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
       }
     }
 
-    public static async Task<SisproApiService> GetAPIService(int stackCounter = 0)
+    public static async Task<SisproApiService> GetAPIService(int stackCounter = 0, bool skipAuthHeader = false)
     {
       // Guards every API call; SettingsLoaded is set only after all parameters were read without
       // an exception.
@@ -378,9 +378,9 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
 
       var service = new SisproApiService(uri);
 
-      // Before the first successful login no Authorization header is set, which is what LoginAsync
-      // needs.
-      if (LoggedIn)
+      // Before the first successful login, and for the refresh's own login, no Authorization
+      // header is set, which is what LoginAsync and RefreshLoginAsync need.
+      if (LoggedIn && !skipAuthHeader)
       {
         return await service.SetAuthHeader(stackCounter);
       }
@@ -473,9 +473,8 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
 
       if(timeToExpire >= 0 && timeToExpire < 30)
       {
-        // RefreshLoginAsync calls GetAPIService with the same stackCounter, which calls
-        // SetAuthHeader again while LoggedIn is true; the counter is passed through unchanged
-        // here.
+        // RefreshLoginAsync asks GetAPIService for a service without the header, so it does not
+        // come back here while the stored token is still about to expire.
         await RefreshLoginAsync(stackCounter);
       }
 
@@ -501,7 +500,7 @@ FROM    Merlin_Citas_Encabezado AS E INNER JOIN
 
     public static async Task<LoginResponse> RefreshLoginAsync(int stackCounter)
     {
-      using (var svc = await GetAPIService(stackCounter))
+      using (var svc = await GetAPIService(stackCounter, true))
       {
         try
         {
