@@ -73,7 +73,7 @@ namespace EvvaRex.BussinessObjects.Seguridad
             private static async Task ValidarTerceroYaAsociado(segu_usuarios_grupo usuario, DapperContext context)
             {
 
-                if (usuario.Segu_Usuarios_PropiedadesExtendidas.Merlin_Contratos?.NumIdContrato != 0)
+                if ((usuario.Segu_Usuarios_PropiedadesExtendidas.Merlin_Contratos?.NumIdContrato ?? 0) != 0)
                 {
                     using var dpCx = Cx.Clone(context);
                     var existe = await dpCx.Select<segu_usuarios_grupo>().Where(g => g.Segu_Usuarios_PropiedadesExtendidas.Merlin_Contratos.NumIdContrato == usuario.Segu_Usuarios_PropiedadesExtendidas.Merlin_Contratos.NumIdContrato).FirstOrDefaultAsync();

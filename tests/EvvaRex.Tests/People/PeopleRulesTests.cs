@@ -93,6 +93,19 @@ namespace EvvaRex.Tests.People
         }
 
         [Fact]
+        public async Task A_user_without_a_contract_is_not_looked_up_as_already_linked()
+        {
+            var db = new RecordingConnection();
+            var usuario = new segu_usuarios_grupo { Segu_Usuarios_PropiedadesExtendidas = new Segu_Usuarios_PropiedadesExtendidas() };
+            var validar = typeof(SeguFuncs.Permisos).GetMethod("ValidarTerceroYaAsociado", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+
+            await Over(db, () => (Task)validar.Invoke(null, new object[] { usuario, db.Context }));
+
+            Assert.Empty(db.Log);
+            Assert.False(usuario.HasError(Errors.SEGURIDAD_TerceroYaLigadoUsuarioOtra));
+        }
+
+        [Fact]
         public void A_stored_address_and_its_search_give_the_same_key()
         {
             var normalizador = new NormalizarDireccion();
