@@ -1294,11 +1294,11 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
                         if (!doc.ProcesadoImpresion)
                             guardarAnticipos = true;
 
-                        // With PrintCruceAnticipos on, a document is kept only when it has not
-                        // been processed yet. With it off, it is kept only when it is unprocessed
+                        // With PrintCruceAnticipos off, a document is kept only when it has not
+                        // been processed yet. With it on, it is kept only when it is unprocessed
                         // and VlrIncluyeAnticipos > 0. For example, an unprocessed invoice with 0
-                        // in advances prints only when the option is on.
-                        if (!PrintCruceAnticipos)
+                        // in advances prints only when the option is off.
+                        if (PrintCruceAnticipos)
                         {
                             if (doc.VlrIncluyeAnticipos > 0 && !doc.ProcesadoImpresion)
                                 guardarAnticipos = true;
