@@ -140,6 +140,9 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ViewModels
         /// <param name="p"></param>
         public async void ExecuteRefresh(object p)
         {
+            // Once the user asks for the report, later date or filter changes query directly.
+            InfoProcesada = true;
+            await RefreshInfo();
         }
         
         /// <summary>
