@@ -45,9 +45,9 @@ namespace EvvaRex.BussinessObjects
                 {
                     if (det.NumIdConcepto == 0)
                     {
-                        // A line without its own concept reuses a cached Item. ItemSaldos is only
-                        // looked up when nothing is cached yet.
-                        Item = Item ?? await ItemsRepository.GetItemByIdAsync(ItemSaldos.Value);
+                        // A line without its own concept takes the ItemSaldos item; the cached Item
+                        // is reused only when it is that item, not an earlier line's own concept.
+                        Item = Item?.NumIdConcepto == ItemSaldos.Value ? Item : await ItemsRepository.GetItemByIdAsync(ItemSaldos.Value);
                     }
                     else
                         Item = await ItemsRepository.GetItemByIdAsync(det.NumIdConcepto);
