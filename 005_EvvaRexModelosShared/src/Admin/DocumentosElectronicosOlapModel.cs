@@ -29,7 +29,7 @@ namespace EvvaRex.Modelos.Shared.Admin
     , q.Enviado Enviado 
     , q.Aprobado AprobadoDian 
     , dbo.fn_TotalDocumento(d.StrIdDocumento) as TotalDoc 
-    , d.IntIdYear 
+    , d.IntIdYear as Year 
     , case when month(d.DatFechaDocumento) >=7 then 2 else 1 end as Semestre 
     , d.IntIdBimestre as Bimestre 
     , d.IntIdMes as Mes 
