@@ -137,7 +137,7 @@ namespace EvvaRex.Modelos.Shared.Base
 
         protected virtual void OnProgressChanged(decimal progress, string fieldName)
         {
-            CalcularTiempo();
+            CalcularTiempo().Invoke();
             ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(progress, fieldName));
         }
 
