@@ -12,6 +12,7 @@ namespace EvvaRex.Modelos.Shared.Printing
         public string StrPrefijoDocumento { get; set; }
         public decimal NumDocumentonumero { get; set; }
         public DateTime DatFechaGenera { get; set; }
+        public DateTime? DatFechaVencimiento { get; set; }
         public bool BitTransaccionCredito { get; set; }
         public string StrObservacionDocumento { get; set; }
         public string TextoResolucion { get; set; }

@@ -649,7 +649,7 @@ namespace EvvaRex.Modelos.Shared.Printing
             AddRow(
               sourceData,
               new PrintingRow(
-                $"Vence: {datos.Encabezado.DatFechaGenera.ToString(DateTimeFormat)}",
+                $"Vence: {datos.Encabezado.DatFechaVencimiento?.ToString(DateTimeFormat)}",
                 OPosAlignments.Left,
                 PrintFunction.Text
               )
