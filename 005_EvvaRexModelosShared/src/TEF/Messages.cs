@@ -36,9 +36,6 @@ namespace EvvaRex.Modelos.Shared.TEF
             InfoCompra();
             RespuestaDatafonoACompra();
             SolicitarAnulacion();
-            // This template and the closing reply built on the next line share
-            // TefMessageType.RespuestaSolicitudAnulacion. Because this call comes first, Get hands
-            // out this layout for that type.
             RespuestaSolicitudAnulacion();
             RespuestaSolicitudCierreIntegrado();
         }
@@ -49,7 +46,7 @@ namespace EvvaRex.Modelos.Shared.TEF
         /// </summary>
         private static void RespuestaSolicitudCierreIntegrado()
         {
-            TefMessage result = new TefMessage(TefMessageType.RespuestaSolicitudAnulacion, FormatMode.WithHeaderAndSufixes);
+            TefMessage result = new TefMessage(TefMessageType.RespuestaSolicitudCierre, FormatMode.WithHeaderAndSufixes);
             //este mensaje depende tanto de la respuesta como de la info del datàfono, que flashea por cada dato de transacción a consultar,
             //con estos parámentros, lo agregamos a la lista para que pida un mensaje más.
             result.AwaitingMessage = "Recibiendo datos cierre";
@@ -423,10 +420,11 @@ namespace EvvaRex.Modelos.Shared.TEF
             // NullReferenceException.
             var aux = MyMessages.Where(x => x.MessageType == type).FirstOrDefault();
             // A new TefMessage is made for every call, so DialogOrder and Emisor set for one
-            // exchange do not touch the stored template. Segments is assigned from the template
-            // rather than rebuilt. The format mode passed to the constructor is replaced by the
+            // exchange do not touch the stored template. Its segments are fresh copies of the
+            // template's, so values set or decoded in one dialog do not reach the template or
+            // another dialog. The format mode passed to the constructor is replaced by the
             // template's own, so the Ack template keeps its plain format.
-            TefMessage result = new TefMessage(aux.MessageType, FormatMode.WithHeaderAndSufixes) { Segments = aux.Segments, DialogOrder = order, Emisor = emisor, FormatMode = aux.FormatMode , AwaitingMessage=aux.AwaitingMessage};
+            TefMessage result = new TefMessage(aux.MessageType, FormatMode.WithHeaderAndSufixes) { Segments = aux.Segments.Select(s => Segments.Get(s.Order, s.SegmentType)).ToList(), DialogOrder = order, Emisor = emisor, FormatMode = aux.FormatMode , AwaitingMessage=aux.AwaitingMessage};
             return result;
         }
 

@@ -19,8 +19,8 @@ namespace EvvaRex.Modelos.Shared.TEF
 				Messages.Get(3, TefMessageEmisor.Datafono, TefMessageType.RespuestaSolicitudAnulacion),    
 				Messages.Get(4, TefMessageEmisor.Terminal, TefMessageType.Ack)
 			};
-			// Replaces the default presentation header of the request.
-			this.SetValue(TefMessageType.SolicitarAnulacion, TefSegmentType.PresentationHeader, "31 30 30 32 30 30 30");
+			// Replaces the default presentation header of the request; SetValue hex-encodes this text.
+			this.SetValue(TefMessageType.SolicitarAnulacion, TefSegmentType.PresentationHeader, "1002000");
 		}
 	}
 }

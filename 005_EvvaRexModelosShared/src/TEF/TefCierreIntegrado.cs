@@ -23,7 +23,7 @@ namespace EvvaRex.Modelos.Shared.TEF
             };
             
             // SetValue pads this through Format before hex-encoding it.
-            this.SetValue(TefMessageType.Presentation, TefSegmentType.PresentationHeader, "31 32 30 30 30 30 30");
+            this.SetValue(TefMessageType.Presentation, TefSegmentType.PresentationHeader, "1200000");
             
         }
 	}
