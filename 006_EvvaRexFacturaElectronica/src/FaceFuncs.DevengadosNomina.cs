@@ -93,8 +93,8 @@ namespace EvvaRex.FacturaElectronica
             foreach (var detalleIncapacidad in incapacidades)
             {
                 // A detail with no disability log entries gives one item without dates. A detail
-                // with log entries gives one item per entry, and every item repeats the detail's
-                // full day count and payment, not a share of it.
+                // with log entries gives one item per entry, each with the share of the detail's
+                // days and payment that its own dates span (an entry without dates counts one day).
                 if (detalleIncapacidad.Incapacidades.ToList().Count == 0)
                 {
                     lista.Add(new NominaIndividualTypeDevengadosIncapacidad
@@ -106,13 +106,15 @@ namespace EvvaRex.FacturaElectronica
                 }
                 else
                 {
+                    decimal DiasBitacora(DetalleIncapacidades b) => b.FechaInicial.HasValue && b.FechaFinal.HasValue ? (b.FechaFinal.Value - b.FechaInicial.Value).Days + 1 : 1;
+                    var diasBitacoras = detalleIncapacidad.Incapacidades.Sum(DiasBitacora);
                     lista.AddRange(detalleIncapacidad.Incapacidades.ToList().Select(bitacora => new NominaIndividualTypeDevengadosIncapacidad
                     {
                         FechaInicio = bitacora.FechaInicial,
                         FechaFin = bitacora.FechaFinal,
-                        Cantidad = detalleIncapacidad.Dias.ToString("G0"),
+                        Cantidad = Math.Round(detalleIncapacidad.Dias * DiasBitacora(bitacora) / diasBitacoras, 0).ToString("G0"),
                         Tipo = bitacora.TipoIncapacidad.ToString(),
-                        Pago = Math.Round(detalleIncapacidad.Valor, 2)
+                        Pago = Math.Round(detalleIncapacidad.Valor * DiasBitacora(bitacora) / diasBitacoras, 2)
                     }));
                 }
             }
