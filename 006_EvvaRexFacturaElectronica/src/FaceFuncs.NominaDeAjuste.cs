@@ -213,11 +213,11 @@ namespace EvvaRex.FacturaElectronica
 
         public static Task GetTaskNominaDeReemplazo(string peridoReporte, string idDocumentoReemplazar, Ambiente ambiente, DapperContext context)
         {
-            // The task is created but not started, so the caller must call Start. Because the
-            // lambda is async, the returned task finishes at the lambda's first incomplete await,
-            // not when sending ends. Exceptions from the lambda are not observed through this
-            // task.
-            return new Task(async () =>
+            // The task is created but not started, so the caller must call Start. It runs the
+            // sending to its end, so it completes when sending ends and faults with its exception.
+            return new Task(() => ReemplazarAsync().GetAwaiter().GetResult());
+
+            async Task ReemplazarAsync()
             {
                 // The stored document must have IdContratoNomina set, because .Value throws on
                 // null.
@@ -229,14 +229,16 @@ namespace EvvaRex.FacturaElectronica
                     doc.StrIdDocumento,
                     context,
                     ambiente);
-            });
+            }
         }
 
         public static Task GetTaskEliminarNomina(string periodoReporte, string idDocumento, Ambiente ambiente, DapperContext context)
         {
-            // The returned task is not started; the caller must start it, and it completes at the
-            // lambda's first incomplete await.
-            return new Task(async () =>
+            // The returned task is not started; the caller must start it, and it completes when
+            // the deletion note has been sent, faulting with its exception.
+            return new Task(() => EliminarAsync().GetAwaiter().GetResult());
+
+            async Task EliminarAsync()
             {
                 // A private clone is disposed in the finally below, so the caller's context stays
                 // open.
@@ -280,20 +282,22 @@ namespace EvvaRex.FacturaElectronica
                     if (dpCx is not null) dpCx.Dispose();
                 }
 
-            });
+            }
         }
 
         public static Task GetTaskEnviarNominaPorTercero(string periodoReporte, decimal idContratoNomina, Ambiente ambiente, DapperContext context)
         {
-            // The task is not started here, and it completes at the lambda's first incomplete
-            // await.
-            return new Task(async () =>
+            // The task is not started here, and it completes when sending ends, faulting with its
+            // exception.
+            return new Task(() => EnviarAsync().GetAwaiter().GetResult());
+
+            async Task EnviarAsync()
             {
                 using DapperContext dpCx = Cx.Clone(context);
 
                 FACENominaInfo nomina = await GetInfoNominaEvvaRexByContratoAsync(null, periodoReporte, idContratoNomina, Modules.NominaElectronica, null, dpCx);
                 var codigoRta = await SendNominaIndividualAsync(nomina, dpCx, ambiente);
-            });
+            }
         }
 
         private static async Task<bool> SePuedeGenearNotaAjusteNominaAsync(IValidable vld, Merlin_MovimientoDocumentosFacturacion_Enc doc, NotificationInfo notification, DapperContext context)
