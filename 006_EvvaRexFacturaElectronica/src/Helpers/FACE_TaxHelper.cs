@@ -101,8 +101,9 @@ namespace EvvaRex.FacturaElectronica.Helpers
         /// </summary>
         private TaxSubtotalType ImpuestoValorFijo(Enums.RubroImpuesto item)
         {
-            // Every fixed-amount line also adds this message to EstadoValidar.
-            Documento.EstadoValidar.AddInconsistencia("", $"FACE_TaxHelper.BaseUnitMeasure():  Con valor fijo 1 ");
+            // Every fixed-amount line also adds this note to EstadoValidar, as a warning that
+            // leaves the document valid.
+            Documento.EstadoValidar.AddInconsistencia("", $"FACE_TaxHelper.BaseUnitMeasure():  Con valor fijo 1 ", TipoInconsistencia.Advertencia);
             var subtotal = new TaxSubtotalType()
             {
                 TaxableAmount = new AmountType()
