@@ -182,7 +182,7 @@ namespace EvvaRex.BussinessObjects.Dialogs
         {
             // The token limits delivery to recipients registered with this group's MyGuid. The
             // command parameter travels as the message payload.
-            Messenger.Default.Send(new GenericMessage(MessageType.TabNavigation, null, obj), GrupoCaptura.MyGuid);
+            Messenger.Default.Send(new GenericMessage(MessageType.NuevaEtiqueta, null, obj), GrupoCaptura.MyGuid);
         }
     }
 }
