@@ -18,6 +18,7 @@ namespace EvvaRex.BussinessObjects.Dialogs
     {
         #region Fields
         AuthorizeRequest _Request;
+        Window _Ventana;
         #endregion
 
         #region Constructor
@@ -53,7 +54,11 @@ namespace EvvaRex.BussinessObjects.Dialogs
             set => SetProperty(ref _Request, value);
         }
 
-        public Window Ventana { get; set; }
+        public Window Ventana
+        {
+            get => _Ventana;
+            set => SetProperty(ref _Ventana, value);
+        }
         #endregion
 
         #region Commands
