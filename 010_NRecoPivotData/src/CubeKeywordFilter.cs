@@ -272,6 +272,7 @@ namespace NReco.PivotData {
                     var andParts = splitQueryWithoutStrings(new char[] { operatorOrChar }, filterPart).Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
                     if (andParts.Length == 0) continue;
                     filterPart = andParts[0];
+                    kw.ParseKeyword(filterPart);
                     if (andParts.Length > 1) {
                         kw.SubTerms = new KeywordTerm[andParts.Length - 1];
                         for (int j = 1; j < andParts.Length; j++) {
@@ -280,7 +281,6 @@ namespace NReco.PivotData {
                             allKeywords.Add(kw.SubTerms[j - 1]);
                         }
                     }
-                    kw.ParseKeyword(filterPart);
                 } else {
                     kw.ParseKeyword(filterPart);
                 }

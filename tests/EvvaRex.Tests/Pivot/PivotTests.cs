@@ -139,5 +139,18 @@ namespace EvvaRex.Tests.Pivot
             Assert.Equal(3m, ((CompositeAggregator)top.GetValue(top.RowKeys[2], null)).Aggregators[1].Value);
             Assert.Equal(4m, ((CompositeAggregator)top.GetValue(top.RowKeys[3], null)).Aggregators[1].Value);
         }
+
+        [Fact]
+        public void An_excluded_keyword_joined_by_plus_excludes_its_and_parts_too()
+        {
+            var cube = new PivotData(new[] { "Pais", "Producto" }, new CountAggregatorFactory(null), true);
+            cube.ProcessData(new[] { new[] { "CO", "A" }, new[] { "CO", "B" }, new[] { "MX", "A" }, new[] { "MX", "B" } },
+                (r, f) => ((string[])r)[f == "Pais" ? 0 : 1]);
+
+            var result = new CubeKeywordFilter("-Pais:CO+Producto:A").Filter(cube, out var applied);
+
+            Assert.Equal(new object[] { "MX", "B" }, result.Single().Key);
+            Assert.Equal("-Pais=CO+Producto=A", applied.AppliedFilter);
+        }
     }
 }
