@@ -25,7 +25,7 @@ namespace EvvaRex.DbTools
 
     /// <summary>
     /// Runs the XML scripts whose RunFirst is false, each one as a separate batch against the
-    /// target database context.
+    /// target database context, or the alternate one when its Target is "Arch".
     /// </summary>
     public class DbToolsStage_Scripts : SyncStageBase
     {
@@ -64,6 +64,7 @@ namespace EvvaRex.DbTools
 
                         SyncState.Comparando(DbObject.Objeto, DbObjectTypes.Script);
                         DbObject.TargetScript = script.Script;
+                        DbObject.Target = script.DbTarget;
                     }
                 }
                 Log.AddMessage("Comparar scripts Finalizado", StageName);
@@ -83,7 +84,7 @@ namespace EvvaRex.DbTools
                 foreach (DbObjectToModify DbObject in ChangesList)
                 {
                     SyncState.Actualizando(DbObject.Objeto, DbObjectTypes.Script);
-                    System.Collections.Specialized.StringCollection sc = new System.Collections.Specialized.StringCollection() { ContextScript(false) };
+                    System.Collections.Specialized.StringCollection sc = new System.Collections.Specialized.StringCollection() { ContextScript(DbObject.Target == "Arch") };
 
                     //creo el scipt en la db Target
                     sc.Add(((Scripts)DbObject.Objeto).Script);

@@ -59,6 +59,21 @@ namespace EvvaRex.Tests.DbTools
         }
 
         [Fact]
+        public void A_regular_script_keeps_its_target_database_for_the_update()
+        {
+            WriteList(Lists[0], @"<Scripts>
+  <Script><Name>Final</Name><Value>EXEC c</Value><Target>Arch</Target><LastRunStatus>false</LastRunStatus><RunFirst>false</RunFirst></Script>
+</Scripts>");
+            var scripts = new DbToolsStage_Scripts(new DbToolsConnectionObjects(), null);
+
+            var compare = scripts.Compare();
+            compare.Start();
+            compare.Wait();
+
+            Assert.Equal("Arch", scripts.ChangesList.Single().Target);
+        }
+
+        [Fact]
         public void Data_tables_are_taken_in_update_order_and_one_that_cannot_be_read_is_an_error_change()
         {
             WriteList(Lists[1], @"<Tables>
