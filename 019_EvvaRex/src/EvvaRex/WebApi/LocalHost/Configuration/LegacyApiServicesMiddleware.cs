@@ -24,15 +24,17 @@ public static class LegacyApiServicesMiddleware
                     string? localUrl;
                     localUrl = await resolver.GetServiceLocalUrlAsync(tenantId);
 
-                    // A blank URL from the resolver leaves ServicesFactory as it was. The values
-                    // set here are static, so they stay in place for later requests until
-                    // something assigns them again.
+                    // The values set here are static, so they stay in place for later requests
+                    // until something assigns them again; a tenant with a blank URL turns local
+                    // mode off, so it does not go on to the previous tenant's local service.
                     if (!string.IsNullOrWhiteSpace(localUrl))
                     {
                         ServicesFactory.LocalServiceUrl = localUrl;
                         ServicesFactory.LocalModeAllowed = true;
                         ServicesFactory.LocalMode = true;
                     }
+                    else
+                        ServicesFactory.LocalMode = false;
                 }
             }
 
