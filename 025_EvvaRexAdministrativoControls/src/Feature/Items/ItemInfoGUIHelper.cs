@@ -331,7 +331,7 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
             // When IdTipoEmpaque is zero or null, an empty SearchResults is used as the selection
             // instead of null.
-            BusqEmpaques.SelectedItem = Item.IdTipoEmpaque.IsZeroOrNull() ? new SearchResults() : await SearchFuncs.GetItemById(Item.NumIdConcepto, Context);
+            BusqEmpaques.SelectedItem = Item.IdTipoEmpaque.IsZeroOrNull() ? new SearchResults() : await SearchFuncs.GetTipoEmpaqueById((int)Item.IdTipoEmpaque, Context);
         }
 
         private bool OnEquivalenciaEmpaqueChanged(SearchResults arg1, DapperContext arg2)
