@@ -62,9 +62,8 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
             // SeleccionarNoSync follow the current state.
             RefreshCommands();
             // Toggling SeleccionarTodo overwrites SePuedeSincronizar on every product, including
-            // ones without a local item. This throws if it is toggled before any products are
-            // loaded.
-            if (e.PropertyName == nameof(SeleccionarTodo))
+            // ones without a local item. Before any products are loaded there is nothing to mark.
+            if (e.PropertyName == nameof(SeleccionarTodo) && EcommerceProductsInfo?.Productos != null)
             {
                 foreach (EcommerceProduct prod in EcommerceProductsInfo.Productos)
                     prod.SePuedeSincronizar = SeleccionarTodo;
