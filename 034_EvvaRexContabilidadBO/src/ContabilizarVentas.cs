@@ -91,7 +91,7 @@ namespace EvvaRex.ContabilidadBO
         /// Each item posts a sale line against the concept's account, with the amount taken as an
         /// absolute value. The side comes from creditoCons: credit normally, debit for returns and
         /// positive adjustments. Under perpetual inventory two more cost lines follow: inventory
-        /// (debit normally) and expense (credit normally).
+        /// (credit normally) and expense (debit normally).
         /// </summary>
         public override EstadoProceso ContabilizarItems(List<IMovimientoContable> Items)
         {
@@ -171,7 +171,7 @@ namespace EvvaRex.ContabilidadBO
                     //Segunda Linea
                     registrocontable.StrCuenta = registrocontable.Merlin_ConceptosFacturacion.StrCuentaDestinoInventario;
                     registrocontable.StrTipoDetalleTotal = "D";//Detalle
-                    registrocontable.StrIdCrDb = debitoInv;
+                    registrocontable.StrIdCrDb = creditoInv;
                     //En esce campo guarda el valor del costo
                     registrocontable.NumValorContable = Math.Abs(registrocontable.NumCostoTotal);
                     // Cost lines carry no cross-reference document, and their third argument is 0,
@@ -184,7 +184,7 @@ namespace EvvaRex.ContabilidadBO
                     registrocontable.StrCuenta = registrocontable.Merlin_ConceptosFacturacion.StrCuentaDestinoGastos;
                     // The expense line uses the opposite side from the inventory line, so the two
                     // cost lines balance each other out at NumCostoTotal.
-                    registrocontable.StrIdCrDb = creditoInv;
+                    registrocontable.StrIdCrDb = debitoInv;
 
                     AsentarRegistroContable(registrocontable, estadoproceso, 0);
                 }
