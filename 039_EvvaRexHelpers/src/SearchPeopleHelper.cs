@@ -14,11 +14,12 @@ namespace EvvaRex.Helpers
 {
     /// <summary>
     /// Keeps the database result of the first word in ListaBase, so later searches on the same
-    /// instance filter that cached list instead of querying again.
+    /// instance whose first word contains that word filter the cached list instead of querying again.
     /// </summary>
     public class SearchPeopleHelper
     {
         List<Merlin_vw_TercerosInfoBasica> ListaBase { get; set; }
+        string ListaBaseFiltro { get; set; }
 
         public List<Merlin_vw_TercerosInfoBasica> filteredList { get; set; }
         public List<Merlin_vw_TercerosInfoBasica> SearchPeople(EvvaRexEntities context, string filter)
@@ -40,9 +41,9 @@ namespace EvvaRex.Helpers
                 }
 
 
-                // With a cached list, the first word is applied in memory and the cache itself
-                // stays unchanged.
-                if (ListaBase != null)
+                // With a cached list that holds every match of the first word, the first word is
+                // applied in memory and the cache itself stays unchanged.
+                if (ListaBase != null && primerfiltro.Contains(ListaBaseFiltro))
                 {
                     var filteredList2 = ListaBase.Where(i => i.StrSearchKey.Contains(primerfiltro))
                     .OrderBy(x => x.StrNombreUsuario);
@@ -87,6 +88,7 @@ namespace EvvaRex.Helpers
                 // Only a successful query fills the cache; after an error ListaBase stays null and
                 // the next search queries again.
                 ListaBase = filteredList; 
+                ListaBaseFiltro = primerfiltro;
                 
 
 
