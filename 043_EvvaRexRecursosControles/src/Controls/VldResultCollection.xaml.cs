@@ -109,7 +109,7 @@ namespace EvvaRex.Recursos.Controles.Controls
         private static void OnInfoChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             VldResultCollectionItem control = d as VldResultCollectionItem;
-            if (control != null)
+            if (control != null && control.Info != null)
             {
                 if (control.Info.Tipo == TipoInconsistencia.Detalle || control.Info.Tipo == TipoInconsistencia.Operación || control.Info.Tipo == TipoInconsistencia.Integridad)
                 {
