@@ -13,13 +13,12 @@ namespace EvvaRex.Recursos.Controles {
         /// <param name="culture">Unused.</param>
         /// <returns>A <see cref="System.Windows.Media.SolidColorBrush"/>.</returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-            // These lines run outside the try, so a value whose text is not an int, or that is not
-            // a boxed decimal, throws here instead of getting the fallback brush.
-            var support = int.Parse(value.ToString()).ToString("X");
-            var hex = $"#{support}".ToLower();
-            var testSupport = ((decimal)value).ToString();
-            
             try {
+                // A value whose text is not an int, or that is not a boxed decimal, throws here and
+                // gets the fallback brush.
+                var support = int.Parse(value.ToString()).ToString("X");
+                var hex = $"#{support}".ToLower();
+                var testSupport = ((decimal)value).ToString();
                 var decimalColor = (decimal) value;
                 // The int's low three bytes are read as blue, green, red on a little-endian
                 // machine, so 255 gives pure red and 16711680 pure blue.
