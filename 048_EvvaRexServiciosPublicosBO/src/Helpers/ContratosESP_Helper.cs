@@ -67,17 +67,17 @@ namespace EvvaRex.ServiciosPublicosBO.Helpers
 
                         // Runs only after the opening event from the preceding call has been
                         // programmed, so the state event always follows it; any value not handled
-                        // below leaves the contract with that opening event alone.
+                        // below, such as Activo, leaves the contract with that opening event alone.
                         switch (estadoDeseado)
                         {
-                            case EstadosContrato.Activo:
-                                // Whatever the name, this asks for the Suspendido event, the same
-                                // type as the Suspendido case, and differs from it only in the
+                            case EstadosContrato.Suspendido:
+                                // This asks for the Suspendido event, the same
+                                // type as the Cortado case, and differs from it only in the
                                 // third flag, which is true here and false in the other cases.
                                 Merlin_ServiciosEfectuados_Tipos eventoActivacion = await EventoPorDefectoAsync(idTipoAsociado, TiposEventosESP.Suspendido);
                                 await EventosESP_Helper.ProgramarEventoAsync(idTercero, eventoActivacion, Labels.SERVICIOSPUBLICOS_EnventoProgramadoSaldosIniciales, true, true, Labels.SERVICIOSPUBLICOS_EnventoEfectuadoSaldosIniciales);
                                 break;
-                            case EstadosContrato.Suspendido:
+                            case EstadosContrato.Cortado:
                                 Merlin_ServiciosEfectuados_Tipos eventoSuspension = await EventoPorDefectoAsync(idTipoAsociado, TiposEventosESP.Suspendido);
                                 await EventosESP_Helper.ProgramarEventoAsync(idTercero, eventoSuspension, Labels.SERVICIOSPUBLICOS_EnventoProgramadoSaldosIniciales, false, true, Labels.SERVICIOSPUBLICOS_EnventoEfectuadoSaldosIniciales);
                                 break;
