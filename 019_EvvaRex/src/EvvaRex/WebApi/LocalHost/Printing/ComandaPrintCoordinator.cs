@@ -53,12 +53,12 @@ public sealed class ComandaPrintCoordinator : IComandaPrintCoordinator
             return new ComandaPrintRunResult { BlockedEstado = estado };
         }
 
-        // The start status goes out only after the lock is held, so every start is later matched
-        // by a stop in finally.
-        await PublishStatusAsync(eventSender, idDocumento, true, user, cancellationToken);
-
         try
         {
+            // The start status goes out only after the lock is held and inside the try, so every
+            // start is later matched by a stop in finally, and a failed start still frees the lock.
+            await PublishStatusAsync(eventSender, idDocumento, true, user, cancellationToken);
+
             using var dpCx = Clone.Invoke(context);
             var alert = await ComandaPrintFuncs.ExecuteComandaPrintAsync(
                 idUbicacion,
