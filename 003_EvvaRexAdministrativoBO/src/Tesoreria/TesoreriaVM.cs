@@ -461,12 +461,14 @@ namespace EvvaRex.Administrativo.BO.Tesoreria
             {
                 Ocupado = true;
                 // Reloads the screen around the counterparty of the document just loaded,
-                // reinitialising first so the previous transaction is dropped.
+                // reinitialising first so the previous transaction is dropped. The busy flag is
+                // cleared before the counterparty is selected, so the currency change it makes
+                // passes PrepararTransaccion's guard.
                 decimal tercero = GuiHelper.Document.Config.IdTercero;
                 SearchResults searchResults = new SearchResults { Key = tercero };
                 InicializarObjetos();
-                await OnTerceroSeleccionado(searchResults, Context);
                 Ocupado = false;
+                await OnTerceroSeleccionado(searchResults, Context);
             }
             if (msg.MessageType == MessageType.ListenTransaction)
             {
