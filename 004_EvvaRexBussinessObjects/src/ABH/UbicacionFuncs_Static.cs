@@ -126,9 +126,9 @@ namespace EvvaRex.BussinessObjects.ABH
                     await Validarregistro(registro, context);
                     if (!registro.EstadoValidar.TieneInconsistencias)
                     {
-                        // The number is taken through the outer context, not through dpCx, so the
-                        // lock flag and the max read happen outside this transaction.
-                        await SetRegistrationId(registro, context);
+                        // The number is taken through dpCx, so the max read stays locked inside
+                        // this transaction until the check-in that uses it is saved.
+                        await SetRegistrationId(registro, dpCx);
                         doc = await EvvaRex.BussinessObjects.DataPos.SaveDocumentos.SaveCheckIn(registro, 
                             ubic.StrIdDocumentoPedido, dpCx);
                         registro.StrIdDocumentoCheckIn = doc?.Header.StrIdDocumento;
@@ -203,7 +203,9 @@ namespace EvvaRex.BussinessObjects.ABH
         /// <summary>
         /// A cached "ObteniendoRegistroHotel" flag is used as a lock while the next number is
         /// computed as max(IdRegistroHuesped) + 1. For example, with a current max of 57 the new
-        /// registration gets 58, and an empty table gives 1.
+        /// registration gets 58, and an empty table gives 1. The max is read with an update lock
+        /// held until the caller's transaction ends, so a second check-in waits there until the
+        /// first has saved its number.
         /// </summary>
         public static async Task SetRegistrationId(EvvaRex_Hotel_RegistroHuesped registro,DapperContext context)
         {
@@ -222,7 +224,8 @@ namespace EvvaRex.BussinessObjects.ABH
                 if (canGetIt)
                 {
                     await Cache.UpdateParmAsync("ObteniendoRegistroHotel", true, context);
-                    decimal? registroActual = await context.SelectMax<EvvaRex_Hotel_RegistroHuesped>("IdRegistroHuesped").FirstOrDefaultAsync<decimal>();
+                    decimal? registroActual = (await context.QueryAsync<decimal>(
+                        "select coalesce(max(IdRegistroHuesped), 0) from EvvaRex_Hotel_RegistroHuesped with (updlock, holdlock)")).FirstOrDefault();
                     registroActual = registroActual != null ? registroActual + toSum : 1;
                     await Cache.UpdateParmAsync("ObteniendoRegistroHotel", false, context);
                     idRegistro = (decimal)registroActual; 
