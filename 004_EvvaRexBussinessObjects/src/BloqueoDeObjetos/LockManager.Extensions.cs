@@ -46,6 +46,8 @@ public static class LockManagerExtensions
             estado.HandleError(true, Errors.ABH_NoSePudoAbrir);
             return status;
         }
+        // The lock as read; the write below holds only while the row still has it.
+        var (locked, lockedFor) = (myObject.Locked, myObject.LockedFor);
         // When nobody holds the lock, the current user is taken as the holder, so the comparison
         // below succeeds.
         myObject.LockedFor = myObject.LockedFor ?? contextUser;
@@ -56,8 +58,10 @@ public static class LockManagerExtensions
             myObject.Locked = true;
             myObject.LockedDate =  await SrvFuncs.NowOnServerAsync(dpCx);
             myObject.LockedFor = contextUser;
-            status = true;
-            await myObject.UpadateObject(estado,dpCx);
+            // Of two users who read the object free at once, only the first write finds it so.
+            status = await myObject.UpadateObject(estado, dpCx, locked, lockedFor);
+            if (!status)
+                return status;
             //actualizo la propiedades del objeto inicial
             obj.Locked = myObject.Locked;
             obj.LockedDate = myObject.LockedDate;
@@ -110,6 +114,7 @@ public static class LockManagerExtensions
         var machineName = context.Credentials.MachineName.Trim().ToLower();
         //todos estos valores pueden ser null. si es el caso no bloqueo o lo bloqueo para yo y mi maquina
         var myObject = await GetObject(tmpObject, context);
+        var (locked, lockedFor) = (myObject.Locked, myObject.LockedFor);
         myObject.LockedFor = myObject.LockedFor ?? contextUser;
         myObject.LockedFrom = myObject.LockedFrom ?? machineName;
         //el informe puede ser que ya este bloqueado. si no esta, o si es para el usuario actual, retorno que ejecuto el informe                
@@ -119,8 +124,7 @@ public static class LockManagerExtensions
             myObject.LockedDate = await SrvFuncs.NowOnServerAsync(context);
             myObject.LockedFrom = machineName;
             myObject.LockedFor = contextUser;
-            status = true;
-            await myObject.UpadateObject(estado, context);
+            status = await myObject.UpadateObject(estado, context, locked, lockedFor);
         }
         else
             estado.AddInconsistencia("", string.Format(
@@ -235,10 +239,11 @@ where " + myObject.KeyName + @" = @KeyValue
     }
     #region Private
     /// <summary>
-    /// Writes every lock column from the object's current values; a failure is recorded in estado
-    /// instead of being thrown.
+    /// Writes every lock column from the object's current values, only while the row still holds
+    /// the lock state read before (locked, lockedFor). Returns whether it was written; a failure,
+    /// or a row another user took meanwhile, is recorded in estado instead of being thrown.
     /// </summary>
-    private static async Task UpadateObject(this ICanBeLocked myObject, EstadoProceso estado, DapperContext context)
+    private static async Task<bool> UpadateObject(this ICanBeLocked myObject, EstadoProceso estado, DapperContext context, bool locked, string lockedFor)
     {
         using (var dpCx = context.CloneOrDefault())
         {
@@ -250,19 +255,27 @@ update " + myObject.ClassName + @" set
     " + myObject.Map["LockedFor"] + @" = @LockedFor ,
     " + myObject.Map["LockId"] + @" = @LockId 
 where " + myObject.KeyName + @" = @KeyValue 
+    and coalesce(" + myObject.Map["Locked"] + @", 0) = @WasLocked 
+    and coalesce(" + myObject.Map["LockedFor"] + @", '') = @WasLockedFor 
 ";
             try
             {
-                await dpCx.ExecuteAsync(cmd, new {
+                var written = await dpCx.ExecuteAsync(cmd, new {
                     myObject.Locked,
                      myObject.LockedDate, 
                      myObject.LockedFrom,
                       myObject.LockedFor,
                        myObject.LockId,
-                       myObject.KeyValue });
+                       myObject.KeyValue,
+                       WasLocked = locked,
+                       WasLockedFor = lockedFor ?? "" }) > 0;
+                if (!written)
+                    estado.HandleError(true, Errors.ABH_NoSePudoAbrir);
+                return written;
             }
             catch (Exception ex) { estado.AddInconsistencia("", $"LockManagerExtensions.{myObject.ClassName}.UpadateObject()", ex); }
         }
+        return false;
     }
     private static async Task<ICanBeLocked> GetObject<T>(T objectRef, DapperContext context)
     where T : ICanBeLocked
