@@ -590,9 +590,9 @@ public static partial class EngineFuncs
 
     public static async Task ConfirmarDocumento(EngineDocument doc, bool dontPrint = false)
     {
-        // Pending withholding updates are flushed before confirming, so totals are final. If the
-        // debouncer is null, awaiting the null task throws.
-        await doc.WithholdingDebouncer?.FlushAsync();
+        // Pending withholding updates are flushed before confirming, so totals are final; a
+        // document without a debouncer has none to flush.
+        await (doc.WithholdingDebouncer?.FlushAsync() ?? Task.CompletedTask);
 
         // Only draft documents are confirmed; an already confirmed one falls through without any
         // message in this overload.
@@ -675,7 +675,7 @@ public static partial class EngineFuncs
     /// </summary>
     public static async Task<bool> ConfirmarDocumentoEnContextoExterno(EngineDocument doc, DapperContext dpCx, bool dontPrint = false)
     {
-        await doc.WithholdingDebouncer?.FlushAsync();
+        await (doc.WithholdingDebouncer?.FlushAsync() ?? Task.CompletedTask);
 
         if (await doc.DocEsDummieAsync())
         {
@@ -764,7 +764,7 @@ public static partial class EngineFuncs
 
     public static async Task ConfirmarDevolucion(EngineDocument doc)
     {
-        await doc.WithholdingDebouncer?.FlushAsync();
+        await (doc.WithholdingDebouncer?.FlushAsync() ?? Task.CompletedTask);
 
         if (await doc.DocEsDummieAsync())
         {
