@@ -344,20 +344,20 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
         public static async Task<string> GetRowDetail<T>(decimal idTransaccion, DocumentLoggerDetails loggerDetails, DapperContext context)
         {
             Task<string> taskModificacion = context.Select<T>().Where(x => ((IDetalleMovimiento)x).NumIdTransaccion == idTransaccion)
-                        .FirstOrDefaultAsync().ContinueWith(row => JsonConvert.SerializeObject(row.Result));
+                        .FirstOrDefaultAsync().ContinueWith(row => JsonConvert.SerializeObject(row.Result, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore }));
 
             await Task.WhenAll(taskModificacion);
 
-            string newJson = taskModificacion.Result;
-            string oldJson = loggerDetails.VersionActual;
+            string oldJson = taskModificacion.Result;
+            string newJson = loggerDetails.VersionActual;
 
-            // The old value is the incoming detail and the new value is what the database holds
-            // now. Any diff is therefore only meaningful if this runs before the row is written.
+            // The old value is what the database holds now and the new value is the incoming
+            // detail. Any diff is therefore only meaningful if this runs before the row is written.
             string diffs = GetJsonDiff(LogEvents.Modify.ToString(), oldJson, newJson, typeof(T).ToString(), context.UserName);
 
             loggerDetails.VersionActual = diffs;
 
-            return newJson;
+            return oldJson;
         }
 
         /// <summary>
