@@ -155,7 +155,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             doc.Header.Importado = true;
             doc.Header.CompraACredito = informeCompra.PaymentMeans == PaymentMeans.DEBIT;
             using ( DapperContext dpCx = Cx.Clone( context ) )
-                await dpCx.UpdateAsync( doc.Header, doc.Header.GetMemberNames( g => new {doc.Header.FaceUUID, doc.Header.StrDocReferenciaCompras}));
+                await dpCx.UpdateAsync( doc.Header, doc.Header.GetMemberNames( g => new {doc.Header.FaceUUID, doc.Header.StrDocReferenciaCompras, doc.Header.Importado, doc.Header.CompraACredito}));
             await IniciarConfirmacionDocResolucion085( doc );
             return true;
         }
