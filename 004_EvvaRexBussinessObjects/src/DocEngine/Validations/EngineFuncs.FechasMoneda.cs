@@ -53,7 +53,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 
                 // Finds the adjustment line already on the document, so repeated validation
                 // updates it instead of adding a second one.
-                var item = doc.Detail == null ? null : doc.Detail?.FirstOrDefault(x => x.NumIdConcepto == idItemAjuste.Value);
+                var item = doc.Detail == null ? null : doc.Detail?.FirstOrDefault(x => x.NumIdConcepto == idItemAjuste);
 
                 // Nothing is added when no adjustment item is configured or the module rejected
                 // the adjustment above.
