@@ -321,9 +321,8 @@ namespace EvvaRex.BussinessObjects
 					else
 					{
 						// Only checked when the group must be unique: two or more tags of the
-						// group on the same item are reported, with the count passed as an extra
-						// format argument.
-						if (hasUniqueTag && resultado.Contador > 1) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemSinEtiquetaEnGrupo.Descripcion, item, resultado.Contador, grupo), TipoInconsistencia.Info, 0, item);
+						// group on the same item are reported, with their count.
+						if (hasUniqueTag && resultado.Contador > 1) estado.AddInconsistencia("", string.Format(Errors.TAGS_ItemVariasEtiquetasDeGrupo.Descripcion, item, resultado.Contador, grupo), TipoInconsistencia.Info, 0, item);
 					}
 				}
 
