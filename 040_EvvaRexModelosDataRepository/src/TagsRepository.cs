@@ -255,7 +255,7 @@ namespace EvvaRex.Modelos.DataRepository
                         // Several tags from the group are reported only when hasUniqueTag is true.
                         // With hasUniqueTag false, any count of one or more passes.
                         if (hasUniqueTag && resultado.Contador > 1)
-                        estado.AddInconsistencia("", string.Format(Recursos.Lenguaje.Errores.TAGS_ItemSinEtiquetaEnGrupo, item, resultado.Contador, grupo), default(TipoInconsistencia), default(GrupoInconsistencias), item);
+                        estado.AddInconsistencia("", string.Format(Recursos.Lenguaje.Errores.TAGS_ItemVariasEtiquetasDeGrupo, item, resultado.Contador, grupo), default(TipoInconsistencia), default(GrupoInconsistencias), item);
                     }
                 }
 
