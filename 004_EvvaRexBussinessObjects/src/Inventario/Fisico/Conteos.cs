@@ -91,13 +91,13 @@ namespace EvvaRex.BussinessObjects.Inventario.Fisico
                     }
                 }
 
-                // Deletes every detail line of this inventory. It is used both to clear before
+                // Deletes the count 1 detail lines of this inventory. It is used both to clear before
                 // inserting and to undo the insert after errors.
                 async Task InsertarDatos()
                 {
                     //Limpiar Conteo 1 si hay Errores
                     var cmdString = $"delete from Merlin_Inv_InventarioFisico_Detalle " +
-                        $"where NumIdInventarioFisico = @IdInventario";
+                        $"where NumIdInventarioFisico = @IdInventario and IntIdConteo = 1";
 
                     await dpCx.ExecuteAsync(cmdString, new { IdInventario = engine.Header.NumIdInventarioFisico });
                 }
@@ -147,7 +147,7 @@ namespace EvvaRex.BussinessObjects.Inventario.Fisico
                         }
                     }
 
-                    // Any failing row removes all detail lines again, so the import is all or
+                    // Any failing row removes the count 1 lines again, so the import is all or
                     // nothing.
                     if (!engine.IsValid)
                     {
