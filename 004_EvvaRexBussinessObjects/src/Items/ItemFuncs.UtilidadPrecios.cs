@@ -322,12 +322,13 @@ WHERE (C.NumIdConcepto = @NumIdConcepto )
                 {
                     foreach (var p in procesados.ToDList())
                     {
-                        // Stops the whole loop, not just the current row, at the first row with no
-                        // item or when cancel is requested.
-                        if (p.Item == null || CancelarImport)
+                        // Stops the whole loop when cancel is requested; a row with no item is
+                        // skipped.
+                        if (CancelarImport)
                         {
                             break;
                         }
+                        if (p.Item == null) continue;
                         p.Item.ModificarPropiedadGlobal = true;
                         if (p.Item.BitEsImpuesto)
                         {
