@@ -292,7 +292,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 // The exit is shifted earlier by the minutes of late arrival while the entry snaps
                 // to shift start, keeping the worked span equal to the real one. This is only
                 // applied once every record is complete, since FechaSalida.Value is read.
-                primero.DatFechaSalida_Ajustada = grupo.Last.FechaSalida.Value.AddMinutes((numeroMinutosLlegaTarde * -1));
+                primero.DatFechaSalida_Ajustada = primero.FechaSalida.Value.AddMinutes((numeroMinutosLlegaTarde * -1));
             };
             return tmpRegla;
         }
