@@ -95,15 +95,14 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Pay-cycle length in days comes from the cached parameter NumDiasCicloNomina; every
             // count below is relative to it.
             int diasCiclo = await EvvaRex.BussinessObjects.CacheInfo.Cache.GetParmAsync<int>("NumDiasCicloNomina", dpCx, false);
-            // Holidays and Sundays in the document are taken off the cycle. Example: a 30-day
-            // cycle with 1 holiday and 4 Sundays gives 25 days the worker had to work.
-            int diasDebidoTrabajar = diasCiclo - nominaDoc.Festivos.Count - nominaDoc.Dominicales.Count;
+            // The cycle's holidays and Sundays are taken off the cycle, a holiday on a Sunday
+            // once. Example: a 30-day cycle with 1 holiday and 4 Sundays gives 25 days the worker
+            // had to work.
+            int diasDebidoTrabajar = diasCiclo - nominaDoc.Festivos.Count(f => f.Between(nominaDoc.Ciclo.DatFechaIni.TruncTime(), nominaDoc.Ciclo.DatFechaFin) && !nominaDoc.Dominicales.Contains(f)) - nominaDoc.Dominicales.Count;
             // Days are counted on the truncated adjusted clock-in date, so several shifts that
             // start on the same day count once. A shift that ends after midnight counts only for
-            // its start day.
-            int diasConControlDeAcceso = nomina.RegistrosControlDeAcceso.Select(s => s.DatFechaIngreso_Ajustada.TruncTime()).Distinct().Count();
-            // The result can be negative when records fall on holidays or Sundays, and nothing
-            // here clamps it to zero. Example: 25 owed days and 27 distinct days gives -2.
+            // its start day. Days on holidays or Sundays are not counted, as they are not owed.
+            int diasConControlDeAcceso = nomina.RegistrosControlDeAcceso.Select(s => s.DatFechaIngreso_Ajustada.TruncTime()).Where(d => !nominaDoc.Festivos.Contains(d) && !nominaDoc.Dominicales.Contains(d)).Distinct().Count();
             int diasNoLaborados = diasDebidoTrabajar - diasConControlDeAcceso;
             return diasNoLaborados;
         }
