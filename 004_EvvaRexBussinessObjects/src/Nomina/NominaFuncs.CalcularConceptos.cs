@@ -36,8 +36,8 @@ namespace EvvaRex.BussinessObjects.Nomina
             var conceptos = document.ConceptosPorTipoDeContrato.Where(x => x.IdTipoContrato == nomina.Contrato.IdTipoContrato);
             var conceptosAplicables = document.ConceptosDeNomina.Where(x => conceptos.Select(x => x.IdConcepto).Contains(x.Id)).ToList();
             var matrizTiempoTrabajadoTotalFecha = matrizTiempoTrabajado.Where(x => x.DatFecha.Date >= document.Ciclo.DatFechaIni.Date && x.DatFecha.Date <= document.Ciclo.DatFechaFin.Date);
-            // Nothing is assigned when no minutes fall inside the cycle dates. The per-type sums
-            // below still read the full matrix, including days outside the cycle.
+            // Nothing is assigned when no minutes fall inside the cycle dates, and the per-type
+            // sums below count only the days inside the cycle.
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
                 // Exactly one applicable concept with neither overtime nor surcharge must exist
@@ -45,7 +45,7 @@ namespace EvvaRex.BussinessObjects.Nomina
                 var horaNormal = conceptosAplicables.First(x => !x.AplicaHorasExtras && !x.AplicaRecargos);
                 // The normal concept takes the normal minutes as an assignment, not a sum, so a
                 // stale value from an earlier run is replaced.
-                horaNormal.MinutosCalculados = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.Normal).Sum(x => x.Minutos);
+                horaNormal.MinutosCalculados = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.Normal).Sum(x => x.Minutos);
 
                 CalcularEmpleado(document, nomina, matrizTiempoTrabajadoTotalFecha, horasDia, horaNormal);
             }
@@ -55,7 +55,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Ajuste (diurno/nocturno): buscar concepto que aplique al tipo de hora (nocturno/diurno/extra)
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var extraOrdNocturna = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.ExtraOrdinariaNocturna).Sum(x => x.Minutos);
+                var extraOrdNocturna = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.ExtraOrdinariaNocturna).Sum(x => x.Minutos);
                 if (extraOrdNocturna > 0)
                 {
                     // This concept is taken straight from the applicable list, not through
@@ -69,7 +69,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Ajuste (diurno/nocturno): buscar concepto que aplique al tipo de hora (nocturno/diurno/extra)
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var ordDominical = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.DominicalFestivoOrdinaria).Sum(x => x.Minutos);
+                var ordDominical = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.DominicalFestivoOrdinaria).Sum(x => x.Minutos);
                 if (ordDominical > 0)
                 {
                     // Each surcharge or overtime bucket must have exactly one concept matching its
@@ -83,7 +83,7 @@ namespace EvvaRex.BussinessObjects.Nomina
 
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var recFestivoDiurno = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.FestivoDiurno).Sum(x => x.Minutos);
+                var recFestivoDiurno = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.FestivoDiurno).Sum(x => x.Minutos);
                 if (recFestivoDiurno > 0)
                 {
                     var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioDiurno && x.AplicableEnFestivo));
@@ -95,7 +95,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Ajuste (diurno/nocturno): buscar concepto que aplique al tipo de hora (nocturno/diurno/extra)
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var extraDominicalNocturna = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.DominicalFestivoNocturna).Sum(x => x.Minutos);
+                var extraDominicalNocturna = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.DominicalFestivoNocturna).Sum(x => x.Minutos);
                 if (extraDominicalNocturna > 0)
                 {
                     var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaHorasExtras && x.AplicableEnHorarioNocturno && x.AplicableEnFestivo));
@@ -107,7 +107,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Ajuste (diurno/nocturno): buscar concepto que aplique al tipo de hora (nocturno/diurno/extra)
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var recNocturnoOrdinario = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.Nocturna).Sum(x => x.Minutos);
+                var recNocturnoOrdinario = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.Nocturna).Sum(x => x.Minutos);
                 if (recNocturnoOrdinario > 0)
                 {
                     var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioNocturno && !x.AplicableEnFestivo));
@@ -119,7 +119,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Ajuste (diurno/nocturno): buscar concepto que aplique al tipo de hora (nocturno/diurno/extra)
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var recargoDominicalNocturno = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.FestivoNocturno).Sum(x => x.Minutos);
+                var recargoDominicalNocturno = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.FestivoNocturno).Sum(x => x.Minutos);
                 if (recargoDominicalNocturno > 0)
                 {
                     var adic = GetDetalleConcepto(document, nomina, conceptosAplicables.First(x => x.AplicaRecargos && x.AplicableEnHorarioNocturno && x.AplicableEnFestivo));
@@ -131,7 +131,7 @@ namespace EvvaRex.BussinessObjects.Nomina
             // Ajuste (diurno/nocturno): buscar concepto que aplique al tipo de hora (nocturno/diurno/extra)
             if (matrizTiempoTrabajadoTotalFecha.Sum(x => x.Minutos) > 0)
             {
-                var recNocturnoExtra = matrizTiempoTrabajado.Where(x => x.Tipo == TipoHorario.NocturnaEextra).Sum(x => x.Minutos);
+                var recNocturnoExtra = matrizTiempoTrabajadoTotalFecha.Where(x => x.Tipo == TipoHorario.NocturnaEextra).Sum(x => x.Minutos);
                 if (recNocturnoExtra > 0)
                 {
                     // This is the same concept used for ExtraOrdinariaNocturna, so minutes of both
