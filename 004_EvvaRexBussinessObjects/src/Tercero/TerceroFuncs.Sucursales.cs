@@ -322,9 +322,10 @@ namespace EvvaRex.BussinessObjects.Tercero
             }
         }
 
-        public static async Task SwitchAllSucursalesPrincipalServer(DapperContext dpCx)
+        public static async Task SwitchAllSucursalesPrincipalServer(DapperContext dpCx, int intentos = 3, HashSet<decimal>? actualizados = null)
         {
             bool anyError = false;
+            actualizados ??= new HashSet<decimal>();
             try
             {
                 // This reads every contract in the table and rewrites each one's history with a
@@ -333,7 +334,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                     .ToListAsync()
                 ;
 
-                foreach (var m in surcursales)
+                foreach (var m in surcursales.Where(s => !actualizados.Contains(s.NumIdContrato)))
                 {
                     m.TerceroInactivo = surcursales.FirstOrDefault(p => p.BitParent && p.StrNitUsuario == m.StrNitUsuario)?.TerceroInactivo ?? m.TerceroInactivo;
                     if (m.BitParent)
@@ -350,6 +351,7 @@ namespace EvvaRex.BussinessObjects.Tercero
                         m.TerceroInactivo,
                         m.TerceroInactivoRazon,
                     });
+                    actualizados.Add(m.NumIdContrato);
                 }
 
             }
@@ -359,12 +361,12 @@ namespace EvvaRex.BussinessObjects.Tercero
                 anyError = true;
             }
 
-            // On any failure the whole pass waits 30 seconds and then starts again from the
-            // beginning, with no limit on attempts. Rows already updated get a second note.
-            if (anyError)
+            // On a failure the pass waits 30 seconds and runs again, at most intentos passes in
+            // all. Rows already updated are skipped, so none gets a second note.
+            if (anyError && intentos > 1)
             {
                 await Task.Delay(30000);
-                await SwitchAllSucursalesPrincipalServer(dpCx);
+                await SwitchAllSucursalesPrincipalServer(dpCx, intentos - 1, actualizados);
             }
 
         }
