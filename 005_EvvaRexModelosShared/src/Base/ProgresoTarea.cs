@@ -296,7 +296,7 @@ namespace EvvaRex.Modelos.Shared.Base
 
         /// <summary>
         /// Counts one parent step when this update completes the subtask. With no count, that is
-        /// when the subtask sits one short of its total; otherwise, when the count equals its
+        /// when the subtask sits one short of its total; otherwise, when the count brings it to its
         /// total. Returns the parent Porcentaje as it stands.
         /// </summary>
         public decimal ActualizarProgreso(ProgresoTarea subTarea, decimal tareasProcesadas = 0, string caption = null)
@@ -310,7 +310,7 @@ namespace EvvaRex.Modelos.Shared.Base
                 }
                 else
                 {
-                    if (subTarea.NumeroTareasAProcesar == tareasProcesadas)
+                    if (subTarea.NumeroTareasProcesadas + tareasProcesadas == subTarea.NumeroTareasAProcesar)
                         NumeroTareasProcesadas += 1;
                 }
                 subTarea.ActualizarProgreso(tareasProcesadas, caption);

@@ -15,5 +15,16 @@ namespace EvvaRex.Tests.Modelos
 
             Assert.True(progreso.TiempoRestanteEstimado >= TimeSpan.FromSeconds(1));
         }
+
+        [Fact]
+        public void Completing_a_subtask_through_its_parent_counts_one_parent_step()
+        {
+            var progreso = new ProgresoTarea();
+            var subTarea = progreso.AddSubTask("Info contratos", 10);
+
+            progreso.ActualizarProgreso(subTarea, 10);
+
+            Assert.Equal(1m, progreso.NumeroTareasProcesadas);
+        }
     }
 }
