@@ -88,12 +88,18 @@ namespace EvvaRex.Modelos.Shared.Transaccional
         }
 
         /// <summary>
-        /// Only added items are hooked. Removing an option does not unhook it and does not
-        /// recalculate, so the total updates only when some remaining option's quantity changes.
-        /// Items already in the collection before the hook are never tracked.
+        /// Added items are hooked and removed ones unhooked; a removal or a reset recalculates the
+        /// total. Items already in the collection before the hook are never tracked.
         /// </summary>
         private void OpcionesComponenteVariable_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            if (e.OldItems != null)
+            {
+                foreach (var x in e.OldItems)
+                {
+                    ((Merlin_vw_BR_ConceptosFacturacion)x).Merlin_Movimientos_Produccion_ComponentesVariables.PropertyChanged -= Merlin_Movimientos_Produccion_ComponentesVariables_PropertyChanged;
+                }
+            }
             if (e.NewItems != null)
             {
                 foreach (var x in e.NewItems)
@@ -101,6 +107,8 @@ namespace EvvaRex.Modelos.Shared.Transaccional
                     ((Merlin_vw_BR_ConceptosFacturacion)x).Merlin_Movimientos_Produccion_ComponentesVariables.PropertyChanged += new PropertyChangedEventHandler(Merlin_Movimientos_Produccion_ComponentesVariables_PropertyChanged);
                 }
             }
+            if (e.OldItems != null || e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
+                this.CalcularCantidadComponentesVariables();
         }
 
         /// <summary>
