@@ -40,7 +40,14 @@ namespace EvvaRex.Modelos.Shared {
 
         private void OpcionesComponenteVariable_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            // Removals and resets carry no NewItems and are passed over.
+            // Removed items are unhooked, and a removal or a reset recalculates the total.
+            if (e.OldItems != null)
+            {
+                foreach (var item in e.OldItems)
+                {
+                    ((Merlin_vw_BR_ConceptosFacturacion)item).Merlin_Movimientos_Produccion_ComponentesVariables.PropertyChanged -= Merlin_Movimientos_Produccion_ComponentesVariables_PropertyChanged;
+                }
+            }
             if (e.NewItems != null)
             {
                 // Every added item must be a Merlin_vw_BR_ConceptosFacturacion with a non-null
@@ -50,6 +57,8 @@ namespace EvvaRex.Modelos.Shared {
                     ((Merlin_vw_BR_ConceptosFacturacion)item).Merlin_Movimientos_Produccion_ComponentesVariables.PropertyChanged += Merlin_Movimientos_Produccion_ComponentesVariables_PropertyChanged;
                 }
             }
+            if (e.OldItems != null || e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
+                CalcularCantidadComponentesVariables();
         }
 
         private void Merlin_Movimientos_Produccion_ComponentesVariables_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
