@@ -103,7 +103,6 @@ namespace EvvaRex.FacturaElectronica
                 //Deducciones            
                 Salud(registro);
                 PensionTrabajador(registro);
-                PensionEmpleador(registro);
                 Prestamos(registro);
                 Libranzas(registro);
                 OtrasDeducciones(registro);
@@ -357,6 +356,8 @@ namespace EvvaRex.FacturaElectronica
                         detalle.Add(CreateDeduccionPagoTerceros(0, 0, EvvaRexTagsInfo.GetTagInfo(Tags.NominaDeducciones.FondoPension)));
                 }
 
+                // Not called: the sheet's Pension is the employee's deduction, which PensionTrabajador
+                // already adds; the employer's share is no deduction from the employee.
                 void PensionEmpleador(NominaExcelTemplate registro)
                 {
                     //Pension empleador
