@@ -321,8 +321,8 @@ namespace EvvaRex.FacturaElectronica
 			{
 				bool existeReglaDocumentoDuplicado = false;
 				// An error message containing "Regla: 90" marks the document as already received
-				// by DIAN. This check iterates response.ErrorMessage without a null check.
-				foreach (var item in response.ErrorMessage)
+				// by DIAN. A response without error messages has none.
+				foreach (var item in response.ErrorMessage ?? Array.Empty<string>())
 				{
 					if (item.Contains("Regla: 90"))
 					{
