@@ -187,7 +187,7 @@ namespace EvvaRex.FacturaElectronica
                         {
                             // Each service error message becomes its own error inconsistency, so
                             // callers see every rejection reason.
-                            foreach (var message in response.ErrorMessage)
+                            foreach (var message in response.ErrorMessage ?? Array.Empty<string>())
                             {
                                 estado.AddInconsistencia("", message, TipoInconsistencia.Error);
                             }
