@@ -222,12 +222,12 @@ namespace EvvaRex.FacturaElectronica
             {
                 string StrIdDocumento;
                 StrIdDocumento = ListExtensions.NumberListToString<int>(FaceFuncs.ModulosNomina.Cast<int>().ToList(), ",");
-                // This query and the one in GetNominaTiposTerceroAsync are the same. Both list the
-                // distinct identification types of the contracted parties.
-                var cmd = @"select distinct t.* 
-    from EvvaRex_NM_Contratos as n 
-    left outer join Merlin_Contratos as c on n.IdTercero = c.NumIdContrato 
-    left outer join Merlin_Terceros_Tipos_De_Identificacion as t on c.IntIdTipoIdentificacion = t.IntIdTipoIdentificacion 
+                // The document types that the company's parameters assign to the payroll modules.
+                var cmd = @"select * 
+    from Merlin_TiposDocumentos 
+    where IntIdDocumento in (select IntIdDocumento 
+        from Merlin_ParametrosEmpresa_x_Modulo 
+        where IntIdModulo in (select cast(value as int) from string_split(@StrIdDocumento, ','))) 
 ";
                 return (await dpCx.QueryAsync<Merlin_TiposDocumentos>(cmd, new { StrIdDocumento })).ToList();
             }
