@@ -196,9 +196,8 @@ namespace EvvaRex.FacturaElectronica
         public static Task RevisarHabilitacionNominaElectronicaAsync(IValidable validable, DapperContext context)
         {
             // The returned task is built with new Task and is not started here, so the caller must
-            // call Start. Because the delegate is async, the Task completes at the first await,
-            // not when the loop ends, so awaiting it does not wait for the polling to finish.
-            return new Task(async () =>
+            // call Start. It completes when the polling ends and faults with its exception.
+            return new Task(() => Task.Run(async () =>
             {
                 using (var dpCx = context.Clone())
                 {
@@ -219,7 +218,7 @@ namespace EvvaRex.FacturaElectronica
                             var nmDEAF = nmDA; // the deletion adjustment uses the adjustment's document type
                             // This indexes nmDS, nmDA and nmDEAF without null checks. The test-set
                             // document types must exist for both modules, otherwise this throws
-                            // inside the unobserved task.
+                            // and the task faults.
                             var prefijos = new List<IValue>() {
                             new ValorTexto(nmDS.StrPrefijoDocumento),
                             new ValorTexto(nmDA.StrPrefijoDocumento),
@@ -334,16 +333,16 @@ namespace EvvaRex.FacturaElectronica
                         await Task.Delay(10000);
                     }
                 }
-            });
+            }).GetAwaiter().GetResult());
         }
         public static Task GetTaskEnviarNominaEvvaRex(string periodDeReporte, Ambiente ambiente, DapperContext context)
         {
-            return new Task(async () =>
+            return new Task(() => Task.Run(async () =>
             {
                 if (await Cache.GetParmAsync<bool>("Face_NM_InternalTestEvvaRex", context, false))
                 {
                 }
-            });
+            }).GetAwaiter().GetResult());
         }
 
         public static async Task RevisarEnvioNominaElectronicaAsync(string periodoReporte, DapperContext context)
