@@ -268,14 +268,15 @@ namespace EvvaRex.DbTools
             var BackUpPath = DbToolsAuxFuncs.FullrelativePath(DbToolsAuxFuncs.AssemblyDirectory(),
                 MyUpdateSettings.BackUpDir + MyUpdateSettings.UpdateDbName + ".bak");
 
-            // Eleminar anterior
-            if (File.Exists(BackUpPath)) File.Delete(BackUpPath);
             // Verifique si hay que descromprimir
             var ZipPath = BackUpPath.Replace(".bak", ".zip");
-            // The old .bak is deleted first, so the restored file is always the one just taken
-            // from the zip; with no zip and no .bak, the method returns without restoring.
+            // With a zip the old .bak is deleted first, so the restored file is the one just taken
+            // from the zip; with no zip the .bak is restored as it is, and with neither the method
+            // returns without restoring.
             if (File.Exists(ZipPath))
             {
+                // Eleminar anterior
+                if (File.Exists(BackUpPath)) File.Delete(BackUpPath);
                 // Descromprima en misma carpeta
                 ZipFile.ExtractToDirectory(ZipPath, Path.GetDirectoryName(ZipPath));
             }

@@ -59,6 +59,23 @@ namespace EvvaRex.Tests.DbTools
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task Restoring_the_reference_database_with_no_zip_keeps_the_bak_it_restores_from()
+        {
+            WriteList(Lists[0], "<Scripts><UpdateSettings><UpdateDbName>Referencia</UpdateDbName><BackUpDir>respaldo/</BackUpDir></UpdateSettings></Scripts>");
+            var bak = Path.Combine(AppContext.BaseDirectory, "respaldo", "Referencia.bak");
+            Directory.CreateDirectory(Path.GetDirectoryName(bak));
+            File.WriteAllText(bak, "copia");
+            try
+            {
+                // No server here: the restore that follows fails, but the .bak must still be there.
+                await Record.ExceptionAsync(() => new DbToolsStage_BackUpRestore(new DbToolsConnectionObjects(), null).RestoreDataBase(new DbToolsConnectionObjects()));
+
+                Assert.True(File.Exists(bak));
+            }
+            finally { Directory.Delete(Path.GetDirectoryName(bak), true); }
+        }
+
+        [Fact]
         public void A_regular_script_keeps_its_target_database_for_the_update()
         {
             WriteList(Lists[0], @"<Scripts>
