@@ -91,23 +91,31 @@ namespace EvvaRex.Administrativo.Controls.Feature.Items
 
         /// <summary>
         /// The task is returned unstarted and the caller must call Start. The delegate is async
-        /// void, so the task completes at the first await, not when the products are loaded.
+        /// void, so the task completes at the first await, not when the products are loaded; a
+        /// failure is therefore reported in EstadoValidar rather than through the task.
         /// </summary>
         public Task GetProductsInfo() => new Task(async () =>
         {
             Ocupado = true;
-
-            EcommerceProductsInfo = await Integration.GetProductsInfo(Context);
-            foreach (EcommerceProduct prod in EcommerceProductsInfo.Productos)
+            try
             {
-                // Each product gets its own search, with itself as sender, so the callback knows
-                // which product to pair.
-                prod.BuscarItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Item, null, null, (s, r, c) => ItemEncontradoSenderCallBack(s, r, c as DapperContext),prod);
-                prod.EstadoValidar.HandleError(prod.ItemLocal == null, Errors.ITEMS_SeRequiereUnItem);
+                EcommerceProductsInfo = await Integration.GetProductsInfo(Context);
+                foreach (EcommerceProduct prod in EcommerceProductsInfo.Productos)
+                {
+                    // Each product gets its own search, with itself as sender, so the callback knows
+                    // which product to pair.
+                    prod.BuscarItem = SearchFuncs.GetSearchItemParms(Context, TipoDeItem.Item, null, null, (s, r, c) => ItemEncontradoSenderCallBack(s, r, c as DapperContext),prod);
+                    prod.EstadoValidar.HandleError(prod.ItemLocal == null, Errors.ITEMS_SeRequiereUnItem);
+                }
             }
-
-
-            Ocupado = false;
+            catch (Exception ex)
+            {
+                EstadoValidar.AddInconsistencia("", "", ex);
+            }
+            finally
+            {
+                Ocupado = false;
+            }
         });
 
         /// <summary>
