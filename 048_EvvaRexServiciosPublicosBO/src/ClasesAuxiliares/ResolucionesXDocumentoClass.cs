@@ -52,13 +52,14 @@ namespace EvvaRex.ServiciosPublicosBO.ClasesAuxiliares
         }
 
         /// <summary>
-        /// Uses the first active resolution, which may be null, together with the current
-        /// consecutive number and the server date. numDocumento and fecha do not take part.
+        /// Uses the first active resolution together with the current consecutive number and the
+        /// server date; with no active resolution it is false. numDocumento and fecha do not take
+        /// part.
         /// </summary>
         public bool ValidarConsecutivo(decimal numDocumento, DateTime fecha)
         {
             var resolucion = Resoluciones.Where(x => x.BitActiva).FirstOrDefault();
-            return ValidarConsecutivo(resolucion, TipoDocumento.NumConsecutivoActual, FechasHelper.SrvDate());
+            return resolucion != null && ValidarConsecutivo(resolucion, TipoDocumento.NumConsecutivoActual, FechasHelper.SrvDate());
                 
         }
 
