@@ -46,12 +46,12 @@ namespace EvvaRex.BussinessObjects.ServiciosPublicosBO.ClasesAuxiliares
 
         /// <summary>
         /// Checks the current consecutive against the active authorization using the server date.
-        /// Throws when no authorization is active.
+        /// False when no authorization is active.
         /// </summary>
         public bool ValidarConsecutivo(decimal numDocumento, DateTime fecha, DapperContext context)
         {
             var resA = Resoluciones.Where(x => x.BitActiva).FirstOrDefault();
-            return ValidarConsecutivo(resA, TipoDocumento.NumConsecutivoActual, SrvFuncs.NowOnServer(context));
+            return resA != null && ValidarConsecutivo(resA, TipoDocumento.NumConsecutivoActual, SrvFuncs.NowOnServer(context));
         }
 
         public bool ValidarConsecutivo(Merlin_TiposDocumentos_Resoluciones resolucion, DateTime fechaDoc, DapperContext context)
