@@ -169,11 +169,12 @@ from Merlin_MovimientoDocumentos_Pedidos_Enc as ped
                     }, new { filter.IdDocumento }, null, true, "_SplitPoint_")).ToList();
                     return info;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    filter.EstadoValidar.AddInconsistencia(ex);
                 }
-                // Any query or mapping failure ends here. Callers cannot tell an error apart from
-                // "no matching orders".
+                // Any query or mapping failure ends here, recorded on the filter, so callers can
+                // tell an error apart from "no matching orders".
                 return new List<Merlin_MovimientoDocumentos_Pedidos_Enc>();
             }
         }
