@@ -26,7 +26,7 @@ public static partial class EngineFuncs
     /// <summary>
     /// Builds the pre-invoice for a location inside a transaction that is always rolled back, so
     /// nothing it writes persists. On any exception the caller gets whatever resCheck held,
-    /// possibly a blank InfoPrefactura.
+    /// possibly a blank InfoPrefactura, with the exception recorded in its EstadoValidar.
     /// </summary>
     public static async Task<
         InfoPrefactura
@@ -202,6 +202,7 @@ public static partial class EngineFuncs
         catch (Exception e)
         {
             ctxLocal.Rollback();
+            resCheck.EstadoValidar.AddInconsistencia("", "EngineFuncs.GetInfoPrefacturaByIdUbicacionAsync_InfoSoftFacturarABH()", e);
         }
 
         return resCheck;
