@@ -306,8 +306,8 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @param2)
         }
 
         /// <summary>
-        /// Core lookup. A failed query is swallowed and returns default without caching, so it is
-        /// retried on the next call.
+        /// Core lookup. A failed query reaches the caller and caches nothing, so it is retried on
+        /// the next call.
         /// </summary>
         public static async Task<T> Get<T>(CacheHelperParms parms, DapperContext context, bool forceUpdate)
         {
@@ -354,9 +354,8 @@ WHERE(Merlin_Modulos.IntIdModulo = @Key and IntIdMoneda = @param2)
                         return obj;
                     } catch (Exception)
                     {
+                        throw;
                     }
-
-                    return default;
                 }
             }
             else return default;

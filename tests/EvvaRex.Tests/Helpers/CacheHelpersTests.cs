@@ -1,5 +1,8 @@
+using System.Threading.Tasks;
 using EvvaRex.Helpers;
 using EvvaRex.Modelos.Shared.Transaccional;
+using EvvaRex.Tools.Dapper;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace EvvaRex.Tests.Helpers
@@ -9,6 +12,19 @@ namespace EvvaRex.Tests.Helpers
         [Fact]
         public void CacheKey_JoinsTrimmedKeysAndSkipsNulls()
             => Assert.Equal("A_5_x", new CacheHelperParms(" A ", 5, null, "x").GetKey());
+
+        [Fact]
+        public async Task Lookup_WhoseQueryFails_ReportsTheError()
+        {
+            var cloneOrDefault = Cx.CloneOrDefault;
+            // A database without the warehouses table.
+            Cx.CloneOrDefault = _ => new DapperContext(new SqliteConnection("Data Source=:memory:"));
+            try
+            {
+                await Assert.ThrowsAsync<SqliteException>(() => CacheHelper.Get<Merlin_INV_Bodegas>(7, (DapperContext)null));
+            }
+            finally { Cx.CloneOrDefault = cloneOrDefault; }
+        }
 
         [Fact]
         public void FlexParameter_ReadsTheColumnOfItsType()
