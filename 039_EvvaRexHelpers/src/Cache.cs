@@ -321,11 +321,10 @@ new CacheObject { Tipo = typeof(EmailSettings), Query = @"select	dbo.gep('StrSmt
                     }
                     catch (Exception)
                     {
+                        // A failed query reaches the caller and caches nothing, so the next
+                        // call retries.
+                        throw;
                     }
-
-                    // Reached when the query throws. Nothing is cached in that case, so the next
-                    // call retries.
-                    return default(T);
 
                 }
             }
