@@ -27,7 +27,7 @@ namespace EvvaRex.Administrativo.BO.Import
     {
         ObservableCollection<Merlin_Contratos> _Terceros = null;
         List<Merlin_MovimientoDocumentosFacturacion_Enc> _MovimientoSaldosIniciales;
-        public DapperContext Context { get; set; }
+        public DapperContext Context { get; set; } = Cx.Default();
         /// <summary>
         /// Columns of the balance group that belong to the document header. Any other column of
         /// that group goes to a movement.
@@ -49,7 +49,6 @@ namespace EvvaRex.Administrativo.BO.Import
         /// </summary>
         public ImportConfigTercero() : base()
         {
-            this.Context = Cx.Default();
             using (var dpCx = Cx.Clone(this.Context))
             {
                 this.ItemIntereses = EvvaRex.BussinessObjects.CacheInfo.Cache.GetParm<decimal?>("SI_ItemCxCIntereses", dpCx);
@@ -275,7 +274,7 @@ namespace EvvaRex.Administrativo.BO.Import
         }
         /// <summary>
         /// Runs the identification, classification, contract and customer checks on one record and
-        /// adds their inconsistencies to the import's state.
+        /// returns the record's state; the import's own state is left to its configuration checks.
         /// </summary>
         public override async Task<EstadoProceso> ValidateRowData(Object fila)
         {
@@ -289,11 +288,9 @@ namespace EvvaRex.Administrativo.BO.Import
                     TerceroFuncs.ClasificationData(ter, dpCx);
                     await TerceroFuncs.ContractData(ter, PropositoValidacion.Otro, dpCx);
                     await TerceroFuncs.CustomerValidation(ter, dpCx);
-
-                    this.EstadoValidar.Join(ter.EstadoValidar);
                 }
             });
-            return this.EstadoValidar;
+            return ((Merlin_Contratos)fila).EstadoValidar;
         }
         /// <summary>
         /// Batch checks run in this order: item parameters, city codes, contract states, instalment
