@@ -68,7 +68,7 @@ namespace EvvaRex.Administrativo.BO.ViewModel
             {
                 // The instalments are loaded before RefreshDocInfo, which maps previous movements
                 // onto them by NumeroCuota.
-                Cuotas = new AsyncObservableCollection<EvvaRex_CuentaCorriente_Cuotas>(await CarteraRepository.GetCtaCorrienteCuotasByIdDocAsync(this.Documento.Header.StrIdDocumento, Documento.Context));
+                Cuotas = new AsyncObservableCollection<EvvaRex_CuentaCorriente_Cuotas>(await CarteraRepository.GetCtaCorrienteCuotasByIdDocAsync(IdDocumento, Context));
                 await RefreshDocInfo();
 
                 foreach (var cuota in Cuotas)
