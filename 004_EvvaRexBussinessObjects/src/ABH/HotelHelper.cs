@@ -396,7 +396,11 @@ namespace EvvaRex.BussinessObjects.ABH
                     await ObtenerMovimientoRecargo(registro, itemRecargo, auxiliar, movAux);
                 }
 
-                return await DocEngine.Validations.EngineFuncs.InfoPrefactura(LocalUserCredentials.Crypt(),registro.IntIdHabitacion, 0m, true, dpCx);
+                var info = await DocEngine.Validations.EngineFuncs.InfoPrefactura(LocalUserCredentials.Crypt(),registro.IntIdHabitacion, 0m, true, dpCx);
+                // The surcharge is priced at its list price times its quantity and counted in the
+                // invoice value.
+                info.ValorFactura += movAux.Sum(m => m.NumCantidad * m.NumValorFacturacionDigitado.GetValueOrDefault());
+                return info;
                
             }
         }
