@@ -201,7 +201,7 @@ namespace EvvaRex.BussinessObjects
 
         /// <summary>
         /// Returns the new final id on success, the original id when validation blocks it, null
-        /// when no resolution or number could be assigned.
+        /// when no resolution or number could be assigned or the receivables posting failed.
         /// </summary>
         public async Task<string> Confirmar()
         {
@@ -256,8 +256,13 @@ namespace EvvaRex.BussinessObjects
 
 
                                 // Posts to receivables only after all ids are rewritten, so it
-                                // reads the document under its final id.
-                                await ProcesarCartera(dpCx);
+                                // reads the document under its final id. A posting that reports
+                                // inconsistencies rolls the confirmation back.
+                                if (!await ProcesarCartera(dpCx))
+                                {
+                                    transaction.Rollback();
+                                    return null;
+                                }
 
 
                                 transaction.Commit();
