@@ -141,8 +141,8 @@ namespace EvvaRex.BussinessObjects.Contabilidad
         }
 
         /// <summary>
-        /// Item is the parent line and item is each of its taxes. One tax detail is built per tax
-        /// on the parent's debit or credit side.
+        /// Item is the parent line and item is each of its taxes. One tax detail is built and posted
+        /// per tax on the parent's debit or credit side.
         /// </summary>
         public void ContabilizarImpuesto(IMovimientoContable Item)
         {
@@ -167,6 +167,7 @@ namespace EvvaRex.BussinessObjects.Contabilidad
                     IntIdCentroDeCostos = Item.IntIdCentroDeCostos,
                     NumPorcentajeImpuesto = item.NumTasa
                 };
+                ContabFuncs.GenerarRegistroContable(Info, detalle, item.NumValorImpuesto, ContabFuncs.ModoContabilizarRegistro.Impuesto, null);
             }
         }
 
