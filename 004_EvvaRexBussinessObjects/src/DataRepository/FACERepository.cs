@@ -746,7 +746,7 @@ namespace EvvaRex.BussinessObjects.DataRepository
                 // The connection is opened by hand because a transaction can only begin on an open
                 // connection.
                 dpCx.Cx.Open();
-                using (var transaction = dpCx.Cx.BeginTransaction())
+                using (var transaction = dpCx.BeginTransaction())
                 {
                     try
                     {
