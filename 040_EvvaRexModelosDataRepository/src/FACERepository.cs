@@ -736,7 +736,7 @@ select *
                 // The connection is opened explicitly because a transaction can only begin on an
                 // open connection.
                 dpCx.Cx.Open();
-                using (var transaction = dpCx.Cx.BeginTransaction())
+                using (var transaction = dpCx.BeginTransaction())
                 {
                     try
                     {
