@@ -118,20 +118,20 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
             detalle.EstadoValidar.HandleError(doc.DetailFlags.CapturarBoxType && detalle.NumIdConceptoEmpaque.IsZeroOrNull(), Errors.LOGISTICA_TipoEmpaqueRequerido, new object[] { cod });
         }
         /// <summary>
-        /// Static flag shared by every document and every caller. While it is set, nested calls
-        /// return at once, so the ValidateDet calls on other group members below do not re-run the
-        /// group adjustment.
+        /// Flag of the validation flow that runs the adjustment. While it is set, the calls nested in
+        /// that flow return at once, so the ValidateDet calls on other group members below do not
+        /// re-run the group adjustment; other documents validating meanwhile do not see it.
         /// </summary>
-        private static bool AjustandoGrupo;
+        private static readonly System.Threading.AsyncLocal<bool> AjustandoGrupo = new System.Threading.AsyncLocal<bool>();
         /// <summary>
         /// Keeps every line of one packaging group (GrupoEmpaque) on the same packaging concept and
         /// package count. It applies only when both package quantity and box type are captured.
         /// </summary>
         public static async Task ValidarCantidadPorEmpaque(EngineDocument doc, IDetalleMovimiento detalle)
         {
-            if (!AjustandoGrupo)
+            if (!AjustandoGrupo.Value)
             {
-                AjustandoGrupo = true;
+                AjustandoGrupo.Value = true;
                 try
                 {
                 if (doc.DetailFlags.CapturarCantidadXEmpaque && doc.DetailFlags.CapturarBoxType && !detalle.GrupoEmpaque.IsZeroOrNull())
@@ -221,7 +221,7 @@ namespace EvvaRex.BussinessObjects.DocEngine.Validations
                 finally
                 {
                     // Cleared when the adjustment ends, whether it completes or throws.
-                    AjustandoGrupo = false;
+                    AjustandoGrupo.Value = false;
                 }
             }
         }
